@@ -1,0 +1,14 @@
+using System.ComponentModel;
+namespace PriraVik.BusinessObjects.Enums
+{
+	/// <summary>
+	/// IN is 0 and therefore the default unit when none is set.
+	/// </summary>
+	public enum DimensionMeasurementType
+	{
+		[Description("Inches")]
+		IN,
+		[Description("Centimeters")]
+		CM
+	}
+}

@@ -1,0 +1,16 @@
+using System.ComponentModel;
+namespace PriraVik.BusinessObjects.Enums
+{
+	/// <summary>
+	/// HTML is 0 and so the default format; inserting members shifts the later values.
+	/// </summary>
+	public enum EmailFormat
+	{
+		[Description("HTML")]
+		HTML,
+		[Description("Text")]
+		Text,
+		[Description("Wireless")]
+		Wireless
+	}
+}

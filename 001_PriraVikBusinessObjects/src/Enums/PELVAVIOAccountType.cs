@@ -1,0 +1,19 @@
+using System.ComponentModel;
+
+namespace PriraVik.BusinessObjects.Enums
+{
+    /// <summary>
+    /// Values step by 5, with NONE at 0 showing "Select".
+    /// </summary>
+    public enum PELVAVIOAccountType
+    {
+        [Description("Select")]
+        NONE = 0,
+        [Description("PELVAVIO Domestic Express (GL)")]
+        ExpressDomesticGL = 5,
+        [Description("PELVAVIO UK National")]
+        UK_National = 10,
+        [Description("PELVAVIO Standard")]
+        ExpressInternationalGL = 15
+    }
+}

@@ -1,0 +1,16 @@
+using System.ComponentModel;
+namespace PriraVik.BusinessObjects.Enums
+{
+	/// <summary>
+	/// NONE is 0; the options use 2 and 4, which are not consecutive values.
+	/// </summary>
+	public enum PriraVikFreightGuarnteedServiceTypes
+	{
+		[Description("None")]
+		NONE,
+		[Description("Close of Business Day")]
+		CloseOfBusinessDay = 2,
+		[Description("A.M. Delivery")]
+		AMDelivery = 4
+	}
+}

@@ -1,0 +1,25 @@
+using System.ComponentModel;
+
+namespace PriraVik.BusinessObjects.Enums
+{
+    /// <summary>
+    /// NONE is 6, not 0, and shows "All References"; a default value means Department.
+    /// </summary>
+    public enum ReferenceType
+    {
+        [Description("Department Name")]
+        Department = 0,
+        [Description("Reference")]
+        Reference = 1,
+        [Description("Invoice Number")]
+        InvoiceNumber = 2,
+        [Description("PO Number")]
+        PONumber = 3,
+        [Description("RMA Number")]
+        RMANumber = 4,
+        [Description("Shipment ID")]
+        ShipmentID = 5,
+        [Description("All References")]
+        NONE = 6,
+    }
+}

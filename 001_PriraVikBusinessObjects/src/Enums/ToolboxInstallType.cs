@@ -1,0 +1,12 @@
+namespace PriraVik.BusinessObjects.Enums
+{
+    /// <summary>
+    /// Implicit values: the first member is 0 and All is 2.
+    /// </summary>
+    public enum ToolboxInstallType
+    {
+        PriraVik,
+        PELVAVIO,
+        All
+    }
+}

@@ -1,0 +1,15 @@
+using PriraVik.BusinessObjects.Transaction;
+using PriraVik.BusinessObjects.DataStore;
+
+namespace PriraVik.BusinessObjects
+{
+    /// <summary>
+    /// Holds no state; the constructor does nothing.
+    /// </summary>
+    class TransactionStore
+    {
+        public TransactionStore()
+        {
+        }
+    }
+}

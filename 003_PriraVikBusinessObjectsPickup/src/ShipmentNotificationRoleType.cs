@@ -1,0 +1,16 @@
+using FSMS.Infrastructure;
+
+namespace PriraVik.BusinessObjects.Pickup
+{
+    /// <summary>
+    /// BROKER is 0 and so the default value of this type.
+    /// </summary>
+    public enum ShipmentNotificationRoleType
+    {
+        BROKER,
+        OTHER,
+        RECIPIENT,
+        SHIPPER,
+        THIRD_PARTY
+    }
+}

@@ -1,0 +1,30 @@
+using System.ComponentModel;
+using PriraVik.ClientInfrastructure.code.Extensions;
+
+namespace PriraVik.BusinessObjects.Shipping.Enums
+{
+    /// <summary>
+    /// CustomLabelRelativePosition
+    /// </summary>
+    public enum CustomLabelRelativePosition
+    {
+        /// <summary>
+        /// select
+        /// </summary>
+        [DropDownDisplay("Select")]
+        [Description("Select")]
+        NONE = 0,
+        /// <summary>
+        /// above
+        /// </summary>
+        [FSMSEnumValue("1")]        [DropDownDisplay("Above")]
+        [Description("Above")]
+        Above = 1,
+        /// <summary>
+        /// below
+        /// </summary>
+        [FSMSEnumValue("2")]        [DropDownDisplay("Below")]
+        [Description("Below")]
+        Below = 2
+    }
+}

@@ -1,0 +1,42 @@
+using System.ComponentModel;
+using PriraVik.ClientInfrastructure.code.Extensions;
+
+namespace PriraVik.BusinessObjects.Shipping.Enums
+{
+    /// <summary>
+    /// FIMS_Declaration
+    /// </summary>
+    public enum FIMS_Declaration
+    {
+        /// <summary>
+        /// select
+        /// </summary>
+        [DropDownDisplay("Select")]
+        [Description("None")]
+        NONE = 0,
+        /// <summary>
+        /// gift
+        /// </summary>
+        [DropDownDisplay("G - Gift")]
+        [Description("Gift")]
+        Gift = 1,
+        /// <summary>
+        /// documents
+        /// </summary>
+        [DropDownDisplay("D - Documents")]
+        [Description("Documents")]
+        Documents = 2,
+        /// <summary>
+        /// samples
+        /// </summary>
+        [DropDownDisplay("S - Samples")]
+        [Description("Samples")]
+        Samples = 3,
+        /// <summary>
+        /// other
+        /// </summary>
+        [DropDownDisplay("O - Other")]
+        [Description("Other")]
+        Other = 4
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.BusinessObjects.Shipping.Events
+{
+    /// <summary>
+    /// Payload is a ConfirmOpenShipmentEditOptions value.
+    /// </summary>
+    public class ProcessShipmentConfirmEvent : CompositePresentationEvent<ConfirmOpenShipmentEditOptions>
+    {
+    }
+}

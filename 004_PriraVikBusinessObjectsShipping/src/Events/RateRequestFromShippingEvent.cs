@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.BusinessObjects.Shipping.Events
+{
+    /// <summary>
+    /// Sends a RateRequestFromShippingPayload to subscribers.
+    /// </summary>
+    public class RateRequestFromShippingEvent : CompositePresentationEvent<RateRequestFromShippingPayload>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.BusinessObjects.Shipping.Events
+{
+    /// <summary>
+    /// The string payload carries the batch GUID.
+    /// </summary>
+    public class SetBatchGUIDEvent : CompositePresentationEvent<string>
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System.ComponentModel;
+using PriraVik.ClientInfrastructure.code.Extensions;
+
+namespace PriraVik.BusinessObjects.Shipping
+{
+    /// <summary>
+    /// LBS is first, so it is the default value 0 of an uninitialized WeightType.
+    /// </summary>
+    public enum WeightType
+    {
+        [FSMSEnumValue("LBS")]
+        [Description("Pounds")]
+        LBS,
+        [FSMSEnumValue("KGS")]
+        [Description("Kilograms")]
+        KGS
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using PriraVik.BusinessObjects;
+
+
+namespace PriraVik.Client.Infrastructure.DataProviders
+{
+    /// <summary>
+    /// Its methods take and return FSMSServer, the same item type IFSMSServerProvider uses.
+    /// </summary>
+    public interface IFSMCafeProvider
+    {
+        void Delete(int id);
+
+        void Delete(int? User, int? Group, bool Global);
+
+        FSMSServer Get(int id);
+
+        List<FSMSServer> Get(int? User, List<int> Groups, bool returnGlobals);
+
+        int Insert(FSMSServer address, int? user, int? group);
+
+        void Update(FSMSServer address);
+    }
+}

@@ -1,0 +1,22 @@
+namespace PriraVik.Client.Infrastructure.Events
+{
+    /// <summary>
+    /// The enum name is spelled ImportSecuirtyLevel; it picks whether imported settings are global,
+    /// user or group scoped.
+    /// </summary>
+    public enum ImportSecuirtyLevel
+    {
+        /// <summary>
+        /// Import Global Settings
+        /// </summary>
+        Global,
+        /// <summary>
+        /// Import User Settings
+        /// </summary>
+        User,
+        /// <summary>
+        /// Import Group
+        /// </summary>
+        Group
+    }
+}

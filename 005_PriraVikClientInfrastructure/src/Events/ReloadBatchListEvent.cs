@@ -1,0 +1,16 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.Client.Infrastructure.Events
+{
+    /// <summary>
+    /// A Prism event whose payload is a plain string.
+    /// </summary>
+    public class ReloadBatchListEvent : CompositePresentationEvent<string>
+    {
+        public ReloadBatchListEvent()
+            : base()
+        { }
+    }
+
+
+}

@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+namespace PriraVik.Client.Infrastructure.Events
+    {
+    /// <summary>
+    /// Carries TrackingNotificationCompleteArgs.
+    /// </summary>
+    public class TrackingNotificationCompleted : CompositePresentationEvent<TrackingNotificationCompleteArgs>
+        {
+        public TrackingNotificationCompleted() {}
+        }
+    }

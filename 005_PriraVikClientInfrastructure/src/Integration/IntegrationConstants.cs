@@ -1,0 +1,45 @@
+namespace PriraVik.Client.Infrastructure.Integration
+{
+    /// <summary>
+    /// The numbers are explicit, so reordering the members does not change their values.
+    /// </summary>
+    public enum IntegrationProcessType
+    {
+        Single = 0,
+        Batch = 1,
+    }
+
+    /// <summary>
+    /// None means the integration neither imports nor exports.
+    /// </summary>
+    public enum IntegrationImportExportType
+    {
+        Import = 0,
+        Export = 1,
+        None = 2
+    }
+
+    /// <summary>
+    /// These strings are matched by value when field names are built or parsed, so changing any of
+    /// them breaks existing mappings.
+    /// </summary>
+    public static class IntegrationConstants
+    {
+        /// <summary>
+        /// Joins the parts of a field path. For example, "Ship ▷ Weight".
+        /// </summary>
+        public const string FieldDivider = " ▷ ";
+
+        /// <summary>
+        /// The marker characters keep this key from clashing with a real field name.
+        /// </summary>
+        public const string IntegrationIDField = "#!#!IntegrationIDField!#!#";
+
+        public const string IntegrationIDName = " *** REQUIRED  Integration Lookup ID  ***";
+
+        public const string ConcatenatedFieldName = " *** Concatenated Fields  ***";
+
+        public const string LogicFieldName = " *** Logic Field  ***";
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace PriraVik.Client.Infrastructure.ModuleRepository
+{
+    /// <summary>
+    /// Starts an update run.
+    /// </summary>
+    public interface IAutoUpdate
+    {
+        void Update();
+    }
+}

@@ -1,0 +1,7 @@
+namespace PriraVik.Client.Infrastructure.ModuleRepository
+{
+    public interface IModuleCleanUp
+    {
+        void CleanUp();
+    }
+}

@@ -1,0 +1,24 @@
+namespace PriraVik.Client.Infrastructure.Security
+{
+    /// <summary>
+    /// Says how an id passed to a delete call is to be read.
+    /// </summary>
+    public enum RelationshipType
+    {
+        User,
+        Group,
+        Role,
+        ID
+    }
+
+    /// <summary>
+    /// Selects secured items by user, group, role, or returns all of them.
+    /// </summary>
+    public enum SecuredItemsSelectionMethod
+    {
+        User,
+        Group,
+        Role,
+        All
+    }
+}

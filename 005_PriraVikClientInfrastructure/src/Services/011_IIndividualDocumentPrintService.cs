@@ -1,0 +1,37 @@
+namespace PriraVik.Client.Infrastructure.Services
+{
+    /// <summary>
+    /// None marks a document with no printable format; each format maps to at most one print
+    /// service.
+    /// </summary>
+    public enum PrintDocumentType
+    {
+        RTF,
+        PDF,
+        XPS,
+        OXPS,
+        RAW,
+        ZPL,
+        EPL,
+        Image,
+        DIB,
+        DOCX,
+        None
+    }
+
+    public enum PrintOrientation
+    {
+        Portrait,
+        Landscape
+    }
+
+    /// <summary>
+    /// Each implementation handles only the format named by SupportedFormat.
+    /// </summary>
+    public interface IIndividualDocumentPrintService
+    {
+        PrintDocumentType SupportedFormat { get; }
+
+        void PrintDocument(PrintDocument document);
+    }
+}

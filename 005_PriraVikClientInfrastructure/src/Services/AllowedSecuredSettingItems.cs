@@ -1,0 +1,20 @@
+namespace PriraVik.Client.Infrastructure.Services
+{
+    public class AllowedSecuredSettingItems
+    {
+        public int? GroupId { get; set; }
+
+        public int? UserID { get; set; }
+
+        public SecurityAllowed AllowedType { get; set; }
+
+        public enum SecurityAllowed { User, Group, Groups, Global, All };
+
+        public AllowedSecuredSettingItems()
+        {
+            GroupId = null;
+            UserID = null;
+            AllowedType = SecurityAllowed.All;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+using PriraVik.BusinessObjects;
+
+namespace PriraVik.Client.Infrastructure.Services
+{
+    public class DataSourceProviderServices : IDataSourceProviderService
+    {
+        private List<DataSource> _DataSourceProviders;
+
+        #region Properties
+
+        public List<DataSource> DataSourceProviders
+        {
+            get { return _DataSourceProviders; }
+            set { _DataSourceProviders = value; }
+        }
+
+        #endregion //(Properties)
+
+        #region Methods
+
+        public DataSourceProviderServices()
+        {
+            DataSourceProviders = new List<DataSource> {};
+        }
+        // DataSourceProviderServices
+
+        #endregion //(Methods)
+    }
+    // DataSourceProviderServices
+}
+// PriraVik.Client.Infrastructure.Services

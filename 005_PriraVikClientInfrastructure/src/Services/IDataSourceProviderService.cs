@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using PriraVik.BusinessObjects;
+
+namespace PriraVik.Client.Infrastructure.Services
+{
+    /// <summary>
+    /// The list of data source providers, which callers may replace.
+    /// </summary>
+    public interface IDataSourceProviderService
+    {
+        /// <summary>
+        /// Gets the data source providers.
+        /// </summary>
+        /// <value>The data source providers.</value>
+        List<DataSource> DataSourceProviders { get; set; }
+    }
+}

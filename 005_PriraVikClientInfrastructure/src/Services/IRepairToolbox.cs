@@ -1,0 +1,10 @@
+namespace PriraVik.Client.Infrastructure.Services
+{
+    /// <summary>
+    /// Starts the toolbox repair.
+    /// </summary>
+    public interface IRepairToolbox
+    {
+        void Repair();
+    }
+}

@@ -1,0 +1,10 @@
+namespace PriraVik.Client.Infrastructure.Services
+{
+    /// <summary>
+    /// Takes one reading from a scale.
+    /// </summary>
+    public interface IScale
+    {
+        ScaleResults Read();
+    }
+}

@@ -1,0 +1,13 @@
+using System.Net.NetworkInformation;
+using Microsoft.Practices.Unity;
+
+namespace PriraVik.Client.Infrastructure.Settings
+{
+    /// <summary>
+    /// Lets a settings collection receive the Unity container.
+    /// </summary>
+    public interface ISettingsCollectionWithUnity
+    {
+        IUnityContainer Container { get; set; }
+    }
+}

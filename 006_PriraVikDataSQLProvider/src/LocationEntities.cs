@@ -1,0 +1,61 @@
+using PriraVik.Client.Infrastructure.Settings;
+using PriraVik.Database.BaseDBContext;
+using System;
+using System.Data.Common;
+using System.Data.Entity;
+
+namespace PriraVik.Data.SQLProvider
+{
+    /// <summary>
+    /// Context for the country, state and city reference data; its initializer never creates the
+    /// schema.
+    /// </summary>
+    public class LocationEntities : BaseContext<LocationEntities>
+    {
+        public DbSet<Country> Countries { get; set; }
+        public DbSet<State> States { get; set; }
+        public DbSet<City> Cities { get; set; }
+
+        public LocationEntities(DbConnection con) : base(con, true)
+        {
+            Database.SetInitializer(new NoDatabaseInitializer<LocationEntities>());
+        }
+
+        /// <summary>
+        /// Reads the connection from saved settings; a settings or provider failure gives the base
+        /// a null connection.
+        /// </summary>
+        public LocationEntities() : base(Connection, true)
+        {
+            Database.SetInitializer(new NoDatabaseInitializer<LocationEntities>());
+        }
+
+        /// <summary>
+        /// Same lookup as the address book context: a new, unopened connection each time, and null
+        /// on any failure.
+        /// </summary>
+        static DbConnection Connection
+        {
+            get
+            {
+                try
+                {
+                    DatabaseConnection dbc = new DatabaseConnection();
+                    dbc.Load();
+
+                    DbProviderFactory dbFactory
+                       = DbProviderFactories.GetFactory(dbc.Provider);
+
+                    DbConnection retVal
+                          = dbFactory.CreateConnection();
+                    retVal.ConnectionString = dbc.ConnectionString;
+                    return retVal;
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
+        }
+    }
+}

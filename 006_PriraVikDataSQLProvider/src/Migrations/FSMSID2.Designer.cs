@@ -1,0 +1,24 @@
+namespace PriraVik.Data.SQLProvider.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class FSMSID2 : IMigrationMetadata {
+        
+        private readonly ResourceManager Resources = new ResourceManager(typeof(FSMSID2));
+        
+        string IMigrationMetadata.Id {
+            get { return "201512291542331_FSMSID2"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

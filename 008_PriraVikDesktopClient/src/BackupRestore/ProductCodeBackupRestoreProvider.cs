@@ -1,0 +1,209 @@
+using PriraVik.BusinessObjects;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.UnityExtensions;
+using Microsoft.Practices.Unity;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Client.Infrastructure.DataProviders;
+using PriraVik.Client.Infrastructure.Services;
+using System.Text;
+using System.Xml.Serialization;
+using System.IO;
+
+namespace PriraVik.Desktop.Client.BackupRestore
+{
+    /// <summary>
+    /// Backs up product codes to a single Base64-encoded XML file in the backup folder and restores
+    /// them from it.
+    /// </summary>
+    public class ProductCodeBackupRestoreProvider : IBackupRestoreProvider
+    {
+        /// <summary>
+        /// Backup joins this name straight onto FolderPath, so FolderPath must end with a
+        /// separator.
+        /// </summary>
+        private const string ProductCodeFileName = "ProductCode.fdb";
+
+        private IEventAggregator _EventAggregator = null;
+
+        private IUnityContainer _Container = null;
+        private ILogger _Logger = null;
+        private IUserSecurityPermissions _SecurityRegistry = null;
+
+        public ProductCodeBackupRestoreProvider(IEventAggregator eventAggregator,
+            IUnityContainer cntainer,
+            ILogger logger,
+            IUserSecurityPermissions securityRegistry)
+        {
+            _EventAggregator = eventAggregator;
+            _Container = cntainer;
+            _Logger = logger;
+            _SecurityRegistry = securityRegistry;
+        }
+
+        public BackupRestoreStatus Backup(BackupRestoreInformation info)
+        {
+            BackupRestoreStatus status = new BackupRestoreStatus();
+            status.Error = false;
+
+            StringBuilder result = new StringBuilder();
+
+
+            // If Get throws, the list stays empty and the backup file holds an empty list, not an
+            // error.
+            IProductCodeProvider serv = this._Container.Resolve<IProductCodeProvider>();
+            List<ProductCodes> srvc = new List<ProductCodes>();
+            try
+            {
+                srvc = serv.Get();
+            }
+            catch (Exception)
+            {
+
+            }
+            // Replaces the status made above, so Error is left at its default here.
+            status = new BackupRestoreStatus();
+
+
+
+            UpdateStatus("Loading Product Codes For Backup", info.JobID);
+
+            try
+            {
+                string bkfile = info.FolderPath + ProductCodeFileName;
+
+                // Deleted first so a failed write never leaves the previous backup behind.
+                if (File.Exists(bkfile))
+                    File.Delete(bkfile);
+
+                StringBuilder sb = new StringBuilder();
+                using (StringWriter writer = new StringWriter(sb))
+                {
+                    XmlSerializer xmls = new System.Xml.Serialization.XmlSerializer(srvc.GetType());
+                    xmls.Serialize(writer, srvc);
+                    // The XML is turned into UTF-8 bytes and then Base64; Restore must undo these
+                    // steps in reverse order.
+                    Byte[] bytes = Encoding.UTF8.GetBytes(sb.ToString());
+                    string newxml = Convert.ToBase64String(bytes);
+                    File.WriteAllText(bkfile, newxml);
+                }
+                // Runs after the write, since the file must exist before its access can be
+                // adjusted.
+                FileIOSecurity.AdjustReadWriteFile(bkfile);
+                result.Append("Copied Import: Product Codes").Append("\n");
+            }
+            catch (Exception ce)
+            {
+                // Failures go only into the message text; Error is never set to true here.
+                result.Append("Backup Failure: Product Codes - " + ce.Message).Append("\n");
+            }
+
+            status.Message = result.ToString();
+
+            return status;
+        }
+
+        /// <summary>
+        /// Does nothing when no event aggregator was supplied.
+        /// </summary>
+        private void UpdateStatus(string msg1, string jobid)
+        {
+            if (this._EventAggregator != null)
+            {
+                StatusUpdateMessage msg = new StatusUpdateMessage();
+                msg.JobGUID = jobid;
+                msg.Message = msg1;
+                _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(msg);
+            }
+        }
+
+        public BackupRestoreStatus Restore(BackupRestoreInformation info)
+        {
+
+            BackupRestoreStatus status = new BackupRestoreStatus();
+            status.Error = false;
+
+            StringBuilder result = new StringBuilder();
+            List<ProductCodes> src = new List<ProductCodes>();
+            IProductCodeProvider serv = this._Container.Resolve<IProductCodeProvider>();
+
+            // Overwrite clears all codes before the folder is checked, so a missing folder or file
+            // still leaves the store empty.
+            if (info.RestoreType == RestoreAppendOverwriteType.Overwrite)
+            {
+                serv.Delete();
+            }
+
+            bool cleared = false;
+
+            // Snapshot taken after any Overwrite delete; Replace matches against this list, not
+            // against rows inserted during the loop.
+            List<ProductCodes> currency = serv.Get();
+
+
+            if (Directory.Exists(info.FolderPath))
+            {
+                // Restore adds its own backslash, unlike Backup, so both work only if FolderPath's
+                // trailing separator matches.
+                string fileName = info.FolderPath + @"\ProductCode.fdb";
+                if (File.Exists(fileName))
+                {
+                    if (info.RestoreType == RestoreAppendOverwriteType.Overwrite)
+                    {
+                        if (!cleared)
+                        {
+                            serv.Delete();
+                        }                        
+                    }
+
+                }
+
+                List<ProductCodes> myUsers = new List<ProductCodes>();
+                try
+                {
+                    // A missing file, bad Base64 or bad XML is swallowed, leaving the list empty
+                    // and nothing restored.
+                    Byte[] bytes = Convert.FromBase64String(File.ReadAllText(fileName));
+                    string newxml = Encoding.UTF8.GetString(bytes);
+                    using (StringReader reader = new StringReader(newxml))
+                    {
+                        XmlSerializer xmls = new System.Xml.Serialization.XmlSerializer(myUsers.GetType());
+                        myUsers = (List<ProductCodes>)xmls.Deserialize(reader);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+
+
+                // Codes are inserted one by one; a throw from Insert or Delete stops the restore
+                // with the earlier inserts kept.
+                foreach (var code in myUsers)
+                {
+                    if (info.RestoreType == RestoreAppendOverwriteType.Replace)
+                    {
+                        // Replace removes every current row with the same SolutionID before
+                        // inserting, so a backed-up code takes over from existing ones.
+                        foreach (ProductCodes exists in currency.Where(k => k.SolutionID == code.SolutionID))
+                        {
+                            serv.Delete((int)exists.DatabaseID);
+                        }
+                    }
+
+                    // The stored create date becomes the restore time, not the time of the backup.
+                    code.CreateDate = DateTime.Now;
+                    serv.Insert(code);
+                    result.Append("Restored Product Code: " + code.ModuleName).Append("\n");
+                }
+
+            }
+            status.Message = result.ToString();
+
+            return status;
+        }
+    }
+}

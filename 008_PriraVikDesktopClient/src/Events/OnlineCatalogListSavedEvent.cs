@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.Desktop.Client.Events
+{
+  /// <summary>
+  /// Payload is a plain string. Nothing here constrains its content.
+  /// </summary>
+  public class OnlineCatalogListSavedEvent : CompositePresentationEvent<string>
+  {
+  }
+}

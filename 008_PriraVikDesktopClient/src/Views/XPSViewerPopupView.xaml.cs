@@ -1,0 +1,26 @@
+using System.Windows.Controls;
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Client.Views
+{
+    /// <summary>
+    /// Interaction logic for XPSViewerPopupView.xaml
+    /// </summary>
+    public partial class XPSViewerPopupView : UserControl, IXPSViewerPopupView
+	{
+		public XPSViewerPopupView()
+		{this.InitializeComponent();
+		}
+		public int DisplayIndex { get; set; }
+
+		/// <summary>
+		/// The view model is held as the DataContext, so setting it here is what this view's
+		/// bindings read from.
+		/// </summary>
+		public IViewModel ViewModel
+		{
+			get { return (IViewModel)this.DataContext; }
+			set { this.DataContext = value; }
+		}
+	}
+}

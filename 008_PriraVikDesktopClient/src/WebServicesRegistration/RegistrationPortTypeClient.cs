@@ -1,0 +1,75 @@
+namespace PriraVik.Desktop.Client.WebServicesRegistration {
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+    using System.ComponentModel;
+    using System.Xml.Schema;
+    using System.ServiceModel;
+    using System.CodeDom.Compiler;
+    
+    
+    /// <remarks/>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public class RegistrationPortTypeClient : System.ServiceModel.ClientBase<RegistrationPortType>, RegistrationPortType {
+        
+        /// <remarks/>
+        public RegistrationPortTypeClient() {
+        }
+        
+        /// <remarks/>
+        public RegistrationPortTypeClient(string endpointConfigurationName) : 
+                base(endpointConfigurationName) {
+        }
+        
+        /// <remarks/>
+        public RegistrationPortTypeClient(string endpointConfigurationName, string remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+        
+        /// <remarks/>
+        public RegistrationPortTypeClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+        
+        /// <remarks/>
+        public RegistrationPortTypeClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(binding, remoteAddress) {
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        registerWebCSPUserResponse RegistrationPortType.registerWebCSPUser(registerWebCSPUserRequest1 request) {
+            return base.Channel.registerWebCSPUser(request);
+        }
+        
+        public RegisterWebCspUserReply registerWebCSPUser(RegisterWebCspUserRequest RegisterWebCspUserRequest) {
+            registerWebCSPUserRequest1 inValue = new registerWebCSPUserRequest1();
+            inValue.RegisterWebCspUserRequest = RegisterWebCspUserRequest;
+            registerWebCSPUserResponse retVal = ((RegistrationPortType)(this)).registerWebCSPUser(inValue);
+            return retVal.RegisterWebCspUserReply;
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        versionCaptureResponse RegistrationPortType.versionCapture(versionCaptureRequest1 request) {
+            return base.Channel.versionCapture(request);
+        }
+        
+        public VersionCaptureReply versionCapture(VersionCaptureRequest VersionCaptureRequest) {
+            versionCaptureRequest1 inValue = new versionCaptureRequest1();
+            inValue.VersionCaptureRequest = VersionCaptureRequest;
+            versionCaptureResponse retVal = ((RegistrationPortType)(this)).versionCapture(inValue);
+            return retVal.VersionCaptureReply;
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        subscriptionResponse RegistrationPortType.subscription(subscriptionRequest1 request) {
+            return base.Channel.subscription(request);
+        }
+        
+        public SubscriptionReply subscription(SubscriptionRequest SubscriptionRequest) {
+            subscriptionRequest1 inValue = new subscriptionRequest1();
+            inValue.SubscriptionRequest = SubscriptionRequest;
+            subscriptionResponse retVal = ((RegistrationPortType)(this)).subscription(inValue);
+            return retVal.SubscriptionReply;
+        }
+    }
+}

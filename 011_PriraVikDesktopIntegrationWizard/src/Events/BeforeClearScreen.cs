@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using System.Windows;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Adapters.UserPrompts;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
+using PriraVik.Client.Infrastructure.Messages;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Desktop.Integration.Wizard.PickupsInteraction.Models;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Unity;
+namespace PriraVik.Desktop.Integration.Wizard.PickupsInteraction.Events
+{
+    /// <summary>
+    /// Hook raised before the pickups screen is cleared. It never stops the clear.
+    /// </summary>
+    public class BeforeClearScreen : IEvent
+    {
+        private IEventAggregator _EventAggregator;
+
+        private IUnityContainer _Container;
+        private ILogger _Logger;
+        private IUserSecurityPermissions _SecurityRegistry;
+
+        //constructors
+
+        public BeforeClearScreen(IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
+        {
+            // The injected services are kept on the instance; the hook members below read none of
+            // them.
+            _EventAggregator = eventaggregator;
+            _Container = container;
+            _Logger = logger;
+            _SecurityRegistry = securityRegistry;
+        }
+        #region IEvent interface implementation
+
+        public string Group
+        {
+            get
+            {
+
+                // Group and SubGroup place this hook under the pickups "Before" entries.
+                return Constants.EventGroup;
+
+            }
+        }
+
+        public string SubGroup
+        {
+            get
+            {
+
+                return Constants.EventSubGroupBefore;
+
+            }
+        }
+
+        public string ImagePackPath
+        {
+            get
+            {
+
+                return Constants.ImagePackPath;
+            }
+        }
+
+        public System.Type ActingObjectType
+        {
+            get
+            {
+                // Unlike the other pickup hooks, the acting object here is a string rather than a
+                // Pickup, so handlers must not expect a Pickup.
+                return typeof(string);
+            }
+        }
+
+        public System.Type ControlForEditing
+        {
+            get
+            {
+
+                // No editing control is offered, in step with ControlForEditingRequired returning
+                // false.
+                return null;
+
+            }
+        }
+
+        public bool ControlForEditingRequired
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        public string Description
+        {
+            get
+            {
+
+                return "Pickups: before clear screen";
+
+            }
+        }
+
+        /// <summary>
+        /// Both arguments are ignored, and true always lets the screen clear.
+        /// </summary>
+        public bool EventFired(Dictionary<string, object> Values, object persistedSettings)
+        {
+
+            return true;
+        }
+
+        public string ListeningID
+        {
+            get
+            {
+
+                // The key must match the raised event's ID string exactly.
+                return PickupIntegrationWizardEventIDs.BEFORE_CLEAR_SCREEN;
+
+            }
+        }
+
+        public System.Type SettingType
+        {
+            get
+            {
+
+                // Settings saved for this hook are typed as BeforeClearScreenSetting.
+                return typeof(BeforeClearScreenSetting);
+
+            }
+        }
+        #endregion
+    }
+
+}

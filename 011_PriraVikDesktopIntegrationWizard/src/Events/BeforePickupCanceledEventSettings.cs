@@ -1,0 +1,18 @@
+using System;
+namespace PriraVik.Desktop.Integration.Wizard.PickupsInteraction.Events
+{
+    /// <summary>
+    /// Marked serializable so saved cancel-hook settings can be persisted; it holds no fields.
+    /// </summary>
+    [Serializable()]
+    public class BeforePickupCanceledEventSettings
+    {
+
+        public BeforePickupCanceledEventSettings()
+        {
+        }
+
+
+    }
+
+}

@@ -1,0 +1,15 @@
+using System;
+namespace PriraVik.Desktop.Integration.Wizard.PickupsInteraction.Events
+{
+    /// <summary>
+    /// Marked serializable so saved taken-from-screen settings can be persisted; it holds no
+    /// fields.
+    /// </summary>
+    [Serializable()]
+    public class BeforePickupTakenSettings
+    {
+        public BeforePickupTakenSettings()
+        {
+        }
+    }
+}

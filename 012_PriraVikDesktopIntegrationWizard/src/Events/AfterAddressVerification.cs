@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Unity;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Adapters.Logging.Constants;
+using System.Windows.Controls;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Helper;
+using System.Windows;
+
+namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events
+{
+    /// <summary>
+    /// Hook offered to the integration setup tool that runs after an address check and passes on an
+    /// Address. Every member returns a fixed value, so the hook never varies between instances.
+    /// </summary>
+    public class AfterAddressVerification : IEvent
+    {
+        private IEventAggregator _EventAggregator;
+        private IUnityContainer _Container;
+        private ILogger _Logger;
+        private IUserSecurityPermissions _SecurityRegistry;
+
+        public AfterAddressVerification(IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
+        {
+            this._EventAggregator = eventaggregator;
+            this._Container = container;
+            this._Logger = logger;
+            this._SecurityRegistry = securityRegistry;
+        }
+
+        /// <summary>
+        /// Hooks are grouped in the tool by this text together with SubGroup, so the exact spelling
+        /// decides where the hook appears.
+        /// </summary>
+        public string Group
+        {
+            get { return "Shipping Advanced"; }
+        }
+
+        public string SubGroup
+        {
+            get { return "After"; }
+        }
+
+        public string ImagePackPath
+        {
+            get { return "/PriraVik.Desktop.Integration.Wizard.ShippingInteraction;component/Views/Images/Shipping20.png"; }
+        }
+
+        /// <summary>
+        /// Null means there is no editing control, which matches ControlForEditingRequired
+        /// returning false.
+        /// </summary>
+        public System.Type ControlForEditing
+        {
+            get { return null; }
+        }
+
+        public bool ControlForEditingRequired
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Description of the Event
+        /// </summary>
+        public string Description
+        {
+            get { return "Shipping: After Address Verification"; }
+        }
+
+        /// <summary>
+        /// Always returns true, whatever Values and persistedSettings hold, including null or
+        /// empty, so every firing goes through.
+        /// </summary>
+        public bool EventFired(Dictionary<string, object> Values, object persistedSettings)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// This key is what listeners match on, so changing it detaches anything bound to the old
+        /// value.
+        /// </summary>
+        public string ListeningID
+        {
+            get { return "Shipping_AFTER_ADDRESS_VERIFICATION_20150313"; }
+        }
+
+        public System.Type SettingType
+        {
+            get { return typeof(AfterAddressBookUpdateSettings); }
+        }
+
+        public System.Type ActingObjectType
+        {
+            get { return typeof(PriraVik.BusinessObjects.Address); }
+        }
+    }
+
+    /// <summary>
+    /// Holds no data, but keeps a public parameterless constructor and the Serializable mark so it
+    /// can be created and persisted as a settings object.
+    /// </summary>
+    [Serializable]
+    public class AfterAddressVerificationSettings
+    {
+        public AfterAddressVerificationSettings()
+        { }
+    }
+}

@@ -1,0 +1,9 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.ModuleCatalogCleaner.Views
+{
+    public interface ICleanCatalogPopupView : IView
+    {
+        int DisplayIndex { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
+{
+    public interface IStartupItems
+    {
+         /// <summary>
+         /// Implementations move startup items as part of migration.
+         /// </summary>
+         void MigrateStartupItems();
+    }
+}

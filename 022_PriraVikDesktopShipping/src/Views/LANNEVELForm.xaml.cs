@@ -1,0 +1,54 @@
+#define DEBUG_TRACE
+using System.Windows;
+using System.Windows.Controls;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Logging;
+using PriraVik.Client.Infrastructure.Util;
+using PriraVik.Desktop.Shipping.ViewModels;
+using Microsoft.Practices.Unity;
+
+namespace PriraVik.Desktop.Shipping.Views
+{
+    /// <summary>
+    /// Interaction logic for LANNEVELForm.xaml
+    /// </summary>
+    public partial class LANNEVELForm : UserControl, IMPSView
+    {
+        public LANNEVELForm()
+        {
+            // Loads the XAML markup; without it the control shows nothing and named elements stay
+            // null.
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// DisplayIndex
+        /// </summary>
+        public int DisplayIndex
+        {
+            get;
+            set;
+        }
+
+        #region IView Members
+
+        /// <summary>
+        /// ViewModel
+        /// </summary>
+        public IViewModel ViewModel
+        {
+            get
+            {
+                // Returns null when DataContext is unset or not an IViewModel. A context inherited
+                // from a parent element also counts.
+                return DataContext as IViewModel;
+            }
+            set
+            {
+                DataContext = value;
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.ComponentModel;
+
+namespace PriraVik.Rating.BusinessObjects.Enums
+{
+    public enum BatchUniqueIDType
+    {
+        /// <summary>
+        /// None is value zero, so it is the default of an unset field.
+        /// </summary>
+        [Description("None")] None,
+        [Description("Rate Single")] RateSingle,
+        [Description("Rate All")] RateAll,
+        [Description("Transit Time")] Transit,
+        [Description("Rate Small And LTL")] RateSmallAndLTL,
+        [Description("Rate LANNEVEL Import")] RateLANNEVELImport
+    }
+}

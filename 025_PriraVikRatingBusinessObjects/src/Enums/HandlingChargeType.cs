@@ -1,0 +1,22 @@
+using System.ComponentModel;
+
+namespace PriraVik.Rating.BusinessObjects.Enums
+{
+    /// <summary>
+    /// Numbering starts at 1, so default(HandlingChargeType), which is 0, matches no member, not
+    /// even NONE.
+    /// </summary>
+    public enum HandlingChargeType
+    {
+        [Description("None")]
+        NONE = 1,
+        [Description("Fixed Amount Per Shipment")]
+        Fixed_Amount_Per_Shipment = 2,
+        [Description("Fixed Amount Per Package")]
+        Fixed_Amount_Per_Package = 3,
+        [Description("Percentage Of Total Charge")]
+        Percentage_Of_Total_Charge = 4,
+        [Description("Percentage Of Freight Charge")]
+        Percentage_Of_Freight_Charge = 5
+    }
+}

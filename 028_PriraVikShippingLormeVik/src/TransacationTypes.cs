@@ -1,0 +1,66 @@
+using System.ComponentModel;
+
+namespace PriraVik.Shipping.LormeVik
+{
+    /// <summary>
+    /// The Description holds the three-digit code found in field 0. Each reply code is its request
+    /// code plus 100.
+    /// </summary>
+    public enum TransacationTypes
+    {
+        [Description("020")]
+        ShipRequest,
+        [Description("120")]
+        ShipReply,
+        [Description("004")]
+        TrackingNumberRequest,
+        [Description("104")]
+        TrackingNumberReply,
+        [Description("007")]
+        CloseRequest,
+        [Description("107")]
+        CloseReply,
+        [Description("023")]
+        DeleteRequest,
+        [Description("123")]
+        DeleteReply,
+        [Description("024")]
+        ShipmentQueryRequest,
+        [Description("124")]
+        ShipmentQueryReply,
+        [Description("025")]
+        RateAvailableServicesRequest,
+        [Description("125")]
+        RateAvailableServicesReply,
+        [Description("050")]
+        ServiceTypeRequests,
+        [Description("150")]
+        ServiceTypeReply,
+        [Description("095")]
+        LabelReprintRequest,
+        [Description("195")]
+        LabelReprintReply,
+        [Description("057")]
+        DemandDownloadRequest,
+        [Description("157")]
+        DemandDownloadReply,
+        [Description("060")]
+        LTLCreateBOLRequest,
+        [Description("160")]
+        LTLCreateBOLReply,
+        [Description("070")]
+        MeterConfigureRequest,
+        [Description("170")]
+        MeterConfigureReply,
+        /// <summary>
+        /// This code gets the extended read timeout in SendTransaction.
+        /// </summary>
+        [Description("035")]
+        ChildMeterRegistration,
+        [Description("135")]
+        ChildMeterRegistrationReply,
+        [Description("000")]
+        Unknown
+
+    }
+}

@@ -1,0 +1,12 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Shipping.ServiceAvailability.Configuration.Views
+{
+  /// <summary>
+  /// Popup view contract; DisplayIndex is its display slot.
+  /// </summary>
+  public interface IEditAllowedPaymentTypesPopupView : IView
+  {
+    int DisplayIndex { get; set; }
+  }
+}

@@ -1,0 +1,13 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Shipping.ServiceAvailability.Configuration.Views
+{
+  /// <summary>
+  /// Popup view contract; DisplayIndex is its display slot.
+  /// </summary>
+  public interface IEditCountryServicesPopupView : IView
+  {
+    int DisplayIndex { get; set; }
+
+  }
+}

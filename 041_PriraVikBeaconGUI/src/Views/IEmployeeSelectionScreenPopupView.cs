@@ -1,0 +1,12 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Beacon.GUI.Views
+{
+    /// <summary>
+    /// Employee selection popup view. Adds only DisplayIndex to IView.
+    /// </summary>
+    public interface IEmployeeSelectionScreenPopupView : IView
+    {
+        int DisplayIndex { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using System.ComponentModel;
+
+namespace PriraVik.DataHelper.ExportSource
+{
+    /// <summary>
+    /// The Description text is the label shown for each file type. None means no type has been
+    /// chosen yet.
+    /// </summary>
+    public enum ExportFileType
+    {
+        [Description("Unselected")]
+        None,
+
+        [Description("Delimited")]
+        Delimited,
+
+        [Description("Fixed Length")]
+        Fixed,
+
+        [Description("Excel 2010")]
+        Excel,
+
+        [Description("XML")]
+        XML,
+
+        [Description("HTML")]
+        HTML
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel;
+
+namespace PriraVik.DataHelper.ImportSource
+{
+    /// <summary>
+    /// Separates the 97–2003 file format from 2007 and later formats.
+    /// </summary>
+    public enum ExcelVersion
+    {
+        [Description("Version 97 - 2003")]
+        xls9x_2003,
+
+        [Description("Version 2007+")]
+        xls_2007Plus
+
+    }
+
+}

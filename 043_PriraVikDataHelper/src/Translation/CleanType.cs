@@ -1,0 +1,26 @@
+using System.ComponentModel;
+
+namespace PriraVik.DataHelper.Translation
+{
+    /// <summary>
+    /// Text Cleaning options. The first five keep a fixed character class; the last two depend on
+    /// user-supplied text or patterns.
+    /// </summary>
+    public enum CleanType
+    {
+        [Description("Numeric Only")]
+        NumericOnly,
+        [Description("Numeric Decimals Only")]
+        NumericDecimalsOnly,
+        [Description("Alpha Only")]
+        AlphaOnly,
+        [Description("Alpha Numeric Only")]
+        AlphaNumericOnly,
+        [Description("Alpha Numeric Basic Punctuation")]
+        AlphaNumericBasicPunctuation,
+        [Description("Remove Text")]
+        RemoveText,
+        [Description("Regular Expressions")]
+        RegularExpressions
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
+using PriraVik.Client.Infrastructure.Services;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Unity;
+using PriraVik.Desktop.Integration.GUI.ViewModels;
+using PriraVik.Desktop.Integration.GUI.Events;
+using PriraVik.Client.Infrastructure.Integration.Events;
+
+
+namespace PriraVik.Desktop.Integration.GUI.Actions
+{
+    /// <summary>
+    /// Action that stops the timer by publishing false on TimerChangeStatus.
+    /// </summary>
+    public class StopTimerAction : IAction
+    {
+        #region Generic Action Implementation Code
+        private IEventAggregator _EventAggregator;
+        private IUnityContainer _Container;
+        private ILogger _Logger;
+        private IUserSecurityPermissions _SecurityRegistry;
+
+        public StopTimerAction(IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
+        {
+            _EventAggregator = eventaggregator;
+            _Container = container;
+            _Logger = logger;
+            _SecurityRegistry = securityRegistry;
+        }
+
+        public void ApplyAction(ref Dictionary<string, object> Values, object sts)
+        {
+            if (sts == null)
+                return;
+            // Only exact StopTimerSettings instances trigger the stop; other settings are ignored.
+            if (sts.GetType() == SettingType)
+            {
+
+                var l = _Container.Resolve<PriraVik.Desktop.Integration.GUI.Models.ILinkLoggingEnabled>();
+                if (l.Enabled)
+                    this._EventAggregator.GetEvent<LogAction>().Publish(new ActionLogPayload() { Name = "Running Action: " + Description, Values = Values });
+
+                // false means stop; StartTimerAction publishes true on the same event.
+                _EventAggregator.GetEvent<TimerChangeStatus>().Publish(false);
+            }
+        }
+
+        /// <summary>
+        /// null means this action has no settings editor.
+        /// </summary>
+        public Type ControlForEditing
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        public string Description
+        {
+            get
+            {
+                return "Timer: Stop";
+            }
+        }
+
+        public Type ObjectType
+        {
+            get
+            {
+                return typeof(string);
+            }
+        }
+
+        public bool ProceedSet
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        public Type SettingType
+        {
+            get
+            {
+                return typeof(StopTimerSettings);
+            }
+        }
+        #endregion
+    }
+}

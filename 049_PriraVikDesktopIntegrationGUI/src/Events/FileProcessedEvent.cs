@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Unity;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+
+namespace PriraVik.Desktop.Integration.GUI.Events
+{
+    /// <summary>
+    /// Automation event raised after a batch file has been processed. It needs no configuration.
+    /// </summary>
+    public class FileProcessedEvent : IEvent
+    {
+        private IEventAggregator _EventAggregator;
+        private IUnityContainer _Container;
+        private ILogger _Logger;
+        private IUserSecurityPermissions _SecurityRegistry;
+
+        public FileProcessedEvent(IEventAggregator eventaggregator,
+            IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
+        {
+            _EventAggregator = eventaggregator;
+            _Container = container;
+            _Logger = logger;
+            _SecurityRegistry = securityRegistry;
+        }
+
+        public string Group
+        {
+            get { return "Integration"; }
+        }
+
+        public string SubGroup
+        {
+            get { return "After"; }
+        }
+
+        public string ImagePackPath
+        {
+            get { return @"/PriraVik.Desktop.Integration.GUI;component/Views/Images/ObjectSet20.png"; }
+        }
+
+        public Type ControlForEditing
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        public bool ControlForEditingRequired
+        {
+            get { return false; }
+        }
+
+        public string Description
+        {
+            get { return "Batch File Processed"; }
+        }
+
+        public Type SettingType
+        {
+            get { return typeof(ProcessedFileEventSettings); }
+        }
+
+        /// <summary>
+        /// Stored listeners are keyed by this ID, so changing it orphans saved automations.
+        /// </summary>
+        public string ListeningID
+        {
+            get { return "FileProcessedFromLink_20160816_NZ"; }
+        }
+
+        /// <summary>
+        /// Always true: every listener on this ID runs, and even null settings match.
+        /// </summary>
+        public bool EventFired(Dictionary<string, object> Values, object persistedSettings)
+        {
+            return true;
+        }
+
+        public Type ActingObjectType
+        {
+            get { return typeof(string); }
+        }
+    }
+
+    /// <summary>
+    /// Empty marker type kept serializable so it can be persisted with the listener.
+    /// </summary>
+    [Serializable]
+    public class ProcessedFileEventSettings
+    {
+        public ProcessedFileEventSettings()
+        {
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Unity;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+
+namespace PriraVik.Desktop.Integration.GUI.Events
+{
+    /// <summary>
+    /// Catch-all automation event for every link event, with no configuration and no filtering.
+    /// </summary>
+    public class GenericLinkEvent : IEvent
+    {
+        private IEventAggregator _EventAggregator;
+        private IUnityContainer _Container;
+        private ILogger _Logger;
+        private IUserSecurityPermissions _SecurityRegistry;
+
+        public GenericLinkEvent(IEventAggregator eventaggregator,
+            IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
+        {
+            _EventAggregator = eventaggregator;
+            _Container = container;
+            _Logger = logger;
+            _SecurityRegistry = securityRegistry;
+        }
+
+        public string Group
+        {
+            get { return "Integration"; }
+        }
+
+        public string SubGroup
+        {
+            get { return "After"; }
+        }
+
+        public string ImagePackPath
+        {
+            get { return @"/PriraVik.Desktop.Integration.GUI;component/Views/Images/ObjectSet20.png"; }
+        }
+
+        public Type ControlForEditing
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        public bool ControlForEditingRequired
+        {
+            get { return false; }
+        }
+
+        public string Description
+        {
+            get { return "All Events (Generic)"; }
+        }
+
+        public Type SettingType
+        {
+            get { return typeof(GenericEventListener); }
+        }
+
+        /// <summary>
+        /// Stored listeners are keyed by this ID, so changing it orphans saved automations.
+        /// </summary>
+        public string ListeningID
+        {
+            get { return "GenericEvt_LinkAllEvents_20160813"; }
+        }
+
+        /// <summary>
+        /// Always true: every listener on this ID runs, whatever the values or settings.
+        /// </summary>
+        public bool EventFired(Dictionary<string, object> Values, object persistedSettings)
+        {
+            return true;
+        }
+
+        public Type ActingObjectType
+        {
+            get { return typeof(string); }
+        }
+    }
+
+    /// <summary>
+    /// Empty marker type kept serializable so it can be persisted with the listener.
+    /// </summary>
+    [Serializable]
+    public class GenericEventListener
+    {
+        public GenericEventListener()
+        {
+        }
+    }
+}

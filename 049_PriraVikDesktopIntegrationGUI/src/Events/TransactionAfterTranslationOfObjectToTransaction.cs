@@ -1,0 +1,100 @@
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Integration.Business;
+using PriraVik.Integration.Business.Models;
+
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Unity;
+
+using System;
+using System.Collections.Generic;
+
+namespace PriraVik.Desktop.Integration.GUI.Events
+{
+    /// <summary>
+    /// Hook point for actions after an object is translated into a transaction; the acting object
+    /// is a TransactionSendingEventArgs.
+    /// </summary>
+    public class TransactionAfterTranslationOfObjectToTransaction : IEvent
+    {
+        IEventAggregator _EventAggregator;
+        IUnityContainer _Container;
+        ILogger _Logger;
+        IUserSecurityPermissions _SecurityRegistry;
+        public TransactionAfterTranslationOfObjectToTransaction(IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
+        {
+            _EventAggregator = eventaggregator;
+            _Container = container;
+            _Logger = logger;
+            _SecurityRegistry = securityRegistry;
+        }
+
+        public string Group
+        {
+            get { return "Transaction"; }
+        }
+
+        public string SubGroup
+        {
+            get { return ""; }
+        }
+
+        public string ImagePackPath
+        {
+            get { return "/PriraVik.Desktop.Integration.GUI;component/Views/Images/Transedit.png"; }
+        }
+
+        public Type ControlForEditing
+        {
+            get { return null; }
+        }
+
+        public bool ControlForEditingRequired
+        {
+            get { return false; }
+        }
+        public string Description
+        {
+            get { return "Transaction: After Object Converted To Transaction"; }
+        }
+        public Type SettingType
+        {
+            get { return typeof(PriraVik.Desktop.Integration.GUI.Events.TransactionAfterTranslationOfObjectToTransactionSettings); }
+        }
+        /// <summary>
+        /// Persisted actions reference this ID, so editing it disconnects them from this hook.
+        /// </summary>
+        public string ListeningID
+        {
+            get { return @"_transactionProcessing_afterTranslationOfObjectToTransaction_20170721_nz"; }
+        }
+        /// <summary>
+        /// True only when persistedSettings is exactly
+        /// TransactionAfterTranslationOfObjectToTransactionSettings; null yields false and Values
+        /// is unused.
+        /// </summary>
+        public bool EventFired(Dictionary<string, object> Values, object persistedSettings)
+        {
+            if (persistedSettings == null)
+                return false;
+
+            if (persistedSettings.GetType() == SettingType)
+                return true;
+
+            return false;
+        }
+        public Type ActingObjectType
+        {
+            get { return typeof(TransactionSendingEventArgs); }
+        }
+    }
+    /// <summary>
+    /// Empty serializable marker type selecting this hook.
+    /// </summary>
+    [Serializable()]
+    public class TransactionAfterTranslationOfObjectToTransactionSettings
+    {
+        public TransactionAfterTranslationOfObjectToTransactionSettings() { }
+    }
+}

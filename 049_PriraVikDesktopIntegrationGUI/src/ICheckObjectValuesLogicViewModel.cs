@@ -1,0 +1,11 @@
+using PriraVik.Client.Infrastructure;
+using PriraVik.Integration.Business.CheckLogic;
+using Microsoft.Practices.Prism.Commands;
+
+/// <summary>
+/// View model for the check object values logic, opened by calling Show.
+/// </summary>
+public interface ICheckObjectValuesLogicViewModel : IViewModel
+{
+    void Show();
+}

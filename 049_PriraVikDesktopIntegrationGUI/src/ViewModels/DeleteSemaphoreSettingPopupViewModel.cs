@@ -1,0 +1,33 @@
+namespace PriraVik.Desktop.Integration.GUI.ViewModels
+{
+    using Client.Infrastructure;
+    using Client.Infrastructure.Adapters.Logging;
+    using Client.Infrastructure.Events;
+    using Client.Infrastructure.IntegrationWizard;
+    using Client.Infrastructure.IntegrationWizard.DataProviders;
+    using Client.Infrastructure.Services;
+    using DataHelper.Translation;
+    using PriraVik.Desktop.Integration.GUI.Logic;
+    using PriraVik.Desktop.Integration.GUI.Views;
+    using Microsoft.Practices.Prism.Events;
+    using Microsoft.Practices.Unity;
+    using System;
+    public class DeleteSemaphoreSettingPopupViewModel : EditSemaphoreSettingPopupViewModel, IDeleteSemaphoreSettingPopupViewModel
+    {
+        public DeleteSemaphoreSettingPopupViewModel(
+             IEditSemaphoreSettingPopupView view,
+            IEventAggregator eventaggregator,
+            IUnityContainer container,
+            ILogger logger,
+            IUserSecurityPermissions securityRegistry) : base(view, eventaggregator, container, logger, securityRegistry)
+        {
+            // These overrides run after the base constructor, so they replace its LogicSetting
+            // type, caption and join setting.
+            SubItemType = SubItemType.ActionSetting;
+            base.Caption = "Delete Semaphore Action";
+            this.Description = "Delete Semaphore File";
+            // Delete actions have no join choice, so the join selector is turned off.
+            JoinsUsed = false;
+        }        
+    }
+}

@@ -1,0 +1,19 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Integration.GUI.Views
+{
+    /// <summary>
+    /// Represents the popup for hot key configuration.
+    /// </summary>
+    /// <seealso cref="IView" />
+    public interface IHotKeyConfigurationPopupView : IView
+    {
+        /// <summary>
+        /// Gets or sets a data display order.
+        /// </summary>
+        /// <value>
+        /// The display index.
+        /// </value>
+        int DisplayIndex { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Integration.GUI.Views
+{
+    /// <summary>
+    /// Represents the view for the action <see cref="Actions.ActionTypes.SaveObject"/>.
+    /// </summary>
+    /// <seealso cref="IView" />
+    public interface ISaveObjectActionPopupView : IView
+    {
+        /// <summary>
+        /// Gets or sets a data display order.
+        /// </summary>
+        int DisplayIndex { get; set; }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Windows.Controls;
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Integration.GUI.Views {
+	/// <summary>
+	/// Class SleepActionPopupView
+	/// </summary>
+	public partial class SleepActionPopupView : UserControl, ISleepActionPopupView {
+
+		#region Constructor
+
+		public SleepActionPopupView() {
+			InitializeComponent();
+		}
+
+		#endregion
+
+		#region IView Members
+
+		public int DisplayIndex { get; set; }
+
+		public IViewModel ViewModel {
+			get {
+				// The cast throws if DataContext is not an IViewModel; null comes back as null.
+				return (IViewModel)DataContext;
+			}
+			set {
+				// Setting the view model replaces DataContext, which rebinds this view.
+				DataContext = value;
+			}
+		}
+
+		#endregion
+	}
+}

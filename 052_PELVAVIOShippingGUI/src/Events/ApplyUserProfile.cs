@@ -1,0 +1,12 @@
+using Microsoft.Practices.Prism.Events;
+using PELVAVIO.Shipping.BusinessObjects;
+
+namespace PELVAVIO.Shipping.GUI.Events
+{
+    /// <summary>
+    /// Event carrying a string payload.
+    /// </summary>
+    public class ApplyUserProfile : CompositePresentationEvent<string>
+    {
+    }
+}

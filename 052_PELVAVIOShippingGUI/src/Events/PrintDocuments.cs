@@ -1,0 +1,27 @@
+using Microsoft.Practices.Prism.Events;
+using PELVAVIO.Shipping.BusinessObjects;
+
+namespace PELVAVIO.Shipping.GUI.Events
+{
+    /// <summary>
+    /// Event asking for a shipment's documents to be printed.
+    /// </summary>
+    public class PrintDocuments : CompositePresentationEvent<PrintDocumentsPayload>
+    {
+    }
+
+    public class PrintDocumentsPayload
+    {
+        public Shipment shipment { get; set; }
+        /// <summary>
+        /// Public field that backs PrintAll. Writing either one changes both.
+        /// </summary>
+        public bool _PrintAll;
+
+        public bool PrintAll
+        {
+            get { return _PrintAll; }
+            set { _PrintAll = value; }
+        }
+    }
+}

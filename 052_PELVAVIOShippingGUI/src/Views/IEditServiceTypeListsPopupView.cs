@@ -1,0 +1,13 @@
+using PriraVik.Client.Infrastructure;
+using PELVAVIO.Shipping.GUI.ViewModels;
+
+namespace PELVAVIO.Shipping.GUI.Views
+{
+    public interface IEditServiceTypeListsPopupView : IView
+    {
+        /// <summary>
+        /// DisplayIndex is a plain int; this interface enforces no range.
+        /// </summary>
+        int DisplayIndex { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Windows.Controls;
+
+namespace PELVAVIO.Shipping.GUI.Views
+{
+    public partial class ShippingTemplatesPopupView : UserControl, IShippingTemplatesPopupView
+    {
+        #region Constructors
+
+        public ShippingTemplatesPopupView()
+        {
+            InitializeComponent();
+        }
+
+		#endregion
+
+        /// <summary>
+        /// Set by the hosting shell; this view never reads it.
+        /// </summary>
+        public int DisplayIndex { get; set; }
+        /// <summary>
+        /// Reads and writes DataContext, so assigning null clears all bindings on the view.
+        /// </summary>
+        public PriraVik.Client.Infrastructure.IViewModel ViewModel
+        {
+            get { return (PriraVik.Client.Infrastructure.IViewModel) DataContext; }
+            set { DataContext = value; }
+        }
+	}
+}

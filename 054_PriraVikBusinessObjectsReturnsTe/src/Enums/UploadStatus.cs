@@ -1,0 +1,16 @@
+using System.ComponentModel;
+
+namespace PriraVik.BusinessObjects.ReturnsTechnology.Enums
+{
+    public enum UploadStatus
+    {
+        [Description("None")]
+        None,
+        [Description("Success")]
+        Success,
+        [Description("Failed")]
+        Failed,
+        [Description("Modified")]
+        Modified
+    }
+}

@@ -1,0 +1,7 @@
+namespace PriraVik.BusinessObjects.ReturnsTechnology.Models
+{
+    public class ModuleName
+    {
+        public const string Name = "Returns Technology Business Objects";
+    }
+}

@@ -1,0 +1,20 @@
+using System.ComponentModel;
+
+namespace PriraVik.MIBEVIO.BasicHandling.GUI.Enums
+{
+    /// <summary>
+    /// Extra Charge Application Type
+    /// </summary>
+    public enum HandlingChargeApplicationType
+    {
+        /// <summary>
+        /// Explicit zero makes None the default for unset fields.
+        /// </summary>
+        [Description("None")]
+        None = 0,
+        [Description("Basic")]
+        Basic,
+        [Description("Advanced")]
+        Advanced
+    }
+}

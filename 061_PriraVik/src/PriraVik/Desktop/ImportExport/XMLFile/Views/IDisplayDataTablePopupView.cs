@@ -1,0 +1,11 @@
+using PriraVik.Client.Infrastructure;
+namespace PriraVik.Desktop.ImportExport.XMLFile.Views
+{
+    public interface IDisplayDataTablePopupView : IView
+    {
+        /// <summary>
+        /// The view only stores this value; nothing here reads it.
+        /// </summary>
+        int DisplayIndex { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.Integration.Business.Events
+{
+    /// <summary>
+    /// Prism event carrying a single int payload.
+    /// </summary>
+    public class ReloadParentIntegrationEvent : CompositePresentationEvent<int>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+using PriraVik.Desktop.Client.Models;
+
+
+namespace PriraVik.Desktop.RepositoryBuilder.Events
+{
+    /// <summary>
+    /// Prism event carrying the selected repository's settings item to subscribers.
+    /// </summary>
+    public class RepositorySelected : CompositePresentationEvent<ModuleRepositorySettingItem> { }
+}

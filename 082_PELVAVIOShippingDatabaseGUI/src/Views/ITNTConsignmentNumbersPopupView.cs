@@ -1,0 +1,12 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PELVAVIO.Shipping.Database.GUI.Views
+{
+    /// <summary>
+    /// Popup view with a display index.
+    /// </summary>
+    public interface ITNTConsignmentNumbersPopupView : IView
+    {
+        int DisplayIndex { get; set; }
+    }
+}

@@ -1,0 +1,49 @@
+using PriraVik.Client.Infrastructure;
+using System.Windows.Controls;
+using Microsoft.Practices.Prism.Interactivity;
+using System.Windows;
+
+namespace PELVAVIO.Shipping.Database.GUI.Views
+{
+    /// <summary>
+    /// Interaction logic for PELVAVIOAddressesView.xaml
+    /// </summary>
+    public partial class PELVAVIOAddressesView : UserControl, ITNTAddressesView
+    {
+        /// <summary>
+        /// Address list view; its view model is held in DataContext.
+        /// </summary>
+        public PELVAVIOAddressesView()
+        {
+            InitializeComponent();
+        }
+
+        #region ITNTAddressesView
+
+        /// <summary>
+        /// Auto-property that stays 0 unless a caller sets it.
+        /// </summary>
+        public int DisplayIndex
+        {
+            get;
+            set;
+        }
+
+        #endregion ITNTAddressesView
+
+        #region IView implementation
+        /// <summary>
+        /// Gets or sets the view model.
+        /// </summary>
+        /// <value>The view model.</value>
+        public IViewModel ViewModel
+        {
+            // A DataContext that is not an IViewModel throws InvalidCastException. A null
+            // DataContext returns null.
+            get { return (IViewModel)this.DataContext; }
+            set { this.DataContext = value; }
+        }
+
+        #endregion IView implementation
+    }
+}

@@ -1,0 +1,12 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.ServiceJobs.Configuration.Views
+{
+  /// <summary>
+  /// View contract for the configuration popup, adding a settable DisplayIndex.
+  /// </summary>
+  public interface IConfigurationPopupView : IView
+  {
+    int DisplayIndex { get; set; }
+  }
+}

@@ -1,0 +1,85 @@
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Adapters.Data.SQLServer;
+using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Desktop.Databases.ViewModels;
+using PriraVik.Desktop.Databases.Views;
+using PriraVik.Client.Infrastructure.Wizards.ShipWizard;
+using PriraVik.BusinessObjects;
+using PriraVik.BusinessObjects.FSMS;
+using System;
+using PriraVik.Client.Infrastructure.Notification;
+using PriraVik.Client.Infrastructure.Services.AddressValidation;
+using System.Windows;
+using PriraVik.Languages;
+using PriraVik.Client.Infrastructure.DataProviders;
+namespace PriraVik.Desktop.Databases.Models
+{
+    /// <summary>
+    /// Imports CityModel rows through ILocationProvider, and can delete all cities.
+    /// </summary>
+    public class CityImport : ICityImport, IImportableProvider
+    {
+        IEventAggregator _EventAggregator;
+        IUnityContainer _Container;
+        ILogger _Logger;
+        IUserSecurityPermissions _SecurityRegistry;
+
+        public CityImport(IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
+        {
+            _EventAggregator = eventaggregator;
+            _Container = container;
+            _Logger = logger;
+            _SecurityRegistry = securityRegistry;
+        }
+        /// <summary>
+        /// The user and group arguments are not used. A null or wrong object type throws, and a
+        /// wrong type is also logged at high priority.
+        /// </summary>
+        public void Import(object a, int? user, int? group)
+        {
+            ILocationProvider provider = _Container.Resolve<ILocationProvider>();
+            if (a == null)
+            {
+                throw new Exception("cannot null object into the data store");
+            }
+
+            if (a is CityModel)
+            {
+                CityModel country = (CityModel)a;
+                // The country and state are passed as code-only objects, so their names stay
+                // empty.
+                provider.City_Insert(new CityStateCountryPair() { CityName = country.CityName, Country = new Country() { Code = country.CountryCode }, State = new State() { Code = country.StateCode }, PostalCode = country.PostalCode });
+            }
+            else
+            {
+                LogItem("cannot import " + a.GetType()?.ToString() + " into a data store made for Models.CitytModel", Priority.High, TraceEventType.Error, 2);
+                throw new Exception("cannot import " + a.GetType()?.ToString() + " into a data store made for Models.CityModel");
+            }
+        }
+
+        /// <summary>
+        /// Deletes every city, whatever user, group or type is passed.
+        /// </summary>
+        public void PurgeSource(int? user, int? group, object AdditionalDatabaseType)
+        {
+            ILocationProvider provider = _Container.Resolve<ILocationProvider>();
+            provider.City_DeleteAll();
+        }
+
+        /// <summary>
+        /// Logging is skipped when there is no logger or logging is turned off.
+        /// </summary>
+        private void LogItem(string message, Priority p = Priority.Low, TraceEventType e = TraceEventType.Information, int id = 1)
+        {
+            if (_Logger != null && _Logger.LoggingEnabled())
+            {
+                _Logger.Log(message, "Databases", p, id, e);
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using PriraVik.Desktop.LargeBatch.ViewModels;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.ViewModel;
+
+namespace PriraVik.Desktop.LargeBatch.Events
+{
+    /// <summary>
+    /// Holds a MainViewModel reference, which stays null unless the publisher sets it.
+    /// </summary>
+    public class UpdateCount
+    {
+        public MainViewModel callerName { get; set; }
+    }
+    public class UpdateCountEvent : CompositePresentationEvent<UpdateCount>
+    {
+    }
+}

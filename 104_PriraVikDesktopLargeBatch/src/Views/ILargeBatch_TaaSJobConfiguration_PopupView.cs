@@ -1,0 +1,12 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.LargeBatch.Views
+{
+    /// <summary>
+    /// Same DisplayIndex contract as the other large batch views.
+    /// </summary>
+    public interface ILargeBatch_TaaSJobConfiguration_PopupView : IView
+    {
+        int DisplayIndex { get; set; }
+    }
+}

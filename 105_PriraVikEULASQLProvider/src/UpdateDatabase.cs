@@ -1,0 +1,29 @@
+using PriraVik.Client.Infrastructure.DataProviders;
+using System.Data.Entity.Migrations;
+using PriraVik.Client.Infrastructure.Settings;
+using System.Data.Entity.Infrastructure;
+
+namespace PriraVik.EULA.SQLProvider
+{
+    public class UpdateDatabase : ICodeFirstMigrateable
+    {
+        public void Update()
+        {
+            var configuration = new Migrations.Configuration();
+            DbMigrator migrator = new DbMigrator(configuration);
+            DatabaseConnection settings = new DatabaseConnection();
+            settings.Load();
+
+            // Automatic migrations are on only for this run and set back to false afterwards; if
+            // Update throws, the flag is left true.
+            configuration.AutomaticMigrationsEnabled = true;
+             // The target comes from the saved connection settings, not from the application's
+             // config file.
+             migrator.Configuration.TargetDatabase = new DbConnectionInfo(settings.ConnectionString, settings.Provider);
+            configuration.TargetDatabase = migrator.Configuration.TargetDatabase;
+            migrator.Update();
+            configuration.AutomaticMigrationsEnabled = false;
+        }
+
+    }
+}

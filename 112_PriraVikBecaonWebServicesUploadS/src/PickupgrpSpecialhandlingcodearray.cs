@@ -1,0 +1,33 @@
+namespace PriraVik.Becaon.WebServices.UploadScan
+{
+	using System.Xml.Serialization;
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1586.0")]
+	[System.SerializableAttribute()]
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://xmlns.priravik.com/masterlist")]
+	public partial class PickupgrpSpecialhandlingcodearray : object, System.ComponentModel.INotifyPropertyChanged {
+		
+		private string[] specialhandlingcdField;
+		
+		[System.Xml.Serialization.XmlElementAttribute("Special-handling-cd", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+		public string[] Specialhandlingcd {
+			get {
+				return this.specialhandlingcdField;
+			}
+			set {
+				this.specialhandlingcdField = value;
+				RaisePropertyChanged("Specialhandlingcd");
+			}
+		}
+		
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+		
+		protected void RaisePropertyChanged(string propertyName) {
+			System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+			if ((propertyChanged != null)) {
+				propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}

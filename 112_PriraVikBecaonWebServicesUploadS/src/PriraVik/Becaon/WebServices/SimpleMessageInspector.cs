@@ -1,0 +1,69 @@
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using System;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Dispatcher;
+using System.Text.RegularExpressions;
+
+namespace PriraVik.Becaon.WebServices
+{
+    /// <summary>
+    /// Client-side inspector that logs every outgoing request and incoming reply as text. It does
+    /// nothing when no logger is given or when logging is disabled.
+    /// </summary>
+    public class SimpleMessageInspector : IClientMessageInspector
+    {
+        private ILogger _Logger;
+
+        /// <summary>
+        /// Module or Layer name sent to logger
+        /// </summary>
+        private string _ModuleName = "SOAP WCF Transaction";
+
+        public SimpleMessageInspector(ILogger logger)
+        {
+            _Logger = logger;
+        }
+
+        public void AfterReceiveReply(ref System.ServiceModel.Channels.Message reply, object correlationState)
+        {
+            if (_Logger != null)
+            {
+                var Message = "SOAP Reply Message: " + Environment.NewLine + reply.ToString();
+                
+                if (_Logger.LoggingEnabled())
+                {
+                    _Logger.Log(Message, _ModuleName, Priority.Low, 66789, TraceEventType.Information);
+                }
+            }
+        }
+
+        public object BeforeSendRequest(ref System.ServiceModel.Channels.Message request, System.ServiceModel.IClientChannel channel)
+        {
+            if (_Logger != null)
+            {
+                string req = request.ToString();
+                // Adding 10, the length of "<s:Header>", starts the slice just after the opening
+                // tag, so it holds only the header's inner content.
+                int indexOfHeader = req.IndexOf("<s:Header>") + 10;
+                int endIndex = req.IndexOf("</s:Header>");
+                string header = req.Substring(indexOfHeader, endIndex-indexOfHeader);
+                // The header contents are cut from the logged text, and only the empty header tags
+                // remain.
+                var Message = "SOAP Request Message: " + Environment.NewLine + request.ToString()
+                    .Replace(header,"");
+                // Masks Password values with or without a namespace prefix. For example,
+                // <a:Password>x</a:Password> is logged as <a:Password>*****</a:Password>.
+                Message = Regex.Replace(Message, @"<(\w+:)?Password>[^<]*</(\w+:)?Password>", "<$1Password>*****</$2Password>");
+
+                if (_Logger.LoggingEnabled())
+                {
+                    _Logger.Log(Message, _ModuleName, Priority.Low, 66789, TraceEventType.Information);
+                }
+            }
+
+            // Nothing is carried over to AfterReceiveReply, which receives null as
+            // correlationState.
+            return null;
+        }
+    }
+}

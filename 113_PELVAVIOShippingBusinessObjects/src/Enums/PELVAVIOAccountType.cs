@@ -1,0 +1,28 @@
+using System.ComponentModel;
+
+namespace PELVAVIO.Shipping.BusinessObjects.Enums
+{
+		/// <summary>
+		/// Conversion codes differ in length (D, 010, G). Only UK_National and
+		/// ExpressInternationalGL carry drop-down text.
+		/// </summary>
+		public enum PELVAVIOAccountType 
+		{
+            [PELVAVIOConversion("")]
+            NONE = 0,
+
+            [PELVAVIOConversion("D")]
+            [Description("Express Domestic")]
+            ExpressDomesticGL = 5,
+
+            [PELVAVIOConversion("010")]
+            [DropDownDisplay("UK National")]
+            [Description("UK National")]
+            UK_National = 10,
+
+			[PELVAVIOConversion("G")]
+			[DropDownDisplay("PELVAVIO Standard")]
+			[Description("PELVAVIO Standard")]
+			ExpressInternationalGL = 15
+		}
+}

@@ -1,0 +1,19 @@
+namespace PELVAVIO.Shipping.BusinessObjects.Enums
+{
+		/// <summary>
+		/// Every member maps to EDI code I5; only the PELVAVIO conversion code tells them apart.
+		/// </summary>
+		public enum PELVAVIOLabelType 
+		{
+			[PELVAVIOConversion("")]
+			[TNTEDIConversion("I5")]
+			NONE,
+			[PELVAVIOConversion("PS")]
+			[TNTEDIConversion("I5")]
+			ExpressLabel,
+			[PELVAVIOConversion("ED")]
+			[TNTEDIConversion("I5")]
+			AddressLabel
+		}
+
+}

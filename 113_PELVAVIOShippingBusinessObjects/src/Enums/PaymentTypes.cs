@@ -1,0 +1,20 @@
+using System.ComponentModel;
+
+namespace PELVAVIO.Shipping.BusinessObjects.Enums
+{
+    /// <summary>
+    /// Sender converts to S and receiver to R. NONE gives an empty code.
+    /// </summary>
+    public enum PaymentTypes
+    {
+        [PELVAVIOConversion("")]
+        [Description("Please Select")]
+        NONE = 0,
+        [PELVAVIOConversion("S")]
+        [Description("Sender")]
+        SENDER = 15,
+        [PELVAVIOConversion("R")]
+        [Description("Receiver")]
+        RECIEVER = 20
+    }
+}

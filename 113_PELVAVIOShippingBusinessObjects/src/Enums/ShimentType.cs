@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace PELVAVIO.Shipping.BusinessObjects.Enums
+{
+    /// <summary>
+    /// This is a separate enum from ShipmentType. Values step by 500 from 500, with no zero member.
+    /// </summary>
+    public enum ShimentType
+    {
+        [Description("Outbound Shipment")]
+        SHIPMENT = 500,
+        [Description("Inbound Shipment")]
+        RETURN = 1000,
+        [Description("RalriNia Shipment")]
+        RALRINIA = 1500
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Controls;
+
+
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Integration;
+
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Unity;
+
+
+using System.Windows;
+using System.Windows.Media;
+using System.Linq.Expressions;
+
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+
+using PriraVik.BusinessObjects;
+using PriraVik.BusinessObjects.Shipping;
+
+using System.Printing;
+using System.Windows.Xps;
+
+using System.Windows.Media;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Xps.Packaging;
+
+using PriraVik.Client.Infrastructure.Services;
+
+
+
+using System.Windows.Threading;
+using System.Collections.Concurrent;
+
+
+
+
+using PriraVik.DataHelper.Translation;
+using PriraVik.Client.Infrastructure.Check;
+
+using PELVAVIO.Shipping.BusinessObjects.LinkActions;
+
+using PELVAVIO.Shipping.BusinessObjects;
+using PriraVik.Languages.Resources;
+using Color = System.Windows.Media.Color;
+using FontFamily = System.Windows.Media.FontFamily;
+using Image = System.Windows.Controls.Image;
+using Point = System.Windows.Point;
+using Size = System.Windows.Size;
+
+namespace PELVAVIO.Shipping.BusinessObjects.LinkCSharp
+{
+    /// <summary>
+    /// Declares a point before a shipment is saved as a template. Scripts get the shipment and the
+    /// template name.
+    /// </summary>
+    public class BeforeSaveTemplateLinkCSharp : ICSharpScriptActionItem
+    {
+
+        /// <summary>
+        /// Always true, so this is a "before" hook.
+        /// </summary>
+        public bool BeforeEvent
+        {
+            get { return true; }
+        }
+
+
+        public string EventListeningID
+        {
+            // This is the listening key for attached scripts. Changing it unbinds them.
+            get { return "PELVAVIO_BEFORE_SAVE_TEMPLATE"; }
+        }
+
+        public string Name
+        {
+            get { return Resources.Link_Event_BEFORE_SAVE_TEMPLATE; }
+        }
+
+        /// <summary>
+        /// This is not required, but it can be here for Property Letter to 
+        /// auto-create properties in the wizard and auto-populate code for yoU.
+        /// </summary>
+        public CSharpScriptProperty[] Properties
+        {
+            get
+            {
+                List<CSharpScriptProperty> properties = new List<CSharpScriptProperty>();
+                // The shipment comes first and is keyed by "Object", the same key the other hooks
+                // use.
+                CSharpScriptProperty ObjectExample1 = new CSharpScriptProperty();
+                ObjectExample1.ObjectCastName = "shipment";
+                ObjectExample1.ObjectConstantID = "Object";
+                ObjectExample1.ObjectTypeFullName = typeof(Shipment).FullName;
+                ObjectExample1.SubPath = "";
+                properties.Add(ObjectExample1);
+
+                CSharpScriptProperty ObjectExample2 = new CSharpScriptProperty();
+                // The template name is passed as a plain string under the constant ID
+                // "TEMPLATE_NAME".
+                ObjectExample2.ObjectCastName = "templateName";
+                ObjectExample2.ObjectConstantID = "TEMPLATE_NAME";
+                ObjectExample2.ObjectTypeFullName = typeof(string).FullName;
+                ObjectExample2.SubPath = "";
+                properties.Add(ObjectExample2);
+
+                return properties.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Derived from the class name, so renaming the class changes the method name seen by
+        /// scripts.
+        /// </summary>
+        public string MethodName
+        {
+            get { return typeof(BeforeSaveTemplateLinkCSharp).Name; }
+        }
+
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using PELVAVIO.Shipping.BusinessObjects.Enums;
+
+namespace PELVAVIO.Shipping.BusinessObjects.Models
+{
+    /// <summary>
+    /// FormalClearance Special Service Class
+    /// </summary>
+    public class FormalClearanceSpecialService : BaseSpecialService, ICloneable
+    {
+        // Constructor
+        public FormalClearanceSpecialService()
+            : base()
+        {
+            Enabled = false;
+            // This class is named FormalClearance, but the option type it sets is
+            // PELVAVIO_FISCAL_REP_LGG; the new service also starts disabled.
+            OptionType = SpecialServiceTypes.PELVAVIO_FISCAL_REP_LGG;
+        }
+
+        // ICloneable Implementation
+        public object Clone()
+        {
+            return CloneObject();
+        }
+        public FormalClearanceSpecialService CloneObject()
+        {
+            // The copy comes from ReflectionCopy.DeepCopy, cast back to this class.
+            return (FormalClearanceSpecialService)ReflectionCopy.DeepCopy(this);
+        }
+    }
+}

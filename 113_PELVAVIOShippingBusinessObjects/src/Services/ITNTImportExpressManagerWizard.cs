@@ -1,0 +1,7 @@
+namespace PELVAVIO.Shipping.BusinessObjects.Services
+{
+    public interface ITNTImportExpressManagerWizard
+    {
+        void ShowImportWizard();
+    }
+}

@@ -1,0 +1,21 @@
+namespace PriraVik.Logging
+{
+	public enum Severity
+	{
+		All,
+
+		Off,
+
+		Critcal,
+
+		Error,
+
+		Warning,
+
+		Information,
+
+		Verbose,
+
+		ActivityTracing
+	}
+}

@@ -1,0 +1,44 @@
+using PriraVik.Client.Infrastructure;
+using System.Windows.Controls;
+
+namespace PriraVik.Desktop.RateValidation.Views
+{
+    /// <summary>
+    /// Interaction logic for JobConfigViewModelPopupView.xaml
+    /// </summary>
+    public partial class JobConfigViewModelPopupView : UserControl, IJobConfigViewModelPopupView
+    {
+        public JobConfigViewModelPopupView()
+        {
+            // Loads the XAML. Its TextBoxes bind to the job address, port, TransID, factor meter
+            // and account properties of the DataContext.
+            InitializeComponent();
+        }
+        #region Implements IView
+        /// <summary>
+        /// IView.DisplayIndex implementation
+        /// </summary>
+        public int DisplayIndex
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// IView.ViewModel implementation
+        /// </summary>
+        public IViewModel ViewModel
+        {
+            get
+            {
+                // A direct cast: a DataContext that is not an IViewModel throws
+                // InvalidCastException, and a null DataContext returns null.
+                return (IViewModel)this.DataContext;
+            }
+            set
+            {
+                this.DataContext = value;
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,10 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Import.FixedLengthFile.Views
+{
+    public interface IFixedLengthFilePopupView : IView
+    {
+        int DisplayIndex { get; set; }
+
+    }
+}

@@ -1,0 +1,21 @@
+using System.ComponentModel;
+
+namespace PriraVik.Desktop.Restart.Models
+{
+    public class BaseModel : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Raises PropertyChanged for the named property and does nothing when no handler is
+        /// attached.
+        /// </summary>
+        protected void OnPropertyChanged(string propertyName)
+        {
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

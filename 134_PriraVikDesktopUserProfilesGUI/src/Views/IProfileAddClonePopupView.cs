@@ -1,0 +1,12 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.UserProfiles.GUI.Views
+{
+    /// <summary>
+    /// DisplayIndex is a plain settable value with no rule enforced here.
+    /// </summary>
+    public interface IProfileAddClonePopupView : IView
+    {
+        int DisplayIndex { get; set; }
+    }
+}

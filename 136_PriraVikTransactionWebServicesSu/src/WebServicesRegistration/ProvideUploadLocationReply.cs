@@ -1,0 +1,91 @@
+namespace PriraVik.Transaction.WebServices.Subscription.WebServicesRegistration {
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2114.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://priravik.com/ws/registration/v7")]
+    public partial class ProvideUploadLocationReply : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private NotificationSeverityType highestSeverityField;
+        
+        private Notification[] notificationsField;
+        
+        private TransactionDetail transactionDetailField;
+        
+        private VersionId versionField;
+        
+        private UploadLocationDetail[] uploadLocationDetailsField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public NotificationSeverityType HighestSeverity {
+            get {
+                return this.highestSeverityField;
+            }
+            set {
+                this.highestSeverityField = value;
+                this.RaisePropertyChanged("HighestSeverity");
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("Notifications", Order=1)]
+        public Notification[] Notifications {
+            get {
+                return this.notificationsField;
+            }
+            set {
+                this.notificationsField = value;
+                this.RaisePropertyChanged("Notifications");
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public TransactionDetail TransactionDetail {
+            get {
+                return this.transactionDetailField;
+            }
+            set {
+                this.transactionDetailField = value;
+                this.RaisePropertyChanged("TransactionDetail");
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public VersionId Version {
+            get {
+                return this.versionField;
+            }
+            set {
+                this.versionField = value;
+                this.RaisePropertyChanged("Version");
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("UploadLocationDetails", Order=4)]
+        public UploadLocationDetail[] UploadLocationDetails {
+            get {
+                return this.uploadLocationDetailsField;
+            }
+            set {
+                this.uploadLocationDetailsField = value;
+                this.RaisePropertyChanged("UploadLocationDetails");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

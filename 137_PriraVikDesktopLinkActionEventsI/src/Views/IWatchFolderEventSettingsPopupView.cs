@@ -1,0 +1,12 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Link.ActionEvents.IO.Views
+{
+    /// <summary>
+    /// Adds only DisplayIndex to IView.
+    /// </summary>
+    public interface IWatchFolderEventSettingsPopupView : IView
+    {
+        int DisplayIndex { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.Security.Configuration
+{
+    /// <summary>
+    /// Published after the new node is already in its parent's Children.
+    /// </summary>
+    public class AddGroupEvent : CompositePresentationEvent<TreeGroupViewModel>
+    {
+    }
+}

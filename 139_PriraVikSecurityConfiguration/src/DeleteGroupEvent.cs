@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.Security.Configuration
+{
+    /// <summary>
+    /// Notice carrying the tree node of a group that was deleted.
+    /// </summary>
+    public class DeleteGroupEvent : CompositePresentationEvent<TreeGroupViewModel>
+    {
+    }
+}

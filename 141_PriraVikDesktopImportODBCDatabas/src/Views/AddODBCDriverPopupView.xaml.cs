@@ -1,0 +1,34 @@
+using System.Windows.Controls;
+using PriraVik.Client.Infrastructure;
+namespace PriraVik.Desktop.Import.ODBCDatabase.Views
+{
+    public partial class AddODBCDriverPopupView : UserControl, IAddODBCDriverPopupView
+    {
+        /// <summary>
+        /// Popup view for adding or editing an ODBC driver provider; the view model sets its
+        /// bindings.
+        /// </summary>
+        public AddODBCDriverPopupView()
+        {
+            InitializeComponent();
+        }
+
+        public int DisplayIndex { get; set; }
+
+        /// <summary>
+        /// The view model is held as DataContext so the XAML binds to it; a non-IViewModel
+        /// DataContext makes the getter throw.
+        /// </summary>
+        public IViewModel ViewModel
+        {
+            get
+            {
+                return (IViewModel)this.DataContext;
+            }
+            set
+            {
+                this.DataContext = value;
+            }
+        }     
+    }
+}

@@ -1,0 +1,12 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Import.ODBCDatabase.Views
+{
+    public interface IEditProviderVersbPopupView : IView
+    {
+        /// <summary>
+        /// DisplayIndex is the only member this popup adds beyond IView.
+        /// </summary>
+        int DisplayIndex { get; set; }
+    }
+}

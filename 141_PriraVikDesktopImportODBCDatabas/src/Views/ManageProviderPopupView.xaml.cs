@@ -1,0 +1,36 @@
+using System.Windows.Controls;
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Import.ODBCDatabase.Views
+{
+    public partial class ProviderManagerPopupView : UserControl, IProviderManagerPopupView
+    {
+        /// <summary>
+        /// View for ProviderManagerPopupViewModel, which lists, adds, edits and deletes provider
+        /// definitions.
+        /// </summary>
+        public ProviderManagerPopupView()
+        {
+            InitializeComponent();
+        }
+
+        public int DisplayIndex { get; set; }
+
+
+        /// <summary>
+        /// The view model is held as DataContext so the XAML binds to it; a non-IViewModel
+        /// DataContext makes the getter throw.
+        /// </summary>
+        public IViewModel ViewModel
+        {
+            get
+            {
+                return (IViewModel)this.DataContext;
+            }
+            set
+            {
+                this.DataContext = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Windows.Controls;
+using PriraVik.Client.Infrastructure;
+namespace PriraVik.Desktop.Import.ODBCDatabase.Views
+{
+    public partial class ODBCManageConnectionsPopupView : UserControl, IODBCManageConnectionsPopupView
+    {
+        /// <summary>
+        /// Popup view for managing ODBC connections; all bindings go through the view model set
+        /// below.
+        /// </summary>
+        public ODBCManageConnectionsPopupView()
+        {
+            InitializeComponent();
+        }
+
+        public int DisplayIndex { get; set; }
+
+        /// <summary>
+        /// The view model is held as DataContext so the XAML binds to it; a non-IViewModel
+        /// DataContext makes the getter throw.
+        /// </summary>
+        public IViewModel ViewModel
+        {
+            get
+            {
+                return (IViewModel)this.DataContext;
+            }
+            set
+            {
+                this.DataContext = value;
+            }
+        }     
+    }
+}

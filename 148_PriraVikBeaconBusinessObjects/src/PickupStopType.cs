@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace PriraVik.Beacon.BusinessObjects
+{
+    /// <summary>
+    /// NONE = 0 is the default of an unset field and displays as Select.
+    /// </summary>
+    public enum PickupStopType
+    {
+        [Description("Select")] NONE = 0,
+        [Description("On Call")] ON_CALL = 10,
+        [Description("Drop Box")] DROP_BOX = 15,
+        [Description("Over the counter")] OVER_THE_COUNTER = 20,
+        [Description("Regular")] REGULAR = 25,
+        [Description("Metered On Call")] METERED_ON_CALL = 30
+    }
+}

@@ -1,0 +1,3 @@
+namespace PriraVik.Desktop.AddressVerification.Batch.Models
+{
+}

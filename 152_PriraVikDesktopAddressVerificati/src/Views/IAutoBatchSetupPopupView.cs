@@ -1,0 +1,9 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.AddressVerification.Batch.Views
+{
+    public interface IAutoBatchSetupPopupView: IView
+    {
+        int DisplayIndex { get; set; }
+    }
+}

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using PELVAVIO.Shipping.BusinessObjects;
+using PELVAVIO.Shipping.BusinessObjects.Print;
+using PELVAVIO.Shipping.BusinessObjects.Print.PrintData.Data;
+using PELVAVIO.Shipping.BusinessObjects.Print.Rules;
+using PELVAVIO.Shipping.BusinessObjects.Print.PrintData;
+using PELVAVIO.Shipping.BusinessObjects.Print.PrintData.PrintDataValue;
+using PELVAVIO.Shipping.BusinessObjects.Print.PrintData.DataPackage;
+using PELVAVIO.Shipping.BusinessObjects.Print.Template;
+
+using SizeType = PELVAVIO.Shipping.BusinessObjects.Print.Template.SizeType;
+using TemplateType = PELVAVIO.Shipping.BusinessObjects.Print.Template.TemplateType;
+
+namespace PELVAVIO.Print.Templates
+{
+    /// <summary>
+    /// Seeds the return label as a form-field template based on the consignment label, holding only
+    /// changes to that base layout.
+    /// </summary>
+    public class ReturnLabelTemplateSeed
+    {
+        internal void BuildReturnLabelTemplateSeed(ref PrintTemplate pt)
+        {
+            pt.Name = "ReturnLabel";
+            pt.Description = "PELVAVIO Return Label";
+            pt.DocumentTypes.TemplateType = PELVAVIO.Shipping.BusinessObjects.Print.Template.TemplateType.FormField;
+            pt.DocumentTypes.DocumentType = PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabel;
+            // Elements in Body are applied against the consignment template, so Remove and Add
+            // names must match element names there.
+            pt.DocumentTypes.BaseDocumentType = PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.Consignment;
+            // A 100 × 150 mm label.
+            pt.Dimensions = new Dimensions { Width = 100, Height = 150 };
+            pt.PrintDirection = PrintDirectionType.ALL_SAME;
+
+            pt.Body = new List<TemplateElement>();
+            // Removals go in first so that varConsignment is dropped before the bold version with
+            // the same name is added back.
+            pt.Body.AddRange(RemoveItems());
+            pt.Body.AddRange(AddItems());
+        }
+
+        private List<TemplateElement> RemoveItems()
+        {
+            var remove = new List<TemplateElement>();
+            remove.Add(new TemplateElement
+            {
+                ActionType = ActionType.Remove,
+                Name = "varPickupDate"
+            });
+            remove.Add(new TemplateElement
+            {
+                ActionType = ActionType.Remove,
+                Name = "varWeight"
+            });
+            // varConsignment is removed and re-added instead of edited in place, so the new font
+            // and position replace the base ones completely.
+            remove.Add(new TemplateElement
+            {
+                ActionType = ActionType.Remove,
+                Name = "varConsignment"
+            });
+            return remove;
+        }
+
+        private List<TemplateElement> AddItems()
+        {
+            var add = new List<TemplateElement>();
+
+            add.Add(new TemplateElement
+            {
+                Name = "varConsignment",
+                ElementType = ElementType.Var_Text,
+                Values = new List<TemplateTextValue> {
+                    new TemplateTextValue { Value = "pieceConsignmentNumber", TextType = TextType.Raw}
+                },
+                StartingPositionX = 32,
+                StartingPositionY = 255,
+                Font = TemplateFontType.Arial14_Bold,
+                ActionType = ActionType.Add
+            });
+
+            return add;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace PriraVik.BusinessObjects.ServiceJobs.Services
+{
+    public interface ISenderList
+    {
+        Sender[] Senders { get; }
+        
+    }
+}
