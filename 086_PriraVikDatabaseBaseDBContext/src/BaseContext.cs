@@ -25,9 +25,13 @@ namespace PriraVik.Database.BaseDBContext
     }
 
 
-    public BaseContext(DbConnection con, bool contextOwnsConnection) : base(con, contextOwnsConnection)
+    /// <summary>
+    /// 006's SmartPostEntities and SettingsEntities pass enableLazyLoading by name.
+    /// </summary>
+    public BaseContext(DbConnection con, bool contextOwnsConnection = true, bool enableLazyLoading = true) : base(con, contextOwnsConnection)
     {
       Initialize();
+      Configuration.LazyLoadingEnabled = enableLazyLoading;
     }
 
 

@@ -5181,5 +5181,23 @@ namespace PriraVik.Languages.Resources {
                 return ResourceManager.GetString("ZZZ", resourceCulture);
             }
         }
+        
+        public static string Message {
+            get {
+                return ResourceManager.GetString("Message", resourceCulture);
+            }
+        }
+        
+        public static string MigratingAddressBooksToPELVAVIOCache {
+            get {
+                return ResourceManager.GetString("MigratingAddressBooksToPELVAVIOCache", resourceCulture);
+            }
+        }
+        
+        public static string MigrationOf {
+            get {
+                return ResourceManager.GetString("MigrationOf", resourceCulture);
+            }
+        }
     }
 }
