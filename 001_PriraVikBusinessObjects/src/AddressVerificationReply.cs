@@ -1,4 +1,3 @@
-using PriraVik.BusinessObjects.PriraVikAddressStandardization;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using PriraVik.BusinessObjects.PriraVikAddressSelection;
 
 namespace PriraVik.BusinessObjects
 {

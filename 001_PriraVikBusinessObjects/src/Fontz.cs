@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
+using PriraVik.DataHelper.Printing;
 
 namespace PriraVik.BusinessObjects;
 

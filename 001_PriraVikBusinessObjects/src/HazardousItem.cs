@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using PriraVik.BusinessObjects.Enums;
-using PriraVik.BusinessObjects.Utel;
 
 namespace PriraVik.BusinessObjects;
 

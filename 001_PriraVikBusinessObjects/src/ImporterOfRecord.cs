@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using PriraVik.BusinessObjects.Utel;
 
 namespace PriraVik.BusinessObjects;
 

@@ -1,5 +1,3 @@
-using PriraVik.BusinessObjects.Transaction;
-using PriraVik.BusinessObjects.DataStore;
 
 namespace PriraVik.BusinessObjects
 {

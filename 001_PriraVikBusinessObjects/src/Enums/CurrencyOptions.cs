@@ -103,6 +103,10 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("South Korea Won")]
 		WON = 45,
 		[Description("South African Rand")]
-		ZAR = 46
+		ZAR = 46,
+		// Further names that callers use.
+		UnknownCurrency = 47,
+		None = 48,
+		US = 49
 	}
 }

@@ -9,6 +9,15 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Inches")]
 		IN,
 		[Description("Centimeters")]
-		CM
+		CM,
+		// Further names that callers use.
+		Inches,
+		Inch,
+		INCH,
+		INCHES,
+		English,
+		Centimeters,
+		Centimeter,
+		Metric
 	}
 }

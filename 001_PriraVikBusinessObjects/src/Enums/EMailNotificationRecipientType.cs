@@ -13,6 +13,8 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Recipient")]
 		RECIPIENT,
 		[Description("Shipper")]
-		SHIPPER
+		SHIPPER,
+		// Further names that callers use.
+		SENDER
 	}
 }

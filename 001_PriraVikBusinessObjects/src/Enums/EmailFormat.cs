@@ -11,6 +11,13 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Text")]
 		Text,
 		[Description("Wireless")]
-		Wireless
+		Wireless,
+		// Further names that callers use.
+		NONE,
+		Both,
+		ASCII,
+		text,
+		Unknown,
+		NoAttachement
 	}
 }

@@ -38,6 +38,22 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Chinese (Taiwan)")]
 		ChineseTaiwan,
 		[Description("Chinese (Hong Kong)")]
-		ChineseHongKong
+		ChineseHongKong,
+		// Further names that callers use.
+		EN,
+		en,
+		default_Language,
+		UnSpecified,
+		Italian1,
+		Italian2,
+		Indonesian,
+		Net,
+		Dutch1,
+		French,
+		French1,
+		Spanish,
+		Spanish1,
+		Japanese,
+		Japanese1
 	}
 }

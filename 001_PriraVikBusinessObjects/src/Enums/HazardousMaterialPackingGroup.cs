@@ -13,6 +13,8 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("II")]
 		II,
 		[Description("III")]
-		III
+		III,
+		// Further names that callers use.
+		None
 	}
 }

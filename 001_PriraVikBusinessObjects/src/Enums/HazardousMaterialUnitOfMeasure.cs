@@ -27,6 +27,18 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Pint")]
         PT = 8,
         [Description("Mililiter")]
-        ML = 9
+        ML = 9,
+        // Further names that callers use.
+        Gallons = 10,
+        Gallon = 11,
+        Gram = 12,
+        Kilogram = 13,
+        Kg = 14,
+        Liter = 15,
+        Pound = 16,
+        US_Quart = 17,
+        CU_ft = 18,
+        CU_m = 19,
+        CU_yd = 20
     }
 }

@@ -48,6 +48,10 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Class 400.0")]
         CLASS_400 = 400,
         [Description("Class 500.0")]
-        CLASS_500 = 500
+        CLASS_500 = 500,
+        // Further names that callers use.
+        Class_050 = 501,
+        _050 = 502,
+        AH50 = 503
     }
 }

@@ -14,6 +14,9 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("PELVAVIO UK National")]
         UK_National = 10,
         [Description("PELVAVIO Standard")]
-        ExpressInternationalGL = 15
+        ExpressInternationalGL = 15,
+        // Further names that callers use.
+        None = 16,
+        Unknown = 17
     }
 }

@@ -17,6 +17,17 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Pickup")]
         Pickup = 30,
         [Description("Delivery")]
-        Delivery = 40
+        Delivery = 40,
+        // Further names that callers use.
+        None = 41,
+        Unknown = 42,
+        Recipient = 43,
+        Shipper = 44,
+        Origin = 45,
+        Destination = 46,
+        ThirdParty = 47,
+        ADD = 48,
+        CollectAndDeliver = 49,
+        IMPORT_AGENT = 50
     }
 }

@@ -11,6 +11,12 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Close of Business Day")]
 		CloseOfBusinessDay = 2,
 		[Description("A.M. Delivery")]
-		AMDelivery = 4
+		AMDelivery = 4,
+		// Further names that callers use.
+		None = 5,
+		NOT_APPLICABLE = 6,
+		PRIRAVIK_1_DAY_FREIGHT = 7,
+		PRIRAVIK_2_DAY_AM = 8,
+		PRIRAVIK_2_DAY_FREIGHT = 9
 	}
 }

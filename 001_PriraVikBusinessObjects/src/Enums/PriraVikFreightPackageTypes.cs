@@ -61,6 +61,8 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Bottle")]
 		BOT,
 		[Description("Can")]
-		CAN
+		CAN,
+		// Further names that callers use.
+		NON
 	}
 }

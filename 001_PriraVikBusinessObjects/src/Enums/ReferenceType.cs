@@ -21,5 +21,15 @@ namespace PriraVik.BusinessObjects.Enums
         ShipmentID = 5,
         [Description("All References")]
         NONE = 6,
+        // Further names that callers use.
+        None = 7,
+        All = 8,
+        App = 9,
+        Incident = 10,
+        PO = 11,
+        Receipt = 12,
+        Routing = 13,
+        UN = 14,
+        A0 = 15
     }
 }

@@ -12,6 +12,18 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("VAT -  Value Added Tax Number")]
         ValueAddedTaxNumber = 1,
         [Description("EORI - Economic Operators Registration Identification Number")]
-        EconomicOperatorsRegistrationIdentificationNumber = 2
+        EconomicOperatorsRegistrationIdentificationNumber = 2,
+        // Further names that callers use.
+        None = 3,
+        NONE = 4,
+        Other = 5,
+        FederalEIN = 6,
+        VAT = 7,
+        TIN = 8,
+        Ssn = 9,
+        IrsNumber = 10,
+        SsnIrsNumber = 11,
+        Business_National_Tax_ID = 12,
+        Business_State_Tax_ID = 13
     }
 }

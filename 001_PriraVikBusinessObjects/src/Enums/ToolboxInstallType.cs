@@ -7,6 +7,9 @@ namespace PriraVik.BusinessObjects.Enums
     {
         PriraVik,
         PELVAVIO,
-        All
+        All,
+        // Further names that callers use.
+        PRIRAVIK,
+        ALL
     }
 }

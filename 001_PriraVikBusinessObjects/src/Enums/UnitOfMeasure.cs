@@ -221,6 +221,11 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Yarn")]
         YN = 100,
         [Description("Adjustments")]
-        ADJ = 101
+        ADJ = 101,
+        // Further names that callers use.
+        None = 102,
+        NOT_APPLICABLE = 103,
+        BOX = 104,
+        EA = 105
     }
 }

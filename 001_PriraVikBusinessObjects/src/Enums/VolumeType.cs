@@ -10,6 +10,14 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Cubic Feet")]
         CubicFeet = 2,
         [Description("Cubic Meters")]
-        CubicMeters = 4
+        CubicMeters = 4,
+        // Further names that callers use.
+        Unknown = 5,
+        C = 6,
+        E = 7,
+        CM3 = 8,
+        Cubic_Inch = 9,
+        Liter = 10,
+        FEET = 11
     }
 }

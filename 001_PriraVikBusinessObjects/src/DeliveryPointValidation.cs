@@ -1,0 +1,11 @@
+namespace PriraVik.BusinessObjects
+{
+    public enum DeliveryPointValidation
+    {
+        Unknown = 0,
+        UNKNOWN = 4,
+        Confirmed = 1,
+        No = 2,
+        Unavailable = 3
+    }
+}

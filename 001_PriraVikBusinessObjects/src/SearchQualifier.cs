@@ -1,0 +1,19 @@
+using System.ComponentModel;
+
+namespace PriraVik.BusinessObjects
+{
+    public enum SearchQualifier
+    {
+        [Description("=")]
+        Equals = 0,
+        Equal = 5,
+        [Description("Like")]
+        Like = 1,
+        [Description("≠")]
+        Not_Equal = 2,
+        [Description("Starts With")]
+        Starts_With = 3,
+        [Description("Ends With")]
+        Ends_With = 4
+    }
+}
