@@ -10,6 +10,7 @@ using System.Data.OleDb;
 using System.Data.Common;
 using System.Collections;
 using PriraVik.DataHelper.Translation;
+using DataColumn = System.Data.DataColumn;
 
 
 namespace PriraVik.DataHelper
@@ -181,7 +182,7 @@ public static class ObjectToDataTable
                     }
                     result += value;
                 }
-                else if (i.ItemType == ConcatendatedItemType.Column)
+                else if (i.ItemType == ConcatendatedItemType.DataColumn)
                 {
                     // Column pieces with a blank source name add nothing, and neither does a null
                     // field value.

@@ -188,7 +188,7 @@ namespace PriraVik.DataHelper.ExportSource
                         HeaderList.Append("<col>").Append("\r");
                     }
                     HeaderList.Append("<tr>").Append("\r");
-                    foreach (ExportColumn col in settings.Columns)
+                    foreach (ExportColumn col in Columns)
                     {
                         try
                         {

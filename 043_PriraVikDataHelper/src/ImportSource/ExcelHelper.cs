@@ -53,7 +53,7 @@ namespace PriraVik.DataHelper.ImportSource
 
         public static string GetConnectionString(string strFile, ExcelVersion version)
         {
-            if ( version== ExcelVersion.xls_97)
+            if ( version== ExcelVersion.xls9x_2003)
             {
                 return "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="
                   + strFile.Trim() + ";"

@@ -296,6 +296,26 @@ namespace PriraVik.DataHelper.ImportSource
 
         public event System.EventHandler<RowReadEventArgs> RowRead;
 
+        /// <summary>
+        /// The column names that Load gives for the current file and settings, read from its first
+        /// 300 lines as the other file sources do; empty when the file does not exist.
+        /// </summary>
+        public List<string> ColumnNames
+        {
+            get
+            {
+                List<string> ret = new List<string>();
+                if (_fileName != null && File.Exists(_fileName))
+                {
+                    foreach (DataColumn dc in Load(300).Columns)
+                    {
+                        ret.Add(dc.ColumnName);
+                    }
+                }
+                return ret;
+            }
+        }
+
         public IFileSettings FileSettings
         {
             get {return _fixedLengthFileSettings ;}

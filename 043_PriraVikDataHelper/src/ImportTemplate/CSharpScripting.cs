@@ -165,7 +165,9 @@ namespace PriraVik.DataHelper.ImportTemplate
                 {
                     if (assemblyName.Name.Contains("Microsoft.Practices.Prism") == false)
                     {
-                        string sZalnetorPath = Assembly.Load(assemblyName).Location;
+                        // A reference this runtime cannot load (WPF under Mono) stays out of the script's references.
+                        string sZalnetorPath;
+                        try { sZalnetorPath = Assembly.Load(assemblyName).Location; } catch (FileNotFoundException) { continue; }
                         assemblyLocations.Add(sZalnetorPath);
                         cpNew.ReferencedAssemblies.Add(sZalnetorPath);
                     }

@@ -116,7 +116,9 @@ namespace PriraVik.DataHelper.Translation
             {
                 if (!n.Name.Contains("Microsoft.Practices.Prism"))
                 {
-                    var name = Assembly.Load(n).Location;
+                    // A reference this runtime cannot load (WPF under Mono) stays out of the script's references.
+                    string name;
+                    try { name = Assembly.Load(n).Location; } catch (FileNotFoundException) { continue; }
                     compiledList.Add(name);
                     param.ReferencedAssemblies.Add(name);
                 }

@@ -202,7 +202,7 @@ namespace PriraVik.DataHelper.Translation
                                             DataTable tbl = new DataTable();
                                             foreach (ConcatenationItem x in cs.TrueReturnDataColumn.Source.ConcatenatedColumns.Items)
                                             {
-                                                if (x.ItemType == ConcatenationItemType.Column)
+                                                if (x.ItemType == ConcatendatedItemType.DataColumn)
                                                 {
                                                     tbl.Columns.Add(x.Name);
                                                     try
@@ -268,7 +268,7 @@ namespace PriraVik.DataHelper.Translation
                         // column name throws out of the method.
                         foreach (ConcatenationItem x in FailureReturnDataColumn.Source.ConcatenatedColumns.Items)
                         {
-                            if (x.ItemType == ConcatenationItemType.Column)
+                            if (x.ItemType == ConcatendatedItemType.DataColumn)
                             {
                                 tbl.Columns.Add(x.Name);
                                 try

@@ -56,10 +56,10 @@ namespace PriraVik.DataHelper.Translation
                     }
                     else
                     {
-                        var field = ManipulationType.GetType().GetField(ManipulationType.ToString());
-                        if (field != null)
+                        var @field = ManipulationType.GetType().GetField(ManipulationType.ToString());
+                        if (@field != null)
                         {
-                            var customAttributes = field.GetCustomAttributes(false);
+                            var customAttributes = @field.GetCustomAttributes(false);
 
                             if (customAttributes.Length > 0)
                             {

@@ -1,0 +1,16 @@
+// Written for the build: ImportSourceEquality compares import sources through this interface,
+// which the first commit names but does not hold. Members are those the comparer reads.
+namespace PriraVik.DataHelper.ImportSource
+{
+    /// <summary>
+    /// A named import source: its kind, the file or connection it reads, and the worksheet or
+    /// table within it.
+    /// </summary>
+    public interface IImportSource
+    {
+        string Name { get; }
+        PriraVik.DataHelper.ImportTemplate.ImportType ImportType { get; }
+        string FileOrConnection { get; }
+        string WorksheetOrDatatable { get; }
+    }
+}
