@@ -1,4 +1,3 @@
-using PriraVik.BusinessObjects.Serialization;
 using System.ComponentModel;
 
 namespace PriraVik.BusinessObjects.Shipping

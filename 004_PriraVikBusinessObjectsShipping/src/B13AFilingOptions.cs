@@ -1,4 +1,3 @@
-using PriraVik.BusinessObjects.Serialization;
 
 namespace PriraVik.BusinessObjects.Shipping
 {

@@ -1,5 +1,4 @@
-using PriraVik.BusinessObjects.Common;
-using PriraVik.BusinessObjects.Country;
+using static PriraVik.BusinessObjects.Country;
 using System;
 using System.Collections.Generic;
 

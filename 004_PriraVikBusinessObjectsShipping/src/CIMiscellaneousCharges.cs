@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using PriraVik.BusinessObjects.Serialization;
 
 
 namespace PriraVik.BusinessObjects.Shipping

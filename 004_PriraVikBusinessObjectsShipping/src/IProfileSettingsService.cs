@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PriraVik.BusinessObjects.UserProfile;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.BusinessObjects.Shipping
 {

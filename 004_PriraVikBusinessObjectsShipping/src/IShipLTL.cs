@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

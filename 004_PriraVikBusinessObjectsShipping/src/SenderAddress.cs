@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using PriraVik.BusinessObjects.ExceptionHandling;
 
 namespace PriraVik.BusinessObjects.Shipping
 {

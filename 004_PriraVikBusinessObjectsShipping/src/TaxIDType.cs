@@ -1,4 +1,3 @@
-using PriraVik.ClientInfrastructure.code.Extensions;
 using System.ComponentModel;
 
 namespace PriraVik.BusinessObjects.Shipping

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PriraVik.BusinessObjects.Serialization;
 
 namespace PriraVik.BusinessObjects.Shipping
 {

@@ -1,5 +1,4 @@
 using System;
-using PriraVik.BusinessObjects.Serialization;
 
 namespace PriraVik.BusinessObjects.Shipping
 {

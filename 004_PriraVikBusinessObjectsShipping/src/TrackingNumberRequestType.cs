@@ -1,4 +1,3 @@
-using PriraVik.ClientInfrastructure.code.Extensions;
 
 namespace PriraVik.BusinessObjects.Shipping
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using PriraVik.ClientInfrastructure.code.Extensions;
 
 namespace PriraVik.BusinessObjects.Shipping
 {

@@ -3,14 +3,12 @@ using System.IO;
 using System.Reflection;
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.ProductLauncher.Library;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ModuleRepository;
-using PriraVik.Client.Infrastructure.ModuleManager;
-using PriraVik.Client.Infrastructure.ModuleInterfaces;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 
 using PriraVik.Encryption;

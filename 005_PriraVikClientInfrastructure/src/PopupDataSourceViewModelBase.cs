@@ -1,6 +1,5 @@
-using PriraVik.Client.Infrastructure.Adapters.Views;
 using PriraVik.BusinessObjects;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.ComponentModel;
 
@@ -104,7 +103,7 @@ namespace PriraVik.Client.Infrastructure
                 {
                     try
                     {
-                        var cmds = Container.Resolve<Services.IApplicationCommands>();
+                        var cmds = Container.Resolve<IApplicationCommands>();
                         if (cmds != null)
                         {
                             cmds.ClosePopupView(this);

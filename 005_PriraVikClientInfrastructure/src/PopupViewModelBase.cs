@@ -1,5 +1,4 @@
-using PriraVik.Client.Infrastructure.Adapters.Views;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -124,7 +123,7 @@ namespace PriraVik.Client.Infrastructure
                 {
                     try
                     {
-                        var cmds = Container.Resolve<Services.IApplicationCommands>();
+                        var cmds = Container.Resolve<IApplicationCommands>();
                         if (cmds != null)
                         {
                             cmds.ClosePopupView(this);

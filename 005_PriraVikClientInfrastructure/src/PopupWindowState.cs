@@ -1,4 +1,4 @@
-namespace PriraVik.Desktop.Client.ViewModels
+namespace PriraVik.Client.Infrastructure
 {
     /// <summary>
     /// Open is the default value, 0.
@@ -6,6 +6,55 @@ namespace PriraVik.Desktop.Client.ViewModels
     public enum PopupWindowState
     {
         Open,
-        Closed
+        Closed,
+        // The other states that callers in the modules set or compare.
+        Active,
+        CLOSED,
+        Cancel,
+        CenterOnScreeen,
+        Close,
+        ClosedToRight,
+        Closing,
+        Collapsed,
+        Docked,
+        Editing,
+        EnabledHidden,
+        FadeInFocus,
+        FloatingMaximized,
+        FullScreen,
+        Hidden,
+        Hide,
+        Inactive,
+        Invisible,
+        Large,
+        Maximize,
+        Maximized,
+        Middle,
+        Min,
+        Minimize,
+        Minimized,
+        MinimizedBar,
+        Modal,
+        Normal,
+        OPEN,
+        OpenWindow,
+        Opened,
+        Restored,
+        SINGLE,
+        Show,
+        Shown,
+        SizeToContent,
+        Skeleton,
+        SmalWindow,
+        Small,
+        SmallWindow,
+        Start,
+        TopMost,
+        Topmost,
+        Validate,
+        Visible,
+        WindowedMinimized,
+        closed,
+        open,
     }
 }

@@ -126,7 +126,7 @@ namespace PriraVik.Client.Infrastructure
                 if (success)
                 {
                     doc.Save(configPath);
-                    PriraVik.ProductLauncher.Library.FileIOSecurity.AdjustReadWriteFile(configPath);
+                    PriraVik.Client.Infrastructure.FileIOSecurity.AdjustReadWriteFile(configPath);
                 }
                 else
                 {

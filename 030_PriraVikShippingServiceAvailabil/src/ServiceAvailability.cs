@@ -1,6 +1,6 @@
 using PriraVik.Shipping.ServiceAvailability;
 using PriraVik.Shipping.ServiceAvailability.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 
 namespace PriraVik.BusinessObjects.Shipping

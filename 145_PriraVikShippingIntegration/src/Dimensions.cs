@@ -20,7 +20,7 @@ namespace PriraVik.Shipping.Integration
             Width = null;
             Height = null;
 
-            MeasurementType = DimensionMeasurementType.INCH;
+            MeasurementType = DimensionMeasurementType.IN;
         }
     }
 }

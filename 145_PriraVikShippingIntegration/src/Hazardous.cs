@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 
+using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.Shipping.Integration

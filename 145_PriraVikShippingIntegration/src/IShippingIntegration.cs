@@ -242,7 +242,7 @@ namespace PriraVik.Shipping.Integration
         /// </summary>
         /// <param name="shipment">shipment to which the package was added to</param>
         /// <param name="package">package which was added to the shipment</param>
-        void BeforeAddPackageToShipment(ref Shipment shipment, ref Package package, ref bool proceed);
+        void BeforeAddPackageToShipment(ref Shipment shipment, ref PriraVik.BusinessObjects.Shipping.Package package, ref bool proceed);
 
         /// <summary>
         /// When a package is added to the shipment in the screen. This event allows the developers to check the contents of a package every

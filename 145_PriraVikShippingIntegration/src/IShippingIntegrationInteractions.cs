@@ -115,7 +115,7 @@ namespace PriraVik.Shipping.Integration
     /// Defines the event which will be called on a request of a shipment object
     /// </summary>
     /// <param name="e">The event argument carries the ShippingObject and the ShippingObjectType</param>
-    public delegate void GetObjectFromScreenEvent(PriraVik.Client.Infrastructure.Integration.GetObjectEventArgs e);
+    public delegate void GetObjectFromScreenEvent(GetObjectEventArgs e);
 
     /// <summary>
     /// An interface for Shipping Integration Interactions. This interface is not accessible to the public. This interface is for the internal use of Station Manager

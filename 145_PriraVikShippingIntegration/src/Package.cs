@@ -27,7 +27,7 @@ namespace PriraVik.Shipping.Integration
         public Package()
         {
             Weight = 0;
-            WeightType = WeightType.LB;
+            WeightType = WeightType.LBS;
             NumberOfPackages = 1;
             Dimensions = new Dimensions();
             DeclaredValue = 0;

@@ -1,7 +1,7 @@
 using System;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;

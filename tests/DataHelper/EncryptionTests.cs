@@ -10,7 +10,7 @@ namespace PriraVik.Tests.DataHelper
         public void TripleDesRoundTripsTextAndBytes()
         {
             var key = Encoding.ASCII.GetBytes("0123456789abcdefghijklmn");
-            var encryption = new Encryption(key, Encoding.ASCII.GetBytes("ivivivIV"));
+            var encryption = new PriraVik.DataHelper.Encryption(key, Encoding.ASCII.GetBytes("ivivivIV"));
 
             string sealedText = encryption.Encrypt("Ship to Oslo");
 

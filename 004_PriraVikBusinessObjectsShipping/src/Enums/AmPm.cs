@@ -1,6 +1,4 @@
 using System.ComponentModel;
-using PriraVik.BusinessObjects.Common;
-using PriraVik.ClientInfrastructure.code.Extensions;
 
 namespace PriraVik.BusinessObjects.Shipping.Enums
 {

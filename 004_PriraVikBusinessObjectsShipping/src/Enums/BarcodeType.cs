@@ -1,6 +1,4 @@
-using PriraVik.ClientInfrastructure.code.Extensions;
 using System.ComponentModel;
-using PriraVik.BusinessObjects.Common;
 
 namespace PriraVik.BusinessObjects.Shipping.Enums
 {

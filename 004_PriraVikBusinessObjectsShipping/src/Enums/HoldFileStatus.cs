@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using PriraVik.BusinessObjects.Common;
 
 namespace PriraVik.BusinessObjects.Shipping.Enums
 {

@@ -1,4 +1,3 @@
-using PriraVik.Client.Infrastructure.Data;
 using PriraVik.BusinessObjects;
 
 namespace PriraVik.Client.Infrastructure.Events

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
-using Microsoft.Practices.Unity;
-using PriraVik.Client.Infrastructure.Data;
-using PriraVik.Client.Infrastructure.Common;
+using Unity;
 using PriraVik.Client.Infrastructure.Modules;
 using Microsoft.Practices.Prism.ViewModel;
 

@@ -35,7 +35,11 @@ namespace PriraVik.Client.Infrastructure.Events
         YesNo = 0,
         YesNoCancel = 1,
         Ok = 2,
-        OkCancel = 3
+        OkCancel = 3,
+        // Further names the modules use.
+        AffirmativeNegative,
+        OKCancel,
+        OKOnly,
     }
 
     /// <summary>
@@ -59,7 +63,32 @@ namespace PriraVik.Client.Infrastructure.Events
     public enum TransacationType
     {
         Input,
-        Output
+        Output,
+        // Further names the modules use.
+        CallbacksIn,
+        CallbacksOut,
+        Consignment,
+        CoreCallReply,
+        CoreCallRequest,
+        CreateShipment,
+        Delete,
+        Get,
+        In,
+        Out,
+        Print,
+        Processed,
+        RECEIVING,
+        Receive,
+        Received,
+        Reply,
+        Request,
+        Response,
+        SENDING,
+        Send,
+        Sent,
+        Transaction,
+        Web_Services_Post,
+        Web_Services_Reply,
     }
 
     /// <summary>
@@ -74,6 +103,9 @@ namespace PriraVik.Client.Infrastructure.Events
         /// </summary>
         Maximized,
         Minimized,
-        Normal
+        Normal,
+        // Further names the modules use.
+        Maximize,
+        Minimize,
     }
 }

@@ -17,6 +17,16 @@ namespace PriraVik.Client.Infrastructure.Events
         /// <summary>
         /// Import Group
         /// </summary>
-        Group
+        Group,
+        // Further names the modules use.
+        Core,
+        GLOBAL,
+        GROUP,
+        GlobalAccess,
+        GroupAccess,
+        None,
+        USER,
+        UserAccess,
+        global,
     }
 }

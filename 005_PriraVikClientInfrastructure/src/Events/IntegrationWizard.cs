@@ -1,5 +1,4 @@
 using PriraVik.BusinessObjects;
-using PriraVik.Client.Infrastructure.Data;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;

@@ -1,5 +1,3 @@
-using PriraVik.Client.Infrastructure.Common;
-using PriraVik.Client.Infrastructure.Data;
 using Microsoft.Practices.Prism.Events;
 using System;
 

@@ -84,7 +84,7 @@ namespace PriraVik.Client.Infrastructure.ImportService
                         datasouce = dataSource;
                     }
                     break;
-                case ImportType.ExcelFile:
+                case ImportType.Excel:
                     {
                         ExcelFileImport dataSource = new ExcelFileImport();
                         dataSource.FileSettings = _Template.ExcelSettings;
@@ -132,7 +132,7 @@ namespace PriraVik.Client.Infrastructure.ImportService
                     {
                         string localValue = "";
 
-                        if (mapping.Source.ColumnType == TranslationMappingType.Static)
+                        if (mapping.Source.ColumnType == TranslationMappingType.Default)
                         {
                             localValue = mapping.Source.DefaultValue;
                         }

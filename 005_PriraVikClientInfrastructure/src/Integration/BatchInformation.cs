@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.Adapters.Security;
-using PriraVik.Client.Infrastructure.Mvvm;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 
 namespace PriraVik.Client.Infrastructure.Integration

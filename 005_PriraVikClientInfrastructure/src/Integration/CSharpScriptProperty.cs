@@ -1,4 +1,3 @@
-using PriraVik.Client.Infrastructure.Mvvm;
 using System;
 using System.Linq;
 

@@ -2,7 +2,7 @@ using System.Linq;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows.Controls;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;

@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.DataHelper.Translation;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Integration
 {

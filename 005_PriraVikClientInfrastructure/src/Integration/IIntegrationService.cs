@@ -6,7 +6,7 @@ namespace PriraVik.Client.Infrastructure.Integration
 
     using Integration;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Services;
     using Adapters.Logging;
 

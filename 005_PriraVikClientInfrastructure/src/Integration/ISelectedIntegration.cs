@@ -4,7 +4,7 @@ namespace PriraVik.Client.Infrastructure.Integration
 
     using System.Collections.Generic;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
     #endregion
 
     /// <summary>

@@ -7,7 +7,7 @@ using PriraVik.DataHelper.ImportSource;
 using PriraVik.DataHelper.ImportTemplate;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.DataHelper.Translation;
 using PriraVik.Client.Infrastructure.DataProviders;
 
@@ -111,13 +111,13 @@ namespace PriraVik.Client.Infrastructure.Integration {
                 case ImportType.Database:
                     ds = new DatabaseImport() { FileSettings = _Template.DatabaseSettings };
                     break;
-                case ImportType.Delimited:
+                case ImportType.DelimitedFile:
                     ds = new DelimitedFileImport() { FileSettings = _Template.DelimitedFileSettings, FileName = filename };
                     break;
                 case ImportType.Excel:
                     ds = new ExcelFileImport() { FileSettings = _Template.ExcelSettings, FileName = filename };
                     break;
-                case ImportType.FixedLength:
+                case ImportType.FixedLengthFile:
                     ds = new FixedLengthImport() { FileSettings = _Template.FixedLengthFileSettings, FileName = filename };
                     break;
                 default:
@@ -133,7 +133,7 @@ namespace PriraVik.Client.Infrastructure.Integration {
                 if (!_Template.ModificationScriptLoaded) {
                     try { 
                         Type tIn = Type.GetType(this._Template.ExportDataTypeAssembly);
-                        _Template.LoadCompileModificationScript(tIn);
+                        _Template.LoadCompileModificationScript(new Type[] { tIn });
                     }
                     catch (Exception) { }
                 }
@@ -152,7 +152,7 @@ namespace PriraVik.Client.Infrastructure.Integration {
         /// </summary>
         private string FormatLookupValue(string value) {
             if ((object)_IntegrationField == null) return value;
-            else if (_IntegrationField.Source.ColumnType == TranslationMappingType.Static )
+            else if (_IntegrationField.Source.ColumnType == TranslationMappingType.Default )
                 return _IntegrationField.Source.DefaultValue;
             else return _IntegrationField.Source.MappedColumn.Manipulations.Apply(value, _ScriptedTranslations, _SavedTranslations);
         }
@@ -169,7 +169,7 @@ namespace PriraVik.Client.Infrastructure.Integration {
             foreach (ImportMapping m in _Template.ImportMappings) {
                 try {
                     String v = "";
-                    if (m.Source.ColumnType == TranslationMappingType.Static)
+                    if (m.Source.ColumnType == TranslationMappingType.Default)
                     {
                         v = m.Source.DefaultValue;
                     } 
@@ -195,7 +195,7 @@ namespace PriraVik.Client.Infrastructure.Integration {
             if (!_Template.ModificationScriptLoaded) {
                 try {
                     Type tIn = Type.GetType(this._Template.ExportDataTypeAssembly);
-                    _Template.LoadCompileModificationScript(tIn);
+                    _Template.LoadCompileModificationScript(new Type[] { tIn });
                 }
                 catch (Exception) { }
             }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.Mvvm;
 
 namespace PriraVik.Client.Infrastructure.Integration
 {

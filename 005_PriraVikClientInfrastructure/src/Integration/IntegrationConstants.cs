@@ -7,6 +7,33 @@ namespace PriraVik.Client.Infrastructure.Integration
     {
         Single = 0,
         Batch = 1,
+        // Further names the modules use.
+        BATCH,
+        BatchCapable,
+        BatchCoordinator,
+        BatchProcessOnly,
+        BatchProvider,
+        Blocking,
+        Download,
+        EXPORT_ONLY,
+        ExternalIntegration,
+        Full,
+        GetData,
+        IMPORT,
+        Import,
+        ImportExport,
+        InitiateAction,
+        Integration,
+        LargeBatch,
+        MAILROOM,
+        ManuallyRun,
+        ObjectByObject,
+        Queued,
+        Rating,
+        SendReceive,
+        ShipmentExport,
+        Singular,
+        Synchronous,
     }
 
     /// <summary>
@@ -16,7 +43,22 @@ namespace PriraVik.Client.Infrastructure.Integration
     {
         Import = 0,
         Export = 1,
-        None = 2
+        None = 2,
+        // Further names the modules use.
+        BatchOnly,
+        Dynamic,
+        EXPORT,
+        ExportFromDeveloper,
+        ExportOnly,
+        ExportTask,
+        FILE_BASED,
+        First,
+        ImportExport,
+        ImportIntoPriraVikApplication,
+        ImportToDeveloper,
+        Insert_Update,
+        Link,
+        Mapping,
     }
 
     /// <summary>

@@ -2,7 +2,7 @@ using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.ImportSource;
 using System.Collections.Generic;
 using System.Data;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using System.Linq;
 using System.Windows.Controls;
@@ -87,7 +87,7 @@ namespace PriraVik.Client.Infrastructure.Integration
                         Loader = new DatabaseImport();
                         Loader.FileSettings = _Template.DatabaseSettings;
                         break;
-                    case ImportType.Delimited:
+                    case ImportType.DelimitedFile:
                         Loader = new DelimitedFileImport();
                         Loader.FileSettings = _Template.DelimitedFileSettings;
                         Loader.FileName = _Template.ImportFileName;
@@ -97,12 +97,12 @@ namespace PriraVik.Client.Infrastructure.Integration
                         Loader.FileSettings = _Template.ExcelSettings;
                         Loader.FileName = _Template.ImportFileName;
                         break;
-                    case ImportType.FixedPosition:
+                    case ImportType.FixedLengthFile:
                         Loader = new FixedLengthImport();
                         Loader.FileSettings = _Template.FixedLengthFileSettings;
                         Loader.FileName = _Template.ImportFileName;
                         break;
-                    case ImportType.None:
+                    case ImportType.UNKNOWN:
 
                         Exception exception = new Exception("File/Database conection type was not set.");
                         throw exception;
@@ -151,7 +151,7 @@ namespace PriraVik.Client.Infrastructure.Integration
                         Loader = new DatabaseImport();
                         Loader.FileSettings = _Template.DatabaseSettings;
                         break;
-                    case ImportType.Delimited:
+                    case ImportType.DelimitedFile:
                         Loader = new DelimitedFileImport();
                         Loader.FileSettings = _Template.DelimitedFileSettings;
                         Loader.FileName = _Template.ImportFileName;
@@ -161,12 +161,12 @@ namespace PriraVik.Client.Infrastructure.Integration
                         Loader.FileSettings = _Template.ExcelSettings;
                         Loader.FileName = _Template.ImportFileName;
                         break;
-                    case ImportType.FixedPosition:
+                    case ImportType.FixedLengthFile:
                         Loader = new FixedLengthImport();
                         Loader.FileSettings = _Template.FixedLengthFileSettings;
                         Loader.FileName = _Template.ImportFileName;
                         break;
-                    case ImportType.None:
+                    case ImportType.UNKNOWN:
 
                         Exception exception = new Exception("File/Database conection type was not set.");
                         throw exception;
@@ -220,7 +220,7 @@ namespace PriraVik.Client.Infrastructure.Integration
                 {
                     string value = "";
                     // Constant mappings take the configured default and never read the row.
-                    if (field.Source.ColumnType == TranslationMappingType.Constant)
+                    if (field.Source.ColumnType == TranslationMappingType.Default)
                     {
                         value = field.Source.DefaultValue;
                     }

@@ -9,7 +9,7 @@ namespace PriraVik.Client.Infrastructure.Integration
     /// <summary>
     /// Integration service
     /// </summary>
-    public class IntegrationService : Infrastructure.IIntegrationService
+    public class IntegrationService : IIntegrationService
     {
        /// <summary>
        /// Registry of configured integrations. IntegrationItems hands out copies, while Get and
@@ -108,7 +108,7 @@ namespace PriraVik.Client.Infrastructure.Integration
             IntegrationProvider = null;
             IntegrationGUID = System.Guid.NewGuid().ToString();
             IntegrationGroupingID = System.Guid.NewGuid().ToString();
-            IntegrationMappingType = Infrastructure.IntegrationImportExportType.None;
+            IntegrationMappingType = IntegrationImportExportType.None;
             ProcessType = IntegrationProcessType.Single;
             BatchThreadingAllowed = false;
             BatchDisplayBlockingStatus = false;
@@ -158,7 +158,7 @@ namespace PriraVik.Client.Infrastructure.Integration
             if (TemplateStartingObject == null) ToReturn.TemplateStartingObject = TemplateStartingObject; else ToReturn.TemplateStartingObject = TemplateStartingObject.CloneObject();
             if (BatchMergeable == null) ToReturn.BatchMergeable = new IntegrationServiceItemMergeable(); else ToReturn.BatchMergeable = BatchMergeable.Clone();
 
-            IntegrationImportExportType item = Infrastructure.IntegrationImportExportType.None;
+            IntegrationImportExportType item = IntegrationImportExportType.None;
             // On a failed parse, TryParse leaves default(T), not the None set above.
             Enum.TryParse<IntegrationImportExportType>(IntegrationMappingType.ToString(), out item);
             ToReturn.IntegrationMappingType = item;

@@ -1,5 +1,5 @@
 using PriraVik.DataHelper.ImportTemplate;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 

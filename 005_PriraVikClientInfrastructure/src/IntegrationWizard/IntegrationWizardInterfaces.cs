@@ -11,7 +11,7 @@ namespace PriraVik.Client.Infrastructure.IntegrationWizard
     using PriraVik.Client.Infrastructure.Services;
 
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     #endregion
 
@@ -354,7 +354,29 @@ namespace PriraVik.Client.Infrastructure.IntegrationWizard
         /// <summary>
         /// There is no previous event, so no joining
         /// </summary>
-        None
+        None,
+        // Further names the modules use.
+        AND,
+        Action,
+        Any,
+        AutoAdd,
+        Begin,
+        Binary,
+        Bypass,
+        Client,
+        Continue,
+        Default,
+        Field,
+        Hard,
+        Immediately,
+        Insert,
+        MergeEvent,
+        NA,
+        NONE,
+        NOT,
+        OR,
+        Single,
+        StandAlone,
     }
 
     /// <summary>
@@ -371,6 +393,35 @@ namespace PriraVik.Client.Infrastructure.IntegrationWizard
 
         Action,
 
-        None
+        None,
+        // Further names the modules use.
+        ACTION,
+        ActionItem,
+        ActionSetting,
+        CallIntegration,
+        Condition,
+        CustomSharpScriptAction,
+        CustomSharpScriptLogic,
+        DataLogic,
+        EventListener,
+        EventTypeListener,
+        FieldAction,
+        Filter,
+        FireEventWhenCondition,
+        Immediate,
+        ItemScript,
+        LISTENER,
+        LOGIC,
+        Listener,
+        LogicGroup,
+        LogicHandler,
+        LogicItem,
+        LogicSetting,
+        Mapping,
+        ObjectLogic,
+        ScriptItem,
+        Setting,
+        SubControl,
+        Trigger,
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using System.Windows.Interactivity;
 
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Regions;

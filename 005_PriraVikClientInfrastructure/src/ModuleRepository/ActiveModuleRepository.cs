@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using PriraVik.Client.Infrastructure.Settings;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.DataProviders;
 
 namespace PriraVik.Client.Infrastructure.ModuleRepository

@@ -31,6 +31,13 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         DatabaseInstaller = 35,
 
         [Description("Toolbox EULA")]
-        Eula = 40
+        Eula = 40,
+        // Further names the modules use.
+        EULA,
+        Help,
+        InstallSeed,
+        ModuleShell,
+        ShellZDX,
+        ShellZip,
     }
 }

@@ -9,15 +9,12 @@ using System.Security.Principal;
 using System.Threading.Tasks;
 using System.Windows;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.Data;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Singleton;
-using PriraVik.Client.Infrastructure.UserInterface;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.ModuleRepository
 {

@@ -5,6 +5,9 @@ namespace PriraVik.Client.Infrastructure.Modules
     /// </summary>
     public enum InstalledModuleType
     {
-        Published, Development, Integration, None
+        Published, Development, Integration, None,
+        // Further names the modules use.
+        DevHybrid,
+        Error,
     }
 }

@@ -1,14 +1,8 @@
 using System;
 using System.Xml.Serialization;
 using PriraVik.Client.Infrastructure.DataProviders;
-using PriraVik.Client.Infrastructure.Features;
-using PriraVik.Client.Infrastructure.UI.Icons;
 using Microsoft.Practices.Prism.Modularity;
-using PriraVik.Client.Infrastructure.Update;
-using PriraVik.Client.Infrastructure.ApplicationObjects.Extensions;
-using PriraVik.Client.Infrastructure.ApplicationObjects.Context;
-using Microsoft.Practices.Unity;
-using PriraVik.Client.Infrastructure.HostServices;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Modules
 {

@@ -1,7 +1,4 @@
-using PriraVik.Client.BusinessObjects.DynamicSettings;
 using PriraVik.Client.Infrastructure;
-using PriraVik.Client.Infrastructure.Data;
-using PriraVik.Client.Infrastructure.DynamicSettings;
 using PriraVik.Client.Infrastructure.Security;
 
 

@@ -8,7 +8,9 @@ namespace PriraVik.Client.Infrastructure.Security
         User,
         Group,
         Role,
-        ID
+        ID,
+        // Further names the modules use.
+        RelationShip,
     }
 
     /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using PriraVik.Client.Infrastructure.Data;
-using PriraVik.Client.Infrastructure.DynamicSettings;
 
 namespace PriraVik.Client.Infrastructure.Security
 {

@@ -1,5 +1,3 @@
-using PriraVik.Client.Infrastructure.Data;
-using PriraVik.Client.Infrastructure.DynamicSettings;
 
 namespace PriraVik.Client.Infrastructure.Security
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel;
 
 namespace PriraVik.Client.Infrastructure.ServiceJobs
@@ -22,6 +22,10 @@ namespace PriraVik.Client.Infrastructure.ServiceJobs
 
         [Description("Defined Start Time")]
         TimeDefinite = 75,
+        // Further names the modules use.
+        FireOnce,
+        LocalDailyRelative,
+        LocalDailyTimed,
     }
 
     /// <summary>

@@ -1,12 +1,10 @@
 using PriraVik.BusinessObjects;
-using PriraVik.BusinessObjects.Transaction;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.Extensions;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Priority = PriraVik.Client.Infrastructure.Adapters.Logging.Priority;
 
 using System;

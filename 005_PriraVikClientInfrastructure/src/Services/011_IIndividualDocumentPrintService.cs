@@ -16,7 +16,24 @@ namespace PriraVik.Client.Infrastructure.Services
         Image,
         DIB,
         DOCX,
-        None
+        None,
+        // Further names the modules use.
+        DibFile,
+        ImagePDF,
+        LABEL_EPL,
+        LABEL_PDF,
+        LABEL_PNG,
+        Label299,
+        NotSet,
+        PNG,
+        PdfFile,
+        PngFile,
+        PrintOXPS,
+        PrintRTF,
+        PrintXPS,
+        PrintZPL,
+        PriraVikInternationalLabel,
+        Zpl,
     }
 
     public enum PrintOrientation

@@ -16,7 +16,18 @@ namespace PriraVik.Client.Infrastructure.Services
         [System.ComponentModel.Description("Local Machine")]
         Local = 2,
         [System.ComponentModel.Description("Global")]
-        Global = 3
+        Global = 3,
+        // Further names the modules use.
+        Any,
+        Client,
+        DatabaseGlobal,
+        DatabaseGroup,
+        GlobalMachine,
+        Machine,
+        System,
+        xGlobal,
+        xGroup,
+        xUser,
     }
 
     public interface ISettingsFileStore

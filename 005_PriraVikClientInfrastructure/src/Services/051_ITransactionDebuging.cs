@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Services
 {
@@ -8,7 +8,14 @@ namespace PriraVik.Client.Infrastructure.Services
     public enum TransactionType
     {
         Taged,
-        Object
+        Object,
+        // The kinds of transaction the sending modules report in TransactionSendingEventArgs.
+        DesktopClient,
+        OpenShipments,
+        Request,
+        Shipment,
+        Translation,
+        Validation
     }
     
     /// <summary>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Services
 {
@@ -11,7 +11,20 @@ namespace PriraVik.Client.Infrastructure.Services
         User,
         Group,
         Global,
-        All
+        All,
+        // Further names the modules use.
+        ALLUSERS,
+        Admin,
+        DefaultRestore,
+        EVERYONE,
+        GROUP,
+        GroupsManaged,
+        LocalMachineRestore,
+        Minimal,
+        SystemSetup,
+        USER,
+        UserGroup,
+        UserRestore,
     }
 
     /// <summary>
@@ -24,7 +37,18 @@ namespace PriraVik.Client.Infrastructure.Services
         [System.ComponentModel.Description("Append Records, Overwrite Duplicates (when applicable)")]
         AppendOverwrite = 1,
         [System.ComponentModel.Description("Overwrite Existing")]
-        Overwrite = 2
+        Overwrite = 2,
+        // Further names the modules use.
+        APPEND,
+        Copy,
+        OVERWRITE,
+        Purge,
+        REPLACE,
+        Replace,
+        ReplaceSame,
+        RestoreAppend,
+        RestoreOverwrite,
+        Select,
     }
 
     public interface IUserLoadableDatabase

@@ -8,7 +8,11 @@ namespace PriraVik.Client.Infrastructure.Services
 
         public SecurityAllowed AllowedType { get; set; }
 
-        public enum SecurityAllowed { User, Group, Groups, Global, All };
+        public enum SecurityAllowed { User, Group, Groups, Global, All,
+        // Further names the modules use.
+        Myself,
+        SameAsUser,
+    };
 
         public AllowedSecuredSettingItems()
         {

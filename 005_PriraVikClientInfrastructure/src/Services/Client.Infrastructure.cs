@@ -17,31 +17,15 @@ using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using PriraVik.Client.Infrastructure;
-using PriraVik.Client.Infrastructure.ViewModel;
-using PriraVik.Client.Infrastructure.Commands;
-using PriraVik.Client.Infrastructure.StartupMessages;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.Utility;
-using PriraVik.Client.Infrastructure.Interfaces;
-using PriraVik.Client.Infrastructure.Commands.Interfaces;
-using PriraVik.BusinessObjects.DataEntry.Utility;
 using PriraVik.BusinessObjects;
-using PriraVik.BusinessObjects.ShipPackage;
-using PriraVik.BusinessObjects.Station;
 using PriraVik.BusinessObjects.Enums;
-using PriraVik.BusinessObjects.BusinessRule;
-using PriraVik.BusinessObjects.BusinessRule.DataEntry;
-using PriraVik.BusinessObjects.Country;
-using PriraVik.BusinessObjects.LookUpTables;
-using PriraVik.BusinessObjects.Table;
-using PriraVik.Logging.Helper;
 using PriraVik.Logging;
 using System.Collections.Concurrent;
 using PriraVik.Encryption;
-using PriraVik.Client.Infrastructure.ViewModel.Tracking;
 using System.Windows.Threading;
 using System.Speech.AudioFormat;
 using System.Speech.Synthesis;
@@ -180,13 +164,13 @@ namespace PriraVik.Client.Infrastructure.Services
                 return true;
             try
             {
-                PriraVik.Client.Infrastructure.IGlobalDataStore globalcache = _Container.Resolve<Infrastructure.IGlobalDataStore>();
+                IGlobalDataStore globalcache = _Container.Resolve<IGlobalDataStore>();
                 if (globalcache.ItemExists("FXILoginTime"))
                 {
                     object o = globalcache.GetItem("FXILoginTime");
-                    if (o != null && o is PriraVik.Client.Infrastructure.CICFXIToken)
+                    if (o != null && o is CICFXIToken)
                     {
-                        PriraVik.Client.Infrastructure.CICFXIToken g = (PriraVik.Client.Infrastructure.CICFXIToken)o;
+                        CICFXIToken g = (CICFXIToken)o;
                         if (g.IsValid)
                             return true;
                         else

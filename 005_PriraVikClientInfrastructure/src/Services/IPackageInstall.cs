@@ -2,6 +2,7 @@ using System;
 using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 
+using Module = PriraVik.Client.Infrastructure.Modules.Module;
 namespace PriraVik.Client.Infrastructure.Services
 {
     /// <summary>

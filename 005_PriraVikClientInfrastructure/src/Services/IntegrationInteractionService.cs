@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 
 using PriraVik.BusinessObjects;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Services
 {

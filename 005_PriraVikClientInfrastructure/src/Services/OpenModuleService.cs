@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 
@@ -55,8 +55,8 @@ namespace PriraVik.Client.Infrastructure.Services {
 
         public void CloseModuleByViewTypeName(string fullViewTypeName) {
             IApplicationCommands _commands = _Container.Resolve<IApplicationCommands>();
-            IEnumerable<ContainerRegistration> i = _Container.Registrations;
-            foreach (ContainerRegistration p in i) {
+            IEnumerable<IContainerRegistration> i = _Container.Registrations;
+            foreach (IContainerRegistration p in i) {
                 // A name can match either the interface or the concrete type, so both are closed
                 // to cover views registered either way.
                 if (p.RegisteredType.FullName == fullViewTypeName || p.MappedToType.FullName == fullViewTypeName) {
@@ -75,8 +75,8 @@ namespace PriraVik.Client.Infrastructure.Services {
         /// </summary>
         public void OpenModule(string fullViewTypeName) {
             IApplicationCommands _commands = _Container.Resolve<IApplicationCommands>();
-            IEnumerable<ContainerRegistration> i = _Container.Registrations;
-            foreach (ContainerRegistration p in i) {
+            IEnumerable<IContainerRegistration> i = _Container.Registrations;
+            foreach (IContainerRegistration p in i) {
                 if (p.RegisteredType.FullName == fullViewTypeName) {
                     _commands.OpenView("test", p.RegisteredType);
                 }

@@ -6,7 +6,7 @@ using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
 using System.IO;
 using PriraVik.Compression;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.IO.Compression;
 using System.Xml.Serialization;
 using System.Collections.Generic;
@@ -18,6 +18,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using ModuleCatalog = PriraVik.Client.Infrastructure.Modules.ModuleCatalog;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
 
+using Module = PriraVik.Client.Infrastructure.Modules.Module;
 namespace PriraVik.Client.Infrastructure.Services
 {
     /// <summary>
@@ -832,7 +833,7 @@ namespace PriraVik.Client.Infrastructure.Services
 
         private static void EnsureWithinFolder(string baseFolder, string path)
         {
-            string root = Path.GetFullPath(string.IsNullOrEmpty(baseFolder) ? "." : baseFolder).TrimEnd('\\', '/') + "\\";
+            string root = Path.GetFullPath(string.IsNullOrEmpty(baseFolder) ? "." : baseFolder).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             string full = Path.GetFullPath(path);
             if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase))
                 throw new Exception("Path `" + path + "` is not inside the folder `" + baseFolder + "`.");

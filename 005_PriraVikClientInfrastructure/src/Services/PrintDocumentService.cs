@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using System.Drawing.Printing;
 using System.IO;
@@ -46,7 +46,7 @@ namespace PriraVik.Client.Infrastructure.Services
             get
             {
                 List<string> Result = new List<string>();
-                foreach (String printer in PrinterSettings.InstalledPrinters)
+                foreach (String printer in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
                 {
                     Result.Add(printer);
                 }

@@ -2,7 +2,7 @@ using System;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataProviders;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using System.Collections.Generic;
 using System.Windows;

@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.Authentication;
 
 using PriraVik.BusinessObjects;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.IO;
 using System.Collections.Generic;

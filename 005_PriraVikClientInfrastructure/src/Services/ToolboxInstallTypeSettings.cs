@@ -1,8 +1,6 @@
 using System.IO;
 
 using PriraVik.BusinessObjects.Enums;
-using PriraVik.Client.Core;
-using PriraVik.Client.Infrastructure.Constants;
 using PriraVik.Compression;
 using PriraVik.Logging;
 using System;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Client.Infrastructure.EnumHelpers;
 using PriraVik.BusinessObjects;

@@ -1,4 +1,3 @@
-using PriraVik.FileIOHelper;
 using System;
 using System.IO;
 

@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Compression;
 using System.Xml.Serialization;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Settings
 {

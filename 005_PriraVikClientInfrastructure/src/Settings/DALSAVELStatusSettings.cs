@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Encryption;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;

@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Settings
 {

@@ -1,5 +1,5 @@
 using System.Net.NetworkInformation;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Settings
 {

@@ -1,10 +1,8 @@
 using PriraVik.Client.Infrastructure.DataProviders;
-using PriraVik.Client.Infrastructure.Plumbing;
-using PriraVik.Client.Infrastructure.Utility;
 using PriraVik.Compression;
 using System;
 using System.Xml.Serialization;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Settings
 {

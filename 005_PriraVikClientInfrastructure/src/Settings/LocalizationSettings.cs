@@ -1,5 +1,4 @@
 using PriraVik.Client.Infrastructure.DataProviders;
-using PriraVik.Client.Infrastructure.Globalization;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Compression;
 using PriraVik.Encryption;

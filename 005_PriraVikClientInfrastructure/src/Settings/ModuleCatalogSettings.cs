@@ -1,8 +1,6 @@
 using PriraVik.Client.Infrastructure.DataProviders;
-using PriraVik.Client.Infrastructure.Logging;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Utility;
 using PriraVik.Compression;
 using PriraVik.Encryption;
 using System;
@@ -12,7 +10,7 @@ using System.Data;
 using System.Linq;
 using System.IO;
 using System.Text;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.Settings
 {

@@ -4,7 +4,7 @@ using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using PriraVik.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Printing;
 using System.Collections.Generic;
@@ -356,15 +356,15 @@ namespace PriraVik.Client.Infrastructure.Settings
 
             // Every document printer is created here, before any property is set, so none of them
             // is null later in this method or for callers.
-            temp.PELVAVIO_ACSPrinter = new Client.Infrastructure.Services.ReportPrinter();
-            temp.PELVAVIO_CommercialInvoicePrinter = new Client.Infrastructure.Services.ReportPrinter();
-            temp.PELVAVIO_ConsignmentNotePrinter = new Client.Infrastructure.Services.ReportPrinter();
-            temp.PELVAVIO_DetailedManifestPrinter = new Client.Infrastructure.Services.ReportPrinter();
-            temp.PELVAVIO_MedPackLabelPrinter = new Client.Infrastructure.Services.ReportPrinter();
-            temp.PELVAVIO_OutboudLabelPrinter = new Client.Infrastructure.Services.LabelPrinter();
-            temp.PELVAVIO_PDFManifestPrinter = new Client.Infrastructure.Services.ReportPrinter();
-            temp.PELVAVIO_ReturnLabelPrinter = new Client.Infrastructure.Services.LabelPrinter();
-            temp.PELVAVIO_SummaryManifestPrinter = new Client.Infrastructure.Services.ReportPrinter();
+            temp.PELVAVIO_ACSPrinter = new Client.Infrastructure.Settings.ReportPrinter();
+            temp.PELVAVIO_CommercialInvoicePrinter = new Client.Infrastructure.Settings.ReportPrinter();
+            temp.PELVAVIO_ConsignmentNotePrinter = new Client.Infrastructure.Settings.ReportPrinter();
+            temp.PELVAVIO_DetailedManifestPrinter = new Client.Infrastructure.Settings.ReportPrinter();
+            temp.PELVAVIO_MedPackLabelPrinter = new Client.Infrastructure.Settings.ReportPrinter();
+            temp.PELVAVIO_OutboudLabelPrinter = new Client.Infrastructure.Settings.LabelPrinter();
+            temp.PELVAVIO_PDFManifestPrinter = new Client.Infrastructure.Settings.ReportPrinter();
+            temp.PELVAVIO_ReturnLabelPrinter = new Client.Infrastructure.Settings.LabelPrinter();
+            temp.PELVAVIO_SummaryManifestPrinter = new Client.Infrastructure.Settings.ReportPrinter();
 
             // The ?? "" keeps these strings non-null, which SetPrinter and SetIfUnSet can rely on
             // when checking for an unset value.

@@ -6,6 +6,10 @@ namespace PriraVik.Client.Infrastructure.VisualStudioProjects
     public enum ProjectType
     {
         Module = 0,
-        Integration = 1
+        Integration = 1,
+        // Further names the modules use.
+        Library,
+        Managed,
+        Unmanaged,
     }
 }

@@ -5,7 +5,7 @@ namespace PriraVik.Client.Infrastructure.IntegrationWizard.EventIDs
     using System.Linq;
 
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     using PriraVik.Client.Infrastructure.Adapters.Logging;
     using PriraVik.Client.Infrastructure.IntegrationWizard;

@@ -1,11 +1,11 @@
+using PriraVik.Client.Infrastructure.ServiceJobs.Events;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ServiceJobs;
-using PriraVik.Client.Infrastructure.ServiceJobs.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using PriraVik.BusinessObjects;
-using PriraVik.Client.Infrastructure.Logging;
 
 namespace PriraVik.Client.Infrastructure.ServiceJobs.Services
 {

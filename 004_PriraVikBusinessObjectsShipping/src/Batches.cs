@@ -1,0 +1,27 @@
+using System;
+using System.ComponentModel;
+
+namespace PriraVik.BusinessObjects.Shipping
+{
+    /// <summary>
+    /// A batch that has rows in the batch error list: its ID, type and when it was first stored.
+    /// </summary>
+    [Serializable]
+    public class Batches
+    {
+        [Description("Batch ID")]
+        public string BatchID { get; set; }
+
+        [Description("Batch Type ID")]
+        public string BatchTypeID { get; set; }
+
+        [Description("Insert Date")]
+        public DateTime? InsertDate { get; set; }
+
+        public Batches()
+        {
+            BatchID = "";
+            BatchTypeID = "";
+        }
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+
+namespace PriraVik.Client.Infrastructure.ModuleRepository
+{
+    /// <summary>
+    /// A file being downloaded from the module repository: what it is (FileType), its unique ID,
+    /// name and version, where it goes, and how far the download is.
+    /// </summary>
+    public class DownloadFile
+    {
+        public DownloadFile()
+        {
+            FileUniqueID = "";
+            Name = "";
+            FileName = "";
+            DownloadPath = "";
+            SubFolder = "";
+            UnzippedFileName = "";
+            ModuleID = "";
+            PackageID = "";
+            ModuleRepositoryID = "";
+            Message = "";
+            Version = new ModuleVersion();
+        }
+
+        public DownloadItemType FileType { get; set; }
+        public string FileUniqueID { get; set; }
+        public string Name { get; set; }
+        public string FileName { get; set; }
+        public string DownloadPath { get; set; }
+        public string SubFolder { get; set; }
+        public string UnzippedFileName { get; set; }
+        public string ModuleID { get; set; }
+        public string PackageID { get; set; }
+        public string ModuleRepositoryID { get; set; }
+        public ModuleVersion Version { get; set; }
+        public DateTime? PublishDate { get; set; }
+        public DownloadStatus Status { get; set; }
+        public string Message { get; set; }
+        public bool DownloadError { get; set; }
+        public long BytesDownloaded { get; set; }
+        public long FileSizeInBytes { get; set; }
+        public bool ShellCompressedFile { get; set; }
+    }
+
+    /// <summary>
+    /// A file downloaded from the module repository, and where it was put.
+    /// </summary>
+    public class DownloadItem
+    {
+        public DownloadItemType ItemType { get; set; }
+        public string Name { get; set; }
+        public string DownloadPath { get; set; }
+        public DownloadStatus Status { get; set; }
+
+        public override string ToString()
+        {
+            return Name + " (" + DownloadPath + ")";
+        }
+    }
+
+    /// <summary>
+    /// A module repository the settings know: its unique ID, the IWebRepository type that reads
+    /// it (ProviderName), and where its modules and shells are.
+    /// </summary>
+    [Serializable]
+    public class ModuleRepositorySettingItem
+    {
+        public ModuleRepositorySettingItem()
+        {
+            UniqueID = Guid.NewGuid().ToString();
+            Description = "";
+            ModulePath = "";
+            ShellPath = "";
+            ProviderName = "";
+        }
+
+        public string UniqueID { get; set; }
+        public string Description { get; set; }
+        public string ModulePath { get; set; }
+        public string ShellPath { get; set; }
+        public string ProviderName { get; set; }
+    }
+
+    /// <summary>
+    /// An end user licence agreement the repository offers, in one language.
+    /// </summary>
+    [Serializable]
+    public class EulaItem
+    {
+        public string UniqueEULAID { get; set; }
+        public string EULAGroupID { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+        public string FileName { get; set; }
+        public string DownloadFileName { get; set; }
+        public string FilePath { get; set; }
+        public string LanguageCode { get; set; }
+        public string LocaleCode { get; set; }
+        public string Code { get; set; }
+        public string ModuleID { get; set; }
+        public string ModuleName { get; set; }
+        public string Version { get; set; }
+        public DateTime? PublishDate { get; set; }
+    }
+}

@@ -1,0 +1,52 @@
+using PriraVik.Client.Infrastructure.Settings;
+
+namespace PriraVik.Client.Infrastructure.Transaction
+{
+    /// <summary>
+    /// The program's own key and password for the carrier's web services (the CSP credentials),
+    /// kept encrypted in the local settings collection "Web Service Keys".
+    /// </summary>
+    public static class WebServiceKeys
+    {
+        public static string Key
+        {
+            get { return Load().GetSettingItem(WebServiceKeySettings.Key_Key).Value; }
+        }
+
+        public static string Password
+        {
+            get { return Load().GetSettingItem(WebServiceKeySettings.Key_Password).Value; }
+        }
+
+        private static WebServiceKeySettings Load()
+        {
+            var settings = new WebServiceKeySettings();
+            settings.Load(SettingsImplementationLevel.Global, "");
+            return settings;
+        }
+    }
+
+    /// <summary>
+    /// The settings collection that holds the web service key and password.
+    /// </summary>
+    public class WebServiceKeySettings : BaseSettingClass
+    {
+        public const string Key_Key = "WebServiceKeys-Key";
+        public const string Key_Password = "WebServiceKeys-Password";
+
+        public WebServiceKeySettings()
+        {
+            Initialize();
+        }
+
+        public void Initialize()
+        {
+            ModuleName = "Web Service Keys";
+            PersistLocal = true;
+            EncryptedCollection = true;
+            Keys = new[] { Key_Key, Key_Password };
+            AddItem(Key_Key, "Web Services Key", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
+            AddItem(Key_Password, "Web Services Password", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
+        }
+    }
+}
