@@ -3,7 +3,7 @@ using System.Windows;
 using PriraVik.ProductLauncher.Library;
 using System.ComponentModel;
 using System.IO;
-using ToolboxLauncher.Model;
+using PriraVik.Client.Infrastructure;
 using System.Diagnostics;
 
 namespace ToolboxLauncher
@@ -43,7 +43,7 @@ namespace ToolboxLauncher
 
         private void LaunchShell()
         {
-            string c = ToolboxLauncher.Model.Paths.CoreLibraryPath + @"PriraVik.Desktop.Client.exe";
+            string c = Paths.CoreLibraryPath + @"PriraVik.Desktop.Client.exe";
 
             if (File.Exists(c))
             {
@@ -65,7 +65,7 @@ namespace ToolboxLauncher
 
             worker.DoWork += (s, args) =>
             {
-                ToolboxLauncher.Model.ShellLaunchConfiguration sl = new Model.ShellLaunchConfiguration();
+                ShellLaunchConfiguration sl = new ShellLaunchConfiguration();
                 sl.ConfigureShell();
             };
 

@@ -10,7 +10,7 @@ using System.Security.Permissions;
 using System.Security.Policy;
 using System.Security.Principal;
 using System.Windows;
-using ToolboxLauncher.Model;
+using PriraVik.Client.Infrastructure;
 using PriraVik.ProductLauncher.Library;
 
 
@@ -75,7 +75,7 @@ namespace ToolboxLauncher
                     File.Delete(settingsCFG);
 
                 File.WriteAllText(settingsCFG, Process.GetCurrentProcess().MainModule.FileName);
-                string sResult = PriraVik.ProductLauncher.Library.FileIOSecurity.AdjustReadWriteFile(settingsCFG);
+                string sResult = PriraVik.Client.Infrastructure.FileIOSecurity.AdjustReadWriteFile(settingsCFG);
                 if (sResult.ToLower() == "true")
                 {
                     return "true";

@@ -7,7 +7,7 @@ using System.Security.Permissions;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using ToolboxLauncher.Model;
+using PriraVik.Client.Infrastructure;
 
 namespace ToolboxLauncher
 {
@@ -225,7 +225,7 @@ namespace ToolboxLauncher
                         FixShellLibraryFile();
                         FixShellInstalledPath();
 
-                        ToolboxLauncher.Model.ShellLaunchConfiguration sl = new Model.ShellLaunchConfiguration();
+                        ShellLaunchConfiguration sl = new ShellLaunchConfiguration();
 
                         sl.ApplicationLauncherVersion = 2;
                         sl.FirstInstall = true;
@@ -251,7 +251,7 @@ namespace ToolboxLauncher
         {
             try
             {
-                string cl = ToolboxLauncher.Model.Paths.CoreLibraryCatalogPath;
+                string cl = Paths.CoreLibraryCatalogPath;
                 if (File.Exists(cl))
                 {
                     string s = File.ReadAllText(cl);
@@ -275,7 +275,7 @@ namespace ToolboxLauncher
         {
             try
             {
-                string cl = ToolboxLauncher.Model.Paths.SettingsPath + @"\ShellInstallStatus.XML";
+                string cl = Paths.SettingsPath + @"\ShellInstallStatus.XML";
                 if (File.Exists(cl))
                 {
                     string s = File.ReadAllText(cl);
@@ -299,7 +299,7 @@ namespace ToolboxLauncher
         {
             try
             {                
-                string cl = ToolboxLauncher.Model.Paths.ShellAndRepositorySetings;
+                string cl = Paths.ShellAndRepositorySetings;
                 if (File.Exists(cl))
                 {
                     string s = File.ReadAllText(cl);
@@ -322,7 +322,7 @@ namespace ToolboxLauncher
             // Update the shell catalog.
             try
             {
-                string mc = ToolboxLauncher.Model.Paths.ModuleCatalogPath;
+                string mc = Paths.ModuleCatalogPath;
                 if (File.Exists(mc))
                 {
                     string s = File.ReadAllText(mc);

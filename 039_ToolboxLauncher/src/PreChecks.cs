@@ -69,12 +69,12 @@ namespace ToolboxLauncher
             }
 
             // confirm the user settings folder has write access for Everyone folder
-            string sPath = ToolboxLauncher.Model.Paths.SettingsPath;
+            string sPath = PriraVik.Client.Infrastructure.Paths.SettingsPath;
             if (!Elevate.IsFullControl("S-1-1-0", sPath)) // S-1-1-0 is the well known SID for the "Everyone" user account.
             {
                 try
                 {
-                    FileIOSecurity.AdjustReadWriteFolder(sPath);
+                    PriraVik.Client.Infrastructure.FileIOSecurity.AdjustReadWriteFolder(sPath);
                 }
                 catch
                 {

@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Windows.Media.Imaging;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.CrossCutting;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
@@ -12,7 +11,7 @@ using PriraVik.Desktop.Restart.Models;
 using PriraVik.Desktop.Restart.Services;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Lifetime;
 
 
 namespace PriraVik.Desktop.Restart

@@ -11,7 +11,7 @@ namespace PriraVik.Desktop.Controls
     /// <summary>
     /// Interaction logic for TableControlRelation.xaml
     /// </summary>
-    public partial class TableControlRelation : UserControl
+    public partial class TableControlRelation : UserControl, INotifyPropertyChanged
     {
         /// <summary>
         /// Empty relation and column lists give the bindings a non-null source from the first
@@ -154,7 +154,7 @@ namespace PriraVik.Desktop.Controls
         {
             if (Relation != null && Relation.Field2 != null)
             {
-                Columns1 = GetColumns(Relation.Field2.TableName);
+                Columns2 = GetColumns(Relation.Field2.TableName);
                 Relation.Field2.FieldName = null;
             }
         }

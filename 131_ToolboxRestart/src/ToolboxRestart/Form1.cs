@@ -52,7 +52,7 @@ namespace ToolboxRestart
             {
                 string starterEXEName = "PriraVikClientStart.exe";
                 string invalidRestartPath = "PriraVik.Desktop.Client.exe";
-                string StartPath = PriraVik.ProductLauncher.Library.Paths.GetApplicationLauncherPath();
+                string StartPath = PriraVik.Client.Infrastructure.Paths.GetApplicationLauncherPath();
                 string programFilesPath = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86);
                 string defaultStartPath = programFilesPath + "\\PriraVikToolbox\\" + starterEXEName;
 

@@ -25,6 +25,29 @@ namespace PriraVik.Client.Infrastructure
             }
         }
 
+        /// <summary>
+        /// Written by the launcher with its own path, so the restart can start it again.
+        /// </summary>
+        public static string ApplicationLauncherPath
+        {
+            get
+            {
+                return SettingsPath + "ApplicationLauncherPath.cfg";
+            }
+        }
+
+        /// <summary>
+        /// Returns an empty string when no launcher path has been written; the content is returned
+        /// untrimmed.
+        /// </summary>
+        public static string GetApplicationLauncherPath()
+        {
+            if (File.Exists(ApplicationLauncherPath))
+                return File.ReadAllText(ApplicationLauncherPath);
+            else
+                return "";
+        }
+
         // Paths
         public static string ApplicationDataPath
         {
