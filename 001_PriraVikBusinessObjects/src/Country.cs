@@ -1,3 +1,4 @@
+using System.Xml.Serialization;
 using System;
 using System.ComponentModel;
 
@@ -15,6 +16,13 @@ namespace PriraVik.BusinessObjects
 
         [Description("Country or Territory")]
         public string Name { get; set; }
+
+        /// <summary>As State's: "CA - Canada", or the name alone when there is no code.</summary>
+        [XmlIgnore]
+        public string DisplayName
+        {
+            get { return string.IsNullOrWhiteSpace(Code) ? Name : Code + " - " + Name; }
+        }
 
         public bool ZipCityLookup { get; set; }
 

@@ -11,6 +11,11 @@ namespace PriraVik.BusinessObjects.Locator
         [Description("All PriraVik Locations")]All = 0,
         [Description("PriraVik Staffed Locations")]Staffed = 1,
         [Description("PriraVik Authorized Ship Center")]AuthorizedShippingCenter,
-        [Description("PriraVik Self Service Location")]DropBox
+        [Description("PriraVik Self Service Location")]DropBox,
+        // Names the engine (037) and the locator screen (065) use for the same four choices.
+        AnyPriraVikLocation = All, None = All, NONE = All,
+        ExpressLocation = Staffed, STAFFED = Staffed,
+        PriraVikShipCenter = AuthorizedShippingCenter, PriraVikAuthorizedShipCenter = AuthorizedShippingCenter,
+        PriraVikWorldServiceCenter = DropBox, SelfService = DropBox, SELFSERVICE = DropBox
     };
 }

@@ -1,10 +1,8 @@
 using System.Reflection;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Adapters.Web;
-using PriraVik.Client.Infrastructure.Commands;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -10,6 +10,8 @@ namespace PriraVik.BusinessObjects.Locator
         [Description("None")]None = 0,
         [Description("PriraVik Express")]EXPRESS,
         [Description("PriraVik Ground")]GROUND,
-        [Description("PriraVik Ground Home Delivery")]HOMEDELIVERY
+        [Description("PriraVik Ground Home Delivery")]HOMEDELIVERY,
+        // Names the engine (037) and the locator screen (065) use for the same choices.
+        NONE = None, Express = EXPRESS, Ground = GROUND, Home = HOMEDELIVERY
     };
 }

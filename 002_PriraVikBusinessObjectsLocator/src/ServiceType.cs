@@ -18,6 +18,9 @@ namespace PriraVik.BusinessObjects.Locator
         [Description("PriraVik Express")]Express,
         [Description("PriraVik Freight")]Freight,
         [Description("PriraVik Ground")]Ground,
-        [Description("PriraVik Ground Home Delivery")]GroundHomeDelivery
+        [Description("PriraVik Ground Home Delivery")]GroundHomeDelivery,
+        // Names the engine (037) and the locator screen (065) use for the same services.
+        None = All, NONE = All, EXPRESS = Express, FREIGHT = Freight, GROUND = Ground,
+        HomeDelivery = GroundHomeDelivery, Home = GroundHomeDelivery, HOMEDELIVERY = GroundHomeDelivery
     };
 }

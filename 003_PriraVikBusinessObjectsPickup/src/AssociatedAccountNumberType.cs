@@ -9,5 +9,7 @@ namespace PriraVik.BusinessObjects.Pickup
         PRIRAVIK_FREIGHT,
         PRIRAVIK_GROUND,
         PRIRAVIK_OFFICE,
+        // The name the pickups engine (038) sets for the sender's express account.
+        EXPRESS = PRIRAVIK_EXPRESS
     }
 }

@@ -21,5 +21,7 @@ namespace PriraVik.BusinessObjects.Pickup
         ROOM,
         [Description("Suite")]
         SUITE,
+        // The name the pickups engine (038) compares against.
+        PART_NONE = None
     }
 }

@@ -21,5 +21,10 @@ namespace PriraVik.BusinessObjects.Pickup
         FXFR,
         [Description("PriraVik SmartPost")]
         FXSP,
+        // A code the business side has and the pickups engine (038) sends as FDXE.
+        FDXC,
+        // No carrier: the engine leaves the carrier code out of the request.
+        NONE,
+        None = NONE
     }
 }

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using PriraVik.Client.Infrastructure.Helpers;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.BusinessObjects.Pickup
 {

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using PriraVik.Client.Infrastructure.Helpers;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.BusinessObjects.Pickup
 {
@@ -14,5 +14,8 @@ namespace PriraVik.BusinessObjects.Pickup
         [Description("Consignee")]
         [DropDownDisplay("2 - Consignee")]
         CONSIGNEE,
+        // No paying party chosen yet (the LTL billing address popup starts with it).
+        [Description("None")]
+        NONPAYER
     }
 }

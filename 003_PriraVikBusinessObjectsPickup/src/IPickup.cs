@@ -2,7 +2,7 @@ using PriraVik.BusinessObjects.Pickup;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.BusinessObjects.Pickup
 {

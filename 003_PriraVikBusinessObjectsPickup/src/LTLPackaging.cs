@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.BusinessObjects.Pickup
 {

@@ -10,5 +10,8 @@ namespace PriraVik.BusinessObjects.Pickup
         NOTE,
         SUCCESS,
         WARNING,
+        // What the pickups engine (038) reports for a back end that timed out or asks to retry.
+        RETRY,
+        TIMEOUT
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using PriraVik.Client.Infrastructure.Helpers;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.BusinessObjects.Pickup
 {

@@ -1,5 +1,4 @@
-using FSMS.Infrastructure;
-using FSMS.Infrastructure.Comparers;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.BusinessObjects.Pickup
 {

@@ -1,4 +1,4 @@
-using FSMS.Infrastructure;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.BusinessObjects.Pickup
 {

@@ -1,4 +1,4 @@
-using FSMS.Infrastructure;
+using PriraVik.BusinessObjects.Shipping;
 using System.ComponentModel;
 
 namespace PriraVik.BusinessObjects.Pickup

@@ -1,4 +1,4 @@
-using FSMS.Infrastructure;
+using PriraVik.BusinessObjects.Shipping;
 using System.ComponentModel;
 
 namespace PriraVik.BusinessObjects.Pickup
@@ -18,6 +18,9 @@ namespace PriraVik.BusinessObjects.Pickup
         [Description("Starts With")]
         StartsWith,
         [Description("Ends With")]
-        EndsWith
+        EndsWith,
+        // Names the pickups data provider (024) uses for the same comparisons.
+        IsEqual = Equals,
+        Likes = Like
     }
 }

@@ -1,4 +1,4 @@
-using FSMS.Infrastructure;
+using PriraVik.BusinessObjects.Shipping;
 using System.ComponentModel;
 
 namespace PriraVik.BusinessObjects.Pickup
@@ -44,6 +44,14 @@ namespace PriraVik.BusinessObjects.Pickup
         [Description("Group ID")]
         GroupID,
         [Description("Carrier Code")]
-        CarrierCode
+        CarrierCode,
+        [Description("Service")]
+        Service,
+        // Names the pickups data provider (024) uses for the same fields.
+        User = UserID,
+        Carrier = CarrierCode,
+        Street = Address1,
+        PostalCode = Zip,
+        ProcessDate = ProcessTime
     }
 }

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using FSMS.Infrastructure;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.BusinessObjects.Pickup
 {
@@ -19,6 +19,8 @@ namespace PriraVik.BusinessObjects.Pickup
         TRAILER_48_FT,
 
         [Description("53 Foot")]
-        TRAILER_53_FT
+        TRAILER_53_FT,
+        // The name the pickups engine (038) compares against.
+        NONE = None
     }
 }

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using FSMS.Infrastructure;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.BusinessObjects.Pickup
 {

@@ -1,7 +1,7 @@
 using System.Resources;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Reflection;
 using Microsoft.Practices.Prism.Regions;
 using System.Windows;

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using PriraVik.BusinessObjects;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.BusinessObjects.Tracking
 {

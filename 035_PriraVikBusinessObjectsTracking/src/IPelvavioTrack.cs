@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PriraVik.BusinessObjects.Tracking.PELVAVIO.Response;
 using PriraVik.BusinessObjects.Tracking.PELVAVIO;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Settings;

@@ -1,6 +1,6 @@
 using System.Net.NetworkInformation;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Client.Infrastructure.Settings;

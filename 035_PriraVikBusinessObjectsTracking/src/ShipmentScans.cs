@@ -1,4 +1,3 @@
-using PriraVik.BusinessObjects.ShipApi;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.ComponentModel;
+using PriraVik.Client.Infrastructure.EnumHelpers;
 
 namespace PriraVik.BusinessObjects.Tracking
 {

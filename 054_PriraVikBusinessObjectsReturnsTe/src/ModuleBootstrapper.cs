@@ -1,13 +1,11 @@
 using PriraVik.BusinessObjects.ReturnsTechnology.Models;
-using PriraVik.BusinessObjects.ReturnsTechnology.Models.Security;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.Obsolescence;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;

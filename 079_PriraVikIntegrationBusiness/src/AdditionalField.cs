@@ -2,6 +2,7 @@ using System;
 using PriraVik.Client.Infrastructure;
 using PriraVik.DataHelper.Translation;
 using System.ComponentModel;
+using EnumToFriendlyNameConverter = PriraVik.DataHelper.Translation.EnumToFriendlyNameConverter;
 
 namespace PriraVik.Integration.Business
 {

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Integration.Business;
 using Microsoft.Practices.Prism.Modularity;
 using PriraVik.Client.Infrastructure;

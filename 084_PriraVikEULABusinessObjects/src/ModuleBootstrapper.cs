@@ -3,7 +3,7 @@
 using System;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 #endregion
 

@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 namespace PriraVik.DataSourceTranslation.BusinessObjects

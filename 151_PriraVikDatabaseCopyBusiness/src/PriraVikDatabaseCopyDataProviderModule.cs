@@ -9,18 +9,16 @@ using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.UnityExtensions;
-using PriraVik.BusinessObjects.UserInterface;
 using PriraVik.BusinessObjects.UserProfile;
 
 using PriraVik.Client.Infrastructure;
-using PriraVik.BusinessObjects.Models;
 
 using PriraVik.DatabaseCopy.Business;
 using PriraVik.DatabaseCopy.Business.Profiles;
 using PriraVik.DatabaseCopy.Business.Models;
 
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 namespace PriraVik.DatabaseCopy.Business

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PriraVik.BusinessObjects.Shipping.Models;
 using System.Data.Common;
 
 namespace PriraVik.BusinessObjects.Pickup.DataProviders

@@ -6,6 +6,8 @@ namespace PriraVik.Client.Infrastructure.Services
     public enum ExportType
     {
         Basic,
-        Advanced
+        Advanced,
+        /// <summary>No data source picked yet (088's TranslationItem starts with it).</summary>
+        None
     }
 }

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Rating.BusinessObjects.Models;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;

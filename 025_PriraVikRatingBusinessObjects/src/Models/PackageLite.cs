@@ -1,5 +1,6 @@
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
+using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
 using System;
 using System.Reflection;
 
@@ -27,7 +28,7 @@ namespace PriraVik.Rating.BusinessObjects.Models
             {
                 MeasurementType = DimensionMeasurementType.IN
             };
-            WeightType = WeightType.LB;
+            WeightType = WeightType.LBS;
             SpecialServices = new PackageLevelSpecialServicesLite();
             // Length is in feet, unlike Dimensions, which start in inches.
             Length = 0;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using PriraVik.DataProvider.Helpers;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Integration;
-using PriraVik.Client.Infrastructure.Translation;
 
 namespace PriraVik.Integration.Business.DataProviders
 {

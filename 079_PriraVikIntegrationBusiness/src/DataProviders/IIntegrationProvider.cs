@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using PriraVik.DataProvider.Helpers;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Integration;
-using PriraVik.Client.Infrastructure.Translation;
 
 namespace PriraVik.Integration.Business.DataProviders
 {

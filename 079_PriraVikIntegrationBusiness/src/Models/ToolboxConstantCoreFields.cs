@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Integration.Business.Models
 {

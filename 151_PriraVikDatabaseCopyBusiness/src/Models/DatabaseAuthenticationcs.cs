@@ -11,7 +11,7 @@ namespace PriraVik.DatabaseCopy.Business.Models
     public enum DatabaseAuthenticationType
     {
         Windows = 0,
-        Database = 1
+        SQLDatabaseAuthentication = 1
     }
 
 

@@ -12,9 +12,9 @@ namespace PriraVik.DatabaseCopy.Business.Models
         public string provider { get; set; }
 
         /// <summary>
-        /// An unset databaseType is SQLServer, the first value, and an unset port is 0.
+        /// An unset databaseType is SqlServer, the first value, and an unset port is 0.
         /// </summary>
-        public enum DatabaseType { SQLServer, SQLServerExpress, SQLCE, MSAccess };
+        public enum DatabaseType { SqlServer, SqlServerExpress, SqlCe, Access };
 
         public DatabaseType databaseType { get; set; }
 

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace PriraVik.BusinessObjects.Pickup
+{
+    /// <summary>
+    /// Part of the pickup requests and replies that IPickup engines take and return.
+    /// </summary>
+    [Serializable]
+    public class DetentionDetail
+    {
+        public string Duration { get; set; }
+    }
+}

@@ -1,0 +1,39 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.BusinessObjects.Pickup.Events
+{
+    /// <summary>
+    /// Published for a batch row that failed; the data provider stores it in the batch error list.
+    /// </summary>
+    public class SaveBatchPickupEvent : CompositePresentationEvent<SaveBatchPickupPayload>
+    {
+    }
+
+    /// <summary>
+    /// One processed batch row and the identifiers of the batch it belongs to.
+    /// </summary>
+    public class SaveBatchPickupPayload
+    {
+        public CreatePickupReply Reply { get; set; }
+
+        public Models.Pickup Pickup { get; set; }
+
+        /// <summary>
+        /// Index of the batch row; null when no row applies.
+        /// </summary>
+        public int? RowIndex { get; set; }
+
+        public string BatchGroupingID { get; set; }
+
+        public string BatchTypeID { get; set; }
+
+        public string BatchJobID { get; set; }
+
+        public SaveBatchPickupPayload()
+        {
+            BatchGroupingID = "";
+            BatchTypeID = "";
+            BatchJobID = "";
+        }
+    }
+}

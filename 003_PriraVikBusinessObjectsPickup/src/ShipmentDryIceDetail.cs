@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace PriraVik.BusinessObjects.Pickup
+{
+    /// <summary>
+    /// Part of the pickup requests and replies that IPickup engines take and return.
+    /// </summary>
+    [Serializable]
+    public class ShipmentDryIceDetail
+    {
+        public int PackageCount { get; set; }
+        public ShipmentDryIceProcessingOptionType[] ProcessingOptions { get; set; }
+        public Weight TotalWeight { get; set; }
+    }
+}

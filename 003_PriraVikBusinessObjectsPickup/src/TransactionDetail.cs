@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace PriraVik.BusinessObjects.Pickup
+{
+    /// <summary>
+    /// Part of the pickup requests and replies that IPickup engines take and return.
+    /// </summary>
+    [Serializable]
+    public class TransactionDetail
+    {
+        public string CustomerTransactionId { get; set; }
+        public Localization Localization { get; set; }
+    }
+}

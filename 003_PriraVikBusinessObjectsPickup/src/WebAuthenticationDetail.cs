@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace PriraVik.BusinessObjects.Pickup
+{
+    /// <summary>
+    /// Part of the pickup requests and replies that IPickup engines take and return.
+    /// </summary>
+    [Serializable]
+    public class WebAuthenticationDetail
+    {
+        public WebAuthenticationCredential UserCredential { get; set; }
+        public WebAuthenticationCredential ParentCredential { get; set; }
+    }
+}
