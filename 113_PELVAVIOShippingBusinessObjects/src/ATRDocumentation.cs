@@ -22,7 +22,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
         public ATRDocumentation CloneObject()
         {
             // Copy through ReflectionCopy.DeepCopy, so the result is a separate instance.
-            return (ATRDocumentation)ReflectionCopy.DeepCopy<ATRDocumentation>(this);
+            return (ATRDocumentation)ReflectionCopy.DeepCopy(this);
         }
     }
 }

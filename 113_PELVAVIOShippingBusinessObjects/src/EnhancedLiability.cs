@@ -1,4 +1,3 @@
-using PriraVik.Shared.BusinessObjects;
 using System;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 

@@ -1,5 +1,5 @@
 using PriraVik.BusinessObjects.UserProfile;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 
 namespace PELVAVIO.Shipping.BusinessObjects

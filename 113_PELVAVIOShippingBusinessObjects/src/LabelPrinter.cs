@@ -1,6 +1,5 @@
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
-using PriraVik.BusinessObjects.Infrastructure.Enums;
 using System;
 using System.ComponentModel;
 using System.Printing;

@@ -3,7 +3,8 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System;
 using System.Windows.Controls;
 using PELVAVIO.Shipping.BusinessObjects.ConfigurationItems;
@@ -14,6 +15,7 @@ using PELVAVIO.Shipping.BusinessObjects.LinkEvents;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Rate;
 using PELVAVIO.Shipping.BusinessObjects.Services;
+using IPrinters = PELVAVIO.Shipping.BusinessObjects.Services.IPrinters;
 
 namespace PELVAVIO.Shipping.BusinessObjects
 {

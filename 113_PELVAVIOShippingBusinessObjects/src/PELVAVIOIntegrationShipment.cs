@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
+using PaymentTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes;
 
 namespace PELVAVIO.Shipping.BusinessObjects
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using PriraVik.BusinessObjects;
-using PriraVik.Client.DataHelper;
 using PriraVik.DataHelper.BusinessObjects;
 
 namespace PELVAVIO.Shipping.BusinessObjects

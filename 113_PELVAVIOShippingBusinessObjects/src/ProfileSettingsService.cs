@@ -1,19 +1,12 @@
 using PriraVik.BusinessObjects.UserProfile;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Authentication;
-using PriraVik.BusinessObjects.WebServices.TrackRequest;
-using PriraVik.BusinessObjects.WebServices.LocatorRequest;
-using PriraVik.BusinessObjects.WebServices.RegistrationRequest;
-using PriraVik.BusinessObjects.WebServices.RegistrationResponse;
-using PriraVik.BusinessObjects.WebServices.TrackResponse;
-using PriraVik.BusinessObjects.WebServices.LocatorResponse;
-using PriraVik.BusinessObjects.Shipping.ShippingDocumentParameters;
 
 namespace PELVAVIO.Shipping.BusinessObjects
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.PELVAVIO;
-using PriraVik.BusinessObjects.DataTable;
 using PriraVik.DataHelper.Dataset;
 using System.Xml.Serialization;
 using System.Linq;

@@ -1,6 +1,7 @@
 using System;
 using PriraVik.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
 using System.ComponentModel;
 
 namespace PELVAVIO.Shipping.BusinessObjects
@@ -244,7 +245,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
             // Defaults to today's date without the time part.
             ShipDate = DateTime.Now.Date;
             ServiceDescription = "";
-            AccountType = PELVAVIOAccountType.Pickup;
+            AccountType = PELVAVIOAccountType.NONE;
             AccountNumber = "";
             UniqueID = "";
             // Totals and counts start null rather than 0.

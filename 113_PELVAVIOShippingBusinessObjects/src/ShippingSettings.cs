@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.BusinessObjects.UserProfile;
@@ -15,6 +15,7 @@ using System;
 using System.Printing;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
+using PaymentTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes;
 using System.Printing.Interop;
 
 namespace PELVAVIO.Shipping.BusinessObjects

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using PELVAVIO.Shipping.BusinessObjects.Attributes;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 namespace PELVAVIO.Shipping.BusinessObjects

@@ -2,12 +2,9 @@ using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PriraVik.Languages;
 using System;
 using PriraVik.BusinessObjects.Shipping;
-using PriraVik.BusinessObjects.Services.Controller;
-using PriraVik.BusinessObjects.Administration.Services.Controller;
-using PriraVik.BusinessObjects.Services.BusinessObjects.Datasets;
 using PriraVik.BusinessObjects;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PELVAVIO.Shipping.BusinessObjects
 {

@@ -41,7 +41,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Events
     }
 
     /// <summary>
-    /// Opens the address search form. By default it searches by company, with an empty search value
+    /// Opens the address search form. By default it is an Equal search on an empty search value,
     /// and address type NONE.
     /// </summary>
     public class PELVAVIOAddressesSearchFormPayload
@@ -56,7 +56,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Events
         {
             ModuleGUID = "";
             ScreenID = "";
-            this.SearchType = SearchQualifier.COMPANY;
+            this.SearchType = SearchQualifier.Equal;
             this.SearchValue = "";
             this.AddressType = PELVAVIOAddressTypes.NONE;
         }

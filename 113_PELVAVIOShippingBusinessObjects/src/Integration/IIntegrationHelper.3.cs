@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using System;
 using System.IO;

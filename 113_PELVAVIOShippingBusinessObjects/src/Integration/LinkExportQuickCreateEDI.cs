@@ -9,7 +9,7 @@ using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 

@@ -17,7 +17,7 @@ using PriraVik.Client.Infrastructure.Events;
 
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 #endregion
 
@@ -188,10 +188,10 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration
             l.Column.Manipulations = new ManipulateData();
             l.Column.SourceColumnName = _ListeningFieldId;
             // Compares against the empty string, so a blank field does not trigger an import.
-            l.ComparisonOperator = LogicComparisons.NotEqualTo;
+            l.ComparisonOperator = LogicComparisons.NotEqual;
             l.ComparisonValue = "";
             // The join operator has no effect while this list holds only one condition.
-            l.JoinCondition = JoinOperation.AND;
+            l.JoinCondition = JoinOperation.And;
             l.UniqueID = System.Guid.NewGuid().ToString();
 
             logiclist.Add(l);

@@ -9,7 +9,7 @@ using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
@@ -141,8 +141,8 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration
             li.Column = new DataColumn();
             li.Column.Manipulations = new ManipulateData();
             li.Column.SourceColumnName = _ListeningFieldId;
-            li.ComparisonOperator = LogicComparisons.StringIsNotEmpty;
-            // StringIsNotEmpty does not use a comparison value, so this is left empty.
+            li.ComparisonOperator = LogicComparisons.NotEqual;
+            // Not equal to the empty value: fires only when the field has text.
             li.ComparisonValue = string.Empty;
             li.JoinCondition = JoinOperation.None;
             li.UniqueID = Guid.NewGuid().ToString();

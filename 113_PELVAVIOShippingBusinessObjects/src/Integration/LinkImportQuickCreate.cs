@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.DataHelper.Translation;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
@@ -137,7 +137,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration
                     Manipulations = new ManipulateData(),
                     SourceColumnName = _ListeningFieldId
                 },
-                ComparisonOperator = LogicComparisons.NotEmpty,
+                ComparisonOperator = LogicComparisons.NotEqual,
                 ComparisonValue = "",
                 JoinCondition = JoinOperation.And,
                 UniqueID = Guid.NewGuid().ToString()

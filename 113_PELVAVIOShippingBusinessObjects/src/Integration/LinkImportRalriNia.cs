@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
@@ -159,13 +159,12 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration
             //Column Tag
             newLogicItem.Column.SourceColumnName = _ListeningFieldId;
 
-            // "Does not begin with" an empty string is how the rule expresses "fire when not
-            // empty", as its name says.
-            newLogicItem.ComparisonOperator = LogicComparisons.DoesNotBeginWith;
+            // Not equal to the empty string: the rule fires only when the field is not empty.
+            newLogicItem.ComparisonOperator = LogicComparisons.NotEqual;
             newLogicItem.ComparisonValue = "";
             // A single item, so the AND join has nothing to combine with yet; it applies if more
             // conditions are added.
-            newLogicItem.JoinCondition = JoinOperation.AND;
+            newLogicItem.JoinCondition = JoinOperation.And;
             newLogicItem.UniqueID = System.Guid.NewGuid().ToString();
 
             List<LogicItem> logicItems = new List<LogicItem>();

@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
@@ -158,11 +158,11 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration
             //Column Tag
             newLogicItem.Column.SourceColumnName = _ListeningFieldId;
 
-            // An empty-prefix "does not begin with" test serves as the not-empty check described
-            // by the handler name.
-            newLogicItem.ComparisonOperator = LogicComparisons.DoesNotBeginWith;
+            // Not equal to the empty string serves as the not-empty check described by the
+            // handler name.
+            newLogicItem.ComparisonOperator = LogicComparisons.NotEqual;
             newLogicItem.ComparisonValue = "";
-            newLogicItem.JoinCondition = JoinOperation.AND;
+            newLogicItem.JoinCondition = JoinOperation.And;
             newLogicItem.UniqueID = System.Guid.NewGuid().ToString();
 
             List<LogicItem> logicItems = new List<LogicItem>();

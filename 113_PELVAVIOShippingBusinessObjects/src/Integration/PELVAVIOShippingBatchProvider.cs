@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -14,7 +14,6 @@ using PriraVik.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
-using PELVAVIO.Shipping.BusinessObjects.Queries;
 using PriraVik.BusinessObjects;
 using System.Xml.Serialization;
 using System.Printing;
@@ -22,6 +21,7 @@ using PELVAVIO.Shipping.BusinessObjects.Rate.Response;
 using PELVAVIO.Shipping.BusinessObjects.Rate.Request;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
 
 namespace PELVAVIO.Shipping.BusinessObjects.Integration {
     /// <summary>

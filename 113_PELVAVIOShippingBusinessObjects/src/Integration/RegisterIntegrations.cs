@@ -1,8 +1,7 @@
 using System.Windows;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Integration;
-using Microsoft.Practices.Unity;
-using PriraVik.Client.Infrastructure.Integration.Legacy;
+using Unity;
 using PriraVik.BusinessObjects.Shipping;
 
 namespace PELVAVIO.Shipping.BusinessObjects.Integration

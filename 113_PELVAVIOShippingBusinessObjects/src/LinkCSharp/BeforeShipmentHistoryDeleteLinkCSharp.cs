@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.Integration;
 
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 using System.Windows;
@@ -40,7 +40,6 @@ using System.Collections.Concurrent;
 
 
 using PriraVik.DataHelper.Translation;
-using PriraVik.Client.Infrastructure.Check;
 
 using PELVAVIO.Shipping.BusinessObjects.LinkActions;
 

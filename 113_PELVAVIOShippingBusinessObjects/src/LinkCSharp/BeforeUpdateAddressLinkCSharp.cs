@@ -10,7 +10,7 @@ using PELVAVIO.Shipping.BusinessObjects.Enums;
 
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 using System.Windows;
@@ -41,7 +41,6 @@ using System.Collections.Concurrent;
 
 
 using PriraVik.DataHelper.Translation;
-using PriraVik.Client.Infrastructure.Check;
 
 using PELVAVIO.Shipping.BusinessObjects.LinkActions;
 

@@ -1,5 +1,4 @@
 using PriraVik.Client.Infrastructure.Integration;
-using PriraVik.Client.Infrastructure.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using System.Windows.Controls;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 

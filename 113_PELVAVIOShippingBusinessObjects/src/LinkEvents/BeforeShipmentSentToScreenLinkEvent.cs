@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using PriraVik.Client.Infrastructure.Services;
 using System.Collections.Generic;

@@ -1,10 +1,5 @@
 using System.Xml.Serialization;
 using PriraVik.DataHelper;
-using PELVAVIO.Shipping.BusinessObjects.Values;
-using PriraVik.BusinessObjects.DataHandling;
-using PELVAVIO.Shipping.BusinessObjects.Custom;
-using PriraVik.BusinessObjects.Shipping.Shipment;
-using PELVAVIO.Shipping.BusinessObjects.Utils;
 
 namespace PELVAVIO.Shipping.BusinessObjects.Models
 {

@@ -1,4 +1,3 @@
-using PriraVik.BusinessObjects.Shipping.Address;
 using System;
 
 namespace PELVAVIO.Shipping.BusinessObjects.Models

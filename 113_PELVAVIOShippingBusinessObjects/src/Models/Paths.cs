@@ -1,4 +1,3 @@
-using PriraVik.BusinessObjects.Shipping.Address;
 using System;
 using System.IO;
 

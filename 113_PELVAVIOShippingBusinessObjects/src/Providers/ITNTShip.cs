@@ -3,7 +3,7 @@ using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
 using PriraVik.BusinessObjects.Shipping;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 

@@ -4,9 +4,8 @@ using System.Linq;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 using PELVAVIO.Shipping.BusinessObjects.Rate.Request;
 using PELVAVIO.Shipping.BusinessObjects.Rate.Response;
-using PriraVik.BusinessObjects.Shipping;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PELVAVIO.Shipping.BusinessObjects.Rate
 {
@@ -256,7 +255,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Rate
         /// </summary>
         /// <param name="add">PriraVik account.</param>
         /// <returns>PELVAVIO Account Model</returns>
-        private Account ConvertAccount(PriraVik.BusinessObjects.Shipping.Address add)
+        private Account ConvertAccount(PELVAVIO.Shipping.BusinessObjects.Address add)
         {
             PELVAVIO.Shipping.BusinessObjects.Rate.Request.Account result = new Account();
 
@@ -297,7 +296,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Rate
             }
 
             // NONE means no document type, so the field is left unset.
-            if (shipment.DocumentCommodityType != Enums.DocumentType.NONE)
+            if (shipment.DocumentCommodityType != Enums.CommodityDocuments.NONE)
             {
                 result.DocumentType = ReflectionCopy.GetPELVAVIOConversion(shipment.DocumentCommodityType);
             }
@@ -361,7 +360,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Rate
         /// Setup the delivery node of the xml if available, otherwise try to pass Receiver instead to have a valid destination.
         /// </summary>
         /// <param name="shipment">Shipment object from PriraVik UI.</param>
-        private Rate.Request.Address BuildDelivery(PriraVik.BusinessObjects.Shipping.Shipment shipment)
+        private Rate.Request.Address BuildDelivery(Shipment shipment)
         {
             Rate.Request.Address result = new Rate.Request.Address();
 
@@ -381,7 +380,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Rate
         /// Get the organization fields that are required as per the schema if present.
         /// </summary>
         /// <param name="add">The address to convert.</param>
-        private Rate.Request.Address GetRequiredDestination(PriraVik.BusinessObjects.Shipping.Address add)
+        private Rate.Request.Address GetRequiredDestination(PELVAVIO.Shipping.BusinessObjects.Address add)
         {
             Rate.Request.Address result = new Rate.Request.Address();
 
@@ -405,7 +404,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Rate
         /// Setup the sender node from the Pickup address if available, otherwise from the Sender.
         /// </summary>
         /// <param name="shipment">Shipment object from PriraVik UI.</param>
-        private Rate.Request.Address BuildSender(PriraVik.BusinessObjects.Shipping.Shipment shipment)
+        private Rate.Request.Address BuildSender(Shipment shipment)
         {
             Rate.Request.Address result = new Rate.Request.Address();
             
@@ -425,7 +424,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Rate
         /// Get the organization fields that are required as per the schema if present.
         /// </summary>
         /// <param name="add">The address to convert.</param>
-        private Rate.Request.Address GetRequiredSender(PriraVik.BusinessObjects.Shipping.Address add)
+        private Rate.Request.Address GetRequiredSender(PELVAVIO.Shipping.BusinessObjects.Address add)
         {
             Rate.Request.Address result = new Rate.Request.Address();
 
@@ -573,7 +572,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Rate
                             //Charges
                             foreach (Charge charge in ratedShipment.Charges.Charge)
                             {
-                                result.Rates.Charges.Add(new Models.Charges(charge.Type, charge.Code, charge.Description, Convert.ToDecimal(charge.Value, enUS)));
+                                result.Rates.Charges.Add(new PELVAVIO.Shipping.BusinessObjects.Charges(charge.Type, charge.Code, charge.Description, Convert.ToDecimal(charge.Value, enUS)));
                             }
                         }
                     }

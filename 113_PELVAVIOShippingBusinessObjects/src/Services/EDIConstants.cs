@@ -28,10 +28,5 @@ namespace PELVAVIO.Shipping.BusinessObjects.Services
         public const string KEY_ASN_REMOTE_FOLDER_PATH = "KEY_ASN_REMOTE_FOLDER_PATH";
     }
 
-    public enum EDISettingControlType
-    {
-        TextBox,
-        ComboBox,
-        CheckBox
-    }
+    // EDISettingControlType is built once, from EDISettingControlType.cs (the fuller copy).
 }

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 
 namespace PELVAVIO.Shipping.BusinessObjects.Services

@@ -2,9 +2,8 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Client.Infrastructure.Utility;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -251,7 +250,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Services
             SettingItem f = new SettingItem();
             f.ModuleName = SETTINGS_NAME;
             var item = GetByKey(key);
-            f.EncryptedItem = item.Encrypted;
+            f.Encrypted = item.Encrypted;
             f.Name = item.Name;
             string strVal = o.ToString();
             if (item.Encrypted && !strVal.StartsWith(SALTED_TAG))

@@ -1,10 +1,9 @@
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Utility;
 using PriraVik.DataHelper.Csv;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -4,14 +4,13 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Client.Infrastructure.Utility;
-using PriraVik.Languages.Shipping;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
+using SpecialServiceTypes = PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes;
 using PELVAVIO.Shipping.BusinessObjects.Events;
 using PriraVik.BusinessObjects;
 

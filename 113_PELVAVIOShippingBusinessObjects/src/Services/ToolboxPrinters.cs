@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Events;

@@ -7,9 +7,8 @@ using System.Xml;
 using System.Data;
 using System.Xml.Serialization;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.DataProviders.WebData;
 
 namespace PELVAVIO.Shipping.BusinessObjects.Services
 {
