@@ -32,7 +32,7 @@ namespace PriraVik.Tests.BusinessObjects2
                     var buffer = new byte[64];
                     int n = stream.Read(buffer, 0, buffer.Length);
                     if (reply != null) stream.Write(reply, 0, reply.Length);
-                    else System.Threading.Thread.Sleep(4000);
+                    else System.Threading.Thread.Sleep(8000);
                     listener.Stop();
                     return Encoding.ASCII.GetString(buffer, 0, n);
                 }
@@ -59,7 +59,7 @@ namespace PriraVik.Tests.BusinessObjects2
         {
             var received = ServeOnce(null, out int port);
             var driver = new TCP();
-            driver.ChangeTimeouts(1500, 1500);
+            driver.ChangeTimeouts(5000, 5000);
 
             string result = driver.ReadScaleTCP(Host, port, "W");
 
