@@ -21,17 +21,17 @@ namespace PriraVik.Data.SQLProvider
         public DbSet<ContactAddress> Addresses { get; set; }
 
         public AdditionalAccountEntities(DbConnection con)
-            : base(con, observable: true)
+            : base(con, true)
         {
             // No initializer runs, so Entity Framework never creates or changes the schema. The
             // tables must already exist. Both constructors set this.
-            Database.SetInitializer(new NoDatabaseInitializer<AdditionalAccountEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<AdditionalAccountEntities>());
         }
 
         public AdditionalAccountEntities()
-            : base(Connection, observable: true)
+            : base(Connection, true)
         {
-            Database.SetInitializer(new NoDatabaseInitializer<AdditionalAccountEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<AdditionalAccountEntities>());
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace PriraVik.Data.SQLProvider
 
         public AddressBookEntities(DbConnection con) : base(con, true)
         {
-            Database.SetInitializer(new NoDatabaseInitializer<AddressBookEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<AddressBookEntities>());
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace PriraVik.Data.SQLProvider
         /// </summary>
         public AddressBookEntities() : base(Connection, true)
         {
-            Database.SetInitializer(new NoDatabaseInitializer<AddressBookEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<AddressBookEntities>());
         }        
         /// <summary>
         /// Builds a new, unopened connection on each read, using the provider name and connection

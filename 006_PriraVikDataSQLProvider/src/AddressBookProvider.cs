@@ -6,6 +6,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Encryption;
 using PriraVik.Languages;
+using Resources = PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
 using System;
 using System.Collections.Generic;

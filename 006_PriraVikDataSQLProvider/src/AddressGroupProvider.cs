@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -30,14 +30,14 @@ namespace PriraVik.Data.SQLProvider
         {
             // Set in every constructor so this context never creates or migrates the database;
             // schema changes are left to the full context.
-            Database.SetInitializer(new NoDatabaseInitializer<BrokerEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<BrokerEntities>());
         }
 
         // required for the database initializer
         public BrokerEntities()
             : base(Connection, true)
         {
-            Database.SetInitializer(new NoDatabaseInitializer<BrokerEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<BrokerEntities>());
         }
 
         /// <summary>

@@ -5,11 +5,8 @@ using PriraVik.BusinessObjects;
 using System.Data.Entity;
 using System.Windows;
 using System.Data.Common;
-using PriraVik.BusinessObjects.Setup.Peripherals.Options;
 using System.Linq.Expressions;
 using PriraVik.BusinessObjects.Enums;
-using PriraVik.BusinessObjects.Validating;
-using PriraVik.Client.Infrastructure.Attributes;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
@@ -19,7 +16,6 @@ using Microsoft.Practices.Prism.Events;
 using System.Data;
 using System.Data.Entity.Migrations;
 using PriraVik.Client.Infrastructure.Adapters;
-using PriraVik.BusinessObjects.Setup.Peripherals;
 using System.Security.Cryptography;
 
 namespace PriraVik.Data.SQLProvider

@@ -23,12 +23,12 @@ namespace PriraVik.Data.SQLProvider
         {
             // With no initializer set, Entity Framework never creates or migrates the schema, so
             // the tables must already exist.
-            Database.SetInitializer<CommodityEntities>(new NoDatabaseInitializer<CommodityEntities>());
+            System.Data.Entity.Database.SetInitializer<CommodityEntities>(new NoDatabaseInitializer<CommodityEntities>());
         }
         public CommodityEntities()
             : base(Connection, true)
         {
-            Database.SetInitializer<CommodityEntities>(new NoDatabaseInitializer<CommodityEntities>());
+            System.Data.Entity.Database.SetInitializer<CommodityEntities>(new NoDatabaseInitializer<CommodityEntities>());
         }
 
         /// <summary>

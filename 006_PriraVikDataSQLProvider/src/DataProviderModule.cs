@@ -8,7 +8,7 @@ namespace PriraVik.Data.SQLProvider
     using Client.Infrastructure.Security;
     using Client.Infrastructure.Services;
     using Microsoft.Practices.Prism.Modularity;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using UserProfile;
 
     /// <summary>

@@ -14,6 +14,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
 using System.Data.Entity.Core.EntityClient;
+using Enums = PriraVik.BusinessObjects.Enums;
 
 namespace PriraVik.Data.SQLProvider
 {

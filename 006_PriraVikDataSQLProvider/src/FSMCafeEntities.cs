@@ -42,14 +42,14 @@ namespace PriraVik.Data.SQLProvider
         {
             // Each construction installs the no-op initializer, so Entity Framework never creates
             // or migrates the schema; the FSMCafes table must already exist.
-            Database.SetInitializer(new NoDatabaseInitializer<FSMCafeEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<FSMCafeEntities>());
         }
         /// <summary>
         /// Initializes a new instance of the <see cref="FSMCafeEntities"/> class.
         /// </summary>
         public FSMCafeEntities() : base(Connection)
         {
-            Database.SetInitializer(new NoDatabaseInitializer<FSMCafeEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<FSMCafeEntities>());
         }
         /// <summary>
         /// Connections this instance.

@@ -37,14 +37,14 @@ namespace PriraVik.Data.SQLProvider
         {
             // The no-op initializer stops Entity Framework from creating or changing the schema;
             // the FSMSServers table must already exist.
-            Database.SetInitializer(new NoDatabaseInitializer<FSMServerEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<FSMServerEntities>());
         }
         /// <summary>
         /// Initializes a new instance of the <see cref="FSMServerEntities"/> class.
         /// </summary>
         public FSMServerEntities() : base(Connection)
         {
-            Database.SetInitializer(new NoDatabaseInitializer<FSMServerEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<FSMServerEntities>());
         }
         /// <summary>
         /// Connections this instance.

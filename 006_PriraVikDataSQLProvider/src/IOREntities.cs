@@ -24,13 +24,13 @@ namespace PriraVik.Data.SQLProvider
         {
             // The initializer is registered for BrokerEntities, not for this context type, so the
             // default initializer is left in place for IOREntities.
-            Database.SetInitializer<BrokerEntities>(new NoDatabaseInitializer<BrokerEntities>());
+            System.Data.Entity.Database.SetInitializer<BrokerEntities>(new NoDatabaseInitializer<BrokerEntities>());
         }
 
         public IOREntities()
             : base(Connection, true)
         {
-            Database.SetInitializer<BrokerEntities>(new NoDatabaseInitializer<BrokerEntities>());
+            System.Data.Entity.Database.SetInitializer<BrokerEntities>(new NoDatabaseInitializer<BrokerEntities>());
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using PriraVik.Client.Infrastructure.Data;
 
 namespace PriraVik.Data.SQLProvider
 {

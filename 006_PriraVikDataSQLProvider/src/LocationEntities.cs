@@ -18,7 +18,7 @@ namespace PriraVik.Data.SQLProvider
 
         public LocationEntities(DbConnection con) : base(con, true)
         {
-            Database.SetInitializer(new NoDatabaseInitializer<LocationEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<LocationEntities>());
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace PriraVik.Data.SQLProvider
         /// </summary>
         public LocationEntities() : base(Connection, true)
         {
-            Database.SetInitializer(new NoDatabaseInitializer<LocationEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<LocationEntities>());
         }
 
         /// <summary>

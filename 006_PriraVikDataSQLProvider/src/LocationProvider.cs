@@ -7,6 +7,8 @@ using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Settings;
+using LinqKit;
+using LinqKit.Core;
 
 namespace PriraVik.Data.SQLProvider
 {

@@ -2,7 +2,6 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.Extensions;
 using PriraVik.Encryption;
 using Microsoft.Practices.Prism.Events;
 using System;
@@ -11,7 +10,7 @@ using System.Data.Common;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Data.SQLProvider
 {
@@ -87,7 +86,7 @@ namespace PriraVik.Data.SQLProvider
 
             if (fileData.Length > 0)
             {
-                Encryption.Encryption e = new Encryption.Encryption();
+                DataHelper.Encryption e = new DataHelper.Encryption();
                 return e.Encrypt(fileData);
             }
             else
@@ -438,7 +437,7 @@ namespace PriraVik.Data.SQLProvider
                     // still returned with its other fields filled.
                     try
                     {
-                        var encr = new Encryption.Encryption();
+                        var encr = new DataHelper.Encryption();
                         var fileData = encr.Decrypt(x[0].EncryptedDataSource);
                         byte[] b = Convert.FromBase64String(fileData);
                         item.XML = Encoding.UTF8.GetChars(b);

@@ -16,12 +16,12 @@ namespace PriraVik.Data.SQLProvider
         /// </summary>
         public ReferenceEntities(DbConnection con) : base(con,true)
         {
-            Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
 
         }
         public ReferenceEntities() : base(Connection,true)
         {
-            Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Data.SQLProvider.Entities;
-using PriraVik.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -39,8 +38,8 @@ namespace PriraVik.Data.SQLProvider
         public Client.Infrastructure.Security.Group ExternalGroup_Get(string groupName)
         {
             Client.Infrastructure.Security.Group g = new Client.Infrastructure.Security.Group("", -1);
-            IQueryable<Entities.Group> gg;
-            List<Entities.Group> groupList;
+            IQueryable<Group> gg;
+            List<Group> groupList;
             using (var dbContext = new SecurityEntities(Connection))
             {
                 try
@@ -75,7 +74,7 @@ namespace PriraVik.Data.SQLProvider
         public List<Client.Infrastructure.Security.Group> ExternalGroup_GetInternalGroupsByExternalName(List<string> names)
         {
             List<Client.Infrastructure.Security.Group> mg = new List<Client.Infrastructure.Security.Group>();
-            IQueryable<Entities.Group> gg;
+            IQueryable<Group> gg;
             using (var dbContext = new SecurityEntities(Connection))
             {
                 try
@@ -145,7 +144,7 @@ namespace PriraVik.Data.SQLProvider
         {
             int id = -42;
             string message = "";
-            Entities.ExternalGroupToInternalGroup egg;
+            ExternalGroupToInternalGroup egg;
 
             using (var dbContext = new SecurityEntities(Connection))
             {
@@ -153,7 +152,7 @@ namespace PriraVik.Data.SQLProvider
                     message = "The external group name has already been mapped to an internal group name.  Please remove the existing group before continuing.";
                 else
                 {
-                    egg = new Entities.ExternalGroupToInternalGroup();
+                    egg = new ExternalGroupToInternalGroup();
                     egg.ExternalGroupName = groupName.ToUpper().Trim();
                     egg.InternalGroupID = internalID;
                     dbContext.ExternalGroupToInternalGroups.Add(egg);
@@ -232,7 +231,7 @@ namespace PriraVik.Data.SQLProvider
                               select usr);
 
 
-                foreach (Entities.User resultItem in us.ToList())
+                foreach (User resultItem in us.ToList())
                 {
                     Client.Infrastructure.Security.User nU = new Client.Infrastructure.Security.User();
                     nU.FullName = resultItem.UserFullName;
@@ -259,7 +258,7 @@ namespace PriraVik.Data.SQLProvider
         public int UserGroup_Add(int userId, int groupId)
         {
             int id = -1;
-            Entities.UserGroup newRecord;
+            UserGroup newRecord;
             using (var dbContext = new SecurityEntities(Connection))
             {
                 try
@@ -272,7 +271,7 @@ namespace PriraVik.Data.SQLProvider
                     }
                     else
                     {
-                        newRecord = new Entities.UserGroup();
+                        newRecord = new UserGroup();
                         newRecord.GroupID = groupId;
                         newRecord.UserID = userId;
                         dbContext.UserGroups.Add(newRecord);
@@ -415,7 +414,7 @@ namespace PriraVik.Data.SQLProvider
             {
                 if (dbContext.Groups.Count(k => k.GroupName == Name) < 1)
                 {
-                    Entities.Group newgroup = new Entities.Group();
+                    Group newgroup = new Group();
                     newgroup.GroupName = Name.Trim();
                     if (parentID > -1)
                         newgroup.ParentID = parentID;
@@ -440,7 +439,7 @@ namespace PriraVik.Data.SQLProvider
         /// </summary>
         public void Group_Delete(string name)
         {
-            List<Entities.Group> g = new List<Entities.Group>();
+            List<Group> g = new List<Group>();
             using (var dbContext = new SecurityEntities(Connection))
             {
                 g = dbContext.Groups.Where(k => k.GroupName == name).ToList();
@@ -482,17 +481,17 @@ namespace PriraVik.Data.SQLProvider
                     else
                     {
                         var grp = dbContext.Groups.Where(k => k.ID == id).ToList();
-                        foreach (Entities.Group g in grp)
+                        foreach (Group g in grp)
                         {
                             // delete the external to internal mappings.
-                            foreach (Entities.ExternalGroupToInternalGroup extInt in g.ExternalGroupToInternalGroups.ToList())
+                            foreach (ExternalGroupToInternalGroup extInt in g.ExternalGroupToInternalGroups.ToList())
                             {
                                 dbContext.ExternalGroupToInternalGroups.Remove(extInt);
                             }
                             dbContext.SaveChanges();
 
                             // delete the role grups
-                            foreach (Entities.GroupsRole role in g.GroupsRoles.ToList())
+                            foreach (GroupsRole role in g.GroupsRoles.ToList())
                             {
                                 dbContext.GroupsRoles.Remove(role);
                             }
@@ -523,8 +522,8 @@ namespace PriraVik.Data.SQLProvider
         public List<Client.Infrastructure.Security.TreeGroup> SelectTree()
         {
             List<Client.Infrastructure.Security.TreeGroup> treeItems = new List<Client.Infrastructure.Security.TreeGroup>();
-            List<Entities.Group> fullGroups;
-            List<Entities.Group> orphaned;
+            List<Group> fullGroups;
+            List<Group> orphaned;
             Client.Infrastructure.Security.TreeGroup tg;
 
             using (var dbContext = new SecurityEntities(Connection))
@@ -564,8 +563,8 @@ namespace PriraVik.Data.SQLProvider
         public Client.Infrastructure.Security.TreeGroup SelectTree(int groupId)
         {
             Client.Infrastructure.Security.TreeGroup treeItems = null;
-            List<Entities.Group> fullGroups = new List<Entities.Group>();
-            Entities.Group currentgroup;
+            List<Group> fullGroups = new List<Group>();
+            Group currentgroup;
             using (var dbContext = new SecurityEntities(Connection))
             {
                 try
@@ -593,7 +592,7 @@ namespace PriraVik.Data.SQLProvider
                 }
             }
             // GET TOP LEVEL GROUP
-            Entities.Group g = fullGroups.Single(k => !k.ParentID.HasValue);
+            Group g = fullGroups.Single(k => !k.ParentID.HasValue);
             //COnvert to local classes
             treeItems = new Client.Infrastructure.Security.TreeGroup();
             // AssignChildren only sees the collected chain, so each level gets exactly one child.
@@ -617,7 +616,7 @@ namespace PriraVik.Data.SQLProvider
             {
                 try
                 {
-                    Entities.Group g = dbContext.Groups.Single(k => k.ID == parentId);
+                    Group g = dbContext.Groups.Single(k => k.ID == parentId);
                     Client.Infrastructure.Security.Group nGroup = new Client.Infrastructure.Security.Group();
                     nGroup.ID = g.ID;
                     nGroup.Name = g.GroupName;
@@ -626,7 +625,7 @@ namespace PriraVik.Data.SQLProvider
                     while (parent.HasValue && parent.Value > 0)
                     {
                         // here we single it vice toinglist().first() since we are EF and ther are contraint on the item, there should always be ONLY one record using this.
-                        Entities.Group groupObj = dbContext.Groups.Single(k => k.ID == parent.Value);
+                        Group groupObj = dbContext.Groups.Single(k => k.ID == parent.Value);
                         Client.Infrastructure.Security.Group newGroupObj = new Client.Infrastructure.Security.Group();
                         newGroupObj.ID = groupObj.ID;
                         newGroupObj.Name = groupObj.GroupName;
@@ -650,13 +649,13 @@ namespace PriraVik.Data.SQLProvider
         /// further database calls. The list is only read, never reassigned. A null ID gives an
         /// empty list.
         /// </summary>
-        private static List<Client.Infrastructure.Security.TreeGroup> AssignChildren(int? ID, ref List<Entities.Group> items)
+        private static List<Client.Infrastructure.Security.TreeGroup> AssignChildren(int? ID, ref List<Group> items)
         {
             // assign children to this as its the current parent
             List<Client.Infrastructure.Security.TreeGroup> children = new List<Client.Infrastructure.Security.TreeGroup>();
             if (ID.HasValue)
             {
-                List<Entities.Group> childGroupsOfParent = items.Where(k => k.ParentID == ID).OrderBy(k => k.GroupName).ToList();
+                List<Group> childGroupsOfParent = items.Where(k => k.ParentID == ID).OrderBy(k => k.GroupName).ToList();
                 Client.Infrastructure.Security.TreeGroup tg;
                 foreach (var group in childGroupsOfParent)
                 {
@@ -685,7 +684,7 @@ namespace PriraVik.Data.SQLProvider
             {
                 try
                 {
-                    Entities.Group g = dbContext.Groups.Single(k => k.GroupName == name);
+                    Group g = dbContext.Groups.Single(k => k.GroupName == name);
                     group = FormatGroup(g);
                 }
                 catch (Exception ex) { LogItem("Error getting group: " + ex.Message.ToString(), Priority.High, TraceEventType.Error); }
@@ -699,7 +698,7 @@ namespace PriraVik.Data.SQLProvider
         /// </summary>
         /// <param name="g"></param>
         /// <returns></returns>
-        private Client.Infrastructure.Security.Group FormatGroup(Entities.Group g)
+        private Client.Infrastructure.Security.Group FormatGroup(Group g)
         {
             Client.Infrastructure.Security.Group group = new Client.Infrastructure.Security.Group(g.GroupName, g.ID);
             if (g.ParentID != null)
@@ -719,7 +718,7 @@ namespace PriraVik.Data.SQLProvider
             {
                 try
                 {
-                    Entities.Group g = dbContext.Groups.Single(k => k.ID == id);
+                    Group g = dbContext.Groups.Single(k => k.ID == id);
                     group = FormatGroup(g);
                 }
                 catch (Exception ex) { LogItem("Error getting group tree: " + ex.Message.ToString(), Priority.High, TraceEventType.Error); }
@@ -740,7 +739,7 @@ namespace PriraVik.Data.SQLProvider
                 {
                     if (dbContext.GroupsRoles.Count(k => k.RoleID == roleId && k.GroupID == groupId) < 1)
                     {
-                        Entities.GroupsRole r = new GroupsRole();
+                        GroupsRole r = new GroupsRole();
                         r.GroupID = groupId;
                         r.RoleID = roleId;
                         r.ImplementationOrder = order;
@@ -750,7 +749,7 @@ namespace PriraVik.Data.SQLProvider
                     }
                     else
                     {
-                        Entities.GroupsRole r = dbContext.GroupsRoles.Single(k => k.RoleID == roleId && k.GroupID == groupId);
+                        GroupsRole r = dbContext.GroupsRoles.Single(k => k.RoleID == roleId && k.GroupID == groupId);
                         r.ImplementationOrder = order;
                         dbContext.SaveChanges();
                         newGroupRoleID = r.ID;
@@ -865,7 +864,7 @@ namespace PriraVik.Data.SQLProvider
 
         public void Role_Delete(string name)
         {
-            List<Entities.Role> roles = new List<Entities.Role>();
+            List<Role> roles = new List<Role>();
             try
             {
                 using (var dbContext = new SecurityEntities(Connection))
@@ -932,7 +931,7 @@ namespace PriraVik.Data.SQLProvider
             {
                 if (dbContext.Roles.Count(k => k.RoleName == name) < 1)
                 {
-                    Entities.Role r = new Entities.Role();
+                    Role r = new Role();
                     r.RoleName = name.Trim();
                     dbContext.Roles.Add(r);
                     dbContext.SaveChanges();
@@ -957,7 +956,7 @@ namespace PriraVik.Data.SQLProvider
 
             using (var dbContext = new SecurityEntities(Connection))
             {
-                Entities.Role r = dbContext.Roles.Single(k => k.RoleName == name);
+                Role r = dbContext.Roles.Single(k => k.RoleName == name);
                 role.Name = r.RoleName;
                 role.ID = r.ID;
             }
@@ -988,7 +987,7 @@ namespace PriraVik.Data.SQLProvider
         public List<Client.Infrastructure.Security.Role> Role_Get()
         {
             List<Client.Infrastructure.Security.Role> roles = new List<Client.Infrastructure.Security.Role>();
-            List<Entities.Role> rls;
+            List<Role> rls;
             using (var dbContext = new SecurityEntities(Connection))
             {
                 rls = dbContext.Roles.ToList();
@@ -1007,7 +1006,7 @@ namespace PriraVik.Data.SQLProvider
         public List<Client.Infrastructure.Security.Role> Roles_GetGroups(int id)
         {
             List<Client.Infrastructure.Security.Role> roles = new List<Client.Infrastructure.Security.Role>();
-            List<Entities.GroupsRole> gRoles;
+            List<GroupsRole> gRoles;
             using (var dbContext = new SecurityEntities(Connection))
             {
                 // select all the roles on this group who has the groupID = id;
@@ -1033,7 +1032,7 @@ namespace PriraVik.Data.SQLProvider
 
             using (var dbContext = new SecurityEntities(Connection))
             {
-                Entities.Role r = dbContext.Roles.Single(k => k.ID == id);
+                Role r = dbContext.Roles.Single(k => k.ID == id);
                 role.Name = r.RoleName;
                 role.ID = r.ID;
             }
@@ -1120,7 +1119,7 @@ namespace PriraVik.Data.SQLProvider
         public List<Client.Infrastructure.Security.SecuredItem> SecuredItem_GetRoles(int roleId)
         {
             List<Client.Infrastructure.Security.SecuredItem> items = new List<Client.Infrastructure.Security.SecuredItem>();
-            List<Entities.RolesSecuredItem> rsi;
+            List<RolesSecuredItem> rsi;
             using (var dbContext = new SecurityEntities(Connection))
             {
 
@@ -1172,7 +1171,7 @@ namespace PriraVik.Data.SQLProvider
             {
                 if (dbContext.RolesSecuredItems.Count(k => k.KeyName.ToUpper() == name.ToUpper().Trim() && k.RoleID == roleID) < 1)
                 {
-                    Entities.RolesSecuredItem ni = new Entities.RolesSecuredItem();
+                    RolesSecuredItem ni = new RolesSecuredItem();
                     ni.DeniedItems = FormatAllowedItems(deniedItems);
                     ni.DefaultValue = defaultValue;
                     ni.Disabled = isDisabled;
@@ -1395,7 +1394,7 @@ namespace PriraVik.Data.SQLProvider
         public Client.Infrastructure.Security.SecuredItem SecuredItem_Get(int id)
         {
             Client.Infrastructure.Security.SecuredItem i = new Client.Infrastructure.Security.SecuredItem();
-            List<Entities.RolesSecuredItem> gs;
+            List<RolesSecuredItem> gs;
             using (var dbContext = new SecurityEntities(Connection))
             {
                 gs = dbContext.RolesSecuredItems.Where(k => k.ID == id).ToList();
@@ -1412,7 +1411,7 @@ namespace PriraVik.Data.SQLProvider
         public List<Client.Infrastructure.Security.SecuredItem> SecuredItem_Get(List<int> ids)
         {
             List<Client.Infrastructure.Security.SecuredItem> i = new List<Client.Infrastructure.Security.SecuredItem>();
-            List<Entities.RolesSecuredItem> gs;
+            List<RolesSecuredItem> gs;
             using (var dbContext = new SecurityEntities(Connection))
             {
                 gs = dbContext.RolesSecuredItems.Where(k => ids.Contains(k.ID)).ToList();
@@ -1430,7 +1429,7 @@ namespace PriraVik.Data.SQLProvider
             return i;
         }
 
-        private Client.Infrastructure.Security.SecuredItem FormatSecuredItem(Entities.RolesSecuredItem item)
+        private Client.Infrastructure.Security.SecuredItem FormatSecuredItem(RolesSecuredItem item)
         {
             Client.Infrastructure.Security.SecuredItem i = new Client.Infrastructure.Security.SecuredItem();
             i.DeniedItems = FormatAllowedItems(item.DeniedItems);
@@ -1487,7 +1486,7 @@ namespace PriraVik.Data.SQLProvider
                             {
                                 // make a list of groups - becuase sqlserver2008r2 cant handle linked list queries.
                                 // load the child groups
-                                List<Entities.UserGroup> UserGroups = lusr.UserGroups.ToList();
+                                List<UserGroup> UserGroups = lusr.UserGroups.ToList();
                                 // build a user group object for the authentication handler.
                                 List<Client.Infrastructure.Authentication.Group> lGroups = new List<Client.Infrastructure.Authentication.Group>();
                                 foreach(var lUserGroup in UserGroups)
@@ -1541,7 +1540,7 @@ namespace PriraVik.Data.SQLProvider
                     sh.GetHashAndSaltString(password, out pass2, out sault);
                     Encoding enc = Encoding.ASCII;
 
-                    Entities.User u = new Entities.User();
+                    User u = new User();
                     u.NaCl = sault;
                     u.Password = pass2;
                     u.UserName = UserName;
@@ -1811,7 +1810,7 @@ namespace PriraVik.Data.SQLProvider
         /// GroupID and GroupName are taken from whichever membership the context returns first, so
         /// a user in several groups shows only one of them.
         /// </summary>
-        private Client.Infrastructure.Security.User FormatUser(Entities.User u)
+        private Client.Infrastructure.Security.User FormatUser(User u)
         {
             Client.Infrastructure.Security.User user = new Client.Infrastructure.Security.User();
             user.FullName = u.UserFullName;
@@ -1856,7 +1855,7 @@ namespace PriraVik.Data.SQLProvider
             {
                 if (dbContext.UsersRoles.Count(k => k.RoleID == roleId && k.UserID == UserId) < 1)
                 {
-                    Entities.UsersRole r = new UsersRole();
+                    UsersRole r = new UsersRole();
                     r.UserID = UserId;
                     r.RoleID = roleId;
                     r.ImplementationOrder = order;
@@ -1866,7 +1865,7 @@ namespace PriraVik.Data.SQLProvider
                 }
                 else
                 {
-                    Entities.UsersRole r = dbContext.UsersRoles.Single(k => k.RoleID == roleId && k.UserID == UserId);
+                    UsersRole r = dbContext.UsersRoles.Single(k => k.RoleID == roleId && k.UserID == UserId);
                     r.ImplementationOrder = order;
                     dbContext.SaveChanges();
                     rid = r.ID;
@@ -1935,7 +1934,7 @@ namespace PriraVik.Data.SQLProvider
             List<Client.Infrastructure.Security.Role> roles = new List<Client.Infrastructure.Security.Role>();
             using (var dbContext = new SecurityEntities(Connection))
             {
-                List<Entities.UsersRole> usrRoles = dbContext.UsersRoles.Where(k => k.UserID == userID).ToList();
+                List<UsersRole> usrRoles = dbContext.UsersRoles.Where(k => k.UserID == userID).ToList();
                 if (usrRoles != null)
                 {
                     foreach (var usrRole in usrRoles.OrderBy(k => k.ImplementationOrder))

@@ -22,12 +22,12 @@ namespace PriraVik.Data.SQLProvider
         {
             // Stops Entity Framework from creating or migrating the database when this context is
             // opened.
-            Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
         }
 
         public SeedEntities(): base(Connection,true)
         {
-            Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
         }
         #endregion
 

@@ -14,7 +14,6 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.Util;
 
 namespace PriraVik.Data.SQLProvider
 {

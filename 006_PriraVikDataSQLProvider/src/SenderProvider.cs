@@ -17,7 +17,7 @@ using System.Xml.Serialization;
 
 namespace PriraVik.Data.SQLProvider
 {
-    public class SenderProvider : ISenderProvider, IImportableProvider
+    public partial class SenderProvider : ISenderProvider, IImportableProvider
     {
         string _connectionString;
         string _provider;

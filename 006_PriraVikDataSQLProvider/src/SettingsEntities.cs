@@ -23,13 +23,13 @@ namespace PriraVik.Data.SQLProvider
         {
             // The initializer is registered for HazMatEntities, not this context, so this line
             // leaves the settings database initializer unchanged.
-            Database.SetInitializer(new NoDatabaseInitializer<PriraVik.Data.SQLProvider.HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<PriraVik.Data.SQLProvider.HazMatEntities>());
         }
 
         public SettingsEntities()
             : base(Connection, enableLazyLoading: true)
         {
-            Database.SetInitializer(new NoDatabaseInitializer<PriraVik.Data.SQLProvider.HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer(new NoDatabaseInitializer<PriraVik.Data.SQLProvider.HazMatEntities>());
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ using System.Windows.Input;
 using PriraVik.Data.SQLProvider;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data.SqlClient;
 using System.Timers;
 

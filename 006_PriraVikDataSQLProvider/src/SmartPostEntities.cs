@@ -23,13 +23,13 @@ namespace PriraVik.Data.SQLProvider
         public SmartPostEntities(DbConnection con)
             : base(con, enableLazyLoading: true)
         {                        
-             Database.SetInitializer<SmartPostEntities>(new NoDatabaseInitializer<SmartPostEntities>());
+             System.Data.Entity.Database.SetInitializer<SmartPostEntities>(new NoDatabaseInitializer<SmartPostEntities>());
         }
 
         public SmartPostEntities()
             : base(Connection, enableLazyLoading: true)
         {            
-            Database.SetInitializer<SmartPostEntities>(new NoDatabaseInitializer<SmartPostEntities>());
+            System.Data.Entity.Database.SetInitializer<SmartPostEntities>(new NoDatabaseInitializer<SmartPostEntities>());
         }
 
         /// <summary>

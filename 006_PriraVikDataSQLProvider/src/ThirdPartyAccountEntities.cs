@@ -19,14 +19,14 @@ namespace PriraVik.Data.SQLProvider
         public ThirdPartyAccountEntities(DbConnection con) : base(con, true)
         {
             // Sets the initializer for HazMatEntities, not for this context type.
-            Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
         }
         /// <summary>
         /// The parameterless form builds its own connection from saved settings.
         /// </summary>
         public ThirdPartyAccountEntities() : base(Connection, true)
         {
-            Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
         }
 
         /// <summary>

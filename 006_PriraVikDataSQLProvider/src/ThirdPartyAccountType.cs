@@ -1,5 +1,3 @@
-using PriraVik.Client.Infrastructure.Data.ThirdPartyAccount;
-using PriraVik.Client.Infrastructure.FeeAccount;
 
 namespace PriraVik.Data.SQLProvider
 {

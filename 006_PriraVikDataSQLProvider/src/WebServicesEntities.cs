@@ -32,13 +32,13 @@ namespace PriraVik.Data.SQLProvider
         {
             // Disables database initialization for the registered context type, so schema changes
             // come only from the migrations in UpdateEntity.
-            Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
         }
 
         public WebServicesEntities()
             : base(Connection, true)
         {
-            Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
         }
 
         /// <summary>

@@ -38,3 +38,5 @@ namespace PriraVik.DataHelper.TSSData.Service { internal static class NamespaceM
 namespace PriraVik.DataHelper.Utilities { internal static class NamespaceMarker { } }
 namespace PriraVik.DataHelper.Utils { internal static class NamespaceMarker { } }
 namespace PriraVik.DataHelpers { internal static class NamespaceMarker { } }
+// 071 imports PriraVik.Imaging.Barcode (singular) beside the PriraVik.Imaging.Barcodes types it uses.
+namespace PriraVik.Imaging.Barcode { internal static class NamespaceMarker { } }

@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using SeedCities.Models;
 
 

@@ -2,11 +2,11 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Desktop.BackupRestore.Models.Security;
+using static PriraVik.Desktop.BackupRestore.Models.Security;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 
 

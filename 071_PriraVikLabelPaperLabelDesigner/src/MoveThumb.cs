@@ -4,6 +4,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using PriraVik.Label.PaperLabel;
+using Point = System.Windows.Point;
 using PriraVik.Label.PaperLabelDesigner.ViewModels;
 
 namespace PriraVik.Label.PaperLabelDesigner

@@ -7,13 +7,15 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.BusinessObjects;
 using PriraVik.Label.PaperLabel;
+using Paths = PriraVik.Label.PaperLabel.Paths;
 using PriraVik.Label.PaperLabelDesigner.Models;
 using PriraVik.Label.PaperLabelDesigner.ViewModels;
 using PriraVik.Label.PaperLabelDesigner.ViewModels.Interfaces;
 using PriraVik.Label.PaperLabelDesigner.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 
 namespace PriraVik.Label.PaperLabelDesigner
 {

@@ -339,7 +339,7 @@ namespace PriraVik.Label.PaperLabel
         {
             //get the styles for the font
             System.Drawing.FontStyle style = System.Drawing.FontStyle.Regular;
-            if (font.Style == FontzStyle.Italic)
+            if (font.Style == FontzStyles.Italic)
                 style = System.Drawing.FontStyle.Italic;
             if (font.Weight == FontzWeight.Bold)
                 style |= System.Drawing.FontStyle.Bold;

@@ -89,10 +89,10 @@ namespace PriraVik.Label.PaperLabel
         /// </summary>
         public Colour()
         {
-            A = Colors.Black.A;
-            R = Colors.Black.R;
-            G = Colors.Black.G;
-            B = Colors.Black.B;
+            A = System.Windows.Media.Colors.Black.A;
+            R = System.Windows.Media.Colors.Black.R;
+            G = System.Windows.Media.Colors.Black.G;
+            B = System.Windows.Media.Colors.Black.B;
             this.PropertyChanged += Colour_PropertyChanged;
         }
 

@@ -142,7 +142,7 @@ namespace PriraVik.Label.PaperLabel
             Strecth = FontzStretchs.Normal;
             Decorations = new FontzTextDecoration();
             Size = 11;
-            Color = ColorConverters.Convert(Colors.Black);
+            Color = ColorConverters.Convert(System.Windows.Media.Colors.Black);
             Decorations.PropertyChanged += Decorations_PropertyChanged;
         }
 

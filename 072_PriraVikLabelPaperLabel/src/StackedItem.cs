@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Windows;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.BusinessObjects;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 

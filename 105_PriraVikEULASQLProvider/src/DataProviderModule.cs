@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.EULA.BusinessObjects.DataProviders;
 using PriraVik.EULA.SQLProvider.Providers;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.EULA.SQLProvider
 {

@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace SpeedIntlCityTable
 {

@@ -16,6 +16,7 @@ namespace PriraVik.Client.Infrastructure.DataProviders
         Addition,
         DELETE,
         DELETED,
+        Del,
         Delete,
         Deleted,
         Deletion,
@@ -51,6 +52,9 @@ namespace PriraVik.Client.Infrastructure.DataProviders
         public string Message { get; set; }
         public string DetailedError { get; set; }
         public T Result { get; set; }
+        /// <summary>The key of the record the call concerned, as text and as the database row id.</summary>
+        public string ID { get; set; }
+        public int RecordID { get; set; }
     }
 
     /// <summary>

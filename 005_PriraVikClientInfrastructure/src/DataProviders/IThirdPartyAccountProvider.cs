@@ -20,5 +20,7 @@ namespace PriraVik.Client.Infrastructure.DataProviders
         int Insert(ThirdPartyAccount account, int? user, int? group);
 
         void Update(ThirdPartyAccount account);
+
+        System.Data.Common.DbConnection Connection { get; }
     }
 }

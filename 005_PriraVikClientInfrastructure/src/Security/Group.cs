@@ -43,7 +43,7 @@ namespace PriraVik.Client.Infrastructure.Security
 
         }
 
-        public Group(string name, int id, Group parent)
+        public Group(string name, int id = -1, Group parent = null)
         {
             ID = id;
             Parent = parent;

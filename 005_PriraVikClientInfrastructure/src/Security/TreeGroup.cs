@@ -13,7 +13,7 @@ namespace PriraVik.Client.Infrastructure.Security
             Children = new List<TreeGroup>();
         }
 
-        public int ID { get; set; }
+        public int? ID { get; set; }
         public int? ParentID { get; set; }
         public string Name { get; set; }
         public List<TreeGroup> Children { get; set; }

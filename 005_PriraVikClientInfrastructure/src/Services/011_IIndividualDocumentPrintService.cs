@@ -28,12 +28,14 @@ namespace PriraVik.Client.Infrastructure.Services
         PNG,
         PdfFile,
         PngFile,
-        PrintOXPS,
-        PrintRTF,
-        PrintXPS,
-        PrintZPL,
         PriraVikInternationalLabel,
         Zpl,
+        // The print services' own names for the formats they print (100); the same values, so a
+        // document of that type reaches them.
+        PrintOXPS = OXPS,
+        PrintRTF = RTF,
+        PrintXPS = XPS,
+        PrintZPL = ZPL,
     }
 
     public enum PrintOrientation

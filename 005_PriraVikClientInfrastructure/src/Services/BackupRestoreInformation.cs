@@ -43,6 +43,12 @@ namespace PriraVik.Client.Infrastructure.Services
         public string Message { get; set; }
         public bool RestartRequired { get; set; }
     }
+}
+
+namespace PriraVik.Client.Infrastructure
+{
+    using System.Collections.Generic;
+    using PriraVik.Client.Infrastructure.Services;
 
     /// <summary>
     /// A kind of saved settings file a module adds to the backup: where it lies (BasePath,
@@ -73,12 +79,6 @@ namespace PriraVik.Client.Infrastructure.Services
         public Type ItemBackupRestoreProvider { get; set; }
         public bool ProviderEnabled { get; set; }
     }
-}
-
-namespace PriraVik.Client.Infrastructure
-{
-    using System.Collections.Generic;
-    using PriraVik.Client.Infrastructure.Services;
 
     /// <summary>
     /// A module that takes part in backup and restore, with the files it adds.

@@ -6,8 +6,18 @@ namespace PriraVik.Client.Infrastructure.Services
     /// The salted encryption the settings use (SettingsEncryptionHelper), on an instance, and
     /// Base64 of UTF-8 text.
     /// </summary>
-    public class EncryptionHelper
+    public class EncryptionHelper : IEncryptionHelper
     {
+        public string Encode(string s)
+        {
+            return Base64Encode(s);
+        }
+
+        public string Decode(string s)
+        {
+            return Base64Decode(s);
+        }
+
         public string CreateNewSalt(int startIndex, int length)
         {
             return SettingsEncryptionHelper.CreateNewSalt(startIndex, length);

@@ -111,6 +111,17 @@ namespace PriraVik.Client.Infrastructure.Settings
             Values.Add(item);
         }
 
+        /// <summary>
+        /// The same declaration under the parameter names that some collections pass by name:
+        /// ValueString is the value and ValueInt the default.
+        /// </summary>
+        public void AddItem(string Key, string Description, string Region, bool Encrypted, string ValueString, string ValueInt,
+            SettingsImplementationLevel Implementation, Type ItemType, string[] ItemTypeOptions)
+        {
+            AddItem(Key, name: Description, moduleName: Region, encrypted: Encrypted, value: ValueString, defaultValue: ValueInt,
+                level: Implementation, itemType: ItemType, allowedValues: ItemTypeOptions);
+        }
+
         public void Load(SettingsImplementationLevel level = SettingsImplementationLevel.Global, string implementationAssociation = "")
         {
             ISettingsProvider provider = Provider();
@@ -189,8 +200,15 @@ namespace PriraVik.Client.Infrastructure.Settings
             return SettingsProvider;
         }
 
+        /// <summary>
+        /// A local collection keeps one file for each level unless it holds one machine-wide value
+        /// (the database connection), which every level reads.
+        /// </summary>
+        protected virtual bool LocalFileForEachLevel { get { return true; } }
+
         private string LocalFile(SettingsImplementationLevel level, string association)
         {
+            if (!LocalFileForEachLevel) level = SettingsImplementationLevel.Global;
             string name = Path.GetFileNameWithoutExtension(LocalFileName) + "_" + level +
                 (string.IsNullOrEmpty(association) ? "" : "_" + association) + Path.GetExtension(LocalFileName);
             return Path.Combine(LocalPath, name);

@@ -121,5 +121,19 @@ namespace PriraVik.Client.Infrastructure.Settings
                 return cs;
             }
         }
+
+        /// <summary>A new, unopened connection to the saved database, from the provider's factory.</summary>
+        public DbConnection Connection
+        {
+            get
+            {
+                DbConnection connection = DbProviderFactories.GetFactory(Provider).CreateConnection();
+                connection.ConnectionString = ConnectionString;
+                return connection;
+            }
+        }
+
+        /// <summary>One connection for the machine: every level reads the same local file.</summary>
+        protected override bool LocalFileForEachLevel { get { return false; } }
     }
 }

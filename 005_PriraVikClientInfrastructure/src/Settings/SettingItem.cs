@@ -61,6 +61,7 @@ namespace PriraVik.Client.Infrastructure.Settings
                 int.TryParse((Value ?? "").Trim(), out i);
                 return i;
             }
+            set { Value = value.ToString(); }
         }
 
         /// <summary>
@@ -81,6 +82,7 @@ namespace PriraVik.Client.Infrastructure.Settings
                     return Enum.ToObject(ItemType, 0);
                 }
             }
+            set { Value = value == null ? "" : value.ToString(); }
         }
 
         public object Clone()

@@ -18,6 +18,18 @@ namespace PriraVik.Client.Infrastructure.Transaction
             get { return Load().GetSettingItem(WebServiceKeySettings.Key_Password).Value; }
         }
 
+        /// <summary>The client product id that the carrier's web service requests carry (026, 136).</summary>
+        public static string CSPClientProductID
+        {
+            get { return Load().GetSettingItem(WebServiceKeySettings.Key_ClientProductID).Value; }
+        }
+
+        /// <summary>The client product version that the carrier's web service requests carry (026, 136).</summary>
+        public static string VendorProductVersion
+        {
+            get { return Load().GetSettingItem(WebServiceKeySettings.Key_ProductVersion).Value; }
+        }
+
         private static WebServiceKeySettings Load()
         {
             var settings = new WebServiceKeySettings();
@@ -33,6 +45,8 @@ namespace PriraVik.Client.Infrastructure.Transaction
     {
         public const string Key_Key = "WebServiceKeys-Key";
         public const string Key_Password = "WebServiceKeys-Password";
+        public const string Key_ClientProductID = "WebServiceKeys-ClientProductID";
+        public const string Key_ProductVersion = "WebServiceKeys-ProductVersion";
 
         public WebServiceKeySettings()
         {
@@ -44,9 +58,11 @@ namespace PriraVik.Client.Infrastructure.Transaction
             ModuleName = "Web Service Keys";
             PersistLocal = true;
             EncryptedCollection = true;
-            Keys = new[] { Key_Key, Key_Password };
+            Keys = new[] { Key_Key, Key_Password, Key_ClientProductID, Key_ProductVersion };
             AddItem(Key_Key, "Web Services Key", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
             AddItem(Key_Password, "Web Services Password", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
+            AddItem(Key_ClientProductID, "Web Services Client Product ID", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
+            AddItem(Key_ProductVersion, "Web Services Client Product Version", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.UserProfile;

@@ -100,9 +100,9 @@ namespace PriraVik.Data.SQLProvider.UserProfile
             List<PriraVik.BusinessObjects.UserProfile.Profile> items = new List<PriraVik.BusinessObjects.UserProfile.Profile>();
             using (UserProfileEntities ac = new UserProfileEntities(Connection))
             {
-                IQueryable<PriraVik.Data.SQLProvider.Entities.UserProfile> gp = null;
-                IQueryable<PriraVik.Data.SQLProvider.Entities.UserProfile> up = null;
-                IQueryable<PriraVik.Data.SQLProvider.Entities.UserProfile> gup = null;
+                IQueryable<PriraVik.Data.SQLProvider.UserProfile.UserProfile> gp = null;
+                IQueryable<PriraVik.Data.SQLProvider.UserProfile.UserProfile> up = null;
+                IQueryable<PriraVik.Data.SQLProvider.UserProfile.UserProfile> gup = null;
 
                 if (returnGlobals)
                 {
@@ -203,7 +203,7 @@ namespace PriraVik.Data.SQLProvider.UserProfile
                         exx = new Exception("A profile with the name `" + p.Name + "` already exists in the database for the selected user or group.");
                     else
                     {
-                        PriraVik.Data.SQLProvider.Entities.UserProfile ent = new PriraVik.Data.SQLProvider.Entities.UserProfile();
+                        PriraVik.Data.SQLProvider.UserProfile.UserProfile ent = new PriraVik.Data.SQLProvider.UserProfile.UserProfile();
                         // Negative or null IDs leave the column null, which makes a profile global
                         // when both are left unset.
                         if (groupID.HasValue && groupID.Value > -1)
@@ -397,7 +397,7 @@ namespace PriraVik.Data.SQLProvider.UserProfile
         /// <summary>
         /// Maps an entity row to the business object; a null row maps to null.
         /// </summary>
-        private PriraVik.BusinessObjects.UserProfile.Profile FormatItem(PriraVik.Data.SQLProvider.Entities.UserProfile a)
+        private PriraVik.BusinessObjects.UserProfile.Profile FormatItem(PriraVik.Data.SQLProvider.UserProfile.UserProfile a)
         {
             if (a == null)
                 return null;

@@ -1,5 +1,5 @@
 // PriraVik.Imaging barcode types, missing from the first commit and written from their callers (043, 072):
-// a barcode is encoded to a row of modules (true = bar) and drawn with System.Drawing, caption below the bars.
+// a barcode is encoded to a row of modules (true = bar) and drawn with System.Drawing (or as WPF elements for 071), caption below the bars.
 using System;
 using System.Drawing;
 
@@ -80,6 +80,50 @@ namespace PriraVik.Imaging.Barcodes
                 }
                 return image;
             }
+        }
+
+        /// <summary>The same drawing as WPF elements, for the label designer (071): a canvas of bar
+        /// rectangles with the caption text centred below them.</summary>
+        public System.Windows.Controls.Canvas RenderWPF()
+        {
+            if (Data == null || Data.Length == 0) throw new ArgumentException("No data to encode.");
+            if (BarWidth < 1 || BarHeight < 1) throw new ArgumentException("Bar width and height must be positive.");
+            bool[] modules = Encode();
+            double width = (modules.Length + 2 * QuietZone) * BarWidth;
+            System.Windows.Controls.Canvas canvas = new System.Windows.Controls.Canvas { Width = width, Height = BarHeight, Background = Brush(Background) };
+            System.Windows.Media.Brush fore = Brush(Foreground);
+            for (int i = 0; i < modules.Length; i++)
+            {
+                if (!modules[i]) continue;
+                System.Windows.Shapes.Rectangle bar = new System.Windows.Shapes.Rectangle { Width = BarWidth, Height = BarHeight, Fill = fore };
+                System.Windows.Controls.Canvas.SetLeft(bar, (QuietZone + i) * BarWidth);
+                canvas.Children.Add(bar);
+            }
+            if (Caption != null && Caption.IsEnabled && !string.IsNullOrEmpty(Caption.Text))
+            {
+                Fontz f = Caption.Font ?? new Fontz();
+                System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock
+                {
+                    Text = Caption.Text,
+                    Width = width,
+                    TextAlignment = System.Windows.TextAlignment.Center,
+                    Foreground = Brush(Caption.Color ?? Foreground),
+                    FontFamily = new System.Windows.Media.FontFamily(string.IsNullOrEmpty(f.FamilyName) ? "Arial" : f.FamilyName),
+                    FontSize = f.Size > 0 ? f.Size : 10,
+                    FontStyle = f.Style == FontzStyles.Normal ? System.Windows.FontStyles.Normal : System.Windows.FontStyles.Italic,
+                    FontWeight = f.Weight >= FontzWeight.DemiBold ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal
+                };
+                text.Measure(new System.Windows.Size(double.PositiveInfinity, double.PositiveInfinity));
+                System.Windows.Controls.Canvas.SetTop(text, BarHeight);
+                canvas.Children.Add(text);
+                canvas.Height = BarHeight + text.DesiredSize.Height;
+            }
+            return canvas;
+        }
+
+        static System.Windows.Media.SolidColorBrush Brush(Colour c)
+        {
+            return new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(c.A, c.R, c.G, c.B));
         }
 
         /// <summary>Builds modules from element widths that alternate bar, space, bar...</summary>

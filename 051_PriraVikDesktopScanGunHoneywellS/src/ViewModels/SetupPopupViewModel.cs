@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.ScanGun.Honeywell.SF61.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.IO.Ports;
 using PriraVik.Client.Infrastructure.Events;
 using System.Windows.Input;
@@ -304,8 +304,8 @@ namespace PriraVik.Desktop.ScanGun.Honeywell.SF61.ViewModels
         }
 
         /// <summary>
-        /// Fetches settings for this machine name at System level. Polling is taken from the scale
-        /// settings, not the scan gun settings.
+        /// Fetches settings for this machine name at Facility level, where the reader loads them.
+        /// Polling is taken from the scale settings, not the scan gun settings.
         /// </summary>
         private void LoadScanGun()
         {
@@ -336,7 +336,7 @@ namespace PriraVik.Desktop.ScanGun.Honeywell.SF61.ViewModels
             {
                 // The load runs on the worker. The properties are assigned only in
                 // RunWorkerCompleted, after the load has finished.
-                _scanGunSettings.Load(Client.Infrastructure.Settings.SettingsImplementationLevel.System, System.Environment.MachineName);
+                _scanGunSettings.Load(Client.Infrastructure.Settings.SettingsImplementationLevel.Facility, System.Environment.MachineName);
                 
                 
             };
@@ -363,7 +363,7 @@ namespace PriraVik.Desktop.ScanGun.Honeywell.SF61.ViewModels
 
         /// <summary>
         /// Copies the bound values into the setting items at once, then persists them for this
-        /// machine at System level on a worker. SettingsSaved is published whether or not exit is
+        /// machine at Facility level on a worker. SettingsSaved is published whether or not exit is
         /// set. With exit, the popup is minimized and the test handler unsubscribed only after the
         /// save finishes.
         /// </summary>
@@ -394,7 +394,7 @@ namespace PriraVik.Desktop.ScanGun.Honeywell.SF61.ViewModels
 
             bw.DoWork += (sender, arguments) =>
             {
-                _scanGunSettings.Save(Client.Infrastructure.Settings.SettingsImplementationLevel.System, System.Environment.MachineName);
+                _scanGunSettings.Save(Client.Infrastructure.Settings.SettingsImplementationLevel.Facility, System.Environment.MachineName);
                 
 
             };

@@ -2,7 +2,7 @@ using System.Windows;
 using PriraVik.Client.Infrastructure;
 using System.Windows.Controls;
 using PriraVik.Desktop.ScanGun.Honeywell.SF61.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.ScanGun.Honeywell.SF61.ViewModels;
 
 

@@ -11,13 +11,12 @@ using PriraVik.BusinessObjects.Enums;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.Models;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Authentication;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 namespace PriraVik.Desktop.BackupRestore.Services

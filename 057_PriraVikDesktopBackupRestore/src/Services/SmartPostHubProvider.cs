@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.BackupRestore.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.BackupRestore.Services;
 
 namespace PriraVik.Desktop.BackupRestore.Services

@@ -6,10 +6,9 @@ using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Database.BaseDBContext.Services;
 using PriraVik.Desktop.BackupRestore.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data.SqlClient;
 using PriraVik.Desktop.BackupRestore.Services;
 

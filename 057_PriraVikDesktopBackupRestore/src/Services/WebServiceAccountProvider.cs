@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.BackupRestore.Services
 {
@@ -34,7 +34,7 @@ namespace PriraVik.Desktop.BackupRestore.Services
 
 
         public WebServiceAccountProvider(Microsoft.Practices.Prism.Events.IEventAggregator eventAggregator
-                                            , Microsoft.Practices.Unity.IUnityContainer container
+                                            , Unity.IUnityContainer container
                                             , Client.Infrastructure.Adapters.Logging.ILogger logger
                                             , Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry
                                             , Client.Infrastructure.Services.IEncryptionHelper encryption

@@ -14,7 +14,7 @@ using System.Windows.Threading;
 using System.Net.NetworkInformation;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Threading;
 
 
@@ -132,14 +132,15 @@ namespace Priravik.Scale.Mettler.CargoScan.Models
                     ComPortReader comreader = new ComPortReader();
                     short temp = 0;
                     short toMilliseconds = 10000;
-                    short iBaud = 9600;
-                    short iDatabits = 1;
+                    int iBaud = 9600;
+                    short iDatabits = 8;
+                    int baud;
                     // Values are parsed as short, so a timeout above 32767 or a non-number falls
                     // back to 10000 ms.
                     toMilliseconds = short.TryParse(_privateSettings.COMTimeOut, out temp) ? temp : toMilliseconds;
                     comreader.ChangeTimeouts(toMilliseconds, toMilliseconds);
-                    iBaud = short.TryParse(_privateSettings.BaudRate, out temp) ? temp : iBaud;
-                    // This falls back to 1 if the setting does not parse as a short.
+                    iBaud = int.TryParse(_privateSettings.BaudRate, out baud) ? baud : iBaud;
+                    // This falls back to 8 if the setting does not parse as a short.
                     iDatabits  = short.TryParse(_privateSettings.DataBits, out temp) ? temp : iDatabits;
                     comreader.ChangePortSettings(_privateSettings.SelectedComPort.ToString(), iBaud, iDatabits, _privateSettings.SelectedParity, _privateSettings.SelectedStopBits);
                     readResult = comreader.Read(stringToSend);
@@ -286,6 +287,16 @@ namespace Priravik.Scale.Mettler.CargoScan.Models
                     throw ex;
                 }
             }
+            return ParseReply(readResult, result);
+        }
+
+        /// <summary>
+        /// Turns one reply of the scale into the result, taking each value from the 1-based field
+        /// position that the settings give. Throws when an error field holds a code other than
+        /// "0000".
+        /// </summary>
+        public ScaleResults ParseReply(string readResult, ScaleResults result)
+        {
             #region proccess results
 
             // Field settings are 1-based positions in the comma-separated reply. An error field of
@@ -303,11 +314,11 @@ namespace Priravik.Scale.Mettler.CargoScan.Models
 
             if (isWeightError)
             {
-                WeightResults = string.Format("0000", delimiters[iweightErrorField - 1]);
+                WeightResults = string.Format("{0}", delimiters[iweightErrorField - 1]);
             }
             if (isDimError)
             {
-                DimResults = string.Format("0000", delimiters[idimErrorField - 1]);
+                DimResults = string.Format("{0}", delimiters[idimErrorField - 1]);
             }
 
             if (DimResults != "0000" || WeightResults != "0000")
@@ -352,6 +363,8 @@ namespace Priravik.Scale.Mettler.CargoScan.Models
             bool worked3 = int.TryParse(rounder3.ToString("0"), out directresults3);
             result.Dimensions.Height = worked3 ? directresults3 : 0;
 
+            result.Units = _privateSettings.SelectedWeightType;
+            result.Dimensions.Units = _privateSettings.SelectedDimUnitType;
             result.Error = false;
 
             return result;

@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Database.BaseDBContext;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Data;
 using System.Data.Common;

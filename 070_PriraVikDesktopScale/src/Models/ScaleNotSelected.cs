@@ -1,6 +1,7 @@
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Scale;
 using PriraVik.Scale.BusinessObjects.Services;
+using IScale = PriraVik.Scale.BusinessObjects.Services.IScale;
 using System;
 namespace PriraVik.Desktop.Scale.Models
 {

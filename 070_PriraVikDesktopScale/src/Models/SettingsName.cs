@@ -1,4 +1,3 @@
-using PriraVik.Client.Infrastructure.SendToTray;
 namespace PriraVik.Desktop.Scale.Models
 {
     public static class SettingsName

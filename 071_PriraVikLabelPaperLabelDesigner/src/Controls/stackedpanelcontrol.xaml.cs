@@ -56,7 +56,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                 if ((dgItems.SelectedItem != null) && (dgItems.SelectedItem is StackedItem))
                 {
                     StackedItem item = (StackedItem)dgItems.SelectedItem;
-                    PriraVik.Label.PaperLabelDesigner.EditItem editForm = new PriraVik.Label.PaperLabelDesigner.EditItem(false);
+                    PriraVik.Label.PaperLabelDesigner.Controls.EditItem editForm = new PriraVik.Label.PaperLabelDesigner.Controls.EditItem(false);
                     editForm.Item = item.Padding;
                     editForm.ShowDialog();
                     // Only an explicit true result applies the edit. A false or absent result
@@ -260,7 +260,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
             if (newItem is TextItem) { ((TextItem)newItem).font = (Fontz)DefaultFont.Clone(); }
             else if (newItem is CheckItem) { ((CheckItem)newItem).font = (Fontz)DefaultFont.Clone(); }
             else if (newItem is Barcode) { ((Barcode)newItem).font = (Fontz)DefaultFont.Clone(); }
-            PriraVik.Label.PaperLabelDesigner.EditItem editForm = new PriraVik.Label.PaperLabelDesigner.EditItem(true);
+            PriraVik.Label.PaperLabelDesigner.Controls.EditItem editForm = new PriraVik.Label.PaperLabelDesigner.Controls.EditItem(true);
             editForm.Item = newItem;
             editForm.ShowDialog();
             if (editForm.DialogResult.HasValue)

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Documents;
 using PriraVik.Label.PaperLabel;
+using Point = System.Windows.Point;
 using Colors = PriraVik.Label.PaperLabel.Colors;
 using Table = PriraVik.Label.PaperLabel.Table;
 
@@ -320,7 +321,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Printing
                 else if (o is ImageItem)
                 {
                     ImageItem iitem = (ImageItem)o;
-                    if (iitem.ImageSourceType == ImageType.PATH)
+                    if (iitem.ImageSourceType == ImageType.Integration)
                     {
                         string path = GetData(iitem.IntegrationID).Trim();
                         // A missing file gives an empty image instead of keeping earlier bytes.

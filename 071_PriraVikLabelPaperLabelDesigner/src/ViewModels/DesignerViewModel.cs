@@ -1,10 +1,12 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Label.PaperLabel;
+using MessageBoxResult = System.Windows.MessageBoxResult;
+using Paths = PriraVik.Label.PaperLabel.Paths;
 using PriraVik.Label.PaperLabelDesigner.Views;
 using PriraVik.Label.PaperLabelDesigner.Models;
 using PriraVik.Label.PaperLabelDesigner.Printing;
@@ -91,7 +93,7 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels
             }
             else if (o is RichTextItem)
             {
-                int[] fields = ((RichTextItem)o).IntegrationFieldIDs();
+                List<int> fields = ((RichTextItem)o).IntegrationFieldIDs();
 
                 foreach (int field in fields)
 			    {
@@ -904,9 +906,9 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels
                 double w;
 
                 // Grid size in device units, with width and height swapped for any orientation
-                // other than Vertical. For example, 8.5 x 11 at 96 DPI gives 816 wide by 1056 high
-                // when Vertical, and 1056 by 816 otherwise.
-                if (_pageSize.PageOrientation == PageOrientation.Vertical)
+                // other than Portrait. For example, 8.5 x 11 at 96 DPI gives 816 wide by 1056 high
+                // when Portrait, and 1056 by 816 otherwise.
+                if (_pageSize.PageOrientation == PageOrientation.Portrait)
                 {
                     h = _pageSize.Height * _pageSize.DPI;
                     w = _pageSize.Width * _pageSize.DPI;

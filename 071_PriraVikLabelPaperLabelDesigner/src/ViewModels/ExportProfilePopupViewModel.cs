@@ -6,7 +6,7 @@ using System.Windows.Input;
 
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
@@ -18,6 +18,8 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Label.PaperLabelDesigner.Models;
 using PriraVik.Label.PaperLabelDesigner.Views;
 using PriraVik.Label.PaperLabel;
+using MessageBoxResult = System.Windows.MessageBoxResult;
+using Paths = PriraVik.Label.PaperLabel.Paths;
 using System.IO;
 
 

@@ -3,7 +3,7 @@ using System.Windows;
 
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
@@ -121,10 +121,10 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels
                                 switch (rt)
                                 {
                                     case EditType.Border:
-                                        _eventAggregator.GetEvent<EditItemEvent>().Publish(Item.Item.Border);
+                                        _eventAggregator.GetEvent<EditItemEvent>().Publish(((BaseLabelItem)Item.Item).Border);
                                         break;
                                     case EditType.Colors:
-                                        _eventAggregator.GetEvent<EditItemEvent>().Publish(Item.Item.Colors);
+                                        _eventAggregator.GetEvent<EditItemEvent>().Publish(((BaseLabelItem)Item.Item).Colors);
                                         break;
                                     case EditType.None:
                                         break;
@@ -134,13 +134,13 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels
                                         _eventAggregator.GetEvent<EditItemEvent>().Publish((BaseLabelItem)Item.Item);
                                         break; 
                                     case EditType.Position:
-                                        _eventAggregator.GetEvent<EditItemEvent>().Publish(Item.Item.Position);
+                                        _eventAggregator.GetEvent<EditItemEvent>().Publish(((BaseLabelItem)Item.Item).Position);
                                         break;
                                     case EditType.Rotation:
-                                        _eventAggregator.GetEvent<EditItemEvent>().Publish(Item.Item.Rotation);
+                                        _eventAggregator.GetEvent<EditItemEvent>().Publish(((BaseLabelItem)Item.Item).Rotation);
                                         break;
                                     case EditType.Snap:
-                                        _eventAggregator.GetEvent<SnapItemEvent>().Publish(Item.Item.Position);
+                                        _eventAggregator.GetEvent<SnapItemEvent>().Publish(((BaseLabelItem)Item.Item).Position);
                                         break;
                                 }
                             }

@@ -5,7 +5,7 @@ using System.Windows.Input;
 
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
@@ -17,6 +17,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Label.PaperLabelDesigner.Models;
 using PriraVik.Label.PaperLabelDesigner.Views;
 using PriraVik.Label.PaperLabel;
+using Paths = PriraVik.Label.PaperLabel.Paths;
 using PriraVik.Label.PaperLabelDesigner.Events;
 
 

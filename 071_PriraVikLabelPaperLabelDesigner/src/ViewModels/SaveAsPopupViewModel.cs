@@ -20,7 +20,7 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Label.PaperLabel;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Label.PaperLabelDesigner.ViewModels
 {

@@ -11,11 +11,11 @@ namespace PriraVik.Label.PaperLabelDesigner.Views {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
             if (value is PriraVik.Label.PaperLabel.TextWrapping) {
                 switch ((PriraVik.Label.PaperLabel.TextWrapping)value) {
-                    case PriraVik.Label.PaperLabel.TextWrapping.NoWrap:
+                    case PriraVik.Label.PaperLabel.TextWrapping.NoWrapping:
                         return System.Windows.TextWrapping.NoWrap;
-                    case PriraVik.Label.PaperLabel.TextWrapping.Wrap:
+                    case PriraVik.Label.PaperLabel.TextWrapping.Wrapping:
                         return System.Windows.TextWrapping.Wrap;
-                    case PriraVik.Label.PaperLabel.TextWrapping.WrapWithOverflow:
+                    case PriraVik.Label.PaperLabel.TextWrapping.WrappingWithOverflow:
                         return System.Windows.TextWrapping.WrapWithOverflow;
                     default:
                         break;
@@ -29,18 +29,18 @@ namespace PriraVik.Label.PaperLabelDesigner.Views {
             if (value is System.Windows.TextWrapping) {
                 switch((System.Windows.TextWrapping)value) {
                     case System.Windows.TextWrapping.NoWrap:
-                        return PriraVik.Label.PaperLabel.TextWrapping.NoWrap;
+                        return PriraVik.Label.PaperLabel.TextWrapping.NoWrapping;
                     case System.Windows.TextWrapping.Wrap:
-                        return PriraVik.Label.PaperLabel.TextWrapping.Wrap;
+                        return PriraVik.Label.PaperLabel.TextWrapping.Wrapping;
                     case System.Windows.TextWrapping.WrapWithOverflow:
-                        return PriraVik.Label.PaperLabel.TextWrapping.WrapWithOverflow;
+                        return PriraVik.Label.PaperLabel.TextWrapping.WrappingWithOverflow;
                     default:
                         break;
                 }
             }
             // The same NoWrap fallback applies in the reverse direction, so an unknown value
             // round-trips as NoWrap.
-            return PriraVik.Label.PaperLabel.TextWrapping.NoWrap;
+            return PriraVik.Label.PaperLabel.TextWrapping.NoWrapping;
         }
     }
 }

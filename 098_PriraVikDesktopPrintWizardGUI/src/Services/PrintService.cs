@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Linq;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
@@ -24,6 +24,7 @@ using System.Xml.Serialization;
 using System.Data.OleDb;
 using System.Data;
 using System.Printing;
+using Group = PriraVik.Client.Infrastructure.Authentication.Group;
 
 #endregion DependentAssemblies 
 
@@ -122,7 +123,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.Services
                     setting.Name = ds.Name;
 
 
-                    setting.ExportMappingType = ExportType.Database;
+                    setting.ExportMappingType = ExportType.Advanced;
                     // A template with a group ID is always shown as group-owned, even if it also
                     // has a user ID. It is global only when both IDs are null. If no matching
                     // entry is in the list, Owner is left unset. Example: GroupID 5 with a list
@@ -274,17 +275,17 @@ namespace PriraVik.Desktop.PrintWizard.GUI.Services
                     // handler. Any other type prints nothing.
                     switch (data.PrintObjectType)
                     {
-                        case PrintData.PrintTypes.SingleDataTable:
+                        case PrintData.PrintTypes.DataTable:
                             {
                                 export.Print((DataTable)data.ItemToPrint, templateItem, data.PrinterName, templateItem.TitleFont, templateItem.RowFont, templateItem.HeaderFont, transList);
                                 break;
                             }
-                        case PrintData.PrintTypes.Single:
+                        case PrintData.PrintTypes.Object:
                             {
                                 export.Print(data.ItemToPrint, templateItem, data.PrinterName, templateItem.TitleFont, templateItem.RowFont, templateItem.HeaderFont, transList);
                                 break;
                             }
-                        case PrintData.PrintTypes.Multiple:
+                        case PrintData.PrintTypes.ObjectList:
                             {
                                 export.Print((List<object>)data.ItemToPrint, templateItem, data.PrinterName, data.ItemType, templateItem.TitleFont, templateItem.RowFont, templateItem.HeaderFont, transList);
                                 break;

@@ -7,12 +7,13 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.PrintWizard.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Input;
 using PriraVik.BusinessObjects;
 using PriraVik.DataHelper.Printing;
 using PriraVik.Desktop.PrintWizard.GUI.Events;
 using PriraVik.Desktop.PrintWizard.GUI.Models;
+using Fontz = PriraVik.BusinessObjects.Fontz;
 
 namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
     {
@@ -74,21 +75,21 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
             Dictionary<BarcodeTypes, string> dictionary = new Dictionary<BarcodeTypes, string>()
             {
                 {BarcodeTypes.Code11, "Code 11" },
-                {BarcodeTypes.Code39, "Code 39" },
-                {BarcodeTypes.Code39Ext, "Code 39 Extended" },
+                {BarcodeTypes.Code39_Standard, "Code 39" },
+                {BarcodeTypes.Code39_Extended, "Code 39 Extended" },
                 {BarcodeTypes.Code128A, "Code 128 A" },
                 {BarcodeTypes.Code128B, "Code 128 B" },
                 {BarcodeTypes.Code128C, "Code 128 C" },
-                {BarcodeTypes.Interleaved2of5, "Interleaved 2 of 5" },
-                {BarcodeTypes.MSINone, "MSI - no check digit" },
-                {BarcodeTypes.MSIMod10, "MSI - mod 10 check digit" },
-                {BarcodeTypes.MSIMod11, "MSI - mod 11 check digit" },
-                {BarcodeTypes.MSIMod11Mod10, "MSI - mod 11 mod 10 check digit" },
-                {BarcodeTypes.MSIMod10Mod10, "MSI - mod 10 mod 10 check digit" },
-                {BarcodeTypes.SSCC18Yes, "SSCC-18 checksum provided" },
-                {BarcodeTypes.SSCC18No, "SSCC-18 checksum not provided" },
-                {BarcodeTypes.Standard2of5, "Standard 2 of 5" },
-                {BarcodeTypes.Standard2of5Checksum, "Standard 2 of 5 with checksum" },
+                {BarcodeTypes.Interleaved2Of5, "Interleaved 2 of 5" },
+                {BarcodeTypes.MSI, "MSI - no check digit" },
+                {BarcodeTypes.MSI_Mod10, "MSI - mod 10 check digit" },
+                {BarcodeTypes.MSI_Mod11, "MSI - mod 11 check digit" },
+                {BarcodeTypes.MSI_Mod11Mod10, "MSI - mod 11 mod 10 check digit" },
+                {BarcodeTypes.MSI_TwoMod10, "MSI - mod 10 mod 10 check digit" },
+                {BarcodeTypes.SSCC18_CheckSumProvided, "SSCC-18 checksum provided" },
+                {BarcodeTypes.SSCC18_CheckSumNotProvided, "SSCC-18 checksum not provided" },
+                {BarcodeTypes.Standard2of5_Standard, "Standard 2 of 5" },
+                {BarcodeTypes.Standard2of5_CheckSum, "Standard 2 of 5 with checksum" },
             };
             // The whole dictionary is assigned through the property so that a change notification
             // is raised.

@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
@@ -27,6 +27,7 @@ using PriraVik.Desktop.PrintWizard.GUI.Events;
 using PriraVik.Desktop.PrintWizard.GUI.Models;
 using PriraVik.Desktop.PrintWizard.GUI.Views;
 using ImportTemplate = PriraVik.DataHelper.ImportTemplate;
+using Fontz = PriraVik.BusinessObjects.Fontz;
 
 namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
 {
@@ -205,7 +206,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
 
                 if (c.Items.Count == 0)
                 {
-                    c.Items.Add(new ConcatenationItem { ItemType = ConcatendatedItemType.TextValue, TextValue = "" });
+                    c.Items.Add(new ConcatenationItem { ItemType = ConcatendatedItemType.String, TextValue = "" });
                 }
 
                 orig.Mapping.ConcatenatedColumns = c;
@@ -1400,7 +1401,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
 
                                 if (col.FillerColumn == false)
                                 {
-                                    if (col.Mapping.ColumnType == TranslationMappingType.ConcatenatedColumn)
+                                    if (col.Mapping.ColumnType == TranslationMappingType.Concatenation)
                                     {
                                         EditDataConcatenationPayload p = new EditDataConcatenationPayload();
                                         p.Columns.AddRange(allFields.ToArray());
@@ -1412,7 +1413,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
 
                                         _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(p);
                                     }
-                                    else if (col.Mapping.ColumnType == TranslationMappingType.DataColumn)
+                                    else if (col.Mapping.ColumnType == TranslationMappingType.Direct)
                                     {
                                         List<string> enums = new List<string>();
 
@@ -1425,16 +1426,16 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
                                             // empty list.
                                             if (_ImportFields.Count(k => k.FieldPath == col.Mapping.MappedColumn.SourceColumnName) > 0)
                                             {
-                                                var field = _ImportFields.FirstOrDefault(k => k.FieldPath == col.Mapping.MappedColumn.SourceColumnName);
+                                                var @field = _ImportFields.FirstOrDefault(k => k.FieldPath == col.Mapping.MappedColumn.SourceColumnName);
 
-                                                if (field.FieldType.IsEnum)
+                                                if (@field.FieldType.IsEnum)
                                                 {
-                                                    foreach (var etype in Enum.GetValues(field.FieldType))
+                                                    foreach (var etype in Enum.GetValues(@field.FieldType))
                                                     {
                                                         enums.Add(etype.ToString());
                                                     }
                                                 }
-                                                else if (field.FieldType == typeof(bool))
+                                                else if (@field.FieldType == typeof(bool))
                                                 {
                                                     enums.Add("true");
                                                     enums.Add("false");
@@ -1896,7 +1897,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
                                 temp.Barcode.barWidth = 3;
                                 temp.Barcode.height = 20;
                                 temp.Barcode.captionTextShown = false;
-                                temp.Barcode.barcodeType = BarcodeTypes.Code128;
+                                temp.Barcode.barcodeType = BarcodeTypes.Code128B;
                             }
 
                             Barcode = false;
@@ -1934,7 +1935,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
                                 // finds it by ID when the editor saves.
                                 temp.Mapping.ConcatenatedColumns = new Concatenations();
                                 temp.Mapping.ConcatenatedColumns.Add(
-                                    new ConcatenationItem { ItemType = ConcatendatedItemType.TextValue, TextValue = "" });
+                                    new ConcatenationItem { ItemType = ConcatendatedItemType.String, TextValue = "" });
                                 temp.Mapping.DefaultValue = "";
                                 TranslationMappings.Add(temp);
 

@@ -12,7 +12,7 @@ using PriraVik.Desktop.PrintWizard.GUI.ViewModels.Events;
 using PriraVik.Desktop.PrintWizard.GUI.Views;
 using PriraVik.BusinessObjects;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -250,7 +250,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
                         case PrintData.PrintTypes.Object:
                             export.Print((object)PrintData.ItemToPrint, template, SelectedPrinter, template.TitleFont, template.RowFont, template.HeaderFont, script);
                             break;
-                        case PrintData.PrintTypes.List:
+                        case PrintData.PrintTypes.ObjectList:
                             // Only the List overload is given the item type, since List<object>
                             // carries no element type of its own.
                             export.Print((List<object>)(object)PrintData.ItemToPrint, template,SelectedPrinter, _PrintData.ItemType, template.TitleFont, template.RowFont, template.HeaderFont, script);
@@ -514,7 +514,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
                         }
 
 
-                        string settingType = typeof(ExportTemplate).FullName;
+                        string settingType = typeof(PrintingTemplateItem).FullName;
                         // This line reads _PrintData.ItemType, so a null PrintData throws before
                         // the status dialog opens. The catch below then shows the error.
                         string subType = this._PrintData.ItemType.FullName;

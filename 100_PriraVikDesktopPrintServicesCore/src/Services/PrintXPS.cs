@@ -7,7 +7,7 @@ using System.Printing;
 using PriraVik.Desktop.PrintServicesCore.Models;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System.Threading;

@@ -4,7 +4,7 @@ using System.Windows.Media;
 using PriraVik.Desktop.PrintServicesCore.Models;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 

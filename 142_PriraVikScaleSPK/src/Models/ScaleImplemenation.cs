@@ -5,9 +5,10 @@ using System.Linq;
 using System.Reflection;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Scale.BusinessObjects.Services;
+using IScale = PriraVik.Scale.BusinessObjects.Services.IScale;
 using PriraVik.Scale.SPK.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.BusinessObjects.Enums;
 using PriraVik.Scale.SPK.ViewModels;
@@ -181,9 +182,9 @@ namespace PriraVik.Scale.SPK.Models
         {
             get
             {
-                // Settings are stored per user and per machine, so the same user on another
-                // computer gets a separate port setup.
-                var im = SettingsImplementationLevel.User; 
+                // Settings are stored per computer, keyed by the machine name: the level the
+                // reader (ReadSPKScale) opens the port with.
+                var im = SettingsImplementationLevel.Computer; 
                 var pc = Environment.MachineName;
                 
                 var settings = _Container.Resolve<MyScaleSettings>();
@@ -212,7 +213,7 @@ namespace PriraVik.Scale.SPK.Models
                 //CONVERT
                 ScaleSettings o = (ScaleSettings)value;
 
-                var im = SettingsImplementationLevel.User;
+                var im = SettingsImplementationLevel.Computer;
                 var pc = Environment.MachineName;
                 
                 var settings = _Container.Resolve<MyScaleSettings>();

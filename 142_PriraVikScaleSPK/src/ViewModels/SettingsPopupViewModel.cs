@@ -8,7 +8,7 @@ using PriraVik.Scale.SPK.Models;
 using PriraVik.Scale.SPK.Services;
 using PriraVik.Scale.SPK.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Reflection;
 using System.Timers;

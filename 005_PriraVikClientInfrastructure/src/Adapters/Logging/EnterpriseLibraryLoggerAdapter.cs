@@ -73,8 +73,9 @@ namespace PriraVik.Client.Infrastructure.Adapters.Logging
             return _enabled;
         }
 
-        public void Log(string message, string category, Priority priority, int eventId, TraceEventType eventType)
+        public void Log(string message, string category = "General", Priority priority = Priority.Normal, int eventId = 1, TraceEventType severity = TraceEventType.Information)
         {
+            TraceEventType eventType = severity;
             if (!_enabled) return;
             lock (_lock)
             {

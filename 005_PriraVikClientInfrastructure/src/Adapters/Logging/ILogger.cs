@@ -7,7 +7,7 @@ namespace PriraVik.Client.Infrastructure.Adapters.Logging
     /// </summary>
     public interface ILogger
     {
-        void Log(string message, string category, Priority priority, int eventId, TraceEventType eventType);
+        void Log(string message, string category = "General", Priority priority = Priority.Normal, int eventId = 1, TraceEventType severity = TraceEventType.Information);
         bool LoggingEnabled();
         void ReloadSettings(string settingsPath);
     }

@@ -9,6 +9,7 @@ namespace PriraVik.Scale.QubeVu
 		using PriraVik.Client.Infrastructure.Settings;
 		using PriraVik.Client.Infrastructure.DataProviders;
     using PriraVik.Scale.BusinessObjects.Services;
+    using IScale = PriraVik.Scale.BusinessObjects.Services.IScale;
     using PriraVik.Scale.QubeVu.Properties;
     using PriraVik.Scale.QubeVu.Services;
     using PriraVik.Scale.QubeVu.Views;
@@ -17,7 +18,7 @@ namespace PriraVik.Scale.QubeVu
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.Prism.Modularity;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
 
     

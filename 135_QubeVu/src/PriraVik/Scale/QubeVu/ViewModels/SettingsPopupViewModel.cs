@@ -8,7 +8,7 @@ namespace PriraVik.Scale.QubeVu.ViewModels
     using PriraVik.Scale.QubeVu.Views;
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.Prism.ViewModel;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Linq;

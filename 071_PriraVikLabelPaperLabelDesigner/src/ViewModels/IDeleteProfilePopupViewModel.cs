@@ -1,0 +1,9 @@
+// Missing from the first commit; the view-model contract that PrintedLabelModule registers.
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Label.PaperLabelDesigner.ViewModels
+{
+    public interface IDeleteProfilePopupViewModel : IViewModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Missing from the first commit; the view contract that PrintedLabelModule registers.
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Label.PaperLabelDesigner.Views
+{
+    public interface ILabelItemView : IView
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Missing from the first commit; written from its publisher (EditMappingPopupViewModel) and its
+// subscriber (ExportWizardPopupViewModel, which reloads the saved layouts).
+using Microsoft.Practices.Prism.Events;
+
+namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels.Events
+{
+    public class ExportSavedEvent : CompositePresentationEvent<string> { }
+}

@@ -1,0 +1,24 @@
+using PriraVik.Client.Infrastructure;
+using System.Windows.Controls;
+
+namespace PriraVik.Desktop.PrintWizard.GUI.Views
+{
+    /// <summary>
+    /// Interaction logic for BarcodePopupView.xaml (missing from the first commit).
+    /// </summary>
+    public partial class BarcodePopupView : UserControl, IBarcodePopupView
+    {
+        public BarcodePopupView()
+        {
+            InitializeComponent();
+        }
+
+        public int DisplayIndex { get; set; }
+
+        public IViewModel ViewModel
+        {
+            get { return (IViewModel)this.DataContext; }
+            set { this.DataContext = value; }
+        }
+    }
+}
