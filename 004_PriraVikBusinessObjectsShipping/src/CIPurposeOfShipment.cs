@@ -35,5 +35,7 @@ namespace PriraVik.BusinessObjects.Shipping
         [DropDownDisplay("P - Personal Effects")]
         [Description("Personal Effects")]
         PersonalEffects = 6,
+        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        BARTER = 7,
     }
 }

@@ -8,6 +8,11 @@ namespace PriraVik.BusinessObjects.Shipping
         PieceUnconfirmed,
         PieceConfirmed,
         ShipmentUnconfirmed,
-        ShipmentConfirmed
+        ShipmentConfirmed,
+        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        IoRShip = 4,
+        OpenShipOnRemovedShip = 5,
+        OpenShipment = 6,
+        TrackingNumber = 7,
     }
 }

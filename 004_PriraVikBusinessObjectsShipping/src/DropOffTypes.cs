@@ -26,6 +26,9 @@ namespace PriraVik.BusinessObjects.Shipping
         [DropDownDisplay("C - Request Pickup"), Description("Request Pickup"), WebServicesTranslation("REQUEST_COURIER" )]
         REQUEST_COURIER,
         [DropDownDisplay("F - PriraVik Location" ), Description("PriraVik Location" ), WebServicesTranslation("STATION" )]
-        STATION
+        STATION,
+
+        // Names that the Basic User Profile screen (060) uses.
+        REGULAR_PICKUP
     }
 }

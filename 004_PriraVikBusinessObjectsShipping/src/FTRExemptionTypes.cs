@@ -66,6 +66,8 @@ namespace PriraVik.BusinessObjects.Shipping
 		NO_EEI_30_40c,
 		[FSMSEnumValue("NO EEI 30.40(d)")]
 		[Description("NO EEI 30.40(d)")]
-		NO_EEI_30_40d
-	}
+		NO_EEI_30_40d,
+        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        NO_LICSENSE = 18,
+    }
 }

@@ -23,6 +23,9 @@ namespace PriraVik.BusinessObjects.Shipping
         /// Represents the VICS BOL.
         /// </summary>
         [FSMSEnumValue("2")][Description("VICS")][DropDownDisplay("2 - VICS")]
-        VICS=2
+        VICS=2,
+        // Added for the web services labels (033), which ask for the carrier's own bill of lading.
+        [Description("PriraVik")]
+        PRIRAVIK = 3
     }
 }

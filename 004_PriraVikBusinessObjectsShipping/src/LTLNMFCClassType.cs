@@ -119,7 +119,11 @@ namespace PriraVik.BusinessObjects.Shipping
         /// Class 500.0 value.
         /// </summary>
         [FSMSEnumValue("500.0")][DropDownDisplay("500.0")][Description("Class 500.0")]
-        CLASS_500 = 500
+        CLASS_500 = 500,
+
+        // Names that the Basic User Profile screen (060) uses.
+        neither = 1,
+        FC_50 = 51
     }
 
 }

@@ -141,6 +141,35 @@ namespace PriraVik.BusinessObjects.Shipping
         /// Device Independent Bitmap -3.5x5.
         /// </summary>
         [FSMSEnumValue("4QD")]
-        DIB3_5x5
+        DIB3_5x5,
+
+        // Added for the web services labels (033), which print these 4x6.75 stocks.
+        /// <summary>
+        /// Device Independent Bitmap -4x6.75.
+        /// </summary>
+        DIB4x675,
+
+        /// <summary>
+        /// Portable Document Format -4x6.75.
+        /// </summary>
+        PDF4x675,
+
+        /// <summary>
+        /// Portable Network Graphics label -4x6.75.
+        /// </summary>
+        PNG4x675,
+
+        // Added for the FIMS engine (029), which prints these stocks; Stealth labels carry no
+        // reference tab.
+        ZPLII4x6Stealth,
+        ZPLII8x6Stealth,
+        PDF4x6Stealth,
+        PDF4x8Stealth,
+        PDF75x45,
+        PDF75x45Stealth,
+        PDF4x8_75x75,
+        PDF4x8_75x75Stealth,
+        PNG4x6Stealth,
+        PNG4x8Stealth
     }
 }

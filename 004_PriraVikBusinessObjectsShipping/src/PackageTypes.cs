@@ -99,6 +99,18 @@ namespace PriraVik.BusinessObjects.Shipping
         [DropDownDisplay("11 - Extra-Large Box")]
         [Description("Extra-Large Box")]
         [WebServicesTranslation("PRIRAVIK_EXTRA_LARGE_BOX")]
-        ExtraLargeBox = 13
+        ExtraLargeBox = 13,
+
+        // Added for the service availability rules (030), whose full package list names these.
+        [Description("Other")]
+        OTHER = 5,
+        [Description("PriraVik 20 KG Box")]
+        PRIRAVIK_BOX_20KG = 20,
+
+        // Names that the Basic User Profile screen (060) uses.
+        [Description("Your Packaging")]
+        YourPackaging = 30,
+        [Description("PriraVik 10 KG Box")]
+        PRIRAVIK_10KG_BOX = 31
     }
 }

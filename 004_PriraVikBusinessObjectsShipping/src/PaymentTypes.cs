@@ -49,6 +49,13 @@ namespace PriraVik.BusinessObjects.Shipping
         /// </summary>
         [DropDownDisplay("Bill Associated Account")] [Description("Bill Associated Account")]
         BillAssociatedAccount = 6,
-       
+
+        // Added for the web services labels and return tags (033, 034): marks a return tag's shipment.
+        [Description("Return Shipment")]
+        ReturnShipment = 7,
+        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        ACCT = 8,
+        CollectOnDelivery = 9,
+        SenderAccount = 10,
     }
 }

@@ -25,8 +25,11 @@ namespace PriraVik.BusinessObjects.Shipping
     #endregion Member FTRExemption
     #region Member AESCitation
     [DropDownDisplay("A - AES Citation"), Description("AES Citation")]
-    AESCitation = 1
+    AESCitation = 1,
     #endregion Member AESCitation
+    // Added for the web services labels (033), which file a deemed export apart.
+    [DropDownDisplay("D - Deemed Export"), Description("Deemed Export")]
+    DEEMED_EXPORT = 2
   }
   #endregion
 }

@@ -118,6 +118,20 @@ namespace PriraVik.BusinessObjects.Shipping
 		[Description("PriraVik International Mail")]
 		#endregion Member Description
 		FIMS,
-	}
+        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        AllTypesAndRates = 15,
+        DomesticAIrServices = 16,
+        DomesticExpressFreight = 17,
+        DomesticServices = 18,
+        FluidServices = 19,
+        InternationalAirServices = 20,
+        InternationalEconomyServices = 21,
+        InternationalGroundServices = 22,
+        InternationalServices = 23,
+        SeaPriraVikENvelopes = 24,
+        SeaPriraVikPaks = 25,
+        SeaPriraVikTubes = 26,
+        SeaServices = 27,
+    }
 	#endregion
 }

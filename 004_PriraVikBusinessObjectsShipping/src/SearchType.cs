@@ -194,7 +194,12 @@ namespace PriraVik.BusinessObjects.Shipping
         /// </summary>
         [Description("UniqueID")]
         #endregion Member Description
-        UniqueID
+        UniqueID,
+        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        Address = 26,
+        SenderID = 27,
+        ServiceName = 28,
+        TransactionPlatform = 29,
     }
     #endregion
 }

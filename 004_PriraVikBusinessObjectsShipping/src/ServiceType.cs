@@ -816,5 +816,37 @@ namespace PriraVik.BusinessObjects.Shipping
         [Description("Transborder Distribution Consolidation")]
         [WebServicesTranslation("TRANSBORDER_DISTRIBUTION_CONSOLIDATION")]
         TransborderDistributionConsolidation = 60555,
+
+        // Added for the service availability rules (030), whose service groups name these.
+        [Description("International Economy C.O.D.")]
+        INTERNATIONAL_ECONOMY_C_O_D = 60560,
+        [Description("PriraVik Express Saver Direct Distribution")]
+        PRIRAVIK_EXPRESS_SAVER_DIRECT_DISTRIBUTION = 60565,
+        [Description("PriraVik First Freight Direct Distribution")]
+        PRIRAVIK_FIRST_FREIGHT_DIRECT_DISTRIBUTION = 60570,
+        [Description("PriraVik Freight Economy Direct Distribution")]
+        PRIRAVIK_FREIGHT_ECONOMY_DIRECT_DISTRIBUTION = 60575,
+        [Description("PriraVik Ground Return Service")]
+        PRIRAVIK_GROUND_RETURN_SERVICE = 60580,
+        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        ECONOMY = 60581,
+        EXPRESS_FREIGHT = 60582,
+        GROUND_SERVICE = 60583,
+        OneRateCrescentExpress = 60584,
+        OneRatePriraVikExpressEnvelope = 60585,
+        OneRatePriraVikExpressLegalEnvelope = 60586,
+        OneRatePriraVikExpressPaddedEnvelope = 60587,
+        PRIRAVIK_GROUND_ECONOMY = 60588,
+        PRIRAVIK_INTERNATIONAL_CONNECT_PLUS = 60589,
+        PRIRAVIK_PRIORITY_EXPRESS = 60590,
+        PRIRAVIK_PRIRAVIK_EXPRESS_SAVER = 60591,
+        PRIRAVIK_REGIONAL_ECONOMY = 60592,
+        PRIRAVIK_REGIONAL_ECONOMY_FREIGHT = 60593,
+        ReturnSmartPost = 60594,
+        SMART_POST = 60595,
+
+        // Names that the Basic User Profile screen (060) uses.
+        RateAvailableServicesFast = 60600,
+        ServiceN_A_OR_UNKNOWN = 60601,
     }
 }

@@ -9,6 +9,12 @@ namespace PriraVik.BusinessObjects.Shipping
     /// All is 0, so a zero or unset status means every status rather than none; Unknown sits
     /// between Closed and Open, so the order here is not a lifecycle.
     /// </summary>
-    All = 0, Shipped = 1, Deleted = 2, Closed = 3, Unknown = 4, Open = 5
-  }
+    All = 0, Shipped = 1, Deleted = 2, Closed = 3, Unknown = 4, Open = 5,
+        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        Confirmed = 6,
+        Consolidated = 7,
+        Created = 8,
+        Pending = 9,
+        Processing = 10,
+    }
 }

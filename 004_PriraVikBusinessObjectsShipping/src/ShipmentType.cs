@@ -15,6 +15,9 @@ namespace PriraVik.BusinessObjects.Shipping
     Return,
     [Description("LTL")]
     [DropDownDisplay("L - LTL")]
-    LTL
+    LTL,
+    // Added for the service availability rules (030), which treat an international shipment apart.
+    [Description("International")]
+    INTERNATIONAL
   }
 }

@@ -21,6 +21,8 @@ namespace PriraVik.BusinessObjects.Shipping
     [Description("Unknown")]
     NONE,
     [Description("Master IPD Shipment")]
-    MasterIPDShipment
-  }
+    MasterIPDShipment,
+        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        tentative = 7,
+    }
 }

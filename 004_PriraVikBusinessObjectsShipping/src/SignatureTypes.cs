@@ -29,6 +29,10 @@ namespace PriraVik.BusinessObjects.Shipping
     [Description("Adult Signature Required")]
     [DropDownDisplay("A - Adult Signature Required")]
     [FSMSEnumValue("4")]
-    Adult = 4
+    Adult = 4,
+
+    // Names that the Basic User Profile screen (060) uses.
+    None = 5,
+    NoSignatureRequired = 6
   }
 }

@@ -102,6 +102,12 @@ namespace PriraVik.BusinessObjects.Shipping
     /// assumed free.
     /// </summary>
     PELVAVIO_NON_DOCUMENT_SHIPMENT = 50115,
-    PELVAVIO_DOCUMENT_SHIPMENT = 50120
+    PELVAVIO_DOCUMENT_SHIPMENT = 50120,
+    // Added for the service availability rules (030), which offer these services by name.
+    ADD_EMAIL_RECEIPT = 60000,
+    APPOINTMENT = 60010,
+    CARGO_AIRCRAFT_ONLY = 60020,
+    PROACTIVE_EXCEPTION = 60030,
+    RETURN_SHIPMENT_3RD_OVERLABEL = 60040
   };
 }

@@ -12,6 +12,10 @@ namespace PriraVik.BusinessObjects.Shipping
         LBS,
         [FSMSEnumValue("KGS")]
         [Description("Kilograms")]
-        KGS
+        KGS,
+
+        // Names that the Basic User Profile screen (060) uses.
+        LB,
+        Total
     }
 }

@@ -62,7 +62,7 @@ namespace PriraVik.Client.Infrastructure
         object GetViewModel(string viewModelTypeName);
         object GetContainerObject(string name);
         object SetProperty(string path, object value, object owner);
-        void CallMethod(string path, object value, object[] parameters);
+        void CallMethod(string path, object value, object[] parameters = null);
         IDispatcher ToolboxDispatcher { get; }
         object GetProperty(string path, object value);
         string ShellVersionNumber { get; }

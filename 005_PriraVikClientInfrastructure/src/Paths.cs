@@ -979,6 +979,18 @@ namespace PriraVik.Client.Infrastructure
             }
         }
 
+        /// <summary>
+        /// The log of the Basic User Profile screen (060).
+        /// </summary>
+        public static string BasicMIBEVIOConfigurationLogPath
+        {
+            get
+            {
+                var path = LoggingPath + @"BasicMIBEVIOConfigurationLog.txt";
+                return path;
+            }
+        }
+
         public static string ModuleDeletePath
         {
             get

@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Database.BaseDBContext;
 using PriraVik.Pickups.Data.SQLProvider.Entities;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -197,7 +197,7 @@ namespace PriraVik.Pickups.Data.SQLProvider
 	public class AllEntities : BaseContext<AllEntities>
 	{
 		public DbSet<PickupItem> Pickups { get; set; }
-		public DbSet<PickupBatchError> PickupsBatchErrors { get; set; }
+		public DbSet<PickupBatchError> PickupBatchErrors { get; set; }
 
 		public AllEntities(DbConnection con)
 			: base(con, true)
@@ -631,37 +631,5 @@ namespace PriraVik.Pickups.Data.SQLProvider
 				}
 			}
 		}
-	}
-
-	/// <summary>
-	/// ExpandableQuery for EntityFramework
-	/// </summary>
-	/// <typeparam name="T">The type of the query's results.</typeparam>
-	public class ExpandableQuery<T> : IQueryable<T>, IOrderedQueryable<T>
-	{
-		ExpandableQueryProvider<T> _provider;
-		IQueryable<T> _inner;
-
-		internal IQueryable<T> InnerQuery
-		{
-			get { return _inner; }
-		}
-
-		internal ExpandableQuery(IQueryable<T> inner)
-		{
-			_inner = inner;
-			_provider = new ExpandableQueryProvider<T>(this);
-		}
-
-		Expression IQueryable.Expression
-		{
-			get { return _inner.Expression; }
-		}
-
-		Type IQueryable.ElementType { get { return typeof(T); } }
-		IQueryProvider IQueryable.Provider { get { return _provider; } }
-		public IEnumerator<T> GetEnumerator() { return _inner.GetEnumerator(); }
-		IEnumerator IEnumerable.GetEnumerator() { return _inner.GetEnumerator(); }
-		public override string ToString() { return _inner.ToString(); }
 	}
 }

@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Data.SQLProvider;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -17,6 +17,8 @@ using System.Data.Entity;
 using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
+using LinqKit;
+using SearchQualifier = PriraVik.BusinessObjects.Pickup.SearchQualifier;
 
 namespace PriraVik.Pickups.Data.SQLProvider
 {
@@ -130,6 +132,13 @@ namespace PriraVik.Pickups.Data.SQLProvider
 
             response.AccountNumber = p.AccountNumber;
             response.MeterNumber = p.MeterNumber;
+            if (p.Encrypted)
+            {
+                // Rows are written encrypted with the salt of their injection index (Insert).
+                string injection = DBEncryptionHelper.CreateNewSalt(p.InjectionIndex.Value, _EncryptLength);
+                response.AccountNumber = DBEncryptionHelper.Decrypt(p.AccountNumber, injection);
+                response.MeterNumber = DBEncryptionHelper.Decrypt(p.MeterNumber, injection);
+            }
             response.DatabaseID = p.ID;
             response.UserID = p.UserID;
             response.GroupID = p.GroupID;
@@ -994,12 +1003,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.User.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.User.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.User.ToUpper().Contains(strValue));
                                                 break;
@@ -1028,12 +1037,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.Street.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.Street.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.Street.ToUpper().Contains(strValue));
                                                 break;
@@ -1062,12 +1071,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.City.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.City.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.City.ToUpper().Contains(strValue));
                                                 break;
@@ -1097,12 +1106,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.CompanyName.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.CompanyName.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.CompanyName.ToUpper().Contains(strValue));
                                                 break;
@@ -1132,12 +1141,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.ContactName.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.ContactName.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.ContactName.ToUpper().Contains(strValue));
                                                 break;
@@ -1166,12 +1175,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.CountryCode.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.CountryCode.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.CountryCode.ToUpper().Contains(strValue));
                                                 break;
@@ -1201,12 +1210,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.ConfirmationCode.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.ConfirmationCode.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.ConfirmationCode.ToUpper().Contains(strValue));
                                                 break;
@@ -1236,12 +1245,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.Location.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.Location.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.Location.ToUpper().Contains(strValue));
                                                 break;
@@ -1315,9 +1324,9 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                         switch (c.searchType)
                                         {
                                             case SearchQualifier.EndsWith:
-                                            case SearchQualifier.IsEqual:
+                                            case SearchQualifier.Equals:
                                             case SearchQualifier.StartsWith:
-                                            case SearchQualifier.Likes:
+                                            case SearchQualifier.Like:
                                             {
 
                                                 // Compares against value1 itself rather than
@@ -1383,12 +1392,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.State.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.State.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.State.ToUpper().Contains(strValue));
                                                 break;
@@ -1417,12 +1426,12 @@ namespace PriraVik.Pickups.Data.SQLProvider
                                                 predicate = predicate.And(k => k.PostalCode.Trim().ToUpper().EndsWith(strValue));
                                                 break;
                                             }
-                                        case SearchQualifier.IsEqual:
+                                        case SearchQualifier.Equals:
                                             {
                                                 predicate = predicate.And(k => k.PostalCode.Trim().ToUpper() == strValue);
                                                 break;
                                             }
-                                        case SearchQualifier.Likes:
+                                        case SearchQualifier.Like:
                                             {
                                                 predicate = predicate.And(k => k.PostalCode.ToUpper().Contains(strValue));
                                                 break;

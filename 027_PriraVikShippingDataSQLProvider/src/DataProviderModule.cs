@@ -5,7 +5,8 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 
 
 namespace PriraVik.Shipping.Data.SQLProvider

@@ -4,13 +4,15 @@ using PriraVik.BusinessObjects.Shipping.Events;
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+
+using DatabaseStatus = PriraVik.BusinessObjects.DatabaseStatus;
 
 namespace PriraVik.Shipping.Data.SQLProvider
 {
@@ -322,7 +324,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         var error = new BatchErrorItem();
                         // Door shipments record the recipient address. Every other shipment type
                         // records the sender address from the returns settings.
-                        if (p.Shipment.ShipmentType == ShipmentType.Door)
+                        if (p.Shipment.ShipmentType == ShipmentType.Shipment)
                         {
                             error.Address1 = p.Shipment.Recipient.Address1;
                             error.City = p.Shipment.Recipient.City;
@@ -360,7 +362,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         error.Shipment = p.Shipment;
                         // The provider's return value is not checked. Only an exception produces
                         // an error dialog here.
-                        var n = provider.Insert(error);
+                        var n = provider.Insert(error, p.Shipment.UserID, p.Shipment.GroupID);
 
                     }
                 }
@@ -680,15 +682,15 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         // confirmation number and dispatch time from the package's return tag.
                         if (writebackData.Shipment.Returns.PrintedLabel.IsEnabled)
                         {
-                            insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.Printed;
+                            insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.ReturnPrintedLabel;
                         }
                         else if (writebackData.Shipment.Returns.EmailLabels.IsEnabled)
                         {
-                            insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.Email;
+                            insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.EmailLabel;
                         }
                         else if (writebackData.Shipment.Returns.ReturnTags.IsEnabled)
                         {
-                            insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.CallTags;
+                            insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.CallTag;
                             insertInfo.OriginLocationID = package.ReturnTag.LocationID;
                             insertInfo.ConfirmationNumber = package.ReturnTag.ConfirmationNumber;
                             insertInfo.DispatchDate = package.ReturnTag.DispatchTime;
@@ -723,7 +725,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                             insertInfo.RMA = "";
                         // A Ground return whose SmartPost service is ReturnSmartPost is recorded
                         // under the ReturnSmartPost service type rather than Ground.
-                        if (writebackData.Shipment.Returns.ServiceType == ServiceType.Ground && writebackData.Shipment.Returns.SmartPost.ServiceType == SmartPostServiceTypes.ReturnSmartPost)
+                        if (writebackData.Shipment.Returns.ServiceType == ServiceType.Ground && writebackData.Shipment.Returns.SmartPost.ServiceType == SmartPostServiceTypes.SmartPostReturns)
                         {
                             insertInfo.ServiceType = ServiceType.ReturnSmartPost;
                         }
@@ -799,7 +801,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 flags.BlockInsightVisibility = false;
                                 flags.BrokerSelect = false;
                                 flags.COD = false;
-                                flags.DangerousGoods = DangerousGoodsType.None;
+                                flags.DangerousGoods = DangerousGoodsType.NONE;
                                 flags.DeliveryInstructions = false;
                                 flags.DeliveryOnInvoiceAcceptance = false;
                                 flags.ElectronicTradeDocuments = false;
@@ -969,7 +971,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 insertInfo.ShipDate = writebackData.Shipment.ShipDate;
                             }
                             insertInfo.TransactionPlatform = writebackData.Reply.TransactionPlatform;
-                            insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.Standard;
+                            insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.Shipment;
                             insertInfo.SignatureType = package.SignatureType;
                             insertInfo.Status = writebackData.Reply.Status;
                             DatabaseStatus status;
@@ -1196,7 +1198,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
 
                         // LTL rows are stored with the Standard writeback type and carry no
                         // signature type.
-                        insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.Standard;
+                        insertInfo.ShipmentTypeFlag = ShipmentWriteBackType.Shipment;
                         insertInfo.Status = writebackData.Reply.Status;
                         DatabaseStatus status;
 

@@ -26,13 +26,13 @@ namespace PriraVik.Shipping.Data.SQLProvider
         public HoldFileEntities(System.Data.Common.DbConnection con) : base(con, true)
         {
             // With CodeFirst turn off creating and the schema as we already have it
-            Database.SetInitializer<HoldFileEntities>(new NoDatabaseInitializer<HoldFileEntities>());
+            System.Data.Entity.Database.SetInitializer<HoldFileEntities>(new NoDatabaseInitializer<HoldFileEntities>());
         }
 
         public HoldFileEntities() : base(Connection, true)
         {
             // With CodeFirst turn off creating and the schema as we already have it
-            Database.SetInitializer<HoldFileEntities>(new NoDatabaseInitializer<HoldFileEntities>());
+            System.Data.Entity.Database.SetInitializer<HoldFileEntities>(new NoDatabaseInitializer<HoldFileEntities>());
         }
 
         // private worker
@@ -215,13 +215,13 @@ namespace PriraVik.Shipping.Data.SQLProvider
         public HoldFileNoXMLEntities(System.Data.Common.DbConnection con) : base(con, true)
         {
             // With CodeFirst turn off creating and the schema as we already have it
-            Database.SetInitializer<HoldFileNoXMLEntities>(new NoDatabaseInitializer<HoldFileNoXMLEntities>());
+            System.Data.Entity.Database.SetInitializer<HoldFileNoXMLEntities>(new NoDatabaseInitializer<HoldFileNoXMLEntities>());
         }
 
         public HoldFileNoXMLEntities() : base(Connection, true)
         {
             // With CodeFirst turn off creating and the schema as we already have it
-            Database.SetInitializer<HoldFileNoXMLEntities>(new NoDatabaseInitializer<HoldFileNoXMLEntities>());
+            System.Data.Entity.Database.SetInitializer<HoldFileNoXMLEntities>(new NoDatabaseInitializer<HoldFileNoXMLEntities>());
         }
 
         // private worker

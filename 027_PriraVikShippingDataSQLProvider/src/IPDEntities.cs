@@ -25,7 +25,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
         public IPDEntities(DbConnection con):base(con, true)
 		{
             //Added this Line to remove any configuration initializer conflicts
-            Database.SetInitializer<IPDEntities>(new NoDatabaseInitializer<IPDEntities>());
+            System.Data.Entity.Database.SetInitializer<IPDEntities>(new NoDatabaseInitializer<IPDEntities>());
 		}
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
         {
             // The initializer is replaced so Entity Framework never tries to create or migrate the
             // existing shipment table.
-            Database.SetInitializer<IPDEntities>(new NoDatabaseInitializer<IPDEntities>());
+            System.Data.Entity.Database.SetInitializer<IPDEntities>(new NoDatabaseInitializer<IPDEntities>());
         }
         private static DbConnection Connection
         {

@@ -166,13 +166,13 @@ namespace PriraVik.Shipping.Data.SQLProvider
 
                             Shipment.WeightType = ipd.WeightType.ToString();
                             Shipment.ServiceType = ipd.ServiceType.ToString();
-                            if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AES)
+                            if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AESCitation)
                                 Shipment.SEDFillingType = "AES";
-                            else if (ipd.EEI.EEIFilingType == SEDEEIFilingType.FTR)
+                            else if (ipd.EEI.EEIFilingType == SEDEEIFilingType.FTRExemption)
                                 Shipment.SEDFillingType = "FTR";
 
                             
-                            if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AES)
+                            if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AESCitation)
                                 Shipment.AESFTRNumber = ipd.EEI.AESCitationNumber;
                             else
                                 Shipment.AESFTRNumber = ipd.EEI.FTRExemptionType.ToString();
@@ -335,7 +335,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
         /// <param name="ShipDate1">Start ship date to get</param>
         /// <param name="ShipDate2">End ship date to get</param>
         /// <returns>List of IPD destinations</returns>
-        public List<BusinessObjects.Shipping.IPD> Get(DateTime ShipDate1, DateTime ShipDate2,ShipmentStatus status = ShipmentStatus.OPEN)
+        public List<BusinessObjects.Shipping.IPD> Get(DateTime ShipDate1, DateTime ShipDate2,ShipmentStatus status = ShipmentStatus.Open)
         {
             List<BusinessObjects.Shipping.IPD> Results = new List<BusinessObjects.Shipping.IPD>();
             using (var context = new SQLProvider.IPDEntities(Connection))
@@ -359,13 +359,13 @@ namespace PriraVik.Shipping.Data.SQLProvider
                 // is applied.
                 switch (status)
                 {
-                    case ShipmentStatus.ALL:
+                    case ShipmentStatus.All:
                         break;
                     // CLOSED falls through to SHIPPED, so both return rows whose status is either
                     // "Closed" or "Shipped".
-                    case ShipmentStatus.CLOSED:
+                    case ShipmentStatus.Closed:
                     
-                    case ShipmentStatus.SHIPPED:
+                    case ShipmentStatus.Shipped:
                         Shipments = from shipment in context.IPDShipments 
                                     where shipment.ShipDate >= ShipDate1 && 
                                     shipment.ShipDate <= ShipDate2 && 
@@ -384,7 +384,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         }   
                         break;
                     
-                    case ShipmentStatus.DELETED:
+                    case ShipmentStatus.Deleted:
                         
                         Shipments = from shipment in context.IPDShipments
                                     where shipment.ShipDate >= ShipDate1 &&
@@ -403,7 +403,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                         select shipment;
                         }
                         break;
-                    case ShipmentStatus.OPEN:
+                    case ShipmentStatus.Open:
                         Shipments = from shipment in context.IPDShipments
                                     where shipment.ShipDate >= ShipDate1 &&
                                     shipment.ShipDate <= ShipDate2 && 
@@ -564,13 +564,13 @@ namespace PriraVik.Shipping.Data.SQLProvider
                     Shipment.WeightType = ipd.WeightType.ToString();
                     Shipment.PackageType = ipd.PackageType.ToString();
 
-                    if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AES)
+                    if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AESCitation)
                         Shipment.SEDFillingType = "AES";
-                    else if (ipd.EEI.EEIFilingType == SEDEEIFilingType.FTR)
+                    else if (ipd.EEI.EEIFilingType == SEDEEIFilingType.FTRExemption)
                         Shipment.SEDFillingType = "FTR";
 
 
-                    if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AES)
+                    if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AESCitation)
                         Shipment.AESFTRNumber = ipd.EEI.AESCitationNumber;
                     else
                         Shipment.AESFTRNumber = ipd.EEI.FTRExemptionType.ToString();
@@ -628,13 +628,13 @@ namespace PriraVik.Shipping.Data.SQLProvider
             Result.CustomsValue.Amount =  Convert.ToDecimal(a.CustomsAmount);
             
             Result.DutyTaxPaymentType = new DutyTaxPayment();
-            DutyTaxPaymentTypes DTP = DutyTaxPaymentTypes.RECIPIENT;
+            DutyTaxPaymentTypes DTP = DutyTaxPaymentTypes.BillRecipient;
             Enum.TryParse<DutyTaxPaymentTypes>(a.DutyTaxesPaymentType, out DTP);
             Result.DutyTaxPaymentType.PaymentType = DTP;
             
             Result.EEI = new SEDEEI();
 
-            AdmissibilityPackageType admisType = AdmissibilityPackageType.CARTON;
+            AdmissibilityPackageType admisType = AdmissibilityPackageType.CTN;
             if(a.PackageType != null)
                 Enum.TryParse<AdmissibilityPackageType>(a.PackageType.ToString(), out admisType);
             Result.PackageType = admisType;
@@ -643,12 +643,12 @@ namespace PriraVik.Shipping.Data.SQLProvider
             // AESFTRNumber used as the citation number.
             if (a.SEDFillingType == null || a.SEDFillingType == "AES")
             {
-                Result.EEI.EEIFilingType = SEDEEIFilingType.AES;
+                Result.EEI.EEIFilingType = SEDEEIFilingType.AESCitation;
                 Result.EEI.AESCitationNumber = a.AESFTRNumber;
             }
             else
             {
-                Result.EEI.EEIFilingType = SEDEEIFilingType.FTR;
+                Result.EEI.EEIFilingType = SEDEEIFilingType.FTRExemption;
                 FTRExemptionTypes eft = FTRExemptionTypes.NO_LICSENSE;
                 Enum.TryParse<FTRExemptionTypes>(a.AESFTRNumber, out eft);
                 Result.EEI.FTRExemptionType = eft;
@@ -660,7 +660,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
             Result.IORFacilityCode = a.IORFacilityCode;
             
             Result.PaymentType = new Payment();
-            PaymentTypes PT = PaymentTypes.RECIPIENT;
+            PaymentTypes PT = PaymentTypes.BillRecipient;
             Enum.TryParse<PaymentTypes>(a.PaymentType, out PT);
             Result.PaymentType.PaymentType = PT;
             
@@ -679,7 +679,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
             Result.ShipDate = a.ShipDate;
 
 
-            TermsOfSale TS = TermsOfSale.CFR_CFT;
+            TermsOfSale TS = TermsOfSale.CostsAndFreight_CostsPaidTo;
             Enum.TryParse<TermsOfSale>(a.TermsOfSale, out TS);
             Result.TermOfSale = TS;
             
@@ -712,13 +712,13 @@ namespace PriraVik.Shipping.Data.SQLProvider
             {
                 case "Closed":
                 case "Shipped":
-                    Result.Status = ShipmentStatus.SHIPPED;
+                    Result.Status = ShipmentStatus.Shipped;
                     break;
                 case "Deleted":
-                    Result.Status = ShipmentStatus.DELETED;
+                    Result.Status = ShipmentStatus.Deleted;
                     break;
                 case "Open":
-                    Result.Status = ShipmentStatus.OPEN;
+                    Result.Status = ShipmentStatus.Open;
                     break;
 
             }

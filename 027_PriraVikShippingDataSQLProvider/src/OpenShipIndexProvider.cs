@@ -10,9 +10,10 @@ namespace PriraVik.Shipping.Data.SQLProvider
     using Client.Infrastructure.Events;
     using Client.Infrastructure.Settings;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using BusinessObjects.Shipping;
     using BusinessObjects.Shipping.DataProviders;
+    using DatabaseStatus = PriraVik.BusinessObjects.DatabaseStatus;
 
     /// <summary>
     /// Hands out index numbers by inserting a row per request and returning its database-generated

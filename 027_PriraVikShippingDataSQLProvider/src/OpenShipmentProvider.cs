@@ -1,5 +1,6 @@
 namespace PriraVik.Shipping.Data.SQLProvider
 {
+    using DatabaseStatus = PriraVik.BusinessObjects.DatabaseStatus;
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Conventions;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects.Shipping;
 using System.Data.Common;
 using PriraVik.Client.Infrastructure.Settings;
@@ -70,7 +70,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
         {
             // The no-op initializer stops Entity Framework from creating or migrating the schema.
             // The database must already exist.
-            Database.SetInitializer<SQLProvider.SecurityEntities>(new NoDatabaseInitializer<SecurityEntities>());
+            System.Data.Entity.Database.SetInitializer<SQLProvider.SecurityEntities>(new NoDatabaseInitializer<SecurityEntities>());
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
         public SecurityEntities()
             : base(Connection, true)
         {
-            Database.SetInitializer<SQLProvider.SecurityEntities>(new NoDatabaseInitializer<SecurityEntities>());
+            System.Data.Entity.Database.SetInitializer<SQLProvider.SecurityEntities>(new NoDatabaseInitializer<SecurityEntities>());
         }
 
         /// <summary>

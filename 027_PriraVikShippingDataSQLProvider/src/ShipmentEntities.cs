@@ -3,7 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Conventions;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure.Settings;
 using System.Data.Common;
@@ -26,14 +26,14 @@ namespace PriraVik.Shipping.Data.SQLProvider
         public ShipmentEntities(DbConnection con)
             : base(con, true)
         {
-            Database.SetInitializer<SQLProvider.ShipmentEntities>(new NoDatabaseInitializer<ShipmentEntities>());
+            System.Data.Entity.Database.SetInitializer<SQLProvider.ShipmentEntities>(new NoDatabaseInitializer<ShipmentEntities>());
         }
 
         public ShipmentEntities()
             : base(Connection, true)
         {
 
-            Database.SetInitializer<SQLProvider.ShipmentEntities>(new NoDatabaseInitializer<ShipmentEntities>());
+            System.Data.Entity.Database.SetInitializer<SQLProvider.ShipmentEntities>(new NoDatabaseInitializer<ShipmentEntities>());
         }
 
         /// <summary>

@@ -15,6 +15,8 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
+using LinqKit;
+using DatabaseStatus = PriraVik.BusinessObjects.DatabaseStatus;
 
 namespace PriraVik.Shipping.Data.SQLProvider
 {
@@ -144,11 +146,11 @@ namespace PriraVik.Shipping.Data.SQLProvider
                     switch (item.PaymentType)
                     {
                         case PaymentTypes.ACCT: i.PaymentType = "A"; break;
-                        case PaymentTypes.RecipientAccount: i.PaymentType = "R"; break;
+                        case PaymentTypes.BillRecipient: i.PaymentType = "R"; break;
                         case PaymentTypes.CollectOnDelivery: i.PaymentType = "C"; break;
                         case PaymentTypes.Sender: i.PaymentType = "N"; break;
                         case PaymentTypes.SenderAccount: i.PaymentType = "S"; break;
-                        case PaymentTypes.ThridParty: i.PaymentType = "T"; break;
+                        case PaymentTypes.ThirdParty: i.PaymentType = "T"; break;
                     }
                     // These plain values are overwritten with the encrypted values a few lines
                     // below before SaveChanges, so only ciphertext is stored.
@@ -909,29 +911,29 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                         wherePredicate = wherePredicate.And(e => e.UserID == intValue);     //we are doing a full match to speed up the queries
                                     break;
                                 }
-                            case SearchType.ServiceType:
+                            case SearchType.Service:
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentTypeFlag.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentTypeFlag.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentTypeFlag.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentTypeFlag.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentTypeFlag.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
                                     break;
                                 }
-                            case SearchType.ServiceGrouping:
+                            case SearchType.ShipmentServiceTypeGrouping:
                                 {
                                     // A value that does not parse, or AllTypesAndRates, adds no
                                     // filter. predicateOR starts as False, so each grouping must
@@ -950,10 +952,10 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                                 break;
                                             case SearchServiceGroupingType.DomesticAIrServices:
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.EXPRESS_FREIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.FIRST_OVERNIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIORITY_OVERNIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_2_DAY.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_2_DAY_AM.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.FirstOvernight.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PriorityOvernight.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.TwoDay.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.TwoDayAM.ToString().ToUpper());
                                                 wherePredicate = wherePredicate.And(predicateOR);
                                                 break;
                                             case SearchServiceGroupingType.DomesticExpress:
@@ -968,35 +970,35 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                                 // trimming or case folding, unlike the text searches
                                                 // below.
                                                 wherePredicate = wherePredicate.And(e => e.Country == "US");
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.GROUND_HOME_DELIVERY.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.HomeDelivery.ToString().ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.GROUND_SERVICE.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_GROUND.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.STANDARD_OVERNIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_EXPRESS_SAVER.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_FIRST_FREIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_NEXT_DAY_FREIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_DISTANCE_DEFERRED.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.SAME_DAY.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.SAME_DAY_CITY.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.Ground.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.StandardOvernight.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.ExpressSaver.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.FirstOvernightFreight.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PriraVikNextDayFreight.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.DistanceDeferred.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.SameDay.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.SameDayCity.ToString().ToUpper());
                                                 wherePredicate = wherePredicate.And(predicateOR);
                                                 break;
                                             case SearchServiceGroupingType.DomesticServices:
                                                 wherePredicate = wherePredicate.And(e => e.Country == "US");
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_FREIGHT_PRIORITY.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_FREIGHT_ECONOMY.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PriraVikFreightPriority.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PriraVikFreightEconomy.ToString().ToUpper());
                                                 wherePredicate = wherePredicate.And(predicateOR);
                                                 break;
                                             case SearchServiceGroupingType.DomesticExpressFreight:
                                                 wherePredicate = wherePredicate.And(e => e.Country != "US");
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_1_DAY_FREIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_2_DAY_FREIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_3_DAY_FREIGHT.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.OneDayFreight.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.TwoDayFreight.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.ThreeDayFreight.ToString().ToUpper());
                                                 wherePredicate = wherePredicate.And(predicateOR);
                                                 break;
                                             case SearchServiceGroupingType.InternationalAirServices:
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.INTERNATIONAL_ECONOMY.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.INTERNATIONAL_PRIORITY.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.INTERNATIONAL_FIRST.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalEconomy.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PriraVikInternationalPriority.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalFirst.ToString().ToUpper());
                                                 wherePredicate = wherePredicate.And(predicateOR);
                                                 break;
                                             case SearchServiceGroupingType.InternationalEconomyServices:
@@ -1005,17 +1007,17 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                             case SearchServiceGroupingType.InternationalGroundServices:
                                                 wherePredicate = wherePredicate.And(e => e.Country != "US");
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.SMART_POST.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.INTERNATIONAL_PRIORITY_FREIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.INTERNATIONAL_ECONOMY_FREIGHT.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.INTERNATIONAL_GROUND.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalPriorityFreight.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalEconomyFreight.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalGroundDistribution.ToString().ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_INTERNATIONAL_CONNECT_PLUS.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.INTERNATIONAL_ECONOMY_DISTRIBUTION.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalEconomyDirectDistribution.ToString().ToUpper());
                                                 wherePredicate = wherePredicate.And(predicateOR);
                                                 break;
                                             case SearchServiceGroupingType.InternationalServices:
                                                 wherePredicate = wherePredicate.And(e => e.Country != "US");
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_FREIGHT_PRIORITY.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_FREIGHT_ECONOMY.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PriraVikFreightPriority.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PriraVikFreightEconomy.ToString().ToUpper());
                                                 wherePredicate = wherePredicate.And(predicateOR);  
                                                 break;
                                             case SearchServiceGroupingType.SeaServices:
@@ -1045,23 +1047,23 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                     }
                                     break;
                                 }
-                            case SearchType.User:
+                            case SearchType.UserName:
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.User.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.User.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.User.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.User.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.User.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
@@ -1071,19 +1073,19 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.SenderID.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.SenderID.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.SenderID.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.SenderID.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.SenderID.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
@@ -1093,19 +1095,19 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.Address1.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.Address1.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.Address1.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.Address1.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.Address1.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
@@ -1115,19 +1117,19 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.City.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.City.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.City.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.City.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.City.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
@@ -1137,19 +1139,19 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.Company.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.Company.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.Company.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.Company.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.Company.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
@@ -1159,19 +1161,19 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.Contact.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.Contact.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.Contact.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.Contact.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.Contact.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
@@ -1181,113 +1183,113 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.Country.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.Country.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.Country.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.Country.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.Country.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
                                     break;
                                 }
-                            case SearchType.ID:
+                            case SearchType.ShipmentID:
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentID.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentID.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentID.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentID.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.ShipmentID.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
                                     break;
                                 }
-                            case SearchType.InvoiceNumber:
+                            case SearchType.Inv:
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.InvoiceNumber.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.InvoiceNumber.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.InvoiceNumber.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.InvoiceNumber.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.InvoiceNumber.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
                                     break;
                                 }
-                            case SearchType.MasterTracking:
+                            case SearchType.MasterTrackingNumber:
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.MasterTrackingNumber.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.MasterTrackingNumber.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.MasterTrackingNumber.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.MasterTrackingNumber.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.MasterTrackingNumber.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
                                     break;
                                 }
-                            case SearchType.PONumber:
+                            case SearchType.PO:
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.PONumber.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.PONumber.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.PONumber.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.PONumber.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.PONumber.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
                                     break;
                                 }
-                            case SearchType.ProcessDate:
+                            case SearchType.ProcessTime:
                                 {
                                     // A range is taken only when value2 is not null; an empty
                                     // value2 falls back to value1 as both ends.
@@ -1329,23 +1331,23 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                     }
                                     break;
                                 }
-                            case SearchType.CustomerReference:
+                            case SearchType.Ref:
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.CustomerReference.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.CustomerReference.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.CustomerReference.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.CustomerReference.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.CustomerReference.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
@@ -1355,16 +1357,16 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.Exact:
-                                        case SearchQualifier.AtStart:
-                                        case SearchQualifier.EndOnly:
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Equals:
+                                        case SearchQualifier.StartsWith:
+                                        case SearchQualifier.EndsWith:
+                                        case SearchQualifier.Like:
                                             // Every qualifier except Not becomes an exact match.
                                             // value1 is compared untrimmed and unguarded, so a
                                             // null value1 throws and ends the whole search.
                                             wherePredicate = wherePredicate.And(e => e.ServiceType.Trim().ToUpper() == c.value1.ToString().ToUpper());
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.ServiceType.Trim().ToUpper() != c.value1.ToString().ToUpper());
                                             break;
                                     }
@@ -1411,19 +1413,19 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.State.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.State.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.State.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.State.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.State.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
@@ -1438,19 +1440,19 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                     bool a = Enum.TryParse<ShipmentStatus>((c.value1.ToString()), out status);
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper().EndsWith(status.ToString().ToUpper()));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper() == status.ToString().ToUpper());
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.Status.ToUpper().Contains(status.ToString().ToUpper()));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper() != status.ToString().ToUpper());
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper().StartsWith(status.ToString().ToUpper()));
                                             break;
                                     }
@@ -1460,41 +1462,41 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.TrackingNumber.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.TrackingNumber.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.TrackingNumber.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.TrackingNumber.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.TrackingNumber.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
                                     break;
                                 }
-                            case SearchType.ZipCode:
+                            case SearchType.Zip:
                                 {
                                     switch (c.searchType)
                                     {
-                                        case SearchQualifier.EndOnly:
+                                        case SearchQualifier.EndsWith:
                                             wherePredicate = wherePredicate.And(e => e.Zip.Trim().ToUpper().EndsWith(strValue));
                                             break;
-                                        case SearchQualifier.Exact:
+                                        case SearchQualifier.Equals:
                                             wherePredicate = wherePredicate.And(e => e.Zip.Trim().ToUpper() == strValue);
                                             break;
-                                        case SearchQualifier.Contains:
+                                        case SearchQualifier.Like:
                                             wherePredicate = wherePredicate.And(e => e.Zip.ToUpper().Contains(strValue));
                                             break;
-                                        case SearchQualifier.Not:
+                                        case SearchQualifier.NotEqual:
                                             wherePredicate = wherePredicate.And(e => e.Zip.Trim().ToUpper() != strValue);
                                             break;
-                                        case SearchQualifier.AtStart:
+                                        case SearchQualifier.StartsWith:
                                             wherePredicate = wherePredicate.And(e => e.Zip.Trim().ToUpper().StartsWith(strValue));
                                             break;
                                     }
@@ -1586,11 +1588,11 @@ namespace PriraVik.Shipping.Data.SQLProvider
                 switch (s.PaymentType.ToUpper())
                 {
                     case "A": w.PaymentType = PaymentTypes.ACCT; break;
-                    case "R": w.PaymentType = PaymentTypes.RecipientAccount; break;
+                    case "R": w.PaymentType = PaymentTypes.BillRecipient; break;
                     case "C": w.PaymentType = PaymentTypes.CollectOnDelivery; break;
                     case "N": w.PaymentType = PaymentTypes.SenderAccount; break;
                     case "S": w.PaymentType = PaymentTypes.SenderAccount; break;
-                    case "T": w.PaymentType = PaymentTypes.ThridParty; break;
+                    case "T": w.PaymentType = PaymentTypes.ThirdParty; break;
                     default: w.PaymentType = PaymentTypes.SenderAccount; break;
                 }
             }
@@ -1602,11 +1604,11 @@ namespace PriraVik.Shipping.Data.SQLProvider
             Enum.TryParse<ShipmentStatus>(s.Status, out s1);
             w.Status = s1;
 
-            SignatureTypes s2 = SignatureTypes.NoSignature;
+            SignatureTypes s2 = SignatureTypes.NONE;
             Enum.TryParse<SignatureTypes>(s.SignatureType, out s2);
             w.SignatureType = s2;
 
-            ServiceType s3 = ServiceType.PRIRAVIK_FREIGHT;
+            ServiceType s3 = ServiceType.PriraVikFreight;
             Enum.TryParse<ServiceType>(s.ServiceType, out s3);
             w.ServiceType = s3;
 

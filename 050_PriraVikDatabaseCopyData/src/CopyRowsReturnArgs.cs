@@ -10,6 +10,8 @@ namespace PriraVik.DatabaseCopy.Data
     {
         public int RowsCopied = 0;
         public List<CopyRowsSummaryData> SummaryRows = new List<CopyRowsSummaryData>();
+        /// <summary>The error that stopped the copy (017's SQLite migration), null when none.</summary>
+        public System.Exception Exception;
     }
 
     public class CopyRowsSummaryData

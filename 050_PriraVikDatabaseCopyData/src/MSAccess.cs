@@ -149,7 +149,7 @@ namespace PriraVik.DatabaseCopy.Data
                 connSource.Open();
 
                 connTarget = SMOHelper.GetSqlConnection(databaseCopyModel, ServerDirectionType.Target);
-                ServerConnection connection = new ServerConnection(connTarget);
+                ServerConnection connection = SmoConnection.For(connTarget);
                 Server serverTarget = new Server(connection);
 
                 // Create a new destination database if it doesn't exist

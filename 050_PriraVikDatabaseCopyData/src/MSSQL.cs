@@ -40,9 +40,9 @@ namespace PriraVik.DatabaseCopy.Data
 
             if (sourceDriver == DriverType.PriraVikToolbox)
             {
-                // The Toolbox driver is resolved from the global ToolboxSettings: SERVER means SQL
+                // The Toolbox driver is resolved from the global ToolboxSettings: SqlServer means SQL
                 // Server, anything else means SQL Server Compact.
-                sourceDriver = ToolboxSettings.settings.databaseType == ToolboxSettings.DatabaseType.SERVER ? DriverType.SQLServer : DriverType.SQLCE;
+                sourceDriver = ToolboxSettings.settings.databaseType == ToolboxSettings.DatabaseType.SqlServer ? DriverType.SQLServer : DriverType.SQLCE;
             }
             
             if (destDriver == DriverType.PriraVikProvidedSQLExpress)

@@ -119,7 +119,7 @@ namespace PriraVik.DatabaseCopy.Data
 
                 sqlConnection = SMOHelper.GetSqlConnection(databaseCopyModel, ServerDirectionType.Target);
 
-                ServerConnection connTarget = new ServerConnection(sqlConnection);
+                ServerConnection connTarget = SmoConnection.For(sqlConnection);
                 Server serverTarget = new Server(connTarget);
 
                 // The target database is created only for a new database with the SQL Server

@@ -175,7 +175,7 @@ namespace PriraVik.DatabaseCopy.Data
                     connSource.Open();
 
                 connTarget = GetSqlConnection(databaseCopyModel, ServerDirectionType.Target);
-                ServerConnection connection = new ServerConnection(connTarget);
+                ServerConnection connection = SmoConnection.For(connTarget);
                 Server targetServer = new Server(connection);
 
                 //If Copy To New Database has been selected 
@@ -190,7 +190,7 @@ namespace PriraVik.DatabaseCopy.Data
                 if (connTarget.State == ConnectionState.Closed)
                     connTarget.Open();
 
-                ServerConnection srcConnection = new ServerConnection(connSource);
+                ServerConnection srcConnection = SmoConnection.For(connSource);
                 Server sourceServer = new Server(srcConnection);
 
                 //Increase the execution timeout to ten minutes, 

@@ -4,6 +4,7 @@ using PriraVik.Database.BaseDBContext;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity;
 using PriraVik.Client.Infrastructure.Settings;
+using PriraVik.Integration.DataProvider.Data;
 
 namespace PriraVik.Integration.DataProvider
 {

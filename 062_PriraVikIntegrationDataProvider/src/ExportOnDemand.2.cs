@@ -164,6 +164,7 @@ namespace PriraVik.Integration.DataProvider
 
             var item = new EODExport()
             {
+                DatabaseID = export.ID,
                 Deleted = export.Deleted,
                 Exported = export.Exported,
                 ExportFields = FormatFieldValue(export.FieldValues),
@@ -333,10 +334,10 @@ namespace PriraVik.Integration.DataProvider
                         {
                             case EODExportTypes.None:
                                 throw new Exception("Error an export method must be selected.");
-                            case EODExportTypes.ExportAllUnProcessed:
+                            case EODExportTypes.AllSinceLastExport:
                                 query = context.ExportOnDemands.Where(a => a.Exported == false && a.IntegrationID == p.MappingID);
                                 break;
-                            case EODExportTypes.ExportByDateRange:
+                            case EODExportTypes.DateRange:
                                 // The window runs from 00:00:01 on the start day to 23:59:59 on
                                 // the end day, compared against the local InsertDate. For example,
                                 // a range of the 3rd to the 4th covers 3rd 00:00:01 through 4th
@@ -345,7 +346,7 @@ namespace PriraVik.Integration.DataProvider
                                 DateTime EndDate = new DateTime(p.EndRange.Year, p.EndRange.Month, p.EndRange.Day, 23, 59, 59);
                                 query = context.ExportOnDemands.Where(a => a.InsertDate >= startDate && a.InsertDate <= EndDate && a.IntegrationID == p.MappingID);
                                 break;
-                            case EODExportTypes.ExportAll:
+                            case EODExportTypes.Everything:
                                 query = context.ExportOnDemands.Where(a => a.IntegrationID == p.MappingID);
                                 break;
                         }
@@ -463,6 +464,37 @@ namespace PriraVik.Integration.DataProvider
                 throw ex;
             }
             #endregion
+        }
+
+        /// <summary>
+        /// Batch form of UpdateExportedFlag: marks every queued item whose ID is in the list as
+        /// exported now, in one save. IDs that are not queued are skipped.
+        /// </summary>
+        public void UpdateExportedFlag(List<int> id)
+        {
+            Exception ex = null;
+            using (var context = new ExportOnDemandEntities(this.Connection))
+            {
+                try
+                {
+                    DateTime now = DateTime.Now;
+                    foreach (var item in context.ExportOnDemands.Where(a => id.Contains(a.ID)).ToList())
+                    {
+                        item.Exported = true;
+                        item.LastExportedTime = now;
+                    }
+                    context.SaveChanges();
+
+                    LogItem("EOD Export  export flags `" + string.Join(",", id) + "` Updated.");
+                }
+                catch (Exception e)
+                {
+                    ex = new Exception("Error updating Your Item: " + e.Message, e);
+                    LogItem(ex.Message, Priority.High, TraceEventType.Error, 2);
+                }
+            }
+            if (ex != null)
+                throw ex;
         }
 
         /// <summary>

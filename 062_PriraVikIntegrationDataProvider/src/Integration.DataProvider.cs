@@ -1,10 +1,9 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.LogEntries;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -5,6 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity;
 using PriraVik.Client.Infrastructure.Settings;
 using System.ComponentModel.DataAnnotations;
+using PriraVik.Integration.DataProvider.Data;
 
 namespace PriraVik.Integration.DataProvider
 {

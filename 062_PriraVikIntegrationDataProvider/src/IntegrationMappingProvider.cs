@@ -13,8 +13,9 @@ using System.Data.Common;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Integration.Business.Models;
+using ImportExport = PriraVik.Integration.Business.ImportExport;
 using System.IO;
 
 namespace PriraVik.Integration.DataProvider
@@ -250,7 +251,7 @@ namespace PriraVik.Integration.DataProvider
                         case ImportExport.Import:
                             mapping.ImportExport = "I";
                             break;
-                        case ImportExport.Link:
+                        case ImportExport.None:
                             mapping.ImportExport = "N";
                             break;
                     }
@@ -262,7 +263,7 @@ namespace PriraVik.Integration.DataProvider
                         case UpdateType.None:
                             mapping.ExportType = "N";
                             break;
-                        case UpdateType.Split:
+                        case UpdateType.InsertSplit:
                             mapping.ExportType = "S";
                             if (m.UpdateKeys != null)
                             {
@@ -479,7 +480,7 @@ namespace PriraVik.Integration.DataProvider
                             break;
 
                         default:
-                            m1.MappingType = ImportExport.Link;
+                            m1.MappingType = ImportExport.None;
                             break;
                     }
 
@@ -516,7 +517,7 @@ namespace PriraVik.Integration.DataProvider
                     m.MappingName = d.TypeName;
                     // This is a placeholder. The switch on ImportExport below always overwrites
                     // it.
-                    m.MappingType = ImportExport.Link;
+                    m.MappingType = ImportExport.None;
                     m.MappingTypeGUID = d.TypeGUID;
                     m.ModifyDate = d.ModifyDate;
                     m.DataSourceRelationships = GetItem<DataSourceAndRelationships>(d.RelationshipXML);
@@ -566,7 +567,7 @@ namespace PriraVik.Integration.DataProvider
                             break;
 
                         default:
-                            m.MappingType = ImportExport.Link;
+                            m.MappingType = ImportExport.None;
                             break;
                     }
                     switch (d.ExportType)
@@ -578,7 +579,7 @@ namespace PriraVik.Integration.DataProvider
 
                         case "S":
                         case "s":
-                            m.UpdateType = UpdateType.Split;
+                            m.UpdateType = UpdateType.InsertSplit;
                             if (d.ExportKey != null)
                             {
                                 string[] ss = d.ExportKey.Split(new[] { "~|~" }, StringSplitOptions.RemoveEmptyEntries);
@@ -694,7 +695,7 @@ namespace PriraVik.Integration.DataProvider
                         case ImportExport.Import:
                             mapping.ImportExport = "I";
                             break;
-                        case ImportExport.Link:
+                        case ImportExport.None:
                             mapping.ImportExport = "N";
                             break;
                     }
@@ -706,7 +707,7 @@ namespace PriraVik.Integration.DataProvider
                         case UpdateType.None:
                             mapping.ExportType = "N";
                             break;
-                        case UpdateType.Split:
+                        case UpdateType.InsertSplit:
                             mapping.ExportType = "S";
                             if (m.UpdateKeys != null)
                             {

@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.Client.Infrastructure;

@@ -6,7 +6,7 @@ using System.Data.Entity;
 using PriraVik.Client.Infrastructure.Settings;
 using System.ComponentModel.DataAnnotations;
 
-namespace PriraVik.Integration.DataProvider
+namespace PriraVik.Integration.DataProvider.Data
 {
     public class ProviderSourceEntities : BaseContext<ProviderSourceEntities>
     {

@@ -7,6 +7,8 @@ namespace PriraVik.Integration.Business
     {
         Batch,
         Integration,
-        None
+        None,
+        // Names that the Link data provider (062) uses; no member of this enum stands for them yet.
+        InstanceIntegration = 3,
     }
 }

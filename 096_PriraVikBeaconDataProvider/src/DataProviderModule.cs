@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace PriraVik.Beacon.DataProvider

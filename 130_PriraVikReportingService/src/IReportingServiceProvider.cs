@@ -5,7 +5,6 @@ using PriraVik.Reporting.Service.BusinessObjects;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Database.BaseDBContext;
-using PriraVik.Client.Infrastructure.Adapters.Database;
 using System.Data.Entity.Migrations.History;
 using System.Data.Common;
 

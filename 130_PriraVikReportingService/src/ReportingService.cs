@@ -12,7 +12,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Data.SQLProvider;
 using PriraVik.Reporting.Service.BusinessObjects;
 using PriraVik.Reporting.Service.BusinessObjects.Enums;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -27,6 +27,9 @@ using System.Threading;
 using System.Net.NetworkInformation;
 
 using Newtonsoft.Json;
+using Group = PriraVik.Client.Infrastructure.Authentication.Group;
+using Sender = PriraVik.BusinessObjects.Sender;
+using FSMSServer = PriraVik.BusinessObjects.FSMSServer;
 
 
 namespace PriraVik.Reporting.Service

@@ -6,14 +6,14 @@ using System.Linq;
 using System.Xml.Serialization;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 using PriraVik.Data.SQLProvider; 
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Reporting.Service.Infrastructure;
+using Infrastructure = PriraVik.Reporting.Service;
 
 namespace PriraVik.Reporting.Service
 {

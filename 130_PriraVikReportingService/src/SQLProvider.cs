@@ -1,3 +1,4 @@
+using Infrastructure = PriraVik.Reporting.Service;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -5,7 +6,7 @@ using System.Data.Common;
 
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 
@@ -15,7 +16,6 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Client.Infrastructure.Extensions.Prism;
 using PriraVik.Data.SQLProvider;
 
 

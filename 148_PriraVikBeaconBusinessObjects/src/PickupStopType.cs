@@ -12,6 +12,13 @@ namespace PriraVik.Beacon.BusinessObjects
         [Description("Drop Box")] DROP_BOX = 15,
         [Description("Over the counter")] OVER_THE_COUNTER = 20,
         [Description("Regular")] REGULAR = 25,
-        [Description("Metered On Call")] METERED_ON_CALL = 30
+        [Description("Metered On Call")] METERED_ON_CALL = 30,
+        // Names that the Beacon data provider (096) uses; no member of this enum stands for them yet.
+        Dispatch = 31,
+        Transfer = 32,
+        XXXXXX = 33,
+        ClusterBox = 34,
+        Destination = 35,
+        Route = 36,
     }
 }

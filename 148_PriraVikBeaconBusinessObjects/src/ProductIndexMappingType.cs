@@ -7,6 +7,8 @@ namespace PriraVik.Beacon.BusinessObjects
     {
         None = 0,
         Algorithm = 5,
-        Static = 10
+        Static = 10,
+        // Names that the Beacon data provider (096) uses; no member of this enum stands for them yet.
+        DestinationSearchKey = 11,
     }
 }

@@ -130,11 +130,27 @@ namespace System.Data.SqlServerCe
             private static readonly Regex Top = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s*", RegexOptions.IgnoreCase);
             private static readonly Regex Identity = new Regex(@"\b(?:big|small|tiny)?int\s+IDENTITY\s*(?:\(\s*\d+\s*,\s*\d+\s*\))?", RegexOptions.IgnoreCase);
             private static readonly Regex Tables = new Regex(@"\[?\bINFORMATION_SCHEMA\]?\s*\.\s*\[?TABLES\b\]?", RegexOptions.IgnoreCase);
+            // A month-first date literal compared with a column: SQL Server Compact reads it as a date;
+            // SQLite compares text, and keeps dates as "yyyy-MM-dd HH:mm:ss".
+            private static readonly Regex DateLiteral = new Regex(@"(<=|>=|<>|!=|=|<|>)\s*'(\d{1,2})/(\d{1,2})/(\d{4})(?:\s+(\d{1,2}):(\d{2})(?::(\d{2}))?\s*([AP]M)?)?'", RegexOptions.IgnoreCase);
 
             private const string TablesView =
                 "(SELECT NULL AS TABLE_CATALOG, NULL AS TABLE_SCHEMA, name AS TABLE_NAME, " +
                 "CASE type WHEN 'view' THEN 'VIEW' ELSE 'TABLE' END AS TABLE_TYPE " +
                 "FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite!_%' ESCAPE '!')";
+
+            private static string IsoDate(Match m)
+            {
+                int hour = m.Groups[5].Success ? int.Parse(m.Groups[5].Value) : 0;
+                if (m.Groups[8].Success)
+                {
+                    bool pm = m.Groups[8].Value.ToUpperInvariant() == "PM";
+                    hour = hour % 12 + (pm ? 12 : 0);
+                }
+                var date = new DateTime(int.Parse(m.Groups[4].Value), int.Parse(m.Groups[2].Value), int.Parse(m.Groups[3].Value), hour,
+                    m.Groups[6].Success ? int.Parse(m.Groups[6].Value) : 0, m.Groups[7].Success ? int.Parse(m.Groups[7].Value) : 0);
+                return m.Groups[1].Value + " '" + date.ToString("yyyy-MM-dd HH:mm:ss", Globalization.CultureInfo.InvariantCulture) + "'";
+            }
 
             internal static string ToSQLite(string sql)
             {
@@ -156,6 +172,8 @@ namespace System.Data.SqlServerCe
                     bool ownKey = sql.IndexOf("PRIMARY KEY", StringComparison.OrdinalIgnoreCase) >= 0;
                     sql = Identity.Replace(sql, ownKey ? "INTEGER" : "INTEGER PRIMARY KEY AUTOINCREMENT", 1);
                 }
+
+                sql = DateLiteral.Replace(sql, IsoDate);
 
                 return Tables.Replace(sql, TablesView);
             }

@@ -38,7 +38,20 @@ namespace System.Data.SqlServerCe
 
         public override bool NextResult() => SqlCeException.Run(() => _inner.NextResult());
 
-        public override void Close() => _inner.Close();
+        /// <summary>
+        /// SQL Server Compact lets a reader be closed after its connection (050's GetTables closes
+        /// the connection first); SQLite's reader then throws, with nothing left to release.
+        /// </summary>
+        public override void Close()
+        {
+            try
+            {
+                _inner.Close();
+            }
+            catch (InvalidOperationException)
+            {
+            }
+        }
 
         public override DataTable GetSchemaTable() => SqlCeException.Run(() => _inner.GetSchemaTable());
 

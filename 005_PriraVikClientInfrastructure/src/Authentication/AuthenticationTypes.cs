@@ -29,7 +29,7 @@ namespace PriraVik.Client.Infrastructure.Authentication
             Message = "";
         }
 
-        public IUser User { get; set; }
+        public User User { get; set; }
         public bool Authenicated { get; set; }
         public string Message { get; set; }
     }

@@ -14,7 +14,7 @@ namespace PriraVik.Client.Infrastructure.DataProviders
         List<Profile> Get();
         Profile Get(int ID);
 
-        int Insert(Profile profile, int? userID, int? groupID);
+        int Insert(Profile profile, int? userID = null, int? groupID = null);
         void Update(Profile itemToUpdate);
 
         List<Profile> Get(int? user, List<int> groups, bool returnGlobals);

@@ -1,3 +1,4 @@
+using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects;
 
 namespace PriraVik.Client.Infrastructure.Events
@@ -42,5 +43,15 @@ namespace PriraVik.Client.Infrastructure.Events
             SearchValue = "";
         }
     }
+
+    /// <summary>
+    /// A screen asks the shell to open the address book search.
+    /// </summary>
+    public class AddressBookDisplaySearchForm : CompositePresentationEvent<AddressBookSearchFormPayload> { }
+
+    /// <summary>
+    /// The address book search sends the chosen address to the screen that asked.
+    /// </summary>
+    public class AddressBookSendAddressToScreen : CompositePresentationEvent<AddressBookSearchSendToScreenPayload> { }
 
 }

@@ -68,7 +68,11 @@ namespace PriraVik.Client.Infrastructure.IntegrationWizard
         public int? UserID { get; set; }
         public int? GroupID { get; set; }
         public string IntegrationUniqueID { get; set; }
+        /// <summary>The join type as the database stores it (SubItemJoinType's value).</summary>
+        public int DatabaseItemJoinType { get; set; }
+        public DateTime? CreateDate { get; set; }
     }
+
 
     /// <summary>
     /// An event a module publishes for Link to act on: its description and unique key, and

@@ -28,7 +28,7 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
             _Settings = new ModuleRepositorySettingItem();
         }
 
-        public void SetRepositorySettings(ModuleRepositorySettingItem s)
+        public virtual void SetRepositorySettings(ModuleRepositorySettingItem s)
         {
             _Settings = s ?? new ModuleRepositorySettingItem();
         }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using Microsoft.Practices.Prism.Events;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.ModuleRepository
 {
@@ -54,6 +56,11 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         public string DownloadPath { get; set; }
         public DownloadStatus Status { get; set; }
 
+        /// <summary>
+        /// The downloaded file (the installers' name for DownloadPath).
+        /// </summary>
+        public string file { get { return DownloadPath; } set { DownloadPath = value; } }
+
         public override string ToString()
         {
             return Name + " (" + DownloadPath + ")";
@@ -74,6 +81,22 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
             ModulePath = "";
             ShellPath = "";
             ProviderName = "";
+        }
+
+        /// <summary>
+        /// A new repository entry read by the given IWebRepository type.
+        /// </summary>
+        public ModuleRepositorySettingItem(IEventAggregator eventAggregator, IUnityContainer container, Type providerType) : this()
+        {
+            ProviderName = providerType.FullName;
+        }
+
+        /// <summary>
+        /// A copy of this entry, as the catalog settings store it.
+        /// </summary>
+        public ModuleRepositorySettingItem GetItem()
+        {
+            return new ModuleRepositorySettingItem { UniqueID = UniqueID, Description = Description, ModulePath = ModulePath, ShellPath = ShellPath, ProviderName = ProviderName };
         }
 
         public string UniqueID { get; set; }
@@ -101,7 +124,7 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         public string Code { get; set; }
         public string ModuleID { get; set; }
         public string ModuleName { get; set; }
-        public string Version { get; set; }
+        public ModuleVersion Version { get; set; }
         public DateTime? PublishDate { get; set; }
     }
 }

@@ -78,6 +78,11 @@ namespace PriraVik.Client.Infrastructure
         public string SettingSubType { get; set; }
         public Type ItemBackupRestoreProvider { get; set; }
         public bool ProviderEnabled { get; set; }
+
+        public BackupFields CloneObject()
+        {
+            return (BackupFields)MemberwiseClone();
+        }
     }
 
     /// <summary>
@@ -93,5 +98,13 @@ namespace PriraVik.Client.Infrastructure
 
         public string ModuleName { get; set; }
         public List<BackupFields> Fields { get; set; }
+
+        /// <summary>
+        /// A copy with copies of its fields, so a caller's changes leave this item as it is.
+        /// </summary>
+        public BackupRestoreItem CloneObject()
+        {
+            return new BackupRestoreItem { ModuleName = ModuleName, Fields = Fields == null ? null : Fields.ConvertAll(f => f.CloneObject()) };
+        }
     }
 }

@@ -141,12 +141,12 @@ namespace PriraVik.Client.Infrastructure.Services
         public string State { get; set; }
         public string PostalCode { get; set; }
         public string Country { get; set; }
-        public string PhoneNumber { get; set; }
-        public string Email { get; set; }
+        public Telephone PhoneNumber { get; set; }
+        public EmailAddress Email { get; set; }
         public string AccountNumber { get; set; }
         public string LTLAccountNumber { get; set; }
         public string TaxID { get; set; }
-        public string TaxIDType { get; set; }
+        public PriraVik.BusinessObjects.Enums.TaxIDTypes TaxIDType { get; set; }
     }
 
     /// <summary>

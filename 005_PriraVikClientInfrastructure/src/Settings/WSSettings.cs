@@ -19,6 +19,7 @@ namespace PriraVik.Client.Infrastructure.Settings
         }
 
         public bool ProxyEnabled { get; set; }
+        public PriraVik.BusinessObjects.ProxyTypes ProxyType { get; set; }
         public TimeSpan RecieveTimeOut { get; set; }
         public int MaxLength { get; set; }
         public string JobSettingsXML { get; set; }

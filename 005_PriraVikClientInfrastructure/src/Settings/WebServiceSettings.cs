@@ -18,6 +18,7 @@ namespace PriraVik.Client.Infrastructure.Settings
             var settings = new WSSettings();
             settings.ProxyEnabled = network.GetSettingItem(NetworkSettings.ProxyEnabledKey).ValueBool;
             settings.Proxy = network.ProxyServer;
+            settings.ProxyType = network.ProxyType;
             int timeout = network.GetSettingItem(NetworkSettings.WebServicesReceiveTimeOut).ValueInt;
             if (timeout > 0) settings.RecieveTimeOut = TimeSpan.FromMilliseconds(timeout);
             int maxLength = network.GetSettingItem(NetworkSettings.MaxLengthWebServicesLength).ValueInt;

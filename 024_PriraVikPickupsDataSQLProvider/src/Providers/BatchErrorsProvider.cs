@@ -68,7 +68,7 @@ namespace PriraVik.Pickups.Data.SQLProvider.Providers
             get
             {
                 var x = "";
-                using (var db = new Entities.AllEntities(this.Connection))
+                using (var db = new AllEntities(this.Connection))
                 {
                     try
                     {

@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Integration.DataProvider.BackupRestore
 {
@@ -16,7 +16,7 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
             // These are assigned after the base constructor has run, so anything that constructor
             // does with them sees the earlier values.
             FILE_ENDING = "_BatchMapping.fdb";
-            BackupType = PriraVik.Integration.Business.IntegrationTypes.BatchMapping;
+            BackupType = PriraVik.Integration.Business.IntegrationTypes.Batch;
         }
     }
 }

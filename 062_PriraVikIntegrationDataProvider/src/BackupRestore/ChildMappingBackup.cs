@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
@@ -68,9 +68,9 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
             IProviderSourceProvider dsp = _Container.Resolve<IProviderSourceProvider>();
             IDataSourceSettingFileProvider dssp = _Container.Resolve<IDataSourceSettingFileProvider>();
             PriraVik.Integration.Business.DataProviders.IIntegrationProvider ip =
-                _Container.Resolve<Integration.Business.DataProviders.IIntegrationProvider>();
+                _Container.Resolve<PriraVik.Integration.Business.DataProviders.IIntegrationProvider>();
             PriraVik.Integration.Business.DataProviders.IIntegrationMappingProvider imp =
-                _Container.Resolve<Integration.Business.DataProviders.IIntegrationMappingProvider>();
+                _Container.Resolve<PriraVik.Integration.Business.DataProviders.IIntegrationMappingProvider>();
             item.Mapping = imp.Get(id);
             // A data source is stored only when the mapping has one with a database ID; otherwise
             // restore attaches none.
@@ -94,9 +94,9 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
             IProviderSourceProvider dsp = _Container.Resolve<IProviderSourceProvider>();
             IDataSourceSettingFileProvider dssp = _Container.Resolve<IDataSourceSettingFileProvider>();
             PriraVik.Integration.Business.DataProviders.IIntegrationProvider ip =
-                _Container.Resolve<Integration.Business.DataProviders.IIntegrationProvider>();
+                _Container.Resolve<PriraVik.Integration.Business.DataProviders.IIntegrationProvider>();
             PriraVik.Integration.Business.DataProviders.IIntegrationMappingProvider imp =
-                _Container.Resolve<Integration.Business.DataProviders.IIntegrationMappingProvider>();
+                _Container.Resolve<PriraVik.Integration.Business.DataProviders.IIntegrationMappingProvider>();
             
             // Zero is accepted; only negative IDs are rejected.
             if (parentID < 0)

@@ -11,7 +11,7 @@ using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.DataProvider.Backup;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -62,7 +62,7 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
             // Reassigns the same value the field already holds, so a new instance always starts
             // with the integration suffix and the Exports type.
             FILE_ENDING = "_IntegrationMapping.fdb";
-            _BackupType = IntegrationTypes.Exports;
+            _BackupType = IntegrationTypes.Integration;
         }
 
         public BackupRestoreStatus Backup(BackupRestoreInformation info)

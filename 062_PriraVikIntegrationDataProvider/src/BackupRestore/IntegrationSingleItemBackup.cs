@@ -10,9 +10,8 @@ using PriraVik.Integration.Business.BackupRestore;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Events;
 using PriraVik.Integration.DataProvider.Backup;
-using PriraVik.Integration.DataProvider.Data;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -96,7 +95,7 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
 
             // Batch job profiles get the batch suffix so the file type shows in its name; Restore
             // accepts either suffix.
-            if (backup.IntegrationParent.IntegrationType == IntegrationTypes.BatchJob)
+            if (backup.IntegrationParent.IntegrationType == IntegrationTypes.Batch)
             {
                 tmpFileName += _File_Ending_Batch;
             }

@@ -3,7 +3,7 @@ using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Models;
 using Microsoft.Win32;
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -376,6 +376,19 @@ namespace PriraVik.Beacon.DataProvider.Providers
         }
 
         /// <summary>
+        /// Gets every record of an imported file, in the order they were stored.
+        /// </summary>
+        /// <param name="fileID">the database id of the file</param>
+        /// <returns></returns>
+        public List<ImportedRecord> GetFile(int fileID)
+        {
+            using (AllEntities db = new AllEntities(this.Connection))
+            {
+                return db.FileData.Where(a => a.FileID == fileID).OrderBy(a => a.ID).ToList().Select(a => FormatFileRecord(a)).ToList();
+            }
+        }
+
+        /// <summary>
         /// Gets the files that have previously been imported.
         /// </summary>
         /// <returns></returns>
@@ -521,9 +534,9 @@ namespace PriraVik.Beacon.DataProvider.Providers
             {
                 case "W": return VanScanDeliveryDayType.Weekday;
                 case "S": return VanScanDeliveryDayType.Saturday;
-                case "A": return VanScanDeliveryDayType.Arden;
+                case "A": return VanScanDeliveryDayType.AutoSelect;
                 // Any code other than "W", "S" or "A", including null, reads as X.
-                default: return VanScanDeliveryDayType.X;
+                default: return VanScanDeliveryDayType.NONE;
             }
         }
 
@@ -534,7 +547,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
         {
             switch (t)
             {
-                case VanScanDeliveryDayType.Arden: return "A";
+                case VanScanDeliveryDayType.AutoSelect: return "A";
                 case VanScanDeliveryDayType.Saturday: return "S";
                 case VanScanDeliveryDayType.Weekday: return "W";
                 // Every value not listed, X included, is stored as "X", which ParseVanType reads
@@ -665,11 +678,11 @@ namespace PriraVik.Beacon.DataProvider.Providers
         {
             switch (s)
             {
-                case SeverityType.Error: return "E";
-                case SeverityType.Fatal: return "F";
-                case SeverityType.Notification: return "N";
-                case SeverityType.Success: return "S";
-                case SeverityType.Warning: return "W";
+                case SeverityType.ERROR: return "E";
+                case SeverityType.FAILURE: return "F";
+                case SeverityType.NOTE: return "N";
+                case SeverityType.SUCCESS: return "S";
+                case SeverityType.WARNING: return "W";
                 // Unlisted severities are stored as "X".
                 default: return "X";
             }
@@ -683,15 +696,15 @@ namespace PriraVik.Beacon.DataProvider.Providers
         private SeverityType ParseSeverity(string s)
         {
             // Matching is exact and case-sensitive. "X", null and any other code read as
-            // SeverityType.X.
+            // SeverityType.NONE.
             switch (s)
             {
-                case "E": return SeverityType.Error;
-                case "F": return SeverityType.Fatal;
-                case "N": return SeverityType.Notification;
-                case "S": return SeverityType.Success;
-                case "W": return SeverityType.Warning;
-                default: return SeverityType.X;
+                case "E": return SeverityType.ERROR;
+                case "F": return SeverityType.FAILURE;
+                case "N": return SeverityType.NOTE;
+                case "S": return SeverityType.SUCCESS;
+                case "W": return SeverityType.WARNING;
+                default: return SeverityType.NONE;
             }
         }
         /// <summary>

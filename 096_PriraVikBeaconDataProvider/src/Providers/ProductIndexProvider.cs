@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Beacon.BusinessObjects;
@@ -339,7 +339,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
             returns.DatabaseID = a.ID;
             returns.FormID = a.FormID;
             returns.HandlingKey = a.HandlingKey;
-            var enumValue = ProductIndexMappingType.Unknown;
+            var enumValue = ProductIndexMappingType.None;
             // ManagementMode is stored as the enum's name by Insert and Update, and it is parsed
             // back here.
             Enum.TryParse(a.ManagementMode, out enumValue);

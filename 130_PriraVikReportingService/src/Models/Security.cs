@@ -1,5 +1,4 @@
 using PriraVik.Client.Infrastructure.Security;
-using PriraVik.Database.BaseDBContext.BusinessObjects;
 using PriraVik.Reporting.Service.BusinessObjects;
 
 namespace PriraVik.Reporting.Service.Models

@@ -1,6 +1,6 @@
 using PriraVik.Reporting.Service.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Input;
 using PriraVik.Client.Infrastructure;
 using System;
@@ -10,8 +10,6 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Reporting.Service.BusinessObjects;
 using static PriraVik.Reporting.Service.Models.Security;
 using PriraVik.Client.Infrastructure.Security;
-using PriraVik.Database.BaseDBContext.BusinessObjects;
-using PriraVik.Database.BaseDBContext.DataLayer.SQLDataAccessLayer;
 using System.Windows;
 using PriraVik.Client.Infrastructure.Events;
 

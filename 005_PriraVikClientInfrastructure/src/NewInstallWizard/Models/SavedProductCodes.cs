@@ -26,7 +26,7 @@ namespace PriraVik.Desktop.NewInstallWizard.Models
 		/// </summary>
 		public void Save()
 		{			
-			EncryptionHelper.WriteObject<SavedProductCodes>(path, this);
+			EncryptionHelper.WriteObject(path, this);
 		}
 
 		public void Load()

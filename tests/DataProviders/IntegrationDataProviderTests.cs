@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Practices.Prism.Events;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
+using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
+using PriraVik.Integration.Business;
+using PriraVik.Integration.Business.DataProviders;
+using PriraVik.Integration.DataProvider;
+using PriraVik.Tests.Infrastructure;
+using Unity;
+using Xunit;
+
+namespace PriraVik.Tests.DataProviders
+{
+    [Collection("Infrastructure settings folder")]
+    public class IntegrationDataProviderTests
+    {
+        private const string ExportQueue = "CREATE TABLE \"ExportOnDemands\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"FieldValues\" TEXT, \"IntegrationID\" INTEGER, \"Exported\" BIT, \"LastExportedTime\" DATETIME, \"Deleted\" BIT, \"UniqueIDOrTrackingNumber\" TEXT, \"ObjectType\" TEXT)";
+        private const string SubItems = "CREATE TABLE \"IntegrationWizardEventSubItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"ObjectXML\" TEXT, \"ObjectType\" TEXT, \"SubType\" INTEGER, \"JoinType\" INTEGER, \"Description\" TEXT, \"UniqueID\" TEXT, \"EventID\" INTEGER, \"SortIndex\" INTEGER)";
+
+        private readonly SettingsFolderFixture _folder;
+
+        public IntegrationDataProviderTests(SettingsFolderFixture folder)
+        {
+            _folder = folder;
+        }
+
+        private static IUnityContainer Module()
+        {
+            var c = new UnityContainer();
+            c.RegisterInstance<IEventAggregator>(new EventAggregator());
+            c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
+            new IntegrationWizardDataProviderModule(c).Initialize();
+            return c;
+        }
+
+        [Fact]
+        public void ExportQueueMarksTheGivenItemsExportedAndListsOnlyTheRestAsUnprocessed()
+        {
+            LocalDatabase.Create(_folder.Root, ExportQueue);
+            var queue = Module().Resolve<IExportOnDemand>();
+            foreach (string tracking in new[] { "t1", "t2", "t3" })
+                queue.Insert(new EODExport { IntegrationProfileID = 4, TrackingNumberOrUniqueID = tracking, ExportFields = new Dictionary<string, string> { { "Ref", tracking } }, ObjectType = "Shipment" });
+            List<int> ids = queue.Get().Select(e => e.DatabaseID.Value).OrderBy(i => i).ToList();
+
+            queue.UpdateExportedFlag(ids.Take(2).ToList());
+
+            EODExport left = Assert.Single(queue.Get(new ExportParameters { ExportType = EODExportTypes.AllSinceLastExport, MappingID = 4, PageSize = 10 }));
+            Assert.Equal("T3", left.TrackingNumberOrUniqueID);
+            Assert.Equal("t1", queue.Get(ids[0]).ExportFields["Ref"]);
+        }
+
+        [Fact]
+        public void EventSubItemKeepsItsSettingsObjectAndJoinType()
+        {
+            LocalDatabase.Create(_folder.Root, SubItems);
+            var subItems = Module().Resolve<IIntegrationWizardEventSubItemProvider>();
+            var item = new WizardEventSubItem { EventID = 9, Name = "Fire when set", ItemType = SubItemType.LogicItem, Item = new List<string> { "a", "b" }, DatabaseItemJoinType = 2 };
+
+            int id = subItems.Insert(item);
+
+            WizardEventSubItem stored = Assert.Single(subItems.GetEvent(9));
+            Assert.Equal(id, stored.DatabaseID);
+            Assert.Equal(2, stored.DatabaseItemJoinType);
+            Assert.Equal(new List<string> { "a", "b" }, stored.Item);
+        }
+    }
+}
