@@ -9,6 +9,7 @@ namespace PriraVik.Client.Infrastructure
     public interface IViewModel
     {
         IView View { get; }
+        string Caption { get; }
         IUnityContainer Container { get; set; }
         bool IsSelected { get; set; }
     }

@@ -15,5 +15,7 @@ namespace PriraVik.Client.Infrastructure
         public string MessageContents { get; set; }
         /// <summary>Name of the field the shell gives focus back to when the message closes (071, 049, 091, 092; 008 reads it).</summary>
         public string FocusEventGUID { get; set; }
+        /// <summary>ID published on MessageBoxCloseEvent when the message closes (008 reads it).</summary>
+        public string CloseEventGUID { get; set; }
     }
 }

@@ -11,10 +11,9 @@ using PriraVik.Desktop.ModuleConfigurationRepair.Views;
 using PriraVik.Desktop.ModuleConfigurationRepair.ViewModels;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using PriraVik.Client.Infrastructure;
-using PriraVik.Client.Infrastructure.Forms;
-using PriraVik.Client.Infrastructure.Views.ApplicationMenu;
 using PriraVik.Client.Infrastructure.Security;
 
 namespace PriraVik.Desktop.ModuleConfigurationRepair

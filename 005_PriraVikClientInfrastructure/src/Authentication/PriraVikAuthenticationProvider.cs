@@ -40,6 +40,9 @@ namespace PriraVik.Client.Infrastructure.Authentication
             return results;
         }
 
+        /// <summary>
+        /// An empty password is refused: the directory would take it as an anonymous bind.
+        /// </summary>
         public static bool ValidatePassword(string employeeID, SecureString password)
         {
             if (string.IsNullOrEmpty(employeeID) || password == null || password.Length == 0)

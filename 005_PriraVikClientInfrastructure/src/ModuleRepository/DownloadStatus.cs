@@ -18,5 +18,15 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
 
         [Description("Pending")]
         Pending,
+
+        // Further names the download screens of 064 and 073 give the same states: the state before
+        // and while a file downloads, a finished download, a cancelled and a failed one.
+        Downloading = Pending,
+        Initialized = Pending,
+        ready = Pending,
+        Complete = Downloaded,
+        Completed = Downloaded,
+        Cancel = Canceled,
+        Failed = Error,
     }
 }

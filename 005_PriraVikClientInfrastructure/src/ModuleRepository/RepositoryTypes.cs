@@ -24,6 +24,7 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
             ModuleRepositoryID = "";
             Message = "";
             Version = new ModuleVersion();
+            Status = DownloadStatus.Pending;
         }
 
         public DownloadItemType FileType { get; set; }
@@ -41,8 +42,8 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         public DownloadStatus Status { get; set; }
         public string Message { get; set; }
         public bool DownloadError { get; set; }
-        public long BytesDownloaded { get; set; }
-        public long FileSizeInBytes { get; set; }
+        public double BytesDownloaded { get; set; }
+        public double FileSizeInBytes { get; set; }
         public bool ShellCompressedFile { get; set; }
     }
 

@@ -53,5 +53,10 @@ namespace PriraVik.Client.Infrastructure.Modules
         public ModuleVersion Version { get; set; }
         public DateTime? PublishDate { get; set; }
         public DateTime InstallDate { get; set; }
+        /// <summary>
+        /// Published for a repository package; Integration or Development for one that 064's
+        /// module manager registered from a build folder.
+        /// </summary>
+        public InstalledModuleType PackageType { get; set; }
     }
 }

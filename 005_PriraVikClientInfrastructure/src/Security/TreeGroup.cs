@@ -35,7 +35,10 @@ namespace PriraVik.Client.Infrastructure.Security
             Group = group;
         }
 
-        public int ID { get; set; }
+        /// <summary>
+        /// Null for a mapping not yet stored (139 removes it from its list without deleting).
+        /// </summary>
+        public int? ID { get; set; }
         public string ExternalGroupName { get; set; }
         public Group Group { get; set; }
         public bool IsSelected { get; set; }

@@ -4,6 +4,9 @@ using PriraVik.BusinessObjects;
 
 namespace PriraVik.Client.Infrastructure.Services
 {
+    // The business objects' DataSource, not the namespace PriraVik.Client.Infrastructure.DataSource.
+    using DataSource = PriraVik.BusinessObjects.DataSource;
+
     public class DataSourceProviderServices : IDataSourceProviderService
     {
         private List<DataSource> _DataSourceProviders;

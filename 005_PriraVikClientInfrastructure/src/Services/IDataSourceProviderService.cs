@@ -3,6 +3,9 @@ using PriraVik.BusinessObjects;
 
 namespace PriraVik.Client.Infrastructure.Services
 {
+    // The business objects' DataSource, not the namespace PriraVik.Client.Infrastructure.DataSource.
+    using DataSource = PriraVik.BusinessObjects.DataSource;
+
     /// <summary>
     /// The list of data source providers, which callers may replace.
     /// </summary>

@@ -16,5 +16,10 @@ namespace PriraVik.Client.Infrastructure.Transaction
         }
 
         public List<TransactionStoreMapping> Mappings { get; set; }
+
+        public void Add(TransactionStoreMapping mapping)
+        {
+            Mappings.Add(mapping);
+        }
     }
 }

@@ -15,6 +15,11 @@ namespace PriraVik.Client.Infrastructure.Transaction
         }
 
         public Type InterfaceType { get; private set; }
+
+        /// <summary>
+        /// The transaction's interface (the transaction broker's name for InterfaceType).
+        /// </summary>
+        public Type TransacationType { get { return InterfaceType; } }
         public string DescriptiveName { get; private set; }
     }
 }

@@ -18,10 +18,20 @@ namespace PriraVik.Client.Infrastructure.Transaction
         public TransactionStoreMapping(Type interfaceType, Type implementorType, string descriptiveName, bool defaultProvider = false)
         {
             TransactionInterfaceTypeName = interfaceType.FullName;
+            InterfaceType = interfaceType;
             ImplementorType = implementorType;
             TypeName = implementorType.FullName;
             DescriptiveName = descriptiveName;
             DefaultProvider = defaultProvider;
+        }
+
+        /// <summary>
+        /// The choice made in the transaction broker: the interface and the implementing type's name.
+        /// </summary>
+        public TransactionStoreMapping(Type interfaceType, string typeName, string descriptiveName)
+            : this(interfaceType.FullName, typeName, descriptiveName)
+        {
+            InterfaceType = interfaceType;
         }
 
         public TransactionStoreMapping(string transactionInterfaceTypeName, string typeName, string descriptiveName)
@@ -38,5 +48,8 @@ namespace PriraVik.Client.Infrastructure.Transaction
 
         [XmlIgnore]
         public Type ImplementorType { get; set; }
+
+        [XmlIgnore]
+        public Type InterfaceType { get; set; }
     }
 }

@@ -30,6 +30,12 @@ namespace PriraVik.Client.Infrastructure.Transaction
             get { return Load().GetSettingItem(WebServiceKeySettings.Key_ProductVersion).Value; }
         }
 
+        /// <summary>The CSP solution id that the subscription (meter) request carries (136).</summary>
+        public static string CSPSolutionID
+        {
+            get { return Load().GetSettingItem(WebServiceKeySettings.Key_SolutionID).Value; }
+        }
+
         private static WebServiceKeySettings Load()
         {
             var settings = new WebServiceKeySettings();
@@ -47,6 +53,7 @@ namespace PriraVik.Client.Infrastructure.Transaction
         public const string Key_Password = "WebServiceKeys-Password";
         public const string Key_ClientProductID = "WebServiceKeys-ClientProductID";
         public const string Key_ProductVersion = "WebServiceKeys-ProductVersion";
+        public const string Key_SolutionID = "WebServiceKeys-SolutionID";
 
         public WebServiceKeySettings()
         {
@@ -58,11 +65,12 @@ namespace PriraVik.Client.Infrastructure.Transaction
             ModuleName = "Web Service Keys";
             PersistLocal = true;
             EncryptedCollection = true;
-            Keys = new[] { Key_Key, Key_Password, Key_ClientProductID, Key_ProductVersion };
+            Keys = new[] { Key_Key, Key_Password, Key_ClientProductID, Key_ProductVersion, Key_SolutionID };
             AddItem(Key_Key, "Web Services Key", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
             AddItem(Key_Password, "Web Services Password", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
             AddItem(Key_ClientProductID, "Web Services Client Product ID", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
             AddItem(Key_ProductVersion, "Web Services Client Product Version", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
+            AddItem(Key_SolutionID, "Web Services CSP Solution ID", ModuleName, true, "", "", SettingsImplementationLevel.Global, typeof(string));
         }
     }
 }

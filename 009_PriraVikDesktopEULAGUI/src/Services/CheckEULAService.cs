@@ -7,7 +7,7 @@ using PriraVik.Desktop.EULA.GUI.ViewModels;
 using PriraVik.EULA.BusinessObjects;
 using PriraVik.EULA.BusinessObjects.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Input;
 using System.ComponentModel;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Desktop.EULA.GUI.Events;

@@ -8,7 +8,7 @@ using PriraVik.Desktop.EULA.GUI.Views;
 using PriraVik.EULA.BusinessObjects;
 using PriraVik.EULA.BusinessObjects.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

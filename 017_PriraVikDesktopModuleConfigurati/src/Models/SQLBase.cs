@@ -5,7 +5,7 @@ using System.Linq;
 using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Common;
 
-using PriraVik.Desktop.ModuleConfigurationRepair.Models.Settings;
+using static PriraVik.Desktop.ModuleConfigurationRepair.Models.Settings;
 using PriraVik.Desktop.ModuleConfigurationRepair.Enums;
 
 namespace PriraVik.Desktop.ModuleConfigurationRepair.Models

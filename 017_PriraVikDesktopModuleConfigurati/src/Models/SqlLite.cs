@@ -14,12 +14,13 @@ using System.Data.SQLite;
 
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 using PriraVik.Desktop.ModuleConfigurationRepair.Events;
-using PriraVik.Desktop.ModuleConfigurationRepair.Models.Settings;
+using static PriraVik.Desktop.ModuleConfigurationRepair.Models.Settings;
 using PriraVik.Desktop.ModuleConfigurationRepair.Enums;
+using PriraVik.DatabaseCopy.Data;
 
 namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
 {
@@ -193,6 +194,13 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
 
             try
             {
+                // The new database gets its tables from the embedded schema before anything is copied.
+                if (!CreateDatabaseSchema(databaseCopyModel, out exception))
+                {
+                    result.Exception = exception;
+                    return result;
+                }
+
                 sourceConnection = MSSQLCe.GetConnection();
 
                 MSSQLCe.GetTables(databaseCopyModel, ServerDirectionType.Source, out sourceTables, out exception);

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 
 using PriraVik.Client.Infrastructure;

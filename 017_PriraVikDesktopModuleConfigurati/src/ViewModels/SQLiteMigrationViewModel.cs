@@ -9,7 +9,8 @@ using PriraVik.Desktop.ModuleConfigurationRepair.Events;
 using PriraVik.Desktop.ModuleConfigurationRepair.Models;
 using PriraVik.Desktop.ModuleConfigurationRepair.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using CopyRowsReturnArgs = PriraVik.DatabaseCopy.Data.CopyRowsReturnArgs;
+using Unity;
 
 namespace PriraVik.Desktop.ModuleConfigurationRepair.ViewModels
 {

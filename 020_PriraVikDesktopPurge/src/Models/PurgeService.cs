@@ -5,7 +5,7 @@ using PriraVik.Desktop.Purge.Events;
 using PriraVik.Desktop.Purge.Services;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -170,6 +170,11 @@ namespace PriraVik.Desktop.Purge.Models
             }
         }
 
+
+        void IPurgeService.Purge()
+        {
+            Purge();
+        }
 
         /// <summary>
         /// manually execute a purge        

@@ -7,9 +7,10 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Client.Infrastructure.ModuleRepository;
+using Module = PriraVik.Client.Infrastructure.Modules.Module;
 
 
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 
 using PriraVik.Desktop.Purge.Events;

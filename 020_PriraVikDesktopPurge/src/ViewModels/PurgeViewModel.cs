@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -106,7 +106,7 @@ namespace PriraVik.Desktop.Purge.ViewModels
             {
                 PickupsTotalRecords = _PurgeService.GetTotalRecords("PickupItems");
             }
-            else if(payload == "PELVAVIOShpping")
+            else if(payload == "PELVAVIOShipping")
             {
                 PELVAVIOShippingTotalRecords = _PurgeService.GetTotalRecords("PELVAVIOShipmentItems");
             }

@@ -9,7 +9,7 @@ using PriraVik.Desktop.MassInstaller.ViewModels;
 using PriraVik.Desktop.MassInstaller.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.MassInstaller
 {

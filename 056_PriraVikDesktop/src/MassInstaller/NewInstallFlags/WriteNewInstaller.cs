@@ -6,7 +6,7 @@ namespace PriraVik.Desktop.MassInstaller.NewInstallFlags
     using Desktop.NewInstallWizard.Models;
     using System.Collections.Generic;
     using System.IO;
-    using Microsoft.Practices.Unity;
+    using Unity;
     /// <summary>
     /// Used to write all post install configuration setup flags.  The install process will
     /// read these flags and configure the users installation for them.

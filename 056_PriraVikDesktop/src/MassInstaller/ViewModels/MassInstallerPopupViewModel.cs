@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.MassInstaller.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
@@ -276,7 +276,7 @@ namespace PriraVik.Desktop.MassInstaller.ViewModels
         /// </summary>
         private void DownloadSQLLocalDB()
         {
-            PriraVik.Client.Infrastructure.Settings.ISettingsCollection settings = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.Settings.ISettingsCollection>(_Container, "Database");
+            PriraVik.Client.Infrastructure.Settings.ISettingsCollection settings = Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.Settings.ISettingsCollection>(_Container, "Database");
             if (settings != null)
             {
                 settings.Load(PriraVik.Client.Infrastructure.Settings.SettingsImplementationLevel.CompanyAndUser);
@@ -659,7 +659,7 @@ namespace PriraVik.Desktop.MassInstaller.ViewModels
             myOpenFolderEvent.CreateFolderAllowed = true;
             myOpenFolderEvent.RootFolder = System.Environment.SpecialFolder.MyComputer;
             myOpenFolderEvent.SelectedFolder = System.Environment.SpecialFolder.MyComputer.ToString();
-            Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<IOpenFolderDialogService>(_Container).GetSelectedFolder(ref myOpenFolderEvent);
+            Unity.UnityContainerExtensions.Resolve<IOpenFolderDialogService>(_Container).GetSelectedFolder(ref myOpenFolderEvent);
             if (myOpenFolderEvent.FolderSelected)
             {
                 MovePath = myOpenFolderEvent.SelectedFolder;
@@ -707,7 +707,7 @@ namespace PriraVik.Desktop.MassInstaller.ViewModels
             myOpenFolderEvent.CreateFolderAllowed = true;
             myOpenFolderEvent.RootFolder = System.Environment.SpecialFolder.MyComputer;
             myOpenFolderEvent.SelectedFolder = Path;
-            Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<IOpenFolderDialogService>(_Container).GetSelectedFolder(ref myOpenFolderEvent);
+            Unity.UnityContainerExtensions.Resolve<IOpenFolderDialogService>(_Container).GetSelectedFolder(ref myOpenFolderEvent);
             if (myOpenFolderEvent.FolderSelected)
             {
                 Path = myOpenFolderEvent.SelectedFolder;

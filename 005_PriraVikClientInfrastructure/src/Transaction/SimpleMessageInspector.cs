@@ -4,7 +4,7 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Dispatcher;
 using System.Text.RegularExpressions;
 
-namespace PriraVik.Becaon.WebServices
+namespace PriraVik.Client.Infrastructure.Transaction
 {
     /// <summary>
     /// Client-side inspector that logs every outgoing request and incoming reply as text. It does

@@ -4,7 +4,7 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
 
-namespace PriraVik.Becaon.WebServices
+namespace PriraVik.Client.Infrastructure.Transaction
 {
     /// <summary>
     /// Endpoint behavior whose only effect is adding the logging inspector to a client runtime. The

@@ -1,0 +1,7 @@
+// Missing from the first commit; the view-model contract of the SQLite migration popup.
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.ModuleConfigurationRepair.ViewModels
+{
+    public interface ISQLiteMigrationViewModel : IViewModel { }
+}

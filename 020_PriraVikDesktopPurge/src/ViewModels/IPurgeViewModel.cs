@@ -1,0 +1,7 @@
+// Missing from the first commit; the view-model contract of the purge popup.
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Purge.ViewModels
+{
+    public interface IPurgeViewModel : IViewModel { }
+}

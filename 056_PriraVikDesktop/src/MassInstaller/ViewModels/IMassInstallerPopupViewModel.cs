@@ -1,0 +1,7 @@
+// Missing from the first commit; the view-model contract of the installer popup.
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.MassInstaller.ViewModels
+{
+    public interface IMassInstallerPopupViewModel : IViewModel { }
+}
