@@ -28,6 +28,15 @@ namespace PriraVik.BusinessObjects
         [Description("Country or Territory")]
         public string Country { get; set; }
 
+        [Description("Address 2")]
+        public string Address2 { get; set; }
+
+        [Description("Residential")]
+        public bool Residential { get; set; }
+
+        [Description("Urbanization Code")]
+        public string UrbanizationCode { get; set; }
+
         public Location()
         {
             Address1 = "";

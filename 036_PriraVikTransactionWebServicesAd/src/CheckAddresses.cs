@@ -10,11 +10,12 @@ using PriraVik.Client.Infrastructure.ViewModel;
 using PriraVik.Transaction.WebServices.AddressVerification.WebServicesAddressChecker;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using Address = PriraVik.BusinessObjects.Address;
 namespace PriraVik.Transaction.WebServices.AddressVerification
 {
     /// <summary>
@@ -61,7 +62,7 @@ namespace PriraVik.Transaction.WebServices.AddressVerification
                 }
 
                 // Get the WebServices meter number from the account database.
-                WebServicesAccount acct = WebServices.GetAccount(container, current.CurrentSender.AccountNumber);
+                WebServicesAccount acct = Client.Infrastructure.Transaction.WebServices.GetAccount(container, current.CurrentSender.AccountNumber);
 
                 // One GUID ties all plug-in hooks for this exchange together, so plug-ins can
                 // correlate the before and after calls.

@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Utility;
 using PriraVik.Transaction.WebServices.AddressVerification.WebServicesAddressChecker;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Reflection;
 using PriraVik.Client.Infrastructure.Security;
 namespace PriraVik.Transaction.WebServices.AddressVerification

@@ -4,7 +4,7 @@ using System.Linq;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects.Locator;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Transaction;
 using System.Net;
@@ -269,7 +269,7 @@ namespace PriraVik.Transaction.WebServices.Locator
                 searchRequest.Constraints.RadiusDistance = new WebServicesLocatorService_v7.Distance();
                 if (request.Radius != null)
                 {
-                    searchRequest.Constraints.RadiusDistance.Units = request.Radius.Units;
+                    searchRequest.Constraints.RadiusDistance.Units = (WebServicesLocatorService_v7.DistanceUnits)request.Radius.Units;
                 }
                 else
                 {

@@ -10,7 +10,7 @@ using PriraVik.BusinessObjects.Locator;
 
 
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Transaction.WebServices.Locator
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System.ServiceModel.Channels;

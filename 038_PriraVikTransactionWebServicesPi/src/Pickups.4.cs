@@ -3,7 +3,7 @@
 using System;
 using System.Linq;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure.Modularity.UnityHelper;
 using PriraVik.Client.Infrastructure;

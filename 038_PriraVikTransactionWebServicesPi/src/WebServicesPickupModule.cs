@@ -4,7 +4,7 @@ using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Session;
 using Microsoft.Practices.Prism.Modularity;
 using PriraVik.BusinessObjects.Pickup;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;

@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Transaction.ReturnsTechnology.Services;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Reflection;
 using System.Windows;

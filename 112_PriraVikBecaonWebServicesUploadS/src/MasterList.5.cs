@@ -11,8 +11,6 @@ namespace PriraVik.Becaon.WebServices.UploadScan {
 		/// RaisePropertyChanged with the property's own name. A new instance therefore starts with
 		/// null in every field.
 		/// </summary>
-		private string scanninglocidField;
-		
 		/// <summary>
 		/// All scalar members are strings, including those named as dates, times, quantities and
 		/// flags. Nothing in this class parses, trims, pads or checks them, so the exact text
@@ -21,237 +19,47 @@ namespace PriraVik.Becaon.WebServices.UploadScan {
 		/// string still writes an empty element, which means "unset" and "blank" differ on the
 		/// wire.
 		/// </summary>
-		private string dcaprequestinglocidField;
-		
 		/// <summary>
 		/// postdate and posttime are two independent strings. Nothing here keeps them consistent,
 		/// and setting one never touches the other.
 		/// </summary>
-		private string postdateField;
-		
-		private string posttimeField;
-		
-		private string priordayflagField;
-		
-		private string timezonechangecodeField;
-		
-		private string batchimgloccodeField;
-		
 		/// <summary>
 		/// codqty is text, not a number. "3", "03" and " 3" are three distinct values here, and
 		/// each is serialized exactly as given.
 		/// </summary>
-		private string codqtyField;
-		
-		private string arrivaltimeField;
-		
-		private string codreturnabformcdField;
-		
-		private string odaagentField;
-		
-		private string operationalscanflagField;
-		
-		private string packagereleaseflagField;
-		
-		private string vansscanningempnbrField;
-		
-		private string trackbeginfunctiondateField;
-		
-		private string trackendfunctiondateField;
-		
-		private string vendorairbillField;
-		
-		private string vendorcodeField;
-		
-		private string destapplicationidField;
-		
-		private string flightdateField;
-		
-		private string flightoriginField;
-		
-		private string flightdestField;
-		
 		/// <summary>
 		/// actualdepdt and actualdeptm, like flightdate, are separate strings with no combined
 		/// form. A caller updating a departure must assign each one it wants changed.
 		/// </summary>
-		private string actualdepdtField;
-		
-		private string actualdeptmField;
-		
-		private string customerinvoicenumberField;
-
-		private string oldtypeservicecdField;
-		
-		private string extralaborhoursField;
-		
-		private string ftbdcfszipcodeField;
-		
-		private string destpostaltypecodeField;
-		
-		private string destdaylightsavingsflagField;
-		
-		private string desttimezoneField;
-		
-		private string commodityField;
-		
-		private string docnondocflagField;
-		
-		private string brokerpostalcodeField;
-		
-		private string brokercitynameField;
-		
-		private string brokerstatecodeField;
-		
-		private string brokerlocationcodeField;
-		
-		private string brokercountrycodeField;
-		
-		private string serviceareaField;
-		
-		private string numericservicecdField;
-		
-		private string originpostalcodeField;
-		
-		private string origincountrycodeField;
-		
-		private string dropofflocflagField;
-		
-		private string customscurrencycodeField;
-		
 		/// <summary>
 		/// customsvalue is stored as text with no culture or number formatting applied. "12.50" and
 		/// "12,50" both pass through unchanged, and whichever form the caller produces is what goes
 		/// out. The currency sits separately in customscurrencycode, and the two are not tied
 		/// together here.
 		/// </summary>
-		private string customsvalueField;
-		
-		private string postprogramField;
-		
-		private string segmentsourcecdField;
-		
 		/// <summary>
 		/// The missort fields form a group, but each has its own setter and raises its own event.
 		/// Filling all seven produces seven separate notifications, and a listener may observe the
 		/// group half-updated between them.
 		/// </summary>
-		private string missortemployeenbrField;
-		
-		private string missortscandtField;
-		
-		private string missortscanloccdField;
-		
-		private string missortcausecdField;
-		
-		private string missortinvalidcdField;
-		
-		private string missortorgcdField;
-		
-		private string missortlocationcdField;
-		
-		private string missortasgnrulenbrField;
-		
-		private string tdereasoncdField;
-		
-		private string tdepkgdelaytmqtyField;
-		
-		private string displaydataflagField;
-		
-		private string mstrdestinationlocationcodeField;
-		
-		private string harmonizedcddescField;
-		
-		private string thirdpartyaccountnumberField;
-		
-		private string fodeliveryaddressField;
-		
-		private string processingstateField;
-		
-		private string flexmessblockField;
-		
-		private string adminloccodeField;
-		
-		private string commentcodeField;
-		
-		private string astralabeldataField;
-		
 		/// <summary>
 		/// validduplicateflag, like the other flag members, is a string rather than a bool. Any
 		/// text is accepted, and null and an empty string are both possible and distinct.
 		/// </summary>
-		private string validduplicateflagField;
-		
-		private string rejectqueueerrorreasonField;
-		
-		private string batchformcodeField;
-		
 		/// <summary>
 		/// packagerouteenhancement and shipmentprofile hold nested objects rather than strings.
 		/// They are serialized as child elements carrying their own content.
 		/// </summary>
-		private RoutingEnhancement packagerouteenhancementField;
-		
-		private ShipmentProfile shipmentprofileField;
-		
 		/// <summary>
 		/// trackingitemuniqueid and mastertrackingitemuniqueid are independent members, and
 		/// assigning one leaves the other as it was. Nothing in this class checks their format, or
 		/// whether two records carry the same id.
 		/// </summary>
-		private string trackingitemuniqueidField;
-		
-		private string mastertrackingitemuniqueidField;
-		
-		private string acceptancedatetimeField;
-		
-		private string deliverydatetimeField;
-		
-		private string lastknownlocationcdField;
-		
-		private string packagingtypeField;
-		
-		private string shipmentdetailcontrollerField;
-		
-		private string chronosroutingkeyField;
-		
-		private string ceridField;
-		
-		private string dmhpkgcreatetmstpField;
-		
-		private string pofclassField;
-		
-		private string pofprevscanloccodeField;
-		
-		private string pofnextscanloccodeField;
-		
-		private string pofstepcodeField;
-		
-		private string pofstepcodegroupField;
-		
-		private string pofstepcodesectionField;
-		
-		private string pofstepcoderuleField;
-		
-		private string pofnfdgroupField;
-		
-		private string pofnfdsectionField;
-		
-		private string sharedcategorycodeField;
-		
-		private string sharedcausecodeField;
-		
-		private string sharedprevscanloccodeField;
-		
 		/// <summary>
 		/// The shared location codes, like the pof previous and next scan codes, are plain strings
 		/// with no ordering or relation enforced between them. A previous code equal to the next
 		/// one is accepted as is.
 		/// </summary>
-		private string sharedloccodeField;
-		
-		private string sharednextscanloccodeField;
-		
 		/// <remarks/>
 		[System.Xml.Serialization.XmlElementAttribute("scanning-loc-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
 		public string scanninglocid {

@@ -2,11 +2,6 @@ namespace PriraVik.Becaon.WebServices.UploadScan {
     using System.Xml.Serialization;
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1586.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://xmlns.priravik.com/masterlist")]
     public partial class MasterList : object, System.ComponentModel.INotifyPropertyChanged {
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("emerge-pkg-count", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]

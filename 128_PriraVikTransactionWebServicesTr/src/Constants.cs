@@ -1,6 +1,6 @@
 using System.Linq;
 using PriraVik.Transaction.WebServices;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Settings;

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
@@ -100,7 +100,7 @@ namespace PriraVik.Transaction.WebServices.Tracking
                 // CustomerTransactionId unset.
                 switch (req.FreightDocumentType)
                 {
-                    case BusinessObjects.FreightDocumentType.SPOD:
+                    case BusinessObjects.FreightDocumentType.DELIVERY_DOCUMENTS:
                         webServicesRequest.TransactionDetail.CustomerTransactionId = TransactionID.ID("DeliveryDocs_" + req.TrackingNumber);
                         webServicesRequest.TrackingDocumentSpecification.DocumentTypes[0] = WebServicesTracking.TrackingDocumentType.SIGNATURE_PROOF_OF_DELIVERY;
 
@@ -117,7 +117,7 @@ namespace PriraVik.Transaction.WebServices.Tracking
                         webServicesRequest.TrackingDocumentSpecification.SignatureProofOfDeliveryDetail.DocumentFormat.Localization.LocaleCode = localeService.LocaleCode;
                         break;
 
-                    case BusinessObjects.FreightDocumentType.BOL:
+                    case BusinessObjects.FreightDocumentType.BILL_OF_LADING:
 
                         webServicesRequest.TransactionDetail.CustomerTransactionId = TransactionID.ID("BOL_" + req.TrackingNumber);
                         webServicesRequest.TrackingDocumentSpecification.DocumentTypes[0] = WebServicesTracking.TrackingDocumentType.BILL_OF_LADING;
@@ -135,7 +135,7 @@ namespace PriraVik.Transaction.WebServices.Tracking
                         webServicesRequest.TrackingDocumentSpecification.BillOfLadingDocumentDetail.DocumentFormat.Localization.LocaleCode = localeService.LocaleCode;
                         break;
 
-                    case BusinessObjects.FreightDocumentType.OTHER:
+                    case BusinessObjects.FreightDocumentType.LTL_INVOICE:
                         webServicesRequest.TransactionDetail.CustomerTransactionId = TransactionID.ID("Invoice_" + req.TrackingNumber);
                         webServicesRequest.TrackingDocumentSpecification.DocumentTypes[0] = WebServicesTracking.TrackingDocumentType.FREIGHT_BILLING_DOCUMENT;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Windows;
 #region PriraVik using
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
@@ -31,6 +31,8 @@ using PriraVik.BusinessObjects.Messages;
 using PriraVik.BusinessObjects.Tracking;
 using PriraVik.BusinessObjects.Security;
 using PriraVik.Transaction.WebServices.Tracking.WebServicesTracking;
+using TrackRequest = PriraVik.BusinessObjects.Tracking.TrackRequest;
+using TrackReply = PriraVik.BusinessObjects.Tracking.TrackReply;
 #endregion
 
 namespace PriraVik.Transaction.WebServices.Tracking

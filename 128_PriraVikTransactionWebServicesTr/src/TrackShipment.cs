@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.BusinessObjects.Tracking;
+using PriraVik.BusinessObjects.Tracking.Common;
+using Location = PriraVik.BusinessObjects.Location;
 
 namespace PriraVik.Transaction.WebServices.Tracking
 {
@@ -415,11 +417,11 @@ namespace PriraVik.Transaction.WebServices.Tracking
                                             }
                                             if (tDetail.PackageDimensions != null)
                                             {
-                                                // Service dimensions are converted to decimal. The
+                                                // Service dimensions are converted to whole numbers. The
                                                 // units are not carried over.
-                                                reply.Dimensions.Length = Convert.ToDecimal(tDetail.PackageDimensions.Length);
-                                                reply.Dimensions.Width = Convert.ToDecimal(tDetail.PackageDimensions.Width);
-                                                reply.Dimensions.Height = Convert.ToDecimal(tDetail.PackageDimensions.Height);
+                                                reply.Dimensions.Length = Convert.ToInt32(tDetail.PackageDimensions.Length);
+                                                reply.Dimensions.Width = Convert.ToInt32(tDetail.PackageDimensions.Width);
+                                                reply.Dimensions.Height = Convert.ToInt32(tDetail.PackageDimensions.Height);
                                             }
 
                                             if (tDetail.PackageCount != null) reply.PackageCount = tDetail.PackageCount;
@@ -618,11 +620,11 @@ namespace PriraVik.Transaction.WebServices.Tracking
         /// Sets a flag for each notification event type the service lists. Unknown types are
         /// ignored, and any exception returns an all-false object.
         /// </summary>
-        private PriraVik.BusinessObjects.Tracking.AvailableNotificationTypes parse(WebServicesTracking.NotificationEventType[] v)
+        private PriraVik.BusinessObjects.Tracking.Common.AvailableNotificationTypes parse(WebServicesTracking.NotificationEventType[] v)
         {
             try
             {
-                PriraVik.BusinessObjects.Tracking.AvailableNotificationTypes notifyTypes = new PriraVik.BusinessObjects.Tracking.AvailableNotificationTypes();
+                PriraVik.BusinessObjects.Tracking.Common.AvailableNotificationTypes notifyTypes = new PriraVik.BusinessObjects.Tracking.Common.AvailableNotificationTypes();
 
                 if (v != null)
                 {
@@ -858,7 +860,7 @@ namespace PriraVik.Transaction.WebServices.Tracking
                 case WebServicesTracking.ArrivalLocationType.VEHICLE:
                     return LocationType.VEHICLE;
                 default:
-                    return LocationType.Other;
+                    return LocationType.Unknown;
             }
         }
 
@@ -871,9 +873,9 @@ namespace PriraVik.Transaction.WebServices.Tracking
         /// <summary>
         /// Copies only person and company name. A null contact gives an empty Contact.
         /// </summary>
-        private PriraVik.BusinessObjects.Tracking.Contact parse(WebServicesTracking.Contact c)
+        private PriraVik.BusinessObjects.Tracking.Common.Contact parse(WebServicesTracking.Contact c)
         {
-            PriraVik.BusinessObjects.Tracking.Contact con = new Contact();
+            PriraVik.BusinessObjects.Tracking.Common.Contact con = new Contact();
             if (c != null)
             {
                 if (c.PersonName != null) con.PersonName = c.PersonName;
@@ -886,9 +888,9 @@ namespace PriraVik.Transaction.WebServices.Tracking
         /// Only the first two street lines are kept. Address1 and Address2 are never null when an
         /// address is given, but a null address returns an empty Location.
         /// </summary>
-        private PriraVik.BusinessObjects.Tracking.Location parse(WebServicesTracking.Address a)
+        private PriraVik.BusinessObjects.Location parse(WebServicesTracking.Address a)
         {
-            PriraVik.BusinessObjects.Tracking.Location l = new Location();
+            PriraVik.BusinessObjects.Location l = new Location();
             if (a != null)
             {
                 if (a.City != null) l.City = a.City;

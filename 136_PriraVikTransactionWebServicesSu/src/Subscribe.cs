@@ -9,9 +9,9 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Transaction.WebServices.Subscription.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using MeterRequest = PriraVik.BusinessObjects.MeterRequest;
-using MeterReply = PriraVik.BusinessObjects.MeterReply;
+using MeterReply = PriraVik.Client.Infrastructure.Transaction.MeterReply;
 using WebServiceSettings = PriraVik.BusinessObjects.WebServiceSettings;
 using PriraVik.Client.Infrastructure.Events;
 

@@ -12,7 +12,7 @@ using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Transaction.WebServices.Subscription
 {

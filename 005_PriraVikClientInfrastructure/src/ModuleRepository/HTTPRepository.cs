@@ -6,6 +6,8 @@ using System.Xml;
 using System.Xml.Serialization;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using Unity;
 
 namespace PriraVik.Client.Infrastructure.ModuleRepository
 {
@@ -27,6 +29,11 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
             _EventAggregator = eventAggregator;
             _Settings = new ModuleRepositorySettingItem();
         }
+
+        /// <summary>
+        /// The form 073 and 081 build a repository in; the container and logger are not needed.
+        /// </summary>
+        public HTTPRepository(IEventAggregator eventAggregator, IUnityContainer container, ILogger logger) : this(eventAggregator) { }
 
         public virtual void SetRepositorySettings(ModuleRepositorySettingItem s)
         {
@@ -116,8 +123,7 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
             };
             string directory = Path.GetDirectoryName(file.DownloadPath);
             if (!string.IsNullOrEmpty(directory)) Directory.CreateDirectory(directory);
-            string sub = string.IsNullOrEmpty(file.SubFolder) ? "" : file.SubFolder.TrimEnd('/', '\\') + "/";
-            _AsyncClient.DownloadFileAsync(new Uri(Address(sub + file.FileName)), file.DownloadPath);
+            _AsyncClient.DownloadFileAsync(new Uri(Address(file.FileLocation + "/" + file.FileName)), file.DownloadPath);
         }
 
         public void CancelAsyncDownload()

@@ -45,6 +45,32 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         public double BytesDownloaded { get; set; }
         public double FileSizeInBytes { get; set; }
         public bool ShellCompressedFile { get; set; }
+
+        /// <summary>
+        /// The file's folder in the repository: the folder of its kind (Modules, Shells, Images,
+        /// SEEDS, Help, CoreLibrary, EULA, DatabaseInstallers), then SubFolder. The download lists
+        /// give modules their package folder as SubFolder and the other kinds none.
+        /// </summary>
+        public string FileLocation
+        {
+            get
+            {
+                string kind;
+                switch (FileType)
+                {
+                    case DownloadItemType.Shell: case DownloadItemType.ShellZip: case DownloadItemType.ShellZDX: kind = "Shells"; break;
+                    case DownloadItemType.Image: kind = "Images"; break;
+                    case DownloadItemType.Seed: case DownloadItemType.InstallSeed: kind = "SEEDS"; break;
+                    case DownloadItemType.HelpFile: case DownloadItemType.Help: kind = "Help"; break;
+                    case DownloadItemType.CoreLibrary: kind = "CoreLibrary"; break;
+                    case DownloadItemType.Eula: case DownloadItemType.EULA: kind = "EULA"; break;
+                    case DownloadItemType.DatabaseInstaller: kind = "DatabaseInstallers"; break;
+                    default: kind = "Modules"; break;
+                }
+                string sub = (SubFolder ?? "").Trim('/', '\\');
+                return sub.Length == 0 ? kind : kind + "/" + sub;
+            }
+        }
     }
 
     /// <summary>
@@ -99,6 +125,24 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         {
             return new ModuleRepositorySettingItem { UniqueID = UniqueID, Description = Description, ModulePath = ModulePath, ShellPath = ShellPath, ProviderName = ProviderName };
         }
+
+        /// <summary>
+        /// Takes over a stored entry's values (the repository lists fill their entries this way).
+        /// </summary>
+        public void SetItem(ModuleRepositorySettingItem item)
+        {
+            UniqueID = item.UniqueID;
+            Description = item.Description;
+            ModulePath = item.ModulePath;
+            ShellPath = item.ShellPath;
+            ProviderName = item.ProviderName;
+        }
+
+        /// <summary>
+        /// Marks the entry that is to become the default (module and shell) repository.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool Primary { get; set; }
 
         public string UniqueID { get; set; }
         public string Description { get; set; }

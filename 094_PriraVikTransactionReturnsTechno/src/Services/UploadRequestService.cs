@@ -12,7 +12,7 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Transaction.ReturnsTechnology.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,7 +52,7 @@ namespace PriraVik.Transaction.ReturnsTechnology.Services
             // Sender credentials and endpoints are read once here. A later change of sender or of
             // RTBatch.TXT is not seen by this instance.
             _CurrentSender = _Container.Resolve<ICurrentSender>();
-            _WebServiceSettings = WebServiceSettings.GetSettings(_Container);
+            _WebServiceSettings = Client.Infrastructure.Settings.WebServiceSettings.GetSettings(_Container);
             _Settings = GetSettings();
            
         }
@@ -121,15 +121,15 @@ namespace PriraVik.Transaction.ReturnsTechnology.Services
                 }
                 else
                 {
-                    reply.Status = BusinessObjects.ReturnsTechnology.Enums.UploadStatus.Error;
+                    reply.Status = BusinessObjects.ReturnsTechnology.Enums.UploadStatus.Failed;
                     reply.Error = true;
                     reply.Message = "Error Posting JSON: " + res.ReasonPhrase;
-                    _Logger.Log("Error Posting JSON: " + res.ReasonPhrase + Environment.NewLine + transString?.ToString(), ModuleName.Name, Priority.High, 0, TraceEventType.Verbose);
+                    _Logger.Log("Error Posting JSON: " + res.ReasonPhrase + Environment.NewLine + transString?.ToString(), Models.ModuleName.Name, Priority.High, 0, TraceEventType.Verbose);
                 }
             }
             catch (Exception ex)
             {
-                reply.Status = BusinessObjects.ReturnsTechnology.Enums.UploadStatus.Error;
+                reply.Status = BusinessObjects.ReturnsTechnology.Enums.UploadStatus.Failed;
                 reply.Error = true;
                 reply.Message = "Error Posting JSON: " + ex.Message;
                 Log("Error Uploading Reference. Error: " + ex.Message + " Error Source: " + ex.Source);
@@ -235,7 +235,7 @@ namespace PriraVik.Transaction.ReturnsTechnology.Services
 
         private void Log(string msg)
         {
-            _Logger.Log(msg, ModuleName.Name, Priority.High, 0, TraceEventType.Verbose);
+            _Logger.Log(msg, Models.ModuleName.Name, Priority.High, 0, TraceEventType.Verbose);
         }
 
         /// <summary>

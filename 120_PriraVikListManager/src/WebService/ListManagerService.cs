@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
@@ -17,6 +17,8 @@ using PriraVik.LargeBatch.BusinessObjects.Services;
 using PriraVik.LargeBatch.BusinessObjects.SALM;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Security;
+using Localization = PriraVik.ListManager.WebServices.PrefAndPrivWS.Localization;
+using WebServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings;
 
 namespace PriraVik.ListManager.WebService
 {

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.ListManager.WebServices;
 using PriraVik.Client.Infrastructure.Security;
 using System.Collections.Generic;

@@ -935,7 +935,9 @@ namespace PriraVik.Transaction.WebServices.Tracking.WebServicesTracking {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Order=63)]
+        // No value of OfficeOrderDeliveryMethodType is known here, and the serializer takes no
+        // enum without values, so a reply's element is skipped.
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public OfficeOrderDeliveryMethodType OfficeOrderDeliveryMethod {
             get {
                 return this.officeOrderDeliveryMethodField;

@@ -1,4 +1,4 @@
-namespace PriraVik.Desktop.Client.WebServicesTracking {
+namespace PriraVik.Transaction.WebServices.Tracking.WebServicesTracking {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class TrackPortTypeClient : System.ServiceModel.ClientBase<TrackPortType>, TrackPortType {
@@ -22,17 +22,6 @@ namespace PriraVik.Desktop.Client.WebServicesTracking {
                 base(binding, remoteAddress) {
         }
         
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        retrieveSignatureProofOfDeliveryLetterResponse TrackPortType.retrieveSignatureProofOfDeliveryLetter(retrieveSignatureProofOfDeliveryLetterRequest request) {
-            return base.Channel.retrieveSignatureProofOfDeliveryLetter(request);
-        }
-        
-        public SignatureProofOfDeliveryLetterReply retrieveSignatureProofOfDeliveryLetter(SignatureProofOfDeliveryLetterRequest SignatureProofOfDeliveryLetterRequest) {
-            retrieveSignatureProofOfDeliveryLetterRequest inValue = new retrieveSignatureProofOfDeliveryLetterRequest();
-            inValue.SignatureProofOfDeliveryLetterRequest = SignatureProofOfDeliveryLetterRequest;
-            retrieveSignatureProofOfDeliveryLetterResponse retVal = ((TrackPortType)(this)).retrieveSignatureProofOfDeliveryLetter(inValue);
-            return retVal.SignatureProofOfDeliveryLetterReply;
-        }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         trackResponse TrackPortType.track(trackRequest1 request) {
@@ -46,16 +35,17 @@ namespace PriraVik.Desktop.Client.WebServicesTracking {
             return retVal.TrackReply;
         }
         
+        
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        sendSignatureProofOfDeliveryFaxResponse TrackPortType.sendSignatureProofOfDeliveryFax(sendSignatureProofOfDeliveryFaxRequest request) {
-            return base.Channel.sendSignatureProofOfDeliveryFax(request);
+        getTrackingDocumentsResponse TrackPortType.getTrackingDocuments(getTrackingDocumentsRequest1 request) {
+            return base.Channel.getTrackingDocuments(request);
         }
         
-        public SignatureProofOfDeliveryFaxReply sendSignatureProofOfDeliveryFax(SignatureProofOfDeliveryFaxRequest SignatureProofOfDeliveryFaxRequest) {
-            sendSignatureProofOfDeliveryFaxRequest inValue = new sendSignatureProofOfDeliveryFaxRequest();
-            inValue.SignatureProofOfDeliveryFaxRequest = SignatureProofOfDeliveryFaxRequest;
-            sendSignatureProofOfDeliveryFaxResponse retVal = ((TrackPortType)(this)).sendSignatureProofOfDeliveryFax(inValue);
-            return retVal.SignatureProofOfDeliveryFaxReply;
+        public GetTrackingDocumentsReply getTrackingDocuments(GetTrackingDocumentsRequest GetTrackingDocumentsRequest) {
+            getTrackingDocumentsRequest1 inValue = new getTrackingDocumentsRequest1();
+            inValue.GetTrackingDocumentsRequest = GetTrackingDocumentsRequest;
+            getTrackingDocumentsResponse retVal = ((TrackPortType)(this)).getTrackingDocuments(inValue);
+            return retVal.GetTrackingDocumentsReply;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]

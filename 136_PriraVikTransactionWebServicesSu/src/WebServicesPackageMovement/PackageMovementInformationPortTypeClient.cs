@@ -1,7 +1,7 @@
-namespace PriraVik.Desktop.Client.WebServicesPackageMovement {
+namespace PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class PackageMovementInformationPortTypeClient : System.ServiceModel.ClientBase<PriraVik.Desktop.Client.WebServicesPackageMovement.PackageMovementInformationPortType>, PriraVik.Desktop.Client.WebServicesPackageMovement.PackageMovementInformationPortType {
+    public class PackageMovementInformationPortTypeClient : System.ServiceModel.ClientBase<PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.PackageMovementInformationPortType>, PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.PackageMovementInformationPortType {
         
         public PackageMovementInformationPortTypeClient() {
         }
@@ -23,26 +23,26 @@ namespace PriraVik.Desktop.Client.WebServicesPackageMovement {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        PriraVik.Desktop.Client.WebServicesPackageMovement.postalCodeInquiryResponse PriraVik.Desktop.Client.WebServicesPackageMovement.PackageMovementInformationPortType.postalCodeInquiry(PriraVik.Desktop.Client.WebServicesPackageMovement.postalCodeInquiryRequest1 request) {
+        PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.postalCodeInquiryResponse PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.PackageMovementInformationPortType.postalCodeInquiry(PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.postalCodeInquiryRequest1 request) {
             return base.Channel.postalCodeInquiry(request);
         }
         
-        public PriraVik.Desktop.Client.WebServicesPackageMovement.PostalCodeInquiryReply postalCodeInquiry(PriraVik.Desktop.Client.WebServicesPackageMovement.PostalCodeInquiryRequest PostalCodeInquiryRequest) {
-            PriraVik.Desktop.Client.WebServicesPackageMovement.postalCodeInquiryRequest1 inValue = new PriraVik.Desktop.Client.WebServicesPackageMovement.postalCodeInquiryRequest1();
+        public PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.PostalCodeInquiryReply postalCodeInquiry(PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.PostalCodeInquiryRequest PostalCodeInquiryRequest) {
+            PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.postalCodeInquiryRequest1 inValue = new PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.postalCodeInquiryRequest1();
             inValue.PostalCodeInquiryRequest = PostalCodeInquiryRequest;
-            PriraVik.Desktop.Client.WebServicesPackageMovement.postalCodeInquiryResponse retVal = ((PriraVik.Desktop.Client.WebServicesPackageMovement.PackageMovementInformationPortType)(this)).postalCodeInquiry(inValue);
+            PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.postalCodeInquiryResponse retVal = ((PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.PackageMovementInformationPortType)(this)).postalCodeInquiry(inValue);
             return retVal.PostalCodeInquiryReply;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        PriraVik.Desktop.Client.WebServicesPackageMovement.serviceAvailabilityResponse PriraVik.Desktop.Client.WebServicesPackageMovement.PackageMovementInformationPortType.serviceAvailability(PriraVik.Desktop.Client.WebServicesPackageMovement.serviceAvailabilityRequest1 request) {
+        PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.serviceAvailabilityResponse PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.PackageMovementInformationPortType.serviceAvailability(PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.serviceAvailabilityRequest1 request) {
             return base.Channel.serviceAvailability(request);
         }
         
-        public PriraVik.Desktop.Client.WebServicesPackageMovement.ServiceAvailabilityReply serviceAvailability(PriraVik.Desktop.Client.WebServicesPackageMovement.ServiceAvailabilityRequest ServiceAvailabilityRequest) {
-            PriraVik.Desktop.Client.WebServicesPackageMovement.serviceAvailabilityRequest1 inValue = new PriraVik.Desktop.Client.WebServicesPackageMovement.serviceAvailabilityRequest1();
+        public PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.ServiceAvailabilityReply serviceAvailability(PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.ServiceAvailabilityRequest ServiceAvailabilityRequest) {
+            PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.serviceAvailabilityRequest1 inValue = new PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.serviceAvailabilityRequest1();
             inValue.ServiceAvailabilityRequest = ServiceAvailabilityRequest;
-            PriraVik.Desktop.Client.WebServicesPackageMovement.serviceAvailabilityResponse retVal = ((PriraVik.Desktop.Client.WebServicesPackageMovement.PackageMovementInformationPortType)(this)).serviceAvailability(inValue);
+            PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.serviceAvailabilityResponse retVal = ((PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement.PackageMovementInformationPortType)(this)).serviceAvailability(inValue);
             return retVal.ServiceAvailabilityReply;
         }
     }

@@ -1,4 +1,4 @@
-namespace PriraVik.Desktop.Client.WebServicesRegistration {
+namespace PriraVik.Transaction.WebServices.Subscription.WebServicesRegistration {
     using System.Diagnostics;
     using System.Xml.Serialization;
     using System.ComponentModel;
@@ -37,15 +37,15 @@ namespace PriraVik.Desktop.Client.WebServicesRegistration {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        registerWebCSPUserResponse RegistrationPortType.registerWebCSPUser(registerWebCSPUserRequest1 request) {
-            return base.Channel.registerWebCSPUser(request);
+        registerWebUserResponse RegistrationPortType.registerWebUser(registerWebUserRequest1 request) {
+            return base.Channel.registerWebUser(request);
         }
         
-        public RegisterWebCspUserReply registerWebCSPUser(RegisterWebCspUserRequest RegisterWebCspUserRequest) {
-            registerWebCSPUserRequest1 inValue = new registerWebCSPUserRequest1();
-            inValue.RegisterWebCspUserRequest = RegisterWebCspUserRequest;
-            registerWebCSPUserResponse retVal = ((RegistrationPortType)(this)).registerWebCSPUser(inValue);
-            return retVal.RegisterWebCspUserReply;
+        public RegisterWebUserReply registerWebUser(RegisterWebUserRequest RegisterWebUserRequest) {
+            registerWebUserRequest1 inValue = new registerWebUserRequest1();
+            inValue.RegisterWebUserRequest = RegisterWebUserRequest;
+            registerWebUserResponse retVal = ((RegistrationPortType)(this)).registerWebUser(inValue);
+            return retVal.RegisterWebUserReply;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]

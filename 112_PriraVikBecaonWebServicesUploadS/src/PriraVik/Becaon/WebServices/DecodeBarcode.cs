@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Linq;
 using System.ServiceModel;
@@ -14,6 +14,7 @@ using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Client.Infrastructure.Events;
 
 using PriraVik.Becaon.WebServices.UploadScan;
+using UploadScanRequest = PriraVik.Becaon.WebServices.UploadScan.UploadScanRequest;
 
 namespace PriraVik.Becaon.WebServices
 {
@@ -334,7 +335,7 @@ namespace PriraVik.Becaon.WebServices
                     Response.Message.Add(
                       new Messages()
                       {
-                          Severity = SeverityType.Error,
+                          Severity = SeverityType.ERROR,
                           Message = "Error parsing reply: " + errext.Message
 
                       });
@@ -367,11 +368,11 @@ namespace PriraVik.Becaon.WebServices
                     Response.Message = new System.Collections.Generic.List<Messages>();
 
                 // Any failure caught here forces Fatal, overriding a severity mapped earlier.
-                Response.HighestSeverity = SeverityType.Fatal;
+                Response.HighestSeverity = SeverityType.FAILURE;
 
                 Response.Message.Add(new Messages()
                 {
-                    Severity = SeverityType.Fatal,
+                    Severity = SeverityType.FAILURE,
                     Message = err
                 });
 
@@ -456,12 +457,12 @@ namespace PriraVik.Becaon.WebServices
         {
             switch (u)
             {
-                case NotificationSeverityType.ERROR: return SeverityType.Error;
-                case NotificationSeverityType.FAILURE: return SeverityType.Fatal;
-                case NotificationSeverityType.NOTE: return SeverityType.Informational;
-                case NotificationSeverityType.SUCCESS: return SeverityType.Successful;
-                case NotificationSeverityType.WARNING: return SeverityType.Warning;
-                default: return SeverityType.Informational;
+                case NotificationSeverityType.ERROR: return SeverityType.ERROR;
+                case NotificationSeverityType.FAILURE: return SeverityType.FAILURE;
+                case NotificationSeverityType.NOTE: return SeverityType.NOTE;
+                case NotificationSeverityType.SUCCESS: return SeverityType.SUCCESS;
+                case NotificationSeverityType.WARNING: return SeverityType.WARNING;
+                default: return SeverityType.NOTE;
             }
         }
    }

@@ -5,7 +5,8 @@ using PriraVik.Beacon.BusinessObjects;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Enums;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Transaction;
 using System.IO;
@@ -151,9 +152,9 @@ namespace PriraVik.Becaon.WebServices
 
             if (ItemPopulated(scan2.RouteNumber)) ret.pickuproutenumber = scan2.RouteNumber; else throw new Exception("not populated: req.PupScan.PickupRouteNumber");
 
-            // A dispatch number is mandatory for these three stop types and optional otherwise,
+            // A dispatch number is mandatory for these stop types and optional otherwise,
             // but it is sent whenever present.
-            if ((scan2.StopType == PickupStopType.PickEveryCountry || scan2.StopType == PickupStopType.PickEveryDropBox) || scan2.StopType == PickupStopType.SpecificCountry)
+            if (scan2.StopType == PickupStopType.OVER_THE_COUNTER || scan2.StopType == PickupStopType.DROP_BOX)
             {
                 if (!ItemPopulated(scan2.DispatchNumber)) throw new Exception("Dispatch Number required for stop type.  Not populated req.PUX46.DispatchNumber");
             }
@@ -165,9 +166,9 @@ namespace PriraVik.Becaon.WebServices
             // run past the end.
             if (ItemPopulated(scan2.DestinationCityName)) ret.destinationcityname = scan2.DestinationCityName.Trim().Substring(0, 1); else throw new Exception("not populated: req.PUX46.DestinationCityName");
 
-            // A drop box number is mandatory only for these two drop box stop types, but it is
+            // A drop box number is mandatory only for the drop box stop type, but it is
             // still sent for other types when present.
-            if (scan2.StopType == PickupStopType.PickEveryDropBox || scan2.StopType == PickupStopType.SpecificDropBox)
+            if (scan2.StopType == PickupStopType.DROP_BOX)
             {
                 if (!ItemPopulated(scan2.DropBoxNumber)) throw new Exception("Drop Box Number required for stop type.  Not populated req.PUX46.DropBoxNumber");
             }
@@ -547,7 +548,7 @@ namespace PriraVik.Becaon.WebServices
 
                     if (string.IsNullOrEmpty(req.PODScan.RouteNumber)) throw new Exception("POD Route No. is empty");
                     if (string.IsNullOrEmpty(req.PODScan.ReceivedByName)) throw new Exception("POD Received Name is empty");
-                    if (req.PODScan.DeliveryLocation == DexDeliveryLocation.Unknown) throw new Exception("POD requires that a delivery location is selected.");
+                    if (req.PODScan.DeliveryLocation == DexDeliveryLocation.NONE) throw new Exception("POD requires that a delivery location is selected.");
 
                     ml.deliveryroutenumber = req.PODScan.RouteNumber.Trim();
                     ml.receivedbyname = req.PODScan.ReceivedByName.Trim();
@@ -600,7 +601,7 @@ namespace PriraVik.Becaon.WebServices
                 if (req.Dex07Scan != null && req.Dex07Scan.IsEnabled)
                 {
                     MasterList ml = CreateDex(req, req.Dex07Scan);
-                    if (req.Dex07Scan.DeliveryLocation == DexDeliveryLocation.Unknown) throw new Exception("DEX07 requires that a delivery location is selected.");
+                    if (req.Dex07Scan.DeliveryLocation == DexDeliveryLocation.NONE) throw new Exception("DEX07 requires that a delivery location is selected.");
                     if (string.IsNullOrEmpty(req.Dex07Scan.RefuseReason)) throw new Exception("DEX07 requires a refusal reason.");
 
                     ml.deliverylocationcode = ((int)req.Dex07Scan.DeliveryLocation).ToString();
@@ -613,7 +614,7 @@ namespace PriraVik.Becaon.WebServices
                 if (req.Dex08Scan != null && req.Dex08Scan.IsEnabled)
                 {
                     MasterList ml = CreateDex(req, req.Dex08Scan);
-                    if (req.Dex08Scan.DeliveryLocation == DexDeliveryLocation.Unknown) throw new Exception("DEX08 requires that a delivery location is selected.");
+                    if (req.Dex08Scan.DeliveryLocation == DexDeliveryLocation.NONE) throw new Exception("DEX08 requires that a delivery location is selected.");
                     if (string.IsNullOrEmpty(req.Dex08Scan.ReattemptTime)) throw new Exception("DEX08 requires a reattempt time.");
 
                     ml.deliverylocationcode = ((int)req.Dex08Scan.DeliveryLocation).ToString();
@@ -630,11 +631,11 @@ namespace PriraVik.Becaon.WebServices
 
                     MasterList ml = CreateDex(req, req.DEX01Scan);
 
-                    if(req.DEX01Scan.DeliveryLocation == DexDeliveryLocation.Unknown)
+                    if(req.DEX01Scan.DeliveryLocation == DexDeliveryLocation.NONE)
                     {
-                        // An unselected delivery location defaults to front door at address for
+                        // An unselected delivery location defaults to Residence for
                         // DEX01, whereas POD, DEX07 and DEX08 reject it.
-                        ml.deliverylocationcode = ((int)DexDeliveryLocation.FrontDoorAtAddress).ToString();
+                        ml.deliverylocationcode = ((int)DexDeliveryLocation.Residence).ToString();
                     }
                     else
                     {
@@ -819,8 +820,8 @@ namespace PriraVik.Becaon.WebServices
                     {
                         // Unknown is treated as Today, which resolves against the local clock at
                         // upload time: "S" on Saturday and "W" on any other day, Sunday included.
-                        case VanScanDeliveryDayType.Unknown:
-                        case VanScanDeliveryDayType.Today:
+                        case VanScanDeliveryDayType.NONE:
+                        case VanScanDeliveryDayType.AutoSelect:
                             if (DateTime.Now.DayOfWeek == DayOfWeek.Saturday) ml.deliverydaycode = "S"; else ml.deliverydaycode = "W";
                             break;
                         case VanScanDeliveryDayType.Saturday:

@@ -1,0 +1,5 @@
+// Namespaces of 005 that this folder's files import without using any type of them; no folder
+// declares them. An internal marker keeps each namespace, so the using directives compile.
+
+namespace PriraVik.Client.Infrastructure.Adapters.Session { internal static class NamespaceMarker { } }
+namespace PriraVik.Client.Infrastructure.Modularity.UnityHelper { internal static class NamespaceMarker { } }

@@ -1,0 +1,4 @@
+// A namespace of 005 that this folder's files import without using any type of it; no folder
+// declares it. An internal marker keeps the namespace, so the using directives compile.
+
+namespace PriraVik.Client.Infrastructure.Extensions { internal static class NamespaceMarker { } }
