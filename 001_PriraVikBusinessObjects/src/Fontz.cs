@@ -16,7 +16,7 @@ public class Fontz {
 
   public FontStretch strecth { get; set; }
 
-  public TextDecorationCollection decorations { get; set; }
+  public TextDecorations decorations { get; set; }
 
   public double size { get; set; }
 
@@ -59,7 +59,7 @@ public class Fontz {
     weight = default;
     style = default;
     strecth = default;
-    decorations = new TextDecorationCollection();
+    decorations = new TextDecorations();
     size = 11;
     Color = Colors.Black;
   }

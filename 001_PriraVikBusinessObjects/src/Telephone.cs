@@ -29,6 +29,14 @@ namespace PriraVik.BusinessObjects
         }
 
         /// <summary>
+        /// Takes a number as typed (149's migration and 022's home delivery read one from text).
+        /// </summary>
+        public void Parse(string phoneNumber)
+        {
+            PhoneNumber = phoneNumber ?? "";
+        }
+
+        /// <summary>
         /// Digits of PhoneNumber only, e.g. "(555) 123-4567" gives "5551234567".
         /// </summary>
         public string CleanPhoneNumber

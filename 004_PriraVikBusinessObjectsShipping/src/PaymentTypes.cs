@@ -57,5 +57,9 @@ namespace PriraVik.BusinessObjects.Shipping
         ACCT = 8,
         CollectOnDelivery = 9,
         SenderAccount = 10,
+
+        // Added for the service availability configuration (031), whose default payment rules offer it.
+        [Description("Credit Card")]
+        CreditCard = 11,
     }
 }

@@ -108,6 +108,15 @@ namespace PriraVik.BusinessObjects.Shipping
     APPOINTMENT = 60010,
     CARGO_AIRCRAFT_ONLY = 60020,
     PROACTIVE_EXCEPTION = 60030,
-    RETURN_SHIPMENT_3RD_OVERLABEL = 60040
+    RETURN_SHIPMENT_3RD_OVERLABEL = 60040,
+    // Added for the service availability configuration (031), whose default rules offer these.
+    DeclaredValue = 60050,
+    ExclusiveUse = 60060,
+    ExhibitionDelivery = 60070,
+    ExhibitionPickup = 60080,
+    FutureDayShipment = 60090,
+    TemperatureControl = 60100,
+    ThirdPartyConsignee = 60110,
+    VIRF = 60120
   };
 }

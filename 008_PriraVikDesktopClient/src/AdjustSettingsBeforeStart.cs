@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
-using PriraVik.Client.Infrastructure.DialogManager;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
@@ -209,7 +208,7 @@ namespace PriraVik.Desktop.Client
             Type moduleRepositoryType = typeof(HTTPRepository);
             ModuleCatalogSettings settings = new ModuleCatalogSettings(null, container);
             settings.Load();
-            Models.ModuleRepositorySettingItem myItem = new Models.ModuleRepositorySettingItem(eventAggregator, container, moduleRepositoryType);
+            ModuleRepositorySettingItem myItem = new ModuleRepositorySettingItem(eventAggregator, container, moduleRepositoryType);
             myItem.ModulePath = "https://www.toolbox.example/Toolbox/";
             myItem.Description = "Production";
 
@@ -244,7 +243,7 @@ namespace PriraVik.Desktop.Client
             {
                 IEventAggregator eventAggregator = container.Resolve<IEventAggregator>();
                 TryDeleteFile(OnlineCatalogSettingsFile);
-                Models.ModuleRepositorySettingItem myItem = new Models.ModuleRepositorySettingItem(eventAggregator, container, typeof(HTTPRepository));
+                ModuleRepositorySettingItem myItem = new ModuleRepositorySettingItem(eventAggregator, container, typeof(HTTPRepository));
                 myItem.ModulePath = "https://test.toolbox.example/Toolbox/";
                 myItem.Description = "Forced BETA UPDATE";
                 ModuleCatalogSettings settings = new ModuleCatalogSettings(null, container);
@@ -267,7 +266,7 @@ namespace PriraVik.Desktop.Client
             {
                 IEventAggregator eventAggregator = container.Resolve<IEventAggregator>();
                 TryDeleteFile(OnlineCatalogSettingsFile);
-                Models.ModuleRepositorySettingItem myItem = new Models.ModuleRepositorySettingItem(eventAggregator, container, typeof(HTTPRepository));
+                ModuleRepositorySettingItem myItem = new ModuleRepositorySettingItem(eventAggregator, container, typeof(HTTPRepository));
                 myItem.ModulePath = "https://www.toolbox.example/Toolbox/";
                 myItem.Description = "Toolbox Production";
                 ModuleCatalogSettings settings = new ModuleCatalogSettings(null, container);

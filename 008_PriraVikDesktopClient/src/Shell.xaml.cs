@@ -11,7 +11,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using PriraVik.BusinessObjects;
-using PriraVik.Client.Infrastructure.Adapters.UI;
 using Microsoft.Practices.Prism.Events;
 using System.Windows.Automation;
 using PriraVik.Desktop.Client.Events;
@@ -20,15 +19,13 @@ using PriraVik.Desktop.Client.ViewModels;
 using PriraVik.Desktop.Client.Views;
 using Xceed.Wpf.Toolkit;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.PopupNotification;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using System.Windows.Media.TextFormatting;
 using PriraVik.Client.Infrastructure.Services;
 using System.Threading;
 using PriraVik.Client.Infrastructure.AttachedProperties;
-using PriraVik.BusinessObjects.CreditCard;
 using PriraVik.DataHelper.ToolBox;
 
 namespace PriraVik.Desktop.Client
@@ -154,7 +151,7 @@ namespace PriraVik.Desktop.Client
                     if (this.ViewModel.NotifyProductCodeOnExit)
                     {
                         string msgb = "Product codes were not added for all installed features.  You will be prompted to enter product codes on startup.";
-                        System.Windows.MessageBox.Show(msgb, "Product Codes", MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
+                        System.Windows.MessageBox.Show(msgb, "Product Codes", MessageBoxButton.OK, MessageBoxImage.Hand, System.Windows.MessageBoxResult.OK);
                     }
                     _eventAggregator.GetEvent<ExitApplicationAbortThreads>().Publish("Abort Toolbox");
                     // Blocks the UI thread for one second after the abort request. During that
@@ -406,7 +403,7 @@ namespace PriraVik.Desktop.Client
                 }
                 else if (control is PriraVik.Desktop.Controls.MaskedTextBox)
                 {
-                    e.FieldValue = ((MaskedTextBox)control).Text;
+                    e.FieldValue = ((PriraVik.Desktop.Controls.MaskedTextBox)control).Text;
                 }
                 else if (control is PriraVik.Desktop.Controls.datePicker)
                 {
@@ -1145,7 +1142,7 @@ namespace PriraVik.Desktop.Client
                 case System.Windows.Input.MouseButtonState.Released:
                     return PriraVik.Client.Infrastructure.Events.MouseButtonState.Released;
                 default:
-                    return PriraVik.Client.Infrastructure.Events.MouseButtonState.Unknown;
+                    return PriraVik.Client.Infrastructure.Events.MouseButtonState.None;
             }
         }
 

@@ -8,6 +8,7 @@ using System.Windows.Interop;
 using System.Xml;
 using System.Xml.Serialization;
 using PriraVik.Client.Infrastructure;
+using PriraVik.Desktop.Client.Views;
 
 namespace PriraVik.Desktop.Client
 {

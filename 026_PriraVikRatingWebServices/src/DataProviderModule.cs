@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Rating.BusinessObjects;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Rating.WebServices
 {

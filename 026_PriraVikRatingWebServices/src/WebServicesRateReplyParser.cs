@@ -104,24 +104,24 @@ namespace PriraVik.Rating.WebServices
                         {
                             // The SmartPost override applies only when the request named a
                             // service. With _NULL, the translated reply value is kept.
-                            if (shipment.Service != ServiceType._NULL)
+                            if (shipment.Service != ServiceType.NONE)
                             {
                                 switch (shipment.SmartPost.ServiceType)
                                 {
-                                    case SmartPostServiceTypes.PARCEL_SELECT:
-                                        sType = ServiceType.SMART_POST_PARCEL_SELECT;
+                                    case SmartPostServiceTypes.SmartPostParcelPost:
+                                        sType = ServiceType.SmartPostParcelPost;
                                         break;
-                                    case SmartPostServiceTypes.INTERNAL:
-                                        sType = ServiceType.SMART_POST_NONE;
+                                    case SmartPostServiceTypes.NONE:
+                                        sType = ServiceType.NONE;
                                         break;
-                                    case SmartPostServiceTypes.LIGHT_WEIGHT:
-                                        sType = ServiceType.SMART_POST_LIGHT_WEIGHT;
+                                    case SmartPostServiceTypes.SmartPostParcelSelect:
+                                        sType = ServiceType.SmartPostParcelSelect;
                                         break;
-                                    case SmartPostServiceTypes.PRESORT:
-                                        sType = ServiceType.SMART_POST_PRESORT;
+                                    case SmartPostServiceTypes.SmartPostBoundPrintedMatter:
+                                        sType = ServiceType.SmartPostBoundPrintedMatter;
                                         break;
-                                    case SmartPostServiceTypes.UNKNOWN:
-                                        sType = ServiceType.SMART_POST_UNKNOWN;
+                                    case SmartPostServiceTypes.SmartPostMedia:
+                                        sType = ServiceType.SmartPostMedia;
                                         break;
                                 }
                             }
@@ -313,7 +313,7 @@ namespace PriraVik.Rating.WebServices
                         }
                         catch (Exception)
                         {
-                            charge.CurrencyType = CurrencyOptions.USDollars;
+                            charge.CurrencyType = CurrencyOptions.USD;
                         }
 
                         if (rsd.ShipmentRateDetail.FreightDiscounts != null)
@@ -357,7 +357,7 @@ namespace PriraVik.Rating.WebServices
                                             {
                                                 Amount = 0,
                                                 Description = freightNotation.Description,
-                                                Type = Surcharges.MISC
+                                                Type = Surcharges.UNKNOWN
                                             };
                                             charge.Surcharges.Add(newSur);
                                         } 

@@ -7,6 +7,12 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Rating.WebServices.WebRate;
 using PriraVik.Rating.WebServices.Models;
+// The rate service's types, not the business objects' types of the same names.
+using ReturnType = PriraVik.Rating.WebServices.WebRate.ReturnType;
+using Money = PriraVik.Rating.WebServices.WebRate.Money;
+using Payment = PriraVik.Rating.WebServices.WebRate.Payment;
+using CommercialInvoice = PriraVik.Rating.WebServices.WebRate.CommercialInvoice;
+using Dimensions = PriraVik.Rating.WebServices.WebRate.Dimensions;
 
 namespace PriraVik.Rating.WebServices
 {
@@ -43,9 +49,9 @@ namespace PriraVik.Rating.WebServices
             // another. If no branch matches, VariableOptions stays unset.
             var variableoptions = new List<ServiceOptionType>();
 
-            // A Smart_Post_One_Rate shipment with OneRate enabled and no LTL lines ends up with
+            // An AllServices (rate every service) shipment with OneRate enabled and no LTL lines ends up with
             // two variable options: PRIRAVIK_ONE_RATE and SATURDAY_DELIVERY.
-            if (s.SpecialService.OneRate.IsEnabled && (s.Service == ShippingServiceCodes.Smart_Post_One_Rate))
+            if (s.SpecialService.OneRate.IsEnabled && (s.Service == ServiceType.AllServices))
             {
                 variableoptions.Add(ServiceOptionType.PRIRAVIK_ONE_RATE);
                 req.VariableOptions = variableoptions.ToArray();
@@ -54,7 +60,7 @@ namespace PriraVik.Rating.WebServices
             // This branch runs only when there are no LTL lines, so it never runs together with
             // the FREIGHT_GUARANTEE branch below. The two checks are exclusive because both test
             // the same line count.
-            if ((s.Service == ShippingServiceCodes.Smart_Post_One_Rate) && (s.LTL.LineItems.Count == 0))
+            if ((s.Service == ServiceType.AllServices) && (s.LTL.LineItems.Count == 0))
             {
                 variableoptions.Add(ServiceOptionType.SATURDAY_DELIVERY);
                 req.VariableOptions = variableoptions.ToArray();
@@ -66,7 +72,7 @@ namespace PriraVik.Rating.WebServices
 		    {
                 req.CarrierCodes = new CarrierCodeType[] { CarrierCodeType.FXFR };
 
-                if (s.Service == ShippingServiceCodes.Smart_Post_One_Rate)
+                if (s.Service == ServiceType.AllServices)
                 {
                     variableoptions.Add(ServiceOptionType.FREIGHT_GUARANTEE);
                     req.VariableOptions = variableoptions.ToArray();
@@ -411,7 +417,7 @@ namespace PriraVik.Rating.WebServices
 
 		                c.Weight = new Weight();
 		                // Any unit other than KG is sent as LB.
-		                if(commodity.ItemWeight.Units == PriraVik.BusinessObjects.Shipping.WeightType.KG)
+		                if(commodity.ItemWeight.Units == PriraVik.BusinessObjects.Shipping.WeightType.KGS)
 		                {
 		                    c.Weight.Units = WeightUnits.KG;
 		                }
@@ -460,7 +466,7 @@ namespace PriraVik.Rating.WebServices
             }
 	    
             //For Shipping with Smart Post or PriraVik SmartPost OneRate
-            if (req.RequestedShipment.ServiceType.Contains("SMART_POST") || (s.Service == ShippingServiceCodes.Smart_Post_One_Rate && s.Recipient.Country == "US"))
+            if (req.RequestedShipment.ServiceType.Contains("SMART_POST") || (s.Service == ServiceType.AllServices && s.Recipient.Country == "US"))
             {
                 req.RequestedShipment.SmartPostDetail = new SmartPostShipmentDetail();
                 req.RequestedShipment.SmartPostDetail.AncillaryEndorsementSpecified = true;
@@ -478,7 +484,7 @@ namespace PriraVik.Rating.WebServices
 		        // A presorted-standard shipment is sent as PRESORTED_STANDARD only when the first
 		        // package weighs under 1. At 1 or more it falls through to the switch, which sends
 		        // it as PARCEL_SELECT. s.Packages must hold at least one package at this point.
-		        if(s.SmartPost.ServiceType == SmartPostServiceTypes.PresortedStandard && s.Packages[0].Weight < 1)
+		        if(s.SmartPost.ServiceType == SmartPostServiceTypes.SmartPostParcelSelect && s.Packages[0].Weight < 1)
 				{
 					req.RequestedShipment.SmartPostDetail.Indicia = SmartPostIndiciaType.PRESORTED_STANDARD;
 				}
@@ -488,17 +494,17 @@ namespace PriraVik.Rating.WebServices
 					// while IndiciaSpecified is still true.
 					switch (s.SmartPost.ServiceType)
 					{
-						case SmartPostServiceTypes.PresortedBoundPrintMatter:
+						case SmartPostServiceTypes.SmartPostBoundPrintedMatter:
 							req.RequestedShipment.SmartPostDetail.Indicia = SmartPostIndiciaType.PRESORTED_BOUND_PRINTED_MATTER;
 							break;
-						case SmartPostServiceTypes.MediaMail:
+						case SmartPostServiceTypes.SmartPostMedia:
 							req.RequestedShipment.SmartPostDetail.Indicia = SmartPostIndiciaType.MEDIA_MAIL;
 							break;
-						case SmartPostServiceTypes.PresortedStandard:
-						case SmartPostServiceTypes.ParcelSelect:
+						case SmartPostServiceTypes.SmartPostParcelSelect:
+						case SmartPostServiceTypes.SmartPostParcelPost:
 							req.RequestedShipment.SmartPostDetail.Indicia = SmartPostIndiciaType.PARCEL_SELECT;
 							break;
-                        case SmartPostServiceTypes.ParcelReturn:
+                        case SmartPostServiceTypes.SmartPostReturns:
 								req.RequestedShipment.SmartPostDetail.Indicia = SmartPostIndiciaType.PARCEL_RETURN;
 								break;
 					}
@@ -538,21 +544,21 @@ namespace PriraVik.Rating.WebServices
 
                 switch (s.SpecialService.HandlingCharges.ChargeType)
                 {
-	                case HandlingChargeTypes.FixedValue:
+	                case HandlingChargeTypes.FixedHandlingCharge:
 	                    req.RequestedShipment.VariableHandlingChargeDetail.FixedValue = new Money();
 	                    req.RequestedShipment.VariableHandlingChargeDetail.FixedValue.Amount = ConvertDataType.GetString(s.SpecialService.HandlingCharges.Amount);
 	                    // A fixed handling charge uses the preferred currency set earlier from the
 	                    // customs currency, not the shipment's own currency.
 	                    req.RequestedShipment.VariableHandlingChargeDetail.FixedValue.Currency = req.RequestedShipment.PreferredCurrency;
                         break;
-	                case HandlingChargeTypes.NetChargePercentage:
-	                case HandlingChargeTypes.BaseChargePercentage:
+	                case HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfNetCharge:
+	                case HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfGrossTransportationCharge:
 	                    // One branch serves both percentage types. The inner test chooses a
 	                    // NET_CHARGE or BASE_CHARGE basis, and both always rate on the account
 	                    // basis.
 	                    req.RequestedShipment.VariableHandlingChargeDetail.PercentValue = s.SpecialService.HandlingCharges.Amount;
 	                    req.RequestedShipment.VariableHandlingChargeDetail.PercentValueSpecified = true;
-                        if (s.SpecialService.HandlingCharges.ChargeType == HandlingChargeTypes.NetChargePercentage)
+                        if (s.SpecialService.HandlingCharges.ChargeType == HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfNetCharge)
                         {
                             req.RequestedShipment.VariableHandlingChargeDetail.RateElementBasis =
                                 RateElementBasisType.NET_CHARGE;
@@ -581,9 +587,9 @@ namespace PriraVik.Rating.WebServices
 
             // Shipment COD is skipped for both freight services. The collection amount is always
             // 1500 USD, whatever the shipment's own COD amount.
-            if (s.SpecialService.COD.IsEnabled && (s.Service != ShippingServiceCodes.FreightEconomy) && (s.Service != ShippingServiceCodes.FreightPriority))
+            if (s.SpecialService.COD.IsEnabled && (s.Service != ServiceType.PriraVikFreightEconomy) && (s.Service != ServiceType.PriraVikFreightPriority))
             {
-                SpecialServiceTypes.Add(WebServiceSpecialServiceType.SHIPMENT_COD.GetWebServiceTranslationValue());
+                SpecialServiceTypes.Add(WebServiceSpecialServiceType.COD.GetWebServiceTranslationValue());
                 req.RequestedShipment.SpecialServicesRequested.CodDetail = new CodDetail();
                 req.RequestedShipment.SpecialServicesRequested.CodDetail.CollectionType = CodCollectionType.ANY;
                 req.RequestedShipment.SpecialServicesRequested.CodDetail.CollectionTypeSpecified = true;
@@ -595,12 +601,12 @@ namespace PriraVik.Rating.WebServices
 
             if (s.SpecialService.SaturdayDelivery.IsEnabled)
             {
-                SpecialServiceTypes.Add(WebServiceSpecialServiceType.SATURDAY_DELIVERY.GetWebServiceTranslationValue());
+                SpecialServiceTypes.Add(WebServiceSpecialServiceType.SaturdayDelivery.GetWebServiceTranslationValue());
             }
 
             if (s.SpecialService.Returns.IsEnabled)
             {
-                SpecialServiceTypes.Add(WebServiceSpecialServiceType.RETURN_SHIPMENT.GetWebServiceTranslationValue());  
+                SpecialServiceTypes.Add(WebServiceSpecialServiceType.ReturnShipment.GetWebServiceTranslationValue());  
                 req.RequestedShipment.SpecialServicesRequested.ReturnShipmentDetail = new ReturnShipmentDetail();
 
                 // When more than one return option is enabled, the last applied wins: ReturnTags
@@ -633,7 +639,7 @@ namespace PriraVik.Rating.WebServices
 
             if(s.SpecialService.HomeDeliveryOptions.IsEnabled)
             {
-                SpecialServiceTypes.Add(WebServiceSpecialServiceType.HOME_DELIVERY_PREMIUM.GetWebServiceTranslationValue());
+                SpecialServiceTypes.Add(WebServiceSpecialServiceType.HomeDeliveryPremium.GetWebServiceTranslationValue());
                 req.RequestedShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail = new HomeDeliveryPremiumDetail();
                 // A delivery type that has no case here sends the enum default, because the
                 // Specified flag is set regardless.
@@ -654,9 +660,9 @@ namespace PriraVik.Rating.WebServices
 
             // OneRate is requested as a special service only for non-SmartPost-One-Rate services
             // and non-custom packaging. SmartPost One Rate uses the variable option instead.
-            if (s.SpecialService.OneRate.IsEnabled && s.Service != ShippingServiceCodes.Smart_Post_One_Rate && s.PackageType != PackageTypes.Custom)
+            if (s.SpecialService.OneRate.IsEnabled && s.Service != ServiceType.AllServices && s.PackageType != PackageTypes.CustomerPackaging)
             {
-                SpecialServiceTypes.Add(WebServiceSpecialServiceType.PRIRAVIK_ONE_RATE.GetWebServiceTranslationValue());
+                SpecialServiceTypes.Add(WebServiceSpecialServiceType.OneRate.GetWebServiceTranslationValue());
             }
 
             //needed to ship to foreign countries and still get rates (time/transit, rateservice)??
@@ -686,25 +692,25 @@ namespace PriraVik.Rating.WebServices
 	                        req.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage =
 	                            ClearanceBrokerageType.BROKER_INCLUSIVE;
 	                        SpecialServiceTypes.Add(
-	                            WebServiceSpecialServiceType.BROKER_SELECT_OPTION.GetWebServiceTranslationValue());
+	                            WebServiceSpecialServiceType.BrokerSelectOption.GetWebServiceTranslationValue());
 	                        break;
 	                    case "BROKER_INCLUSIVE_NON_RESIDENT_IMPORTER":
 	                        req.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage =
 	                            ClearanceBrokerageType.BROKER_INCLUSIVE_NON_RESIDENT_IMPORTER;
 	                        SpecialServiceTypes.Add(
-	                            WebServiceSpecialServiceType.BROKER_SELECT_OPTION.GetWebServiceTranslationValue());
+	                            WebServiceSpecialServiceType.BrokerSelectOption.GetWebServiceTranslationValue());
 	                        break;
 	                    case "BROKER_SELECT":
 	                        req.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage =
 	                            ClearanceBrokerageType.BROKER_SELECT;
 	                        SpecialServiceTypes.Add(
-	                            WebServiceSpecialServiceType.BROKER_SELECT_OPTION.GetWebServiceTranslationValue());
+	                            WebServiceSpecialServiceType.BrokerSelectOption.GetWebServiceTranslationValue());
 	                        break;
 	                    case "BROKER_SELECT_NON_RESIDENT_IMPORTER":
 	                        req.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage =
 	                            ClearanceBrokerageType.BROKER_SELECT_NON_RESIDENT_IMPORTER;
 	                        SpecialServiceTypes.Add(
-	                            WebServiceSpecialServiceType.BROKER_SELECT_OPTION.GetWebServiceTranslationValue());
+	                            WebServiceSpecialServiceType.BrokerSelectOption.GetWebServiceTranslationValue());
 	                        break;
 	                }
                 }
@@ -720,18 +726,18 @@ namespace PriraVik.Rating.WebServices
             //freight special services
             if (s.SpecialService.ExpressFreight.InsideDelivery)
 	        {
-                SpecialServiceTypes.Add(WebServiceSpecialServiceType.FREIGHT_INSIDE_DELIVERY.GetWebServiceTranslationValue());
+                SpecialServiceTypes.Add(WebServiceSpecialServiceType.InsideDelivery.GetWebServiceTranslationValue());
             }
 	        if (s.SpecialService.ExpressFreight.InsidePickup)
 	        {
-                SpecialServiceTypes.Add(WebServiceSpecialServiceType.FREIGHT_INSIDE_PICKUP.GetWebServiceTranslationValue());
+                SpecialServiceTypes.Add(WebServiceSpecialServiceType.InsidePickup.GetWebServiceTranslationValue());
             }
 
             // The hold-at-location address takes its postal code from the hold settings but its
             // city and country from the recipient.
             if (s.SpecialService.HoldAtLocation.HALFlag)
             {
-                SpecialServiceTypes.Add(WebServiceSpecialServiceType.HOLD_AT_LOCATION.GetWebServiceTranslationValue());
+                SpecialServiceTypes.Add(WebServiceSpecialServiceType.HAL.GetWebServiceTranslationValue());
 
                 req.RequestedShipment.SpecialServicesRequested.HoldAtLocationDetail = new HoldAtLocationDetail();
                 req.RequestedShipment.SpecialServicesRequested.HoldAtLocationDetail.LocationContactAndAddress = new ContactAndAddress();
@@ -857,7 +863,7 @@ namespace PriraVik.Rating.WebServices
                 if (s.SpecialService.HazardousMaterials.IsEnabled && package.SpecialServices.HazardousMaterials.HazmatItems.Count > 0)
 		        {
                     rp.SpecialServicesRequested.DangerousGoodsDetail = new DangerousGoodsDetail();
-                    SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.DANGEROUS_GOODS.GetWebServiceTranslationValue());
+                    SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.DangerousGoods.GetWebServiceTranslationValue());
 		            rp.SpecialServicesRequested.DangerousGoodsDetail.Options = new HazardousCommodityOptionType[1];
 		            rp.SpecialServicesRequested.DangerousGoodsDetail.Options[0] = HazardousCommodityOptionType.HAZARDOUS_MATERIALS;
 
@@ -888,7 +894,7 @@ namespace PriraVik.Rating.WebServices
                 if(s.SpecialService.DangerousGoods.IsEnabled)
 		        {
 		            rp.SpecialServicesRequested.DangerousGoodsDetail = new DangerousGoodsDetail();
-		            SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.DANGEROUS_GOODS.GetWebServiceTranslationValue());
+		            SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.DangerousGoods.GetWebServiceTranslationValue());
 		            if(s.SpecialService.DangerousGoods.DGType == DangerousGoodsType.Accessible)
 		            {
 		                rp.SpecialServicesRequested.DangerousGoodsDetail.Accessibility =  DangerousGoodsAccessibilityType.ACCESSIBLE;
@@ -908,7 +914,7 @@ namespace PriraVik.Rating.WebServices
                     // PriorityAlertDetail and no service type.
                     if (package.SpecialServices.PriorityAlert.PriorityAlertFlag || package.SpecialServices.PriorityAlert.PriorityAlertPlusFlag)
                     {
-                        SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.PRIORITY_ALERT.GetWebServiceTranslationValue());
+                        SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.PriorityAlert.GetWebServiceTranslationValue());
                     }
                     if (package.SpecialServices.PriorityAlert.PriorityAlertPlusFlag)
 		            {
@@ -917,16 +923,16 @@ namespace PriraVik.Rating.WebServices
 		            }
                 }
 
-                if (package.SpecialServices.SignatureOptions != null && package.SpecialServices.SignatureOptions.IsEnabled && package.SpecialServices.SignatureOptions.SignatureType != SignatureTypes.None)
+                if (package.SpecialServices.SignatureOptions != null && package.SpecialServices.SignatureOptions.IsEnabled && package.SpecialServices.SignatureOptions.SignatureType != SignatureTypes.NONE)
 		        {
 		            rp.SpecialServicesRequested.SignatureOptionDetail = new SignatureOptionDetail();
-                    SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.SIGNATURE_OPTION.GetWebServiceTranslationValue());
+                    SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.SignatureOption.GetWebServiceTranslationValue());
                     switch (package.SpecialServices.SignatureOptions.SignatureType)
                     {
 		                case SignatureTypes.Adult:
                             rp.SpecialServicesRequested.SignatureOptionDetail.OptionType = SignatureOptionType.ADULT;
                             break;
-                        case SignatureTypes.NoSignatureRequired:
+                        case SignatureTypes.DelWithOut:
                                 rp.SpecialServicesRequested.SignatureOptionDetail.OptionType = SignatureOptionType.NO_SIGNATURE_REQUIRED;
                             break;
                         case SignatureTypes.Direct:
@@ -935,7 +941,7 @@ namespace PriraVik.Rating.WebServices
                         case SignatureTypes.Indirect:
                             rp.SpecialServicesRequested.SignatureOptionDetail.OptionType = SignatureOptionType.INDIRECT;
                             break;
-                        case SignatureTypes.None:
+                        case SignatureTypes.NONE:
 			                break;
 		            }
 		            
@@ -946,10 +952,10 @@ namespace PriraVik.Rating.WebServices
 		        // is passed through unchanged.
 		        if(package.SpecialServices.DryIce != null && package.SpecialServices.DryIce.IsEnabled && package.SpecialServices.DryIce.Weight > 0)
 		        {
-		            SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.DRY_ICE.GetWebServiceTranslationValue());
+		            SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.DryIce.GetWebServiceTranslationValue());
 		            rp.SpecialServicesRequested.DryIceWeight = new Weight();
 		            rp.SpecialServicesRequested.DryIceWeight.Units = WeightUnits.KG;
-		            if(package.WeightType == PriraVik.BusinessObjects.Shipping.WeightType.LB)
+		            if(package.WeightType == PriraVik.BusinessObjects.Shipping.WeightType.LBS)
 		            {
 		                rp.SpecialServicesRequested.DryIceWeight.Value = Rating.BusinessObjects.Utilities.Conversions.PoundsToKilograms(Convert.ToDecimal(package.SpecialServices.DryIce.Weight));
 		            }
@@ -972,7 +978,7 @@ namespace PriraVik.Rating.WebServices
 		        {
                     if (package.SpecialServices.HandlingCharges.ApplicationPoint == HandlingChargeApplicationPoint.Package)
                     {
-                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.FixedValue)
+                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.FixedHandlingCharge)
                         {
                             // The amount is added to the zero set above, which is parsed with
                             // InvariantCulture. The result is just the package amount, for example
@@ -984,7 +990,7 @@ namespace PriraVik.Rating.WebServices
                             rp.VariableHandlingChargeDetail.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                             rp.VariableHandlingChargeDetail.RateTypeBasisSpecified = true;
                         }
-                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.NetChargePercentage)
+                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfNetCharge)
                         {
                             rp.VariableHandlingChargeDetail.PercentValue = package.SpecialServices.HandlingCharges.Amount +
                                                                           rp.VariableHandlingChargeDetail.PercentValue;
@@ -995,7 +1001,7 @@ namespace PriraVik.Rating.WebServices
                             rp.VariableHandlingChargeDetail.RateTypeBasisSpecified = true;
                         }
 
-                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.BaseChargePercentage)
+                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfGrossTransportationCharge)
                         {
                             rp.VariableHandlingChargeDetail.PercentValue = package.SpecialServices.HandlingCharges.Amount +
                                                                           rp.VariableHandlingChargeDetail.PercentValue;
@@ -1014,13 +1020,13 @@ namespace PriraVik.Rating.WebServices
                         // fixed case. Otherwise this throws NullReferenceException. The detail
                         // exists only if the shipment-level charge was enabled with
                         // ApplicationPoint Shipment.
-                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.FixedValue)
+                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.FixedHandlingCharge)
                         {
                             req.RequestedShipment.VariableHandlingChargeDetail.FixedValue.Amount = ConvertDataType.GetString(
                                 Convert.ToDecimal(req.RequestedShipment.VariableHandlingChargeDetail.FixedValue.Amount, System.Globalization.CultureInfo.InvariantCulture) +
                                 package.SpecialServices.HandlingCharges.Amount);
                         }
-                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.NetChargePercentage)
+                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfNetCharge)
                         {
                             // Percentages add up across packages. For example, two packages with 5
                             // each add 10 to the shipment percentage.
@@ -1031,7 +1037,7 @@ namespace PriraVik.Rating.WebServices
                             req.RequestedShipment.VariableHandlingChargeDetail.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                             req.RequestedShipment.VariableHandlingChargeDetail.RateTypeBasisSpecified = true;
                         }
-                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.BaseChargePercentage)
+                        if (package.SpecialServices.HandlingCharges.ChargeType == HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfGrossTransportationCharge)
                         {
                             req.RequestedShipment.VariableHandlingChargeDetail.PercentValue += package.SpecialServices.HandlingCharges.Amount;
                             req.RequestedShipment.VariableHandlingChargeDetail.PercentValueSpecified = true;
@@ -1057,14 +1063,14 @@ namespace PriraVik.Rating.WebServices
 
                 if (package.SpecialServices.NonStandardPackage != null && package.SpecialServices.NonStandardPackage.IsEnabled)
 		        {
-                    SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.NON_STANDARD_CONTAINER.GetWebServiceTranslationValue());                    
+                    SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.NonStandardContainer.GetWebServiceTranslationValue());                    
 		        }
 
                 // Non-machineable maps to the same NON_STANDARD_CONTAINER type, so enabling both
                 // adds the type twice.
                 if (package.SpecialServices.NonMachineable != null && package.SpecialServices.NonMachineable.IsEnabled)
 		        {
-                    SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.NON_STANDARD_CONTAINER.GetWebServiceTranslationValue());                    
+                    SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.NonStandardContainer.GetWebServiceTranslationValue());                    
 		        }
 
                 // Package COD has no freight-service exclusion, unlike shipment COD, and it always
@@ -1082,7 +1088,7 @@ namespace PriraVik.Rating.WebServices
 
                 if (s.SpecialService.Alcohol != null && s.SpecialService.Alcohol.IsEnabled)
 		        {
-                     SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.ALCOHOL.GetWebServiceTranslationValue());
+                     SpecialServiceTypes.Add(WebServicePackageSpecialServiceType.Alcohol.GetWebServiceTranslationValue());
 		        }
 		    
 		        List<CustomerReference> customerReferences = new List<CustomerReference>();
@@ -1116,7 +1122,7 @@ namespace PriraVik.Rating.WebServices
 		        rp.CustomerReferences = customerReferences.ToArray();
 	        
                 //dimensions
-                if (s.PackageType == PackageTypes.Custom &&  (package.Dimensions.Height + package.Dimensions.Width + package.Dimensions.Length > 0))
+                if (s.PackageType == PackageTypes.CustomerPackaging &&  (package.Dimensions.Height + package.Dimensions.Width + package.Dimensions.Length > 0))
                 {
                     rp.Dimensions = new Dimensions();
                     rp.Dimensions.Height = package.Dimensions.Height.ToString();
@@ -1124,10 +1130,10 @@ namespace PriraVik.Rating.WebServices
                     rp.Dimensions.Width = package.Dimensions.Width.ToString();
                     switch (package.Dimensions.MeasurementType)
                     {
-                        case PriraVik.BusinessObjects.Shipping.DimensionMeasurementType.English:
+                        case PriraVik.BusinessObjects.Shipping.DimensionMeasurementType.IN:
                             rp.Dimensions.Units = LinearUnits.IN;
                             break;
-                        case PriraVik.BusinessObjects.Shipping.DimensionMeasurementType.Metric:
+                        case PriraVik.BusinessObjects.Shipping.DimensionMeasurementType.CM:
                             rp.Dimensions.Units = LinearUnits.CM;
                             break;
                     }
@@ -1170,7 +1176,7 @@ namespace PriraVik.Rating.WebServices
             
             // The freight account number is set only for shipper or recipient payors. A third
             // party gets AlternateBilling further down instead.
-            if (s.LTL.PayorRoleType == FreightPayorRoleType.Shipper || s.LTL.PayorRoleType == FreightPayorRoleType.Recipient)
+            if (s.LTL.PayorRoleType == FreightPayorRoleType.Shipper || s.LTL.PayorRoleType == FreightPayorRoleType.Consignee)
             {
                 req.RequestedShipment.FreightShipmentDetail.PriraVikFreightAccountNumber = s.LTL.BillingAddress.AccountNumber;
             }
@@ -1227,12 +1233,12 @@ namespace PriraVik.Rating.WebServices
                 req.RequestedShipment.RateRequestTypes[0] = RateRequestType.NONE;
             }
 
-            if (s.LTL.PayorRoleType != FreightPayorRoleType.ShipperConsigneeNotOriginOrDestination)
+            if (s.LTL.PayorRoleType != FreightPayorRoleType.ThirdParty)
 	        {
 	            // Any payor role other than Recipient, including ThirdParty, sends the SHIPPER
 	            // role. ShipperConsigneeNotOriginOrDestination sends no role at all.
 	            FreightShipmentRoleType role = FreightShipmentRoleType.CONSIGNEE;
-	            if(s.LTL.PayorRoleType == FreightPayorRoleType.Recipient )
+	            if(s.LTL.PayorRoleType == FreightPayorRoleType.Consignee )
 	            {
 	                role = FreightShipmentRoleType.CONSIGNEE;
 	            }
@@ -1415,16 +1421,16 @@ namespace PriraVik.Rating.WebServices
             List<string> specialService = new List<string>();
             if (s.LTL.SpecialServices.CallBeforeDelivery)
 	        {
-                specialService.Add(WebServiceSpecialServiceType.CALL_BEFORE_DELIVERY.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.CallBeforeDelivery.GetWebServiceTranslationValue());
             }
 	        if (s.LTL.SpecialServices.FreezableProtection)
             {
-                specialService.Add(WebServiceSpecialServiceType.FREEZABLE_PROTECTION.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.FreezableProtection.GetWebServiceTranslationValue());
             }
 	        if (s.LTL.SpecialServices.GuaranteedPlus)
 	        {
-                specialService.Add(WebServiceSpecialServiceType.FREIGHT_GUARANTEE.GetWebServiceTranslationValue());
-                if(s.Service != ShippingServiceCodes.Smart_Post_One_Rate)
+                specialService.Add(WebServiceSpecialServiceType.FreightGuarantee.GetWebServiceTranslationValue());
+                if(s.Service != ServiceType.AllServices)
                 {
                     req.RequestedShipment.SpecialServicesRequested.FreightGuaranteeDetail = new FreightGuaranteeDetail();
                     // The type is written twice, so GUARANTEED_MORNING is always the value sent.
@@ -1435,45 +1441,45 @@ namespace PriraVik.Rating.WebServices
 	        }
             if (s.LTL.SpecialServices.InsideDelivery)
             {
-                specialService.Add(WebServiceSpecialServiceType.FREIGHT_INSIDE_DELIVERY.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.InsideDelivery.GetWebServiceTranslationValue());
             }
             if (s.LTL.SpecialServices.InsidePickup)
             {
-                specialService.Add(WebServiceSpecialServiceType.FREIGHT_INSIDE_PICKUP.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.InsidePickup.GetWebServiceTranslationValue());
             }
             if (s.LTL.SpecialServices.LiftgateAtPickup)
             {
-                specialService.Add(WebServiceSpecialServiceType.LIFTGATE_AT_PICKUP.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.LiftgateAtPickup.GetWebServiceTranslationValue());
             }
             if (s.LTL.SpecialServices.LiftgateAtDelivery)
             {
-                specialService.Add(WebServiceSpecialServiceType.LIFTGATE_AT_DELIVERY.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.LiftgateAtDelivery.GetWebServiceTranslationValue());
             }
             if (s.LTL.SpecialServices.LimitedAccessPickup)
             {
-                specialService.Add(WebServiceSpecialServiceType.LIMITED_ACCESS_PICKUP.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.LimitedAccessPickup.GetWebServiceTranslationValue());
             }
             if (s.LTL.SpecialServices.LimitedAccessDelivery)
             {
-                specialService.Add(WebServiceSpecialServiceType.LIMITED_ACCESS_DELIVERY.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.LimitedAccessDelivery.GetWebServiceTranslationValue());
             }
             if (s.LTL.SpecialServices.OversizeExtremeLength)
             {
-                specialService.Add(WebServiceSpecialServiceType.EXTREME_LENGTH.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.ExtremeLength.GetWebServiceTranslationValue());
             }
             if (s.LTL.SpecialServices.OverLength)
             {
-                specialService.Add(WebServiceSpecialServiceType.OVER_LENGTH.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.OverLength.GetWebServiceTranslationValue());
             }
             // Hazardous materials come from the shipment-level setting, not from the LTL special
             // services.
             if (s.SpecialService.HazardousMaterials.IsEnabled)
 	        {
-                specialService.Add(WebServiceSpecialServiceType.HAZARDOUS_MATERIALS.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.DangerousGoods.GetWebServiceTranslationValue());
             }
             if (s.LTL.SpecialServices.COD.IsEnabled)
             {
-                specialService.Add(WebServiceSpecialServiceType.SHIPMENT_COD.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.COD.GetWebServiceTranslationValue());
                 req.RequestedShipment.SpecialServicesRequested.CodDetail = new CodDetail();
                 req.RequestedShipment.SpecialServicesRequested.CodDetail.CollectionType = CodCollectionType.ANY;
                 req.RequestedShipment.SpecialServicesRequested.CodDetail.CollectionTypeSpecified = true;
@@ -1486,7 +1492,7 @@ namespace PriraVik.Rating.WebServices
             }
             if (s.LTL.SpecialServices.DoNotStackPallets)
             {
-                specialService.Add(WebServiceSpecialServiceType.DO_NOT_STACK_PALLETS.GetWebServiceTranslationValue());
+                specialService.Add(WebServiceSpecialServiceType.DoNotStackPallets.GetWebServiceTranslationValue());
 	        }
 
             req.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes = specialService.ToArray();

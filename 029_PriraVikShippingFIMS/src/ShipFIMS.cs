@@ -1,16 +1,16 @@
-using PriraVik.FIMSWebService;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.Events;
-using PriraVik.Shipping.FIMs.Models;
+using PriraVik.Shipping.FIMS.Models;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
+using Message = PriraVik.BusinessObjects.Shipping.Message;
 
 namespace PriraVik.Shipping.FIMS
 {
@@ -129,9 +129,9 @@ namespace PriraVik.Shipping.FIMS
                 preCode = ""
             };
 
-            // A recipient tax number of type RT is sent on the shipper block, not the consignee
+            // A recipient tax number of type ValueAddedTaxNumber is sent on the shipper block, not the consignee
             // block; any other type or an empty number sends none.
-            if (!String.IsNullOrEmpty(shipment.Recipient.TaxID.Number) && shipment.Recipient.TaxID.Type == TaxIDType.RT)
+            if (!String.IsNullOrEmpty(shipment.Recipient.TaxID.Number) && shipment.Recipient.TaxID.Type == TaxIDType.ValueAddedTaxNumber)
             {
                 Sender.taxNo = shipment.Recipient.TaxID.Number;
             }
@@ -141,7 +141,7 @@ namespace PriraVik.Shipping.FIMS
             // Weights are converted at 2.2 lb per kg; e.g. 5 lb gives 2.27 kg here, and 3 kg gives
             // 6.6 lb below. The kg value drives the 2 kg service split, the lb value is sent and
             // reported.
-            double pkgWeightKG = pkg.WeightType == WeightType.KG ? pkg.Weight : pkg.Weight / 2.2;
+            double pkgWeightKG = pkg.WeightType == WeightType.KGS ? pkg.Weight : pkg.Weight / 2.2;
             double pkgWeightLB = pkg.WeightType == WeightType.LBS ? pkg.Weight : pkg.Weight * 2.2;
             ServiceType service = shipment.Service;
             
@@ -167,7 +167,7 @@ namespace PriraVik.Shipping.FIMS
             LabelTypes LabelType = shipment.PrinterSettings.LabelPrinter.LabelType;
             switch (LabelType)
             {
-                case LabelTypes.ZPLII4x6:
+                case LabelTypes.Zebra188:
                     labelReq.responseFormat = labelRequestTypeResponseFormat.ZPL;
                     labelReq.labelSize = labelRequestLabelSize.SixInch;
                     // Only 4x6 and 8x6Stealth ZPL labels get the reference tab added later; every
@@ -178,7 +178,7 @@ namespace PriraVik.Shipping.FIMS
                     labelReq.responseFormat = labelRequestTypeResponseFormat.ZPL;
                     labelReq.labelSize = labelRequestLabelSize.SixInch;
                     break;
-                case LabelTypes.ZPLII8x6:
+                case LabelTypes.Zebra288:
                     labelReq.responseFormat = labelRequestTypeResponseFormat.ZPL;
                     labelReq.labelSize = labelRequestLabelSize.EightInch;
                     break;
@@ -262,35 +262,35 @@ namespace PriraVik.Shipping.FIMS
             string serviceText = "";
             switch (service)
             {
-                case ServiceType.FIMSStandard:
+                case ServiceType.InternationalMailServiceStandard:
                     labelReq.labelType = labelRequestTypeLabelType.FIMS_Standard;
                     serviceText = "FIMS STANDARD";
                     break;
-                case ServiceType.FIMSPriority:
+                case ServiceType.InternationalMailServicePremium:
                     // The 2 kg threshold is inclusive; exactly 2 kg still gets the lightweight
                     // label type.
                     if (pkgWeightKG <= 2)
                     {
                         // PREM MILESTONE is shown only when the MailViewLite label type is chosen,
                         // i.e. when PremiumLegacy is off.
-                        labelReq.labelType = shipment.FIMS.PremiumLegacy ? labelRequestTypeLabelType.FIMS_PremiumLegacy : labelRequestTypeLabelType.MailViewLite;
+                        labelReq.labelType = shipment.FIMS.PremiumLegacy ? labelRequestTypeLabelType.FIMSPremium2KgOrLess : labelRequestTypeLabelType.MailViewLite;
                         serviceText = labelReq.labelType == labelRequestTypeLabelType.MailViewLite ? "PREM MILESTONE" : "FIMS PREMIUM";
                     }
                     else
                     {
-                        labelReq.labelType = labelRequestTypeLabelType.FIMS_Premium;
+                        labelReq.labelType = labelRequestTypeLabelType.FIMSPremiumAbove2Kg;
                         serviceText = "FIMS PREMIUM";
                     }
                     break;
-                case ServiceType.FIMSMailView:
+                case ServiceType.InternationalMailServiceMailView:
                     serviceText = "FIMS MAILVIEW";
                     if (pkgWeightKG <= 2)
                     {
-                        labelReq.labelType = labelRequestTypeLabelType.MailView_PrepPlus;
+                        labelReq.labelType = labelRequestTypeLabelType.MailView2KgOrLess;
                     }
                     else
                     {
-                        labelReq.labelType = labelRequestTypeLabelType.MailView;
+                        labelReq.labelType = labelRequestTypeLabelType.MailViewAbove2Kg;
                     }
                     break;
                 default:
@@ -425,21 +425,21 @@ namespace PriraVik.Shipping.FIMS
 
                 switch (labelResp.responseFormat)
                 {
-                    case PriraVik.FIMSWebService.labelResponseTypeResponseFormat.PDF:
+                    case labelResponseTypeResponseFormat.PDF:
                         ext = ".PDF";
                         transReq.SaveFile(labelResp, filename + ext);
                         pd.FileName = filename + ext;
                         pd.DocumentType = PrintDocumentType.ImagePDF;
                         _printer.Print(pd);
                         break;
-                    case PriraVik.FIMSWebService.labelResponseTypeResponseFormat.PNG:
+                    case labelResponseTypeResponseFormat.PNG:
                         ext = ".PNG";
                         transReq.SaveFile(labelResp, filename + ext);
                         pd.FileName = filename + ext;
                         pd.DocumentType = PrintDocumentType.PNG;
                         _printer.Print(pd);
                         break;
-                    case PriraVik.FIMSWebService.labelResponseTypeResponseFormat.ZPL:
+                    case labelResponseTypeResponseFormat.ZPL:
                         ext = ".ZPLII";
                         // With the tab the modified ZPL is saved; if adding it failed the method
                         // returns an error before anything is saved or printed.
@@ -495,7 +495,7 @@ namespace PriraVik.Shipping.FIMS
                 }
 
                 results.LabelBuffers.Add(pd.FileName);
-                results.Status = ShipmentStatus.Complete;
+                results.Status = ShipmentStatus.Shipped;
                 results.TotalShipmentWeight = (decimal)pkgWeightLB;
                 results.Recipient = shipment.Recipient;
                 results.Sender = shipment.Sender;
@@ -510,7 +510,7 @@ namespace PriraVik.Shipping.FIMS
                 PackageReply pkgReply = new PackageReply();
                 pkgReply.TotalPackageWeight = results.TotalShipmentWeight;
                 pkgReply.ShipmentID = shipment.TransactionID;
-                pkgReply.Status = ShipmentStatus.Complete;
+                pkgReply.Status = ShipmentStatus.Shipped;
                 pkgReply.TrackingNumber = results.TrackingNumber[0];
                 pkgReply.References.CustomerReference = shipment.Packages[0].References.CustomerReference;
                 pkgReply.References.PONumber = shipment.Packages[0].References.PONumber;
@@ -544,7 +544,7 @@ namespace PriraVik.Shipping.FIMS
 
             DeleteReply results = new DeleteReply();
             results.Error = false;
-            results.Status = ShipmentStatus.Void;
+            results.Status = ShipmentStatus.Deleted;
 
             return results;
         }

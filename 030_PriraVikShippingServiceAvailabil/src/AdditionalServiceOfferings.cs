@@ -62,5 +62,9 @@ namespace PriraVik.Shipping.ServiceAvailability
         /// </summary>
         [Description("Return")]
         Returns,
+        // The custom critical offering that the configuration screen's default rules give the
+        // custom critical services.
+        [Description("Custom Critical")]
+        CustomCritical,
     }
 }

@@ -108,10 +108,10 @@ namespace PriraVik.Shipping.ServiceAvailability
             Origin = new Location();
             Weight = new PriraVik.BusinessObjects.Shipping.Weights();
             
-            PackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.PRIRAVIK_10KG_BOX;
-            ServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_GROUND;
+            PackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.TenKgBox;
+            ServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.Ground;
             DeclaredValue = new PriraVik.BusinessObjects.Shipping.Money();
-        DocumentOrCommodity = PriraVik.BusinessObjects.Shipping.InternationalCommodityType.MERCHANDISE;
+        DocumentOrCommodity = PriraVik.BusinessObjects.Shipping.InternationalCommodityType.Commodities;
         }
 
     }

@@ -19,7 +19,7 @@ namespace PriraVik.Shipping.ServiceAvailability
 
         public GenericServiceOptionTypes()
         {
-            ServiceType = ServiceType.PRIRAVIK_GROUND;
+            ServiceType = ServiceType.Ground;
             Options = new List<OptionType<T>>();
         }
 

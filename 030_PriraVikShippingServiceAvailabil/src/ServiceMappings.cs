@@ -22,7 +22,7 @@ namespace PriraVik.Shipping.ServiceAvailability
         
         public ServiceItem()
         {
-            Service = ServiceType.PRIRAVIK_GROUND;
+            Service = ServiceType.Ground;
             OverrideDefaultDescription = "";
             IntraCountrySubLocation = "";
             InboundServiceExceptions = new ExclusionsAdditions();

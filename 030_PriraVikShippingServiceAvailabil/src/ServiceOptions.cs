@@ -173,7 +173,7 @@ namespace PriraVik.Shipping.ServiceAvailability
 
         public ServiceOption()
         {
-            ServiceType = ServiceType.PRIRAVIK_GROUND;
+            ServiceType = ServiceType.Ground;
             Options = new List<ServiceOptionItem>();
         }
 

@@ -15,7 +15,7 @@ namespace PriraVik.Shipping.ServiceAvailability
 
         public SpecialServiceOptions()
         {
-            ServiceType = ServiceType.PRIRAVIK_GROUND;
+            ServiceType = ServiceType.Ground;
             Options = new List<SpecialServiceOption>();
         }
 

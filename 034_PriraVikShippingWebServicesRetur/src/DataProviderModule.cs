@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.ServiceModel.Channels;
 

@@ -18,7 +18,7 @@ using PriraVik.Desktop.ModuleManager.Services;
 using PriraVik.Desktop.ModuleManager.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +27,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using PriraVik.Desktop.ModuleManager.ViewModels;
+using IDownloadUpdates = PriraVik.Desktop.ModuleManager.Models.IDownloadUpdates;
+using Unity.Lifetime;
 
 namespace PriraVik.Desktop.ModuleManager
 {
@@ -153,6 +155,10 @@ namespace PriraVik.Desktop.ModuleManager
             _container.RegisterType<IDownloadSpecificPackage, ForcedOnlineDownload>(new ContainerControlledLifetimeManager());
             _container.RegisterType<ITestOnlineCatalogPopupViewModel, ViewModels.TestOnlineCatalogPopupViewModel>();
             _container.RegisterType<ITestOnlineCatalogPopupView, Views.TestOnlineCatalogPopupView>();
+            // 005's seed installer and update-time flag, which the manifest installer and the auto
+            // update resolve; nothing else registers them.
+            _container.RegisterType<IInstallSeed, InstallSeed>();
+            _container.RegisterType<IUpdateTimeStatus, UpdateTimeStatus>();
             #endregion 
                    
 
@@ -194,11 +200,11 @@ namespace PriraVik.Desktop.ModuleManager
 
             // Integration screens carry an empty EventGUID and are marked restricted, with access
             // checked against the module key.
-            _cfgs.Add(new Services.ConfigurationScreenItem() { Integration = true, Name = "C# Link Modules", ImagePackPath = "/PriraVik.Desktop.ModuleManager;component/Views/Images/csproj.png",
+            _cfgs.Add(new ConfigurationScreenItem() { Integration = true, Name = "C# Link Modules", ImagePackPath = "/PriraVik.Desktop.ModuleManager;component/Views/Images/csproj.png",
                   ViewModelType = typeof(PriraVik.Desktop.ModuleManager.ViewModels.IntegrationPopupViewModel), EventGUID = "",
                 Enabled = true, PriraVikRestricted = true, SecurityKey = ModuleUniqueGUID });
 
-            _cfgs.Add(new Services.ConfigurationScreenItem()
+            _cfgs.Add(new ConfigurationScreenItem()
             {
                 Integration = false,
                 Advanced = true,
@@ -213,7 +219,7 @@ namespace PriraVik.Desktop.ModuleManager
 
 
           
-            _cfgs.Add(new Services.ConfigurationScreenItem() { Advanced = true, Name = "C# Development Modules", ImagePackPath= "/PriraVik.Desktop.ModuleManager;component/Views/Images/csproj.png",
+            _cfgs.Add(new ConfigurationScreenItem() { Advanced = true, Name = "C# Development Modules", ImagePackPath= "/PriraVik.Desktop.ModuleManager;component/Views/Images/csproj.png",
                   ViewModelType = typeof(PriraVik.Desktop.ModuleManager.ViewModels.DevelopmentPopupViewModel), EventGUID = "",
                 Enabled = true, PriraVikRestricted = true, SecurityKey = ModuleUniqueGUID });
 

@@ -4,10 +4,11 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Media.Imaging;
+using Unity.Lifetime;
 
 namespace RepositoryDownloader
 {

@@ -7,17 +7,18 @@ namespace PriraVik.Desktop.RepositoryBuilder
     using PriraVik.Client.Infrastructure.Services;
     using PriraVik.Client.Infrastructure.Settings;
     using PriraVik.Desktop.RepositoryBuilder.Models;
-    using PriraVik.Desktop.RepositoryBuilder.Models.Security;
+    using static PriraVik.Desktop.RepositoryBuilder.Models.Security;
     using PriraVik.Desktop.RepositoryBuilder.Services;
     using PriraVik.Desktop.RepositoryBuilder.ViewModels;
     using PriraVik.Desktop.RepositoryBuilder.Views;
     using Microsoft.Practices.Prism.Modularity;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Reflection;
     using System.Windows.Media.Imaging;
+    using Unity.Lifetime;
 
     /// <summary>
     /// Class for Events Example module.

@@ -20,7 +20,7 @@ namespace PriraVik.Tests.Engines2
             request.TotalWeight.Value = 12.5m;
             request.TotalWeight.Units = WeightUnits.LB;
 
-            CreatePickupReply reply = new Pickups().CreatePickup(request, host.Container, host.Logger, host.Events, null);
+            CreatePickupReply reply = new PriraVik.Transaction.WebServices.Pickups.Pickups().CreatePickup(request, host.Container, host.Logger, host.Events, null);
 
             Assert.True(reply.Error);
             Assert.Contains(reply.Notifications, n => n.Message.StartsWith("stopped at the logged request"));

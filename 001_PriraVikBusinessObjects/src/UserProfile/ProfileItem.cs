@@ -88,6 +88,27 @@ namespace PriraVik.BusinessObjects.UserProfile
             set { Value = value.ToString(CultureInfo.InvariantCulture); }
         }
 
+        /// <summary>
+        /// False when a value is set that Type cannot read or that AllowedValues does not list;
+        /// an empty value is valid (nothing set).
+        /// </summary>
+        public bool IsValid
+        {
+            get
+            {
+                string v = (Value ?? "").Trim();
+                if (v.Length == 0) return true;
+                if (AllowedValues != null && !AllowedValues.Exists(k => k != null && k.ToString() == v)) return false;
+                if (Type == null || Type == typeof(string)) return true;
+                if (Type.IsEnum) return Array.IndexOf(Enum.GetNames(Type), v) >= 0;
+                if (Type == typeof(bool)) return bool.TryParse(v, out bool b);
+                if (Type == typeof(int)) return int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i);
+                if (Type == typeof(double)) return double.TryParse(v, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double d);
+                if (Type == typeof(decimal)) return decimal.TryParse(v, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal m);
+                return true;
+            }
+        }
+
         public override string ToString()
         {
             return Name;

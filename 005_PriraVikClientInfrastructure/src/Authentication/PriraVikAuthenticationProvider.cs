@@ -1,14 +1,13 @@
 using System.Collections.Generic;
 using System.Security;
-using PriraVik.Networking;
 using Unity;
 
 namespace PriraVik.Client.Infrastructure.Authentication
 {
     /// <summary>
-    /// Signs in a PriraVik employee (the "PriraVik" login type and the employee verification
-    /// popups): the employee ID and password are checked against the directory of the domain the
-    /// machine belongs to.
+    /// Stand-in for the maker's employee sign-in (the "PriraVik" login type and the employee
+    /// verification popups). The employee directory it checks against is a host that is not here,
+    /// and an employee sign-in opens restricted features, so this stand-in refuses every sign-in.
     /// </summary>
     public class PriraVikAuthenticationProvider
     {
@@ -41,13 +40,11 @@ namespace PriraVik.Client.Infrastructure.Authentication
         }
 
         /// <summary>
-        /// An empty password is refused: the directory would take it as an anonymous bind.
+        /// Always false: no employee directory is reachable from here.
         /// </summary>
         public static bool ValidatePassword(string employeeID, SecureString password)
         {
-            if (string.IsNullOrEmpty(employeeID) || password == null || password.Length == 0)
-                return false;
-            return ActiveDirectory.Authenticate(employeeID, password, "");
+            return false;
         }
     }
 }

@@ -7,21 +7,17 @@ using System.Data.SqlClient;
 using System.IO;
 
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Controls;
-using PriraVik.Logging.Enums;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Client.Infrastructure.Controls.Windows.Status;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Logging;
 using System.Security.Cryptography;
 using PriraVik.Compression;
 using System.IO.Compression;
-using PriraVik.Client.Infrastructure.Reporting;
 
 namespace PriraVik.Desktop.Client.BackupRestore
 {

@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.UnityExtensions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -12,6 +12,7 @@ using PriraVik.Compression;
 using System.Reflection;
 using Microsoft.Practices.Prism.Events;
 using System.Diagnostics;
+using ModuleCatalog = PriraVik.Client.Infrastructure.Modules.ModuleCatalog;
 using Module = PriraVik.Client.Infrastructure.Modules.Module;
 
 

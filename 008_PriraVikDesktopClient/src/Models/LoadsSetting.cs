@@ -1,6 +1,5 @@
 namespace PriraVik.Desktop.Client.Models
 {
-    using PriraVik.Client.Infrastructure.SettingsHandling;
     using Microsoft.Win32;
 
     public static class ProductCode

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Module = PriraVik.Client.Infrastructure.Modules.Module;
 
 namespace PriraVik.Desktop.Client.Models
 {

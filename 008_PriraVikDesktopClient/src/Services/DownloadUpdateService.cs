@@ -2,12 +2,11 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Client.Infrastructure.ViewModels;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Desktop.Client.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -93,7 +92,7 @@ namespace PriraVik.Desktop.Client.Services
             string desc = Selected.Name;
             string it = Selected.URL;
             Type t = typeof(HTTPRepository);
-            var RepositoryItem = new Client.Models.ModuleRepositorySettingItem(_EventAggregator, _Container, t);
+            var RepositoryItem = new ModuleRepositorySettingItem(_EventAggregator, _Container, t);
             RepositoryItem.Description = desc;
             RepositoryItem.ModulePath = it;
             //load settings again, or else the module loader get wigged out

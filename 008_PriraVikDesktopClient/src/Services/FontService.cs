@@ -9,7 +9,7 @@ using System.Windows;
 using PriraVik.Desktop.Client.ViewModels;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Client.Services
 {

@@ -3,7 +3,7 @@ using System.Windows.Media.Imaging;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Client.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Client.Services
 {

@@ -42,7 +42,7 @@ namespace PriraVik.Desktop.Client.Services
                 case System.Windows.MessageBoxResult.None :
                     return PriraVik.Client.Infrastructure.Events.MessageBoxResult.None;
                 case System.Windows.MessageBoxResult.OK :
-                    return PriraVik.Client.Infrastructure.Events.MessageBoxResult.OK;
+                    return PriraVik.Client.Infrastructure.Events.MessageBoxResult.Ok;
                 case System.Windows.MessageBoxResult.Yes :
                     return PriraVik.Client.Infrastructure.Events.MessageBoxResult.Yes;
             }

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.Practices.Prism.Events;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Client.ViewModels;

@@ -9,8 +9,9 @@ namespace PriraVik.Desktop.Client.ViewModels
     using PriraVik.Client.Infrastructure.Events;
     using PriraVik.Client.Infrastructure.Services;
     using PriraVik.Desktop.Client.Views;
+    using AddressSearchType = PriraVik.BusinessObjects.AddressSearchType;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -9,7 +9,7 @@ namespace PriraVik.Desktop.Client.ViewModels
     using System.Windows.Input;
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.Prism.ViewModel;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using PriraVik.Client.Infrastructure.Services;
     
     /// <summary>

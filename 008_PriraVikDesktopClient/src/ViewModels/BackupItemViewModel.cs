@@ -2,7 +2,7 @@ using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -6,8 +6,8 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.Client.Views;
 using PriraVik.DataHelper;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;
@@ -15,6 +15,7 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using PriraVik.Desktop.Client.Models;
+using Paths = PriraVik.Client.Infrastructure.Paths;
 
 namespace PriraVik.Desktop.Client.ViewModels
 {

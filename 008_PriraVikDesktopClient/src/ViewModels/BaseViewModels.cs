@@ -8,12 +8,11 @@ using System.Data.SqlServerCe;
 
 using PriraVik.Logging;
 
-using LocalizationResources = PriraVik.Desktop.Client.Resources.Localization;
 using IClientInfrastructure = PriraVik.Client.Infrastructure;
 
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Common;
 
 using PriraVik.Desktop.Client.Events;

@@ -6,8 +6,8 @@ using PriraVik.Desktop.Client.Events;
 using PriraVik.Desktop.Client.Models;
 using PriraVik.Desktop.Client.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -148,7 +148,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 			ocs.Load();
 			string description = Selected.Name;
 			string modulePath = Selected.URL;
-			PriraVik.Desktop.Client.Models.ModuleRepositorySettingItem msrItem = null;
+			PriraVik.Client.Infrastructure.ModuleRepository.ModuleRepositorySettingItem msrItem = null;
 			Type providerType = typeof(HTTPRepository);
 
 			if (description == _OfflineName)
@@ -191,7 +191,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 					else return;
 				}
 			}
-			msrItem = new PriraVik.Desktop.Client.Models.ModuleRepositorySettingItem(_EventAggregator, _Container, providerType);
+			msrItem = new PriraVik.Client.Infrastructure.ModuleRepository.ModuleRepositorySettingItem(_EventAggregator, _Container, providerType);
 			msrItem.Description = description;
 			msrItem.ModulePath = modulePath;
 			// Settings are reloaded just before they are overwritten; the chosen source replaces

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Windows;
 using System.Windows.Input;
@@ -11,11 +11,8 @@ using System.Threading;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.RulesEngine;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Client.Infrastructure.Tracking.Commands.CustomerOrder;
-using PriraVik.Client.Infrastructure.Util;
 using PriraVik.BusinessObjects;
 using PriraVik.Desktop.Client.Models;
 using PriraVik.Desktop.Client.Views;

@@ -1,9 +1,10 @@
+using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Client.Events;
 using PriraVik.Desktop.Client.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 using System.Windows.Input;
 
 namespace PriraVik.Desktop.Client.ViewModels

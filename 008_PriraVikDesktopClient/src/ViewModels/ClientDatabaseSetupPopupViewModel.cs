@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,6 +24,7 @@ using PriraVik.Desktop.Client.Views;
 using PriraVik.DataHelper;
 using PriraVik.DataHelper.Providers;
 using PriraVik.Desktop.Client.Models;
+using Paths = PriraVik.Client.Infrastructure.Paths;
 
 namespace PriraVik.Desktop.Client.ViewModels
 {

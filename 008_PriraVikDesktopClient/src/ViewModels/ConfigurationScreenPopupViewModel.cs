@@ -4,7 +4,7 @@ using System.Linq;
 using System.ComponentModel;
 using System.Windows.Input;
 using System.Timers;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
 using PriraVik.Client.Infrastructure;

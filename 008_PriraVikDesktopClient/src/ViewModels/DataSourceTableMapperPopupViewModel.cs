@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Client.Events;
 using PriraVik.Desktop.Client.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -19,6 +19,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Input;
+using DataSource = PriraVik.BusinessObjects.DataSource;
+using TableSource = PriraVik.BusinessObjects.TableSource;
 
 
 namespace PriraVik.Desktop.Client.ViewModels

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Client.Models;
 using PriraVik.Desktop.Client.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -16,6 +16,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Input;
+using DataSource = PriraVik.BusinessObjects.DataSource;
 
 namespace PriraVik.Desktop.Client.ViewModels
 {
@@ -27,7 +28,7 @@ namespace PriraVik.Desktop.Client.ViewModels
     public class ExportImportConnectionViewModel : PopupViewModelBase, IExportImportConnectionViewModel
     {
         private IEventAggregator _EventAggregator;
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private Unity.IUnityContainer _Container;
         private PriraVik.Client.Infrastructure.Adapters.Logging.ILogger _Logger;
 
         private PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions _SecurityRegistry;
@@ -46,7 +47,7 @@ namespace PriraVik.Desktop.Client.ViewModels
         private ObservableCollection<ProviderSource> _Sources;
         public ExportImportConnectionViewModel(IExportImportConnectionView view,
                                                 IEventAggregator eventaggregator,
-                                                Microsoft.Practices.Unity.IUnityContainer container,
+                                                Unity.IUnityContainer container,
                                                 PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger,
                                                 PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
             : base(view,

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,11 +11,8 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.Helpers;
-using PriraVik.Client.Infrastructure.Resources;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Client.Infrastructure.Utilities;
 using System.Collections.ObjectModel;
 using System.Threading;
 using PriraVik.Desktop.Client.Views;

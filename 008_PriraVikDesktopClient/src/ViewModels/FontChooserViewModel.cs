@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Desktop.Client.Views;
@@ -14,11 +14,6 @@ using PriraVik.Client.Infrastructure.Services;
 
 namespace PriraVik.Desktop.Client.ViewModels
 {
-    public interface IFontChooserViewModel
-    {
-        Fontz SelectedFont { get; set; }
-    }
-
     /// <summary>
     /// User selects from a list of fonts for the displayed document.
     /// </summary>

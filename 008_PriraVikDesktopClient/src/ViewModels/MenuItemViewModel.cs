@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Media.Imaging;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using System.ComponentModel;
 using PriraVik.Client.Infrastructure.Services;

@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Desktop.Client.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Windows.Input;
 

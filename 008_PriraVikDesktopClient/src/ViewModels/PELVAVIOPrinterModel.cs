@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using PrinterSettings = PriraVik.Client.Infrastructure.Settings.PrinterSettings;
 
 namespace PriraVik.Desktop.Client.ViewModels
 {

@@ -15,7 +15,7 @@ namespace PriraVik.Desktop.Client.ViewModels
     public class PasswordLockControlPanelPopupViewModel : PriraVik.Client.Infrastructure.PopupViewModelBase, IPasswordLockControlPanelPopupViewModel
     {
         IEventAggregator _EventAggregator;
-        Microsoft.Practices.Unity.IUnityContainer _Container;
+        Unity.IUnityContainer _Container;
         PriraVik.Client.Infrastructure.Adapters.Logging.ILogger _Logger;
         PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions _SecurityRegistry;
         PriraVik.Client.Infrastructure.Settings.BasicControlPanelSecurity _login;
@@ -31,7 +31,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 
         private List<string> Questions { get; set; }
 
-        public PasswordLockControlPanelPopupViewModel(IPasswordLockControlPanelPopupView view, IEventAggregator eventaggregator, Microsoft.Practices.Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry, PriraVik.Client.Infrastructure.Settings.BasicControlPanelSecurity l)
+        public PasswordLockControlPanelPopupViewModel(IPasswordLockControlPanelPopupView view, IEventAggregator eventaggregator, Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry, PriraVik.Client.Infrastructure.Settings.BasicControlPanelSecurity l)
             : base(view, container, "Setup Password", "SHELL", "ToolboxControlPanelPassword", PriraVik.Client.Infrastructure.PopupWindowState.Hidden)
         {
             Questions = new List<string>();

@@ -15,7 +15,7 @@ namespace PriraVik.Desktop.Client.ViewModels
     public class PasswordPopupViewModel : PriraVik.Client.Infrastructure.PopupViewModelBase, IPasswordPopupViewModel
     {
         IEventAggregator _EventAggregator;
-        Microsoft.Practices.Unity.IUnityContainer _Container;
+        Unity.IUnityContainer _Container;
         PriraVik.Client.Infrastructure.Adapters.Logging.ILogger _Logger;
         PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions _SecurityRegistry;
         bool _FocusPassword;
@@ -25,7 +25,7 @@ namespace PriraVik.Desktop.Client.ViewModels
         PriraVik.Client.Infrastructure.RelayCommand _LoginCommand;
         private bool _passwordWasVaid = false;
 
-        public PasswordPopupViewModel(IPasswordPopupView view, IEventAggregator eventaggregator, Microsoft.Practices.Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
+        public PasswordPopupViewModel(IPasswordPopupView view, IEventAggregator eventaggregator, Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
             : base(view, container, "Enter Password", "SHELL", "PasswordNeededViewModel", PriraVik.Client.Infrastructure.PopupWindowState.Hidden)
         {
             // Init the vars

@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
 using PriraVik.Client.Infrastructure;
@@ -20,6 +20,7 @@ using System.IO;
 using System.Printing;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
+using PrinterSettings = PriraVik.Client.Infrastructure.Settings.PrinterSettings;
 
 namespace PriraVik.Desktop.Client.ViewModels
 {

@@ -8,7 +8,7 @@ using PriraVik.Desktop.Client.Events;
 using PriraVik.Desktop.Client.Models;
 using PriraVik.Desktop.Client.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Desktop.Client.Models;
 using PriraVik.Desktop.Client.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Client.ViewModels
 {

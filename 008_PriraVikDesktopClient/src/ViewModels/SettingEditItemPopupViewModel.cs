@@ -8,12 +8,11 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Integration;
-using PriraVik.Client.Infrastructure.RateServices;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.Client.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Linq;
 
 namespace PriraVik.Desktop.Client.ViewModels

@@ -12,7 +12,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.Client.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Client.ViewModels
 {

@@ -2,21 +2,17 @@ using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
-using PriraVik.Client.Infrastructure.Barcodes;
 using PriraVik.Client.Infrastructure.DataProviders;
-using PriraVik.Client.Infrastructure.Dragging;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Integration.Events;
-using PriraVik.Client.Infrastructure.Messages;
-using PriraVik.Client.Infrastructure.RateServices;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Transaction;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.UnityExtensions;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -175,7 +171,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                     Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
                         string msg = "The application restarter could not be found in the core library path.  You will need to manually restart the application on exit.\n\nSorry for the inconvenience.";
-                        MessageBox.Show(msg, "Restart Error", MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
+                        MessageBox.Show(msg, "Restart Error", MessageBoxButton.OK, MessageBoxImage.Error, System.Windows.MessageBoxResult.OK);
                         LogItem(msg);
 
 
@@ -415,7 +411,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             get
             {
                 ISettingsContext context = null;
-                using (UnityServiceLocator locator = new UnityServiceLocator(_container))
+                CommonServiceLocator.IServiceLocator locator = CommonServiceLocator.ServiceLocator.Current;
                 {
                     context = locator.GetInstance<ISettingsContext>();
 

@@ -15,7 +15,7 @@ using PriraVik.Desktop.Client.Models;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 namespace PriraVik.Desktop.Client.ViewModels
@@ -64,7 +64,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             IModuleCatalog moduleCatalog, 
             ILogger logger, 
             ISecuritySecuredItemRegistry securityRegistry, 
-            IModuleManager moduleManager, 
+            Microsoft.Practices.Prism.Modularity.IModuleManager moduleManager, 
             ITransactionStore transactionStore,
             IIntegrationInteractionService integrationService,
             IScaleService scaleService

@@ -14,9 +14,8 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Events;
 
-using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

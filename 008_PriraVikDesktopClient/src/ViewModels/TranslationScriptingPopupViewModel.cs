@@ -10,7 +10,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Input;
 using PriraVik.DataHelper.Translation;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 

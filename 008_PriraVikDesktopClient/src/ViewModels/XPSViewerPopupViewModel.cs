@@ -6,12 +6,11 @@ using System.IO.Ports;
 using System.Xml.Serialization;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Utilities;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Settings;

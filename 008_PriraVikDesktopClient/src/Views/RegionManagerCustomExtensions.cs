@@ -4,7 +4,7 @@ namespace PriraVik.Desktop.Client.Views
     using System.Collections.Generic;
     using System.Linq;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     public static class RegionManagerCustomExtensions
     {

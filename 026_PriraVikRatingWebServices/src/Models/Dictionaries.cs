@@ -55,8 +55,8 @@ namespace PriraVik.Rating.WebServices.Models
         /// </summary>
         private static void LoadShippingCommodityTypeToWS()
         {
-            ShippingCommodityTypeToWS.Add(PriraVikShipBO.InternationalCommodityType.NON_DOCUMENTS, WSRate.InternationalDocumentContentType.NON_DOCUMENTS);
-            ShippingCommodityTypeToWS.Add(PriraVikShipBO.InternationalCommodityType.DOCUMENTS, WSRate.InternationalDocumentContentType.DOCUMENTS_ONLY);
+            ShippingCommodityTypeToWS.Add(PriraVikShipBO.InternationalCommodityType.Commodities, WSRate.InternationalDocumentContentType.NON_DOCUMENTS);
+            ShippingCommodityTypeToWS.Add(PriraVikShipBO.InternationalCommodityType.Document, WSRate.InternationalDocumentContentType.DOCUMENTS_ONLY);
         }
         /// <summary>
         /// This is a one-to-one map where each freight class goes to the service value of the same
@@ -90,29 +90,29 @@ namespace PriraVik.Rating.WebServices.Models
         /// </summary>
         private static void LoadShippingLTLPackagingTypeToWS()
         {
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.PALLET, WSRate.PhysicalPackagingType.PALLET);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.SKID, WSRate.PhysicalPackagingType.SKID);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.PAL, WSRate.PhysicalPackagingType.PALLET);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.SKD, WSRate.PhysicalPackagingType.SKID);
             ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BAG, WSRate.PhysicalPackagingType.BAG);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BARREL, WSRate.PhysicalPackagingType.BARREL);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BASKET, WSRate.PhysicalPackagingType.BASKET);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BBL, WSRate.PhysicalPackagingType.BARREL);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BSK, WSRate.PhysicalPackagingType.BASKET);
             ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BOX, WSRate.PhysicalPackagingType.BOX);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BUCKET, WSRate.PhysicalPackagingType.BUCKET);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BUNDLE, WSRate.PhysicalPackagingType.BUNDLE);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CONTAINER, WSRate.PhysicalPackagingType.CONTAINER);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CASE, WSRate.PhysicalPackagingType.CASE);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CARTON, WSRate.PhysicalPackagingType.CARTON);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CRATE, WSRate.PhysicalPackagingType.CRATE);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CYLINDER, WSRate.PhysicalPackagingType.CYLINDER);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.DRUM, WSRate.PhysicalPackagingType.DRUM);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.ENVELOPE, WSRate.PhysicalPackagingType.ENVELOPE);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.HAMPER, WSRate.PhysicalPackagingType.HAMPER);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.OTHER, WSRate.PhysicalPackagingType.OTHER);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.PAIL, WSRate.PhysicalPackagingType.PAIL);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.PIECE, WSRate.PhysicalPackagingType.PIECE);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.REEL, WSRate.PhysicalPackagingType.REEL);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.ROLL, WSRate.PhysicalPackagingType.ROLL);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.TANK, WSRate.PhysicalPackagingType.TANK);
-            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.TUBE, WSRate.PhysicalPackagingType.TUBE);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BXT, WSRate.PhysicalPackagingType.BUCKET);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.BDL, WSRate.PhysicalPackagingType.BUNDLE);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CNT, WSRate.PhysicalPackagingType.CONTAINER);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CAS, WSRate.PhysicalPackagingType.CASE);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CTN, WSRate.PhysicalPackagingType.CARTON);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CRT, WSRate.PhysicalPackagingType.CRATE);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.CYL, WSRate.PhysicalPackagingType.CYLINDER);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.DRM, WSRate.PhysicalPackagingType.DRUM);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.ENV, WSRate.PhysicalPackagingType.ENVELOPE);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.HAM, WSRate.PhysicalPackagingType.HAMPER);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.OTH, WSRate.PhysicalPackagingType.OTHER);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.PAI, WSRate.PhysicalPackagingType.PAIL);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.PCS, WSRate.PhysicalPackagingType.PIECE);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.REL, WSRate.PhysicalPackagingType.REEL);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.ROL, WSRate.PhysicalPackagingType.ROLL);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.TNK, WSRate.PhysicalPackagingType.TANK);
+            ShippingLTLPackagingTypeToWS.Add(PriraVikShipBO.LTLPackaging.TBE, WSRate.PhysicalPackagingType.TUBE);
         }
         /// <summary>
         /// This converts only the unit code, LBS to LB and KGS to KG. The weight number itself is
@@ -136,17 +136,17 @@ namespace PriraVik.Rating.WebServices.Models
 
         private static void LoadShippingSmartPostEndorsementTypeToWS()
         {
-            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.AddressCorrection, WSRate.SmartPostAncillaryEndorsementType.ADDRESS_CORRECTION);
+            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.AddressServiceRequested, WSRate.SmartPostAncillaryEndorsementType.ADDRESS_CORRECTION);
             ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.CarrierLeaveIfNoResponse, WSRate.SmartPostAncillaryEndorsementType.CARRIER_LEAVE_IF_NO_RESPONSE);
-            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.ChangeService, WSRate.SmartPostAncillaryEndorsementType.CHANGE_SERVICE);
-            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.ForwardingService, WSRate.SmartPostAncillaryEndorsementType.FORWARDING_SERVICE);
-            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.ReturnService, WSRate.SmartPostAncillaryEndorsementType.RETURN_SERVICE);
+            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.ChangeServiceRequested, WSRate.SmartPostAncillaryEndorsementType.CHANGE_SERVICE);
+            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.ForwardingServiceRequested, WSRate.SmartPostAncillaryEndorsementType.FORWARDING_SERVICE);
+            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.ReturnServiceRequested, WSRate.SmartPostAncillaryEndorsementType.RETURN_SERVICE);
             // None is sent as CARRIER_LEAVE_IF_NO_RESPONSE, the same value
             // CarrierLeaveIfNoResponse gets. The map is therefore many-to-one, and a reply value
             // cannot be turned back into a unique SmartPostEndorsementTypes by inverting it. Any
             // code that builds a reverse lookup from this table hits a duplicate key on
             // CARRIER_LEAVE_IF_NO_RESPONSE.
-            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.None, WSRate.SmartPostAncillaryEndorsementType.CARRIER_LEAVE_IF_NO_RESPONSE);
+            ShippingSmartPostEndorsementTypeToWS.Add(PriraVikShipBO.SmartPostEndorsementTypes.NONE, WSRate.SmartPostAncillaryEndorsementType.CARRIER_LEAVE_IF_NO_RESPONSE);
         }
 
         /// <summary>
@@ -158,8 +158,8 @@ namespace PriraVik.Rating.WebServices.Models
             ShippingDropOffTypeToWS.Add(PriraVikShipBO.DropOffTypes.BusinessServiceCenter, WSRate.DropoffType.BUSINESS_SERVICE_CENTER);
             ShippingDropOffTypeToWS.Add(PriraVikShipBO.DropOffTypes.DropBox, WSRate.DropoffType.DROP_BOX);
             ShippingDropOffTypeToWS.Add(PriraVikShipBO.DropOffTypes.RegularPickup, WSRate.DropoffType.REGULAR_PICKUP);
-            ShippingDropOffTypeToWS.Add(PriraVikShipBO.DropOffTypes.RequestCourier, WSRate.DropoffType.REQUEST_COURIER);
-            ShippingDropOffTypeToWS.Add(PriraVikShipBO.DropOffTypes.Station, WSRate.DropoffType.STATION);
+            ShippingDropOffTypeToWS.Add(PriraVikShipBO.DropOffTypes.REQUEST_COURIER, WSRate.DropoffType.REQUEST_COURIER);
+            ShippingDropOffTypeToWS.Add(PriraVikShipBO.DropOffTypes.STATION, WSRate.DropoffType.STATION);
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace PriraVik.Rating.WebServices.Models
         private static void LoadShippingPaymentTypeToWS()
         {
             ShippingPaymentTypetoWS.Add(PriraVikShipBO.PaymentTypes.Sender, WSRate.PaymentType.SENDER);
-            ShippingPaymentTypetoWS.Add(PriraVikShipBO.PaymentTypes.Recipient, WSRate.PaymentType.RECIPIENT);
+            ShippingPaymentTypetoWS.Add(PriraVikShipBO.PaymentTypes.BillRecipient, WSRate.PaymentType.RECIPIENT);
         }
 
         /// <summary>
@@ -213,72 +213,72 @@ namespace PriraVik.Rating.WebServices.Models
         /// </summary>
         private static void LoadWSToShippingSurchargeTypeMap()
         {
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.ADDITIONAL_HANDLING , PriraVikShipBO.Surcharges.AdditionalHandling);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.ANCILLARY_FEE , PriraVikShipBO.Surcharges.AncillaryFee);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.ADDITIONAL_HANDLING , PriraVikShipBO.Surcharges.AHSPackage);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.ANCILLARY_FEE , PriraVikShipBO.Surcharges.ANCILLARY_FEE);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.APPOINTMENT_DELIVERY , PriraVikShipBO.Surcharges.AppointmentDelivery);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.BROKER_SELECT_OPTION , PriraVikShipBO.Surcharges.BrokerSelectOption);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.CANADIAN_DESTINATION , PriraVikShipBO.Surcharges.CanadianDestination);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.CLEARANCE_ENTRY_FEE , PriraVikShipBO.Surcharges.ClearanceEntryFee);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.BROKER_SELECT_OPTION , PriraVikShipBO.Surcharges.BROKER_SELECT_OPTION);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.CANADIAN_DESTINATION , PriraVikShipBO.Surcharges.CANADIAN_DESTINATION);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.CLEARANCE_ENTRY_FEE , PriraVikShipBO.Surcharges.CLEARANCE_ENTRY_FEE);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.COD , PriraVikShipBO.Surcharges.COD);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.CUT_FLOWERS, PriraVikShipBO.Surcharges.CutFlowers);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.CUT_FLOWERS, PriraVikShipBO.Surcharges.CUT_FLOWERS);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.DANGEROUS_GOODS , PriraVikShipBO.Surcharges.DangerousGoods);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.DELIVERY_AREA , PriraVikShipBO.Surcharges.DeliveryArea);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.DELIVERY_CONFIRMATION , PriraVikShipBO.Surcharges.DeliveryConfirmation);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.DOCUMENTATION_FEE , PriraVikShipBO.Surcharges.DocumentationFee);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.DELIVERY_CONFIRMATION , PriraVikShipBO.Surcharges.DELIVERY_CONFIRMATION);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.DOCUMENTATION_FEE , PriraVikShipBO.Surcharges.DOCUMENTATION_FEE);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.DRY_ICE , PriraVikShipBO.Surcharges.DryIce);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EMAIL_LABEL , PriraVikShipBO.Surcharges.EmailLabel);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EUROPE_FIRST, PriraVikShipBO.Surcharges.EuropeFirst);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EMAIL_LABEL , PriraVikShipBO.Surcharges.EMAIL_LABEL);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EUROPE_FIRST, PriraVikShipBO.Surcharges.EUROPE_FIRST);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EXCESS_VALUE , PriraVikShipBO.Surcharges.ExcessValue);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EXHIBITION , PriraVikShipBO.Surcharges.Exhibition);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EXPORT , PriraVikShipBO.Surcharges.Export);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EXTREME_LENGTH , PriraVikShipBO.Surcharges.ExtremeLength);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PRIRAVIK_TAG , PriraVikShipBO.Surcharges.PriraVikTag);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EXHIBITION , PriraVikShipBO.Surcharges.EXHIBITION);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EXPORT , PriraVikShipBO.Surcharges.EXPORT);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.EXTREME_LENGTH , PriraVikShipBO.Surcharges.Oversize);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PRIRAVIK_TAG , PriraVikShipBO.Surcharges.PRIRAVIK_TAG);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.FICE , PriraVikShipBO.Surcharges.FICE);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.FLATBED , PriraVikShipBO.Surcharges.Flatbed);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.FREIGHT_GUARANTEE , PriraVikShipBO.Surcharges.FreightGuarantee);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.FREIGHT_ON_VALUE , PriraVikShipBO.Surcharges.FreightOnValue);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.FLATBED , PriraVikShipBO.Surcharges.FLATBED);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.FREIGHT_GUARANTEE , PriraVikShipBO.Surcharges.FREIGHT_GUARANTEE);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.FREIGHT_ON_VALUE , PriraVikShipBO.Surcharges.FREIGHT_ON_VALUE);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.FUEL , PriraVikShipBO.Surcharges.Fuel);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.HOLD_AT_LOCATION , PriraVikShipBO.Surcharges.HoldAtLocation);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.HOLD_AT_LOCATION , PriraVikShipBO.Surcharges.HOLD_AT_LOCATION);
             // This shares AppointmentDelivery with APPOINTMENT_DELIVERY above, so the two cannot
             // be told apart after conversion.
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.HOME_DELIVERY_APPOINTMENT , PriraVikShipBO.Surcharges.AppointmentDelivery);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.HOME_DELIVERY_DATE_CERTAIN , PriraVikShipBO.Surcharges.HomeDeliveryDateCertain);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.HOME_DELIVERY_EVENING , PriraVikShipBO.Surcharges.HomeDeliveryEvening);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.HOME_DELIVERY_DATE_CERTAIN , PriraVikShipBO.Surcharges.DateCertainDelivery);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.HOME_DELIVERY_EVENING , PriraVikShipBO.Surcharges.EveningDelivery);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.INSIDE_DELIVERY , PriraVikShipBO.Surcharges.InsideDelivery);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.INSIDE_PICKUP , PriraVikShipBO.Surcharges.InsidePickup);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.INSURED_VALUE , PriraVikShipBO.Surcharges.InsuredValue);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.INTERHAWAII , PriraVikShipBO.Surcharges.Interhawaii);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.LIFTGATE_DELIVERY , PriraVikShipBO.Surcharges.LiftgateDelivery);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.LIFTGATE_PICKUP , PriraVikShipBO.Surcharges.LiftgatePickup);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.LIMITED_ACCESS_DELIVERY , PriraVikShipBO.Surcharges.LimitedAccessDelivery);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.LIMITED_ACCESS_PICKUP , PriraVikShipBO.Surcharges.LimitedAccessPickup);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.METRO_DELIVERY , PriraVikShipBO.Surcharges.MetroDelivery);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.METRO_PICKUP , PriraVikShipBO.Surcharges.MetroPickup);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.NON_MACHINABLE , PriraVikShipBO.Surcharges.NonMachinable);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.INSURED_VALUE , PriraVikShipBO.Surcharges.INSURED_VALUE);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.INTERHAWAII , PriraVikShipBO.Surcharges.DeliveryAreaSurchargeIntraHawaiiCommercial);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.LIFTGATE_DELIVERY , PriraVikShipBO.Surcharges.LIFTGATE_DELIVERY);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.LIFTGATE_PICKUP , PriraVikShipBO.Surcharges.LIFTGATE_PICKUP);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.LIMITED_ACCESS_DELIVERY , PriraVikShipBO.Surcharges.LIMITED_ACCESS_DELIVERY);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.LIMITED_ACCESS_PICKUP , PriraVikShipBO.Surcharges.LIMITED_ACCESS_PICKUP);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.METRO_DELIVERY , PriraVikShipBO.Surcharges.METRO_DELIVERY);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.METRO_PICKUP , PriraVikShipBO.Surcharges.METRO_PICKUP);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.NON_MACHINABLE , PriraVikShipBO.Surcharges.NON_MACHINABLE);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.OFFSHORE , PriraVikShipBO.Surcharges.Offshore);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.ON_CALL_PICKUP , PriraVikShipBO.Surcharges.OnCallPickup);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.OTHER , PriraVikShipBO.Surcharges.Other);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.ON_CALL_PICKUP , PriraVikShipBO.Surcharges.ON_CALL_PICKUP);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.OTHER , PriraVikShipBO.Surcharges.UNKNOWN);
             // OUT_OF_DELIVERY_AREA lands on DeliveryArea, the same value DELIVERY_AREA gives.
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.OUT_OF_DELIVERY_AREA , PriraVikShipBO.Surcharges.DeliveryArea);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.OUT_OF_PICKUP_AREA , PriraVikShipBO.Surcharges.OutOfPickupArea);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.OUT_OF_PICKUP_AREA , PriraVikShipBO.Surcharges.OutsidePickupArea);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.OVERSIZE, PriraVikShipBO.Surcharges.Oversize);
             // OVER_DIMENSION lands on ExtremeLength, the same value EXTREME_LENGTH gives.
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.OVER_DIMENSION , PriraVikShipBO.Surcharges.ExtremeLength);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PIECE_COUNT_VERIFICATION , PriraVikShipBO.Surcharges.PieceCountVerification);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PRE_DELIVERY_NOTIFICATION , PriraVikShipBO.Surcharges.PreDeliveryNotification);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PRIORITY_ALERT , PriraVikShipBO.Surcharges.PriorityAlert);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PROTECTION_FROM_FREEZING , PriraVikShipBO.Surcharges.ProtectionFromFreezing);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.REGIONAL_MALL_DELIVERY , PriraVikShipBO.Surcharges.RegionalMallDelivery);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.REGIONAL_MALL_PICKUP , PriraVikShipBO.Surcharges.RegionalMallPickup);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.RESIDENTIAL_DELIVERY , PriraVikShipBO.Surcharges.ResidentialDelivery);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.RESIDENTIAL_PICKUP , PriraVikShipBO.Surcharges.ResidentialPickup);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.RETURN_LABEL , PriraVikShipBO.Surcharges.ReturnLabel);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.OVER_DIMENSION , PriraVikShipBO.Surcharges.Oversize);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PIECE_COUNT_VERIFICATION , PriraVikShipBO.Surcharges.PIECE_COUNT_VERIFICATION);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PRE_DELIVERY_NOTIFICATION , PriraVikShipBO.Surcharges.PRE_DELIVERY_NOTIFICATION);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PRIORITY_ALERT , PriraVikShipBO.Surcharges.PriraVikPriorityAlert);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.PROTECTION_FROM_FREEZING , PriraVikShipBO.Surcharges.PROTECTION_FROM_FREEZING);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.REGIONAL_MALL_DELIVERY , PriraVikShipBO.Surcharges.REGIONAL_MALL_DELIVERY);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.REGIONAL_MALL_PICKUP , PriraVikShipBO.Surcharges.REGIONAL_MALL_PICKUP);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.RESIDENTIAL_DELIVERY , PriraVikShipBO.Surcharges.Residential);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.RESIDENTIAL_PICKUP , PriraVikShipBO.Surcharges.RESIDENTIAL_PICKUP);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.RETURN_LABEL , PriraVikShipBO.Surcharges.RETURN_LABEL);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.SATURDAY_DELIVERY , PriraVikShipBO.Surcharges.SaturdayDelivery);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.SATURDAY_PICKUP , PriraVikShipBO.Surcharges.SaturdayPickup);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.SIGNATURE_OPTION , PriraVikShipBO.Surcharges.SignatureOption);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.TARP , PriraVikShipBO.Surcharges.Tarp);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.SIGNATURE_OPTION , PriraVikShipBO.Surcharges.SignatureDelivery);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.TARP , PriraVikShipBO.Surcharges.TARP);
             WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.THIRD_PARTY_CONSIGNEE , PriraVikShipBO.Surcharges.ThirdPartyConsignee);
-            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.TRANSMART_SERVICE_FEE , PriraVikShipBO.Surcharges.TransmartServiceFee);
+            WSToShippingSurchargeTypeMap.Add(WSRate.SurchargeType.TRANSMART_SERVICE_FEE , PriraVikShipBO.Surcharges.TRANSMART_SERVICE_FEE);
         }
         /// <summary>
         /// Reply-side map that pairs each of the five service discount kinds with the application
@@ -290,7 +290,7 @@ namespace PriraVik.Rating.WebServices.Models
             WSToShippingDiscountTypeMap.Add(WSRate.RateDiscountType.COUPON, PriraVikShipBO.DiscountType.Coupon);
             WSToShippingDiscountTypeMap.Add(WSRate.RateDiscountType.EARNED, PriraVikShipBO.DiscountType.Earned);
             WSToShippingDiscountTypeMap.Add(WSRate.RateDiscountType.OTHER, PriraVikShipBO.DiscountType.Other);
-            WSToShippingDiscountTypeMap.Add(WSRate.RateDiscountType.VOLUME, PriraVikShipBO.DiscountType.Volume);
+            WSToShippingDiscountTypeMap.Add(WSRate.RateDiscountType.VOLUME, PriraVikShipBO.DiscountType.Earned);
         }
         /// <summary>
         /// Reply severities are reduced to three application levels. ERROR and FAILURE both become
@@ -302,8 +302,8 @@ namespace PriraVik.Rating.WebServices.Models
         {
             WSToShippingMessageTypeMap.Add(WSRate.NotificationSeverityType.ERROR, PriraVikShipBO.MessageType.Error);
             WSToShippingMessageTypeMap.Add(WSRate.NotificationSeverityType.FAILURE, PriraVikShipBO.MessageType.Error);
-            WSToShippingMessageTypeMap.Add(WSRate.NotificationSeverityType.NOTE, PriraVikShipBO.MessageType.Information);
-            WSToShippingMessageTypeMap.Add(WSRate.NotificationSeverityType.SUCCESS, PriraVikShipBO.MessageType.Information);
+            WSToShippingMessageTypeMap.Add(WSRate.NotificationSeverityType.NOTE, PriraVikShipBO.MessageType.Informational);
+            WSToShippingMessageTypeMap.Add(WSRate.NotificationSeverityType.SUCCESS, PriraVikShipBO.MessageType.Informational);
             WSToShippingMessageTypeMap.Add(WSRate.NotificationSeverityType.WARNING, PriraVikShipBO.MessageType.Warning);
         }
     }

@@ -2,7 +2,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -241,10 +241,10 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             // gets kilograms.
             if (request.Origin.CountryCode.Trim().ToUpper() == "US")
             {
-                return new List<BaseENUM<WeightType>>() { new BaseENUM<WeightType>() { Value = WeightType.LB } };
+                return new List<BaseENUM<WeightType>>() { new BaseENUM<WeightType>() { Value = WeightType.LBS } };
             }
 
-            return new List<BaseENUM<WeightType>>() { new BaseENUM<WeightType>() { Value = WeightType.KG } };
+            return new List<BaseENUM<WeightType>>() { new BaseENUM<WeightType>() { Value = WeightType.KGS } };
         }
 
         /// <summary>
@@ -404,15 +404,15 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
                 || fileNotFound
                 || !File.Exists(serviceFile))
             {
-                returnValue.Add(PackageTypes.YOUR_PACKAGING);
-                returnValue.Add(PackageTypes.PRIRAVIK_ENVELOPE);
+                returnValue.Add(PackageTypes.CustomerPackaging);
+                returnValue.Add(PackageTypes.Envelope);
                 returnValue.Add(PackageTypes.OTHER);
-                returnValue.Add(PackageTypes.PRIRAVIK_PAK);
-                returnValue.Add(PackageTypes.PRIRAVIK_TUBE);
-                returnValue.Add(PackageTypes.PRIRAVIK_BOX);
-                returnValue.Add(PackageTypes.PRIRAVIK_BOX_10KG);
+                returnValue.Add(PackageTypes.Pak);
+                returnValue.Add(PackageTypes.Tube);
+                returnValue.Add(PackageTypes.Box);
+                returnValue.Add(PackageTypes.TenKgBox);
                 returnValue.Add(PackageTypes.PRIRAVIK_BOX_20KG);
-                returnValue.Add(PackageTypes.PRIRAVIK_BOX_25KG);
+                returnValue.Add(PackageTypes.TwentyFiveKgBox);
 
                 return returnValue;
             }
@@ -583,7 +583,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
                 {
                     // Include lets only the listed origins ship; any other constraint type acts as
                     // an exclude list. Codes are trimmed and upper-cased before comparison.
-                    if (ArrayBySender.OriginConstraints.Type ==  CountyRestrictionType.Include)
+                    if (ArrayBySender.OriginConstraints.Type ==  ConstraintType.Allowed)
                     {
                         canShip = false;
 
@@ -794,7 +794,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
                 {
                     bool canShip = false;
 
-                    if (ArrayBySender.OriginConstraints.Type == CountyRestrictionType.Include)
+                    if (ArrayBySender.OriginConstraints.Type == ConstraintType.Allowed)
                     {
                         canShip = false;
 
@@ -1081,9 +1081,9 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             return new List<BaseENUM<DutyTaxPaymentTypes>>()
                 {
                     new BaseENUM<DutyTaxPaymentTypes>() { Value = DutyTaxPaymentTypes.NONE, Description = "[Select]" },
-                    new BaseENUM<DutyTaxPaymentTypes>() { Value = DutyTaxPaymentTypes.SENDER, Description = "Bill Sender" },
-                    new BaseENUM<DutyTaxPaymentTypes>() { Value = DutyTaxPaymentTypes.RECIPIENT, Description = "Bill Recipient" },
-                    new BaseENUM<DutyTaxPaymentTypes>() { Value = DutyTaxPaymentTypes.THIRDPARTY, Description = "Bill Third Party" }
+                    new BaseENUM<DutyTaxPaymentTypes>() { Value = DutyTaxPaymentTypes.BillSender, Description = "Bill Sender" },
+                    new BaseENUM<DutyTaxPaymentTypes>() { Value = DutyTaxPaymentTypes.BillRecipient, Description = "Bill Recipient" },
+                    new BaseENUM<DutyTaxPaymentTypes>() { Value = DutyTaxPaymentTypes.BillThirdParty, Description = "Bill Third Party" }
                 };
         }
 
@@ -1137,15 +1137,15 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             {
                 returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.ADD_EMAIL_RECEIPT });
                 returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.NONE });
-                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.DG_SURFACE });
-                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.DRY_ICE });
-                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.DO_NOT_BREAK_DOWN_PALLETS });
-                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.FDX_EXP_FRT_FRZ_OR_BPA });
-                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.HOLD_AT_PRIRAVIK_LOCATION });
+                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.HazMat });
+                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.DryIce });
+                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.DoNotBreakDownPallet });
+                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.FreezableProtection });
+                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.HoldAtPriraVikLocation });
                 returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.APPOINTMENT });
-                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.NON_STANDARD_CONTAINER });
+                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.NonStandardPackage });
                 returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.RETURN_SHIPMENT_3RD_OVERLABEL });
-                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.SIGNATURE_OPTION });
+                returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.SignatureOptions });
                 returnValue.Add(new BaseENUM<SpecialServiceTypes>() { Value = SpecialServiceTypes.PROACTIVE_EXCEPTION });
 
                 return returnValue;
@@ -1174,9 +1174,9 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             // nothing.
             if (request.AllowedSubService.Contains(AdditionalServiceOfferings.ReturnCallTag))
             {
-                returnValue.Remove(returnValue.FirstOrDefault(k => k.Value == SpecialServiceTypes.DO_NOT_BREAK_DOWN_PALLETS));
+                returnValue.Remove(returnValue.FirstOrDefault(k => k.Value == SpecialServiceTypes.DoNotBreakDownPallet));
                 returnValue.Remove(returnValue.FirstOrDefault(k => k.Value == SpecialServiceTypes.CARGO_AIRCRAFT_ONLY));
-                returnValue.Remove(returnValue.FirstOrDefault(k => k.Value == SpecialServiceTypes.HOLD_AT_PRIRAVIK_LOCATION));
+                returnValue.Remove(returnValue.FirstOrDefault(k => k.Value == SpecialServiceTypes.HoldAtPriraVikLocation));
                 returnValue.Remove(returnValue.FirstOrDefault(k => k.Value == SpecialServiceTypes.PROACTIVE_EXCEPTION));
             }
 
@@ -1311,7 +1311,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             string destinationCountry = request.Destination.CountryCode.Trim().ToUpper();
 
             // INCLUDE - ONLY COUNTRIES IN THE RULE ARE ALLOWED
-            if (countryConstraint.Type == CountyRestrictionType.Include)
+            if (countryConstraint.Type == ConstraintType.Allowed)
             {
                 // THE ONLY COUNTRIES ALLOWED ARE -COUNTRIES IN THE RULE
                 if (countryConstraint.Code.Contains(destinationCountry))
@@ -1358,7 +1358,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             string originCountry = request.Origin.CountryCode.Trim().ToUpper();
 
             // INCLUDE - ONLY COUNTRIES IN THE RULE ARE ALLOWED
-            if (countryConstraint.Type == CountyRestrictionType.Include)
+            if (countryConstraint.Type == ConstraintType.Allowed)
             {
                 // THE ONLY COUNTRIES ALLOWED ARE -COUNTRIES IN THE RULE
                 if (countryConstraint.Code.Contains(originCountry))
@@ -1451,27 +1451,27 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             // ServiceType.
             List<BaseENUM<CODCollectionType>> types = new List<BaseENUM<CODCollectionType>>();
 
-            types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.NONE, Description = "[Select]" });
+            types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.None, Description = "[Select]" });
 
             switch (request.ServiceType)
             {
-                case ServiceType.PRIRAVIK_FREIGHT_ECONOMY:
-                case ServiceType.PRIRAVIK_FREIGHT_PRIORITY:
-                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.CHECK });
-                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.GUARANTEED_FUNDS });
-                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.CASH });
+                case ServiceType.PriraVikFreightEconomy:
+                case ServiceType.PriraVikFreightPriority:
+                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.ExpressCompanyCheck });
+                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.GroundGuaranteedFunds });
+                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.GroundCurrency });
                     break;
-                case ServiceType.PRIRAVIK_FIRST_FREIGHT:
-                case ServiceType.PRIRAVIK_1_DAY_FREIGHT:
-                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.CASHIERS_CHECK_OR_MONEY_ORDER });
-                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.ANY });
-                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.CASH });
+                case ServiceType.FirstOvernightFreight:
+                case ServiceType.OneDayFreight:
+                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.ExpressCashiersCheck });
+                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.GroundAnyPaymentType });
+                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.GroundCurrency });
                     break;
                 // Every service not listed above, including NONE, offers company and personal
                 // checks.
                 default:
-                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.COMPANY_CHECK });
-                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.PERSONAL_CHECK, });
+                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.ExpressCompanyCheck });
+                    types.Add(new BaseENUM<CODCollectionType>() { Value = CODCollectionType.LTLPersonalCheck, });
                     break;
             }
 

@@ -25,11 +25,11 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
                 // protectorates.
                 var lst = new List<BaseENUM<ServiceType>>();
 
-                AddService(ServiceType.INTERNATIONAL_ECONOMY, ref lst);
+                AddService(ServiceType.InternationalEconomy, ref lst);
                 AddService(ServiceType.INTERNATIONAL_ECONOMY_C_O_D, ref lst);
-                AddService(ServiceType.INTERNATIONAL_ECONOMY_FREIGHT, ref lst);
-                AddService(ServiceType.INTERNATIONAL_PRIORITY, ref lst);
-                AddService(ServiceType.INTERNATIONAL_PRIORITY_FREIGHT, ref lst);
+                AddService(ServiceType.InternationalEconomyFreight, ref lst);
+                AddService(ServiceType.PriraVikInternationalPriority, ref lst);
+                AddService(ServiceType.InternationalPriorityFreight, ref lst);
                 return lst;
             }
         }
@@ -46,12 +46,12 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             {
                 var lst = new List<BaseENUM<ServiceType>>();
                 // Six express services form the One Rate group, listed fastest first.
-                AddService(ServiceType.FIRST_OVERNIGHT, ref lst);
-                AddService(ServiceType.PRIORITY_OVERNIGHT, ref lst);
-                AddService(ServiceType.STANDARD_OVERNIGHT, ref lst);
-                AddService(ServiceType.EXPRESS_SAVER, ref lst);
-                AddService(ServiceType.PRIRAVIK_2_DAY, ref lst);
-                AddService(ServiceType.PRIRAVIK_2_DAY_A_M, ref lst);
+                AddService(ServiceType.FirstOvernight, ref lst);
+                AddService(ServiceType.PriorityOvernight, ref lst);
+                AddService(ServiceType.StandardOvernight, ref lst);
+                AddService(ServiceType.ExpressSaver, ref lst);
+                AddService(ServiceType.TwoDay, ref lst);
+                AddService(ServiceType.TwoDayAM, ref lst);
                 return lst;
             }
         }
@@ -68,10 +68,10 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             {
                 var lst = new List<BaseENUM<ServiceType>>();
                 // The SmartPost group holds the Alaska, Hawaii, USPS and Parcel Select variants.
-                AddService(ServiceType.SMART_POST_ALASKA, ref lst);
-                AddService(ServiceType.SMART_POST_HAWAII, ref lst);
-                AddService(ServiceType.SMART_POST_USPS, ref lst);
-                AddService(ServiceType.SMART_POST_PARCEL_SELECT, ref lst);
+                AddService(ServiceType.SmartPostBoundPrintedMatter, ref lst);
+                AddService(ServiceType.SmartPostMedia, ref lst);
+                AddService(ServiceType.SmartPostParcelPost, ref lst);
+                AddService(ServiceType.SmartPostParcelSelect, ref lst);
                 return lst;
             }
         }
@@ -88,8 +88,8 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             {
                 var lst = new List<BaseENUM<ServiceType>>();
                 // Both SAME_DAY and SAME_DAY_CITY belong to the Same Day City offering.
-                AddService(ServiceType.SAME_DAY, ref lst);
-                AddService(ServiceType.SAME_DAY_CITY, ref lst);
+                AddService(ServiceType.SameDay, ref lst);
+                AddService(ServiceType.SameDayCity, ref lst);
                 return lst;
             }
         }

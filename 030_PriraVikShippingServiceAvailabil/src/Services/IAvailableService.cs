@@ -4,7 +4,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
     using PriraVik.Shipping.ServiceAvailability;
     using System;
     using System.Collections.Generic;
-    using PackageType = PriraVik.BusinessObjects.Shipping.PackageType;
+    using PackageType = PriraVik.BusinessObjects.Shipping.PackageTypes;
     using ServiceType = PriraVik.BusinessObjects.Shipping.ServiceType;
 
     /// <summary>

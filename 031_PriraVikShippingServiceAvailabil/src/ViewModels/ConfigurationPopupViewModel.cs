@@ -19,7 +19,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Views;
 using PriraVik.Shipping.ServiceAvailability.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 {
@@ -115,7 +115,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             _SecurityRegistry = securityRegistry;
 
             Services = new List<ServiceType>();
-            Service = ServiceType.Unknown;
+            Service = ServiceType.NONE;
 
             // The setter also writes _Folder, so the directory check below tests SettingsPath and
             // creates it when it is missing.
@@ -137,13 +137,13 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             {
                 switch (t)
                 {
-                    case ServiceType.Unknown:
+                    case ServiceType.NONE:
                         break;
                     case ServiceType.PriraVikFreight:
                         break;
-                    case ServiceType.PriraVikSmartPost:
+                    case ServiceType.SmartPostParcelSelect:
                         break;
-                    case ServiceType.All:
+                    case ServiceType.AllServices:
                         break;
                     default:
                         ServiceTypes.Add(t);
@@ -474,7 +474,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 }
                 if (Returns)
                 {
-                    list.Add(AdditionalServiceOfferings.ReturnShipping);
+                    list.Add(AdditionalServiceOfferings.Returns);
                 }
                 if (DirectDistribution)
                 {
@@ -482,15 +482,15 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 }
                 if (Freight)
                 {
-                    list.Add(AdditionalServiceOfferings.Freight);
+                    list.Add(AdditionalServiceOfferings.PriraVikFreight);
                 }
                 if (SameDay)
                 {
-                    list.Add(AdditionalServiceOfferings.SameDay);
+                    list.Add(AdditionalServiceOfferings.SameDayCity);
                 }
                 if (GDD)
                 {
-                    list.Add(AdditionalServiceOfferings.GlobalDirectDistribution);
+                    list.Add(AdditionalServiceOfferings.DirectDistribution);
                 }
                 if (FIMS)
                 {
@@ -592,11 +592,11 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
                 if (HAL)
                 {
-                    list.Add(SpecialServiceTypes.HoldAtLocation);
+                    list.Add(SpecialServiceTypes.HoldAtPriraVikLocation);
                 }
                 if (Signature)
                 {
-                    list.Add(SpecialServiceTypes.SignatureOption);
+                    list.Add(SpecialServiceTypes.SignatureOptions);
                 }
 
                 return list;
@@ -650,11 +650,11 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             // so one ticked box affects both parts of the request.
             if (Returns)
             {
-                s.Add(SpecialServiceTypes.ReturnService);
+                s.Add(SpecialServiceTypes.Returns);
             }
             if (OneRate)
             {
-                s.Add(SpecialServiceTypes.PriraVikOneRate);
+                s.Add(SpecialServiceTypes.OneRate);
             }
             AvailabilityRequest request = new AvailabilityRequest
             {
@@ -836,11 +836,11 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             List<SpecialServiceTypes> s = SelectedSpecialServices;
             if (Returns)
             {
-                s.Add(SpecialServiceTypes.ReturnService);
+                s.Add(SpecialServiceTypes.Returns);
             }
             if (OneRate)
             {
-                s.Add(SpecialServiceTypes.PriraVikOneRate);
+                s.Add(SpecialServiceTypes.OneRate);
             }
             AvailabilityRequest request = new AvailabilityRequest
             {
@@ -885,11 +885,11 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             List<SpecialServiceTypes> s = SelectedSpecialServices;
             if (Returns)
             {
-                s.Add(SpecialServiceTypes.ReturnService);
+                s.Add(SpecialServiceTypes.Returns);
             }
             if (OneRate)
             {
-                s.Add(SpecialServiceTypes.PriraVikOneRate);
+                s.Add(SpecialServiceTypes.OneRate);
             }
             AvailabilityRequest request = new AvailabilityRequest
             {
@@ -970,12 +970,12 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 if (supportedCountries != null && supportedCountries.Count > 0)
                 {
                     oi.OriginConstraints.Code = supportedCountries;
-                    oi.OriginConstraints.Type = ConstraintType.Allow;
+                    oi.OriginConstraints.Type = ConstraintType.Allowed;
                 }
                 else if (excludedCountries != null && excludedCountries.Count > 0)
                 {
                     oi.OriginConstraints.Code = excludedCountries;
-                    oi.OriginConstraints.Type = ConstraintType.Restrict;
+                    oi.OriginConstraints.Type = ConstraintType.Denied;
                 }
             }
             if (!string.IsNullOrEmpty(desc))
@@ -995,24 +995,24 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             get
             {
                 ServiceCountryMapping scm = new ServiceCountryMapping();
-                AdditionalServiceOfferings[] all = {AdditionalServiceOfferings.ReturnShipping};
+                AdditionalServiceOfferings[] all = {AdditionalServiceOfferings.Returns};
                 AdditionalServiceOfferings[] fims = {AdditionalServiceOfferings.FIMS};
                 AdditionalServiceOfferings[] dd = {AdditionalServiceOfferings.DirectDistribution};
                 string[] us = {"US"};
-                scm.ModifyOption(ServiceType.PriraVikInternationalPriorityDistribution, ServiceOptionType.International, dd, null, null, null);
-                scm.ModifyOption(ServiceType.PriraVikInternationalEconomyDistribution, ServiceOptionType.International, dd, null, null, null);
-                scm.ModifyOption(ServiceType.PriraVikInternationalGroundDistribution, ServiceOptionType.International, dd, null, null, null);
-                scm.ModifyOption(ServiceType.PriraVikInternationalFirst, ServiceOptionType.International);
+                scm.ModifyOption(ServiceType.InternationalPriorityDirectDistribution, ServiceOptionType.International, dd, null, null, null);
+                scm.ModifyOption(ServiceType.InternationalEconomyDirectDistribution, ServiceOptionType.International, dd, null, null, null);
+                scm.ModifyOption(ServiceType.InternationalGroundDistribution, ServiceOptionType.International, dd, null, null, null);
+                scm.ModifyOption(ServiceType.InternationalFirst, ServiceOptionType.International);
                 scm.ModifyOption(ServiceType.PriraVikInternationalPriority, ServiceOptionType.International, all, null, null, null);
-                scm.ModifyOption(ServiceType.PriraVikInternationalEconomy, ServiceOptionType.International, all, null, null, null);
-                scm.ModifyOption(ServiceType.PriraVikInternationalPriorityFreight, ServiceOptionType.International, all, null, null, null);
-                scm.ModifyOption(ServiceType.PriraVikInternationalEconomyFreight, ServiceOptionType.International, all, null, null, null);
+                scm.ModifyOption(ServiceType.InternationalEconomy, ServiceOptionType.International, all, null, null, null);
+                scm.ModifyOption(ServiceType.InternationalPriorityFreight, ServiceOptionType.International, all, null, null, null);
+                scm.ModifyOption(ServiceType.InternationalEconomyFreight, ServiceOptionType.International, all, null, null, null);
                 // The three mail services are the only entries here that receive the "US" country
                 // array. For these the FIMS offering is paired with a one-country list, while
                 // every other international service gets none.
-                scm.ModifyOption(ServiceType.PriraVikInternationalMailServiceMail, ServiceOptionType.International, fims, us, null, null);
-                scm.ModifyOption(ServiceType.PriraVikInternationalMailServicePremium, ServiceOptionType.International, fims, us, null, null);
-                scm.ModifyOption(ServiceType.PriraVikInternationalMailServiceStandard, ServiceOptionType.International, fims, us, null, null);
+                scm.ModifyOption(ServiceType.InternationalMailServiceMailView, ServiceOptionType.International, fims, us, null, null);
+                scm.ModifyOption(ServiceType.InternationalMailServicePremium, ServiceOptionType.International, fims, us, null, null);
+                scm.ModifyOption(ServiceType.InternationalMailServiceStandard, ServiceOptionType.International, fims, us, null, null);
                 return scm.Options;
             }
         }
@@ -1031,9 +1031,9 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 string code = c.Code.Trim().ToUpper();
                 AdditionalServiceOfferings[] fims = new[] { AdditionalServiceOfferings.FIMS };
                 AdditionalServiceOfferings[] oneRateReturns = new[]
-                    {AdditionalServiceOfferings.OneRate, AdditionalServiceOfferings.ReturnShipping};
+                    {AdditionalServiceOfferings.OneRate, AdditionalServiceOfferings.Returns};
                 AdditionalServiceOfferings[] oneRate = new[] { AdditionalServiceOfferings.OneRate };
-                AdditionalServiceOfferings[] rto = new[] { AdditionalServiceOfferings.ReturnShipping };
+                AdditionalServiceOfferings[] rto = new[] { AdditionalServiceOfferings.Returns };
                 AdditionalServiceOfferings[] critical = new[] { AdditionalServiceOfferings.CustomCritical };
                 string[] ddcsu = new[] { "CA", "MX", "US", "PR" };
                 string[] eheat = new[] { "US" };
@@ -1050,51 +1050,51 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         // US services on this branch accept both OneRate and ReturnShipping. CA,
                         // MX and PR accept ReturnShipping only.
                         AdditionalServiceOfferings[] a = code == "US" ? oneRateReturns : rto;
-                        services.ModifyOption(ServiceType.PriraVikFirstOvernight, ServiceOptionType.Domestic);
-                        services.ModifyOption(ServiceType.PriraVikPriorityOvernight, ServiceOptionType.Domestic, a, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikStandardOvernight, ServiceOptionType.Domestic, a, null, null, null);
+                        services.ModifyOption(ServiceType.FirstOvernight, ServiceOptionType.Domestic);
+                        services.ModifyOption(ServiceType.PriorityOvernight, ServiceOptionType.Domestic, a, null, null, null);
+                        services.ModifyOption(ServiceType.StandardOvernight, ServiceOptionType.Domestic, a, null, null, null);
                         // MX gets no TwoDay service. TwoDayAM is added only for US, so CA and PR
                         // get TwoDay but not TwoDayAM.
                         if (code != "MX")
                         {
-                            services.ModifyOption(ServiceType.PriraVikTwoDay, ServiceOptionType.Domestic, a, null, null, null);
+                            services.ModifyOption(ServiceType.TwoDay, ServiceOptionType.Domestic, a, null, null, null);
                             if (code == "US")
                             {
-                                services.ModifyOption(ServiceType.PriraVikTwoDayAM, ServiceOptionType.Domestic, a, null, null, null);
+                                services.ModifyOption(ServiceType.TwoDayAM, ServiceOptionType.Domestic, a, null, null, null);
                             }
                         }
-                        services.ModifyOption(ServiceType.PriraVikExpressSaver, ServiceOptionType.Domestic, oneRate, null, null, eco);
-                        services.ModifyOption(ServiceType.PriraVikGroundMultiweight, ServiceOptionType.Domestic);
-                        services.ModifyOption(ServiceType.PriraVikGround, ServiceOptionType.Domestic);
-                        services.ModifyOption(ServiceType.PriraVikGroundHomeDelivery, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikGroundEconomy, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.ExpressSaver, ServiceOptionType.Domestic, oneRate, null, null, eco);
+                        services.ModifyOption(ServiceType.GROUND_SERVICE, ServiceOptionType.Domestic);
+                        services.ModifyOption(ServiceType.Ground, ServiceOptionType.Domestic);
+                        services.ModifyOption(ServiceType.HomeDelivery, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.PRIRAVIK_GROUND_ECONOMY, ServiceOptionType.Domestic, rto, null, null, null);
                         services.ModifyOption(ServiceType.PriraVikFreight, ServiceOptionType.Domestic,
-                                              new[] { AdditionalServiceOfferings.Freight }, null, null, null);
+                                              new[] { AdditionalServiceOfferings.PriraVikFreight }, null, null, null);
                         services.ModifyOption(ServiceType.PriraVikFreightPriority, ServiceOptionType.Domestic,
-                                              new[] { AdditionalServiceOfferings.Freight }, null, null, null);
+                                              new[] { AdditionalServiceOfferings.PriraVikFreight }, null, null, null);
                         services.ModifyOption(ServiceType.PriraVikFreightEconomy, ServiceOptionType.Domestic,
-                                              new[] { AdditionalServiceOfferings.Freight }, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikTwoDayFreight, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalPriorityDirectDistributionFreight, ServiceOptionType.International,
-                                              new[] { AdditionalServiceOfferings.GlobalDirectDistribution }, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalEconomyDirectDistributionFreight, ServiceOptionType.International,
-                                              new[] { AdditionalServiceOfferings.GlobalDirectDistribution }, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalPriorityDistribution, ServiceOptionType.International,
+                                              new[] { AdditionalServiceOfferings.PriraVikFreight }, null, null, null);
+                        services.ModifyOption(ServiceType.TwoDayFreight, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalPriorityDirectDistributionFreight, ServiceOptionType.International,
                                               new[] { AdditionalServiceOfferings.DirectDistribution }, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalEconomyDistribution, ServiceOptionType.International,
+                        services.ModifyOption(ServiceType.InternationalDirectDistributionSurfaceSolutions, ServiceOptionType.International,
                                               new[] { AdditionalServiceOfferings.DirectDistribution }, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalGroundDistribution, ServiceOptionType.International,
+                        services.ModifyOption(ServiceType.InternationalPriorityDirectDistribution, ServiceOptionType.International,
                                               new[] { AdditionalServiceOfferings.DirectDistribution }, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalFirst, ServiceOptionType.International, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalEconomyDirectDistribution, ServiceOptionType.International,
+                                              new[] { AdditionalServiceOfferings.DirectDistribution }, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalGroundDistribution, ServiceOptionType.International,
+                                              new[] { AdditionalServiceOfferings.DirectDistribution }, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalFirst, ServiceOptionType.International, rto, null, null, null);
                         services.ModifyOption(ServiceType.PriraVikInternationalPriority, ServiceOptionType.International, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalEconomy, ServiceOptionType.International, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalPriorityFreight, ServiceOptionType.International, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalEconomyFreight, ServiceOptionType.International, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalEconomy, ServiceOptionType.International, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalPriorityFreight, ServiceOptionType.International, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalEconomyFreight, ServiceOptionType.International, rto, null, null, null);
                         // TwoDayFreight, FreightPriority and FreightEconomy are registered here a
                         // second time as International, limited by the ddcsu list of CA, MX, US
                         // and PR. They already have Domestic entries above, so each ends up with
                         // both option types.
-                        services.ModifyOption(ServiceType.PriraVikTwoDayFreight, ServiceOptionType.International, rto, ddcsu, null, null);
+                        services.ModifyOption(ServiceType.TwoDayFreight, ServiceOptionType.International, rto, ddcsu, null, null);
                         services.ModifyOption(ServiceType.PriraVikFreightPriority, ServiceOptionType.International, null, ddcsu, null, null);
                         services.ModifyOption(ServiceType.PriraVikFreightEconomy, ServiceOptionType.International, null, ddcsu, null, null);
                         // Custom Critical, Same Day and First Overnight Freight are written only
@@ -1102,47 +1102,47 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         // CA, MX and PR among this group, each with the single-country eheat list.
                         if (code == "US")
                         {
-                            services.ModifyOption(ServiceType.PriraVikFirstOvernightFreight, ServiceOptionType.Domestic);
+                            services.ModifyOption(ServiceType.FirstOvernightFreight, ServiceOptionType.Domestic);
                             services.ModifyOption(ServiceType.PriraVikCustomCriticalAirExpedite, ServiceOptionType.Domestic, critical, null, null, null);
-                            services.ModifyOption(ServiceType.PriraVikCustomCriticalWhiteGlove, ServiceOptionType.Domestic, critical, null, null, null);
+                            services.ModifyOption(ServiceType.PriraVikCustomCriticalWhiteGloveServices, ServiceOptionType.Domestic, critical, null, null, null);
                             services.ModifyOption(ServiceType.PriraVikCustomCriticalSurfaceExpedite, ServiceOptionType.Domestic, critical, null, null, null);
-                            services.ModifyOption(ServiceType.PriraVikCustomCriticalTempAssure, ServiceOptionType.Domestic, critical, null, null, null);
-                            services.ModifyOption(ServiceType.PriraVikCustomCriticalPickupAndDelivery, ServiceOptionType.Domestic,
-                                                  new[] { AdditionalServiceOfferings.CustomCritical, AdditionalServiceOfferings.ReturnShipping }, null, null, null);
-                            services.ModifyOption(ServiceType.PriraVikSameDay, ServiceOptionType.Domestic,
-                                                  new[] { AdditionalServiceOfferings.SameDay }, null, null, null);
-                            services.ModifyOption(ServiceType.PriraVikSameDayCity, ServiceOptionType.Domestic,
-                                                  new[] { AdditionalServiceOfferings.SameDay }, null, null, null);
+                            services.ModifyOption(ServiceType.PriraVikCustomCriticalTempAssureAir, ServiceOptionType.Domestic, critical, null, null, null);
+                            services.ModifyOption(ServiceType.PriraVikCustomCriticalPointToPoint, ServiceOptionType.Domestic,
+                                                  new[] { AdditionalServiceOfferings.CustomCritical, AdditionalServiceOfferings.Returns }, null, null, null);
+                            services.ModifyOption(ServiceType.SameDay, ServiceOptionType.Domestic,
+                                                  new[] { AdditionalServiceOfferings.SameDayCity }, null, null, null);
+                            services.ModifyOption(ServiceType.SameDayCity, ServiceOptionType.Domestic,
+                                                  new[] { AdditionalServiceOfferings.SameDayCity }, null, null, null);
                         }
                         else
                         {
-                            services.ModifyOption(ServiceType.PriraVikInternationalMailServiceMail, ServiceOptionType.International, fims, eheat, null, null);
-                            services.ModifyOption(ServiceType.PriraVikInternationalMailServicePremium, ServiceOptionType.International, fims, eheat, null, null);
-                            services.ModifyOption(ServiceType.PriraVikInternationalMailServiceStandard, ServiceOptionType.International, fims, eheat, null, null);
+                            services.ModifyOption(ServiceType.InternationalMailServiceMailView, ServiceOptionType.International, fims, eheat, null, null);
+                            services.ModifyOption(ServiceType.InternationalMailServicePremium, ServiceOptionType.International, fims, eheat, null, null);
+                            services.ModifyOption(ServiceType.InternationalMailServiceStandard, ServiceOptionType.International, fims, eheat, null, null);
                         }
                         break;
                     // CO gets its own domestic set together with the full international list
                     // inline, instead of the shared GeneralInternational2 set.
                     case "CO":
-                        services.ModifyOption(ServiceType.PriraVikPriorityOvernight, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikStandardOvernight, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikExpressSaver, ServiceOptionType.Domestic, rto, null, null, _PriraVikEconomy);
-                        services.ModifyOption(ServiceType.PriraVikGround, ServiceOptionType.Domestic);
-                        services.ModifyOption(ServiceType.PriraVikGroundHomeDelivery, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalPriorityDistribution, ServiceOptionType.International,
+                        services.ModifyOption(ServiceType.PriorityOvernight, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.StandardOvernight, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.ExpressSaver, ServiceOptionType.Domestic, rto, null, null, _PriraVikEconomy);
+                        services.ModifyOption(ServiceType.Ground, ServiceOptionType.Domestic);
+                        services.ModifyOption(ServiceType.HomeDelivery, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalPriorityDirectDistribution, ServiceOptionType.International,
                                               new[] { AdditionalServiceOfferings.DirectDistribution }, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalEconomyDistribution, ServiceOptionType.International,
+                        services.ModifyOption(ServiceType.InternationalEconomyDirectDistribution, ServiceOptionType.International,
                                               new[] { AdditionalServiceOfferings.DirectDistribution }, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalGroundDistribution, ServiceOptionType.International,
+                        services.ModifyOption(ServiceType.InternationalGroundDistribution, ServiceOptionType.International,
                                               new[] { AdditionalServiceOfferings.DirectDistribution }, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalFirst, ServiceOptionType.International, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalFirst, ServiceOptionType.International, rto, null, null, null);
                         services.ModifyOption(ServiceType.PriraVikInternationalPriority, ServiceOptionType.International, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalEconomy, ServiceOptionType.International, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalPriorityFreight, ServiceOptionType.International, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalEconomyFreight, ServiceOptionType.International, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalMailServiceMail, ServiceOptionType.International, fims, eheat, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalMailServicePremium, ServiceOptionType.International, fims, eheat, null, null);
-                        services.ModifyOption(ServiceType.PriraVikInternationalMailServiceStandard, ServiceOptionType.International, fims, eheat, null, null);
+                        services.ModifyOption(ServiceType.InternationalEconomy, ServiceOptionType.International, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalPriorityFreight, ServiceOptionType.International, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalEconomyFreight, ServiceOptionType.International, rto, null, null, null);
+                        services.ModifyOption(ServiceType.InternationalMailServiceMailView, ServiceOptionType.International, fims, eheat, null, null);
+                        services.ModifyOption(ServiceType.InternationalMailServicePremium, ServiceOptionType.International, fims, eheat, null, null);
+                        services.ModifyOption(ServiceType.InternationalMailServiceStandard, ServiceOptionType.International, fims, eheat, null, null);
                         break;
                     case "AT":
                     case "BE":
@@ -1158,7 +1158,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                     case "CH":
                     case "NL":
                     case "HU":
-                        services.ModifyOption(ServiceType.PriraVikPriorityOvernight, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.PriorityOvernight, ServiceOptionType.Domestic, rto, null, null, null);
                         // These countries take one domestic service plus the shared international
                         // set. The set is appended with AddRange, not merged through ModifyOption,
                         // so a service present in both lists would appear twice.
@@ -1166,28 +1166,28 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         break;
                     case "DE":
                     case "ES":
-                        services.ModifyOption(ServiceType.PriraVikExpressSaver, ServiceOptionType.Domestic, rto, null, null, _PriraVikEconomy);
-                        services.ModifyOption(ServiceType.PriraVikPriorityOvernight, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.ExpressSaver, ServiceOptionType.Domestic, rto, null, null, _PriraVikEconomy);
+                        services.ModifyOption(ServiceType.PriorityOvernight, ServiceOptionType.Domestic, rto, null, null, null);
                         services.Options.AddRange(GeneralInternational2);
                         break;
                     case "IN":
-                        services.ModifyOption(ServiceType.PriraVikExpressSaver, ServiceOptionType.Domestic, rto, null, null, _PriraVikEconomy);
-                        services.ModifyOption(ServiceType.PriraVikPriorityOvernight, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikStandardOvernight, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.ExpressSaver, ServiceOptionType.Domestic, rto, null, null, _PriraVikEconomy);
+                        services.ModifyOption(ServiceType.PriorityOvernight, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.StandardOvernight, ServiceOptionType.Domestic, rto, null, null, null);
                         services.Options.AddRange(GeneralInternational2);
                         break;
                     case "AE":
-                        services.ModifyOption(ServiceType.PriraVikGround, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikStandardOvernight, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.Ground, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.StandardOvernight, ServiceOptionType.Domestic, rto, null, null, null);
                         services.Options.AddRange(GeneralInternational2);
                         break;
                     case "GB":
-                        services.ModifyOption(ServiceType.PriraVikExpressSaver, ServiceOptionType.Domestic, rto, null, null, _PriraVikEconomy);
-                        services.ModifyOption(ServiceType.PriraVikGround, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikNextDayNineAM, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikNextDayTenAM, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikNextDayTwelveNoon, ServiceOptionType.Domestic, rto, null, null, null);
-                        services.ModifyOption(ServiceType.PriraVikNextDayEndOfDay, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.ExpressSaver, ServiceOptionType.Domestic, rto, null, null, _PriraVikEconomy);
+                        services.ModifyOption(ServiceType.Ground, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.NextDayEarlyMorning, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.NextDayMidMorning, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.NextDayAfternoon, ServiceOptionType.Domestic, rto, null, null, null);
+                        services.ModifyOption(ServiceType.NextDayEndOfDay, ServiceOptionType.Domestic, rto, null, null, null);
                         services.ModifyOption(ServiceType.PriraVikNextDayFreight, ServiceOptionType.Domestic, rto, null, null, null);
                         services.Options.AddRange(GeneralInternational2);
                         break;
@@ -1236,24 +1236,24 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 // Both constraint lists are rebuilt on every pass so that no two services share a
                 // list instance inside the serialized output. service holds OneRate only, while
                 // type holds OneRate and ReturnService.
-                List<SpecialServiceTypes> service = new List<SpecialServiceTypes>() { SpecialServiceTypes.PriraVikOneRate };
-                List<SpecialServiceTypes> type = new List<SpecialServiceTypes>() { SpecialServiceTypes.PriraVikOneRate, SpecialServiceTypes.ReturnService };
+                List<SpecialServiceTypes> service = new List<SpecialServiceTypes>() { SpecialServiceTypes.OneRate };
+                List<SpecialServiceTypes> type = new List<SpecialServiceTypes>() { SpecialServiceTypes.OneRate, SpecialServiceTypes.Returns };
 
                 switch (str)
                 {
-                    case ServiceType.PriraVikTwoDayFreight:
+                    case ServiceType.TwoDayFreight:
                         special.AddOption(SpecialServiceTypes.SaturdayDelivery, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.Alcohol, ServiceOptionType.Domestic, "Alcohol Custom Name", null, null, null);
                         special.AddOption(SpecialServiceTypes.SaturdayPickup, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.DangerousGoods, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
                         special.AddOption(SpecialServiceTypes.PriorityAlert, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOption, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.InsideDelivery, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.HoldAtLocation, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.HomeDeliveryEvening, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.HomeDeliveryWeekend, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.PrintReturnLabel, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
+                        special.AddOption(SpecialServiceTypes.HoldAtPriraVikLocation, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
+                        special.AddOption(SpecialServiceTypes.HomeDeliveryOptions, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
+                        special.AddOption(SpecialServiceTypes.HomeDeliveryOptions, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
+                        special.AddOption(SpecialServiceTypes.PrintReturnInstructions, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
                         special.AddOption(SpecialServiceTypes.ThirdPartyConsignee, ServiceOptionType.Domestic, null, null, null, null);
 
                         special.AddOption(SpecialServiceTypes.SaturdayDelivery, ServiceOptionType.International, null, null, null, null);
@@ -1262,120 +1262,120 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.DangerousGoods, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.PriorityAlert, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOption, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.InsideDelivery, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.ThirdPartyConsignee, ServiceOptionType.International, null, null, null, null);
                         break;
-                    case ServiceType.PriraVikFirstOvernightFreight:
+                    case ServiceType.FirstOvernightFreight:
                         special.AddOption(SpecialServiceTypes.Alcohol, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.PriorityAlert, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.CollectOnDelivery, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOption, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.COD, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.InsideDelivery, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.HomeDeliveryEvening, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.HomeDeliveryWeekend, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.PrintReturnLabel, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.HomeDeliveryOptions, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.HomeDeliveryOptions, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.PrintReturnInstructions, ServiceOptionType.Domestic, null, null, null, null);
                         break;
                     case ServiceType.PriraVikCustomCriticalSurfaceExpedite:
                     case ServiceType.PriraVikCustomCriticalAirExpedite:
-                    case ServiceType.PriraVikCustomCriticalWhiteGlove:
-                    case ServiceType.PriraVikCustomCriticalTempAssure:
+                    case ServiceType.PriraVikCustomCriticalWhiteGloveServices:
+                    case ServiceType.PriraVikCustomCriticalTempAssureAir:
                         special.AddOption(SpecialServiceTypes.ExclusiveUse, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.TemperatureControl, ServiceOptionType.Domestic, null, null, null, null);
                         break;
-                    case ServiceType.PriraVikGround:
-                    case ServiceType.PriraVikGroundHomeDelivery:
-                    case ServiceType.PriraVikGroundEconomy:
+                    case ServiceType.Ground:
+                    case ServiceType.HomeDelivery:
+                    case ServiceType.PRIRAVIK_GROUND_ECONOMY:
                         special.AddOption(SpecialServiceTypes.DeclaredValue, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.SaturdayDelivery, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.Alcohol, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
                         special.AddOption(SpecialServiceTypes.SaturdayPickup, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
                         special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.HoldAtLocation, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.AdditionalHandling, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.NonStandardContainer, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOption, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.DirectSignature, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.AdultSignature, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.IndirectSignature, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ElectronicTradeDocuments, ServiceOptionType.Domestic, null, new List<string> { "CA" }, null, null);
+                        special.AddOption(SpecialServiceTypes.HoldAtPriraVikLocation, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.ETD, ServiceOptionType.Domestic, null, new List<string> { "CA" }, null, null);
                         break;
-                    case ServiceType.PriraVikGroundMultiweight:
+                    case ServiceType.GROUND_SERVICE:
                         special.AddOption(SpecialServiceTypes.DeclaredValue, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.SaturdayDelivery, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.Alcohol, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
                         special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.AdditionalHandling, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.NonStandardContainer, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOption, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.DirectSignature, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.AdultSignature, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.IndirectSignature, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ElectronicTradeDocuments, ServiceOptionType.Domestic, null, new List<string> { "CA" }, null, null);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.ETD, ServiceOptionType.Domestic, null, new List<string> { "CA" }, null, null);
                         break;
-                    case ServiceType.PriraVikInternationalPriorityFreight:
-                    case ServiceType.PriraVikInternationalEconomyFreight:
-                    case ServiceType.PriraVikInternationalGroundDistribution:
+                    case ServiceType.InternationalPriorityFreight:
+                    case ServiceType.InternationalEconomyFreight:
+                    case ServiceType.InternationalGroundDistribution:
                         special.AddOption(SpecialServiceTypes.DeclaredValue, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.SaturdayDelivery, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.SaturdayPickup, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.AdditionalHandling, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.NonStandardContainer, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOption, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.DirectSignature, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.AdultSignature, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.IndirectSignature, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ElectronicTradeDocuments, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.ETD, ServiceOptionType.International, null, null, null, null);
                         break;
                     case ServiceType.PriraVikFreight:
                     case ServiceType.PriraVikFreightPriority:
                     case ServiceType.PriraVikFreightEconomy:
-                        special.AddOption(SpecialServiceTypes.LiftgateDelivery, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.LiftgatePickup, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.FreightInsideDelivery, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.FreightInsidePickup, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.LiftgateAtDelivery, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.LiftgateAtPickup, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.InsideDelivery, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.InsidePickup, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.LimitedAccessDelivery, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.LimitedAccessPickup, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.CallBeforeDelivery, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ProtectionFromFreezing, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ExtremeLength, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.FoodProducts, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.FreezableProtection, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.OversizeExtremeLength, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.Food, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.Poison, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.ExhibitionDelivery, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.ExhibitionPickup, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.CustomDeliveryWindow, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.TopLoad, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.DoNotStack, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.FreightGuarantee, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.AdultSignature, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.DirectSignature, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.CustomDeliveryOptions, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.TopLoadOnly, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.DoNotStackPallets, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.GuaranteedPlus, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.SaturdayPickup, ServiceOptionType.Domestic, null, null, null, null);
 
-                        special.AddOption(SpecialServiceTypes.LiftgateDelivery, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.LiftgatePickup, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.FreightInsideDelivery, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.FreightInsidePickup, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.LiftgateAtDelivery, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.LiftgateAtPickup, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.InsideDelivery, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.InsidePickup, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.LimitedAccessDelivery, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.LimitedAccessPickup, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.CallBeforeDelivery, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ProtectionFromFreezing, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ExtremeLength, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.FoodProducts, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.FreezableProtection, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.OversizeExtremeLength, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.Food, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.Poison, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.ExhibitionDelivery, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.ExhibitionPickup, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.CustomDeliveryWindow, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.TopLoad, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.DoNotStack, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.FreightGuarantee, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.AdultSignature, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.DirectSignature, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.CustomDeliveryOptions, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.TopLoadOnly, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.DoNotStackPallets, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.GuaranteedPlus, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.SaturdayPickup, ServiceOptionType.International, null, null, null, null);
                         break;
-                    case ServiceType.PriraVikInternationalFirst:
-                    case ServiceType.PriraVikInternationalPriorityExpress:
-                    case ServiceType.PriraVikInternationalEconomy:
+                    case ServiceType.InternationalFirst:
+                    case ServiceType.InternationalPriorityExpress:
+                    case ServiceType.InternationalEconomy:
                     case ServiceType.PriraVikInternationalConnectPlus:
                     case ServiceType.PriraVikInternationalPriority:
                         special.AddOption(SpecialServiceTypes.DeclaredValue, ServiceOptionType.International, null, null, null, null);
@@ -1384,28 +1384,28 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         special.AddOption(SpecialServiceTypes.Alcohol, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.SaturdayPickup, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.HoldAtLocation, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.HoldAtPriraVikLocation, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.PriorityAlert, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.AdditionalHandling, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.NonStandardContainer, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOption, ServiceOptionType.International, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ElectronicTradeDocuments, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.International, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.ETD, ServiceOptionType.International, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.BrokerSelect, ServiceOptionType.International, null, null, null, null);
                         break;
                     // The types from here through All add no options. They fail the count check
                     // below and get no special-services file. An existing file for any of them is
                     // not deleted.
-                    case ServiceType.Unknown:
+                    case ServiceType.NONE:
                         break;
-                    case ServiceType.PriraVikInternationalPriorityDirectDistributionFreight:
+                    case ServiceType.InternationalPriorityDirectDistributionFreight:
                         break;
-                    case ServiceType.PriraVikInternationalEconomyDirectDistributionFreight:
+                    case ServiceType.InternationalDirectDistributionSurfaceSolutions:
                         break;
-                    case ServiceType.PriraVikInternationalMailServiceStandard:
-                    case ServiceType.PriraVikInternationalMailServicePremium:
-                    case ServiceType.PriraVikInternationalMailServiceMail:
+                    case ServiceType.InternationalMailServiceStandard:
+                    case ServiceType.InternationalMailServicePremium:
+                    case ServiceType.InternationalMailServiceMailView:
                         break;
-                    case ServiceType.All:
+                    case ServiceType.AllServices:
                         break;
                     default:
                         // Most entries pass "" as the description, but SignatureOption passes
@@ -1419,13 +1419,13 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         special.AddOption(SpecialServiceTypes.SaturdayPickup, ServiceOptionType.Domestic, "", null, null, type);
                         // DryIce and HoldAtLocation each reference the other in their lists.
                         // Changing one without the other makes the two entries disagree.
-                        special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.Domestic, "", null, null, new List<SpecialServiceTypes>() { SpecialServiceTypes.PriraVikOneRate, SpecialServiceTypes.HoldAtLocation });
-                        special.AddOption(SpecialServiceTypes.HoldAtLocation, ServiceOptionType.Domestic, "", null, null, new List<SpecialServiceTypes>() { SpecialServiceTypes.DryIce });
+                        special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.Domestic, "", null, null, new List<SpecialServiceTypes>() { SpecialServiceTypes.OneRate, SpecialServiceTypes.HoldAtPriraVikLocation });
+                        special.AddOption(SpecialServiceTypes.HoldAtPriraVikLocation, ServiceOptionType.Domestic, "", null, null, new List<SpecialServiceTypes>() { SpecialServiceTypes.DryIce });
                         special.AddOption(SpecialServiceTypes.PriorityAlert, ServiceOptionType.Domestic, "", null, null, service);
-                        special.AddOption(SpecialServiceTypes.AdditionalHandling, ServiceOptionType.Domestic, "", null, null, type);
-                        special.AddOption(SpecialServiceTypes.NonStandardContainer, ServiceOptionType.Domestic, "", null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOption, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ElectronicTradeDocuments, ServiceOptionType.Domestic, "", null, new List<string> { "US" }, null);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, "", null, null, type);
+                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, "", null, null, null);
+                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
+                        special.AddOption(SpecialServiceTypes.ETD, ServiceOptionType.Domestic, "", null, new List<string> { "US" }, null);
                         special.AddOption(SpecialServiceTypes.BrokerSelect, ServiceOptionType.Domestic, "", null, new List<string> { "US", "CA" }, null);
                         break;
                 }
@@ -1466,25 +1466,25 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 // the default case. Sender is added with no constraint.
                 var si = new SpecialServiceConstraint
                 {
-                    Constraint = SpecialServiceConstraintType.Supports,
-                    Type = SpecialServiceTypes.PriraVikOneRate
+                    Constraint = SpecialServiceConstraintType.Required,
+                    Type = SpecialServiceTypes.OneRate
                 };
                 switch (str)
                 {
                     // Unknown and All receive every general payment type, so files are also
                     // written for these two values.
-                    case ServiceType.Unknown:
-                    case ServiceType.All:
+                    case ServiceType.NONE:
+                    case ServiceType.AllServices:
                         types.Modify(PaymentTypes.Sender, null, null, null, null);
                         types.Modify(PaymentTypes.CreditCard, null, null, null, null);
-                        types.Modify(PaymentTypes.Recipient, null, null, null, null);
+                        types.Modify(PaymentTypes.BillRecipient, null, null, null, null);
                         types.Modify(PaymentTypes.ThirdParty, null, null, null, null);
                         types.Modify(PaymentTypes.Prepaid, null, null, null, null);
                         break;
-                    case ServiceType.PriraVikFirstOvernightFreight:
-                    case ServiceType.PriraVikTwoDayFreight:
+                    case ServiceType.FirstOvernightFreight:
+                    case ServiceType.TwoDayFreight:
                         types.Modify(PaymentTypes.CreditCard, null, null, null, null);
-                        types.Modify(PaymentTypes.Recipient, null, null, null, null);
+                        types.Modify(PaymentTypes.BillRecipient, null, null, null, null);
                         types.Modify(PaymentTypes.ThirdParty, null, null, null, null);
                         // Collect is the only payment type here that carries a country list, which
                         // is CA, MX and PR.
@@ -1492,15 +1492,15 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         break;
                     case ServiceType.PriraVikCustomCriticalSurfaceExpedite:
                     case ServiceType.PriraVikCustomCriticalAirExpedite:
-                    case ServiceType.PriraVikCustomCriticalWhiteGlove:
-                    case ServiceType.PriraVikCustomCriticalTempAssure:
-                    case ServiceType.PriraVikCustomCriticalPickupAndDelivery:
+                    case ServiceType.PriraVikCustomCriticalWhiteGloveServices:
+                    case ServiceType.PriraVikCustomCriticalTempAssureAir:
+                    case ServiceType.PriraVikCustomCriticalPointToPoint:
                         types.Modify(PaymentTypes.Sender, null, null, null, null);
                         types.Modify(PaymentTypes.Prepaid, null, null, null, null);
                         break;
-                    case ServiceType.PriraVikInternationalMailServiceStandard:
-                    case ServiceType.PriraVikInternationalMailServicePremium:
-                    case ServiceType.PriraVikInternationalMailServiceMail:
+                    case ServiceType.InternationalMailServiceStandard:
+                    case ServiceType.InternationalMailServicePremium:
+                    case ServiceType.InternationalMailServiceMailView:
                         types.Modify(PaymentTypes.Sender, null, null, null, null);
                         break;
                     case ServiceType.PriraVikFreight:
@@ -1509,14 +1509,14 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         types.Modify(PaymentTypes.Sender, null, null, null, null);
                         break;
                     // These types add nothing, so no payment file is produced for them.
-                    case ServiceType.PriraVikInternationalPriorityDirectDistributionFreight:
-                    case ServiceType.PriraVikInternationalEconomyDirectDistributionFreight:
-                    case ServiceType.PriraVikSmartPost:
-                    case ServiceType.PriraVikDistanceDeferred:
+                    case ServiceType.InternationalPriorityDirectDistributionFreight:
+                    case ServiceType.InternationalDirectDistributionSurfaceSolutions:
+                    case ServiceType.SmartPostParcelSelect:
+                    case ServiceType.DistanceDeferred:
                         break;
                     default:
                         types.Modify(PaymentTypes.Sender, null, null, null, null);
-                        types.Modify(PaymentTypes.Recipient, "", new List<SpecialServiceConstraint> { si }, null, null);
+                        types.Modify(PaymentTypes.BillRecipient, "", new List<SpecialServiceConstraint> { si }, null, null);
                         types.Modify(PaymentTypes.ThirdParty, "", new List<SpecialServiceConstraint> { si }, null, null);
                         break;
                 }
@@ -1526,7 +1526,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                     // payment file that gets written therefore starts with an Unknown entry
                     // followed by at least one real payment type, and no file ever holds Unknown
                     // alone.
-                    types.Options.Insert(0, new OptionType<PaymentTypes> { Type = PaymentTypes.Unknown });
+                    types.Options.Insert(0, new OptionType<PaymentTypes> { Type = PaymentTypes.NONE });
                     string filename = _Folder + "SrvPaymentTypes_" + str + ".XML";
                     if (System.IO.File.Exists(filename))
                     {
@@ -1561,54 +1561,54 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
                 var si = new SpecialServiceConstraint
                 {
-                    Constraint = SpecialServiceConstraintType.Supports,
-                    Type = SpecialServiceTypes.PriraVikOneRate
+                    Constraint = SpecialServiceConstraintType.Required,
+                    Type = SpecialServiceTypes.OneRate
                 };
                 var srg = new SpecialServiceConstraint
                 {
-                    Constraint = SpecialServiceConstraintType.Requires,
-                    Type = SpecialServiceTypes.PriraVikOneRate
+                    Constraint = SpecialServiceConstraintType.Required,
+                    Type = SpecialServiceTypes.OneRate
                 };
                 var srgb = new SpecialServiceConstraint
                 {
-                    Constraint = SpecialServiceConstraintType.Supports,
+                    Constraint = SpecialServiceConstraintType.Required,
                     Type = SpecialServiceTypes.DryIce
                 };
 
                 // The first two groups each add only YourPacking, with no constraints.
                 switch (str)
                 {
-                    case ServiceType.PriraVikFirstOvernightFreight:
-                    case ServiceType.PriraVikTwoDayFreight:
+                    case ServiceType.FirstOvernightFreight:
+                    case ServiceType.TwoDayFreight:
                     case ServiceType.PriraVikCustomCriticalSurfaceExpedite:
                     case ServiceType.PriraVikCustomCriticalAirExpedite:
-                    case ServiceType.PriraVikCustomCriticalWhiteGlove:
-                    case ServiceType.PriraVikCustomCriticalTempAssure:
-                    case ServiceType.PriraVikCustomCriticalPickupAndDelivery:
+                    case ServiceType.PriraVikCustomCriticalWhiteGloveServices:
+                    case ServiceType.PriraVikCustomCriticalTempAssureAir:
+                    case ServiceType.PriraVikCustomCriticalPointToPoint:
                     case ServiceType.PriraVikFreight:
                     case ServiceType.PriraVikFreightPriority:
                     case ServiceType.PriraVikFreightEconomy:
-                    case ServiceType.PriraVikInternationalMailServiceStandard:
-                    case ServiceType.PriraVikInternationalMailServicePremium:
-                    case ServiceType.PriraVikInternationalMailServiceMail:
-                        types.Modify(PackageTypes.YourPacking, null, null, null, null);
+                    case ServiceType.InternationalMailServiceStandard:
+                    case ServiceType.InternationalMailServicePremium:
+                    case ServiceType.InternationalMailServiceMailView:
+                        types.Modify(PackageTypes.CustomerPackaging, null, null, null, null);
                         break;
-                    case ServiceType.PriraVikGroundMultiweight:
-                    case ServiceType.PriraVikGround:
-                    case ServiceType.PriraVikGroundHomeDelivery:
-                    case ServiceType.PriraVikGroundEconomy:
-                    case ServiceType.PriraVikInternationalPriorityFreight:
-                    case ServiceType.PriraVikInternationalEconomyFreight:
-                    case ServiceType.PriraVikInternationalGroundDistribution:
+                    case ServiceType.GROUND_SERVICE:
+                    case ServiceType.Ground:
+                    case ServiceType.HomeDelivery:
+                    case ServiceType.PRIRAVIK_GROUND_ECONOMY:
+                    case ServiceType.InternationalPriorityFreight:
+                    case ServiceType.InternationalEconomyFreight:
+                    case ServiceType.InternationalGroundDistribution:
                     case ServiceType.PriraVikNextDayFreight:
-                        types.Modify(PackageTypes.YourPacking, null, null, null, null);
+                        types.Modify(PackageTypes.CustomerPackaging, null, null, null, null);
                         break;
-                    case ServiceType.Unknown:
-                    case ServiceType.PriraVikInternationalPriorityDirectDistributionFreight:
-                    case ServiceType.PriraVikInternationalEconomyDirectDistributionFreight:
-                    case ServiceType.PriraVikSmartPost:
-                    case ServiceType.PriraVikDistanceDeferred:
-                    case ServiceType.All:
+                    case ServiceType.NONE:
+                    case ServiceType.InternationalPriorityDirectDistributionFreight:
+                    case ServiceType.InternationalDirectDistributionSurfaceSolutions:
+                    case ServiceType.SmartPostParcelSelect:
+                    case ServiceType.DistanceDeferred:
+                    case ServiceType.AllServices:
                         break;
                     default:
                         // Every PackageTypes value is visited, and values not named below are
@@ -1618,13 +1618,13 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         {
                             switch (pkg)
                             {
-                                case PackageTypes.YourPacking:
+                                case PackageTypes.CustomerPackaging:
                                     types.Modify(pkg, "", new List<SpecialServiceConstraint> { si }, null, null);
                                     break;
-                                case PackageTypes.PriraVikSmallBox:
-                                case PackageTypes.PriraVikMediumBox:
-                                case PackageTypes.PriraVikLargeBox:
-                                case PackageTypes.PriraVikExtraLargeBox:
+                                case PackageTypes.SmallBox:
+                                case PackageTypes.MediumBox:
+                                case PackageTypes.LargeBox:
+                                case PackageTypes.ExtraLargeBox:
                                     // The decision is made by substring match on the enum name.
                                     // PriraVikPriorityOvernight contains neither "INTER" nor "EUR",
                                     // so it gets the four boxes with the OneRate Requires
@@ -1636,8 +1636,8 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                                         types.Modify(pkg, "", new List<SpecialServiceConstraint> { srg }, null, null);
                                     }
                                     break;
-                                case PackageTypes.PriraVik10kgBox:
-                                case PackageTypes.PriraVik25kgBox:
+                                case PackageTypes.TenKgBox:
+                                case PackageTypes.TwentyFiveKgBox:
                                     // The 10kg and 25kg boxes are added only for services whose
                                     // name contains "INTER", such as PriraVikInternationalPriority,
                                     // and without constraints.
@@ -1646,10 +1646,10 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                                         types.Modify(pkg, null, null, null, null);
                                     }
                                     break;
-                                case PackageTypes.PriraVikEnvelope:
-                                case PackageTypes.PriraVikPak:
-                                case PackageTypes.PriraVikTube:
-                                case PackageTypes.PriraVikBox:
+                                case PackageTypes.Envelope:
+                                case PackageTypes.Pak:
+                                case PackageTypes.Tube:
+                                case PackageTypes.Box:
                                     // These four package types carry both the OneRate and DryIce
                                     // Supports constraints and are limited to the US, CA and MX
                                     // list.

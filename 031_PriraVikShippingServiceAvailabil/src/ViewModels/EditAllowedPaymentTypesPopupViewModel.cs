@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using PriraVik.Client.Infrastructure;
+using Message = PriraVik.Client.Infrastructure.Message;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.EnumHelpers;
 using PriraVik.Client.Infrastructure.Events;
@@ -11,7 +12,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Windows.Input;
@@ -91,7 +92,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 		private void UpdateCaption()
 
 		{
-			base.Caption = "Allowed Payment Types for " + Service.GetDescription();
+			base.Caption = "Allowed Payment Types for " + EnumGetDescription.GetDescription(Service);
 		}
 		public string File
 		{

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Events;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -186,7 +186,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             // and PRIRAVIK_CITY_TRANSPORTATION are never offered from the enum.
             foreach (ServiceType type in Enum.GetValues(typeof(ServiceType)))
             {
-                if(type == ServiceType.NONE || type == ServiceType.Unknown || type == ServiceType.PRIRAVIK_CITY_TRANSPORTATION)
+                if(type == ServiceType.NONE || type == ServiceType.NONE || type == ServiceType.SameDayCity)
                 {
                     continue;
                 }
@@ -205,8 +205,8 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 Options.Remove(none);
             }
             express = new ServiceOption(){ServiceType = ServiceType.NONE};
-            express.Options.Add(new ServiceOptionItem() { Type = ServiceOptionType.AllowDelivery});
-            express.Options.Add(new ServiceOptionItem() { Type = ServiceOptionType.AllowPickUp });
+            express.Options.Add(new ServiceOptionItem() { Type = ServiceOptionType.Domestic});
+            express.Options.Add(new ServiceOptionItem() { Type = ServiceOptionType.International });
             // NONE always sits at index 0 and starts out selected.
             Options.Insert(0, express);
 

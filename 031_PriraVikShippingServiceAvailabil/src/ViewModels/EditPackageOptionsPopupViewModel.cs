@@ -1,6 +1,7 @@
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;
+using Message = PriraVik.Client.Infrastructure.Message;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.EnumHelpers;
@@ -8,7 +9,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -90,7 +91,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             get
             {
                 // Exclusive comes first, so a combo box bound here shows it as the first choice.
-                return new List<ConstraintType> { ConstraintType.Exclusive, ConstraintType.Inclusive };
+                return new List<ConstraintType> { ConstraintType.Denied, ConstraintType.Allowed };
             }
         }
 
@@ -152,7 +153,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
         {
             get
             {
-                return new List<SpecialServiceConstraintType> { SpecialServiceConstraintType.Exclusive, SpecialServiceConstraintType.Inclusive };
+                return new List<SpecialServiceConstraintType> { SpecialServiceConstraintType.Blocked, SpecialServiceConstraintType.Required };
             }
         }
 
@@ -377,7 +378,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             _Logger = logger;
             _SecurityRegistry = securityRegistry;
             this.CustomDescription = "";
-            this.SelectedServiceOptionType = ServiceOptionType.BothInternationalDomestic;
+            this.SelectedServiceOptionType = ServiceOptionType.Undefined;
             this.SpecialServiceConstraints = new ObservableCollection<SpecialServiceConstraint>();
             // Requires the provider to return a non-null list that contains a country with code
             // "US". Otherwise First throws and the popup cannot be built.

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Events;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Input;

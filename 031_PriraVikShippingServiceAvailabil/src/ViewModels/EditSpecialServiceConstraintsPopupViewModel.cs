@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -498,7 +498,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
         {
             get
             {
-                return new List<ConstraintType>() { ConstraintType.Allowed, ConstraintType.Blocked };
+                return new List<ConstraintType>() { ConstraintType.Allowed, ConstraintType.Denied };
             }
         }
 

@@ -11,6 +11,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.Requests;
 using PriraVik.BusinessObjects.Shipping.Responses;
 using PriraVik.Client.Infrastructure;
+using Message = PriraVik.Client.Infrastructure.Message;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Adapters.Shipping;
 using PriraVik.Client.Infrastructure.Events;
@@ -21,7 +22,7 @@ using PriraVik.Shipping.ServiceAvailability.Configuration.Events;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Views;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
@@ -78,7 +79,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
       _Folder = Paths.SettingsPath;
 
 
-      SelectedSpecialService = SpecialServiceTypes.None;
+      SelectedSpecialService = SpecialServiceTypes.NONE;
       Options = new ObservableCollection<SpecialServiceOption>();
     }
 
@@ -379,7 +380,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 Options.Add(option);
                 // Resetting to None after an add means a second click adds a None entry unless
                 // None is already in the list.
-                SelectedSpecialService = SpecialServiceTypes.None;
+                SelectedSpecialService = SpecialServiceTypes.NONE;
 
               },
               param => { return true; }

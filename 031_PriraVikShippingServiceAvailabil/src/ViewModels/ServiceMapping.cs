@@ -7,6 +7,7 @@ using System.Windows.Input;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Shipping.ServiceAvailability.Configuration.Models;
+using BaseModel = PriraVik.BusinessObjects.Shipping.BaseModel;
 
 namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 {
@@ -62,11 +63,11 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
         public ServiceMapping(List<Country> countries)
         {
-            CountryConstraint = ConstraintType.INCLUDE;
+            CountryConstraint = ConstraintType.Allowed;
             Countries = new ObservableCollection<Country>();
             CustomServiceName = "";
             ServiceConstraints = new ObservableCollection<AdditionalServiceOfferings>();
-            OptionType = ServiceOptionType.OPTION;
+            OptionType = ServiceOptionType.NONE;
             CountryList = countries;
             if (CountryList.Count > 0)
             {

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Shipping.WebServices.Labels.WebClose;
 using PriraVik.Shipping.WebServices.Labels.WebShip;
 using PriraVik.Shipping.WebServices.Labels.WebUpload;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion

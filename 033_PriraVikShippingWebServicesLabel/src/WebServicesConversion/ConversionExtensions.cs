@@ -12,14 +12,14 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         /// date.
         /// </summary>
         public static FreightGuaranteeType ToWebGuaranteeType(this LTLGuaranteedServicesUpgrade guaranteeType) =>
-            guaranteeType == LTLGuaranteedServicesUpgrade.Morning ? FreightGuaranteeType.GUARANTEED_MORNING : FreightGuaranteeType.GUARANTEED_DATE;
+            guaranteeType == LTLGuaranteedServicesUpgrade.AMDelivery ? FreightGuaranteeType.GUARANTEED_MORNING : FreightGuaranteeType.GUARANTEED_DATE;
 
         /// <summary>
         /// Only UsedOrReconditioned changes the coverage. Everything else, including an unset
         /// value, is covered as NEW.
         /// </summary>
         public static LiabilityCoverageType ToWebCoverageType(this LTLArticleType articleType) =>
-            articleType == LTLArticleType.UsedOrReconditioned ? LiabilityCoverageType.USED_OR_RECONDITIONED : LiabilityCoverageType.NEW;
+            articleType == LTLArticleType.Used ? LiabilityCoverageType.USED_OR_RECONDITIONED : LiabilityCoverageType.NEW;
 
         /// <summary>
         /// Consignee maps to CONSIGNEE. Every other role maps to SHIPPER.
@@ -78,48 +78,48 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (ltlPackaging)
             {
-                case LTLPackaging.Bag:
+                case LTLPackaging.BAG:
                     return PhysicalPackagingType.BAG;
-                case LTLPackaging.Barrel:
+                case LTLPackaging.BBL:
                     return PhysicalPackagingType.BARREL;
-                case LTLPackaging.Basket:
+                case LTLPackaging.BSK:
                     return PhysicalPackagingType.BASKET;
-                case LTLPackaging.Box:
+                case LTLPackaging.BOX:
                     return PhysicalPackagingType.BOX;
-                case LTLPackaging.Bucket:
+                case LTLPackaging.BXT:
                     return PhysicalPackagingType.BUCKET;
-                case LTLPackaging.Bundle:
+                case LTLPackaging.BDL:
                     return PhysicalPackagingType.BUNDLE;
-                case LTLPackaging.Case:
+                case LTLPackaging.CAS:
                     return PhysicalPackagingType.CASE;
-                case LTLPackaging.Container:
+                case LTLPackaging.CNT:
                     return PhysicalPackagingType.CONTAINER;
-                case LTLPackaging.Cooler:
-                case LTLPackaging.Crate:
+                case LTLPackaging.CTN:
+                case LTLPackaging.CRT:
                     return PhysicalPackagingType.CARTON;
-                case LTLPackaging.Cylinder:
+                case LTLPackaging.CYL:
                     return PhysicalPackagingType.CYLINDER;
-                case LTLPackaging.Drum:
+                case LTLPackaging.DRM:
                     return PhysicalPackagingType.DRUM;
-                case LTLPackaging.Envelope:
+                case LTLPackaging.ENV:
                     return PhysicalPackagingType.ENVELOPE;
-                case LTLPackaging.Hamper:
+                case LTLPackaging.HAM:
                     return PhysicalPackagingType.HAMPER;
-                case LTLPackaging.Pail:
+                case LTLPackaging.PAI:
                     return PhysicalPackagingType.PAIL;
-                case LTLPackaging.Pallet:
+                case LTLPackaging.PAL:
                     return PhysicalPackagingType.PALLET;
-                case LTLPackaging.Piece:
+                case LTLPackaging.PCS:
                     return PhysicalPackagingType.PIECE;
-                case LTLPackaging.Reel:
+                case LTLPackaging.REL:
                     return PhysicalPackagingType.REEL;
-                case LTLPackaging.Roll:
+                case LTLPackaging.ROL:
                     return PhysicalPackagingType.ROLL;
-                case LTLPackaging.Skid:
+                case LTLPackaging.SKD:
                     return PhysicalPackagingType.SKID;
-                case LTLPackaging.Tube:
+                case LTLPackaging.TBE:
                     return PhysicalPackagingType.TUBE;
-                case LTLPackaging.Tank:
+                case LTLPackaging.TNK:
                     return PhysicalPackagingType.TANK;
                 default:
                     return PhysicalPackagingType.OTHER;
@@ -133,44 +133,44 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (AdmissibilityPackageType)
             {
-                case AdmissibilityPackageType.Bags:
+                case AdmissibilityPackageType.BAG:
                     return PhysicalPackagingType.BAG;
-                case AdmissibilityPackageType.Barrel:
+                case AdmissibilityPackageType.BBL:
                     return PhysicalPackagingType.BARREL;
-                case AdmissibilityPackageType.Basket:
+                case AdmissibilityPackageType.BSK:
                     return PhysicalPackagingType.BASKET;
-                case AdmissibilityPackageType.Box:
+                case AdmissibilityPackageType.BOX:
                     return PhysicalPackagingType.BOX;
-                case AdmissibilityPackageType.Bucket:
+                case AdmissibilityPackageType.BXT:
                     return PhysicalPackagingType.BUCKET;
-                case AdmissibilityPackageType.Bundle:
+                case AdmissibilityPackageType.BDL:
                     return PhysicalPackagingType.BUNDLE;
-                case AdmissibilityPackageType.Case:
+                case AdmissibilityPackageType.CAS:
                     return PhysicalPackagingType.CASE;
-                case AdmissibilityPackageType.Container:
+                case AdmissibilityPackageType.CNT:
                     return PhysicalPackagingType.CONTAINER;
-                case AdmissibilityPackageType.Carton:
-                case AdmissibilityPackageType.Crate:
+                case AdmissibilityPackageType.CTN:
+                case AdmissibilityPackageType.CRT:
                     return PhysicalPackagingType.CARTON;
-                case AdmissibilityPackageType.Cylinder:
+                case AdmissibilityPackageType.CYL:
                     return PhysicalPackagingType.CYLINDER;
-                case AdmissibilityPackageType.Drum:
+                case AdmissibilityPackageType.DRM:
                     return PhysicalPackagingType.DRUM;
-                case AdmissibilityPackageType.EnvelopeMail:
+                case AdmissibilityPackageType.ENV:
                     return PhysicalPackagingType.ENVELOPE;
-                case AdmissibilityPackageType.Pallet:
+                case AdmissibilityPackageType.PAL:
                     return PhysicalPackagingType.PALLET;
-                case AdmissibilityPackageType.Piece:
+                case AdmissibilityPackageType.PCS:
                     return PhysicalPackagingType.PIECE;
-                case AdmissibilityPackageType.Reel:
+                case AdmissibilityPackageType.REL:
                     return PhysicalPackagingType.REEL;
-                case AdmissibilityPackageType.Roll:
+                case AdmissibilityPackageType.ROL:
                     return PhysicalPackagingType.ROLL;
-                case AdmissibilityPackageType.Skid:
+                case AdmissibilityPackageType.SKD:
                     return PhysicalPackagingType.SKID;
-                case AdmissibilityPackageType.Tube:
+                case AdmissibilityPackageType.TBE:
                     return PhysicalPackagingType.TUBE;
-                case AdmissibilityPackageType.Tank:
+                case AdmissibilityPackageType.TNK:
                     return PhysicalPackagingType.TANK;
                 default:
                     return PhysicalPackagingType.OTHER;
@@ -185,41 +185,41 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (ltlFreightClass)
             {
-                case LTLNMFCClassType._50:
+                case LTLNMFCClassType.CLASS_050:
                     return FreightClassType.CLASS_050;
-                case LTLNMFCClassType._55:
+                case LTLNMFCClassType.CLASS_055:
                     return FreightClassType.CLASS_055;
-                case LTLNMFCClassType._60:
+                case LTLNMFCClassType.CLASS_060:
                     return FreightClassType.CLASS_060;
-                case LTLNMFCClassType._65:
+                case LTLNMFCClassType.CLASS_065:
                     return FreightClassType.CLASS_065;
-                case LTLNMFCClassType._70:
+                case LTLNMFCClassType.CLASS_070:
                     return FreightClassType.CLASS_070;
-                case LTLNMFCClassType._77:
+                case LTLNMFCClassType.CLASS_077_5:
                     return FreightClassType.CLASS_077_5;
-                case LTLNMFCClassType._85:
+                case LTLNMFCClassType.CLASS_085:
                     return FreightClassType.CLASS_085;
-                case LTLNMFCClassType._92:
+                case LTLNMFCClassType.CLASS_092_5:
                     return FreightClassType.CLASS_092_5;
-                case LTLNMFCClassType._100:
+                case LTLNMFCClassType.CLASS_100:
                     return FreightClassType.CLASS_100;
-                case LTLNMFCClassType._110:
+                case LTLNMFCClassType.CLASS_110:
                     return FreightClassType.CLASS_110;
-                case LTLNMFCClassType._125:
+                case LTLNMFCClassType.CLASS_125:
                     return FreightClassType.CLASS_125;
-                case LTLNMFCClassType._150:
+                case LTLNMFCClassType.CLASS_150:
                     return FreightClassType.CLASS_150;
-                case LTLNMFCClassType._175:
+                case LTLNMFCClassType.CLASS_175:
                     return FreightClassType.CLASS_175;
-                case LTLNMFCClassType._200:
+                case LTLNMFCClassType.CLASS_200:
                     return FreightClassType.CLASS_200;
-                case LTLNMFCClassType._250:
+                case LTLNMFCClassType.CLASS_250:
                     return FreightClassType.CLASS_250;
-                case LTLNMFCClassType._300:
+                case LTLNMFCClassType.CLASS_300:
                     return FreightClassType.CLASS_300;
-                case LTLNMFCClassType._400:
+                case LTLNMFCClassType.CLASS_400:
                     return FreightClassType.CLASS_400;
-                case LTLNMFCClassType._500:
+                case LTLNMFCClassType.CLASS_500:
                     return FreightClassType.CLASS_500;
                 default:
                     // This throws a plain Exception, so callers cannot catch it by a more specific
@@ -242,15 +242,15 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (smartPostEndorsementType)
             {
-                case SmartPostEndorsementTypes.AddressCorrection:
+                case SmartPostEndorsementTypes.AddressServiceRequested:
                     return SmartPostAncillaryEndorsementType.ADDRESS_CORRECTION;
                 case SmartPostEndorsementTypes.CarrierLeaveIfNoResponse:
                     return SmartPostAncillaryEndorsementType.CARRIER_LEAVE_IF_NO_RESPONSE;
-                case SmartPostEndorsementTypes.ChangeSerivce:
+                case SmartPostEndorsementTypes.ChangeServiceRequested:
                     return SmartPostAncillaryEndorsementType.CHANGE_SERVICE;
-                case SmartPostEndorsementTypes.ForwardingService:
+                case SmartPostEndorsementTypes.ForwardingServiceRequested:
                     return SmartPostAncillaryEndorsementType.FORWARDING_SERVICE;
-                case SmartPostEndorsementTypes.ReturnService:
+                case SmartPostEndorsementTypes.ReturnServiceRequested:
                     return SmartPostAncillaryEndorsementType.RETURN_SERVICE;
                 default:
                     return SmartPostAncillaryEndorsementType.ADDRESS_CORRECTION; 
@@ -264,15 +264,15 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (serviceType)
             {
-                case SmartPostServiceTypes.BoundPrintedMatter:
+                case SmartPostServiceTypes.SmartPostBoundPrintedMatter:
                     return SmartPostIndiciaType.PRESORTED_BOUND_PRINTED_MATTER;
-                case SmartPostServiceTypes.MediaMail:
+                case SmartPostServiceTypes.SmartPostMedia:
                     return SmartPostIndiciaType.MEDIA_MAIL;
-                case SmartPostServiceTypes.ParcelSelect:
+                case SmartPostServiceTypes.SmartPostParcelPost:
                     return SmartPostIndiciaType.PARCEL_SELECT;
-                case SmartPostServiceTypes.Parcel:
+                case SmartPostServiceTypes.SmartPostParcelSelect:
                     return SmartPostIndiciaType.PRESORTED_STANDARD;
-                case SmartPostServiceTypes.ParcelReturn:
+                case SmartPostServiceTypes.SmartPostReturns:
                     return SmartPostIndiciaType.PARCEL_RETURN;
                 default:
                     return SmartPostIndiciaType.PRESORTED_STANDARD;
@@ -288,31 +288,31 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (language)
             {
-                case EmailLanguage.ZH_CN:
-                case EmailLanguage.ZH_HK:
-                case EmailLanguage.ZH_TW:
+                case EmailLanguage.ChineseSimplified:
+                case EmailLanguage.ChineseHongKong:
+                case EmailLanguage.ChineseTaiwan:
                     return "ZH";
-                case EmailLanguage.DA_DK:
+                case EmailLanguage.Danish:
                     return "DA";
-                case EmailLanguage.NL_NL:
+                case EmailLanguage.Dutch:
                     return "NL";
-                case EmailLanguage.FR:
-                case EmailLanguage.FR_CA:
+                case EmailLanguage.FrenchEurpoe:
+                case EmailLanguage.FrenchCanada:
                     return "FR";
-                case EmailLanguage.DE_DE:
+                case EmailLanguage.German:
                     return "DE";
-                case EmailLanguage.IT_IT:
+                case EmailLanguage.Italian:
                     return "IT";
-                case EmailLanguage.JA_JP:
+                case EmailLanguage.JapanKanji:
                     return "JA";
-                case EmailLanguage.KO_KR:
+                case EmailLanguage.Korean:
                     return "KO";
-                case EmailLanguage.PT_BR:
+                case EmailLanguage.Portuguese:
                     return "PT";
-                case EmailLanguage.ES:
-                case EmailLanguage.ES_MX:
+                case EmailLanguage.SpanishSpain:
+                case EmailLanguage.SpanishLatinAmerica:
                     return "ES";
-                case EmailLanguage.SV_SE:
+                case EmailLanguage.Swedish:
                     return "SV";
                 default:
                     return "EN"; 
@@ -328,30 +328,30 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (language)
             {
-                case EmailLanguage.ZH_HK:
+                case EmailLanguage.ChineseHongKong:
                     return "HK";
-                case EmailLanguage.ZH_CN:
+                case EmailLanguage.ChineseSimplified:
                     return "CN";
-                case EmailLanguage.ZH_TW:
+                case EmailLanguage.ChineseTaiwan:
                     return "TW";
-                case EmailLanguage.DA_DK:
-                case EmailLanguage.NL_NL:
+                case EmailLanguage.Danish:
+                case EmailLanguage.Dutch:
                     return "";
-                case EmailLanguage.FR_CA:
+                case EmailLanguage.FrenchCanada:
                     return "CA";
-                case EmailLanguage.FR:
-                case EmailLanguage.DE_DE:
-                case EmailLanguage.IT_IT:
-                case EmailLanguage.JA_JP:
-                case EmailLanguage.KO_KR:
-                case EmailLanguage.PT_BR:
+                case EmailLanguage.FrenchEurpoe:
+                case EmailLanguage.German:
+                case EmailLanguage.Italian:
+                case EmailLanguage.JapanKanji:
+                case EmailLanguage.Korean:
+                case EmailLanguage.Portuguese:
                     return "";
-                case EmailLanguage.ES:
+                case EmailLanguage.SpanishSpain:
                     return "ES";
                 // ES_MX is sent with locale "US", not a Mexican region code.
-                case EmailLanguage.ES_MX:
+                case EmailLanguage.SpanishLatinAmerica:
                     return "US";
-                case EmailLanguage.SV_SE:
+                case EmailLanguage.Swedish:
                     return "";
                 default:
                     return ""; 
@@ -367,17 +367,17 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             switch (rateDiscountType)
             {
                 case RateDiscountType.BONUS:
-                    return DiscountType.BonusRate;
+                    return DiscountType.Bonus;
                 case RateDiscountType.COUPON:
                     return DiscountType.Coupon;
                 case RateDiscountType.EARNED:
-                    return DiscountType.ListAndAccount;
+                    return DiscountType.Base;
                 case RateDiscountType.INCENTIVE:
                     return DiscountType.Incentive;
                 case RateDiscountType.VOLUME:
-                    return DiscountType.Volume;
+                    return DiscountType.Earned;
                 default:
-                    return DiscountType.Volume; 
+                    return DiscountType.Earned; 
             }
         }
 
@@ -392,146 +392,146 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             switch (surchargeType)
             {
                 case SurchargeType.ADDITIONAL_HANDLING:
-                    return Surcharges.AdditionalHandling;
+                    return Surcharges.AHSPackage;
                 case SurchargeType.ANCILLARY_FEE:
-                    return Surcharges.AncillaryFee;
+                    return Surcharges.ANCILLARY_FEE;
                 case SurchargeType.APPOINTMENT_DELIVERY:
-                    return Surcharges.Appointment;
+                    return Surcharges.AppointmentDelivery;
                 case SurchargeType.BROKER_SELECT_OPTION:
-                    return Surcharges.BrokerSelect;
+                    return Surcharges.BROKER_SELECT_OPTION;
                 case SurchargeType.CANADIAN_DESTINATION:
-                    return Surcharges.CanadianDestination;
+                    return Surcharges.CANADIAN_DESTINATION;
                 case SurchargeType.COD:
                     return Surcharges.COD;
                 case SurchargeType.CUT_FLOWERS:
-                    return Surcharges.CutFlowers;
+                    return Surcharges.CUT_FLOWERS;
                 case SurchargeType.DANGEROUS_GOODS:
                     return Surcharges.DangerousGoods;
                 case SurchargeType.DELIVERY_AREA:
                     return Surcharges.DeliveryArea;
                 case SurchargeType.DELIVERY_CONFIRMATION:
-                    return Surcharges.Confirmation;
+                    return Surcharges.DELIVERY_CONFIRMATION;
                 case SurchargeType.DELIVERY_ON_INVOICE_ACCEPTANCE:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
                 case SurchargeType.DOCUMENTATION_FEE:
-                    return Surcharges.DocumentationFee;
+                    return Surcharges.DOCUMENTATION_FEE;
                 case SurchargeType.DRY_ICE:
                     return Surcharges.DryIce;
                 case SurchargeType.EMAIL_LABEL:
-                    return Surcharges.EmailLabel;
+                    return Surcharges.EMAIL_LABEL;
                 case SurchargeType.EUROPE_FIRST:
-                    return Surcharges.EuropeFirst;
+                    return Surcharges.EUROPE_FIRST;
                 case SurchargeType.EXCESS_VALUE:
                     return Surcharges.ExcessValue;
                 case SurchargeType.EXHIBITION:
-                    return Surcharges.Exhibition;
+                    return Surcharges.EXHIBITION;
                 case SurchargeType.EXPORT:
-                    return Surcharges.Export;
+                    return Surcharges.EXPORT;
                 case SurchargeType.EXTRA_SURFACE_HANDLING_CHARGE:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
                 case SurchargeType.EXTREME_LENGTH:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
                 case SurchargeType.PRIRAVIK_INTRACOUNTRY_FEES:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
                 case SurchargeType.PRIRAVIK_TAG:
-                    return Surcharges.PriraVikTag;
+                    return Surcharges.PRIRAVIK_TAG;
                 case SurchargeType.FICE:
                     return Surcharges.FICE;
                 case SurchargeType.FLATBED:
-                    return Surcharges.Flatbed;
+                    return Surcharges.FLATBED;
                 case SurchargeType.FREIGHT_GUARANTEE:
-                    return Surcharges.FreightGuarantee;
+                    return Surcharges.FREIGHT_GUARANTEE;
                 case SurchargeType.FREIGHT_ON_VALUE:
-                    return Surcharges.FreightOnValue;
+                    return Surcharges.FREIGHT_ON_VALUE;
                 case SurchargeType.FREIGHT_TO_COLLECT:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
                 case SurchargeType.FUEL:
                     return Surcharges.Fuel;
                 case SurchargeType.HOLD_AT_LOCATION:
-                    return Surcharges.HoldAtLocation;
+                    return Surcharges.HOLD_AT_LOCATION;
                 case SurchargeType.HOME_DELIVERY_APPOINTMENT:
                     // Home delivery appointments share Appointment with standard appointment
                     // delivery.
-                    return Surcharges.Appointment;
+                    return Surcharges.AppointmentDelivery;
                 case SurchargeType.HOME_DELIVERY_DATE_CERTAIN:
-                    return Surcharges.HomeDeliveryDateCertain;
+                    return Surcharges.DateCertainDelivery;
                 case SurchargeType.HOME_DELIVERY_EVENING:
-                    return Surcharges.HomeDeliveryEvening;
+                    return Surcharges.EveningDelivery;
                 case SurchargeType.INSIDE_DELIVERY:
                     return Surcharges.InsideDelivery;
                 case SurchargeType.INSIDE_PICKUP:
                     return Surcharges.InsidePickup;
                 case SurchargeType.INSURED_VALUE:
-                    return Surcharges.InsuredValue;
+                    return Surcharges.INSURED_VALUE;
                 case SurchargeType.INTERHAWAII:
                     // Only this surcharge is split by address type: a residential address gives
                     // InterHawaiiRes, otherwise InterHawaii.
-                    return isResidential ? Surcharges.InterHawaiiRes : Surcharges.InterHawaii;
+                    return isResidential ? Surcharges.DeliveryAreaSurchargeIntraHawaiiResidential : Surcharges.DeliveryAreaSurchargeIntraHawaiiCommercial;
                 case SurchargeType.LIFTGATE_DELIVERY:
-                    return Surcharges.LiftGateDelivery;
+                    return Surcharges.LIFTGATE_DELIVERY;
                 case SurchargeType.LIFTGATE_PICKUP:
-                    return Surcharges.LiftGatePickup;
+                    return Surcharges.LIFTGATE_PICKUP;
                 case SurchargeType.LIMITED_ACCESS_DELIVERY:
-                    return Surcharges.LimitedAccessDelivery;
+                    return Surcharges.LIMITED_ACCESS_DELIVERY;
                 case SurchargeType.LIMITED_ACCESS_PICKUP:
-                    return Surcharges.LimitedAccessPickup;
+                    return Surcharges.LIMITED_ACCESS_PICKUP;
                 case SurchargeType.METRO_DELIVERY:
-                    return Surcharges.MetroDelivery;
+                    return Surcharges.METRO_DELIVERY;
                 case SurchargeType.METRO_PICKUP:
-                    return Surcharges.MetroPickup;
+                    return Surcharges.METRO_PICKUP;
                 case SurchargeType.NON_MACHINABLE:
-                    return Surcharges.NonMachinable;
+                    return Surcharges.NON_MACHINABLE;
                 case SurchargeType.OFFSHORE:
                     return Surcharges.Offshore;
                 case SurchargeType.ON_CALL_PICKUP:
-                    return Surcharges.OnCallPickup;
+                    return Surcharges.ON_CALL_PICKUP;
                 case SurchargeType.OTHER:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
                 case SurchargeType.OUT_OF_DELIVERY_AREA:
-                    return Surcharges.OutOfDeliveryArea;
+                    return Surcharges.OutsideDeliveryArea;
                 case SurchargeType.OUT_OF_PICKUP_AREA:
-                    return Surcharges.OutOfPickupArea;
+                    return Surcharges.OutsidePickupArea;
                 case SurchargeType.OVERSIZE:
-                    return Surcharges.OverSize;
+                    return Surcharges.Oversize;
                 case SurchargeType.OVER_DIMENSION:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
                 case SurchargeType.PIECE_COUNT_VERIFICATION:
-                    return Surcharges.PieceCountVerification;
+                    return Surcharges.PIECE_COUNT_VERIFICATION;
                 case SurchargeType.PRE_DELIVERY_NOTIFICATION:
-                    return Surcharges.PreDelivery;
+                    return Surcharges.PRE_DELIVERY_NOTIFICATION;
                 case SurchargeType.PRIORITY_ALERT:
-                    return Surcharges.PriorityAlert;
+                    return Surcharges.PriraVikPriorityAlert;
                 case SurchargeType.PROTECTION_FROM_FREEZING:
-                    return Surcharges.ProtectionFromFreezing;
+                    return Surcharges.PROTECTION_FROM_FREEZING;
                 case SurchargeType.REGIONAL_MALL_DELIVERY:
-                    return Surcharges.RegionalMallDelivery;
+                    return Surcharges.REGIONAL_MALL_DELIVERY;
                 case SurchargeType.REGIONAL_MALL_PICKUP:
-                    return Surcharges.RegionalMallPickup;
+                    return Surcharges.REGIONAL_MALL_PICKUP;
                 case SurchargeType.REROUTE:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
                 case SurchargeType.RESCHEDULE:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
                 case SurchargeType.RESIDENTIAL_DELIVERY:
                     return Surcharges.Residential;
                 case SurchargeType.RESIDENTIAL_PICKUP:
                     return Surcharges.Residential;
                 case SurchargeType.RETURN_LABEL:
-                    return Surcharges.ReturnLabel;
+                    return Surcharges.RETURN_LABEL;
                 case SurchargeType.SATURDAY_DELIVERY:
-                    return Surcharges.Saturday;
+                    return Surcharges.SaturdayDelivery;
                 case SurchargeType.SATURDAY_PICKUP:
                     return Surcharges.SaturdayPickup;
                 case SurchargeType.SIGNATURE_OPTION:
-                    return Surcharges.SignatureOption;
+                    return Surcharges.SignatureDelivery;
                 case SurchargeType.TARP:
-                    return Surcharges.Tarp;
+                    return Surcharges.TARP;
                 case SurchargeType.THIRD_PARTY_CONSIGNEE:
                     return Surcharges.ThirdPartyConsignee;
                 case SurchargeType.TRANSMART_SERVICE_FEE:
-                    return Surcharges.TransMartServiceFee;
+                    return Surcharges.TRANSMART_SERVICE_FEE;
 
                 default:
-                    return Surcharges.Other;
+                    return Surcharges.UNKNOWN;
             }
         }
 
@@ -546,9 +546,9 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     return DropoffType.BUSINESS_SERVICE_CENTER;
                 case DropOffTypes.RegularPickup:
                     return DropoffType.REGULAR_PICKUP;
-                case DropOffTypes.RequestCourier:
+                case DropOffTypes.REQUEST_COURIER:
                     return DropoffType.REQUEST_COURIER;
-                case DropOffTypes.Station:
+                case DropOffTypes.STATION:
                     return DropoffType.STATION;
                 default:
                     return DropoffType.DROP_BOX;
@@ -568,11 +568,11 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 case DropoffType.REGULAR_PICKUP:
                     return DropOffTypes.RegularPickup;
                 case DropoffType.REQUEST_COURIER:
-                    return DropOffTypes.RequestCourier;
+                    return DropOffTypes.REQUEST_COURIER;
                 case DropoffType.STATION:
-                    return DropOffTypes.Station;
+                    return DropOffTypes.STATION;
                 default:
-                    return DropOffTypes.Dropbox;
+                    return DropOffTypes.DropBox;
             }
         }
 
@@ -584,26 +584,26 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (packageType)
             {
-                case PackageTypes.YourPackaging:
+                case PackageTypes.CustomerPackaging:
                     return "YOUR_PACKAGING";
-                case PackageTypes.ExpressEnvelope:
+                case PackageTypes.Envelope:
                     return "PRIRAVIK_ENVELOPE";
                 // ExpressBox is sent as the extra-large box.
-                case PackageTypes.ExpressBox:
+                case PackageTypes.Box:
                     return "PRIRAVIK_EXTRA_LARGE_BOX";
                 case PackageTypes.LargeBox:
                     return "PRIRAVIK_LARGE_BOX";
                 case PackageTypes.MediumBox:
                     return "PRIRAVIK_MEDIUM_BOX";
-                case PackageTypes.ExpressPak:
+                case PackageTypes.Pak:
                     return "PRIRAVIK_PAK";
                 case PackageTypes.SmallBox:
                     return "PRIRAVIK_SMALL_BOX";
-                case PackageTypes.Box10kg:
+                case PackageTypes.TenKgBox:
                     return "PRIRAVIK_10KG_BOX";
-                case PackageTypes.ExpressTube:
+                case PackageTypes.Tube:
                     return "PRIRAVIK_TUBE";
-                case PackageTypes.Box25kg:
+                case PackageTypes.TwentyFiveKgBox:
                     return "PRIRAVIK_25KG_BOX";
                 default:
                     return "YOUR_PACKAGING";
@@ -618,40 +618,40 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
                 switch (exemptionType)
                 {
-                    case FTRExemptionTypes.FTR_30_02:
+                    case FTRExemptionTypes.NO_EEI_30_02:
                         return "30.02";
-                    case FTRExemptionTypes.FTR_30_36:
+                    case FTRExemptionTypes.NO_EEI_30_36:
                         return "30.36";
                     // FTR_30_37_a is sent without a paragraph letter.
-                    case FTRExemptionTypes.FTR_30_37_a:
+                    case FTRExemptionTypes.NO_EEI_30_37a:
                         return "30.37";
-                    case FTRExemptionTypes.FTR_30_37_b:
+                    case FTRExemptionTypes.NO_EEI_30_37b:
                         return "30.37(b)";
-                    case FTRExemptionTypes.FTR_30_37_f:
+                    case FTRExemptionTypes.NO_EEI_30_37f:
                         return "30.37(f)";
-                    case FTRExemptionTypes.FTR_30_37_g:
+                    case FTRExemptionTypes.NO_EEI_30_37g:
                         return "30.37(g)";
-                    case FTRExemptionTypes.FTR_30_37_h:
+                    case FTRExemptionTypes.NO_EEI_30_37h:
                         return "30.37(h)";
-                    case FTRExemptionTypes.FTR_30_37_i:
+                    case FTRExemptionTypes.NO_EEI_30_37i:
                         return "30.37(i)";
-                    case FTRExemptionTypes.FTR_30_37_j:
+                    case FTRExemptionTypes.NO_EEI_30_37j:
                         return "30.37(j)";
-                    case FTRExemptionTypes.FTR_30_37_k:
+                    case FTRExemptionTypes.NO_EEI_30_37k:
                         return "30.37(k)";
-                    case FTRExemptionTypes.FTR_30_37_l:
+                    case FTRExemptionTypes.NO_EEI_30_37l:
                         return "30.37(l)";
-                    case FTRExemptionTypes.FTR_30_37_p:
+                    case FTRExemptionTypes.NO_EEI_30_37p:
                         return "30.02(p)";
-                    case FTRExemptionTypes.FTR_30_39:
+                    case FTRExemptionTypes.NO_EEI_30_39:
                         return "30.39";
-                    case FTRExemptionTypes.FTR_30_40_a:
+                    case FTRExemptionTypes.NO_EEI_30_40a:
                         return "30.40(a)";
-                    case FTRExemptionTypes.FTR_30_40_b:
+                    case FTRExemptionTypes.NO_EEI_30_40b:
                         return "30.40(b)";
-                    case FTRExemptionTypes.FTR_30_40_c:
+                    case FTRExemptionTypes.NO_EEI_30_40c:
                         return "30.40(c)";
-                    case FTRExemptionTypes.FTR_30_40_d:
+                    case FTRExemptionTypes.NO_EEI_30_40d:
                         return "30.40(d)";
                     default:
                         return "";
@@ -666,9 +666,9 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (commodityType)
             {
-                case InternationalCommodityType.NonDocuments:
+                case InternationalCommodityType.Commodities:
                     return InternationalDocumentContentType.NON_DOCUMENTS;
-                case InternationalCommodityType.Documents:
+                case InternationalCommodityType.Document:
                     return InternationalDocumentContentType.DOCUMENTS_ONLY;
                 default:
                     return InternationalDocumentContentType.DERIVED; 
@@ -711,7 +711,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 case UploadDocumentType.PRO_FORMA_INVOICE:
                     return ElectronicTradeDocumentType.ProFormaInvoice;
                 default:
-                    return ElectronicTradeDocumentType.AirWayBill; 
+                    return ElectronicTradeDocumentType.Other; 
             }
         }
 
@@ -726,13 +726,13 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     return TaxesOrMiscellaneousChargeType.COMMISSIONS;
                 case CIMiscellaneousCharges.Discounts:
                     return TaxesOrMiscellaneousChargeType.DISCOUNTS;
-                case CIMiscellaneousCharges.HandlingFees:
+                case CIMiscellaneousCharges.Handling_Fees:
                     return TaxesOrMiscellaneousChargeType.HANDLING_FEES;
                 case CIMiscellaneousCharges.Other:
                     return TaxesOrMiscellaneousChargeType.OTHER;
-                case CIMiscellaneousCharges.RoyaltiesAndLicenseFees:
+                case CIMiscellaneousCharges.Royalties_and_License_Fees:
                     return TaxesOrMiscellaneousChargeType.ROYALTIES_AND_LICENSE_FEES;
-                case CIMiscellaneousCharges.Taxes:
+                case CIMiscellaneousCharges.Tax:
                     return TaxesOrMiscellaneousChargeType.TAXES;
                 default:
                     return TaxesOrMiscellaneousChargeType.OTHER; 
@@ -770,13 +770,13 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (filingOption)
             {
-                case B13AFilingOptions.FiledElectronically:
+                case B13AFilingOptions.B13A_filing_electronically:
                     return B13AFilingOptionType.FILED_ELECTRONICALLY;
-                case B13AFilingOptions.SummaryReporting:
+                case B13AFilingOptions.B13A_Summary_Reporting:
                     return B13AFilingOptionType.SUMMARY_REPORTING;
-                case B13AFilingOptions.ManuallyAttached:
+                case B13AFilingOptions.Manual_B13A_Required:
                     return B13AFilingOptionType.MANUALLY_ATTACHED;
-                case B13AFilingOptions.NotRequired:
+                case B13AFilingOptions.No_B13A_Required:
                     return B13AFilingOptionType.NOT_REQUIRED;
                 default:
                     return B13AFilingOptionType.NOT_REQUIRED; 
@@ -790,17 +790,17 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (termsOfSale)
             {
-                case TermsOfSale.CIP:
+                case TermsOfSale.CarriageInsurancePaid_CostInsuranceFreight:
                     return "CIP";
-                case TermsOfSale.CPT:
+                case TermsOfSale.CostsAndFreight_CostsPaidTo:
                     return "CPT";
-                case TermsOfSale.DDP:
+                case TermsOfSale.DeliverDutyPaid:
                     return "DDP";
-                case TermsOfSale.DDU:
+                case TermsOfSale.DeliverDutyUnpaid:
                     return "DDU";
-                case TermsOfSale.EXW:
+                case TermsOfSale.EXWorks:
                     return "EXW";
-                case TermsOfSale.FCA:
+                case TermsOfSale.FreeCarrier_FreeOnBoard:
                     return "FCA";
                 default:
                     return ""; 
@@ -833,35 +833,35 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (serviceType)
             {
-                case ServiceType.PriraVikFirstOvernight:
-                case ServiceType.PriraVikLastMileFirstOvernight:
+                case ServiceType.FirstOvernight:
+                case ServiceType.FirstOvernightExtraHours:
                 case ServiceType.FirstOvernightFreight:
-                case ServiceType.PriraVikPriorityOvernight4pmEnvelope:
-                case ServiceType.PriraVikPriorityOvernight4pmBox:
+                case ServiceType.PriorityOvernightExtraHours:
+                case ServiceType.StandardOvernightExtraHours:
                     return TrackingIdType.USPS;
-                case ServiceType.PriraVikGroundStandard:
-                case ServiceType.PriraVikGroundHold4Pickup:
+                case ServiceType.Ground:
+                case ServiceType.HomeDelivery:
                     return TrackingIdType.GROUND;
-                case ServiceType.PriraVikPriorityOvernight:
-                case ServiceType.PriraVikPriorityOvernightEnvelope:
+                case ServiceType.PriorityOvernight:
+                case ServiceType.TwoDay:
                 case ServiceType.PriraVikInternationalPriority:
-                case ServiceType.PriraVikInternationalFirst:
-                case ServiceType.PriraVikHours2Rush:
-                case ServiceType.PriraVikStandardOvernight:
-                case ServiceType.Priority_10kgBox:
+                case ServiceType.InternationalFirst:
+                case ServiceType.TwoDayAM:
+                case ServiceType.StandardOvernight:
+                case ServiceType.ExpressSaver:
                     return TrackingIdType.EXPRESS;
-                case ServiceType.PriraVikHours1030Before:
-                case ServiceType.PriraVikHours0900Before:
-                case ServiceType.PriraVikHours1000Before:
-                case ServiceType.PriraVikHours1200Before:
-                case ServiceType.PriraVikHours1400Before:
-                case ServiceType.PriraVikHours1600Before:
+                case ServiceType.NextDayMidMorning:
+                case ServiceType.NextDayEarlyMorning:
+                case ServiceType.SameDayMetroMorning:
+                case ServiceType.NextDayAfternoon:
+                case ServiceType.SameDayMetroAfternoon:
+                case ServiceType.NextDayEndOfDay:
                     return TrackingIdType.EXPRESS;
-                case ServiceType.First10kgBox:
-                case ServiceType.FirstFreight:
-                case ServiceType.Priority_25kgBox:
+                case ServiceType.OneDayFreight:
+                case ServiceType.PriraVikFreight:
+                case ServiceType.TwoDayFreight:
                     return TrackingIdType.FREIGHT;
-                case ServiceType.PriraVikSmartPostIplus:
+                case ServiceType.SmartPostParcelSelect:
                     return TrackingIdType.GROUND;
                 default:
                     return TrackingIdType.PRIRAVIK;
@@ -891,11 +891,11 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (paymentType)
             {
-                case DutyTaxPaymentTypes.RECIPIENT:
+                case DutyTaxPaymentTypes.BillRecipient:
                     return PaymentType.RECIPIENT;
-                case DutyTaxPaymentTypes.SENDER:
+                case DutyTaxPaymentTypes.BillSender:
                     return PaymentType.SENDER;
-                case DutyTaxPaymentTypes.THIRD_PARTY:
+                case DutyTaxPaymentTypes.BillThirdParty:
                     return PaymentType.THIRD_PARTY;
                 default:
                     return PaymentType.SENDER; 
@@ -910,15 +910,15 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch(paymentType) 
             {
-                case PaymentTypes.Recipient:
+                case PaymentTypes.BillRecipient:
                     return PaymentType.RECIPIENT;
                 case PaymentTypes.Collect:
                     return PaymentType.COLLECT;
                 case PaymentTypes.Sender:
                     return PaymentType.SENDER;
-                case PaymentTypes.Third_Party:
+                case PaymentTypes.ThirdParty:
                     return PaymentType.THIRD_PARTY;
-                case PaymentTypes.None:
+                case PaymentTypes.NONE:
                     return PaymentType.SENDER;
                 default:
                     return PaymentType.ACCOUNT; 
@@ -934,17 +934,17 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             switch (paymentType)
             {
                 case PaymentType.ACCOUNT:
-                    return PaymentTypes.Account;
+                    return PaymentTypes.BillAssociatedAccount;
                 case PaymentType.COLLECT:
                     return PaymentTypes.Collect;
                 case PaymentType.RECIPIENT:
-                    return PaymentTypes.Recipient;
+                    return PaymentTypes.BillRecipient;
                 case PaymentType.SENDER:
                     return PaymentTypes.Sender;
                 case PaymentType.THIRD_PARTY:
-                    return PaymentTypes.Third_Party;
+                    return PaymentTypes.ThirdParty;
                 default:
-                    return PaymentTypes.Unknown; 
+                    return PaymentTypes.NONE; 
             }
         }
 
@@ -976,12 +976,12 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         /// </summary>
         public static WeightUnits ToWeightUnits(this WeightType weightType)
         {
-            return weightType == WeightType.KG ? WeightUnits.KG : WeightUnits.LB;
+            return weightType == WeightType.KGS ? WeightUnits.KG : WeightUnits.LB;
         }
 
         public static WeightType ToWeightType(this WeightUnits weightUnits)
         {
-            return weightUnits == WeightUnits.KG ? WeightType.KG : WeightType.LB;
+            return weightUnits == WeightUnits.KG ? WeightType.KGS : WeightType.LBS;
         }
 
         #endregion Weight
@@ -1052,21 +1052,21 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (collectionType)
             {
-                case CODCollectionType.CASH:
+                case CODCollectionType.GroundCurrency:
                     return CodCollectionType.GUARANTEED_FUNDS;
-                case CODCollectionType.CashierCheck:
+                case CODCollectionType.ExpressCashiersCheck:
                     return CodCollectionType.ANY;
-                case CODCollectionType.CompanyCheck:
+                case CODCollectionType.ExpressCompanyCheck:
                     return CodCollectionType.ANY;
-                case CODCollectionType.PriraVikCollectOnDelivery:
+                case CODCollectionType.GroundAnyPaymentType:
                     return CodCollectionType.CASH;
-                case CODCollectionType.GuaranteedFunds:
+                case CODCollectionType.GroundGuaranteedFunds:
                     return CodCollectionType.GUARANTEED_FUNDS;
-                case CODCollectionType.MoneyOrder:
+                case CODCollectionType.LTLCertifiedFunds:
                     return CodCollectionType.GUARANTEED_FUNDS;
-                case CODCollectionType.PersonalCheck:
+                case CODCollectionType.LTLPersonalCheck:
                     return CodCollectionType.COMPANY_CHECK;
-                case CODCollectionType.TravelersCheck:
+                case CODCollectionType.LTLCompanyCheck:
                     return CodCollectionType.PERSONAL_CHECK;
                 default:
                     return CodCollectionType.ANY;
@@ -1084,9 +1084,9 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (locationType)
             {
-                case HoldAtLocationType.PRIRAVIK_EXPRESS_STATION:
+                case HoldAtLocationType.PriraVikExpress:
                     return PriraVikLocationType.PRIRAVIK_EXPRESS_STATION;
-                case HoldAtLocationType.PRIRAVIK_OFFICE:
+                case HoldAtLocationType.PriraVikOffice:
                     return PriraVikLocationType.PRIRAVIK_OFFICE;
                 default:
                     return PriraVikLocationType.PRIRAVIK_OFFICE;
@@ -1105,13 +1105,13 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (signatureType)
             {
-                case SignatureTypes.ADULT:
+                case SignatureTypes.Adult:
                     return SignatureOptionType.ADULT;
-                case SignatureTypes.NO_SIGNATURE:
+                case SignatureTypes.DelWithOut:
                     return SignatureOptionType.NO_SIGNATURE_REQUIRED;
-                case SignatureTypes.SIGNATURE_REQUIRED:
+                case SignatureTypes.Direct:
                     return SignatureOptionType.DIRECT;
-                case SignatureTypes.OUT_DIRECT:
+                case SignatureTypes.Indirect:
                     return SignatureOptionType.INDIRECT;
                 default:
                     return SignatureOptionType.SERVICE_DEFAULT; 
@@ -1130,13 +1130,13 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (carrierType)
             {
-                case CarrierType.EXPRESS:
+                case CarrierType.Express:
                     return TrackingIdType.EXPRESS;
-                case CarrierType.FREIGHT:
+                case CarrierType.Freight:
                     return TrackingIdType.FREIGHT;
-                case CarrierType.GROUND:
+                case CarrierType.Ground:
                     return TrackingIdType.GROUND;
-                case CarrierType.USPS:
+                case CarrierType.SmartPost:
                     return TrackingIdType.USPS;
                 default:
                     return TrackingIdType.PRIRAVIK;
@@ -1178,33 +1178,33 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (labelType)
             {
-                case LabelTypes.DIB_4x6:
-                case LabelTypes.DIB_4x675:
-                case LabelTypes.DIB_4x8:
-                case LabelTypes.DIB_4x9:
-                case LabelTypes.DIB_3_5x5:
+                case LabelTypes.DIB4x6:
+                case LabelTypes.DIB4x675:
+                case LabelTypes.DIB4x8:
+                case LabelTypes.DIB4x9:
+                case LabelTypes.DIB3_5x5:
                     return ShippingDocumentImageType.PNG;
-                case LabelTypes.DPL_4x6:
-                case LabelTypes.DPL_4x675:
-                case LabelTypes.DPL_4x8:
-                case LabelTypes.DPL_4x9:
+                case LabelTypes.Eltron199:
+                case LabelTypes.Eltron399:
+                case LabelTypes.Eltron299:
+                case LabelTypes.Eltron499:
                     return ShippingDocumentImageType.EPL2;
-                case LabelTypes.PDF_4x6:
-                case LabelTypes.PDF_4x675:
-                case LabelTypes.PDF_4x8:
-                case LabelTypes.PDF_4x9:
-                case LabelTypes.PDF_3_5x5:
+                case LabelTypes.PDF4x6:
+                case LabelTypes.PDF4x675:
+                case LabelTypes.PDF4x8:
+                case LabelTypes.PDF4x9:
+                case LabelTypes.PDF3_5x5:
                     return ShippingDocumentImageType.PDF;
-                case LabelTypes.PNG_4x6:
-                case LabelTypes.PNG_4x675:
-                case LabelTypes.PNG_4x8:
-                case LabelTypes.PNG_4x9:
-                case LabelTypes.PNG_3_5x5:
+                case LabelTypes.PNG4x6:
+                case LabelTypes.PNG4x675:
+                case LabelTypes.PNG4x8:
+                case LabelTypes.PNG4x9:
+                case LabelTypes.PNG3_5x5:
                     return ShippingDocumentImageType.PNG;
-                case LabelTypes.ZPLII_4x6:
-                case LabelTypes.ZPLII_4x675:
-                case LabelTypes.ZPLII_4x8:
-                case LabelTypes.ZPLII_4x9:
+                case LabelTypes.Zebra188:
+                case LabelTypes.Zebra388:
+                case LabelTypes.Zebra288:
+                case LabelTypes.Zebra488:
                     return ShippingDocumentImageType.ZPLII;
                 default:
                     // An unlisted label type throws instead of choosing a default image type.
@@ -1221,46 +1221,46 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (printerType.LabelType)
             {
-                case LabelTypes.DIB_4x6:
-                case LabelTypes.PDF_4x6:
-                case LabelTypes.PNG_4x6:
+                case LabelTypes.DIB4x6:
+                case LabelTypes.PDF4x6:
+                case LabelTypes.PNG4x6:
                     return ShippingDocumentStockType.PAPER_LETTER;
-                case LabelTypes.DIB_3_5x5:
+                case LabelTypes.DIB3_5x5:
                     // The 3.5x5 sizes convert to an image type but always throw here, so a 3.5x5
                     // printer fails at this step.
                     throw new Exception("DIB 3.5x5 is not supported by web services.");
-                case LabelTypes.DIB_4x675:
+                case LabelTypes.DIB4x675:
                     return ShippingDocumentStockType.STOCK_4X6;
-                case LabelTypes.DPL_4x6:
-                case LabelTypes.ZPLII_4x6:
+                case LabelTypes.Eltron199:
+                case LabelTypes.Zebra188:
                     // The 4x6 thermal types are sent as the 4x6.75 doc-tab stocks, and the 4x6.75
                     // types below as plain 4x6.
-                    return printerType.DocTab == DocTabOrientations.DocTabLeading ? ShippingDocumentStockType.STOCK_4X675_LEADING_DOC_TAB : ShippingDocumentStockType.STOCK_4X675_TRAILING_DOC_TAB; 
-                case LabelTypes.DPL_4x675:
-                case LabelTypes.ZPLII_4x675:
+                    return printerType.DocTab == DocTabOrientations.Top ? ShippingDocumentStockType.STOCK_4X675_LEADING_DOC_TAB : ShippingDocumentStockType.STOCK_4X675_TRAILING_DOC_TAB; 
+                case LabelTypes.Eltron399:
+                case LabelTypes.Zebra388:
                     return ShippingDocumentStockType.STOCK_4X6;
-                case LabelTypes.DPL_4x8:
-                case LabelTypes.ZPLII_4x8:
+                case LabelTypes.Eltron299:
+                case LabelTypes.Zebra288:
                     return ShippingDocumentStockType.STOCK_4X8;
-                case LabelTypes.DPL_4x9:
-                case LabelTypes.ZPLII_4x9:
-                case LabelTypes.DIB_4x9:
-                    return printerType.DocTab == DocTabOrientations.DocTabLeading ? ShippingDocumentStockType.STOCK_4X9_LEADING_DOC_TAB : ShippingDocumentStockType.STOCK_4X9_TRAILING_DOC_TAB;
-                case LabelTypes.PDF_3_5x5:
+                case LabelTypes.Eltron499:
+                case LabelTypes.Zebra488:
+                case LabelTypes.DIB4x9:
+                    return printerType.DocTab == DocTabOrientations.Top ? ShippingDocumentStockType.STOCK_4X9_LEADING_DOC_TAB : ShippingDocumentStockType.STOCK_4X9_TRAILING_DOC_TAB;
+                case LabelTypes.PDF3_5x5:
                     throw new Exception("PDF 3.5x5 is not supported by web services.");
-                case LabelTypes.PDF_4x675:
+                case LabelTypes.PDF4x675:
                     return ShippingDocumentStockType.PAPER_4X6;
-                case LabelTypes.PDF_4x8:
+                case LabelTypes.PDF4x8:
                     return ShippingDocumentStockType.PAPER_LETTER;
-                case LabelTypes.PDF_4x9:
+                case LabelTypes.PDF4x9:
                     return ShippingDocumentStockType.PAPER_LETTER;
-                case LabelTypes.PNG_3_5x5:
+                case LabelTypes.PNG3_5x5:
                     throw new Exception("PNG 3.5x5 is not supported by web services.");
-                case LabelTypes.PNG_4x675:
+                case LabelTypes.PNG4x675:
                     return ShippingDocumentStockType.PAPER_4X6;
-                case LabelTypes.PNG_4x8:
+                case LabelTypes.PNG4x8:
                     return ShippingDocumentStockType.PAPER_LETTER;
-                case LabelTypes.PNG_4x9:
+                case LabelTypes.PNG4x9:
                     return ShippingDocumentStockType.PAPER_LETTER;
                 default:
                     throw new Exception("Printer is not supported.  Please correct printer selection.");
@@ -1277,44 +1277,44 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (printerType.LabelType)
             {
-                case LabelTypes.DIB_4x6:
-                case LabelTypes.PDF_4x6:
-                case LabelTypes.PNG_4x6:
-                    return printerType.DocTab == DocTabOrientations.DocTabLeading ? LabelStockType.PAPER_85X11_TOP_HALF_LABEL : LabelStockType.PAPER_85X11_BOTTOM_HALF_LABEL;
-                case LabelTypes.DIB_3_5x5:
+                case LabelTypes.DIB4x6:
+                case LabelTypes.PDF4x6:
+                case LabelTypes.PNG4x6:
+                    return printerType.DocTab == DocTabOrientations.Top ? LabelStockType.PAPER_85X11_TOP_HALF_LABEL : LabelStockType.PAPER_85X11_BOTTOM_HALF_LABEL;
+                case LabelTypes.DIB3_5x5:
                     throw new Exception("DIB 3.5x5 is not supported by web services.");
-                case LabelTypes.DIB_4x675:
+                case LabelTypes.DIB4x675:
                     return LabelStockType.STOCK_4X6;
-                case LabelTypes.DPL_4x6:
-                case LabelTypes.ZPLII_4x6:
+                case LabelTypes.Eltron199:
+                case LabelTypes.Zebra188:
                     // As in the document-stock method, 4x6 thermal printers get 4x6.75 doc-tab
                     // stock.
-                    return printerType.DocTab == DocTabOrientations.DocTabLeading ? LabelStockType.STOCK_4X675_LEADING_DOC_TAB : LabelStockType.STOCK_4X675_TRAILING_DOC_TAB;
-                case LabelTypes.DPL_4x675:
-                case LabelTypes.ZPLII_4x675:
+                    return printerType.DocTab == DocTabOrientations.Top ? LabelStockType.STOCK_4X675_LEADING_DOC_TAB : LabelStockType.STOCK_4X675_TRAILING_DOC_TAB;
+                case LabelTypes.Eltron399:
+                case LabelTypes.Zebra388:
                     return LabelStockType.STOCK_4X6;
-                case LabelTypes.DPL_4x8:
-                case LabelTypes.ZPLII_4x8:
+                case LabelTypes.Eltron299:
+                case LabelTypes.Zebra288:
                     return LabelStockType.STOCK_4X8;
-                case LabelTypes.DPL_4x9:
-                case LabelTypes.ZPLII_4x9:
-                case LabelTypes.DIB_4x9:
-                    return printerType.DocTab == DocTabOrientations.DocTabLeading ? LabelStockType.STOCK_4X9_LEADING_DOC_TAB : LabelStockType.STOCK_4X9_TRAILING_DOC_TAB;
-                case LabelTypes.PDF_3_5x5:
+                case LabelTypes.Eltron499:
+                case LabelTypes.Zebra488:
+                case LabelTypes.DIB4x9:
+                    return printerType.DocTab == DocTabOrientations.Top ? LabelStockType.STOCK_4X9_LEADING_DOC_TAB : LabelStockType.STOCK_4X9_TRAILING_DOC_TAB;
+                case LabelTypes.PDF3_5x5:
                     throw new Exception("PDF 3.5x5 is not supported by web services.");
-                case LabelTypes.PDF_4x675:
+                case LabelTypes.PDF4x675:
                     return LabelStockType.PAPER_4X6;
-                case LabelTypes.PDF_4x8:
+                case LabelTypes.PDF4x8:
                     return LabelStockType.PAPER_4X8;
-                case LabelTypes.PDF_4x9:
+                case LabelTypes.PDF4x9:
                     return LabelStockType.PAPER_4X9;
-                case LabelTypes.PNG_3_5x5:
+                case LabelTypes.PNG3_5x5:
                     throw new Exception("PNG 3.5x5 is not supported by web services.");
-                case LabelTypes.PNG_4x675:
+                case LabelTypes.PNG4x675:
                     return LabelStockType.PAPER_4X6;
-                case LabelTypes.PNG_4x8:
+                case LabelTypes.PNG4x8:
                     return LabelStockType.PAPER_4X8;
-                case LabelTypes.PNG_4x9:
+                case LabelTypes.PNG4x9:
                     return LabelStockType.PAPER_4X9;
                 default:
                     // Both stock methods throw on an unlisted label type with text meant for the
@@ -1335,17 +1335,17 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (codAddFreightCharges)
             {
-                case CODAddFreightCharges.CODSurcharge:
+                case CODAddFreightCharges.AddListCODSurcharge:
                     return CodAddTransportationChargeBasisType.COD_SURCHARGE;
-                case CODAddFreightCharges.CODTotalCustomerCharge:
+                case CODAddFreightCharges.AddListCustomerTotalCharge:
                     return CodAddTransportationChargeBasisType.TOTAL_CUSTOMER_CHARGE;
-                case CODAddFreightCharges.NetCharge:
+                case CODAddFreightCharges.AddListNetCharge:
                     return CodAddTransportationChargeBasisType.NET_CHARGE;
-                case CODAddFreightCharges.SurchargeOnly:
+                case CODAddFreightCharges.AddDiscountedCODCharge:
                     return CodAddTransportationChargeBasisType.COD_SURCHARGE;             
-                case CODAddFreightCharges.TotalOfCODAndNetCharges:
+                case CODAddFreightCharges.AddDiscountedCustomerTotalCharge:
                     return CodAddTransportationChargeBasisType.TOTAL_CUSTOMER_CHARGE;
-                case CODAddFreightCharges.TotalOfCODSurchageAndNetCharges:
+                case CODAddFreightCharges.AddDiscountedNetCharge:
                     return CodAddTransportationChargeBasisType.NET_CHARGE;
                 default:
                     return CodAddTransportationChargeBasisType.COD_SURCHARGE;

@@ -12,6 +12,10 @@ using PriraVik.BusinessObjects.Enums;
 using PriraVik.BusinessObjects;
 using Surcharge = PriraVik.BusinessObjects.Shipping.Surcharge;
 using ServiceType = PriraVik.BusinessObjects.Shipping.ServiceType;
+// The business objects' reply and shipping enums, not the ship service's reply of the same name.
+using ShipmentReply = PriraVik.BusinessObjects.Shipping.ShipmentReply;
+using ShipmentStatus = PriraVik.BusinessObjects.Shipping.ShipmentStatus;
+using SmartPostServiceTypes = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes;
 
 namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 {
@@ -27,73 +31,73 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 
             switch (labelType)
             {
-                case BusinessObjects.Shipping.LabelTypes.DTN2D17X30:
+                case BusinessObjects.Shipping.LabelTypes.DIB:
                     extension = ".DIB";			    	        
                     break;
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_2D17X30:
+                case BusinessObjects.Shipping.LabelTypes.DIB3_5x5:
                     extension = ".4QD";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_4r6_2D:
+                case BusinessObjects.Shipping.LabelTypes.DIB4x6:
                     extension = ".46D";
                     break;
-               case BusinessObjects.Shipping.LabelTypes.EASYPOST_8x11:
+               case BusinessObjects.Shipping.LabelTypes.DIB4x8:
                    extension = ".48D";
                     break;
-               case BusinessObjects.Shipping.LabelTypes.EASYPOST_8x4:
+               case BusinessObjects.Shipping.LabelTypes.DIB4x9:
                    extension = ".49D";
                     break;
-               case BusinessObjects.Shipping.LabelTypes.PRIRAVIK_4X6E:
+               case BusinessObjects.Shipping.LabelTypes.Eltron199:
                    extension = ".199";
                     break;
-               case BusinessObjects.Shipping.LabelTypes.PRIRAVIK_4X8ES:
+               case BusinessObjects.Shipping.LabelTypes.Eltron299:
                    extension = ".299";
                    break;
-               case BusinessObjects.Shipping.LabelTypes.PRIRAVIK_6X4ES:
+               case BusinessObjects.Shipping.LabelTypes.Eltron399:
                    extension = ".399";
                    break;
-               case BusinessObjects.Shipping.LabelTypes.PRIRAVIK_8X11EC:
+               case BusinessObjects.Shipping.LabelTypes.Eltron499:
                    extension = ".499";
                    break;
-                case BusinessObjects.Shipping.LabelTypes.PDF4X4E:
+                case BusinessObjects.Shipping.LabelTypes.PDF:
                     extension = ".PDF";			        
                     break;
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_4x4:
+                case BusinessObjects.Shipping.LabelTypes.PDF3_5x5:
                     extension = ".4QP";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_4r6_STD_2P:
+                case BusinessObjects.Shipping.LabelTypes.PDF4x6:
                     extension = ".46P";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_8x11_USL_1P:
+                case BusinessObjects.Shipping.LabelTypes.PDF4x8:
                     extension = ".48P";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_8x4_USL_1P:
+                case BusinessObjects.Shipping.LabelTypes.PDF4x9:
                     extension = ".49P";
                     break;
                 case BusinessObjects.Shipping.LabelTypes.PNG:
                     extension = ".PNG";
                     break;    
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_2P_Rotated:
+                case BusinessObjects.Shipping.LabelTypes.PNG3_5x5:
                     extension = ".4QL";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_4r6_STD_2P_Rotated:
+                case BusinessObjects.Shipping.LabelTypes.PNG4x6:
                     extension = ".46L";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_8x11_USL_1P_Rotated:
+                case BusinessObjects.Shipping.LabelTypes.PNG4x8:
                     extension = ".48L";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.EASYPOST_8x4_USL_1P_Rotated:
+                case BusinessObjects.Shipping.LabelTypes.PNG4x9:
                     extension = ".49L";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.PRIRAVIK_4X6E_Rotated:
+                case BusinessObjects.Shipping.LabelTypes.Zebra188:
                     extension = ".188";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.PRIRAVIK_4x8ES_Rotated:
+                case BusinessObjects.Shipping.LabelTypes.Zebra288:
                     extension = ".288";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.PRIRAVIK_6X4E_Rotated:
+                case BusinessObjects.Shipping.LabelTypes.Zebra388:
                     extension = ".388";
                     break;
-                case BusinessObjects.Shipping.LabelTypes.PRIRAVIK_8x11E_Rotated:
+                case BusinessObjects.Shipping.LabelTypes.Zebra488:
                     extension = ".488";
                     break;                
 			
@@ -365,20 +369,20 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             if (s.SmartPost.IsEnabled)
                 switch (s.SmartPost.ServiceType)
                 {
-                    case SmartPostServiceTypes.Bound_Printed_Matter:
+                    case SmartPostServiceTypes.SmartPostBoundPrintedMatter:
                         shippingReply.Service = ServiceType.SmartPostBoundPrintedMatter;
                         break;
-                    case SmartPostServiceTypes.Media:
+                    case SmartPostServiceTypes.SmartPostMedia:
                         shippingReply.Service = ServiceType.SmartPostMedia;
                         break;
-                    case SmartPostServiceTypes.Parcel_Select_Lightweight:
-                        shippingReply.Service = ServiceType.SmartPostParcelSelectLightweight;
-                        break;
-                    case SmartPostServiceTypes.Parcel_Select:
+                    case SmartPostServiceTypes.SmartPostParcelSelect:
                         shippingReply.Service = ServiceType.SmartPostParcelSelect;
                         break;
-                    case SmartPostServiceTypes.Return:
-                        shippingReply.Service = ServiceType.SmartPostReturnServices;
+                    case SmartPostServiceTypes.SmartPostParcelPost:
+                        shippingReply.Service = ServiceType.SmartPostParcelSelect;
+                        break;
+                    case SmartPostServiceTypes.SmartPostReturns:
+                        shippingReply.Service = ServiceType.SmartPostReturns;
                         break;
                 }
             else
@@ -395,7 +399,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             // reply by reference.
             SumCharges(ref shippingReply, shippingReply.Packages);
 
-            shippingReply.Status = ShipmentStatus.Success;
+            shippingReply.Status = ShipmentStatus.Shipped;
             shippingReply.TransactionPlatform = "WSDL";
             // MeterNumber is taken from the request because the reply does not carry it.
             shippingReply.MeterNumber = webRequest.ClientDetail.MeterNumber;

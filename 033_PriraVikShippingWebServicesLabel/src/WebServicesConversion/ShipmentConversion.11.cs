@@ -1,10 +1,11 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.IO;
 using System.Linq;
 using PriraVik.BusinessObjects.Enums;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;
+using ShipmentStatus = PriraVik.BusinessObjects.Shipping.ShipmentStatus;
 
 namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 {
@@ -130,7 +131,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 						string sdFileNameNoExt = "";
 						// The LTL check comes first, so a freight shipment that also has hazardous
 						// materials enabled takes the freight naming and printer paths.
-						if( ( ( SpecialServicesBaseObject )shipment.LTL ).IsEnabled )
+						if( shipment.LTL.IsEnabled )
 						{
 							if( sDoc.Type == WebShip.ReturnedShippingDocumentType.FREIGHT_ADDRESS_LABEL)
 							{
@@ -243,7 +244,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 				r.TrackingNumber.FormID = s.ReturnTagConfirmationNumber;
 			}
 			r.Transacation = webServicesReply.TransactionDetail.CustomerTransactionId;
-			r.Status = ShipmentStatus.Completed;
+			r.Status = ShipmentStatus.Deleted;
 			
 			return r;
 		}
@@ -257,16 +258,16 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 			// every package. Any other DeleteMethod leaves DeletionControl unchanged.
 			switch( s.DeleteMethod )
 			{
-				case DeleteType.OnlyChildShipment:
+				case DeleteType.PieceUnconfirmed:
 					request.DeletionControl = WebShip.DeletionControlType.DELETE_ONE_PACKAGE;
 					break;
-				case DeleteType.OnlyParentShipment:
+				case DeleteType.PieceConfirmed:
 					request.DeletionControl = WebShip.DeletionControlType.DELETE_ONE_PACKAGE;
 					break;
-				case DeleteType.AllDependentShipments:
+				case DeleteType.ShipmentUnconfirmed:
 					request.DeletionControl = WebShip.DeletionControlType.DELETE_ALL_PACKAGES;
 					break;
-				case DeleteType.AllParentChildShipment:
+				case DeleteType.ShipmentConfirmed:
 					request.DeletionControl = WebShip.DeletionControlType.DELETE_ALL_PACKAGES;
 					break;
 			}

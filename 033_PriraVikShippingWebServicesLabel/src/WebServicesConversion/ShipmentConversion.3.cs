@@ -170,7 +170,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     webShipment.FreightShipmentDetail.LiabilityCoverageDetail.CoverageAmount.Currency = "USD";
                 }
                 // NotSet leaves CoverageType out, and CoverageTypeSpecified stays false.
-                if (shipment.LTL.GoodsType != FBOs.PackagingTypeLTL.NotSet)
+                if (shipment.LTL.GoodsType != FBOs.LTLArticleType.NONE)
                 {
                     webShipment.FreightShipmentDetail.LiabilityCoverageDetail.CoverageType = shipment.LTL.GoodsType.ToWebCoverageType();
                     // The value-type fields in this request are only serialized when their
@@ -180,7 +180,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 }
 
                 // The role is sent only when a payor role has been chosen.
-                if (shipment.LTL.PayorRoleType != FBOs.PayorRoleTypeLTL.NotSet)
+                if (shipment.LTL.PayorRoleType != FBOs.FreightPayorRoleType.NONE)
                 {
                     webShipment.FreightShipmentDetail.Role = shipment.LTL.PayorRoleType.ToWebRole();
                     webShipment.FreightShipmentDetail.RoleSpecified = true;
@@ -189,12 +189,12 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 ///
                 /// Handle Shipper terms attached directly to the Shipment object and PayorRole
                 /// 
-                if (shipment.LTL.ShipmentTerms == FBOs.PaymentTypesLTL.PrePaid)
+                if (shipment.LTL.ShipmentTerms == FBOs.PaymentTypesLTL.Prepaid)
                 {
                     webShipment.FreightShipmentDetail.CollectTermsType = WS.FreightCollectTermsType.STANDARD;
                     webShipment.FreightShipmentDetail.CollectTermsTypeSpecified = true;
                 }
-                else if (shipment.LTL.ShipmentTerms == FBOs.PaymentTypesLTL.PrePaidNoRecourse)
+                else if (shipment.LTL.ShipmentTerms == FBOs.PaymentTypesLTL.CollectSection7)
                 {
                     webShipment.FreightShipmentDetail.CollectTermsType = WS.FreightCollectTermsType.NON_RECOURSE_SHIPPER_SIGNED;
                     webShipment.FreightShipmentDetail.CollectTermsTypeSpecified = true;
@@ -226,7 +226,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                         // item's own WeightType is.
                         webShipment.FreightShipmentDetail.LineItems[cntItem].Dimensions = ltlLineItem.Dimensions.ToWebDimensions(WS.WeightUnits.LB);
                     }
-                    if (ltlLineItem.NMFCClass != FBOs.NMFCClass.NotSet)
+                    if (ltlLineItem.NMFCClass != FBOs.LTLNMFCClassType.NONE)
                     {
                         webShipment.FreightShipmentDetail.LineItems[cntItem].FreightClass = ltlLineItem.NMFCClass.ToWebFreightClass();
                         webShipment.FreightShipmentDetail.LineItems[cntItem].FreightClassSpecified = true;

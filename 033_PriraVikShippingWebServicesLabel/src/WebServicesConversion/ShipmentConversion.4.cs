@@ -94,7 +94,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     // The weight is always sent in kilograms. It is treated as pounds only when
                     // the first package's WeightType is Pounds; otherwise it is sent as entered.
                     decimal weight = Convert.ToDecimal(shipment.SpecialService.DryIce.Weight);
-                    if (shipment.Packages[0].WeightType == PriraVik.BusinessObjects.Shipping.WeightType.Pounds)
+                    if (shipment.Packages[0].WeightType == PriraVik.BusinessObjects.Shipping.WeightType.LBS)
                     {
                         // 0.45359237 is the exact pound-to-kilogram factor. For example, 10 lb
                         // gives 4.5359237 kg.
@@ -112,7 +112,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     if (webShipment.RequestedPackageLineItems[0].SpecialServicesRequested == null) webShipment.RequestedPackageLineItems[0].SpecialServicesRequested = new WebShip.PackageSpecialServicesRequested();
                     webShipment.RequestedPackageLineItems[0].SpecialServicesRequested.DryIceWeight = new WebShip.Weight();
                     decimal weight = Convert.ToDecimal(shipment.Packages[0].SpecialServices.DryIce.Weight);
-                    if (shipment.Packages[0].WeightType == PriraVik.BusinessObjects.Shipping.WeightType.Pounds)
+                    if (shipment.Packages[0].WeightType == PriraVik.BusinessObjects.Shipping.WeightType.LBS)
                     {
                         weight = weight * Convert.ToDecimal(0.45359237);
                     }
@@ -167,13 +167,13 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     }
                 }
 
-                // Where COD is placed depends on the service. PRIRAVIK_FIRST puts it on the first
+                // Where COD is placed depends on the service. FirstOvernight puts it on the first
                 // package line item; every other service puts it on the shipment-level request.
                 if (shipment.SpecialService.COD != null)
                 {
                     if (shipment.SpecialService.COD.IsEnabled)
                     {
-                        if (shipment.Service == ShipmentServiceType.PRIRAVIK_FIRST)
+                        if (shipment.Service == ServiceType.FirstOvernight)
                         {
                             AddPackageSpecialServiceRequest("COD", ref webShipment.RequestedPackageLineItems[0]);
                             webShipment.RequestedPackageLineItems[0].SpecialServicesRequested.CodDetail = new WebShip.CodDetail();
@@ -188,7 +188,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                             // Otherwise the charges are added at account rates. Their basis level
                             // is summed across packages here, but on the shipment-level branch
                             // below it is the current package.
-                            if (shipment.SpecialService.COD.CODAddedFreightCharges != PriraVik.BusinessObjects.Shipping.CODChargeType.None)
+                            if (shipment.SpecialService.COD.CODAddedFreightCharges != PriraVik.BusinessObjects.Shipping.CODAddFreightCharges.None)
                             {
                                 webShipment.RequestedPackageLineItems[0].SpecialServicesRequested.CodDetail.AddTransportationChargesDetail = new WebShip.CodAddTransportationChargesDetail();
                                 webShipment.RequestedPackageLineItems[0].SpecialServicesRequested.CodDetail.AddTransportationChargesDetail.ChargeBasis = shipment.SpecialService.COD.CODAddedFreightCharges.ToWebCODChargeBasis();
@@ -236,7 +236,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                             webShipment.SpecialServicesRequested.CodDetail.CodCollectionAmount = new WebShip.Money();
                             webShipment.SpecialServicesRequested.CodDetail.CodCollectionAmount.Amount = shipment.SpecialService.COD.Amount;
                             webShipment.SpecialServicesRequested.CodDetail.CodCollectionAmount.Currency = shipment.Packages[0].SpecialServices.DeclaredValue.Currency.ToString();
-                            if (shipment.SpecialService.COD.CODAddedFreightCharges != PriraVik.BusinessObjects.Shipping.CODChargeType.None)
+                            if (shipment.SpecialService.COD.CODAddedFreightCharges != PriraVik.BusinessObjects.Shipping.CODAddFreightCharges.None)
                             {
                                 webShipment.SpecialServicesRequested.CodDetail.AddTransportationChargesDetail = new WebShip.CodAddTransportationChargesDetail();
                                 webShipment.SpecialServicesRequested.CodDetail.AddTransportationChargesDetail.ChargeBasis = shipment.SpecialService.COD.CODAddedFreightCharges.ToWebCODChargeBasis();
@@ -309,16 +309,16 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 
                         // A fee payor of None sends no payment entry. Any payor other than Shipper
                         // is sent as RECIPIENT.
-                        if (shipment.LTL.SpecialServices.COD.LTLCODFeePayor != CODFeePayorLTL.None)
+                        if (shipment.LTL.SpecialServices.COD.LTLCODFeePayor != CODFeePayorLTL.NONE)
                         {
                             WebShip.FreightSpecialServicePayment specialServicePayment = new WebShip.FreightSpecialServicePayment();
-                            specialServicePayment.PaymentType = shipment.LTL.SpecialServices.COD.LTLCODFeePayor == CODFeePayorLTL.Shipper ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
+                            specialServicePayment.PaymentType = shipment.LTL.SpecialServices.COD.LTLCODFeePayor == CODFeePayorLTL.Prepaid ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
                             specialServicePayment.PaymentTypeSpecified = true;
                             specialServicePayment.SpecialService = "COD";
                             AddFreightSpecialServicePayment(specialServicePayment, ref webShipment);
                         }
 
-                        if (shipment.LTL.SpecialServices.COD.CODAddedFreightCharges != PriraVik.BusinessObjects.Shipping.CODChargeType.None)
+                        if (shipment.LTL.SpecialServices.COD.CODAddedFreightCharges != PriraVik.BusinessObjects.Shipping.CODAddFreightCharges.None)
                         {
                             webShipment.SpecialServicesRequested.CodDetail.AddTransportationChargesDetail = new WebShip.CodAddTransportationChargesDetail();
                             webShipment.SpecialServicesRequested.CodDetail.AddTransportationChargesDetail.ChargeBasis = shipment.LTL.SpecialServices.COD.CODAddedFreightCharges.ToWebCODChargeBasis();
@@ -386,7 +386,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 if (shipment.LTL.SpecialServices.GuaranteedPlus)
                 {
                     AddShipmentSpecialServiceRequest("FREIGHT_GUARANTEE", ref webShipment);
-                    if (shipment.LTL.SpecialServices.GuaranteedServiceType != PriraVik.BusinessObjects.Shipping.LTLGuaranteedService.NONE)
+                    if (shipment.LTL.SpecialServices.GuaranteedServiceType != PriraVik.BusinessObjects.Shipping.LTLGuaranteedServicesUpgrade.NONE)
                     {
                         if (webShipment.SpecialServicesRequested.FreightGuaranteeDetail == null)
                         {
@@ -404,10 +404,10 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 if (shipment.LTL.SpecialServices.LiftgateAtPickup)
                 {
                     AddShipmentSpecialServiceRequest("LIFTGATE_PICKUP", ref webShipment);
-                    if (shipment.LTL.SpecialServices.LiftgatePickupTerms != PriraVik.BusinessObjects.Shipping.LTLOtherTerms.None)
+                    if (shipment.LTL.SpecialServices.LiftgatePickupTerms != PriraVik.BusinessObjects.Shipping.LTLOtherTerms.NONE)
                     {
                         WebShip.FreightSpecialServicePayment freightSpecialServicePayment = new WebShip.FreightSpecialServicePayment();
-                        freightSpecialServicePayment.PaymentType = shipment.LTL.SpecialServices.LiftgatePickupTerms == PriraVik.BusinessObjects.Shipping.LTLOtherTerms.Shipper ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
+                        freightSpecialServicePayment.PaymentType = shipment.LTL.SpecialServices.LiftgatePickupTerms == PriraVik.BusinessObjects.Shipping.LTLOtherTerms.Prepaid ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
                         freightSpecialServicePayment.PaymentTypeSpecified = true;
                         freightSpecialServicePayment.SpecialService = "LIFTGATE_PICKUP";
                         AddFreightSpecialServicePayment(freightSpecialServicePayment, ref webShipment);
@@ -417,10 +417,10 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 if (shipment.LTL.SpecialServices.LiftgateAtDelivery)
                 {
                     AddShipmentSpecialServiceRequest("LIFTGATE_DELIVERY", ref webShipment);
-                    if (shipment.LTL.SpecialServices.LiftgateDeliveryTerms != PriraVik.BusinessObjects.Shipping.LTLOtherTerms.None)
+                    if (shipment.LTL.SpecialServices.LiftgateDeliveryTerms != PriraVik.BusinessObjects.Shipping.LTLOtherTerms.NONE)
                     {
                         WebShip.FreightSpecialServicePayment freightSpecialServicePayment = new WebShip.FreightSpecialServicePayment();
-                        freightSpecialServicePayment.PaymentType = shipment.LTL.SpecialServices.LiftgateDeliveryTerms == PriraVik.BusinessObjects.Shipping.LTLOtherTerms.Shipper ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
+                        freightSpecialServicePayment.PaymentType = shipment.LTL.SpecialServices.LiftgateDeliveryTerms == PriraVik.BusinessObjects.Shipping.LTLOtherTerms.Prepaid ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
                         freightSpecialServicePayment.PaymentTypeSpecified = true;
                         freightSpecialServicePayment.SpecialService = "LIFTGATE_DELIVERY";
                         AddFreightSpecialServicePayment(freightSpecialServicePayment, ref webShipment);
@@ -435,7 +435,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     webShipment.SpecialServicesRequested.CustomDeliveryWindowDetail = new WebShip.CustomDeliveryWindowDetail();
                     // With no window type chosen, Type is left unspecified and no date or time is
                     // sent.
-                    if (shipment.LTL.SpecialServices.CustomDelivery.CustomDeliveryType == PriraVik.BusinessObjects.Shipping.LTLCustomDeliveryIndicator.None)
+                    if (shipment.LTL.SpecialServices.CustomDelivery.CustomDeliveryType == PriraVik.BusinessObjects.Shipping.LTLCustomDeliveryIndicator.NONE)
                     {
                         webShipment.SpecialServicesRequested.CustomDeliveryWindowDetail.TypeSpecified = false;
                     }
@@ -446,7 +446,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                         switch (shipment.LTL.SpecialServices.CustomDelivery.CustomDeliveryType)
                         {
                             // Appointment and Before both use the single OnBeforeAfterDate.
-                            case PriraVik.BusinessObjects.Shipping.LTLCustomDeliveryIndicator.Appointment:
+                            case PriraVik.BusinessObjects.Shipping.LTLCustomDeliveryIndicator.On:
                             case PriraVik.BusinessObjects.Shipping.LTLCustomDeliveryIndicator.Before:
                                 webShipment.SpecialServicesRequested.CustomDeliveryWindowDetail.RequestDate = shipment.LTL.SpecialServices.CustomDelivery.OnBeforeAfterDate;
                                 webShipment.SpecialServicesRequested.CustomDeliveryWindowDetail.RequestDateSpecified = true;
@@ -454,7 +454,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 
                             // Range sends both Begins and Ends. Their order is taken as entered
                             // and not checked here.
-                            case PriraVik.BusinessObjects.Shipping.LTLCustomDeliveryIndicator.Range:
+                            case PriraVik.BusinessObjects.Shipping.LTLCustomDeliveryIndicator.Between:
                                 webShipment.SpecialServicesRequested.CustomDeliveryWindowDetail.RequestRange = new WebShip.DateRange();
                                 webShipment.SpecialServicesRequested.CustomDeliveryWindowDetail.RequestRange.Begins = shipment.LTL.SpecialServices.CustomDelivery.StartDate;
                                 webShipment.SpecialServicesRequested.CustomDeliveryWindowDetail.RequestRange.BeginsSpecified = true;
@@ -549,10 +549,10 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 if (shipment.LTL.SpecialServices.InsidePickup)
                 {
                     AddShipmentSpecialServiceRequest("INSIDE_PICKUP", ref webShipment);
-                    if (shipment.LTL.SpecialServices.InsidePickupTerms != PriraVik.BusinessObjects.Shipping.LTLOtherTerms.None)
+                    if (shipment.LTL.SpecialServices.InsidePickupTerms != PriraVik.BusinessObjects.Shipping.LTLOtherTerms.NONE)
                     {
                         WebShip.FreightSpecialServicePayment freightSpecialServicePayment = new WebShip.FreightSpecialServicePayment();
-                        freightSpecialServicePayment.PaymentType = shipment.LTL.SpecialServices.InsidePickupTerms == PriraVik.BusinessObjects.Shipping.LTLOtherTerms.Shipper ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
+                        freightSpecialServicePayment.PaymentType = shipment.LTL.SpecialServices.InsidePickupTerms == PriraVik.BusinessObjects.Shipping.LTLOtherTerms.Prepaid ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
                         freightSpecialServicePayment.PaymentTypeSpecified = true;
                         freightSpecialServicePayment.SpecialService = "INSIDE_PICKUP";
                         AddFreightSpecialServicePayment(freightSpecialServicePayment, ref webShipment);
@@ -567,10 +567,10 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 if (shipment.LTL.SpecialServices.InsideDelivery)
                 {
                     AddShipmentSpecialServiceRequest("INSIDE_DELIVERY", ref webShipment);
-                    if (shipment.LTL.SpecialServices.InsideDeliveryTerms != PriraVik.BusinessObjects.Shipping.LTLOtherTerms.None)
+                    if (shipment.LTL.SpecialServices.InsideDeliveryTerms != PriraVik.BusinessObjects.Shipping.LTLOtherTerms.NONE)
                     {
                         WebShip.FreightSpecialServicePayment freightSpecialServicePayment = new WebShip.FreightSpecialServicePayment();
-                        freightSpecialServicePayment.PaymentType = shipment.LTL.SpecialServices.InsideDeliveryTerms == PriraVik.BusinessObjects.Shipping.LTLOtherTerms.Shipper ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
+                        freightSpecialServicePayment.PaymentType = shipment.LTL.SpecialServices.InsideDeliveryTerms == PriraVik.BusinessObjects.Shipping.LTLOtherTerms.Prepaid ? WebShip.FreightShipmentRoleType.SHIPPER : WebShip.FreightShipmentRoleType.RECIPIENT;
                         freightSpecialServicePayment.PaymentTypeSpecified = true;
                         freightSpecialServicePayment.SpecialService = "INSIDE_DELIVERY";
                         AddFreightSpecialServicePayment(freightSpecialServicePayment, ref webShipment);
@@ -633,9 +633,9 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                         if (shipment.SpecialService.ExpressFreight != null)
                         {
                             // The express freight detail is sent only when both the load-and-count
-                            // text and the booking number are present. An existing detail object
+                            // (above zero) and the booking number are present. An existing detail object
                             // is reused.
-                            if (!string.IsNullOrEmpty(shipment.SpecialService.ExpressFreight.ShippersLoadAndCount) && !string.IsNullOrEmpty(shipment.SpecialService.ExpressFreight.BookingNumber))
+                            if (shipment.SpecialService.ExpressFreight.ShippersLoadAndCount > 0 && !string.IsNullOrEmpty(shipment.SpecialService.ExpressFreight.BookingNumber))
                             {
                                 if (webShipment.ExpressFreightDetail == null)
                                 {

@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Shipping.WebServices.Labels.WebUpload;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +26,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             webShipment.VariableHandlingChargeDetail.RateTypeBasis = WebShip.RateTypeBasisType.ACCOUNT;
             webShipment.VariableHandlingChargeDetail.RateTypeBasisSpecified = true;
 
-            if (handlingCharge.ChargeType == HandlingChargeTypes.Amount)
+            if (handlingCharge.ChargeType == HandlingChargeTypes.FixedHandlingCharge)
             {
                 webShipment.VariableHandlingChargeDetail.FixedValue = new WebShip.Money();
                 webShipment.VariableHandlingChargeDetail.FixedValue.Amount = handlingCharge.Amount;
@@ -38,7 +38,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 
             // For the percentage types, Amount is sent unchanged as a percent, so a value of 5
             // means 5 percent of the chosen rate element.
-            if (handlingCharge.ChargeType == HandlingChargeTypes.ExcludingTaxes)
+            if (handlingCharge.ChargeType == HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfGrossTransportationCharge)
             {
                 webShipment.VariableHandlingChargeDetail.PercentValue = handlingCharge.Amount;
                 webShipment.VariableHandlingChargeDetail.PercentValueSpecified = true;
@@ -46,7 +46,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 webShipment.VariableHandlingChargeDetail.RateElementBasisSpecified = true;
             }
 
-            if (handlingCharge.ChargeType == HandlingChargeTypes.IncludingTaxes)
+            if (handlingCharge.ChargeType == HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfNetCharge)
             {
                 webShipment.VariableHandlingChargeDetail.PercentValue = handlingCharge.Amount;
                 webShipment.VariableHandlingChargeDetail.PercentValueSpecified = true;
@@ -328,25 +328,25 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             {
                 switch (s.Returns.International.CustomsProcessingType)
                 {
-                    case InternationalReturnProcessingType.ExhibitionTradeShow:
+                    case InternationalReturnProcessingType.EXHIBITION_TRADE_SHOW:
                         request.CustomsClearanceDetail.CustomsOptions.Type = WebShip.CustomsOptionType.EXHIBITION_TRADE_SHOW;
                         break;
-                    case InternationalReturnProcessingType.FaultyDamagedItem:
+                    case InternationalReturnProcessingType.FAULTY_ITEM:
                         request.CustomsClearanceDetail.CustomsOptions.Type = WebShip.CustomsOptionType.FAULTY_ITEM;
                         break;
-                    case InternationalReturnProcessingType.ForRepair:
+                    case InternationalReturnProcessingType.FOR_REPAIR:
                         request.CustomsClearanceDetail.CustomsOptions.Type = WebShip.CustomsOptionType.FOR_REPAIR;
                         break;
-                    case InternationalReturnProcessingType.ItemForLoan:
+                    case InternationalReturnProcessingType.ITEM_FOR_LOAN:
                         request.CustomsClearanceDetail.CustomsOptions.Type = WebShip.CustomsOptionType.ITEM_FOR_LOAN;
                         break;
-                    case InternationalReturnProcessingType.Other:
+                    case InternationalReturnProcessingType.OTHER:
                         request.CustomsClearanceDetail.CustomsOptions.Type = WebShip.CustomsOptionType.OTHER;
                         break;
-                    case InternationalReturnProcessingType.Rejected:
+                    case InternationalReturnProcessingType.REJECTED:
                         request.CustomsClearanceDetail.CustomsOptions.Type = WebShip.CustomsOptionType.REJECTED;
                         break;
-                    case InternationalReturnProcessingType.Trial:
+                    case InternationalReturnProcessingType.TRIAL:
                         request.CustomsClearanceDetail.CustomsOptions.Type = WebShip.CustomsOptionType.TRIAL;
                         break;
                 }
@@ -430,10 +430,10 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             switch (shipment.Service)
             {
-                case ServiceType.INTERNATIONAL_ECONOMY_FREIGHT:
-                case ServiceType.PRIRAVIK_1_2_FREIGHT:
-                case ServiceType.PRIRAVIK_3_FREIGHT:
-                case ServiceType.PRIRAVIK_5_FREIGHT:
+                case ServiceType.InternationalEconomyFreight:
+                case ServiceType.OneDayFreight:
+                case ServiceType.TwoDayFreight:
+                case ServiceType.ThreeDayFreight:
                     return true;
             }
 
@@ -485,7 +485,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             // alert setting. Both paths then send shipment.SpecialService.EmailAlerts, which for a
             // return built through CopyReturnToShipment already holds the return's special
             // services.
-            if (((shipment.ShipmentType == ShipmentType.Parcel && shipment.SpecialService.EmailAlerts.IsEnabled) ||
+            if (((shipment.ShipmentType == ShipmentType.Shipment && shipment.SpecialService.EmailAlerts.IsEnabled) ||
                 (shipment.ShipmentType == ShipmentType.Return && shipment.Returns.SpecialServices.EmailAlerts.IsEnabled)))
             {
                 PopulateEmailAlerts(shipment, ref requestedShipment, shipment.SpecialService.EmailAlerts);
@@ -574,7 +574,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                         notificationEventRequested.Role = WebShip.ShipmentNotificationRoleType.RECIPIENT;
                         notificationEventRequested.RoleSpecified = true;
                         break;
-                    case NotificationRecipientType.Shipper:
+                    case NotificationRecipientType.Sender:
                         notificationEventRequested.Role = WebShip.ShipmentNotificationRoleType.SHIPPER;
                         notificationEventRequested.RoleSpecified = true;
                         break;

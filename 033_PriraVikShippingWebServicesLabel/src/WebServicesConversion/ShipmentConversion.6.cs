@@ -58,7 +58,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 webShipment.SmartPostDetail.AncillaryEndorsement = shipment.SmartPost.EndorsementType.ToWebAncillaryEndorsement();
                 // An Unknown endorsement is still converted but not flagged as specified, so it is
                 // left out of the request rather than sent as a value.
-                webShipment.SmartPostDetail.AncillaryEndorsementSpecified = shipment.SmartPost.EndorsementType != BusinessObjects.Shipping.SmartPostEndorsementTypes.Unknown;
+                webShipment.SmartPostDetail.AncillaryEndorsementSpecified = shipment.SmartPost.EndorsementType != BusinessObjects.Shipping.SmartPostEndorsementTypes.NONE;
                 webShipment.SmartPostDetail.HubId = shipment.SmartPost.HubID;
                 webShipment.SmartPostDetail.Indicia = shipment.SmartPost.ServiceType.ToWebIndicia();
                 webShipment.SmartPostDetail.IndiciaSpecified = true;

@@ -5,6 +5,8 @@ using System.Linq;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Shipping.WebServices.Labels.WebShip;
 using PriraVik.Shipping.WebServices.Labels.WebUpload;
+// The ship service's commodity, which the customs clearance detail holds.
+using Commodity = PriraVik.Shipping.WebServices.Labels.WebShip.Commodity;
 
 namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 {
@@ -36,15 +38,15 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     AddShipmentSpecialServiceType(ref webShipment, "ELECTRONIC_TRADE_DOCUMENTS");
                     foreach (ElectronicTradeDocument document in shipment.International.ElectronicTradeDocuments.Documents)
                     {
-                        if (document.DocumentType == ElectronicTradeDocumentType.COMMERCIAL_INVOICE)
+                        if (document.DocumentType == ElectronicTradeDocumentType.CommercialInvoice)
                         {
                             AddEtdRequestedDocumentCopies(ref webShipment, RequestedShippingDocumentType.COMMERCIAL_INVOICE);
                         }
-                        if (document.DocumentType == ElectronicTradeDocumentType.CERTIFICATE_OF_ORIGIN)
+                        if (document.DocumentType == ElectronicTradeDocumentType.CertificateOfOrigin)
                         {
                             AddEtdRequestedDocumentCopies(ref webShipment, RequestedShippingDocumentType.CERTIFICATE_OF_ORIGIN);
                         }
-                        if (document.DocumentType == ElectronicTradeDocumentType.PRO_FORMA_INVOICE)
+                        if (document.DocumentType == ElectronicTradeDocumentType.ProFormaInvoice)
                         {
                             AddEtdRequestedDocumentCopies(ref webShipment, RequestedShippingDocumentType.PRO_FORMA_INVOICE);
                         }

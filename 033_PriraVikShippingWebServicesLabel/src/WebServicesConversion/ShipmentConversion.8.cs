@@ -70,7 +70,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 // other than NONE.
                 if (shipment.Sender.Country == "CA")
                 {
-                    if (shipment.International.B13a.FilingOptions != BusinessObjects.Shipping.Shipment.B13AFilingOptions.NONE)
+                    if (shipment.International.B13a.FilingOptions != BusinessObjects.Shipping.B13AFilingOptions.NONE)
                     {
                         if (webShipment.CustomsClearanceDetail == null) webShipment.CustomsClearanceDetail = new WebShip.CustomsClearanceDetail();
                         if (webShipment.CustomsClearanceDetail.ExportDetail == null) webShipment.CustomsClearanceDetail.ExportDetail = new WebShip.ExportDetail();
@@ -94,7 +94,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     // as the statement.
                     if (shipment.International.EEI.EEIFilingType == BusinessObjects.Shipping.SEDEEIFilingType.DEEMED_EXPORT)
                     {
-                        if (shipment.International.EEI.FTRExemptionType != BusinessObjects.Shipping.SEDEEIFTRExemptionType.NONE)
+                        if (shipment.International.EEI.FTRExemptionType != BusinessObjects.Shipping.FTRExemptionTypes.NONE)
                         {
                             if (webShipment.CustomsClearanceDetail == null) webShipment.CustomsClearanceDetail = new WebShip.CustomsClearanceDetail();
                             if (webShipment.CustomsClearanceDetail.ExportDetail == null) webShipment.CustomsClearanceDetail.ExportDetail = new WebShip.ExportDetail();
@@ -110,14 +110,14 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     }
                 }
 
-                if (shipment.International.CommercialInvoice.TermsOfSale != BusinessObjects.Shipping.SEDTermsOfSale._NONE)
+                if (shipment.International.CommercialInvoice.TermsOfSale != BusinessObjects.Shipping.TermsOfSale.NONE)
                 {
                     if (webShipment.CustomsClearanceDetail == null) webShipment.CustomsClearanceDetail = new WebShip.CustomsClearanceDetail();
                     if (webShipment.CustomsClearanceDetail.CommercialInvoice == null) webShipment.CustomsClearanceDetail.CommercialInvoice = new WebShip.CommercialInvoice();
                     webShipment.CustomsClearanceDetail.CommercialInvoice.TermsOfSale = shipment.International.CommercialInvoice.TermsOfSale.ToWebTermsOfSale();
                 }
                 //Commercial Invoice specific fields
-                if (shipment.International.CommercialInvoice.PurposeOfShipment != BusinessObjects.Shipping.SEDPurposeOfShipment._NONE)
+                if (shipment.International.CommercialInvoice.PurposeOfShipment != BusinessObjects.Shipping.CIPurposeOfShipment.NONE)
                 {
                     if(webShipment.CustomsClearanceDetail == null) webShipment.CustomsClearanceDetail = new WebShip.CustomsClearanceDetail();
                     if (webShipment.CustomsClearanceDetail.CommercialInvoice == null) webShipment.CustomsClearanceDetail.CommercialInvoice = new WebShip.CommercialInvoice();
@@ -212,20 +212,20 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     if(webShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail == null) webShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail = new WebShip.HomeDeliveryPremiumDetail();
                     switch(shipment.SpecialService.HomeDeliveryOptions.DeliveryType)
                     {
-                        case BusinessObjects.Shipping.HomeDeliveryType.APPOINTMENT:
+                        case BusinessObjects.Shipping.HomeDeliveryType.Appointment:
                             webShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail.HomeDeliveryPremiumType = WebShip.HomeDeliveryPremiumType.APPOINTMENT;
                             // Appointment and date-certain both need the delivery phone number.
                             // Evening needs no phone number or date.
                             webShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail.PhoneNumber = shipment.SpecialService.HomeDeliveryOptions.DeliveryPhoneNumber.Number;
                             break;
-                        case BusinessObjects.Shipping.HomeDeliveryType.DATE:
+                        case BusinessObjects.Shipping.HomeDeliveryType.DateCertain:
                             webShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail.HomeDeliveryPremiumType = WebShip.HomeDeliveryPremiumType.DATE_CERTAIN;
                             webShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail.PhoneNumber = shipment.SpecialService.HomeDeliveryOptions.DeliveryPhoneNumber.Number;
                             webShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail.Date = shipment.SpecialService.HomeDeliveryOptions.DeliveryDay;
                             // Without DateSpecified set to true, the Date value is not sent.
                             webShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail.DateSpecified = true;
                             break;
-                        case BusinessObjects.Shipping.HomeDeliveryType.EVENING:
+                        case BusinessObjects.Shipping.HomeDeliveryType.Evening:
                             webShipment.SpecialServicesRequested.HomeDeliveryPremiumDetail.HomeDeliveryPremiumType = WebShip.HomeDeliveryPremiumType.EVENING;
                             break;
                     }
@@ -260,13 +260,13 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                         con.HazardousCommodities = new WebShip.HazardousCommodityContent[1];
                         con.HazardousCommodities[0] = new WebShip.HazardousCommodityContent();
                         con.HazardousCommodities[0].Description = new WebShip.HazardousCommodityDescription();
-                        // The Id is the UNNAType text joined directly to the identification number
+                        // The Id is the IdentificationType text joined directly to the identification number
                         // with no separator. For example, "UN" and "1234" give "UN1234".
-                        con.HazardousCommodities[0].Description.Id = hazmatItem.UNNAType.ToString() + hazmatItem.UNIdentificationNumber;
+                        con.HazardousCommodities[0].Description.Id = hazmatItem.IdentificationType.ToString() + hazmatItem.UNIdentificationNumber;
 
                         con.HazardousCommodities[0].Description.PackingGroup = WebShip.HazardousCommodityPackingGroupType.DEFAULT;
 
-                        con.HazardousCommodities[0].Description.PackingGroup = hazmatItem.PackingGroup.ToWebPackingGroup();
+                        con.HazardousCommodities[0].Description.PackingGroup = ((PriraVik.BusinessObjects.Shipping.HazMatPackingGroup)hazmatItem.PackingGroup).ToWebPackingGroup();
                         con.HazardousCommodities[0].Description.PackingGroupSpecified = true;
 
                         //Label Text field maps to the exemption number
@@ -303,7 +303,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                         con.NumberOfContainers = package.SpecialServices.HazardousMaterials.HazmatItems.Count.ToString();
                         con.HazardousCommodities[0].Description.TechnicalName = hazmatItem.TechnicalName;
                         con.HazardousCommodities[0].Description.HazardClass = hazmatItem.HazardousClass;
-                        con.HazardousCommodities[0].Description.ProperShippingName = hazmatItem.ProperShippingName;
+                        con.HazardousCommodities[0].Description.ProperShippingName = hazmatItem.ShippingNameOfMaterial;
 
                         arrContainers.Add(con);
                     }

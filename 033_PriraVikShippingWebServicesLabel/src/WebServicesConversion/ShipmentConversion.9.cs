@@ -6,8 +6,9 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Shipping.WebServices.Labels.WebShip;
 using Surcharge = PriraVik.Shipping.WebServices.Labels.WebShip.Surcharge;
+// The business objects' reply, not the ship service's reply of the same name.
+using ShipmentReply = PriraVik.BusinessObjects.Shipping.ShipmentReply;
 
-using FDXManifest = PriraVik.BusinessObjects.Shipping.Manifest;
 
 
 namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion

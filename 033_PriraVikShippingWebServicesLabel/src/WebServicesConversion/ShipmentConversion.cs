@@ -40,7 +40,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             webShipment.DropoffType = shipment.DropOffType.ToWebDropOffType();
             webShipment.PackagingType = shipment.PackageType.GetWebServiceTranslationValue();
             if (shipment.SmartPost.IsEnabled)
-                webShipment.ServiceType = ServiceType.SMART_POST.GetWebServiceTranslationValue();
+                webShipment.ServiceType = ServiceType.SmartPostParcelSelect.GetWebServiceTranslationValue();
             else
                 webShipment.ServiceType = shipment.Service.GetWebServiceTranslationValue();
         }
@@ -58,7 +58,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 
             switch (shipment.LTL.PayorRoleType)
             {
-                case FreightPayorRoleType.Recipient:
+                case FreightPayorRoleType.Consignee:
                     responsibleParty.AccountNumber = shipment.Recipient.AccountNumber;
                     responsibleParty.Contact.CompanyName = shipment.Recipient.CompanyName;
                     responsibleParty.Contact.PersonName = shipment.Recipient.ContactName;
@@ -132,7 +132,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 
             switch (shipment.Payment.PaymentType)
             {
-                case PaymentTypes.RECIPIENT:
+                case PaymentTypes.BillRecipient:
                     payor.ResponsibleParty.AccountNumber = shipment.Payment.AccountNumber;
                     payor.ResponsibleParty.Contact.CompanyName = shipment.Recipient.CompanyName;
                     payor.ResponsibleParty.Contact.PersonName = shipment.Recipient.ContactName;
@@ -150,7 +150,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     }
                     break;
 
-                case PaymentTypes.THIRD_PARTY:
+                case PaymentTypes.ThirdParty:
                     // Outside LTL, a third-party payor carries only the account number, with no
                     // contact or address.
                     payor.ResponsibleParty.AccountNumber = shipment.Payment.AccountNumber;
@@ -230,7 +230,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     }
                     break;
 
-                case PaymentTypes.THIRD_PARTY:
+                case PaymentTypes.ThirdParty:
                     // A third-party return payor sends only the account number.
                     payor.ResponsibleParty.AccountNumber = shipment.Returns.PaymentType.AccountNumber;
                     break;
@@ -251,7 +251,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 
             switch (shipment.International.DutiesTaxesPayment.PaymentType)
             {
-                case DutyTaxPaymentTypes.RECIPIENT:
+                case DutyTaxPaymentTypes.BillRecipient:
                     // With an exactly empty account the payor goes out with no account, contact or
                     // address. A null account is not equal to "" and is copied through.
                     if (shipment.International.DutiesTaxesPayment.AccountNumber != "")
@@ -273,7 +273,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                         }
                     }
                     break;
-                case DutyTaxPaymentTypes.THIRD:
+                case DutyTaxPaymentTypes.BillThirdParty:
                     // A third-party duties payor sends only the account number.
                     payor.ResponsibleParty.AccountNumber = shipment.International.DutiesTaxesPayment.AccountNumber;
                     break;
@@ -309,7 +309,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 // Sender-paid freight on COLLECT or OTHER terms is billed as RECIPIENT. The payor
                 // party still comes from the billing address through the default branch of
                 // GetResponsibleParty.
-                if (shipment.LTL.PayorRoleType == FreightPayorRoleType.Sender && (shipment.LTL.ShipmentTerms == PaymentTypesLTL.COLLECT || shipment.LTL.ShipmentTerms == PaymentTypesLTL.OTHER))
+                if (shipment.LTL.PayorRoleType == FreightPayorRoleType.Shipper && (shipment.LTL.ShipmentTerms == PaymentTypesLTL.Collect || shipment.LTL.ShipmentTerms == PaymentTypesLTL.CollectSection7))
                     webShipment.ShippingChargesPayment.PaymentType = WebShip.PaymentType.RECIPIENT;
 
                 webShipment.ShippingChargesPayment.Payor = new WebShip.Payor();
@@ -348,7 +348,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             webShipment.RequestedPackageLineItems = new WebShip.RequestedPackageLineItem[1];
 
-            if (shipment.ShipmentType == ShipmentType.Outbound)
+            if (shipment.ShipmentType == ShipmentType.Shipment)
             {
                 webShipment.RequestedPackageLineItems[0] = new WebShip.RequestedPackageLineItem();
                 webShipment.RequestedPackageLineItems[0].Weight = new WebShip.Weight();
@@ -365,7 +365,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     webShipment.RequestedPackageLineItems[0].Dimensions = shipment.Packages[0].Dimensions.ToWebDimensions(webShipment.RequestedPackageLineItems[0].Weight.Units);
                 }
 
-                if (shipment.ShipmentType == ShipmentType.Outbound && shipment.AdmissibilityPackageType != AdmissibilityPackageType.NULL)
+                if (shipment.ShipmentType == ShipmentType.Shipment && shipment.AdmissibilityPackageType != AdmissibilityPackageType.NONE)
                 {
                     webShipment.RequestedPackageLineItems[0].PhysicalPackaging = shipment.AdmissibilityPackageType.ToWebPhysicalPackaging();
                     // Without this flag the XML serializer leaves PhysicalPackaging out of the
@@ -393,7 +393,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                     webShipment.RequestedPackageLineItems[0].Dimensions = shipment.Returns.Packages[0].Dimensions.ToWebDimensions(webShipment.RequestedPackageLineItems[0].Weight.Units);
                 }
 
-                if (shipment.Returns.AdmissibilityPackageType != AdmissibilityPackageType.NULL)
+                if (shipment.Returns.AdmissibilityPackageType != AdmissibilityPackageType.NONE)
                 {
                     webShipment.RequestedPackageLineItems[0].PhysicalPackaging = shipment.Returns.AdmissibilityPackageType.ToWebPhysicalPackaging();
                     webShipment.RequestedPackageLineItems[0].PhysicalPackagingSpecified = true;

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Desktop.ModuleManager.Models;
 using PriraVik.Desktop.ModuleManager.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.ModuleManager.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Linq;
 

@@ -8,7 +8,7 @@ using PriraVik.Desktop.ModuleManager.Models;
 using PriraVik.Desktop.ModuleManager.Services;
 using PriraVik.Desktop.ModuleManager.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,6 +16,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Xml.Serialization;
+using IDownloadUpdates = PriraVik.Desktop.ModuleManager.Models.IDownloadUpdates;
 
 namespace PriraVik.Desktop.ModuleManager.AutoUpdate
 {

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using PriraVik.Desktop.ModuleManager.ViewModels;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using XmlSerialization = System.Xml.Serialization;
@@ -100,7 +100,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
                 if (_itemsToDownload.Where(k => k.FileUniqueID == p.File.FileUniqueID).Count() > 0)
                 {
                     DownloadFile file = _itemsToDownload.Where(k => k.FileUniqueID == p.File.FileUniqueID).First();
-                    file.Status = DownloadStatus.Error;
+                    file.Status = Client.Infrastructure.ModuleRepository.DownloadStatus.Error;
                     file.Message = p.Message;
                     // Clearing this flag releases the wait loop in DownloadUpdates, so every
                     // outcome event must clear it or that loop never ends.
@@ -139,7 +139,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
                 if (_itemsToDownload.Where(k => k.FileUniqueID == d.FileUniqueID).Count() > 0)
                 {
                     DownloadFile file = _itemsToDownload.Where(k => k.FileUniqueID == d.FileUniqueID).First();
-					file.Status = DownloadStatus.Cancel;
+					file.Status = Client.Infrastructure.ModuleRepository.DownloadStatus.Cancel;
 					file.Message = "Canceled";
 					_DownloadingFile=false;
 				}	
@@ -318,7 +318,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
                 // started for them.
                 if (_Cancel)
                 {
-                    itemToDownload.Status = DownloadStatus.Cancel;
+                    itemToDownload.Status = Client.Infrastructure.ModuleRepository.DownloadStatus.Cancel;
                     itemToDownload.Message = "Canceled by user";
                 }
                 else
@@ -356,7 +356,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
                         {
                             if(_Cancel){ 
                                 activeRepository.CancelAsyncDownload(); 
-                                itemToDownload.Status = DownloadStatus.Cancel;
+                                itemToDownload.Status = Client.Infrastructure.ModuleRepository.DownloadStatus.Cancel;
                                 itemToDownload.Message = "Canceled by user";
                             }
                             System.Threading.Thread.Sleep(50);
@@ -373,7 +373,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
                     }
                     catch (Exception e)
                     {
-                        itemToDownload.Status = DownloadStatus.Error;
+                        itemToDownload.Status = Client.Infrastructure.ModuleRepository.DownloadStatus.Error;
                         itemToDownload.Message = "Error: " + e.Message;
                     }
                 }

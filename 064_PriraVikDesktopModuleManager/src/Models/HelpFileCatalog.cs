@@ -8,6 +8,7 @@ using System.Diagnostics;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.ModuleRepository;
+using PriraVik.Client.Infrastructure.Help;
 
 namespace PriraVik.Desktop.ModuleManager.Models
 {

@@ -19,7 +19,7 @@ using PriraVik.Desktop.ModuleManager.Events;
 using PriraVik.Desktop.ModuleManager.ModuleInstaller;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.ModuleManager.Models
 {
@@ -96,7 +96,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
       try
       {
         UpdatesInstalledPayload payload = new UpdatesInstalledPayload();
-        payload.Modules = new List<ModuleItem>();
+        payload.Modules = new List<Client.Infrastructure.Events.ModuleItem>();
         _EventAggregator.GetEvent<Client.Infrastructure.Events.UpdatesInstalledEvent>().Publish(payload);
       }
       catch (Exception)

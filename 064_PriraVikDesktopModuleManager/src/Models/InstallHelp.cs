@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Infrastructure = PriraVik.Client.Infrastructure;
+using HelpFile = PriraVik.Client.Infrastructure.Help.HelpFile;
 
 namespace PriraVik.Desktop.ModuleManager.Models
 {

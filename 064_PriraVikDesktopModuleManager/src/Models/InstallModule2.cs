@@ -11,6 +11,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Module = PriraVik.Client.Infrastructure.Modules.Module;
 
 namespace PriraVik.Desktop.ModuleManager.Models
 {

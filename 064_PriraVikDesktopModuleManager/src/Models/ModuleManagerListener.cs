@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace PriraVik.Desktop.ModuleManager.Models

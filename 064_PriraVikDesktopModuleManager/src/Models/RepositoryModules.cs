@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.ModuleManager.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,7 @@
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Modules;
 using System.Collections.Generic;
+using Module = PriraVik.Client.Infrastructure.Modules.Module;
 
 namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
 {

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Client.Infrastructure.Services;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,8 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
+using Module = PriraVik.Client.Infrastructure.Modules.Module;
+using HelpFile = PriraVik.Client.Infrastructure.Help.HelpFile;
 
 namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
 {
@@ -932,7 +934,7 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
 
         private static bool IsWithinFolder(string baseFolder, string candidate)
         {
-            string root = Path.GetFullPath(string.IsNullOrEmpty(baseFolder) ? "." : baseFolder).TrimEnd('\\') + "\\";
+            string root = Path.GetFullPath(string.IsNullOrEmpty(baseFolder) ? "." : baseFolder).TrimEnd('\\', Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             string full = Path.GetFullPath(candidate);
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
@@ -969,7 +971,7 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
         {
             if (_Logger != null && _Logger.LoggingEnabled())
             {
-                _Logger.Log(msg, "Installer", priority: priority, category: 0, traceType: traceType);
+                _Logger.Log(msg, "Installer", priority, 0, traceType);
             }
         }
 

@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Window_Components.GenericMessagePopup;
 using PriraVik.Desktop.ModuleManager.Models;
 using PriraVik.Desktop.ModuleManager.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,7 @@
 using System;
 using PriraVik.Client.Adapters.ModuleService;
 using PriraVik.Client.Infrastructure.ModuleRepository;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 using System.Collections.Generic;

@@ -14,7 +14,7 @@ using PriraVik.Desktop.ModuleManager.Models;
 using PriraVik.Desktop.ModuleManager.Views;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Mvvm;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Client.Infrastructure.VisualStudioProjects;
 using System.IO;

@@ -10,7 +10,7 @@ using PriraVik.Desktop.ModuleManager.Events;
 using PriraVik.Desktop.ModuleManager.Views;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Mvvm;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using System.Collections.ObjectModel;

@@ -20,9 +20,10 @@ using Microsoft;
 using Microsoft.Win32;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure.ViewModels;
+using HelpFile = PriraVik.Client.Infrastructure.Help.HelpFile;
 
 namespace PriraVik.Desktop.ModuleManager.ViewModels
 {

@@ -14,7 +14,7 @@ using PriraVik.Desktop.ModuleManager.Events;
 using PriraVik.Desktop.ModuleManager.Services;
 using PriraVik.Desktop.ModuleManager.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Settings;
@@ -23,6 +23,7 @@ using System.Collections.ObjectModel;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Modules;
+using ModuleItem = PriraVik.Desktop.ModuleManager.Models.ModuleItem;
 
 namespace PriraVik.Desktop.ModuleManager.ViewModels
 {

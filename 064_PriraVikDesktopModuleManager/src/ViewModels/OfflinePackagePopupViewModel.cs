@@ -16,7 +16,7 @@ using PriraVik.Desktop.ModuleManager.Models;
 using PriraVik.Desktop.ModuleManager.ModuleInstaller;
 using PriraVik.Desktop.ModuleManager.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Utility;
 

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -16,6 +16,8 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.ModuleManager.Views;
 using PriraVik.Desktop.ModuleManager.Events;
 using PriraVik.Desktop.ModuleManager.Models;
+using IDownloadUpdates = PriraVik.Desktop.ModuleManager.Models.IDownloadUpdates;
+using DownloadStatus = PriraVik.Client.Infrastructure.ModuleRepository.DownloadStatus;
 
 namespace PriraVik.Desktop.ModuleManager.ViewModels
 {

@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.ModuleManager.Models;
 using PriraVik.Desktop.ModuleManager.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,6 +17,7 @@ using System.Windows.Input;
 using System.IO;
 using System.Xml.Serialization;
 using System.Collections.ObjectModel;
+using DownloadStatus = PriraVik.Client.Infrastructure.ModuleRepository.DownloadStatus;
 
 
 namespace PriraVik.Desktop.ModuleManager.ViewModels

@@ -12,7 +12,7 @@ using PriraVik.Desktop.ModuleManager.Models;
 using PriraVik.Desktop.ModuleManager.ModuleInstaller;
 using PriraVik.Desktop.ModuleManager.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using PriraVik.Desktop.Client.Models;
 
 namespace RepositoryDownloader.Events
 {

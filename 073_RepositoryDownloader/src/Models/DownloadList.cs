@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using RepositoryDownloader.Services;
 using System.Xml.Serialization;
 using CoreLib = PriraVik.Client.Infrastructure.ModuleRepository;

@@ -4,10 +4,8 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Desktop.Client.Models;
-using PriraVik.Desktop.Client.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace RepositoryDownloader.Services
 {

@@ -15,12 +15,11 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Desktop.Client.Models;
 using PriraVik.Client.Infrastructure.Settings;
 
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using RepositoryDownloader.Events;
 using RepositoryDownloader.Services;
@@ -156,7 +155,7 @@ namespace RepositoryDownloader.ViewModels
         /// A null payload is ignored. If the configured repository can't be created, an HTTP
         /// repository is built from the selected item's description and module path instead.
         /// </summary>
-        private void LoadRepository(PriraVik.Desktop.Client.Models.ModuleRepositorySettingItem repository)
+        private void LoadRepository(PriraVik.Client.Infrastructure.ModuleRepository.ModuleRepositorySettingItem repository)
         {
             if (repository == null) return;
             _OnlineRepo.OnlineRepository = OnlineRepository;

@@ -12,14 +12,12 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Desktop.Client.Events;
-using PriraVik.Desktop.Client.Models;
 using PriraVik.Client.Infrastructure.DataProviders;
 
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using RepositoryDownloader.Views;
 
@@ -105,18 +103,30 @@ namespace RepositoryDownloader.ViewModels
         /// A new item is built on each read. Download reads it once, so both default keys and the
         /// saved list refer to the same item.
         /// </summary>
-        private PriraVik.Desktop.Client.Models.ModuleRepositorySettingItem ModuleSettingItem
+        private PriraVik.Client.Infrastructure.ModuleRepository.ModuleRepositorySettingItem ModuleSettingItem
         {
             get 
             {
                 var mp = FolderPath;
                 var pk = typeof(FolderRepository);
-                var moduleSettingItem = new PriraVik.Desktop.Client.Models.ModuleRepositorySettingItem(_EventAggregator, _Container, pk)
+                var moduleSettingItem = new PriraVik.Client.Infrastructure.ModuleRepository.ModuleRepositorySettingItem(_EventAggregator, _Container, pk)
                 {
                     ModulePath = mp,
                     Primary = true
                 };
                 return moduleSettingItem; 
+            }
+        }
+
+        private ICommand _DownloadCommand;
+        /// <summary>
+        /// Makes the selected folder the only repository and opens the update screen on it (Download).
+        /// </summary>
+        public ICommand DownloadCommand
+        {
+            get
+            {
+                return _DownloadCommand ?? (_DownloadCommand = new RelayCommand(param => Download(), param => !String.IsNullOrEmpty(FolderPath)));
             }
         }
 
@@ -160,7 +170,10 @@ namespace RepositoryDownloader.ViewModels
             lst.Add(setting.GetItem());
             d.Repositories = lst;
             d.Save();
-            _EventAggregator.GetEvent<OnlineCatalogListSavedEvent>().Publish("Saved online catalogs");
+            // The shell (008) owns OnlineCatalogListSavedEvent and a module cannot reference the shell,
+            // so the event type is found by its name, as the update popup below is.
+            var savedEvent = typeof(IEventAggregator).GetMethod("GetEvent").MakeGenericMethod(GetTypes.ReturnType("PriraVik.Desktop.Client.Events.OnlineCatalogListSavedEvent")).Invoke(_EventAggregator, null);
+            ((dynamic)savedEvent).Publish("Saved online catalogs");
             //this will cause a full download of the catalog each startup which is not what you want... but you do 
             //on this screen.
             var fname = Paths.SettingsPath + "LastAutoUpdateTime.ini";

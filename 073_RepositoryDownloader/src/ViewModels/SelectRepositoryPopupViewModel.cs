@@ -5,13 +5,12 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Desktop.Client.Models;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using RepositoryDownloader.Events;
 using RepositoryDownloader.Views;
 using System;
@@ -19,7 +18,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
-using ModuleRepositorySettingItem = PriraVik.Desktop.Client.Models.ModuleRepositorySettingItem;
+using ModuleRepositorySettingItem = PriraVik.Client.Infrastructure.ModuleRepository.ModuleRepositorySettingItem;
 
 namespace RepositoryDownloader.ViewModels
 {

@@ -11,7 +11,7 @@ using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using RepositoryDownloader.Events;
 using RepositoryDownloader.Models;
 using RepositoryDownloader.Services;
@@ -25,6 +25,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows;
 using System.Windows.Input;
+using IDownloadUpdates = RepositoryDownloader.Models.IDownloadUpdates;
 
 namespace RepositoryDownloader.ViewModels
 {

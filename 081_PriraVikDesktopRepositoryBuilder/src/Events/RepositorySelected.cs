@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using PriraVik.Desktop.Client.Models;
+using PriraVik.Client.Infrastructure.ModuleRepository;
 
 
 namespace PriraVik.Desktop.RepositoryBuilder.Events

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Security;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Desktop.RepositoryBuilder.Events;
 

@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Ftp;
 using PriraVik.Desktop.RepositoryBuilder.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Renci.SshNet;
 using System;
 using System.IO;

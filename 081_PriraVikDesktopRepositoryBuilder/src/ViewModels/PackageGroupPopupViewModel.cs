@@ -9,7 +9,7 @@ using PriraVik.Desktop.RepositoryBuilder.Views;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Framework.XmlRequest;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Desktop.RepositoryBuilder.Models;
@@ -104,7 +104,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                                 // Errors from the dialog or from ImportEULAs are shown through the
                                 // error event. The help import below swallows its errors instead.
                                 Message msg = new Message(ex.Message, "Error");
-                                _EventAggregator.GetEvent<DisplayErrorMessage>().Publish(msg);
+                                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
                             }
                         },
                         (param) =>
@@ -231,7 +231,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                                         // Only the file name is kept. If CurrentCoreLibrary is
                                         // null, the exception is swallowed below and nothing
                                         // changes.
-                                        CurrentCoreLibrary.FileName = file.Name;
+                                        CurrentLibrary.FileName = file.Name;
                                     }
                                 }
                             }

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.RepositoryBuilder.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,7 +16,7 @@ using System.Windows.Input;
 namespace PriraVik.Desktop.RepositoryBuilder.ViewModels {
     public partial class RepositoryBuilderViewModel : ViewModelBase, IRepositoryBuilderViewModel {
 
-        private void DownloadModuleList(Client.Infrastructure.ModuleRepository.IWebRepository repository) {
+        private void DownloadModuleList(PriraVik.Client.Infrastructure.ModuleRepository.IWebRepository repository) {
             if (Packages == null) {
                 Packages = new System.Collections.ObjectModel.ObservableCollection<OnlinePackageRepositoryItem>();
             }
@@ -245,7 +245,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels {
         public ICommand SelectShellCommand {
             get {
                 if (_SelectShellCommand == null) {
-                    _SelectShellCommand = new RelayCommand(new Action<object>(SelectShellFile),
+                    _SelectShellCommand = new RelayCommand(new Action<object>(ChangeShellFile),
                                                                 param => true);
                 }
                 return _SelectShellCommand;
@@ -267,7 +267,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels {
         public ICommand SelectSeedCommand {
             get {
                 if (_SelectSeedCommand == null) {
-                    _SelectSeedCommand = new RelayCommand(new Action<object>(SelectSeedFile),
+                    _SelectSeedCommand = new RelayCommand(new Action<object>(ChangeSEEDFile),
                                                                 param => true);
                 }
                 return _SelectSeedCommand;
@@ -434,7 +434,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels {
         public ICommand ImportPackageFolderCommand {
             get {
                 if (_ImportPackageFolderCommand == null) {
-                    _ImportPackageFolderCommand = new RelayCommand(new Action<object>(SelectImportPackageFolder),
+                    _ImportPackageFolderCommand = new RelayCommand(new Action<object>(ClickImportPackages),
                                                                 param => true);
                 }
                 return _ImportPackageFolderCommand;

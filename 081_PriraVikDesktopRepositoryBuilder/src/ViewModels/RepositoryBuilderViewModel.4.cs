@@ -5,10 +5,9 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Wizard;
 using PriraVik.Client.Infrastructure.ShellInitialization;
-using PriraVik.Desktop.Client.ViewModels;
 using PriraVik.Desktop.RepositoryBuilder.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -116,7 +115,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                     _ImportPackageCommand = new RelayCommand(
                         (param) =>
                         {
-                            FindPackage();
+                            ClickPackagesAdd(param);
                         },
                         (param) =>
                         {
@@ -691,7 +690,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
             if (set != null)
             {
                 set.Load(implLevel, mach);
-                var s = _Container.Resolve<SettingEditItemPopupViewModel>();
+                dynamic s = _Container.Resolve(GetTypes.ReturnType("PriraVik.Desktop.Client.ViewModels.SettingEditItemPopupViewModel"));
                 s.SettingItem = set;
                 _EventAggregator.GetEvent<OpenPopupWindow>().Publish(s);
             }

@@ -5,10 +5,8 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
-using PriraVik.Desktop.Client.Services;
+using Unity;
 using PriraVik.Desktop.RepositoryBuilder.Views;
-using PriraVik.Desktop.Client.Models;
 using PriraVik.Desktop.RepositoryBuilder.Models;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Modules;
@@ -22,6 +20,7 @@ using PriraVik.Client.Infrastructure.Models;
 using System.IO.Compression;
 using System.Reflection;
 using Renci.SshNet;
+using EulaItem = PriraVik.Client.Infrastructure.ModuleRepository.EulaItem;
 
 namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
 {
@@ -848,11 +847,11 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                 }
                 else if (System.IO.File.Exists(packageListFile))
                 {
-                    var pak = new List<InstallPackage>();
+                    var pak = new List<PriraVik.Client.Infrastructure.Modules.InstallPackage>();
                     var sr = new XmlSerializer(pak.GetType());
                     using (var reader = new StreamReader(packageListFile))
                     {
-                        pak = (List<InstallPackage>)sr.Deserialize(reader);
+                        pak = (List<PriraVik.Client.Infrastructure.Modules.InstallPackage>)sr.Deserialize(reader);
                     }
                     if (pak.Count == 0 || pak == null)
                     {

@@ -13,7 +13,7 @@ using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.RepositoryBuilder.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
 {
@@ -22,7 +22,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
 
         #region file info
 
-        private string HighestVersion(List<InstallPackage> packages)
+        private string HighestVersion(List<PriraVik.Client.Infrastructure.Modules.InstallPackage> packages)
         {
             ModuleVersion version = new ModuleVersion("0.0.0.1");
             try

@@ -2,9 +2,8 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Desktop.Client.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -132,7 +131,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
         /// <summary>
         /// Two ModuleRepositorySettingItem types are in scope, so both are written fully qualified.
         /// </summary>
-        private void LoadRepository(PriraVik.Desktop.Client.Models.ModuleRepositorySettingItem repository)
+        private void LoadRepository(PriraVik.Client.Infrastructure.ModuleRepository.ModuleRepositorySettingItem repository)
         {
             if (repository is null) return;
 

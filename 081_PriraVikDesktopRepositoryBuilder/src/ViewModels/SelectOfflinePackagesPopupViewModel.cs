@@ -9,7 +9,7 @@ using PriraVik.Desktop.RepositoryBuilder.Events;
 using PriraVik.Desktop.RepositoryBuilder.Models;
 using PriraVik.Desktop.RepositoryBuilder.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,15 +5,14 @@ using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Client.Infrastructure.Modules;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Desktop.Client.Models;
 using PriraVik.Desktop.RepositoryBuilder.Events;
 using PriraVik.Desktop.RepositoryBuilder.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
-using ModuleRepositorySettingItem = PriraVik.Desktop.Client.Models.ModuleRepositorySettingItem;
+using ModuleRepositorySettingItem = PriraVik.Client.Infrastructure.ModuleRepository.ModuleRepositorySettingItem;
 
 namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
 {

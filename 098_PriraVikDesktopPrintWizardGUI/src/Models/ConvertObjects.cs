@@ -7,7 +7,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.Models
 {
     public static class ConvertObjects
     {
-        /// <summary>Null gives null; decorations are carried by their location.</summary>
+        /// <summary>Null gives null; the decoration flags are copied.</summary>
         public static PriraVik.DataHelper.Printing.Fontz ConvertFont(PriraVik.BusinessObjects.Fontz f)
         {
             if (f == null)
@@ -17,15 +17,7 @@ namespace PriraVik.Desktop.PrintWizard.GUI.Models
                 familyName = f.familyName, weight = f.weight, style = f.style, strecth = f.strecth, size = f.size, Color = f.Color
             };
             if (f.decorations != null)
-            {
-                foreach (TextDecoration d in f.decorations)
-                {
-                    if (d.Location == TextDecorationLocation.Underline) result.Decorations.Underline = true;
-                    if (d.Location == TextDecorationLocation.Strikethrough) result.Decorations.Strikethrough = true;
-                    if (d.Location == TextDecorationLocation.OverLine) result.Decorations.Overline = true;
-                    if (d.Location == TextDecorationLocation.Baseline) result.Decorations.Baseline = true;
-                }
-            }
+                result.Decorations = f.decorations.Clone();
             return result;
         }
 
@@ -38,7 +30,10 @@ namespace PriraVik.Desktop.PrintWizard.GUI.Models
                 familyName = f.familyName, weight = f.weight, style = f.style, strecth = f.strecth, size = f.size, Color = f.Color
             };
             if (f.Decorations != null)
-                result.decorations = f.Decorations.FormattedDecorations;
+                result.decorations = new PriraVik.BusinessObjects.TextDecorations
+                {
+                    Underline = f.Decorations.Underline, Strikethrough = f.Decorations.Strikethrough, Overline = f.Decorations.Overline, Baseline = f.Decorations.Baseline
+                };
             return result;
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for Prism 4's regions (IRegion, Region, AllActiveRegion, SingleActiveRegion,
 // IViewsCollection), written from this program's callers: a named list of views, some of them active.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -94,9 +95,24 @@ namespace Microsoft.Practices.Prism.Regions
         }
     }
 
-    internal sealed class ViewsCollection : IViewsCollection
+    /// <summary>A region's views; with SortComparison set they are listed in that order.</summary>
+    public sealed class ViewsCollection : IViewsCollection
     {
         private readonly ObservableCollection<object> _items = new ObservableCollection<object>();
+        private Comparison<object> _sortComparison;
+
+        /// <summary>Orders the views; a bound control is told to read them again.</summary>
+        public Comparison<object> SortComparison
+        {
+            get { return _sortComparison; }
+            set
+            {
+                _sortComparison = value;
+                NotifyCollectionChangedEventHandler handler = CollectionChanged;
+                if (handler != null)
+                    handler(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            }
+        }
 
         public ViewsCollection()
         {
@@ -127,7 +143,9 @@ namespace Microsoft.Practices.Prism.Regions
 
         public IEnumerator<object> GetEnumerator()
         {
-            return _items.GetEnumerator();
+            if (_sortComparison == null)
+                return _items.GetEnumerator();
+            return _items.OrderBy(v => v, Comparer<object>.Create(_sortComparison)).GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

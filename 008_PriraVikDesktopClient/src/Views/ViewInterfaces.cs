@@ -1,0 +1,9 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Client.Views
+{
+    // Views whose view models take them by interface and that have no .Designer.cs interface of their own.
+    public interface IMessageView : IView { }
+    public interface IFontChooserView : IView { }
+    public interface IAuthenticationView : IView { }
+}

@@ -1,0 +1,7 @@
+// Missing from the first commit; ModuleManagerModule registers ModuleManagerListener under it.
+namespace PriraVik.Desktop.ModuleManager.Models
+{
+    public interface IModuleManagerListener
+    {
+    }
+}

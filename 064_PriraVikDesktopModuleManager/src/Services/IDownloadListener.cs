@@ -1,0 +1,7 @@
+// Missing from the first commit; ModuleManagerModule registers DownloadListener under it.
+namespace PriraVik.Desktop.ModuleManager.Services
+{
+    public interface IDownloadListener
+    {
+    }
+}
