@@ -38,6 +38,15 @@ namespace PriraVik.Client.Infrastructure
         public int Build { get; set; }
         public int Revision { get; set; }
 
+        /// <summary>
+        /// The version as text, "Major.Minor.Build.Revision" (the install wizards, 018 and 085,
+        /// compare EULA versions by it).
+        /// </summary>
+        public string TextValue
+        {
+            get { return ToString(); }
+        }
+
         private static int Part(string[] parts, int index)
         {
             int value;

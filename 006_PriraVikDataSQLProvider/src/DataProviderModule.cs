@@ -75,6 +75,8 @@ namespace PriraVik.Data.SQLProvider
                 _container.RegisterType<IAddressGroupProvider, AddressGroupProvider>();
                 _container.RegisterType<IProfileItemProvider, UserProfile.ProfileItemProvider>();
                 _container.RegisterType<IProfileProvider, UserProfile.ProfileProvider>();
+                // Reads a profile over the module defaults (ILoadUserProfile had no implementation).
+                _container.RegisterType<ILoadUserProfile, LoadUserProfile>();
                 _container.RegisterType<IProviderSourceProvider, ProviderSourceProvider>();
                 _container.RegisterType<ISettingFileProvider, SettingsFileProvider>();
                 // WebServicesAccountProvider is also exposed as a user-loadable database,

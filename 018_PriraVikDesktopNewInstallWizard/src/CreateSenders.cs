@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using PriraVik.BusinessObjects;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Linq;
 using System.ComponentModel;
 using PriraVik.Client.Infrastructure;

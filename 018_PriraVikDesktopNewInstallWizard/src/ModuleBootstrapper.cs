@@ -3,11 +3,11 @@ using System.Windows.Media.Imaging;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.BusinessObjects.Security;
 using System.Reflection;
 
 namespace PriraVik.Desktop.NewInstallWizard

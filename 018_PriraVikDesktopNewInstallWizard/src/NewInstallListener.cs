@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.NewInstallWizard.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.NewInstallWizard
 {

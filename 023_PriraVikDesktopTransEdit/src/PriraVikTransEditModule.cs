@@ -8,7 +8,7 @@ using PriraVik.Desktop.TransEdit.Models;
 using PriraVik.Desktop.TransEdit.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -100,10 +100,10 @@ namespace PriraVik.Desktop.TransEdit
             _container.RegisterType<ITransEditProvider, TransEditProvider>();
             // Named registration so it sits beside other modules' ICodeFirstMigrateable entries
             // without replacing them.
-            _container.RegisterType<ICodeFirstMigrateable, UpdateDatabase>("PriraVik.Desktop.TransEdit Update Provider 89c00282-2b06-4b87-9a7f-84a3ea43156c", new Microsoft.Practices.Unity.InjectionMember[0]);
+            _container.RegisterType<ICodeFirstMigrateable, UpdateDatabase>("PriraVik.Desktop.TransEdit Update Provider 89c00282-2b06-4b87-9a7f-84a3ea43156c", new Unity.Injection.InjectionMember[0]);
             // The name includes the current time so each start registers under a new name; the
             // seed's own SeedName keeps the load once-only.
-            _container.RegisterType<ISeedDatabase, SEEDDatabase>("TransEdit_" + DateTime.Now.ToString(), new Microsoft.Practices.Unity.InjectionMember[0]);
+            _container.RegisterType<ISeedDatabase, SEEDDatabase>("TransEdit_" + DateTime.Now.ToString(), new Unity.Injection.InjectionMember[0]);
             
             // The main menu entry appears only when the quick-links flag is set; the setup screen
             // is always registered.

@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,7 +18,7 @@ namespace PriraVik.Desktop.TransEdit
     public class SEEDDatabase : ISeedDatabase
     {
         private PriraVik.Client.Infrastructure.Adapters.Logging.ILogger _logger;
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private Unity.IUnityContainer _Container;
         private IEventAggregator _EventAggregator;
 
         public string DescriptiveText
@@ -46,7 +46,7 @@ namespace PriraVik.Desktop.TransEdit
             get { return "FSMSFieldDescriptions"; }
         }
 
-        public SEEDDatabase(PriraVik.Client.Infrastructure.Adapters.Logging.ILogger Logger, Microsoft.Practices.Unity.IUnityContainer Container, IEventAggregator EventAggregator)
+        public SEEDDatabase(PriraVik.Client.Infrastructure.Adapters.Logging.ILogger Logger, Unity.IUnityContainer Container, IEventAggregator EventAggregator)
         {
             _logger = Logger;
             _Container = Container;
@@ -143,7 +143,7 @@ namespace PriraVik.Desktop.TransEdit
 
         }
         
-        public Microsoft.Practices.Unity.IUnityContainer Container
+        public Unity.IUnityContainer Container
         {
             get
             {

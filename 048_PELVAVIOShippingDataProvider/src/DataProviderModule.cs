@@ -4,13 +4,11 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Windows.Controls;
 using PriraVik.BusinessObjects;
 using PriraVik.Data.SQLProvider;
-using PriraVik.Client.Infrastructure.Serialization;
-using PriraVik.Client.Infrastructure.Serialization;
 using PriraVik.Client.Infrastructure.Settings;
 using System.Data.SqlClient;
 using System.Data.Common;
@@ -21,6 +19,8 @@ using PriraVik.Client.Infrastructure.Integration;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using System.Windows;
 using PELVAVIO.Shipping.DataProvider.Providers;
+using Unity.Lifetime;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
 namespace PELVAVIO.Shipping.DataProvider
 {
     /// <summary>

@@ -14,7 +14,7 @@ using PriraVik.Encryption;
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Database.BaseDBContext;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Reflection;
 using PriraVik.Data.SQLProvider;
 using PriraVik.Client.Infrastructure.Settings;

@@ -25,13 +25,13 @@ namespace PELVAVIO.Shipping.DataProvider
         {
             // A no-op initializer means Entity Framework never creates or alters the database when
             // this context is first used.
-            Database.SetInitializer<PELVAVIOAddressesEntities>(new NoDatabaseInitializer<PELVAVIOAddressesEntities>());
+            System.Data.Entity.Database.SetInitializer<PELVAVIOAddressesEntities>(new NoDatabaseInitializer<PELVAVIOAddressesEntities>());
         }
 
         public PELVAVIOAddressesEntities()
             : base(Connection, true)
         {
-            Database.SetInitializer<PELVAVIOAddressesEntities>(new NoDatabaseInitializer<PELVAVIOAddressesEntities>());
+            System.Data.Entity.Database.SetInitializer<PELVAVIOAddressesEntities>(new NoDatabaseInitializer<PELVAVIOAddressesEntities>());
         }
         /// <summary>
         /// Builds a new connection from the saved database settings. Any failure while loading or
@@ -63,7 +63,7 @@ namespace PELVAVIO.Shipping.DataProvider
     /// Stored address record. ContactID must point at an existing ContactAddress row through the
     /// foreign key.
     /// </summary>
-    public class PELVAVIOAddress : PriraVik.Client.Infrastructure.BaseSecuredItem 
+    public class PELVAVIOAddress : BaseSecuredItem 
     {
         [Key]
         public int ID { get; set; }

@@ -534,7 +534,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:
@@ -554,7 +554,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.address.Address1.Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.address.Address1.Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:
@@ -574,7 +574,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.address.City.Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.address.City.Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:
@@ -595,7 +595,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.address.Company.Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.address.Company.Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:
@@ -615,7 +615,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.address.Contact.Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.address.Contact.Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:
@@ -635,7 +635,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.address.Country.Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.address.Country.Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:
@@ -656,7 +656,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.tntaddresses.AddressID.Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.tntaddresses.AddressID.Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:
@@ -680,7 +680,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.address.PhoneNumber.Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "").Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.address.PhoneNumber.Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "").Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:
@@ -700,7 +700,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.address.PostalCode.Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.address.PostalCode.Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:
@@ -721,7 +721,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         expr = expr.And(e => e.address.State.Trim().ToUpper().EndsWith(compVal));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         expr = expr.And(e => e.address.State.Trim().ToUpper() == compVal);
                                         break;
                                     case SearchQualifier.Contains:

@@ -15,6 +15,12 @@ using System.Linq;
 using System.Linq.Expressions;
 using PriraVik.BusinessObjects.Enums;
 using Languages = PriraVik.Languages;
+using PELVAVIOAddressTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes;
+using LinqKit;
+using LinqKit.Core;
+using Strings = PELVAVIO.Shipping.BusinessObjects.Strings;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
 
 namespace PELVAVIO.Shipping.DataProvider
 {
@@ -225,7 +231,7 @@ namespace PELVAVIO.Shipping.DataProvider
     }
     public void Delete(int? User, int? Group, bool Global)
     {
-      Delete(PELVAVIOAddressTypes.none, User, Group, Global);
+      Delete(PELVAVIOAddressTypes.NONE, User, Group, Global);
     }
     public void Delete(PELVAVIOAddressTypes type, int? User, int? Group, bool Global)
     {
@@ -253,7 +259,7 @@ namespace PELVAVIO.Shipping.DataProvider
           criteria += "(groupid is NULL AND userid is null)";
         }
         // The type is matched by its enum name, not by the short codes in _addressTypes.
-        if (type != PELVAVIOAddressTypes.none)
+        if (type != PELVAVIOAddressTypes.NONE)
         {
           criteria = "(" + criteria + ") AND AddressType = '" + type.ToString() + "'";
         }
@@ -402,19 +408,19 @@ namespace PELVAVIO.Shipping.DataProvider
             var value = crit.value.Trim().ToUpper();
             switch (crit.searchField)
             {
-              case AddressSearchType.accountNumber:
+              case AddressSearchType.AccountNumber:
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
                     predicate = predicate.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper().EndsWith(value));
                     break;
-                  case SearchQualifier.Is:
+                  case SearchQualifier.Equal:
                     predicate = predicate.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper() == value);
                     break;
                   case SearchQualifier.Contains:
                     predicate = predicate.And(e => e.tntaddresses.AccountNumber.ToUpper().Contains(value));
                     break;
-                  case SearchQualifier.NotIs:
+                  case SearchQualifier.NotEqual:
                     predicate = predicate.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper() != value);
                     break;
                   case SearchQualifier.StartsWith:
@@ -423,19 +429,19 @@ namespace PELVAVIO.Shipping.DataProvider
 
                 }
                 break;
-              case AddressSearchType.address:
+              case AddressSearchType.Address1:
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
                     predicate = predicate.And(e => e.address.Address1.Trim().ToUpper().EndsWith(value));
                     break;
-                  case SearchQualifier.Is:
+                  case SearchQualifier.Equal:
                     predicate = predicate.And(e => e.address.Address1.Trim().ToUpper() == value);
                     break;
                   case SearchQualifier.Contains:
                     predicate = predicate.And(e => e.address.Address1.ToUpper().Contains(value));
                     break;
-                  case SearchQualifier.NotIs:
+                  case SearchQualifier.NotEqual:
                     predicate = predicate.And(e => e.address.Address1.Trim().ToUpper() != value);
                     break;
                   case SearchQualifier.StartsWith:
@@ -444,19 +450,19 @@ namespace PELVAVIO.Shipping.DataProvider
 
                 }
                 break;
-              case AddressSearchType.city:
+              case AddressSearchType.City:
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
                     predicate = predicate.And(e => e.address.City.Trim().ToUpper().EndsWith(value));
                     break;
-                  case SearchQualifier.Is:
+                  case SearchQualifier.Equal:
                     predicate = predicate.And(e => e.address.City.Trim().ToUpper() == value);
                     break;
                   case SearchQualifier.Contains:
                     predicate = predicate.And(e => e.address.City.ToUpper().Contains(value));
                     break;
-                  case SearchQualifier.NotIs:
+                  case SearchQualifier.NotEqual:
                     predicate = predicate.And(e => e.address.City.Trim().ToUpper() != value);
                     break;
                   case SearchQualifier.StartsWith:
@@ -464,19 +470,19 @@ namespace PELVAVIO.Shipping.DataProvider
                     break;
                 }
                 break;
-              case AddressSearchType.companyName:
+              case AddressSearchType.Company:
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
                     predicate = predicate.And(e => e.address.Company.Trim().ToUpper().EndsWith(value));
                     break;
-                  case SearchQualifier.Is:
+                  case SearchQualifier.Equal:
                     predicate = predicate.And(e => e.address.Company.Trim().ToUpper() == value);
                     break;
                   case SearchQualifier.Contains:
                     predicate = predicate.And(e => e.address.Company.ToUpper().Contains(value));
                     break;
-                  case SearchQualifier.NotIs:
+                  case SearchQualifier.NotEqual:
                     predicate = predicate.And(e => e.address.Company.Trim().ToUpper() != value);
                     break;
                   case SearchQualifier.StartsWith:
@@ -484,19 +490,19 @@ namespace PELVAVIO.Shipping.DataProvider
                     break;
                 }
                 break;
-              case AddressSearchType.contactName:
+              case AddressSearchType.Contact:
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
                     predicate = predicate.And(e => e.address.Contact.Trim().ToUpper().EndsWith(value));
                     break;
-                  case SearchQualifier.Is:
+                  case SearchQualifier.Equal:
                     predicate = predicate.And(e => e.address.Contact.Trim().ToUpper() == value);
                     break;
                   case SearchQualifier.Contains:
                     predicate = predicate.And(e => e.address.Contact.ToUpper().Contains(value));
                     break;
-                  case SearchQualifier.NotIs:
+                  case SearchQualifier.NotEqual:
                     predicate = predicate.And(e => e.address.Contact.Trim().ToUpper() != value);
                     break;
                   case SearchQualifier.StartsWith:
@@ -504,19 +510,19 @@ namespace PELVAVIO.Shipping.DataProvider
                     break;
                 }
                 break;
-              case AddressSearchType.country:
+              case AddressSearchType.Country:
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
                     predicate = predicate.And(e => e.address.Country.Trim().ToUpper().EndsWith(value));
                     break;
-                  case SearchQualifier.Is:
+                  case SearchQualifier.Equal:
                     predicate = predicate.And(e => e.address.Country.Trim().ToUpper() == value);
                     break;
                   case SearchQualifier.Contains:
                     predicate = predicate.And(e => e.address.Country.ToUpper().Contains(value));
                     break;
-                  case SearchQualifier.NotIs:
+                  case SearchQualifier.NotEqual:
                     predicate = predicate.And(e => e.address.Country.Trim().ToUpper() != value);
                     break;
                   case SearchQualifier.StartsWith:
@@ -524,19 +530,19 @@ namespace PELVAVIO.Shipping.DataProvider
                     break;
                 }
                 break;
-              case AddressSearchType.identifier:
+              case AddressSearchType.AddressID:
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
                     predicate = predicate.And(e => e.tntaddresses.AddressID.Trim().ToUpper().EndsWith(value));
                     break;
-                  case SearchQualifier.Is:
+                  case SearchQualifier.Equal:
                     predicate = predicate.And(e => e.tntaddresses.AddressID.Trim().ToUpper() == value);
                     break;
                   case SearchQualifier.Contains:
                     predicate = predicate.And(e => e.tntaddresses.AddressID.ToUpper().Contains(value));
                     break;
-                  case SearchQualifier.NotIs:
+                  case SearchQualifier.NotEqual:
                     predicate = predicate.And(e => e.tntaddresses.AddressID.Trim().ToUpper() != value);
                     break;
                   case SearchQualifier.StartsWith:
@@ -544,7 +550,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     break;
                 }
                 break;
-              case AddressSearchType.phoneNumber:
+              case AddressSearchType.Phone:
                 {
                   // Brackets, dashes and spaces are stripped from both the search text and the
                   // stored number, so "(555) 123-4567" is compared as "5551234567".
@@ -554,13 +560,13 @@ namespace PELVAVIO.Shipping.DataProvider
                     case SearchQualifier.EndsWith:
                       predicate = predicate.And(e => e.address.PhoneNumber.Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "").Trim().ToUpper().EndsWith(value));
                       break;
-                    case SearchQualifier.Is:
+                    case SearchQualifier.Equal:
                       predicate = predicate.And(e => e.address.PhoneNumber.Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "").Trim().ToUpper() == value);
                       break;
                     case SearchQualifier.Contains:
                       predicate = predicate.And(e => e.address.PhoneNumber.Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "").ToUpper().Contains(value));
                       break;
-                    case SearchQualifier.NotIs:
+                    case SearchQualifier.NotEqual:
                       predicate = predicate.And(e => e.address.PhoneNumber.Replace("(", "").Replace(")", "").Replace("-", "").Replace(" ", "").Trim().ToUpper() != value);
                       break;
                     case SearchQualifier.StartsWith:
@@ -569,19 +575,19 @@ namespace PELVAVIO.Shipping.DataProvider
                   }
                 }
                 break;
-              case AddressSearchType.postalCode:
+              case AddressSearchType.PostalCode:
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
                     predicate = predicate.And(e => e.address.PostalCode.Trim().ToUpper().EndsWith(value));
                     break;
-                  case SearchQualifier.Is:
+                  case SearchQualifier.Equal:
                     predicate = predicate.And(e => e.address.PostalCode.Trim().ToUpper() == value);
                     break;
                   case SearchQualifier.Contains:
                     predicate = predicate.And(e => e.address.PostalCode.ToUpper().Contains(value));
                     break;
-                  case SearchQualifier.NotIs:
+                  case SearchQualifier.NotEqual:
                     predicate = predicate.And(e => e.address.PostalCode.Trim().ToUpper() != value);
                     break;
                   case SearchQualifier.StartsWith:
@@ -589,19 +595,19 @@ namespace PELVAVIO.Shipping.DataProvider
                     break;
                 }
                 break;
-              case AddressSearchType.state:
+              case AddressSearchType.State:
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
                     predicate = predicate.And(e => e.address.State.Trim().ToUpper().EndsWith(value));
                     break;
-                  case SearchQualifier.Is:
+                  case SearchQualifier.Equal:
                     predicate = predicate.And(e => e.address.State.Trim().ToUpper() == value);
                     break;
                   case SearchQualifier.Contains:
                     predicate = predicate.And(e => e.address.State.ToUpper().Contains(value));
                     break;
-                  case SearchQualifier.NotIs:
+                  case SearchQualifier.NotEqual:
                     predicate = predicate.And(e => e.address.State.Trim().ToUpper() != value);
                     break;
                   case SearchQualifier.StartsWith:
@@ -667,7 +673,7 @@ namespace PELVAVIO.Shipping.DataProvider
         {
           var address = item.tntaddresses;
           address.Address = item.address;
-          if (addressType == PELVAVIOAddressTypes.none || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(address, address.UserID, address.GroupID));
+          if (addressType == PELVAVIOAddressTypes.NONE || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(address, address.UserID, address.GroupID));
           
         }
       }
@@ -704,7 +710,7 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
               {
            
                  item.tntaddresses.Address = item.address;
-                if ( addressType == PELVAVIOAddressTypes.none || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, null, null,"Global"));
+                if ( addressType == PELVAVIOAddressTypes.NONE || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, null, null,"Global"));
               }
             }
           }
@@ -718,7 +724,7 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
             if (return_value.Count(k => k.DatabaseID == item.tntaddresses.ID) < 1)
             {
               item.tntaddresses.Address = item.address;
-              if (addressType == PELVAVIOAddressTypes.none || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, User.Value, null, "User"));
+              if (addressType == PELVAVIOAddressTypes.NONE || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, User.Value, null, "User"));
             }
           }
         }
@@ -733,7 +739,7 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
 
               {
                 item.tntaddresses.Address = item.address;
-                if (addressType == PELVAVIOAddressTypes.none || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, null, item.tntaddresses.GroupID, "Group"));
+                if (addressType == PELVAVIOAddressTypes.NONE || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, null, item.tntaddresses.GroupID, "Group"));
               }
             }
         }
@@ -945,12 +951,12 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
       tranItem.PhoneNumber.Extension = a.Address.PhoneExtension;
       tranItem.UserID = user;
       tranItem.GroupID = group;
-      PELVAVIOAddressTypes type = PELVAVIOAddressTypes.sender;
+      PELVAVIOAddressTypes type = PELVAVIOAddressTypes.Sender;
       // When Enum.TryParse fails, it sets the result to the enum's zero value, not to the value
       // assigned just before.
       Enum.TryParse<PELVAVIOAddressTypes>(a.AddressType, out type);
       tranItem.AddressType = type;
-      PELVAVIOAccountType actype = PELVAVIOAccountType.empty;
+      PELVAVIOAccountType actype = PELVAVIOAccountType.NONE;
       Enum.TryParse<PELVAVIOAccountType>(a.AccountType, out actype);
       tranItem.AccountType = actype;
       return tranItem;
@@ -958,10 +964,10 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
 
     private static Dictionary<PELVAVIOAddressTypes, string> _addressTypes = new Dictionary<PELVAVIOAddressTypes, string>()
     {
-      { PELVAVIOAddressTypes.sender , "SDR"},
-      { PELVAVIOAddressTypes.recipient, "REC"},
-      { PELVAVIOAddressTypes.pickup , "PUP"},
-      { PELVAVIOAddressTypes.delivery , "DEL"}
+      { PELVAVIOAddressTypes.Sender , "SDR"},
+      { PELVAVIOAddressTypes.Receiver, "REC"},
+      { PELVAVIOAddressTypes.Pickup , "PUP"},
+      { PELVAVIOAddressTypes.Delivery , "DEL"}
     };
 
 
@@ -1007,7 +1013,7 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
         }
         else
         {
-          Delete(PELVAVIOAddressTypes.none, user, group, global);
+          Delete(PELVAVIOAddressTypes.NONE, user, group, global);
       }
     }
 

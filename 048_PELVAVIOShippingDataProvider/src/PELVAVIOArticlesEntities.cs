@@ -2,7 +2,6 @@ using PriraVik.Data.SQLProvider;
 using PriraVik.Database.BaseDBContext;
 using System.Data.Common;
 using System.Data.Entity;
-using PriraVik.Client.Infrastructure.ExceptionManager;
 using PriraVik.Client.Infrastructure.Settings;
 
 namespace PELVAVIO.Shipping.DataProvider

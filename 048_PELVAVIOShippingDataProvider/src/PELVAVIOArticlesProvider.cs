@@ -18,6 +18,8 @@ using System.Windows;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Events;
+using Resources = PriraVik.Languages.Resources;
+using Commodity = PriraVik.Data.SQLProvider.Commodity;
 
 namespace PELVAVIO.Shipping.DataProvider
 {

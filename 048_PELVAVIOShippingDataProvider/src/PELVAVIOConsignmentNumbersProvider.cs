@@ -4,7 +4,7 @@ namespace PELVAVIO.Shipping.DataProvider
     using System.Linq;
     using PriraVik.Client.Infrastructure.Settings;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Data.Common;
     using System.Data.Entity.Infrastructure;
     using System.Data.Entity;
@@ -13,6 +13,7 @@ namespace PELVAVIO.Shipping.DataProvider
     using PELVAVIO.Shipping.BusinessObjects.Events;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
     using PriraVik.Languages;
+    using Resources = PriraVik.Languages.Resources;
 
 
     public class PELVAVIOConsignmentNumbersProvider : ITNTConsignmentNumbersProvider

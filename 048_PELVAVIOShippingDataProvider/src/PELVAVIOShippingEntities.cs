@@ -3,8 +3,8 @@ namespace PELVAVIO.Shipping.DataProvider
     using System.Data.Common;
     using System.Data.Entity;
     using PriraVik.Database.BaseDBContext;
-    using PriraVik.Client.Infrastructure.ExceptionManager;
     using PriraVik.Client.Infrastructure.Settings;
+    using PriraVik.Data.SQLProvider;
     ///<summary>
     /// The table entities for the Shipping Item Table
     ///</summary>

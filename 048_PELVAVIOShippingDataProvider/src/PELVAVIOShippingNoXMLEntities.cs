@@ -1,8 +1,8 @@
 using System.Data.Common;
 using System.Data.Entity;
 using PriraVik.Database.BaseDBContext;
-using PriraVik.Client.Infrastructure.ExceptionManager;
 using PriraVik.Client.Infrastructure.Settings;
+using PriraVik.Data.SQLProvider;
 
 namespace PELVAVIO.Shipping.DataProvider
 {

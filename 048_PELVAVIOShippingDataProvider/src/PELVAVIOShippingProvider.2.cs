@@ -8,7 +8,7 @@ using PriraVik.BusinessObjects;
 using PriraVik.Data.SQLProvider;
 using PriraVik.Languages.Resources;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.DataProvider.Models;
@@ -23,6 +23,12 @@ using PELVAVIO.Shipping.BusinessObjects.Events;
 using PriraVik.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using System.Data.Entity;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
+using Strings = PELVAVIO.Shipping.BusinessObjects.Strings;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
+using PELVAVIOAddressTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes;
 
 namespace PELVAVIO.Shipping.DataProvider
 {
@@ -496,8 +502,8 @@ namespace PELVAVIO.Shipping.DataProvider
             swbi.ShipmentStatus = s;
             switch (s)
             {
-                case ShipmentStatus.Downloaded:
-                case ShipmentStatus.Printed:
+                case ShipmentStatus.Shipped:
+                case ShipmentStatus.PartPrinted:
                     swbi.CanEdit = false;
                     swbi.CanDelete = false;
                     swbi.CanShip = false;
@@ -509,25 +515,25 @@ namespace PELVAVIO.Shipping.DataProvider
                     swbi.CanShip = false;
                     swbi.CanPrint = false;
                     break;
-                case ShipmentStatus.Added:
+                case ShipmentStatus.Hold:
                     swbi.CanEdit = true;
                     swbi.CanDelete = true;
                     swbi.CanShip = true;
                     swbi.CanPrint = true;
                     break;
-                case ShipmentStatus.Results:
+                case ShipmentStatus.Created:
                     swbi.CanEdit = true;
                     swbi.CanDelete = true;
                     swbi.CanShip = false;
                     swbi.CanPrint = true;
                     break;
-                case ShipmentStatus.Other:
+                case ShipmentStatus.EDIXFer:
                     swbi.CanEdit = true;
                     swbi.CanDelete = true;
                     swbi.CanShip = false;
                     swbi.CanPrint = true;
                     break;
-                case ShipmentStatus.Exported:
+                case ShipmentStatus.Closed:
                     swbi.CanEdit = false;
                     swbi.CanDelete = false;
                     swbi.CanShip = false;
@@ -535,7 +541,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     break;
             }
 
-            PELVAVIOAccountType a = PELVAVIOAccountType.None;
+            PELVAVIOAccountType a = PELVAVIOAccountType.NONE;
             // An account type that does not parse falls back to None, and a shipment type that
             // does not parse falls back to Unknown.
             Enum.TryParse<PELVAVIOAccountType>(itemz.AccountType, out a);
@@ -558,7 +564,7 @@ namespace PELVAVIO.Shipping.DataProvider
             swbi.SenderID = itemz.SenderID;
             swbi.TotalVolume = itemz.TotalVolume;
             swbi.TotalArticleWeight = itemz.TotalArticleWeight;
-            PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType e = PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType.Unknown;
+            PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType e = PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType.SHIPMENT;
             Enum.TryParse<PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType>(itemz.ShipmentType, out e);
             swbi.ShipmentType = e;
             // This runs after the status switch, so for this shipment type it overrides CanPrint
@@ -600,8 +606,8 @@ namespace PELVAVIO.Shipping.DataProvider
             swbi.ShipmentStatus = s;
             switch (s)
             {
-                case ShipmentStatus.Downloaded:
-                case ShipmentStatus.Printed:
+                case ShipmentStatus.Shipped:
+                case ShipmentStatus.PartPrinted:
                     swbi.CanEdit = false;
                     swbi.CanDelete = false;
                     swbi.CanShip = false;
@@ -613,25 +619,25 @@ namespace PELVAVIO.Shipping.DataProvider
                     swbi.CanShip = false;
                     swbi.CanPrint = false;
                     break;
-                case ShipmentStatus.Added:
+                case ShipmentStatus.Hold:
                     swbi.CanEdit = true;
                     swbi.CanDelete = true;
                     swbi.CanShip = true;
                     swbi.CanPrint = true;
                     break;
-                case ShipmentStatus.Results:
+                case ShipmentStatus.Created:
                     swbi.CanEdit = true;
                     swbi.CanDelete = true;
                     swbi.CanShip = false;
                     swbi.CanPrint = true;
                     break;
-                case ShipmentStatus.Other:
+                case ShipmentStatus.EDIXFer:
                     swbi.CanEdit = true;
                     swbi.CanDelete = true;
                     swbi.CanShip = false;
                     swbi.CanPrint = true;
                     break;
-                case ShipmentStatus.Exported:
+                case ShipmentStatus.Closed:
                     swbi.CanEdit = false;
                     swbi.CanDelete = false;
                     swbi.CanShip = false;
@@ -639,7 +645,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     break;
             }
 
-            PELVAVIOAccountType a = PELVAVIOAccountType.None;
+            PELVAVIOAccountType a = PELVAVIOAccountType.NONE;
             Enum.TryParse<PELVAVIOAccountType>(itemz.AccountType, out a);
             swbi.AccountType = a;
             swbi.ConsignmentNumber = itemz.ConsignmentNumber;
@@ -660,7 +666,7 @@ namespace PELVAVIO.Shipping.DataProvider
             swbi.SenderID = itemz.SenderID;
             swbi.TotalVolume = itemz.TotalVolume;
             swbi.TotalArticleWeight = itemz.TotalArticleWeight;
-            PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType e = PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType.Unknown;
+            PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType e = PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType.SHIPMENT;
             Enum.TryParse<PELVAVIO.Shipping.BusinessObjects.Enums.ShimentType>(itemz.ShipmentType, out e);
             swbi.ShipmentType = e;
             // This runs after the status switch, so for this shipment type it overrides CanPrint

@@ -9,8 +9,14 @@ using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PriraVik.Encryption;
-using Configuration = PriraVik.Database.BaseDBContext.Configuration;
 using System.Linq.Expressions;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
+using LinqKit;
+using Strings = PELVAVIO.Shipping.BusinessObjects.Strings;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
+using PELVAVIOAddressTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes;
 
 namespace PELVAVIO.Shipping.DataProvider
 {
@@ -121,7 +127,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                                    e.ShipDate <= shipDateEnd);
                     // A CLOSED request also matches EDIXFER, so manifests already sent by EDI are
                     // still listed as closed.
-                    if (status == ShipmentStatus.CLOSED)
+                    if (status == ShipmentStatus.Closed)
                         predicate = predicate.And(e => e.ShipmentStatus.Trim().ToUpper() == "CLOSED" ||
                                                        e.ShipmentStatus.Trim().ToUpper() == "EDIXFER");
                     else
@@ -186,7 +192,7 @@ namespace PELVAVIO.Shipping.DataProvider
                         {
                             // A number held only by cancelled or voided shipments counts as free,
                             // so it can be used again.
-                            if (i.ShipmentStatus.ToUpper() != ShipmentStatus.CANCELLED.ToString().ToUpper() && i.ShipmentStatus.ToUpper() != ShipmentStatus.VOIDED.ToString().ToUpper())
+                            if (i.ShipmentStatus.ToUpper() != ShipmentStatus.Deleted.ToString().ToUpper() && i.ShipmentStatus.ToUpper() != ShipmentStatus.Deleted.ToString().ToUpper())
                             {
                                 found = true;
                                 break;

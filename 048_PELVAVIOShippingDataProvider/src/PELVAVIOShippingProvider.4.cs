@@ -1,8 +1,6 @@
 #region Directives
 
-using PriraVik.BusinessObjects.Utilities;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Database.Context;
 using PriraVik.Encryption;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
@@ -12,6 +10,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
+using LinqKit;
+using Strings = PELVAVIO.Shipping.BusinessObjects.Strings;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
+using PELVAVIOAddressTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes;
 
 #endregion
 
@@ -100,7 +105,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                 int.TryParse(value, out id);
                                 search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.UserID == id);
                                 break;
-                            case SearchType.AccountType:
+                            case SearchType.Entity:
                                 PELVAVIOAccountType type = new PELVAVIOAccountType();
                                 // Only names that parse as PELVAVIOAccountType add a filter, and
                                 // NONE adds none. All the text qualifiers act as exact match. The
@@ -111,7 +116,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     {
                                         switch (c.searchType)
                                         {
-                                            case SearchQualifier.Equals:
+                                            case SearchQualifier.Equal:
                                             case SearchQualifier.StartsWith:
                                             case SearchQualifier.EndsWith:
                                             case SearchQualifier.Contains:
@@ -126,13 +131,13 @@ namespace PELVAVIO.Shipping.DataProvider
                                     }
                                 }
                                 break;
-                            case SearchType.ContactName:
+                            case SearchType.UserName:
                                 switch (c.searchType)
                                 {
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.UserName.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.UserName.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -157,7 +162,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.AccountNumber.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.AccountNumber.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -171,13 +176,13 @@ namespace PELVAVIO.Shipping.DataProvider
                                         break;
                                 }
                                 break;
-                            case SearchType.AddressReceiver:
+                            case SearchType.Address1:
                                 switch (c.searchType)
                                 {
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Address1.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Address1.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -197,7 +202,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.City.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.City.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -217,7 +222,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Company.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Company.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -237,7 +242,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Contact.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Contact.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -257,7 +262,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Country.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Country.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -277,7 +282,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.IntegrationID.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.IntegrationID.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -291,7 +296,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                         break;
                                 }
                                 break;
-                            case SearchType.ImportDate:
+                            case SearchType.ProcessTime:
                                 // With both bounds, the range runs from 23:59:59 on the day before
                                 // value1 to 23:59:59 on the value2 day, inclusive. For example, 5
                                 // March to 7 March covers 4 March 23:59:59 up to 7 March 23:59:59,
@@ -327,7 +332,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Reference.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.Reference.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -341,13 +346,13 @@ namespace PELVAVIO.Shipping.DataProvider
                                         break;
                                 }
                                 break;
-                            case SearchType.ServiceType:
+                            case SearchType.Service:
                                 switch (c.searchType)
                                 {
                                     // All text qualifiers on service type act as exact match on
                                     // the untrimmed, upper-cased value1.
                                     case SearchQualifier.EndsWith:
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                     case SearchQualifier.Contains:
                                     case SearchQualifier.StartsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.ServiceType.Trim().ToUpper() == c.value1.ToString().ToUpper());
@@ -362,22 +367,22 @@ namespace PELVAVIO.Shipping.DataProvider
                                 // Only Equals with a parseable date adds a lower bound. Any other
                                 // input leaves the ship date unfiltered. Equals here means "on or
                                 // after", not equality.
-                                if (c.searchType == SearchQualifier.Equals && DateTime.TryParse(value, out LocalTime))
+                                if (c.searchType == SearchQualifier.Equal && DateTime.TryParse(value, out LocalTime))
                                 {
                                     search = search.And(e => e.ShipDate >= LocalTime);
                                 }
                                 break;
-                            case SearchType.EndShipDate:
+                            case SearchType.ShipDateEnd:
                                 DateTime LocalEndTime = new DateTime();
                                 // Equals means "on or before". If parsing fails, the bound stays
                                 // DateTime.MinValue and the filter is still added.
-                                if (c.searchType == SearchQualifier.Equals)
+                                if (c.searchType == SearchQualifier.Equal)
                                 {
                                     DateTime.TryParse(value, out LocalEndTime);
                                     search = search.And(e => e.ShipDate <= LocalEndTime);
                                 }
                                 break;
-                            case SearchType.ShipmentStatus:
+                            case SearchType.Status:
                                 ShipmentStatus status;
                                 // If parsing fails, status keeps the enum's default value, and the
                                 // filter compares against that value's name instead of being
@@ -387,7 +392,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                 switch (c.searchType)
                                 {
                                     case SearchQualifier.EndsWith:
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                     case SearchQualifier.Contains:
                                     case SearchQualifier.StartsWith:
                                         // All positive qualifiers act as exact match on status.
@@ -398,13 +403,13 @@ namespace PELVAVIO.Shipping.DataProvider
                                         break;
                                 }
                                 break;
-                            case SearchType.TrackingNumber:
+                            case SearchType.ConsignmentNumber:
                                 switch (c.searchType)
                                 {
                                     case SearchQualifier.EndsWith:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.ConsignmentNumber.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.ConsignmentNumber.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -418,14 +423,14 @@ namespace PELVAVIO.Shipping.DataProvider
                                         break;
                                 }
                                 break;
-                            case SearchType.Subscriber:
+                            case SearchType.PostalCode:
                                 switch (c.searchType)
                                 {
                                     case SearchQualifier.EndsWith:
                                         // Subscriber searches match against PostalCode.
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.PostalCode.Trim().ToUpper().EndsWith(value));
                                         break;
-                                    case SearchQualifier.Equals:
+                                    case SearchQualifier.Equal:
                                         search = PredicateBuilder.And<PELVAVIOShipmentItemNoXML>(search, e => e.PostalCode.Trim().ToUpper() == value);
                                         break;
                                     case SearchQualifier.Contains:
@@ -439,7 +444,7 @@ namespace PELVAVIO.Shipping.DataProvider
                                         break;
                                 }
                                 break;
-                            case SearchType.ServiceGroupingType:
+                            case SearchType.ShipmentServiceTypeGrouping:
                                 SearchServiceGroupingType searchType = new SearchServiceGroupingType();
                                 // Grouping values that do not parse add no filter, and ALL adds
                                 // none either. DOMESTIC and INTERNATIONAL exclude RETURN and
@@ -449,27 +454,27 @@ namespace PELVAVIO.Shipping.DataProvider
                                 {
                                     switch (searchType)
                                     {
-                                        case SearchServiceGroupingType.ALL:
+                                        case SearchServiceGroupingType.All:
                                             break;
-                                        case SearchServiceGroupingType.DOMESTIC:
+                                        case SearchServiceGroupingType.Domestic:
                                             search = search.And(e => e.Domestic == true && e.ShipmentType.ToUpper() != "RETURN" && e.ShipmentType.ToUpper() != "RALRINIA");
                                             break;
-                                        case SearchServiceGroupingType.INTERNATIONAL:
+                                        case SearchServiceGroupingType.International:
                                             search = search.And(e => e.Domestic == false && e.ShipmentType.ToUpper() != "RETURN" && e.ShipmentType.ToUpper() != "RALRINIA");
                                             break;
-                                        case SearchServiceGroupingType.RALRINIA:
+                                        case SearchServiceGroupingType.OutboundOnly:
                                             search = search.And(e => e.ShipmentType.ToUpper() != "RETURN" && e.ShipmentType.ToUpper() != "RALRINIA");
                                             break;
-                                        case SearchServiceGroupingType.MEDPAKONLY:
+                                        case SearchServiceGroupingType.RalriNia:
                                             search = search.And(e => e.ShipmentType.ToUpper() == "RALRINIA");
                                             break;
-                                        case SearchServiceGroupingType.RETURNONLY:
+                                        case SearchServiceGroupingType.Returns:
                                             search = search.And(e => e.ShipmentType.ToUpper() == "RETURN");
                                             break;
                                     }
                                 }
                                 break;
-                            case SearchType.SubAccountID:
+                            case SearchType.SenderID:
                                 // Sender ids compare trimmed and case-insensitive, whatever the
                                 // qualifier.
                                 search = search.And(e => e.SenderID.Trim().ToUpper() == value.Trim().ToUpper());

@@ -2,24 +2,23 @@ using PriraVik.Database.BaseDBContext;
 using PriraVik.Encryption;
 using System;
 using System.Data.SqlClient;
-using PELVAVIO.Shipping.DataProvider.CacheManagment;
 using PriraVik.Desktop.BackupRestore;
 using System.Windows;
 using PriraVik.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects;
 using System.Data.SqlTypes;
 using System.Data.Sql;
-using PELVAVIO.Shipping.BusinessObjects.DataMapper;
 using PriraVik.Data.SQLProvider;
-using PriraVik.Language;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
-using PELVAVIO.Shipping.BusinessObjects.Printers;
-using PriraVik.Client.Infrastructure.Integration.Configuration.LogsConfiguration.FolderStructure;
-using PELVAVIO.Shipping.DataProvider.Caching;
-using PELVAVIO.Shipping.DataProvider.DataProviders;
 using System.ComponentModel.DataAnnotations;
 using Microsoft.Practices.Prism.Events;
-using PriraVik.Desktop.BackupRestore.Model;
+using PriraVik.Desktop.BackupRestore.Models;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
+using Strings = PELVAVIO.Shipping.BusinessObjects.Strings;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
+using PELVAVIOAddressTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes;
 
 namespace PELVAVIO.Shipping.DataProvider
 {

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data.Entity;
 using System;
 using System.Collections.Generic;
@@ -19,6 +19,12 @@ using PELVAVIO.Shipping.BusinessObjects.Events;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using System.Windows;
 using System.Data.Entity.Validation;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
+using Strings = PELVAVIO.Shipping.BusinessObjects.Strings;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
+using PELVAVIOAddressTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes;
 
 namespace PELVAVIO.Shipping.DataProvider
 {
@@ -501,7 +507,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     {
                         foreach (PELVAVIOShipmentItem i in items)
                         {
-                            if (i.ShipmentStatus.ToUpper() == ShipmentStatus.VOIDED.ToString().ToUpper())
+                            if (i.ShipmentStatus.ToUpper() == ShipmentStatus.Deleted.ToString().ToUpper())
                             {
                                 item = this.FormatItem(i);
                                 break;
@@ -561,7 +567,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     int totalArticles = 0;
                     foreach (Package p in shipment.Packages)
                     {
-                        foreach (PELVAVIOArticle a in p.Articles) totalArticles += 1;
+                        foreach (var a in p.Articles) totalArticles += 1;
                     }
 
                     // A new random index and salt are drawn for each insert, and the index is

@@ -21,6 +21,7 @@ using System.Windows.Documents;
 using PELVAVIO.Shipping.BusinessObjects.Reflection;
 using PriraVik.Languages.Resources;
 using TemplateItem = PELVAVIO.Shipping.BusinessObjects.TemplateItem;
+using LinqKit;
 
 namespace PELVAVIO.Shipping.DataProvider
 {

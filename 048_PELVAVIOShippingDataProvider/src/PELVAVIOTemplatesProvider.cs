@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 using System.Data.Entity;
 using PriraVik.Languages;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
+using LinqKit;
 
 namespace PELVAVIO.Shipping.DataProvider
 {
@@ -759,10 +760,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Address1.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Address1.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Address1.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -779,10 +780,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.City.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.City.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.City.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -799,10 +800,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Company.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Company.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Company.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -819,10 +820,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Contact.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Contact.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Contact.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -839,10 +840,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Country.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Country.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Country.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -859,10 +860,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Name.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Name.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Name.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -879,10 +880,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Reference.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Reference.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Reference.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -1021,10 +1022,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Address1.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Address1.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Address1.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -1041,10 +1042,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.City.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.City.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.City.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -1061,10 +1062,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Company.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Company.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Company.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -1081,10 +1082,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Contact.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Contact.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Contact.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -1101,10 +1102,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Country.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Country.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Country.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -1121,10 +1122,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Name.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Name.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Name.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -1141,10 +1142,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                         case BusinessObjects.SearchQualifier.EndsWith:
                                             predicate = predicate.And(e => e.Reference.Trim().ToUpper().EndsWith(val));
                                             break;
-                                        case BusinessObjects.SearchQualifier.Equals:
+                                        case BusinessObjects.SearchQualifier.Equal:
                                             predicate = predicate.And(e => e.Reference.Trim().ToUpper() == val);
                                             break;
-                                        case BusinessObjects.SearchQualifier.None:
+                                        case BusinessObjects.SearchQualifier.Contains:
                                             predicate = predicate.And(e => e.Reference.ToUpper().Contains(val));
                                             break;
                                         case BusinessObjects.SearchQualifier.NotEqual:
@@ -1473,17 +1474,17 @@ namespace PELVAVIO.Shipping.DataProvider
                 // GetXML dropping disabled ones on save.
                 if (s.Pickup == null || s.Pickup.IsEmpty)
                 {
-                    s.Pickup = new BusinessObjects.Address(BusinessObjects.Enums.PELVAVIOAddressTypes.PickUp);
+                    s.Pickup = new BusinessObjects.Address(BusinessObjects.Enums.PELVAVIOAddressTypes.Pickup);
                     s.Pickup.Enabled = false;
                 }
                 if (s.Receiver == null || s.Receiver.IsEmpty)
                 {
-                    s.Receiver = new BusinessObjects.Address(BusinessObjects.Enums.PELVAVIOAddressTypes.To);
+                    s.Receiver = new BusinessObjects.Address(BusinessObjects.Enums.PELVAVIOAddressTypes.Receiver);
                     s.Receiver.Enabled = false;
                 }
                 if (s.Sender == null || s.Sender.IsEmpty)
                 {
-                    s.Sender = new BusinessObjects.Address(BusinessObjects.Enums.PELVAVIOAddressTypes.From);
+                    s.Sender = new BusinessObjects.Address(BusinessObjects.Enums.PELVAVIOAddressTypes.Sender);
                     s.Sender.Enabled = false;
                 }
                 if (s.Delivery == null || s.Delivery.IsEmpty)

@@ -3,9 +3,8 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Client.Infrastructure.ViewModelCommon;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -15,9 +14,9 @@ using System.Linq.Expressions;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using System.Collections.Generic;
-using PELVAVIO.Shipping.BusinessObjects.Common;
 using System.Threading.Tasks;
 using PriraVik.Languages;
+using Resources = PriraVik.Languages.Resources;
 
 namespace PELVAVIO.Shipping.DataProvider
 {
@@ -218,7 +217,7 @@ namespace PELVAVIO.Shipping.DataProvider
             try
             {
                 var jsonDatasource = _Container.Resolve<IWebServiceAccountProvider>();
-                _WsAccounts = jsonDatasource.Get().OrderBy(k => k.DatabaseID).ToList();
+                _WsAccounts = jsonDatasource.Get(null, null, true).OrderBy(k => k.DatabaseID).ToList();
             }
             catch (Exception e)
             {

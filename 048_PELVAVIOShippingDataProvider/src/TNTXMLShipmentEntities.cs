@@ -5,7 +5,6 @@ namespace PELVAVIO.Shipping.DataProvider
     using System.Data.Common;
     using System.Data.Entity;
     using PriraVik.Database.BaseDBContext;
-    using PriraVik.Client.Infrastructure.ExceptionManager;
     using PriraVik.Client.Infrastructure.Settings;
 
     ///<summary>

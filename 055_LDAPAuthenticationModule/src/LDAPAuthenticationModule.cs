@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Networking;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

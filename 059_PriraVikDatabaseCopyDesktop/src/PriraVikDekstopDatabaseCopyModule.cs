@@ -18,7 +18,8 @@ namespace PriraVik.DatabaseCopy.Desktop
     using PriraVik.DatabaseCopy.Desktop.Views;
     using Microsoft.Practices.Prism.Modularity;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Lifetime;
 
     /// <summary>
     /// "Database Copy" appears here, in ModuleName and as the menu caption, as separate literals.

@@ -3,12 +3,12 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.MIBEVIO.BasicHandling.GUI.Interface;
-using PriraVik.MIBEVIO.BasicHandling.GUI.Models.Security;
+using static PriraVik.MIBEVIO.BasicHandling.GUI.Models.Security;
 using PriraVik.MIBEVIO.BasicHandling.GUI.ViewModels;
 using PriraVik.MIBEVIO.BasicHandling.GUI.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Media.Imaging;
 
 namespace PriraVik.MIBEVIO.BasicHandling.GUI

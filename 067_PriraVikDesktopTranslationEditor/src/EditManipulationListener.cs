@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.Desktop.TranslationEditor.GUI.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.TranslationEditor.GUI
 {

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Media.Imaging;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Events;
@@ -196,7 +197,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI
             var cfs = _container.Resolve<IConfigurationScreenService>();
             // This pack path is relative and differs from the one used by MenuDisplayImage, which
             // builds its path from the assembly name.
-            var btImagePath = "/ PriraVik.Desktop.TranslationEditor.GUI;component/Views/Images/Translation.png";
+            var btImagePath = "/PriraVik.Desktop.TranslationEditor.GUI;component/Views/Images/Translation.png";
 
             // This adds the Manage Text Translations screen to the configuration screens, opened
             // through ManageTranslationsPopupViewModel and secured by the module's identifier.

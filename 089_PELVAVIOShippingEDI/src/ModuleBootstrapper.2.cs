@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.EDI.ConfigurationItems;
 using PELVAVIO.Shipping.EDI.Models;

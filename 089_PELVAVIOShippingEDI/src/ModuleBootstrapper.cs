@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Services;

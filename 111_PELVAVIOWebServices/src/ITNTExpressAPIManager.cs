@@ -19,9 +19,9 @@ namespace PELVAVIO.WebServices
         /// </summary>
         /// <param name="request">PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Request.ExpressLabelRequest. The request object instance from the UI.</param>
         /// <param name="sender">PriraVik.BusinessObjects.Sender instance.  The client sender information</param>
-        /// <param name="reportData">PriraVik.BusinessObjects.ReportingServiceData. Used to send the report to a different destination</param>
+        /// <param name="reportData">ReportingServiceData. Used to send the report to a different destination</param>
         /// <returns></returns>
-        ExpressLabelResponse ExpressLabel_GetRoutingLabel(ExpressLabelRequest request, PriraVik.BusinessObjects.Sender sender, PriraVik.BusinessObjects.ReportingServiceData reportData = null);
+        ExpressLabelResponse ExpressLabel_GetRoutingLabel(ExpressLabelRequest request, PriraVik.BusinessObjects.Sender sender, ReportingServiceData reportData = null);
         
         /// <summary>
         /// This method is to be used to query the parameters in the PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Request.ExpressLabel object instance.
@@ -65,7 +65,7 @@ namespace PELVAVIO.WebServices
         /// <param name="xml">The transaction in XML format</param>
         /// <param name="transactionType">The type of the transaction</param>
         /// <param name="reportData">The report data</param>
-        void SendTransactionToTransEdit(string xml, TransacationType transactionType, PriraVik.BusinessObjects.ReportingServiceData reportData = null);
+        void SendTransactionToTransEdit(string xml, TransacationType transactionType, ReportingServiceData reportData = null);
 
         #endregion // Public Methods
     }

@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using PriraVik.Client.Infrastructure;
 using PELVAVIO.WebServices.Rate;
 using PELVAVIO.Shipping.BusinessObjects.Providers;

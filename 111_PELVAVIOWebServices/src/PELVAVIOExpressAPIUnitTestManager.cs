@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Request;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Response;

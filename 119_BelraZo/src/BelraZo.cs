@@ -3,13 +3,14 @@ namespace BelraZo
     using System;
     using System.Collections.Generic;
     using Microsoft.Practices.Prism.Modularity;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Security;
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
     using PriraVik.Client.Infrastructure.Authentication;
     using PriraVik.Client.Infrastructure.Security;
     using System.Windows.Media.Imaging;
+    using User = PriraVik.Client.Infrastructure.Authentication.User;
 
     public class PriraVikAuthenticate : IAuthorize
     {

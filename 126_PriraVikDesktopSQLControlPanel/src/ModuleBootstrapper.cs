@@ -8,7 +8,7 @@ using PriraVik.Desktop.SQLControlPanel.ViewModels;
 using PriraVik.Desktop.SQLControlPanel.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;

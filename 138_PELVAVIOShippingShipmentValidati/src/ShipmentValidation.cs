@@ -2,7 +2,7 @@ using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +21,9 @@ using PELVAVIO.Shipping.BusinessObjects.Integration;
 using System.Net.Mail;
 using PriraVik.Languages;
 using Resources = PriraVik.Languages.Resources;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using ILocationProvider = PriraVik.Client.Infrastructure.Services.PELVAVIO.ILocationProvider;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
 
 namespace PELVAVIO.Shipping.ShipmentValidation.Services
 {
@@ -167,7 +170,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                                 string collectionType = "";
                                 // With no collection type, the text ends after the currency and a
                                 // trailing space, for example "Cash On Delivery 150 EUR ".
-                                if (shipment.SpecialServices.COD.CollectionType != CODCollectionType.None)
+                                if (shipment.SpecialServices.COD.CollectionType != CODCollectionType.NONE)
                                     collectionType = shipment.SpecialServices.COD.CollectionType.ToString().ToUpper();
 
                                 string cod = "Cash On Delivery <COD_value> < COD_currency > < COD_payment >".Replace("<COD_value> < COD_currency > < COD_payment >",
@@ -304,7 +307,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                             // add nothing.
                             switch (shipment.SpecialServices.HazMat.LithiumBatteryType)
                             {
-                                case LithiumBatteryCategories.PackedWithEquipmentUN3481section1of965:
+                                case LithiumBatteryCategories.UN3480:
                                     sSpecialInstructionsTerritoryCode = "UN3480, section II of PI965";
                                     if (string.IsNullOrWhiteSpace(specialInstructions))
                                     {
@@ -316,7 +319,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                                     }
                                     break;
 
-                                case LithiumBatteryCategories.PackedWithEquipmentUN3481section1of966:
+                                case LithiumBatteryCategories.UN3481_Packed:
                                     sSpecialInstructionsTerritoryCode = "UN3481, section II of PI966 ";
                                     if (string.IsNullOrWhiteSpace(specialInstructions))
                                     {
@@ -328,7 +331,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                                     }
                                     break;
 
-                                case LithiumBatteryCategories.PackedWithEquipmentUN3481section1of967:
+                                case LithiumBatteryCategories.UN3481_Contained:
                                     sSpecialInstructionsTerritoryCode = "UN3481, section II of PI967";
                                     if (string.IsNullOrWhiteSpace(specialInstructions))
                                     {
@@ -340,7 +343,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                                     }
                                     break;
 
-                                case LithiumBatteryCategories.PackedWithEquipmentUN3481section1of968:
+                                case LithiumBatteryCategories.UN3090:
                                     sSpecialInstructionsTerritoryCode = "UN3090, section II of PI968";
                                     if (string.IsNullOrWhiteSpace(specialInstructions))
                                     {
@@ -352,7 +355,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                                     }
                                     break;
 
-                                case LithiumBatteryCategories.InEquipment:
+                                case LithiumBatteryCategories.UN3091_Packed:
                                     sSpecialInstructionsTerritoryCode = "UN3091, section II of PI969";
                                     if (string.IsNullOrWhiteSpace(specialInstructions))
                                     {
@@ -364,7 +367,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                                     }
                                     break;
 
-                                case LithiumBatteryCategories.EquipmentCarryingLithiumBattery:
+                                case LithiumBatteryCategories.UN3091_Contained:
                                     sSpecialInstructionsTerritoryCode = "UN3091, section II of PI970";
                                     if (string.IsNullOrWhiteSpace(specialInstructions))
                                     {
@@ -415,7 +418,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                 shipment.DeliveryInstructions = shipment.DeliveryInstructions.Substring(0, 60);
             // Document shipments always get "DOCUMENTS" as their goods description, replacing any
             // user text.
-            if (shipment.Service.ContentType == CommodityDocuments.Documents)
+            if (shipment.Service.ContentType == CommodityDocuments.Document)
                 shipment.GoodDescription = "DOCUMENTS";
         }
         #region Validation
@@ -470,11 +473,11 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
 
                 // An international hub sender may only ship to a GB receiver, unless the receiver
                 // is empty. Any other account type may not ship from GB to GB.
-                if (shipment.Sender.AccountType == PELVAVIOAccountType.InternationalHub && !shipment.Receiver.IsEmpty && shipment.Receiver.Country != "GB")
+                if (shipment.Sender.AccountType == PELVAVIOAccountType.UK_National && !shipment.Receiver.IsEmpty && shipment.Receiver.Country != "GB")
                 {
                     response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.UKNationalAccountError, MessageType.Error));
                 }
-                else if (shipment.Sender.AccountType != PELVAVIOAccountType.InternationalHub && (shipment.Sender.Country == "GB") && (shipment.Receiver.Country == "GB"))
+                else if (shipment.Sender.AccountType != PELVAVIOAccountType.UK_National && (shipment.Sender.Country == "GB") && (shipment.Receiver.Country == "GB"))
                 {
                     response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.PELVAVIOStandardGBtoGBAccountError, MessageType.Error));
                 }
@@ -528,7 +531,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                     // and phone.
                     if (shipment.Receiver.AddressType == PELVAVIOAddressTypes.NONE)
                     {
-                        shipment.Receiver.AddressType =  PELVAVIOAddressTypes.RECEIVER;
+                        shipment.Receiver.AddressType =  PELVAVIOAddressTypes.Receiver;
                     }
                     if (shipment.SpecialServices.EmailAlerts.Recipient && (string.IsNullOrWhiteSpace(shipment.Receiver.EmailAddress)))
                     {
@@ -536,7 +539,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                     }
                     // Receiver-paid checks apply only when a Returns object exists and is
                     // disabled, and RalriNia is off. With Returns null they are skipped.
-                    if (shipment.PaymentType.PaymentType == PaymentTypes.RECEIVER && !shipment.GroupShipment.RalriNia.Enabled && shipment.Returns != null && !shipment.Returns.Enabled)
+                    if (shipment.PaymentType.PaymentType == PaymentTypes.RECIEVER && !shipment.GroupShipment.RalriNia.Enabled && shipment.Returns != null && !shipment.Returns.Enabled)
                     {
                         if (string.IsNullOrWhiteSpace(shipment.Receiver.AccountNumber))
                         {
@@ -561,7 +564,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                 {
                     if (shipment.Pickup.AddressType == PELVAVIOAddressTypes.NONE)
                     {
-                        shipment.Pickup.AddressType = PELVAVIOAddressTypes.PICKUP;
+                        shipment.Pickup.AddressType = PELVAVIOAddressTypes.Pickup;
                     }
                     // A pickup address must be in the sender's country, and a delivery address in
                     // the receiver's country.
@@ -577,7 +580,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                 {
                     if (shipment.Delivery.AddressType == PELVAVIOAddressTypes.NONE)
                     {
-                        shipment.Delivery.AddressType = PELVAVIOAddressTypes.DELIVERY;
+                        shipment.Delivery.AddressType = PELVAVIOAddressTypes.Delivery;
                     }
                     if (shipment.Receiver.Country != shipment.Delivery.Country)
                     {
@@ -607,7 +610,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                         {
                             response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.MustHaveAtLeastOneArticleForHazmat, MessageType.Error));
                         }
-                        else if (articleCount == 0 && shipment.DocumentCommodityType == CommodityDocuments.NotDocuments)
+                        else if (articleCount == 0 && shipment.DocumentCommodityType == CommodityDocuments.Commodities)
                         {
                             if (shipment.CustomsControlled || this.ShipmentType == ShipmentType.International)
                             {
@@ -876,7 +879,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
             {
                 if (shipment.Service != null && shipment.SpecialServices != null && !shipment.SpecialServices.HazMat.Enabled)
                 {
-                    if ((this.ShipmentType == ShipmentType.EUtoEU || this.ShipmentType == ShipmentType.Domestic_NonEU) && !shipment.CustomsControlled && shipment.Service.ContentType == CommodityDocuments.NotDocuments)
+                    if ((this.ShipmentType == ShipmentType.EUtoEU || this.ShipmentType == ShipmentType.Domestic_NonEU) && !shipment.CustomsControlled && shipment.Service.ContentType == CommodityDocuments.Commodities)
                     {
                         if (string.IsNullOrWhiteSpace(shipment.GoodDescription))
                         {
@@ -927,7 +930,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                     shipment.PaymentType.PaymentType = PaymentTypes.SENDER;
                 }
 
-                if (shipment.Service.ContentType == CommodityDocuments.NotDocuments)
+                if (shipment.Service.ContentType == CommodityDocuments.Commodities)
                 {
                     if (shipment.CustomsControlled || this.ShipmentType == ShipmentType.International)
                     {
@@ -945,7 +948,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                         // Insured value may be at most 110% of the invoice value, and
                         // international hub senders are exempt. Example: invoice 1000.00 allows
                         // insurance up to 1100.00, so 1100.01 fails.
-                        if (shipment.SpecialServices.Insurance.Enabled && !(shipment.Sender.AccountType == PELVAVIOAccountType.InternationalHub))
+                        if (shipment.SpecialServices.Insurance.Enabled && !(shipment.Sender.AccountType == PELVAVIOAccountType.UK_National))
                         {
                             if (shipment.SpecialServices.Insurance.Amount == decimal.Zero)
                             {
@@ -969,7 +972,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                         {
                             response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.ConsignmentInvoiceValueRequired, MessageType.Error));
                         }
-                        if (!(shipment.Sender.AccountType == PELVAVIOAccountType.InternationalHub))
+                        if (!(shipment.Sender.AccountType == PELVAVIOAccountType.UK_National))
                         {
                             if (shipment.SpecialServices.Insurance.Amount == decimal.Zero)
                             {
@@ -1021,7 +1024,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
             {
                 if (string.IsNullOrWhiteSpace(p.PackagingDescription))
                 {
-                    if (contentType == CommodityDocuments.Documents)
+                    if (contentType == CommodityDocuments.Document)
                     {
                         p.PackagingDescription = Resources.PELVAVIOValidation.PackageDefaultPackageDescriptionForDocuments;
                     }
@@ -1058,7 +1061,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                 // TotalVolume they have.
                 if (!p.TotalVolume.HasValue || p.TotalVolume == 0)
                 {
-                    if (contentType == CommodityDocuments.NotDocuments)
+                    if (contentType == CommodityDocuments.Commodities)
                     {
                          
                         if (!p.Volume.HasValue || p.Volume == 0)
@@ -1117,7 +1120,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
             {
                 switch (contentType)
                 {
-                    case CommodityDocuments.NotDocuments:
+                    case CommodityDocuments.Commodities:
                         if (customsControl || this.ShipmentType == ShipmentType.International)
                         {
                             if (string.IsNullOrWhiteSpace(c.InvoiceDescription1))
@@ -1127,7 +1130,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                             CheckForMissingArticleFields(c, response, contentType, customsControl, HazShipment);
                         }
                         break;
-                    case CommodityDocuments.Documents:
+                    case CommodityDocuments.Document:
                     default:
                         return response;
                 }
@@ -1232,7 +1235,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                         c.CustomsValue.Amount = Convert.ToDecimal(c.Quantity) * c.ItemValue.Amount;
                     }
                 }
-                if (contentType == CommodityDocuments.NotDocuments)
+                if (contentType == CommodityDocuments.Commodities)
                 {
                     // A tariff code is needed for customs-controlled or international goods and,
                     // apart from those, for hazardous goods.
@@ -1323,7 +1326,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
             {
                 // International hub numbers are 8 digits with no check digit. Only the length and
                 // digits-only format are tested.
-                case PELVAVIOAccountType.InternationalHub:
+                case PELVAVIOAccountType.UK_National:
                     if (string.IsNullOrWhiteSpace(consignmentNumber) || consignmentNumber.Length != 8 || !Regex.IsMatch(consignmentNumber, @"^\d+$"))
                     {
                         // VALIDATE_PLACEHOLDER1 in the resource text is replaced by the required
@@ -1456,7 +1459,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                 switch (c.AddressType)
                 {
                     case PELVAVIOAddressTypes.NONE:
-                    case PELVAVIOAddressTypes.SENDER:
+                    case PELVAVIOAddressTypes.Sender:
 
                         if (string.IsNullOrWhiteSpace(c.AccountNumber) && !returns)
                         {
@@ -1495,7 +1498,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                         }
                         break;
 
-                    case PELVAVIOAddressTypes.RECEIVER:
+                    case PELVAVIOAddressTypes.Receiver:
 
                         if (string.IsNullOrWhiteSpace(c.CompanyName))
                         {
@@ -1519,7 +1522,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                         }
                         break;
 
-                    case PELVAVIOAddressTypes.PICKUP:
+                    case PELVAVIOAddressTypes.Pickup:
                         if (string.IsNullOrWhiteSpace(c.Address1))
                         {
                             response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.PickupAddress1Required, MessageType.Error));
@@ -1540,7 +1543,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                         }
                         break;
 
-                    case PELVAVIOAddressTypes.DELIVERY:
+                    case PELVAVIOAddressTypes.Delivery:
                         if (string.IsNullOrWhiteSpace(c.Address1))
                         {
                             response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.DeliveryAddress1Required, MessageType.Error));
@@ -1704,7 +1707,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
             ValidationResponse response = new ValidationResponse();
             if (shipment != null && shipment.GroupShipment.RalriNia.Enabled)
             {
-                if (!(shipment.PaymentType.PaymentType == PaymentTypes.RECEIVER))
+                if (!(shipment.PaymentType.PaymentType == PaymentTypes.RECIEVER))
                     response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.RalriNiaPaymentType, MessageType.Error));
 
                 // A null Copies and a zero Copies give the same message.
@@ -1790,7 +1793,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
             {
                 response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.CODCurrencyRequired, MessageType.Error));
             }
-            if (cod.CollectionType == CODCollectionType.None)
+            if (cod.CollectionType == CODCollectionType.NONE)
             {
                 response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.CODCollectionTypeRequired, MessageType.Error));
             }
@@ -1819,9 +1822,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                     {
                         switch (serv)
                         {
-                            case SpecialServiceTypes.AdultSignatureRequired:
-                            case SpecialServiceTypes.DirectSignatureRequired:
-                            case SpecialServiceTypes.SatDeliveryService:
+                            case SpecialServiceTypes.PELVAVIO_SATURDAY_DELIVERY:
                                 response.Messages.Add(new PELVAVIOMessage(Resources.PELVAVIOValidation.ServiceOptionsDryIceCannotBeCombined.Replace("<option>",
                                     serv.GetDescription()), MessageType.Error));
                                 break;

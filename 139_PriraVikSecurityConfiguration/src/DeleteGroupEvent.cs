@@ -1,4 +1,5 @@
 using Microsoft.Practices.Prism.Events;
+using PriraVik.Security.Configuration.ViewModels;
 
 namespace PriraVik.Security.Configuration
 {

@@ -5,7 +5,7 @@ using PriraVik.Security.Configuration.Models;
 using PriraVik.Security.Configuration.ViewModels;
 using PriraVik.Security.Configuration.Views;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Media.Imaging;
 
 namespace PriraVik.Security.Configuration

@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.ShippingProvider.Configuration;
 using PELVAVIO.Shipping.ShippingProvider.LinkCSharp;
 using PELVAVIO.Shipping.ShippingProvider.Services;

@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Integration;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.ShippingProvider.Configuration;
@@ -11,6 +11,7 @@ using PELVAVIO.Shipping.ShippingProvider.Services;
 using PELVAVIO.Shipping.ShippingProvider.Utilities;
 using PELVAVIO.Shipping.ShippingProvider.LinkCSharp;
 using PELVAVIO.Shipping.BusinessObjects.LinkEvents;
+using Unity.Lifetime;
 
 namespace PELVAVIO.Shipping.ShippingProvider
 {

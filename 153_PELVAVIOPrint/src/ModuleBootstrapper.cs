@@ -2,9 +2,10 @@ namespace PELVAVIO.Print
 {
     using PriraVik.Client.Infrastructure;
     using Microsoft.Practices.Prism.Modularity;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using PELVAVIO.Print.Configuration;
     using PELVAVIO.Shipping.BusinessObjects.Services;
+    using Unity.Lifetime;
 
     /// <summary>
     /// Prism module that registers this print DLL's services in the shared Unity container.

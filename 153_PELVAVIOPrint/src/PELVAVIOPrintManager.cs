@@ -2,7 +2,7 @@ namespace PELVAVIO.Print
 {
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.IO;
@@ -117,13 +117,13 @@ namespace PELVAVIO.Print
                 {
                     switch (tempOption.OptionType)
                     {
-                        case CustomOptionType.PELVAVIO_LOGO:
+                        case CustomOptionType.PELVAVIO_Logo_File_Name:
                             _PELVAVIO_Logo_File_Name = tempOption.Value;
                             break;
-                        case CustomOptionType.INFO_TOOLBOX:
+                        case CustomOptionType.InfoToolbox:
                             _InfoToolbox = tempOption.Value;
                             break;
-                        case CustomOptionType.CONSOLIDATION:
+                        case CustomOptionType.Consolidation:
                             _Consolidation = tempOption.Value;
                             break;
                         default:
@@ -197,14 +197,14 @@ namespace PELVAVIO.Print
 
                         // NONE is rejected for every document type before dispatch; the message
                         // reports the DocumentType because the format has no useful value to show.
-                        if (tempPrintRequest.DocumentFormatType == DocumentFormatType.NONE)
+                        if (tempPrintRequest.DocumentFormatType == DocumentFormatType.None)
                         {
                             throw new ArgumentException("Invalid document format type requested: (" + tempPrintRequest.DocumentType.ToString() + ")", MethodBase.GetCurrentMethod().Name);
                         }
 
                         switch (tempPrintRequest.DocumentType)
                         {
-                            case DocumentType.UPSPartialBackSummarySheet:
+                            case DocumentType.RETURNCONNOTE:
 
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse upsPartialBackSummary = new PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse();
                                 upsPartialBackSummary = _DocumentBuilder.BuildDocument(tempPrintRequest, _PELVAVIO_Logo_File_Name);
@@ -212,7 +212,7 @@ namespace PELVAVIO.Print
                                 responses.Add(upsPartialBackSummary);
                                 break;
 
-                            case DocumentType.UPSLetterSummarySheet:
+                            case DocumentType.MEDPAKCONNOTE:
 
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse upsLetterSummary = new PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse();
                                 upsLetterSummary = _DocumentBuilder.BuildDocument(tempPrintRequest, _PELVAVIO_Logo_File_Name);
@@ -220,7 +220,7 @@ namespace PELVAVIO.Print
                                 responses.Add(upsLetterSummary);
                                 break;
 
-                            case DocumentType.ConLabelCompact:
+                            case DocumentType.ADDRESSLABEL:
 
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse tempResponseConLabelCompact = new PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse();
 
@@ -238,7 +238,7 @@ namespace PELVAVIO.Print
                                 responses.Add(tempResponseConLabelCompact);
                                 break;
 
-                            case DocumentType.ConLabelFrame:
+                            case DocumentType.RETURNLABEL:
 
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse tempResponseConLabelFrame = new PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse();
 
@@ -254,7 +254,7 @@ namespace PELVAVIO.Print
                                 responses.Add(tempResponseConLabelFrame);
                                 break;
 
-                            case DocumentType.UPSThermalSummarySheet:
+                            case DocumentType.ACSDRYICE:
 
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse upsThermalSummary = new PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse();
                                 upsThermalSummary = _DocumentBuilder.BuildDocument(tempPrintRequest, _PELVAVIO_Logo_File_Name);
@@ -262,7 +262,7 @@ namespace PELVAVIO.Print
                                 responses.Add(upsThermalSummary);
                                 break;
 
-                            case DocumentType.UPSLetterDetailedManifest:
+                            case DocumentType.CCI:
 
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse upsLetterDetailed = new PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse();
                                 upsLetterDetailed = _DocumentBuilder.BuildDocument(tempPrintRequest, _PELVAVIO_Logo_File_Name);
@@ -270,21 +270,21 @@ namespace PELVAVIO.Print
                                 responses.Add(upsLetterDetailed);
                                 break;
 
-                            case DocumentType.ConLabel:
+                            case DocumentType.LABELS:
 
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse tempResponseDXL = new PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse();
                                 tempResponseDXL = labelBuilder.BuildLabel(tempPrintRequest, _PELVAVIO_Logo_File_Name, _InfoToolbox, _Consolidation);
                                 responses.Add(tempResponseDXL);
                                 break;
 
-                            case DocumentType.ThermalLabel:
+                            case DocumentType.LAROSELABEL:
 
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse tempResponseTL = new PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse();
                                 tempResponseTL = labelBuilder.BuildLabel(tempPrintRequest, _PELVAVIO_Logo_File_Name, _InfoToolbox, _Consolidation);
                                 responses.Add(tempResponseTL);
                                 break;
 
-                            case DocumentType.OD:
+                            case DocumentType.ERRORLABEL:
 
                                 // Both OD variants go to the same error-label builder.
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse tempResponseOD = labelBuilder.BuildErrorLabel(tempPrintRequest, _PELVAVIO_Logo_File_Name, _InfoToolbox, _Consolidation);
@@ -292,7 +292,7 @@ namespace PELVAVIO.Print
                                 responses.Add(tempResponseOD);
                                 break;
 
-                            case DocumentType.ODNewStyle:
+                            case DocumentType.ERRORDOCUMENT:
 
                                 PELVAVIO.Shipping.BusinessObjects.Print.PrintResponse tempResponseODNewStyle = labelBuilder.BuildErrorLabel(tempPrintRequest, _PELVAVIO_Logo_File_Name, _InfoToolbox, _Consolidation);
 
@@ -300,7 +300,7 @@ namespace PELVAVIO.Print
                                 break;
 
                             //DocumentType.Invoice
-                            case DocumentType.Invoice:
+                            case DocumentType.CONNOTE:
 
                                 // Page documents accept only PDF or XPS; any other format throws
                                 // here and is turned into an error response for this request.
@@ -323,7 +323,7 @@ namespace PELVAVIO.Print
                                 break;
 
                             //DocumentType.SummaryManifest
-                            case DocumentType.SummaryManifest:
+                            case DocumentType.SUMMARYMANIFEST:
 
                                 ValidateDocumentFormatTypePDForXPS(tempPrintRequest.DocumentFormatType, tempPrintRequest.DocumentType);
 
@@ -342,7 +342,7 @@ namespace PELVAVIO.Print
                                 break;
 
                             //DocumentType.ManifestPickingList
-                            case DocumentType.ManifestPickingList:
+                            case DocumentType.PDFMANIFEST:
 
                                 ValidateDocumentFormatTypePDForXPS(tempPrintRequest.DocumentFormatType, tempPrintRequest.DocumentType);
 
@@ -360,7 +360,7 @@ namespace PELVAVIO.Print
                                 break;
 
                             //DocumentType.DetailedManifest
-                            case DocumentType.DetailedManifest:
+                            case DocumentType.DETAILEDMANIFEST:
 
                                 ValidateDocumentFormatTypePDForXPS(tempPrintRequest.DocumentFormatType, tempPrintRequest.DocumentType);
 
@@ -379,7 +379,7 @@ namespace PELVAVIO.Print
                                 break;
 
                             //DocumentType.ExplodedInvoice
-                            case DocumentType.ExplodedInvoice:
+                            case DocumentType.INVOICE:
 
                                 ValidateDocumentFormatTypePDForXPS(tempPrintRequest.DocumentFormatType, tempPrintRequest.DocumentType);
 

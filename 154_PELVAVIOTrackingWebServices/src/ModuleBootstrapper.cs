@@ -3,8 +3,9 @@ using PriraVik.Client.Infrastructure;
 using PELVAVIO.Tracking.WebServices.Models;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.BusinessObjects.Tracking;
+using ModuleName = PELVAVIO.Tracking.WebServices.Models.ModuleName;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 
 namespace PELVAVIO.Tracking.WebServices

@@ -7,7 +7,7 @@ using PriraVik.BusinessObjects.Tracking.PELVAVIO;
 using System.Collections.Generic;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Net.Http.Headers;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
@@ -17,6 +17,8 @@ using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.BusinessObjects.Tracking.PELVAVIO.Response;
 using PELVAVIO.Tracking.WebServices.Utilities;
 using PriraVik.BusinessObjects.Tracking;
+using TrackRequest = PriraVik.BusinessObjects.Tracking.PELVAVIO.TrackRequest;
+using ModuleName = PELVAVIO.Tracking.WebServices.Models.ModuleName;
 
 namespace PELVAVIO.Tracking.WebServices
 {

@@ -15,13 +15,6 @@ namespace PriraVik.Tests.BusinessObjects2
     {
         private static readonly string Host = IPAddress.Loopback.ToString();
 
-        // Mono completes BeginConnect on pool threads; other tests keep pool threads busy, so the
-        // pool starts with room enough that a loopback connect is not left waiting.
-        static ScaleDriverTests()
-        {
-            System.Threading.ThreadPool.SetMinThreads(64, 64);
-        }
-
         /// <summary>
         /// A scale that takes one command and answers it with reply, or stays silent when reply is
         /// null; the task gives the command it received.

@@ -17,8 +17,10 @@ using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Desktop.NewInstallWizard.Models;
 using PriraVik.Desktop.NewInstallWizard.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Constants = PriraVik.Desktop.NewInstallWizard.Models.Constants;
+using MeterReply = PriraVik.Client.Infrastructure.Transaction.MeterReply;
+using WebServiceSettings = PriraVik.BusinessObjects.WebServiceSettings;
 
 namespace PriraVik.Desktop.NewInstallWizard.ViewModels
 {

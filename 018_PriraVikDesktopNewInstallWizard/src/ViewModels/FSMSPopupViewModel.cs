@@ -3,7 +3,7 @@ using System.ComponentModel;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.NewInstallWizard.Models;
 using PriraVik.Desktop.NewInstallWizard.Views;
 using PriraVik.BusinessObjects;

@@ -12,7 +12,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.NewInstallWizard.Models;
 using PriraVik.Desktop.NewInstallWizard.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 namespace PriraVik.Desktop.NewInstallWizard.ViewModels
 {

@@ -24,7 +24,7 @@ using PriraVik.Desktop.NewInstallWizard.Events;
 using PriraVik.Desktop.NewInstallWizard.Models;
 using PriraVik.Desktop.NewInstallWizard.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.NewInstallWizard.ViewModels
 {

@@ -4,12 +4,11 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Utilities;
 using PriraVik.Desktop.NewInstallWizard.Models;
 using PriraVik.Desktop.NewInstallWizard.Views;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.IO;
 
 namespace PriraVik.Desktop.NewInstallWizard.Views

@@ -8,7 +8,7 @@ using System.Net.NetworkInformation;
 using System.Data;
 using System.Timers;
 using PriraVik.Client.Infrastructure;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 

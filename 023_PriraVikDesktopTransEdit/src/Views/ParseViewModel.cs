@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.TransEdit.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.ObjectModel;
 
 namespace PriraVik.Desktop.TransEdit.Views

@@ -21,6 +21,19 @@ namespace PriraVik.DataHelper.Translation
         [Description("Remove Text")]
         RemoveText,
         [Description("Regular Expressions")]
-        RegularExpressions
+        RegularExpressions,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("Remove Embedded Text")]
+        RemoveEmbeddedString,
+        [Description("None")]
+        None,
+        [Description("Remove Text")]
+        RemoveSpecificText = RemoveText,
+        [Description("Regular Expressions")]
+        UseRegularExpression = RegularExpressions,
+        [Description("None")]
+        NO_MANIPULATION = None
     }
 }

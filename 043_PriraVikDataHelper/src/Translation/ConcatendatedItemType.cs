@@ -12,6 +12,17 @@ namespace PriraVik.DataHelper.Translation
         [Description("Import Column")]
         DataColumn,
         [Description("Text Value")]
-        String
+        String,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("Import Column")]
+        Column = DataColumn,
+        [Description("Import Column")]
+        Field = DataColumn,
+        [Description("Text Value")]
+        TextValue = String,
+        [Description("Text Value")]
+        Content = String
     }
 }

@@ -21,6 +21,21 @@ namespace PriraVik.DataHelper.Translation
         [Description("Insert at ending to achieve desired length")]
         AppendToAchiveLengthBack,
         [Description("Insert at ending of text marker")]
-        InsertAtTextBack
+        InsertAtTextBack,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("Fill to length")]
+        Fill,
+        [Description("Repeat to length")]
+        Repeat,
+        [Description("Insert at first search match")]
+        SearchFirst,
+        [Description("Insert at last search match")]
+        SearchLast,
+        [Description("Insert at ending")]
+        Append = InsertAtEnd,
+        [Description("Insert at index")]
+        Index = InsertAtIndex
     }
 }

@@ -12,6 +12,15 @@ namespace PriraVik.DataHelper.Translation
         [Description("And")]
         And,
         [Description("Or")]
-        Or
+        Or,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("And")]
+        AND = And,
+        [Description("Or")]
+        OR = Or,
+        [Description("Select Join")]
+        END = None
     }
 }

@@ -24,6 +24,25 @@ namespace PriraVik.DataHelper.Translation
         [Description("Keep between text")]
         KeepBetweenText,
         [Description("Keep between indexes")]
-        KeepBetweenIndexes
+        KeepBetweenIndexes,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("Keep specified text")]
+        KeepSpecifiedText,
+        [Description("Keep text longer than")]
+        TextLongerThan,
+        [Description("Keep text shorter than")]
+        TextShorterThan,
+        [Description("Keep if text contains")]
+        IfContainsX,
+        [Description("Keep if text contains one of two")]
+        IfContainsFrom1To2,
+        [Description("Keep characters from start")]
+        StartOfString = KeepFirst,
+        [Description("Keep characters from end")]
+        EndOfString = KeepLast,
+        [Description("Keep between text")]
+        KeepTextBetween = KeepBetweenText
     }
 }

@@ -33,6 +33,29 @@ namespace PriraVik.DataHelper.Translation
         [Description("Doesn't Start With")]
         DoesntStartWith,
         [Description("Doesn't End With")]
-        DoesntEndWith
+        DoesntEndWith,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("In Text")]
+        InString,
+        [Description("In Beginning")]
+        InBegin,
+        [Description("In Ending")]
+        InEnd,
+        [Description(" = ")]
+        Equals = Equal,
+        [Description(" ≠ ")]
+        NotEquals = NotEqual,
+        [Description(" ≥ ")]
+        GreaterThanOrEquals = GreaterThanEqual,
+        [Description(" < ")]
+        LessThan = LessThen,
+        [Description(" ≤ ")]
+        LessThanOrEquals = LessThanEqual,
+        [Description("Starts With")]
+        BeginWith = StartsWith,
+        [Description("Ends With")]
+        EndWith = EndsWith
     }
 }

@@ -39,6 +39,47 @@ namespace PriraVik.DataHelper.Translation
         [Description("Saved Translation")]
         SavedTranslation,
         [Description("Remove Whitespace")]
-        TrimItem
+        TrimItem,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("Condition")]
+        Condition,
+        [Description("Enum Conversion")]
+        EnumConversion,
+        [Description("Replace")]
+        Replace,
+        [Description("Object")]
+        Object,
+        [Description("Substring")]
+        Substring,
+        [Description("Formatted")]
+        Formatted,
+        [Description("Row Value")]
+        RowValue,
+        [Description("Translate Collection Value")]
+        TranslateCollectionValue,
+        [Description("Add Transformation")]
+        NoManipulation = None,
+        [Description("Change Case")]
+        CaseAdjustment = AdjustCase,
+        [Description("Text Cleaning")]
+        CleanString = CleanText,
+        [Description("Date Formatting")]
+        DateFormatMapping = DateFormat,
+        [Description("Null or Empty Value Defaults")]
+        NullValueMapping = DefaultNullOrEmptyString,
+        [Description("Numeric > < Conversion")]
+        NumericMapping = NumericGreaterThanLassThen,
+        [Description("Saved Translation")]
+        SavedTranslationItem = SavedTranslation,
+        [Description("Text Containment (Starts/Ends/In)")]
+        TextCompare = Contains,
+        [Description("Text Split")]
+        TextSplit = Split,
+        [Description("Remove Whitespace")]
+        TrimText = TrimItem,
+        [Description("Custom C# Script")]
+        ApplyCustom = CSharpCode
     }
 }

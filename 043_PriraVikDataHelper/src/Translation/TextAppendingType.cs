@@ -12,6 +12,13 @@ namespace PriraVik.DataHelper.Translation
         [Description("Ending")]
         Ending,
         [Description("None")]
-        None
+        None,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("Ending")]
+        Append = Ending,
+        [Description("Beginning")]
+        Prepend = Front
     }
 }

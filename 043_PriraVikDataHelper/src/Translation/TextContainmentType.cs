@@ -13,5 +13,14 @@ namespace PriraVik.DataHelper.Translation
         StartsWith,
         [Description("Ends With")]
         EndsWith,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("Contains")]
+        Contains = In,
+        [Description("Starts With")]
+        Starts = StartsWith,
+        [Description("Ends With")]
+        Ends = EndsWith
     }
 }

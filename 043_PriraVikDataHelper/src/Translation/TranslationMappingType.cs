@@ -16,6 +16,17 @@ namespace PriraVik.DataHelper.Translation
         [Description("Logic")]
         Logic,
         [Description("Auto Increment")]
-        AutoIncrement
+        AutoIncrement,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("Substring")]
+        Substring,
+        [Description("Field Mapping")]
+        MappedColumn = Direct,
+        [Description("Default Value")]
+        DefaultValue = Default,
+        [Description("Concatenated Item")]
+        ConcatenatedColumns = Concatenation
     }
 }

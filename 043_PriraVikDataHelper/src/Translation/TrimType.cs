@@ -14,6 +14,23 @@ namespace PriraVik.DataHelper.Translation
         /// Suppresses a start trim rather than trimming anything.
         /// </summary>
         [Description("Prevent Trim on Start")]
-        PreventInitialTrim
+        PreventInitialTrim,
+
+        // Names that the Translation Mapper GUI (067) and the Link screens use: a name given as
+        // "= member" is that member's value; the others have no counterpart above.
+        [Description("Trim to Field Size")]
+        MAX_SIZE,
+        [Description("Trim Start and End")]
+        TRIM = All,
+        [Description("Trim Start and End")]
+        Both = All,
+        [Description("Trim Start")]
+        TRIMSTART = Left,
+        [Description("Trim End")]
+        TRIMEND = Right,
+        [Description("Prevent Trim on Start")]
+        UNTOUCHED = PreventInitialTrim,
+        [Description("Prevent Trim on Start")]
+        NO_TRIM = PreventInitialTrim
     }
 }

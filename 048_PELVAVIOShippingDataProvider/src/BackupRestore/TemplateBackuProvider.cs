@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Database.BaseDBContext;
 using PriraVik.Languages;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.IO;
 using System.Linq;
@@ -17,6 +17,7 @@ using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.DataProvider.Entities;
 using PriraVik.Client.Infrastructure;
+using Resources = PriraVik.Languages.Resources;
 
 namespace PELVAVIO.Shipping.DataProvider.BackupRestore
 {

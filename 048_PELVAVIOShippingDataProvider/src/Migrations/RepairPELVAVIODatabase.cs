@@ -1,13 +1,12 @@
 using System;
 using System.Data.Common;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PELVAVIO.Shipping.BusinessObjects;
-using PELVAVIO.Shipping.DataProvider.Log;
 
 namespace PELVAVIO.Shipping.DataProvider.Migrations
 {

@@ -13,7 +13,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using BOEnums = PriraVik.BusinessObjects.Enums;
 using DatabaseMethods = PriraVik.Desktop.BackupRestore.DatabaseMethods;
@@ -248,7 +248,7 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
 
                         if (databaseType.Name == "AddressBookProvider")
                         {
-                            list.AddParameter(typeof(BOEnums.AddressType), BOEnums.AddressType.Regular);
+                            list.AddParameter(typeof(BOEnums.AddressType), BOEnums.AddressType.AddressBook);
                             list.AddParameter(typeof(int?), security.userID);
                             list.AddParameter(typeof(List<int>), security.Groups);
                             list.AddParameter(typeof(bool), security.Global);
@@ -278,7 +278,7 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
 
                         if (databaseType.Name == "AddressBookProvider")
                         {
-                            purge.AddParameter(typeof(BOEnums.AddressType), BOEnums.AddressType.Regular);
+                            purge.AddParameter(typeof(BOEnums.AddressType), BOEnums.AddressType.AddressBook);
                             purge.AddParameter(typeof(int), security.userID);
                             purge.AddParameter(typeof(int), security.groupID);
                             purge.AddParameter(typeof(bool), security.Global);
@@ -537,7 +537,7 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
 
                 if (database.GetType() == typeof(ServicesAddressBookProvider))
                 {
-                    list.AddParameter(typeof(BOEnums.AddressType), BOEnums.AddressType.Regular);
+                    list.AddParameter(typeof(BOEnums.AddressType), BOEnums.AddressType.AddressBook);
                     list.AddParameter(typeof(int?), security.userID);
                     list.AddParameter(typeof(List<int>), security.Groups);
                     list.AddParameter(typeof(bool), security.Global);

@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.BackupRestore;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -134,7 +134,7 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
             var mparams = new MethodParameters();
             // Only REGULAR addresses are read, filtered to the current user, their groups and the
             // global flag from the security settings.
-            mparams.AddParameter(typeof(PELVAVIOAddressTypes), PELVAVIOAddressTypes.REGULAR);
+            mparams.AddParameter(typeof(PELVAVIOAddressTypes), PELVAVIOAddressTypes.NONE);
             mparams.AddParameter(typeof(int?), security.userID);
             mparams.AddParameter(typeof(List<int>), security.Groups);
             mparams.AddParameter(typeof(bool), security.Global);

@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.BackupRestore;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +12,8 @@ using PELVAVIO.Shipping.DataProvider.Models;
 
 namespace PELVAVIO.Shipping.DataProvider.Providers
 {
+    using PELVAVIOArticle = PELVAVIO.Shipping.BusinessObjects.PELVAVIOArticle;
+
     /// <summary>
     /// Backup provider for customs articles: a plain field-by-field copy with no encrypted fields.
     /// </summary>

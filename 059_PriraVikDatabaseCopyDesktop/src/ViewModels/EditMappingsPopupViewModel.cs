@@ -6,7 +6,7 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
     using PriraVik.Client.Infrastructure.Services;
     using PriraVik.DatabaseCopy.Desktop.Views;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Popup for one table's copy options. It edits the TableInfo in CurrentTable in place, so

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.DatabaseCopy.Business;
 using PriraVik.DatabaseCopy.Desktop.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,7 +10,7 @@ using PriraVik.DatabaseCopy.Desktop.Properties;
 using PriraVik.DatabaseCopy.Desktop.Views;
 using PriraVik.Encryption;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -1051,7 +1051,7 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
         {
             get
             {
-                return GetDefaultDatabaseForComboBox(ServerDirectionType.Destination);
+                return GetDefaultDatabaseForComboBox(ServerDirectionType.Target);
             }
             set
             {
@@ -1386,7 +1386,7 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
                 string[] dbNames = null;
                 try
                 {
-                    args.Result = this._mssql.GetDatabases(this.DatabaseModel, ServerDirectionType.Destination, out dbNames);
+                    args.Result = this._mssql.GetDatabases(this.DatabaseModel, ServerDirectionType.Target, out dbNames);
                     this.TargetDatabaseList = dbNames;
                 }
                 catch (System.Exception ex)
@@ -1724,7 +1724,7 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
         {
             tables = null;
             System.Exception exception = null;
-            return this._mssql.GetTables(this.DatabaseModel, ServerDirectionType.Destination, out tables, out exception);
+            return this._mssql.GetTables(this.DatabaseModel, ServerDirectionType.Target, out tables, out exception);
        }
         #endregion
         public ICommand BackCommand

@@ -10,6 +10,9 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.Enums
         /// <summary>
         /// Explicit zero makes None the default for unset fields.
         /// </summary>
+        // Not offered as a choice (BasicConfigPopupViewModel.LoadComboBoxes skips it).
+        [Description("Unknown")]
+        Unknown = -1,
         [Description("None")]
         None = 0,
         [Description("Basic")]

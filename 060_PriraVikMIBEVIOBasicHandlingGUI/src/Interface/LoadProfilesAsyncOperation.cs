@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using System.Security;
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.DataProviders;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.BusinessObjects.UserProfile;
 

@@ -1,6 +1,7 @@
 using PriraVik.MIBEVIO.BasicHandling.GUI.Enums;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.MIBEVIO.BasicHandling.GUI.Models;
+using ShipmentType = PriraVik.MIBEVIO.BasicHandling.GUI.Enums.ShipmentType;
 
 namespace PriraVik.MIBEVIO.BasicHandling.GUI.Models
 {

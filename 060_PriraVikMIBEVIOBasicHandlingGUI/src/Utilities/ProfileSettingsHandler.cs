@@ -4,12 +4,15 @@ using PriraVik.MIBEVIO.BasicHandling.GUI.Enums;
 using PriraVik.MIBEVIO.BasicHandling.GUI.Models;
 using PriraVik.MIBEVIO.BasicHandling.GUI.Profiles;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using PriraVik.BusinessObjects.Shipping;
+using PriraVik.Client.Infrastructure.EnumHelpers;
+using PriraVik.Rating.BusinessObjects.Utilities;
+using ShipmentType = PriraVik.MIBEVIO.BasicHandling.GUI.Enums.ShipmentType;
 
 
 namespace PriraVik.MIBEVIO.BasicHandling.GUI.Utilities

@@ -23,7 +23,9 @@ using PriraVik.MIBEVIO.BasicHandling.GUI.Models;
 using PriraVik.MIBEVIO.BasicHandling.GUI.Utilities;
 using PriraVik.MIBEVIO.BasicHandling.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+
+using Behaviour = PriraVik.BusinessObjects.UserProfile.Behaviours;
 
 namespace PriraVik.MIBEVIO.BasicHandling.GUI.ViewModels
 {

@@ -14,7 +14,7 @@ using PriraVik.DataHelper.Translation;
 using PriraVik.BusinessObjects;
 using PriraVik.DataHelper;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Xml.Serialization;
 using System.IO;
 

@@ -15,7 +15,7 @@ using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.DataHelper;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.IO;
 
 namespace PriraVik.Desktop.TranslationEditor.GUI.Services

@@ -3,7 +3,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
     #region Using Directives
 
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Linq;

@@ -17,7 +17,7 @@ using PriraVik.DataHelper.Translation;
 using PriraVik.Desktop.TranslationEditor.GUI.Events;
 using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using DataColumn = PriraVik.DataHelper.Translation.DataColumn;
 
 namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels

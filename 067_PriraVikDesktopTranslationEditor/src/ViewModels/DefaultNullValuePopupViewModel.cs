@@ -8,7 +8,7 @@ using PriraVik.Desktop.TranslationEditor.GUI.Models;
 using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using PriraVik.DataHelper.Translation;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.DataHelper;

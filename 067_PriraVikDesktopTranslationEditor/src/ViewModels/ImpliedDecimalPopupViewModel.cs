@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 using PriraVik.Client.Infrastructure;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
@@ -12,6 +12,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Data;
 using PriraVik.DataHelper.Translation;
+using Help = PriraVik.Client.Infrastructure.Help;
 
 namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
 {

@@ -9,7 +9,7 @@ using PriraVik.Desktop.TranslationEditor.GUI.Events;
 using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -445,15 +445,15 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                                     // list.
                                     if (ObjectFields.Count(k => k.FieldPath == SelectedReturnField.FieldPath) > 0)
                                     {
-                                        var field = ObjectFields.FirstOrDefault(k => k.FieldPath == SelectedReturnField.FieldPath);
-                                        if (field.FieldType.IsEnum)
+                                        var @field = ObjectFields.FirstOrDefault(k => k.FieldPath == SelectedReturnField.FieldPath);
+                                        if (@field.FieldType.IsEnum)
                                         {
-                                            foreach (var o in field.FieldType.GetEnumValues())
+                                            foreach (var o in @field.FieldType.GetEnumValues())
                                             {
                                                 values.Add(o.ToString());
                                             }
                                         }
-                                        else if (field.FieldType == typeof(bool))
+                                        else if (@field.FieldType == typeof(bool))
                                         {
                                             values.Add("true");
                                             values.Add("false");

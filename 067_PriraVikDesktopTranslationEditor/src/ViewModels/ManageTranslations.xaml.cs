@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure;
 using PriraVik.DataHelper.Casting;
 using PriraVik.DataHelper.Translation;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,6 +17,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Xml.Serialization;
 using PriraVik.Client.Infrastructure.Help;
+using DataColumn = System.Data.DataColumn;
 
 namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
 {

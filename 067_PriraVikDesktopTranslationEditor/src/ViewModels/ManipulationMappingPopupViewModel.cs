@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Help;
@@ -24,6 +24,7 @@ using System.Xml.Serialization;
 namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
 {
     using Events = PriraVik.Client.Infrastructure.Events;
+    using Services = PriraVik.Client.Infrastructure.Services;
 
     /// <summary>
     /// This class is responsible for editing the manipulations applied to a mapping.

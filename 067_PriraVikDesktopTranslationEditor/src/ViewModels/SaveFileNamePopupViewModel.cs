@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.TranslationEditor.GUI.Events;
 using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 #endregion
 

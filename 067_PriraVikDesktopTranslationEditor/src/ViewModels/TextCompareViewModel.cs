@@ -17,7 +17,7 @@ using PriraVik.Desktop.TranslationEditor.GUI.Data;
 using PriraVik.Desktop.TranslationEditor.GUI.Events;
 using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 #endregion
 

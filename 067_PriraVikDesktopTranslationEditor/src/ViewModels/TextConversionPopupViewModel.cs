@@ -7,7 +7,7 @@ using PriraVik.DataHelper.Translation;
 using PriraVik.Desktop.TranslationEditor.GUI.Events;
 using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Input;
 using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -25,7 +25,7 @@ namespace PELVAVIO.Shipping.ServiceAvailability.Models
             // see an empty code.
             ServiceType = new PELVAVIOServiceType();
             DeclaredValue = new PELVAVIOMoney();
-            DocumentOrCommodity = CommodityDocuments.Commodity;
+            DocumentOrCommodity = CommodityDocuments.Commodities;
         }
         #endregion
 

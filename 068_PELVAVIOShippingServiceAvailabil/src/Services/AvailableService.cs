@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,7 +68,7 @@ namespace PELVAVIO.Shipping.ServiceAvailability.Services
             // content type, and false if none match.
             foreach (var t in allowedTypes.Where(k => k.ServiceType.ServiceCode == request.ServiceType.ServiceCode))
             {
-                if (t.ServiceType.ContentType == CommodityDocuments.Commodity)
+                if (t.ServiceType.ContentType == CommodityDocuments.Commodities)
                     return true;
             }
             return false;

@@ -1,4 +1,4 @@
-using PriraVik.BusinessObjects.Localization;
+using static PriraVik.BusinessObjects.Localization;
 using PriraVik.Languages.Resources;
 using System;
 using PELVAVIO.Shipping.BusinessObjects.Services;
@@ -21,7 +21,7 @@ namespace PELVAVIO.Shipping.EDI.ConfigurationItems
         public object DefaultValue => "https://www.carrier.example/express/en_my/site/shipping-tools/tracking.html?cons={0}}&searchType=CON&source=share";
         public bool Encrypted => true;
         public string LocalizedNameKey => "PELVAVIO_ASN_Email_Link";
-        public HiddenValue TextVisible => HiddenValue.ShowPass;
+        public HiddenValue TextVisible => HiddenValue.ClearText;
         public string TabName => Resources.Settings_TabName_EmailOptions;
     }
 }

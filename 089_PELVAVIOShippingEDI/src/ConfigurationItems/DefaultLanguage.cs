@@ -1,4 +1,4 @@
-using PriraVik.BusinessObjects.Localization;
+using static PriraVik.BusinessObjects.Localization;
 using PriraVik.Languages.Resources;
 using System;
 using PELVAVIO.Shipping.BusinessObjects.Services;
@@ -23,7 +23,7 @@ namespace PELVAVIO.Shipping.EDI.ConfigurationItems
         public object DefaultValue => Language.en_gb;
         public bool Encrypted => true;
         public string LocalizedNameKey => "PELVAVIO_ASN_Default_Origin_Language";
-        public HiddenValue TextVisible => HiddenValue.ShowPass;
+        public HiddenValue TextVisible => HiddenValue.ClearText;
         public string TabName => Resources.Settings_TabName_EmailOptions;
     }
 }

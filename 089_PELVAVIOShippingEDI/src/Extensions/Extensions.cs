@@ -3,7 +3,7 @@ using System.Collections;
 using System.Linq;
 using System.Text;
 
-namespace Extensions
+namespace PELVAVIO.Shipping.EDI.Extensions
 {
     public static class Extensions
     {

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.EDI.Extensions;

@@ -6,7 +6,7 @@ using System.Text;
 using System.Reflection;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System.Diagnostics; 
@@ -15,9 +15,9 @@ using PELVAVIO.Shipping.EDI.Extensions;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
-using PELVAVIO.Shipping.BusinessObjects.Delegates;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
+using InDebug = PriraVik.Client.Infrastructure.Services.InDebug;
 
 namespace PELVAVIO.Shipping.EDI.Models
 {
@@ -203,7 +203,7 @@ namespace PELVAVIO.Shipping.EDI.Models
 			var serviceCode = shipment.Service.ProductCode;			
 
 			//this determines if we have the block guid or not
-			var isBlockGuid = (sactt == PELVAVIOAccountType.BlockGuid) ? true : false;
+			var isBlockGuid = (sactt == PELVAVIOAccountType.UK_National) ? true : false;
 
 			// Left-pads the account number with zeros and then cuts it to 10 characters. For
 			// example, "12345" becomes "0000012345". A longer number keeps only its first 10
@@ -332,9 +332,9 @@ namespace PELVAVIO.Shipping.EDI.Models
 			{
 				if (shipment.ConsignmentNumber == "")
 					shipment.ConsignmentNumber = "123456785";
-				if (shipment.LabelType == PELVAVIOLabelType.NotSet)
+				if (shipment.LabelType == PELVAVIOLabelType.NONE)
 				{
-					shipment.LabelType = isBlockGuid ? PELVAVIOLabelType.SelfAdhesive : PELVAVIOLabelType.Plain;
+					shipment.LabelType = isBlockGuid ? PELVAVIOLabelType.ExpressLabel : PELVAVIOLabelType.AddressLabel;
 				}
 			}
 			#endregion
@@ -580,7 +580,7 @@ namespace PELVAVIO.Shipping.EDI.Models
 			// SMS numbers are sent only for Mexico accounts in division C, or for BlockGuid
 			// accounts that carry the BC option. The delivery record reuses this same flag.
 			if ((sactt == PELVAVIOAccountType.Mexico && shipment.Service.Division.ToUpper() == "C")
-				|| (sactt == PELVAVIOAccountType.BlockGuid && options.Contains("BC")))
+				|| (sactt == PELVAVIOAccountType.UK_National && options.Contains("BC")))
 {
 				doSms = true;
 			}			
@@ -742,7 +742,7 @@ namespace PELVAVIO.Shipping.EDI.Models
 				// Article records (04/05) are written only for commercial goods and never for
 				// BlockGuid accounts. Each 04 line is followed directly by its 05 description
 				// line.
-				if(shipment.DocumentCommodityType == CommodityDocuments.Commercial&& !isBlockGuid)
+				if(shipment.DocumentCommodityType == CommodityDocuments.Commodities&& !isBlockGuid)
 				{
 					var ArtCounter = 0;
 					foreach(PELVAVIOArticle art in pkg.Articles)
@@ -776,7 +776,7 @@ namespace PELVAVIO.Shipping.EDI.Models
 						Record04.UpdateByFieldName("ORIG_COU_ID",(art.OriginCountryCode) );
 						Record04.UpdateByFieldName("ORIG_CUST_CO",(art.OriginCountryCode) );
 						if(art.ExportLicense != null)
-						    Record04.UpdateByFieldName("LIC_ID",art.ExportLicense.ExportLicenseString );
+						    Record04.UpdateByFieldName("LIC_ID",art.ExportLicense.LicenseNumber );
 						if (art.TMRN != null && art.TMRN.Enabled)
 						{
 							Record04.UpdateByFieldName("CUSTDOC_CITY",art.TMRN.CityName );
@@ -971,7 +971,7 @@ namespace PELVAVIO.Shipping.EDI.Models
 
 			var defLang = configItem.GetValue("PELVAVIO_20200526_ASN_DefaultLanguage").ToString();
 			var langVal = string.IsNullOrEmpty(defLang) ? "en-gb" : defLang;
-			var langList = Enum.GetNames(typeof(PELVAVIO.Shipping.EDI.Language)).ToList();
+			var langList = Enum.GetNames(typeof(PELVAVIO.Shipping.EDI.Models.Language)).ToList();
 			var countryVal = shipment.Receiver.Country.ToLower();
 			// Picks the first Language enum name containing "_" plus the receiver's lower-case
 			// country code. If none matches, it falls back to the configured default, or "en-gb"
@@ -988,7 +988,7 @@ namespace PELVAVIO.Shipping.EDI.Models
 			// The locale follows the delivery address's country when a delivery address is
 			// enabled, and the receiver's country otherwise.
 			string defLocaleLookup = (shipment.Delivery != null && shipment.Delivery.Enabled) ? shipment.Delivery.Country.ToLower() : shipment.Receiver.Country.ToLower();
-			var localeList = Enum.GetNames(typeof(PELVAVIO.Shipping.EDI.Locale)).ToList();
+			var localeList = Enum.GetNames(typeof(PELVAVIO.Shipping.EDI.Models.Locale)).ToList();
 			var defLocaleRes = localeList.Find(l => l.Contains("_" + defLocaleLookup.ToLower()));
 			langVal = string.IsNullOrEmpty(defLocaleRes) ? langVal : defLocaleRes;
 			asn.LOCALE = langVal;
@@ -1014,6 +1014,19 @@ namespace PELVAVIO.Shipping.EDI.Models
 			
 			ASNText += asn.ToString();
 
+		}
+
+		/// <summary>
+		/// Name of the upload file for a sender account: FD6CNFF_, the account padded to 9 digits,
+		/// the sender's country, TB, the time stamp and the trading partner, with extension .001
+		/// (the same scheme as the shipping provider's file names).
+		/// </summary>
+		public string GetEDIFileName(string PELVAVIOAccount, string SenderCountryCode, string TradingPartnerId)
+		{
+			return "FD6CNFF_" + (PELVAVIOAccount ?? "").Trim().PadLeft(9, '0')
+				+ "_" + (SenderCountryCode ?? "").ToUpper().Trim()
+				+ "_TB_" + DateTime.Now.ToString("yyMMddHHmmssfff")
+				+ "_" + (TradingPartnerId ?? "").Trim() + ".001";
 		}
 	}
 }

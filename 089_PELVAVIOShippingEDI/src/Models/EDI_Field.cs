@@ -7,18 +7,6 @@ using PELVAVIO.Shipping.EDI.Models;
 namespace PELVAVIO.Shipping.EDI.Models
 {
     /// <summary>
-    /// Requirement code for a field: M mandatory, O optional, U unused. It is stored on each field,
-    /// but the value setter never checks it.
-    /// </summary>
-    [Serializable]
-    public enum FieldRequirement
-    {
-        M, //Mandatory
-        O, //Optional
-        U //Unused
-    }
-
-    /// <summary>
     /// One fixed-width column of an upload record. Its FieldValue is stored already formatted to
     /// exactly Length characters, so a line can be built by plain concatenation.
     /// </summary>

@@ -1,5 +1,5 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PELVAVIO.Shipping.EDI.Models
 {
@@ -38,5 +38,22 @@ namespace PELVAVIO.Shipping.EDI.Models
                 _logger.Log(message, "PELVAVIO Upload", p, id, e);
             }
         }
+
+        /// <summary>
+        /// The form EDIShipment calls: the entry goes to the module's log.
+        /// </summary>
+        [System.Diagnostics.DebuggerStepThrough]
+        public void LogItem(string message, Priority p, TraceEventType e, WriteOptions options)
+        {
+            LogItem(message, p, e);
+        }
+    }
+
+    /// <summary>
+    /// Where EDIShipment sends a log item: to the module's log.
+    /// </summary>
+    public enum WriteOptions
+    {
+        Log
     }
 }

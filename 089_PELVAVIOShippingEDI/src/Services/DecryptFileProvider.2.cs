@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Languages.Resources;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 
 namespace PELVAVIO.Shipping.EDI.Services

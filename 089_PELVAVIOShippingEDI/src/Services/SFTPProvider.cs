@@ -7,7 +7,7 @@ using PriraVik.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.EDI.Models;
 using PELVAVIO.Shipping.EDI.Extensions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Net;
 using PriraVik.Languages.Resources;
 
@@ -75,23 +75,23 @@ namespace PELVAVIO.Shipping.EDI.Services
             }
         }
 
-        public Microsoft.Practices.Unity.IUnityContainer Container
+        public IUnityContainer Container
         {
             get;
             set;
         }
 
-        public string Description { get { return "Generic sFTP Provider"; } }
-        public string Name { get { return "sFTP Provider"; } }
+        public virtual string Description { get { return "Generic sFTP Provider"; } }
+        public virtual string Name { get { return "sFTP Provider"; } }
 
 
         /// <summary>
         /// Fixed identifier for this provider; keep it unchanged or stored configurations keyed to
         /// it may no longer match.
         /// </summary>
-        public string UniqueID { get { return "Generic-sFTP-JD20190802"; } }
+        public virtual string UniqueID { get { return "Generic-sFTP-JD20190802"; } }
 
-        public SFTPProvider(Microsoft.Practices.Unity.IUnityContainer c)
+        public SFTPProvider(IUnityContainer c)
         {
             Container = c;
             _logger = new Models.Logger(c);
@@ -102,7 +102,7 @@ namespace PELVAVIO.Shipping.EDI.Services
         /// Settings shown to the user. Each Key is the dictionary key that Upload reads back from
         /// Settings.
         /// </summary>
-        public List<DropProviderSetting> SettingsItems
+        public virtual List<DropProviderSetting> SettingsItems
         {
             get
             {
@@ -155,7 +155,7 @@ namespace PELVAVIO.Shipping.EDI.Services
 
                 _retVal.Add(new DropProviderSetting()
                 {
-                    DisplayType = EDISettingControlType.Checkbox,
+                    DisplayType = EDISettingControlType.CheckBox,
                     Key = "UseProxy-20190807-JD",
                     Name = "Use Proxy",
                     SettingType = typeof(bool)
@@ -172,6 +172,40 @@ namespace PELVAVIO.Shipping.EDI.Services
         /// transfer errors are caught and reported through the returned status. A bad port value or
         /// a missing PORT_NUMBER key throws before the try block.
         /// </summary>
+        public DropProviderUploadStatus Test(Dictionary<string, object> Settings)
+        {
+            // Connects with the saved host, port and login (and changes to the remote folder when
+            // one is set), then disconnects; nothing is uploaded.
+            DropProviderUploadStatus status = new DropProviderUploadStatus() { ProviderType = this.ToString() };
+            try
+            {
+                object port;
+                string pnString = Settings.TryGetValue(EDIConstants.KEY_PORT_NUMBER, out port) && !string.IsNullOrEmpty(port as string) ? (string)port : "22";
+                string user = Settings.FirstOrDefault(kvp => kvp.Key.Contains(EDIConstants.KEY_USER_NAME)).Value as string ?? "";
+                string pass = Settings.FirstOrDefault(kvp => kvp.Key.Contains(EDIConstants.KEY_PASSWORD)).Value as string ?? "";
+                string host = Settings.FirstOrDefault(kvp => kvp.Key.Contains(EDIConstants.KEY_HOST_NAME)).Value as string ?? "";
+                string remoteFolder = Settings.FirstOrDefault(kvp => kvp.Key.Contains(EDIConstants.KEY_REMOTE_FOLDER_PATH)).Value as string ?? "";
+                using (SftpClient client = new SftpClient(new ConnectionInfo(host, Convert.ToInt32(pnString), user, new PasswordAuthenticationMethod(user, pass))))
+                {
+                    client.Connect();
+                    if (remoteFolder != "")
+                    {
+                        client.ChangeDirectory(remoteFolder);
+                    }
+                    client.Disconnect();
+                }
+                status.Status = true;
+                status.Message = "Connected";
+            }
+            catch (Exception ex)
+            {
+                WriteCloseLog(ex);
+                status.Status = false;
+                status.Message = TNTEDIProviders.EdiFailed + Environment.NewLine + ex.Message;
+            }
+            return status;
+        }
+
         public DropProviderUploadStatus Upload(EDIUploadParameters parm, Dictionary<string, object> Settings)
         {
             // A stream upload is written to a fresh temp file first. A path upload uses the

@@ -6,13 +6,14 @@ using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect.Response;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.BusinessObjects;
 using System.Net.Http;
 using PELVAVIO.WebServices.Utilities;
 using System.Xml.Serialization;
 using System.Reflection;
+using ConsignmentBatch = PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect.Response.ConsignmentBatch;
 
 
 namespace PELVAVIO.WebServices.ExpressConnect

@@ -1,8 +1,7 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.Adapters.Logging.Adapter;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Linq;
 using System.Text;

@@ -23,6 +23,9 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			[PELVAVIOConversion("G")]
 			[DropDownDisplay("PELVAVIO Standard")]
 			[Description("PELVAVIO Standard")]
-			ExpressInternationalGL = 15
+			ExpressInternationalGL = 15,
+
+			// Read by the EDI upload (089): SMS numbers go out for Mexico accounts in division C.
+			Mexico = 20
 		}
 }

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.SQLControlPanel.Models;
 using PriraVik.Desktop.SQLControlPanel.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Data;
 using System.Windows.Input;
@@ -32,7 +32,7 @@ namespace PriraVik.Desktop.SQLControlPanel.ViewModels
 
 
         public SQLPopupViewModel(ISQLPopupView view, IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
-            : base(view, container, "Run SQL Command", ModuleName.Name, "SQLCommandScreen", PopupWindowState.Normal)
+            : base(view, container, "Run SQL Command", Models.ModuleName.Name, "SQLCommandScreen", PopupWindowState.Normal)
         {
                 _EventAggregator = eventaggregator;
                 _Container = container;

@@ -5,6 +5,7 @@ namespace PriraVik.Desktop.UserProfiles.GUI.Models
 
     using Client.Infrastructure.Authentication;
 	using Client.Infrastructure.Security;
+    using SecuredItem = PriraVik.Client.Infrastructure.Security.SecuredItem;
 
     /// <summary>
     /// Edit and add rights of a user on one secured settings item; fields are public and may be set

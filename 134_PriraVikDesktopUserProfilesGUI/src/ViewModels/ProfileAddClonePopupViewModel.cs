@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using System.ComponentModel;
 using System.Collections.Generic;

@@ -14,7 +14,7 @@ using PriraVik.Desktop.UserProfiles.GUI.Events;
 using PriraVik.Desktop.UserProfiles.GUI.Models;
 using PriraVik.Desktop.UserProfiles.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 
 namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels

@@ -7,7 +7,7 @@ using System.Data;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.DataProviders;
 using System.Linq;
@@ -21,6 +21,8 @@ using PriraVik.BusinessObjects.UserProfile;
 using PriraVik.Desktop.UserProfiles.GUI.Models;
 using PriraVik.Desktop.UserProfiles.GUI.Events;
 using PriraVik.Desktop.UserProfiles.GUI.Views;
+using DatabasesType = PriraVik.Desktop.UserProfiles.GUI.Models.DatabasesType;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels
 {

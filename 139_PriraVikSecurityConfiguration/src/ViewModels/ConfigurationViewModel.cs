@@ -17,11 +17,13 @@ namespace PriraVik.Security.Configuration.ViewModels
     using Client.Infrastructure.Security;
     using Security.Configuration.Views;
     using Models;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Client.Infrastructure.Adapters.Logging;
     using Client.Infrastructure.Services;
     using Client.Infrastructure.Authentication;
     using GroupItem = Models.GroupItem;
+    using Security = PriraVik.Security;
+    using SecuredItem = PriraVik.Client.Infrastructure.Security.SecuredItem;
     
     /// <summary>
     /// View model for the security configuration screen. It keeps the group tree, the user list,

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Security.Configuration.Models;
 using PriraVik.Security.Configuration.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

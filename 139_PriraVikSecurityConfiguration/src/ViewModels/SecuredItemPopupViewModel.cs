@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Security.Configuration.Models;
 using PriraVik.Security.Configuration.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -20,7 +20,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Configuration
 
         public bool Global { get { return true; } }
 
-        public object DefaultValue { get { return ManifestPrintOptionType.Colour; } }
+        public object DefaultValue { get { return ManifestPrintOptionType.Optional; } }
 
         /// <summary>
         /// The stored value is encrypted even though it is only an enum.
@@ -29,7 +29,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Configuration
 
         public string LocalizedNameKey { get { return "PELVAVIO_Setting_DETAILED_MANIFEST_PRINT_OPTION"; } }
 
-        public HiddenValue TextVisible { get { return HiddenValue.True; } }
+        public HiddenValue TextVisible { get { return HiddenValue.ClearText; } }
 
         public string TabName
         {

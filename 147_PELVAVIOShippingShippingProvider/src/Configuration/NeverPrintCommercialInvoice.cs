@@ -26,7 +26,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Configuration
 
         public string LocalizedNameKey { get { return "PELVAVIO_Setting_NEVER_PRINT_CI"; } }
 
-        public HiddenValue TextVisible { get { return HiddenValue.True; } }
+        public HiddenValue TextVisible { get { return HiddenValue.ClearText; } }
 
         public string TabName
         {

@@ -22,7 +22,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Configuration
 
         public bool Global { get { return true; } }
 
-        public object DefaultValue { get { return ManifestPrintOptionType.Colour; } } 
+        public object DefaultValue { get { return ManifestPrintOptionType.Optional; } } 
 
         public bool Encrypted { get { return true; } }
 
@@ -31,7 +31,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Configuration
         /// </summary>
         public string LocalizedNameKey { get { return "PELVAVIO_Setting_PDF417_MANFIEST_PRINT_TYPE"; } }
 
-        public HiddenValue TextVisible { get { return HiddenValue.True; } }
+        public HiddenValue TextVisible { get { return HiddenValue.ClearText; } }
 
         public string TabName
         {

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Linq;
 using PELVAVIO.Shipping.BusinessObjects;
@@ -55,7 +55,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             //Check Validation
             if(validationResponse.Messages.Count(k => k.Type == MessageType.Error) > 0)
             {
-                shipmentReply.Status = ShipmentStatus.Failed;
+                shipmentReply.Status = ShipmentStatus.ERROR;
                 foreach (PELVAVIOMessage m in validationResponse.Messages)
                     shipmentReply.Messages.Add(m.Message);
 
@@ -76,7 +76,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             Viewer.DisplayObject(shipment, "PELVAVIO Shipment Provider: " + this.GetType().FullName);
 
             shipmentReply.Messages.Add("Warning this is not implemented");
-            shipmentReply.Status = ShipmentStatus.Failed;
+            shipmentReply.Status = ShipmentStatus.ERROR;
             // The reply carries a fixed consignment number, not the one just allocated to the
             // shipment.
             shipmentReply.ConsignmentNumber = "000012ssd1222";

@@ -7,7 +7,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
     using PriraVik.Client.Infrastructure.Events;
     using PriraVik.Client.Infrastructure.Settings;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     using System;
     using System.Collections.Generic;
@@ -25,10 +25,13 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
     using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect;
     using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect.Response;
 
-    using PelvavioDllPrint;
 
     using IEDIUploadWithDropProvider = PELVAVIO.Shipping.BusinessObjects.Services.IEDIUploadWithDropProvider;
     using Resources = PriraVik.Languages.Resources.PELVAVIOShippingProvider;
+    using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
+    using PELVAVIOAccountType = PriraVik.BusinessObjects.Enums.PELVAVIOAccountType;
+    using Paths = PriraVik.Client.Infrastructure.Paths;
+    using Package = PELVAVIO.Shipping.BusinessObjects.Package;
 
     /// <summary>
     /// The pelvavio shipping provider.
@@ -143,13 +146,13 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             if (request != null)
                 switch (docType)
                 {
-                    case DocumentType.ManifestDetailView:
+                    case DocumentType.DETAILEDMANIFEST:
                         n = request.DetailedManifestCopies;
                         break;
-                    case DocumentType.ManifestPDFView:
+                    case DocumentType.PDFMANIFEST:
                         n = request.PDFManifestCopies;
                         break;
-                    case DocumentType.ManifestSummaryView:
+                    case DocumentType.SUMMARYMANIFEST:
                         n = request.SummarymanifestCopies;
                         break;
                 }
@@ -295,7 +298,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                                 // Attributes are taken from the consignments in the list; the last one wins.
                                 c.ManifestID = s.ManifestID;
                                 accountNumber = s.Sender.AccountNumber;
-                                act = s.Sender.AccountType.ConvertPELVAVIOAccountType();
+                                act = EnumHelpers.ConvertPELVAVIOAccountType(s.Sender.AccountType);
                                 countryCode = s.Sender.Country;
                                 Consignments.Add(s.ConsignmentNumber);
 
@@ -338,9 +341,9 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                         // uploadSucess is never reset to true. Once any group fails, every later
                         // group is also marked ErrorOnClose.
                         if (!uploadSucess)
-                            UpdateShipmentStatus(manifestID, ShipmentStatus.ErrorOnClose);
+                            UpdateShipmentStatus(manifestID, ShipmentStatus.ERROR);
                         else
-                            UpdateShipmentStatus(manifestID, ShipmentStatus.AcceptedWithDocuments);
+                            UpdateShipmentStatus(manifestID, ShipmentStatus.Closed);
                     }
 
                     WriteCloseLog("Start Create Close Documents", TraceEventType.Information, Priority.Low);
@@ -395,27 +398,27 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
         private void PrintManifests(CloseRequest request, Printer printers, ref CloseReply c )
         {
             // Manifests print only as TLPL or ZPLII; any other format falls back to TLPL.
-            DocumentFormatType formatType = DetermineDocumentFormatType(LabelTypes.AWBThermalOnly, true);
-            if (formatType != DocumentFormatType.TLPL && formatType != DocumentFormatType.ZPLII)
+            DocumentFormatType formatType = DetermineDocumentFormatType(LabelTypes.PDF, true);
+            if (formatType != DocumentFormatType.PDF && formatType != DocumentFormatType.XPS)
             {
-                formatType = DocumentFormatType.TLPL;
+                formatType = DocumentFormatType.PDF;
             }
 
             // Printing order is summary, then detail, then PDF417, and each one adds its own
             // status entries.
             if (request.PrintSummaryManifest)
             {
-                PrintManifestByDocumentType(request.ManifestID, DocumentType.ManifestSummaryView, request, printers, ref c, formatType);
+                PrintManifestByDocumentType(request.ManifestID, DocumentType.SUMMARYMANIFEST, request, printers, ref c, formatType);
             }
 
             if (request.PrintDetailManifest)
             {
-                PrintManifestByDocumentType(request.ManifestID, DocumentType.ManifestDetailView, request, printers, ref c, formatType);
+                PrintManifestByDocumentType(request.ManifestID, DocumentType.DETAILEDMANIFEST, request, printers, ref c, formatType);
             }
 
             if (request.PrintPDF417Manifest)
             {
-                PrintManifestByDocumentType(request.ManifestID, DocumentType.ManifestPDFView, request, printers, ref c, formatType);
+                PrintManifestByDocumentType(request.ManifestID, DocumentType.PDFMANIFEST, request, printers, ref c, formatType);
             }
         }
 
@@ -524,7 +527,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     UploadFileName = uploadFileName,
                     UploadFilePath = "",
                     UploadProviderSettingsID = "",
-                    UploadType = EDIUploadFileType.Settings,
+                    UploadType = EDIUploadFileType.Stream,
                     ManifestID = ManifestID,
                     PELVAVIOAccountType = accountType
                 };
@@ -627,15 +630,15 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             if (shipments != null && shipments.Count > 0)
             {
                 List<PrintItem> printRequests = new List<PrintItem>();
-                CreateCloseManifest(shipments, DocumentType.ManifestSummaryView, ref printRequests, ref reply);
-                CreateCloseManifest(shipments, DocumentType.ManifestDetailView, ref printRequests, ref reply, request.PDF417Type);
+                CreateCloseManifest(shipments, DocumentType.SUMMARYMANIFEST, ref printRequests, ref reply);
+                CreateCloseManifest(shipments, DocumentType.DETAILEDMANIFEST, ref printRequests, ref reply, request.PDF417Type);
 
                 // Convert.ToBoolean throws on text that is neither "True" nor "False"; a null
                 // value gives false.
                 bool useNewTemplate = Convert.ToBoolean(GetConfigurationItemValue("Use New Template"));
                 if (useNewTemplate)
                 {
-                    CreateCloseManifest(shipments, DocumentType.ManifestPDFView, ref printRequests, ref reply, request.PDF417Type);
+                    CreateCloseManifest(shipments, DocumentType.PDFMANIFEST, ref printRequests, ref reply, request.PDF417Type);
                 }
 
                 if (printRequests != null && printRequests.Count > 0)
@@ -670,7 +673,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
         private PDF417FormatOptionType GetPDF417FormatOptionType()
         {
-            PDF417FormatOptionType pdf417FormatOption = PDF417FormatOptionType.Bar2d;
+            PDF417FormatOptionType pdf417FormatOption = PDF417FormatOptionType.PL05;
             // If the value cannot be parsed, TryParse sets the result to the enum's default value
             // (0), not Bar2d.
             Enum.TryParse(GetConfigurationItemValue("PDF417 Format"), out pdf417FormatOption);

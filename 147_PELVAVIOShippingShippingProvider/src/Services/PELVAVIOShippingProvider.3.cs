@@ -3,10 +3,9 @@ using PriraVik.BusinessObjects.Enums;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Encryption.Cryptography;
 using PriraVik.Languages;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,12 +13,16 @@ using System.Linq;
 using System.Threading;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
-using PELVAVIO.Shipping.BusinessObjects.Managers;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.ShippingProvider.Utilities;
+using PELVAVIOAccountType = PriraVik.BusinessObjects.Enums.PELVAVIOAccountType;
+using Paths = PriraVik.Client.Infrastructure.Paths;
+using IPrinters = PELVAVIO.Shipping.BusinessObjects.Services.IPrinters;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
+using Resources = PriraVik.Languages.Resources;
 
 namespace PELVAVIO.Shipping.ShippingProvider.Services
 {
@@ -94,7 +97,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 string printLocation = string.Empty;
                 // Base64 PDF data is decoded through the print manager and not written here;
                 // printLocation then holds whatever the decode returns.
-                if (r.DocumentFormatType == DocumentFormatType.PDFBase64)
+                if (r.DocumentFormatType == DocumentFormatType.PDF)
                 {
                     //the caller will need to deal with this data type too
                     printLocation = _PrintManager.GetBase64Decode(r.Data[i].ToString());
@@ -106,9 +109,9 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
                     // A paginated manifest carries the report as its second data item, so index 1
                     // is saved under the manifestReport name instead of manifestPaginated.
-                    if (r.DocumentType == DocumentType.manifestPaginated && i == 1)
+                    if (r.DocumentType == DocumentType.PDFMANIFEST && i == 1)
                     {
-                        fileName += DocumentType.manifestReport.ToString();
+                        fileName += DocumentType.SUMMARYMANIFEST.ToString();
                     }
                     else
                     {
@@ -151,7 +154,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             string extension = ".000"; // default, should never actually be used but is a safeguard for development.
 
             // determine the type of EDI file to save
-            if (entityType == PELVAVIOAccountType.EUROPE)
+            if (entityType == PELVAVIOAccountType.UK_National)
             {
                 result += "FDUKNFF";
                 accountNumber = accountNumber.PadLeft(10, '0');
@@ -228,23 +231,22 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                         // Get the print document type
                         switch (printer.LabelType)
                         {
-                            case LabelTypes.PNG8x6:
-                            case LabelTypes.PNG9x6:
-                            case LabelTypes.PNG8x6_9:
-                            case LabelTypes.PNG9x6_8:
+                            case LabelTypes.PNG4x6:
+                            case LabelTypes.PNG4x9:
+                            case LabelTypes.PNG4x8:
+                            case LabelTypes.PNG3_5x5:
                                 doc.DocumentType = PrintDocumentType.LABEL_PNG;
                                 break;
-                            case LabelTypes.ZPL8x6:
-                            case LabelTypes.ZPL9x6:
-                            case LabelTypes.ZPL8x6_9:
-                            case LabelTypes.ZPL9x6_8:
-                            case LabelTypes.ZPL8x6_300dpi:
+                            case LabelTypes.Zebra188:
+                            case LabelTypes.Zebra288:
+                            case LabelTypes.Zebra388:
+                            case LabelTypes.Zebra488:
                                 doc.DocumentType = PrintDocumentType.RAW;
                                 break;
-                            case LabelTypes.EPL8x6:
-                            case LabelTypes.EPL9x6:
-                            case LabelTypes.EPL8x6_9:
-                            case LabelTypes.EPL9x6_8:
+                            case LabelTypes.Eltron199:
+                            case LabelTypes.Eltron299:
+                            case LabelTypes.Eltron399:
+                            case LabelTypes.Eltron499:
                                 doc.DocumentType = PrintDocumentType.LABEL_EPL;
                                 break;
                             default:
@@ -255,7 +257,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
                         // A Base64 PDF request overrides the type picked from the label type, so
                         // XPS wins over PNG, ZPL or EPL.
-                        if (documentFormatType == DocumentFormatType.PDFBase64)
+                        if (documentFormatType == DocumentFormatType.PDF)
                         {
                             doc.DocumentType = PrintDocumentType.XPS;
                         }
@@ -326,7 +328,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 // LABEL_PDF default never survives.
                 switch (documentFormatType)
                 {
-                    case DocumentFormatType.PDFBase64:
+                    case DocumentFormatType.PDF:
                         doc.DocumentType = PrintDocumentType.XPS;
                         break;
                     default:
@@ -394,9 +396,9 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 {
                     // The shipment is forced into the Error status so the caller sees it as failed
                     // whatever state it arrived in.
-                    if (shipment.Status != ShipmentStatus.Error)
+                    if (shipment.Status != ShipmentStatus.ERROR)
                     {
-                        shipment.Status = ShipmentStatus.Error;
+                        shipment.Status = ShipmentStatus.ERROR;
                     }
                     bool isReturns = false;
 
@@ -730,7 +732,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                         shipment.Documents.ReturnConsignmentNote ||
                         isRalrinia) // medpaks always have clcn
                     {
-                        labelType = DocumentFormatType.PDFBase64;
+                        labelType = DocumentFormatType.PDF;
                     }
                     else if (isReturn)
                     {
@@ -742,7 +744,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     }
 
                     // if we are printing an xps document tell return that we need to do a clean up
-                    if (labelType == DocumentFormatType.PDFBase64)
+                    if (labelType == DocumentFormatType.PDF)
                     {
                         result = true;
                     }

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using PriraVik.Encryption;
 using Resources = PriraVik.Languages.Resources;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,11 +20,11 @@ using PELVAVIO.Shipping.BusinessObjects.WebServices;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Request;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Response;
-using PELVAVIO.Shipping.BusinessObjects.WebServices.RateFinder;
-using PELVAVIO.Shipping.BusinessObjects.WebServices.RateFinder.Reply;
-using PELVAVIO.Shipping.BusinessObjects.WebServices.RateFinder.Request;
 using PELVAVIO.Shipping.ShippingProvider.Utilities;
 using PELVAVIO.WebServices;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
+using ReportingServiceData = PriraVik.Client.Infrastructure.Events.ReportingServiceData;
 
 namespace PELVAVIO.Shipping.ShippingProvider.Services
 {
@@ -234,7 +234,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
             // Routing info is filled only for an enabled sender whose account type is
             // PELVAVIOCollected; otherwise RoutingInfo is left unchanged.
-            if (shipment.Sender != null && shipment.Sender.Enabled && shipment.Sender.AccountType == PELVAVIOAccountType.PELVAVIOCollected)
+            if (shipment.Sender != null && shipment.Sender.Enabled && shipment.Sender.AccountType == PELVAVIOAccountType.ExpressInternationalGL)
             {
                 Address recipient = new Address();
                 Address sender = new Address();
@@ -312,9 +312,9 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 {
                     CitySearchCriteria citySearchCriteria = new CitySearchCriteria();
                     citySearchCriteria.CountryCode = recipient.Country;
-                    citySearchCriteria.StateProvinceCode = recipient.State;
+                    citySearchCriteria.State = recipient.State;
                     citySearchCriteria.PostalCode = recipient.PostalCode;
-                    citySearchCriteria.CityName = recipient.City;
+                    citySearchCriteria.City = recipient.City;
                     List<City> cityList = locationProvider.GetCities(citySearchCriteria);
 
                     if (cityList != null && cityList.Count > 0)
@@ -328,9 +328,9 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 {
                     CitySearchCriteria citySearchCriteria = new CitySearchCriteria();
                     citySearchCriteria.CountryCode = sender.Country;
-                    citySearchCriteria.StateProvinceCode = sender.State;
+                    citySearchCriteria.State = sender.State;
                     citySearchCriteria.PostalCode = sender.PostalCode;
-                    citySearchCriteria.CityName = sender.City;
+                    citySearchCriteria.City = sender.City;
                     List<City> cityList = locationProvider.GetCities(citySearchCriteria);
 
                     if (cityList != null && cityList.Count > 0)
@@ -360,7 +360,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             ErrorLabel errorLabel = _ELBuilder.BuildErrorLabel(shipment, errors);
             string serializedXML = _TNTAPIManager.ExpressLabel_SerializeObject<ErrorLabel>(errorLabel);
 
-            printRequests.AddRange(BuildPrintRequest(shipment, serializedXML, DocumentType.ERROR, false));
+            printRequests.AddRange(BuildPrintRequest(shipment, serializedXML, DocumentType.ERRORLABEL, false));
             LogPerformance("End Create Error Document");
         }
 
@@ -375,13 +375,13 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             // A shipment counts as Failed only when every package failed to print; some but not
             // all failing gives Printing_Failed. With zero packages both counts are 0, so the
             // first branch is taken and the status is Failed.
-            if (shipment.Packages.Count(k => k.PrintStatus == PrintStatus.Fail) == shipment.Packages.Count)
+            if (shipment.Packages.Count(k => k.PrintStatus == PrintStatus.ERROR) == shipment.Packages.Count)
             {
-                shipment.Status = ShipmentStatus.Failed;
+                shipment.Status = ShipmentStatus.ERROR;
             }
-            else if (shipment.Packages.Count(k => k.PrintStatus == PrintStatus.Fail) > 0)
+            else if (shipment.Packages.Count(k => k.PrintStatus == PrintStatus.ERROR) > 0)
             {
-                shipment.Status = ShipmentStatus.Printing_Failed;
+                shipment.Status = ShipmentStatus.PartPrinted;
             }
             else
             {
@@ -392,11 +392,11 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
                 if (errorResponses != null && errorResponses.Count > 0)
                 {
-                    shipment.Status = ShipmentStatus.Printing_Failed;
+                    shipment.Status = ShipmentStatus.PartPrinted;
                 }
                 else
                 {
-                    shipment.Status = ShipmentStatus.ShipmentConfirmed;
+                    shipment.Status = ShipmentStatus.Shipped;
                 }
             }
 
@@ -462,7 +462,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 isReturn = true;
             }
 
-            if (labelType == PELVAVIOLabelType.Belrono)
+            if (labelType == PELVAVIOLabelType.ExpressLabel)
             {
                 try
                 {
@@ -498,12 +498,12 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                             // No stops the shipment. Any other value does nothing more.
                             switch (batchErrorLabelType)
                             {
-                                case BatchErrorLabelType.Address:
+                                case BatchErrorLabelType.AddressLabel:
 
                                     generateAddressLabel = false;
 
                                     break;
-                                case BatchErrorLabelType.AddressAndError:
+                                case BatchErrorLabelType.ErrorLabel:
 
                                     if (isReturn)
                                     {
@@ -521,7 +521,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                                     }
 
                                     break;
-                                case BatchErrorLabelType.No:
+                                case BatchErrorLabelType.NoLabel:
 
                                     reply.Error = true;
                                     reply.Shipment = shipment;
@@ -539,7 +539,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                             AllowErrorCorrectionType allowErrorCorrectionType;
                             Enum.TryParse(GetConfigurationItemValue("Allow Error Correction"), out allowErrorCorrectionType);
 
-                            if (allowErrorCorrectionType == AllowErrorCorrectionType.Y)
+                            if (allowErrorCorrectionType == AllowErrorCorrectionType.Yes)
                             {
                                 string inMessage = String.Empty;
 
@@ -604,7 +604,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     }
                     else
                     {
-                        shipment.LabelType = PELVAVIOLabelType.Belrono;
+                        shipment.LabelType = PELVAVIOLabelType.ExpressLabel;
                     }
 
                 }
@@ -786,7 +786,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             //PELVAVIO_CUSTOMIZABLE - Start
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             dictionary.Add("Object", shipment);
-            dictionary.Add("DOCUMENT_TYPE", DocumentType.EXPRESSLABEL);
+            dictionary.Add("DOCUMENT_TYPE", DocumentType.LABELS);
             dictionary.Add("PRINT_REQUEST_LISTS", printRequests);
             dictionary.Add("EXPRESS_LABLE_REQUEST", expressLabelRequest);
             dictionary.Add("PACKAGES_TO_PRINT", PackageIDsToPrint);
@@ -851,7 +851,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     ModifyLabelFields(ref expressLabelResponse);
                     var serializedXML = _TNTAPIManager.ExpressLabel_SerializeObject<ExpressLabelResponse>(expressLabelResponse);
 
-                    printRequests.AddRange(BuildPrintRequest(shipment, serializedXML, DocumentType.EXPRESSLABEL, false));
+                    printRequests.AddRange(BuildPrintRequest(shipment, serializedXML, DocumentType.LABELS, false));
                     //PELVAVIO_CUSTOMIZABLE - START
                     //this event will fire after the label create.
                     _LinkIntegration.FireAfterEvent(dictionary, "PELVAVIO_AFTER_CREATE_DOCUMENT");

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using PriraVik.Encryption;
 using PriraVik.Languages;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,9 +23,9 @@ using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect.Response;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Response;
-using PELVAVIO.Shipping.ShippingProvider.Models;
 using PELVAVIO.Shipping.ShippingProvider.Utilities;
 using PELVAVIO.WebServices;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
 
 namespace PELVAVIO.Shipping.ShippingProvider.Services
 {
@@ -87,7 +87,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     break;
 
                 case PrintAccountOnLabelOptionType.SenderOnly:
-                    if (ship.PaymentType.PaymentType == PaymentTypes.Sender)
+                    if (ship.PaymentType.PaymentType == PaymentTypes.SENDER)
                     {
                         routing.Consignments[0].ConsignmentLabels[0].Account.AccountNumber = string.Empty;
                         routing.Consignments[0].ConsignmentLabels[0].Account.AccountCountryCode = string.Empty;
@@ -95,7 +95,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     break;
 
                 case PrintAccountOnLabelOptionType.ReceiverOnly:
-                    if (ship.PaymentType.PaymentType == PaymentTypes.Receiver)
+                    if (ship.PaymentType.PaymentType == PaymentTypes.RECIEVER)
                     {
                         routing.Consignments[0].ConsignmentLabels[0].Account.AccountNumber = string.Empty;
                         routing.Consignments[0].ConsignmentLabels[0].Account.AccountCountryCode = string.Empty;
@@ -173,7 +173,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             LogPerformance("Start CreateAddressLabel");
             // Missing routing codes are an error only for enabled Inside sender accounts. Other
             // senders go on to build the label without this check.
-            if ((shipment.Sender != null) && (shipment.Sender.Enabled) && (shipment.Sender.AccountType == PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType.Inside))
+            if ((shipment.Sender != null) && (shipment.Sender.Enabled) && (shipment.Sender.AccountType == PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType.UK_National))
             {
                 // Whitespace-only alpha codes count as missing.
                 if (((shipment.RoutingInfo == null) || string.IsNullOrWhiteSpace(shipment.RoutingInfo.DestinationAlphaCode) || string.IsNullOrWhiteSpace(shipment.RoutingInfo.OriginAlphaCode)))
@@ -188,7 +188,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
             Dictionary<string, object> processRequest = new Dictionary<string, object>();
             processRequest.Add("Object", shipment);
-            processRequest.Add("DOCUMENT_TYPE", DocumentType.AddressLabel);
+            processRequest.Add("DOCUMENT_TYPE", DocumentType.ADDRESSLABEL);
             processRequest.Add("PRINT_REQUEST_LISTS", printRequests);
             processRequest.Add("EXPRESS_LABEL_REPLY", expressLabelreply);
             processRequest.Add("PACKAGES_TO_PRINT", PackageIDsToPrint);
@@ -219,17 +219,17 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
                 string TransmitType = "AddressLabel";
                 Log(xml, Priority.High, TraceEventType.Critical, 0);
-                DocumentType DocumentType = DocumentType.AddressLabel;
+                DocumentType DocumentType = PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ADDRESSLABEL;
                 // RalriNia takes priority over Returns when both are enabled. The transmit type sent
                 // with the report data follows the same choice.
                 if (shipment.GroupShipment != null && shipment.GroupShipment.RalriNia != null && shipment.GroupShipment.RalriNia.Enabled)
                 {
-                    DocumentType = DocumentType.MedaPakLabel;
+                    DocumentType = PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL;
                     TransmitType = "RalriniaLabel";
                 }
                 else if (shipment.Returns != null && shipment.Returns.Enabled)
                 {
-                    DocumentType = DocumentType.ReturnLabel;
+                    DocumentType = PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL;
                     TransmitType = "ReturnLabel";
                 }
                 var reportData = PopulateReportData(shipment, TransmitType, PackageIDsToPrint.Count);
@@ -237,7 +237,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 printRequests.AddRange(BuildPrintRequest(shipment, xml, DocumentType));
                 // Marks the shipment as labelled. DetermineACSPrinting then sees a non-Routing
                 // label type.
-                shipment.LabelType = PELVAVIOLabelType.Label;
+                shipment.LabelType = PELVAVIOLabelType.AddressLabel;
 
                 // Receives the same dictionary given to the before-event, so any entries a hook
                 // added there are visible here.
@@ -265,7 +265,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             LogPerformance("Start CreateDocuments");
             if (shipment.Documents != null)
             {
-                var docType = DocumentType.AddressLabel;
+                var docType = DocumentType.ADDRESSLABEL;
 
                 bool isReturn = false;
                 if (shipment.Returns != null && shipment.Returns.Enabled)
@@ -288,7 +288,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
                     if (printACS == true)
                     {
-                        docType = DocumentType.ACSDryIceDocument;
+                        docType = DocumentType.ACSDRYICE;
                         CreateDocument(shipment, docType, ref printRequests);
                     }
                 }
@@ -298,10 +298,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 // type.
                 if (shipment.Documents.OutboundCommericalInvoice || shipment.Documents.ReturnCommercialInvoice)
                 {
-                    docType = DocumentType.OutboundCommercialInvoice;
+                    docType = DocumentType.INVOICE;
                     if (shipment.CommercialInvoice != null && shipment.CommercialInvoice.CCI)
                     {
-                        docType = DocumentType.CommercialCreditInvoice;
+                        docType = DocumentType.CCI;
                     }
                     CreateDocument(shipment, docType, ref printRequests);
                 }
@@ -309,13 +309,13 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 // flags are also set, two invoices are requested.
                 if (shipment.Documents.RalriNiaCommercialInvoice)
                 {
-                    docType = DocumentType.OutboundCommercialInvoice;
+                    docType = DocumentType.INVOICE;
                     CreateDocument(shipment, docType, ref printRequests);
                 }
 
                 if (shipment.Documents.OutboundConsignmentNote)
                 {
-                    docType = DocumentType.OutboundConsignmentNote;
+                    docType = DocumentType.CONNOTE;
                     CreateDocument(shipment, docType, ref printRequests);
                 }
 
@@ -323,12 +323,12 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 // enabled shipment option.
                 if ((shipment.Documents.ReturnConsignmentNote && isReturn))
                 {
-                    docType = DocumentType.ReturnConsignmentNote;
+                    docType = DocumentType.RETURNCONNOTE;
                     CreateDocument(shipment, docType, ref printRequests);
                 }
                 if ((shipment.Documents.RalriNiaConsignmentNote && isRalrinia))
                 {
-                    docType = DocumentType.MedaPakConsignmentNote;
+                    docType = DocumentType.MEDPAKCONNOTE;
                     CreateDocument(shipment, docType, ref printRequests);
                 }
             }
@@ -347,7 +347,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             // the address label first makes CreateAddressLabel set LabelType to Label, so this
             // branch is then skipped.
             if (shipment != null && shipment.SpecialServices != null && shipment.SpecialServices.AppliedSpecialServiceCodes != null && shipment.SpecialServices.AppliedSpecialServiceCodes.Count > 0 &&
-                !isReturn && !isRalrinia && shipment.LabelType == PELVAVIOLabelType.Routing && shipment.Documents != null && !shipment.Documents.UserSelectedPrintedDocuments && printRequests != null && printRequests.Count > 0)
+                !isReturn && !isRalrinia && shipment.LabelType == PELVAVIOLabelType.ExpressLabel && shipment.Documents != null && !shipment.Documents.UserSelectedPrintedDocuments && printRequests != null && printRequests.Count > 0)
             {
                 var hasDryIce = false;
                 foreach (var ssc in shipment.SpecialServices.AppliedSpecialServiceCodes)
@@ -364,7 +364,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     foreach (var pi in printRequests)
                     {
                         //only the first routing label is read, then move on
-                        if (pi.DocumentType == DocumentType.RoutingLabel)
+                        if (pi.DocumentType == DocumentType.LABELS)
                         {
                             System.Xml.Serialization.XmlSerializer serializer = new XmlSerializer(typeof(ExpressLabelResponse));
                             ExpressLabelResponse routeLabel;
@@ -409,7 +409,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     }
                 }
             }
-            else if (shipment.Documents != null && shipment.Documents.UserSelectedPrintedDocuments && shipment.Documents.ACSDocument && (shipment.Status == ShipmentStatus.Shipped || shipment.Status == ShipmentStatus.UpdatedSpecialServices))
+            else if (shipment.Documents != null && shipment.Documents.UserSelectedPrintedDocuments && shipment.Documents.ACSDocument && (shipment.Status == ShipmentStatus.Shipped || shipment.Status == ShipmentStatus.Created))
             {
                 printACS = true;
             }
@@ -421,8 +421,8 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
         {
             // Only RalriNia and return consignment notes use the configured PDF417 option. Every
             // other document keeps StandardCode128.
-            PDF417FormatOptionType fOption = PDF417FormatOptionType.StandardCode128;
-            if (docType == DocumentType.MedaPakConsignmentNote || docType == DocumentType.ReturnConsignmentNote)
+            PDF417FormatOptionType fOption = PDF417FormatOptionType.None;
+            if (docType == DocumentType.MEDPAKCONNOTE || docType == DocumentType.RETURNCONNOTE)
             {
                 fOption = GetPDF417FormatOptionType();
             }
@@ -445,12 +445,12 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             // Document types not listed here are ignored, with no hook events.
             switch (docType)
             {
-                case DocumentType.OutboundConsignmentNote:
-                case DocumentType.OutboundCommercialInvoice:
-                case DocumentType.ReturnConsignmentNote:
-                case DocumentType.MedaPakConsignmentNote:
-                case DocumentType.ACSDryIceDocument:
-                case DocumentType.CommercialCreditInvoice:
+                case DocumentType.CONNOTE:
+                case DocumentType.INVOICE:
+                case DocumentType.RETURNCONNOTE:
+                case DocumentType.MEDPAKCONNOTE:
+                case DocumentType.ACSDRYICE:
+                case DocumentType.CCI:
                     {
                         Dictionary<string, object> processRequest = new Dictionary<string, object>();
                         processRequest.Add("Object", shipment);
@@ -478,7 +478,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 From = "ToolboxID:" + shipment.SystemID + ", v" + this._ToolboxVersion,
                 PrintItemDateTime = System.DateTime.Now,
                 DocumentType = docType,
-                PrintItemType = PrintItemType.ExternalPrintEngine,
+                PrintItemType = PrintItemType.BufferSingle,
                 Data = new System.Collections.Generic.List<object> { _PrintManager.GetBase64Encode(xml) }
             };
 
@@ -504,7 +504,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 }
             }
 
-            pi.PrintedAccountType = PrintedAccountType.SenderCountryCode;
+            pi.PrintedAccountType = PrintedAccountType.Sender;
             pi.PELVAVIOAccountType = DeterminePELVAVIOEntityType(shipment.Sender.AccountType);
 
             if (shipment.Printers != null)
@@ -515,15 +515,15 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             // DOC items switch to the native print engine and get a file name. For example, on 3
             // March 2024 with reference "123" and type OutboundConsignmentNote, the name is
             // "030324_123001-OutboundConsignmentNote.DOC".
-            if (pi.DocumentFormatType == DocumentFormatType.DOC)
+            if (pi.DocumentFormatType == DocumentFormatType.XPS)
             {
-                pi.PrintItemType = PrintItemType.NativePrintEngine;
+                pi.PrintItemType = PrintItemType.FileSingle;
                 string datePrefix = DateTime.Now.ToString("MMddyy_");
                 string fileName = datePrefix + pi.DocumentReference + "001-" + pi.DocumentType.ToString() + "." + pi.DocumentFormatType.ToString();
                 pi.FileBaseName = fileName;
                 // Only these three types are filed under the document path. All other DOC output
                 // goes to the labels path.
-                if (pi.DocumentType == DocumentType.ReturnCommercialInvoice || pi.DocumentType == DocumentType.MedaPakCommercialInvoice || pi.DocumentType == DocumentType.ManifestReport)
+                if (pi.DocumentType == DocumentType.CCI || pi.DocumentType == DocumentType.CCI || pi.DocumentType == DocumentType.SUMMARYMANIFEST)
                 {
                     pi.FilePath = PriraVik.Client.Infrastructure.Paths.DocumentPath;
                 }
@@ -539,7 +539,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
             pis.Add(pi);
 
-            if (pi.DocumentFormatType == DocumentFormatType.DOC)
+            if (pi.DocumentFormatType == DocumentFormatType.XPS)
             {
                 var lp = DetermineLabelPrinter(shipment.Printers, pi.DocumentType);
                 var rp = DetermineReportPrinter(shipment.Printers, pi.DocumentType);
@@ -564,7 +564,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     clonedPi.IsCloned = true;
                     clonedPi.DocumentFormatType = DocumentFormatType.PDF;
                     clonedPi.FileBaseName = string.Empty;
-                    clonedPi.PrintItemType = PrintItemType.Default;
+                    clonedPi.PrintItemType = PrintItemType.None;
                     pis.Add(clonedPi);
                 }
             }
@@ -576,21 +576,21 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
         {
             // Label-type documents take their format from the label printer. Without a label
             // printer, the format stays as the PrintItem's initial value.
-            if (docType == DocumentType.AddressLabel || docType == DocumentType.RoutingLabel || docType == DocumentType.PackageLabel)
+            if (docType == DocumentType.ADDRESSLABEL || docType == DocumentType.LABELS || docType == DocumentType.LABELS)
             {
                 if (shipment.Printers.LabelPrinter != null)
                 {
                     pi.DocumentFormatType = DetermineDocumentFormatType(shipment.Printers.LabelPrinter.LabelType, false);
                 }
             }
-            else if (docType == DocumentType.ReturnLabel)
+            else if (docType == DocumentType.RETURNLABEL)
             {
                 pi.DocumentFormatType = DetermineDocumentFormatType(shipment.Printers.ReturnLabelPrinter.LabelType, false);
             }
-            else if (docType == DocumentType.MedaPakLabel)
+            else if (docType == DocumentType.LAROSELABEL)
             {
                 // RalriNia labels always use the Many label type whatever printer is set.
-                pi.DocumentFormatType = DetermineDocumentFormatType(LabelTypes.Many, false);
+                pi.DocumentFormatType = DetermineDocumentFormatType(LabelTypes.PDF, false);
             }
             else
             {
@@ -598,7 +598,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 // file base name becomes the document reference set earlier in BuildPrintRequest.
                 if (shipment.Printers.ReportPrinter != null)
                 {
-                    pi.DocumentFormatType = DetermineDocumentFormatType(LabelTypes.Many, isManifest);
+                    pi.DocumentFormatType = DetermineDocumentFormatType(LabelTypes.PDF, isManifest);
                     pi.FilePath = PriraVik.Client.Infrastructure.Paths.LabelsPath;
                     pi.FileBaseName = pi.DocumentReference;
                 }
@@ -607,16 +607,16 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
         private PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType DeterminePELVAVIOEntityType(PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType accountType)
         {
-            PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType tt = PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.Standard;
+            PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType tt = PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.ExpressInternationalGL;
             // Only Inside maps to Inside. Every other account type prints as Standard.
             switch (accountType)
             {
-                case PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType.Inside:
-                    tt = PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.Inside;
+                case PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType.UK_National:
+                    tt = PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.UK_National;
                     break;
 
                 default:
-                    tt = PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.Standard;
+                    tt = PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.ExpressInternationalGL;
                     break;
             }
 
@@ -642,7 +642,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 this.BuildManifestExtendedFields(ref pi, shipment);
             }
 
-            if (docType == DocumentType.AddressLabel || docType == DocumentType.RoutingLabel || docType == DocumentType.ReturnLabel || docType == DocumentType.MedaPakLabel)
+            if (docType == DocumentType.ADDRESSLABEL || docType == DocumentType.LABELS || docType == DocumentType.RETURNLABEL || docType == DocumentType.LAROSELABEL)
             {
                 // On consolidated shipments the package total prints as "C" on address labels and
                 // "0" on the other label types.
@@ -650,7 +650,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 if (shipment.Consolidated)
                 {
                     totalPackages = "0";
-                    if (docType == DocumentType.AddressLabel)
+                    if (docType == DocumentType.ADDRESSLABEL)
                     {
                         totalPackages = "C";
                     }
@@ -658,7 +658,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 pi.ExtendedFields.Add(new PrintItemExtendedField { Key = "TotalPackages", Value = totalPackages });
             }
 
-            if (pi.DocumentType == DocumentType.OutboundCommercialInvoice || pi.DocumentType == DocumentType.CommercialCreditInvoice)
+            if (pi.DocumentType == DocumentType.INVOICE || pi.DocumentType == DocumentType.CCI)
             {
                 // The alternate pickup address flag is added only when the profile item is enabled
                 // and set to true. False adds no field.
@@ -678,7 +678,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 }
             }
 
-            else if (pi.DocumentType == DocumentType.ACSDryIceDocument)
+            else if (pi.DocumentType == DocumentType.ACSDRYICE)
             {
                 DateTime date = DateTime.Now;
                 // The print date is day-first, for example "03/03/2024", even though the culture
@@ -687,7 +687,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 pi.ExtendedFields.Add(new PrintItemExtendedField { Key = "PrintDate", Value = resolvedDate });
             }
 
-            else if (pi.DocumentType == DocumentType.OutboundConsignmentNote || pi.DocumentType == DocumentType.ReturnConsignmentNote || pi.DocumentType == DocumentType.MedaPakConsignmentNote)
+            else if (pi.DocumentType == DocumentType.CONNOTE || pi.DocumentType == DocumentType.RETURNCONNOTE || pi.DocumentType == DocumentType.MEDPAKCONNOTE)
             {
                 BuildConnoteExtendedFields(ref pi, shipment);
             }

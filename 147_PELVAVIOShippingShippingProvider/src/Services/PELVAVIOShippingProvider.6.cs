@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -90,26 +90,26 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
         private void AddConnoteCopyTypeExtendedField(ref PELVAVIO.Shipping.BusinessObjects.Print.PrintItem pi, PELVAVIO.Shipping.BusinessObjects.Shipment shipment)
         {
             // This initial value is always replaced, because the default case sets ShipperCopy.
-            PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.ExporterCopy;
+            PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.None;
             switch (pi.DocumentType)
             {
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaConsignmentNotePod:
-                    copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.ConsigneeCopy;
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKCONNOTE:
+                    copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.Customs_Controlled;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnConsignmentNotePod:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNCONNOTE:
                     // For return consignment-note PODs, customs-controlled shipments print as
                     // ShipperCopy. All others print as AdditionalInvoice.
                     if (shipment.CustomsControlled)
                     {
-                        copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.ShipperCopy;
+                        copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.Data_Entry;
                     }
                     else
                     {
-                        copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.AdditionalInvoice;
+                        copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.All;
                     }
                     break;
                 default:
-                    copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.ShipperCopy;
+                    copyType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ConnoteCopyType.Data_Entry;
                     break;
             }
 
@@ -134,12 +134,12 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             }
 
             string payer = string.Empty;
-            if (paymentType == PaymentTypes.OtherAccount)
+            if (paymentType == PaymentTypes.RECIEVER)
             {
                 payer = "RECEIVER PAYS";
                 // The account is printed only for Other and Department account types. On returns
                 // the sender's account is used, because the roles of the two parties are swapped.
-                if (pi.PrintedAccountType == PELVAVIO.Shipping.BusinessObjects.Print.PrintedAccountType.Other || pi.PrintedAccountType == PELVAVIO.Shipping.BusinessObjects.Print.PrintedAccountType.Department)
+                if (pi.PrintedAccountType == PELVAVIO.Shipping.BusinessObjects.Print.PrintedAccountType.Receiver || pi.PrintedAccountType == PELVAVIO.Shipping.BusinessObjects.Print.PrintedAccountType.Both)
                 {
                     string account = shipment.Receiver.AccountNumber;
                     if (returnsAreEnabled)
@@ -153,7 +153,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     }
                 }
             }
-            else if (paymentType == PaymentTypes.Sender)
+            else if (paymentType == PaymentTypes.SENDER)
             {
                 payer = "SENDER PAYS";
             }
@@ -321,13 +321,13 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                         // and ReturnLabelPod. An error on any of them marks the whole shipment
                         // failed and stops handling the remaining responses. Errors on other
                         // documents are only reported.
-                        if (!(r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.OutboundLabel &&
-                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabel &&
-                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabel &&
-                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabelPod) ||
-                            r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabelPod)
+                        if (!(r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS &&
+                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL &&
+                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL &&
+                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL) ||
+                            r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL)
                         {
-                            shipment.LabelType = PELVAVIOLabelType.Unknown;
+                            shipment.LabelType = PELVAVIOLabelType.NONE;
                             reply.Error = true;
                             break;
                         }
@@ -336,16 +336,16 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     {
                         // The same five label types take this branch. They mark every requested
                         // package as printed once the response has been handled.
-                        if (!(r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.OutboundLabel &&
-                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabel &&
-                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabel &&
-                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabelPod) ||
-                            r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabelPod)
+                        if (!(r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS &&
+                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL &&
+                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL &&
+                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL) ||
+                            r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL)
                         {
                             // RalriNiaLabelPod counts as a label for package status, but it is
                             // printed with isLabel false. That routes it to the report path, and
                             // DetermineReportPrinter sends it to the RalriNia label printer.
-                            if (r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabelPod)
+                            if (r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL)
                             {
                                 HandlePrinting(shipment, reply, r, false);
                             }
@@ -364,7 +364,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                                     UpdateStatus(PriraVik.Languages.Resources.PELVAVIOShippingProvider.PRINTING_PACKAGE_PREFIX + package.ConsignmentNumber, shipment.UniqueID);
                                     Thread.Sleep(500);
 
-                                    package.PrintStatus = PrintStatus.Success;
+                                    package.PrintStatus = PrintStatus.PRINTED;
                                 }
                             }
                         }
@@ -395,7 +395,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             PELVAVIO.Shipping.BusinessObjects.ReportPrinters report = DetermineReportPrinter(shipment.Printers, r.DocumentType);
             if (r.Data != null)
             {
-                if (r.PrintItemType == PrintItemType.Base64Encoded || r.PrintItemType == PrintItemType.RawBase64)
+                if (r.PrintItemType == PrintItemType.BufferSingle || r.PrintItemType == PrintItemType.BufferMultiple)
                 {
                     foreach (object data in r.Data)
                     {
@@ -403,7 +403,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                         {
                             if (!string.IsNullOrWhiteSpace(data.ToString()))
                             {
-                                if (r.DocumentFormatType != DocumentFormatType.XML)
+                                if (r.DocumentFormatType != DocumentFormatType.XPS)
                                 {
                                     // In this branch the decoded payload is used as a file name
                                     // under the date prefix, not as file content. Only the label
@@ -421,10 +421,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                                     // This list leaves out RalriNiaLabelPod. An XML RalriNiaLabelPod
                                     // therefore goes to the report printer, while the other four
                                     // label types go to the label printer.
-                                    if (!(r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.OutboundLabel &&
-                                        r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabel &&
-                                        r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabel) ||
-                                        r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabelPod)
+                                    if (!(r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS &&
+                                        r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL &&
+                                        r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL) ||
+                                        r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL)
                                     {
                                         if (label != null)
                                         {
@@ -508,7 +508,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             if (report.PrintOrSaveType == PriraVik.BusinessObjects.Enums.PrintSaveType.Copy ||
                 report.PrintOrSaveType == PriraVik.BusinessObjects.Enums.PrintSaveType.PrintAndCopy)
             {
-                if (r.DocumentFormatType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentFormatType.XML)
+                if (r.DocumentFormatType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentFormatType.XPS)
                 {
                     if (!string.IsNullOrWhiteSpace(report.SaveFilePath))
                     {
@@ -546,7 +546,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             if (label.PrintOrSaveType == PriraVik.BusinessObjects.Enums.PrintSaveType.Copy ||
                 label.PrintOrSaveType == PriraVik.BusinessObjects.Enums.PrintSaveType.PrintAndCopy)
             {
-                if (response.DocumentFormatType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentFormatType.XML)
+                if (response.DocumentFormatType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentFormatType.XPS)
                 {
                     if (!string.IsNullOrWhiteSpace(label.LocalSaveFilePath))
                     {
@@ -584,29 +584,28 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             PELVAVIO.Shipping.BusinessObjects.ReportPrinters selected = null;
             switch (documentType)
             {
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabelPod:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL:
                     selected = printers.RalriNiaLabelPrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConsignmentNote:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnConsignmentNotePod:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaConsignmentNotePod:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CONNOTE:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNCONNOTE:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKCONNOTE:
                     selected = printers.ConsignmentNotePrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.Invoice:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CommercialInvoice:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaOutboundCommercialInvoicePod:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.INVOICE:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CCI:
                     selected = printers.CommercialInvoicePrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DetailedManifest:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DETAILEDMANIFEST:
                     selected = printers.DetailedManifestPrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDFManifest:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDFMANIFEST:
                     selected = printers.PDFManifestPrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.SummaryManifest:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.SUMMARYMANIFEST:
                     selected = printers.SummaryManifestPrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ACSDocument:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ACSDRYICE:
                     selected = printers.ACSPrinter;
                     break;
             }
@@ -623,12 +622,11 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             PELVAVIO.Shipping.BusinessObjects.LabelPrinter selected = null;
             switch (documentType)
             {
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabel:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.OutboundLabel:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabel:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS:
                     selected = printers.LabelPrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabelPod:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL:
                     selected = printers.ReturnLabelPrinter;
                     break;
             }
@@ -659,7 +657,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             {
                 switch (docType)
                 {
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConsignmentNote:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CONNOTE:
                         // RalriNia takes precedence over returns when both are enabled.
                         if (isRalriNiaShipment)
                         {
@@ -684,7 +682,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                             result = shipment.Documents.OutboundConsignmentNoteCopies;
                         }
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CommercialInvoice:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.INVOICE:
                         if (isRalriNiaShipment)
                         {
                             result = shipment.Documents.RalriNiaCommercialInvoiceCopies;
@@ -698,10 +696,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                             result = shipment.Documents.OutboundCommercialInvoiceCopies;
                         }
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaConsignmentNotePod:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKCONNOTE:
                         result = shipment.Documents.RalriNiaConsignmentNoteCopies;
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnConsignmentNotePod:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNCONNOTE:
                         // Unlike the ConsignmentNote case, this reads shipment.Returns without
                         // checking that it is enabled or not null.
                         if (shipment.Returns.Copies > 1 && !shipment.Returns.MultipleReturns)
@@ -713,7 +711,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                             result = shipment.Documents.ReturnConsignmentNoteCopies;
                         }
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ACSDocument:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ACSDRYICE:
                         result = shipment.Documents.ACSDocumentCopies;
                         break;
                     default:

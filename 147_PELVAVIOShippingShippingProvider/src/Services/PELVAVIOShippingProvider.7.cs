@@ -4,7 +4,7 @@ using System.Linq;
 using PELVAVIO.Shipping.BusinessObjects;
 using Logger = PriraVik.Client.Infrastructure.Adapters.Logging.ILogger;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Languages;
 using PriraVik.Languages.Resources;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
@@ -15,28 +15,23 @@ using System.Threading.Tasks;
 using System.Diagnostics;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
-using PELVAVIO.Shipping.BusinessObjects.Providers.IPC.EDI;
 using Microsoft.Practices.Prism.Events;
 using System.Reflection;
 using System.Globalization;
-using PriraVik.Post.Barcode;
 using System.Dynamic;
 using PELVAVIO.WebServices;
-using PELVAVIO.Shipping.BusinessObjects.KPI;
-using PELVAVIO.Shipping.BusinessObjects.KPI.Events;
 using PELVAVIO.Shipping.ShippingProvider.Utilities;
 using System.IO;
 using System.Xml.Serialization;
-using PriraVik.Client.Infrastructure.Models;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Authentication;
-using PELVAVIO.Shipping.BusinessObjects.Labels;
-using PELVAVIO.Shipping.BusinessObjects.Shipping.EDI;
 using System.Windows;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
 
 namespace PELVAVIO.Shipping.ShippingProvider.Services
 {
@@ -55,27 +50,27 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
 			switch (labelType)
 			{
-				case LabelTypes.Small:
-				case LabelTypes.StandardOvernight:
-				case LabelTypes.InternationalOvernight:
-				case LabelTypes.EuropeFirst:
+				case LabelTypes.Zebra188:
+				case LabelTypes.Zebra288:
+				case LabelTypes.Zebra388:
+				case LabelTypes.Zebra488:
 					DocumentType = DocumentFormatType.ZPL;
 					break;
-				case LabelTypes.NomadA4:
-				case LabelTypes.NomadA6:
-				case LabelTypes.NomadFull:
-				case LabelTypes.NomadT300:
-				case LabelTypes.XSmall:
-					DocumentType = DocumentFormatType.Pdf;
+				case LabelTypes.PDF:
+				case LabelTypes.PDF4x6:
+				case LabelTypes.PDF4x8:
+				case LabelTypes.PDF4x9:
+				case LabelTypes.PDF3_5x5:
+					DocumentType = DocumentFormatType.PDF;
 					if (Convert.ToBoolean(GetConfigurationItemValue("XPS Printing")))
 					{
-						DocumentType = DocumentFormatType.XML;
+						DocumentType = DocumentFormatType.XPS;
 					}
 					break;
-				case LabelTypes.EPLStandard:
-				case LabelTypes.EPLSmall:
-				case LabelTypes.EPLInternational:
-				case LabelTypes.EPLEuropeFirst:
+				case LabelTypes.Eltron199:
+				case LabelTypes.Eltron299:
+				case LabelTypes.Eltron399:
+				case LabelTypes.Eltron499:
 					DocumentType = DocumentFormatType.EPL;
 					break;
 			}
@@ -94,13 +89,13 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 			// without the clock.
 			string lmfInfo = ", LMF:" + provider.DataLoadDate.ToString("MMMdd,yyyy", CultureInfo.GetCultureInfo("en-US"));
 			CustomOption option;
-			option = new CustomOption() { OptionType = CustomOptionType.ToolboxID, Value = "ToolboxID:" + shipment.SystemID + ", v" + this._ToolboxVersion + ", Printed:" + timeMark + lmfInfo };
+			option = new CustomOption() { OptionType = CustomOptionType.InfoToolbox, Value = "ToolboxID:" + shipment.SystemID + ", v" + this._ToolboxVersion + ", Printed:" + timeMark + lmfInfo };
 			list.Add(option);
 			// The consolidation summary option is sent only for consolidated shipments. Otherwise
 			// it is left out, not sent as false.
 			if (shipment.Consolidated)
 			{
-				option = new CustomOption() { OptionType = CustomOptionType.ConsolidationSummary, Value = "True" };
+				option = new CustomOption() { OptionType = CustomOptionType.Consolidation, Value = "True" };
 				list.Add(option);
 			}
 			_PrintManager.SetCustomOptions(list);
@@ -168,7 +163,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 						}
 					}
 
-					if (shipment.Sender != null && shipment.Sender.Enabled == true && shipment.Sender.AccountType == PELVAVIOAccountType.Representative)
+					if (shipment.Sender != null && shipment.Sender.Enabled == true && shipment.Sender.AccountType == PELVAVIOAccountType.ExpressDomesticGL)
 					{
 						shipment.Documents.OutboundCommericalInvoice = false;
 						shipment.Documents.OutboundConsignmentNote = false;
@@ -612,7 +607,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 			var reply = new DeleteReply();
 			try
 			{
-				PriraVik.BusinessObjects.ReportingServiceData data = null;
+				PriraVik.Client.Infrastructure.Events.ReportingServiceData data = null;
 
 				switch (info.ShipmentStatus)
 				{
@@ -623,7 +618,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 					case ShipmentStatus.Deleted:
 						reply.Deleted = true;
 						break;
-					case ShipmentStatus.Incomplete:
+					case ShipmentStatus.EDIXFer:
 						reply.Deleted = false;
 						reply.Message = Resources.ERROR_DELETE_CanNotDeleteClosedShipment;
 						break;
@@ -632,7 +627,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 						reply.Message = PriraVik.Languages.Resources.PELVAVIOShippingProvider.DELETE_SHIPMENTSTATUS_NONE_ERROR_MESSAGE;
 						break;
 					case ShipmentStatus.Shipped:
-					case ShipmentStatus.ILS:
+					case ShipmentStatus.PartPrinted:
 						//Publish transaction to trans edit to say it was deleted
 						data = PopulateReportData(info.Shipment, "DeleteShipped", info.Shipment.Packages.Count);
 						// The trans-edit report is sent before the status change, so it goes out

@@ -2,12 +2,10 @@ using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
-using PriraVik.Client.Infrastructure.DataAccess.DAO;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Services.Security;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -17,20 +15,16 @@ using System.Xml.Serialization;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
-using PELVAVIO.Shipping.BusinessObjects.Extensions;
-using PELVAVIO.Shipping.BusinessObjects.ExtensionMethods;
-using PELVAVIO.Shipping.BusinessObjects.Logging;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PELVAVIO.Shipping.BusinessObjects.Validation;
-using PELVAVIO.Shipping.ShippingProvider.Extensions;
 using PELVAVIO.Shipping.ShippingProvider.Utilities;
 using PELVAVIO.WebServices;
-using PELVAVIO.WebServices.Wrapper.DataObjects;
-using PrintRequest = PELVAVIO.WebServices.Wrapper.DataObjects.PrintRequest;
 using Resources = PriraVik.Languages.Resources.PELVAVIOShippingProvider;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using Paths = PriraVik.Client.Infrastructure.Paths;
+using IPrinters = PELVAVIO.Shipping.BusinessObjects.Services.IPrinters;
 
 namespace PELVAVIO.Shipping.ShippingProvider.Services
 {
@@ -67,7 +61,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
         {
             LogPerformance("Start AssignConsignmentNumber");
             string consignmentNumberErrorMessage = string.Empty;
-            if (st != null && st.Sender != null && st.Sender.AccountType != PELVAVIOAccountType.Unknown)
+            if (st != null && st.Sender != null && st.Sender.AccountType != PELVAVIOAccountType.NONE)
             {
                 string consignmentNumber = st.ConsignmentNumber;
                 consignmentNumberErrorMessage = GetConsignmentNumber(ref consignmentNumber, st.Sender.AccountType);
@@ -205,17 +199,17 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 consignmentNumber = consignmentNumber.Substring(0, 8);
             }
 
-            if (accountType == PELVAVIOAccountType.System)
+            if (accountType == PELVAVIOAccountType.UK_National)
             {
                 Modulus consignmentType;
                 // If the configuration value does not parse, consignmentType stays at the enum
                 // default, and no digit is added unless that default is Mod7 or Mod11.
                 Enum.TryParse<Modulus>(GetConfigurationItemValue("Consignment Type"), out consignmentType);
-                if (consignmentType == Modulus.Mod7)
+                if (consignmentType == Modulus.MOD7)
                 {
                     consignmentNumber = ModifyConsignmentNumberMod7(consignmentNumber);
                 }
-                else if (consignmentType == Modulus.Mod11)
+                else if (consignmentType == Modulus.MOD11)
                 {
                     consignmentNumber = ModifyConsignmentNumberMod11(consignmentNumber);
                 }
@@ -380,7 +374,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     // loads, so the list can be empty.
                     reply.ManifestID = shipments[0].ManifestID;
 
-                    if (request.PDF417Type == PDF417FormatOptionType.NotSet)
+                    if (request.PDF417Type == PDF417FormatOptionType.None)
                         request.PDF417Type = GetPDF417FormatOptionType();
                     CreateCloseDocuments(shipments, request, ref reply);
                     // Printing is skipped when no printer is resolved, while upload and save still
@@ -458,7 +452,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             var cons = ConsignmentNumbersInManifestGroup(request.ManifestID);
             // Throws if the manifest group is empty.
             var writebackShipment = _ShipmentDatabase.GetAsync(cons[0]).GetAwaiter().GetResult();
-            PriraVik.BusinessObjects.Enums.PELVAVIOAccountType pelvavioAccountType = writebackShipment.Result.AccountType;
+            PriraVik.BusinessObjects.Enums.PELVAVIOAccountType pelvavioAccountType = EnumHelpers.ConvertPELVAVIOAccountType(writebackShipment.Result.AccountType);
             string encFolder = Paths.SettingsPath + @"PELVAVIO\EDI\";
             FileInfo[] encFiles = new DirectoryInfo(encFolder).GetFiles(request.ManifestID + "*.enc");
             string asndata = "";
@@ -591,7 +585,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             bool fileUploaded = true;
             var cons = ConsignmentNumbersInManifestGroup(request.ManifestID);
             var writebackShipment = _ShipmentDatabase.GetAsync(cons[0]).GetAwaiter().GetResult();
-            PriraVik.BusinessObjects.Enums.PELVAVIOAccountType pelvavioAccountType = writebackShipment.Result.AccountType;
+            PriraVik.BusinessObjects.Enums.PELVAVIOAccountType pelvavioAccountType = EnumHelpers.ConvertPELVAVIOAccountType(writebackShipment.Result.AccountType);
             FileInfo[] encFiles = new DirectoryInfo(ediPath).GetFiles(request.ManifestID + "*.enc");
             if (encFiles.Length == 0)
             {
@@ -662,7 +656,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                             UploadFileName = filename,
                             UploadFilePath = "",
                             UploadProviderSettingsID = "",
-                            UploadType = EDIUploadFileType.PELVAVIODropBox,
+                            UploadType = EDIUploadFileType.Stream,
                             ManifestID = request.ManifestID,
                             PELVAVIOAccountType = pelvavioAccountType
                         };
@@ -684,9 +678,9 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                         }
 
                         if (!fileUploaded)
-                            UpdateShipmentStatus(consArr, ShipmentStatus.EDIUploadFailed);
+                            UpdateShipmentStatus(consArr, ShipmentStatus.ERROR);
                         else
-                            UpdateShipmentStatus(consArr, ShipmentStatus.EDIUploadCompleted);
+                            UpdateShipmentStatus(consArr, ShipmentStatus.EDIXFer);
                         str.Dispose();
                     }
                 }
@@ -731,7 +725,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                         UploadFileName = filename,
                         UploadFilePath = "",
                         UploadProviderSettingsID = "",
-                        UploadType = EDIUploadFileType.PELVAVIODropBox,
+                        UploadType = EDIUploadFileType.Stream,
                         ManifestID = request.ManifestID,
                         PELVAVIOAccountType = pelvavioAccountType
                     };
@@ -749,9 +743,9 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     // The whole manifest's status is updated each time a file is processed, so the
                     // last file's outcome, combined with all earlier ones, is what remains.
                     if (!fileUploaded)
-                        UpdateShipmentStatus(request.ManifestID, ShipmentStatus.EDIUploadFailed);
+                        UpdateShipmentStatus(request.ManifestID, ShipmentStatus.ERROR);
                     else
-                        UpdateShipmentStatus(request.ManifestID, ShipmentStatus.EDIUploadCompleted);
+                        UpdateShipmentStatus(request.ManifestID, ShipmentStatus.EDIXFer);
                     str.Dispose();
                 }
             }

@@ -435,7 +435,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 payType = shipment.Returns.PaymentType;
             }
             string tmPayType = string.Empty;
-            if (payType != PaymentTypes.None)
+            if (payType != PaymentTypes.NONE)
             {
                 // None gives a blank field instead of a conversion. Any other payment type is
                 // mapped to its barcode code by ReflectionCopy.
@@ -450,7 +450,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 // On returns the payment account is filled only for third-party payment, from the
                 // return receiver. Outbound always uses the receiver's account when it has one.
                 // Otherwise the field is "NK".
-                if (payType == PaymentTypes.ThirdParty && shipment.Returns.Receiver != null && !string.IsNullOrWhiteSpace(shipment.Returns.Receiver.AccountNumber))
+                if (payType == PaymentTypes.RECIEVER && shipment.Returns.Receiver != null && !string.IsNullOrWhiteSpace(shipment.Returns.Receiver.AccountNumber))
                 {
                     accountNumber = shipment.Returns.Receiver.AccountNumber;
                 }
@@ -525,7 +525,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
             }
 
             // Tags 105-123
-            if (pdf417Format != PDF417FormatOptionType.DHL88.ToString())
+            if (pdf417Format != PDF417FormatOptionType.PL05.ToString())
             {
                 // 105th Field: Customs Controlled.
                 string ccFlag = "N";
@@ -559,14 +559,14 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
             string barData = shipmentBarcode.ToString();
             // Get the PRJ format header
             string prjFormatHeader = string.Empty;
-            if (pdf417Format == PDF417FormatOptionType.DHL88.ToString())
+            if (pdf417Format == PDF417FormatOptionType.PL05.ToString())
             {
                 // Only the DHL88 and DHLNF formats get a header. Any other format value is left
                 // with an empty header, and the length field then covers just the data plus its
                 // own 4 digits.
                 prjFormatHeader = "PL05~~~~~~";
             }
-            else if (pdf417Format == PDF417FormatOptionType.DHLNF.ToString())
+            else if (pdf417Format == PDF417FormatOptionType.PL07.ToString())
             {
                 prjFormatHeader = "PL07~~~~~~";
             }

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,10 +11,9 @@ using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect.Response;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using System.Xml.Serialization;
 using PELVAVIO.Shipping.BusinessObjects.Print;
-using PELVAVIO.Shipping.ShippingProvider.Managers;
-using PELVAVIO.Shipping.BusinessObjects.Exceptions;
 using Request = PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect.Request;
 using Response = PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect.Response;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
 
 namespace PELVAVIO.Shipping.ShippingProvider.Utilities
 {
@@ -24,7 +23,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
     /// </summary>
     public class ExpressConnectBuilder : BuilderBase, IExpressConnectBuilder
     {
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private IUnityContainer _Container;
         private ILogger _Logger;
         private IEventAggregator _EventAggregator;
 
@@ -108,7 +107,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 {
                     paymentType = shipment.Returns.PaymentType;
                 }
-                if (paymentType != PaymentTypes.None)
+                if (paymentType != PaymentTypes.NONE)
                 {
                     document.PaymentIndicator = ReflectionCopy.GetPELVAVIOConversion(paymentType);
                     // Only the "S" and "R" codes get a description. Any other converted code
@@ -136,11 +135,11 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                     document.Service = service.ProductCode + " " + service.ProductName;
                     switch (documentType)
                     {
-                        case DocumentType.Commercial_Invoice:
-                        case DocumentType.Consignment_Note:
-                        case DocumentType.Delivery_Run_Sheet:
-                        case DocumentType.Waybill_Document:
-                        case DocumentType.Waybill_Document_Text:
+                        case DocumentType.INVOICE:
+                        case DocumentType.CONNOTE:
+                        case DocumentType.CCI:
+                        case DocumentType.RETURNCONNOTE:
+                        case DocumentType.MEDPAKCONNOTE:
                         {
                             document.Division = service.Division;
                             document.ServiceDescription = service.Description;
@@ -153,11 +152,11 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 // On a waybill, an enabled Returns with its own consignment number replaces the
                 // main number, even when the shipment is not treated as a return. Linehaul
                 // waybills always print an empty number.
-                if (documentType == DocumentType.Waybill_Document && shipment.Returns != null && shipment.Returns.Enabled && !String.IsNullOrWhiteSpace(shipment.Returns.ConsignmentNumber))
+                if (documentType == DocumentType.RETURNCONNOTE && shipment.Returns != null && shipment.Returns.Enabled && !String.IsNullOrWhiteSpace(shipment.Returns.ConsignmentNumber))
                 {
                     document.ConNumber = shipment.Returns.ConsignmentNumber;
                 }
-                else if (documentType == DocumentType.Waybill_Document_Linehaul)
+                else if (documentType == DocumentType.SUMMARYMANIFEST)
                 {
                     document.ConNumber = String.Empty;
                 }
@@ -311,10 +310,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                  */
                 switch (documentType)
                 {
-                    case DocumentType.Commercial_Invoice:
-                    case DocumentType.Consignment_Note:
-                    case DocumentType.Packing_List:
-                    case DocumentType.Waybill_Document_Linehaul:
+                    case DocumentType.INVOICE:
+                    case DocumentType.CONNOTE:
+                    case DocumentType.DETAILEDMANIFEST:
+                    case DocumentType.SUMMARYMANIFEST:
                     {
                         // Only these document types carry package lines. BuildPackages expects a
                         // non-null Packages list here.
@@ -328,7 +327,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                  */
                 switch (documentType)
                 {
-                    case DocumentType.Thermal_Label_Delivery:
+                    case DocumentType.ACSDRYICE:
                     {
                         // Sender is dereferenced without a null check here, so thermal delivery
                         // labels need a Sender.
@@ -349,15 +348,15 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
 
                 switch (documentType)
                 {
-                    case DocumentType.Waybill_Document:
-                    case DocumentType.Waybill_Document_Text:
-                    case DocumentType.Consignment_Note:
-                    case DocumentType.Commercial_Invoice:
+                    case DocumentType.RETURNCONNOTE:
+                    case DocumentType.MEDPAKCONNOTE:
+                    case DocumentType.CONNOTE:
+                    case DocumentType.INVOICE:
                     {
                         // Special instruction lines are filled only on waybills, and they are
                         // taken from DeliveryInstructions, which was set from the return or
                         // forward source above.
-                        if (documentType == DocumentType.Waybill_Document || documentType == DocumentType.Waybill_Document_Text)
+                        if (documentType == DocumentType.RETURNCONNOTE || documentType == DocumentType.MEDPAKCONNOTE)
                         {
                             ConvertSpecialInstructions(ref document, document.DeliveryInstructions);
                         }
@@ -420,7 +419,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                         // PELVAVIO_Direct senders use the UK barcode layout, which takes no origin
                         // address or PDF417 format. The format text is computed from pdf417 before
                         // this choice.
-                        if (shipment.Sender.AccountType == PELVAVIOAccountType.PELVAVIO_Direct)
+                        if (shipment.Sender.AccountType == PELVAVIOAccountType.UK_National)
                         {
                             document.PDF417Barcode = BuildPDF417UKBarcodeString(shipment, version, toAddress);
                         }
@@ -511,7 +510,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
             // Consignment notes and commercial invoices print at most five packages. PackageMax
             // still reports the full count, so 7 packages print as 1 of 7 to 5 of 7.
             int docLimit = packages.Count;
-            if ((documentType == DocumentType.Consignment_Note || documentType == DocumentType.Commercial_Invoice) && packages.Count > 5)
+            if ((documentType == DocumentType.CONNOTE || documentType == DocumentType.INVOICE) && packages.Count > 5)
             {
                 docLimit = 5;
             }
@@ -526,7 +525,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                     pkg.GoodsDescription = packages[i].PackagingDescription;
                 }
 
-                if (documentType == DocumentType.Commercial_Invoice || documentType == DocumentType.Consignment_Note)
+                if (documentType == DocumentType.INVOICE || documentType == DocumentType.CONNOTE)
                 {
                     if (!String.IsNullOrWhiteSpace(packages[i].Reference))
                     {
@@ -660,7 +659,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                     {
                         serviceVals.Add(special.AppliedSpecialServiceCodes[i] + " " + ReflectionCopy.GetDescription(special.AppliedSpecialServices[i]));
                     }
-                    else if (docType == DocumentType.Commercial_Invoice && special.AppliedSpecialServiceCodes[i] == "EL")
+                    else if (docType == DocumentType.INVOICE && special.AppliedSpecialServiceCodes[i] == "EL")
                     {
                         serviceVals.Add(special.AppliedSpecialServiceCodes[i] + " " + ReflectionCopy.GetDescription(special.AppliedSpecialServices[i]));
                     }
@@ -799,7 +798,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 con.Country = add.Country;
                 // CountryCode is filled only on commercial invoices, and it repeats the Country
                 // value.
-                if (documentType == DocumentType.Commercial_Invoice) {
+                if (documentType == DocumentType.INVOICE) {
                     con.CountryCode = add.Country;
                 }
             }
@@ -950,7 +949,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
         /// The container, logger and event aggregator are only stored here. None of the shown
         /// methods use them.
         /// </summary>
-        public ExpressConnectBuilder(Microsoft.Practices.Unity.IUnityContainer container, ILogger logger, IEventAggregator eventAggregator)
+        public ExpressConnectBuilder(IUnityContainer container, ILogger logger, IEventAggregator eventAggregator)
             : base()
         {
             _Container = container;
@@ -1009,35 +1008,35 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 Create = new ActivityRequest()
                 {
                     Reference = reference,
-                    ReferenceType = ActivityRequestReferenceType.Automatic
+                    ReferenceType = ActivityRequestReferenceType.CONNUMBER
 
                 },
                 Ship = new ActivityRequest()
                 {
                     Reference = reference,
-                    ReferenceType = ActivityRequestReferenceType.Automatic
+                    ReferenceType = ActivityRequestReferenceType.CONNUMBER
                 },
                 Print = new ActivityPrint()
                 {
                     Manifest = new ActivityRequest()
                     {
                         Reference = reference,
-                        ReferenceType = ActivityRequestReferenceType.Automatic
+                        ReferenceType = ActivityRequestReferenceType.CONNUMBER
                     },
                     Label = new ActivityRequest()
                     {
                         Reference = reference,
-                        ReferenceType = ActivityRequestReferenceType.Automatic
+                        ReferenceType = ActivityRequestReferenceType.CONNUMBER
                     },
                     Invoice = new ActivityRequest()
                     {
                         Reference = reference,
-                        ReferenceType = ActivityRequestReferenceType.Automatic
+                        ReferenceType = ActivityRequestReferenceType.CONNUMBER
                     },
                     ConNote = new ActivityRequest()
                     {
                         Reference = reference,
-                        ReferenceType = ActivityRequestReferenceType.Automatic
+                        ReferenceType = ActivityRequestReferenceType.CONNUMBER
                     }
                 }
             };

@@ -9,7 +9,7 @@ using PELVAVIO.Shipping.BusinessObjects.Services;
 using System.Globalization;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Consignment = PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Request.Consignment;
 
 namespace PELVAVIO.Shipping.ShippingProvider.Utilities
@@ -166,16 +166,16 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 }
                 // The account is chosen only for sender-pays or recipient-pays. Other known
                 // payment types send terms without an account.
-                if (shipment.PaymentType != null && shipment.PaymentType.PaymentType != PaymentTypes.Unknown)
+                if (shipment.PaymentType != null && shipment.PaymentType.PaymentType != PaymentTypes.NONE)
                 {
                     con.TermsOfPayment = shipment.PaymentType.PaymentType.GetPELVAVIOConversion();
-                    if (shipment.PaymentType.PaymentType == PaymentTypes.SenderPaysTransport)
+                    if (shipment.PaymentType.PaymentType == PaymentTypes.SENDER)
                     {
                         // ConvertAccount does not check its address for null, so the paying party
                         // must be present.
                         con.Account = ConvertAccount(shipment.Sender);
                     }
-                    else if (shipment.PaymentType.PaymentType == PaymentTypes.RecipientPaysTransport)
+                    else if (shipment.PaymentType.PaymentType == PaymentTypes.RECIEVER)
                     {
                         con.Account = ConvertAccount(shipment.Receiver);
                     }
@@ -362,7 +362,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                     p.ID = ShortenString(shipment.Service.ProductName, 4);
                 }
             }
-            if (shipment.DocumentCommodityType != CustomsCommodityType.Unknown)
+            if (shipment.DocumentCommodityType != CommodityDocuments.NONE)
             {
                 p.Type = shipment.DocumentCommodityType.GetPELVAVIOConversion();
             }
@@ -555,7 +555,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                         PELVAVIOAccountType accountType = shipment.Sender.AccountType;
                         switch (accountType)
                         {
-                            case PELVAVIOAccountType.NewBusiness:
+                            case PELVAVIOAccountType.UK_National:
                                 // NewBusiness pieces get a barcode only when the consignment label
                                 // has an account number, because the account is part of the
                                 // barcode value. Otherwise Barcode stays null.
@@ -739,7 +739,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
 
             // Depot codes are filled only for NewBusiness senders, which are the only ones whose
             // piece barcodes embed them.
-            if (shipment.Sender != null && shipment.Sender.Enabled && shipment.Sender.AccountType == PELVAVIOAccountType.NewBusiness)
+            if (shipment.Sender != null && shipment.Sender.Enabled && shipment.Sender.AccountType == PELVAVIOAccountType.UK_National)
             {
                 if (shipment.RoutingInfo != null)
                 {
@@ -770,7 +770,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
             {
                 // On returns the paying party is reversed. "Sender pays" bills the original
                 // receiver's account, replaced by Returns.SenderAccountNumber when one is given.
-                if (shipment.Returns.PaymentType == PaymentTypes.SenderPaysTransport)//Payment Type is back to front on returns
+                if (shipment.Returns.PaymentType == PaymentTypes.SENDER)//Payment Type is back to front on returns
                 {
                     // ConvertAccount reads Receiver without a null check, and the else branch does
                     // the same with Sender, so a return needs both addresses present.
@@ -788,13 +788,13 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
             }
             else
             {
-                if (shipment.PaymentType != null && shipment.PaymentType.PaymentType != PaymentTypes.Unknown)
+                if (shipment.PaymentType != null && shipment.PaymentType.PaymentType != PaymentTypes.NONE)
                 {
-                    if (shipment.PaymentType.PaymentType == PaymentTypes.SenderPaysTransport)
+                    if (shipment.PaymentType.PaymentType == PaymentTypes.SENDER)
                     {
                         cl.Account = ConvertAccount(shipment.Sender);
                     }
-                    else if (shipment.PaymentType.PaymentType == PaymentTypes.RecipientPaysTransport)
+                    else if (shipment.PaymentType.PaymentType == PaymentTypes.RECIEVER)
                     {
                         cl.Account = ConvertAccount(shipment.Receiver);
                     }
@@ -1034,10 +1034,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 {
                     ConvertRalriniaDeliveryInstructions(ref meds, shipment.DeliveryInstructions);
                 }
-                if (shipment.PaymentType != null && shipment.PaymentType.PaymentType != PaymentTypes.Unknown)
+                if (shipment.PaymentType != null && shipment.PaymentType.PaymentType != PaymentTypes.NONE)
                 {
                     meds.InvoiceTerms = shipment.PaymentType.PaymentType.GetDescription() + " Pays A/C ";
-                    if (shipment.PaymentType.PaymentType == PaymentTypes.RecipientPaysTransport)
+                    if (shipment.PaymentType.PaymentType == PaymentTypes.RECIEVER)
                     {
                         // The account comes from the outbound parties, even on a return.
                         meds.InvoiceTerms += shipment.Receiver.AccountNumber;
@@ -1094,7 +1094,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 // builders get the fixed "I6" default.
                 format = GetConfigurationItemValue("PDF417 Format");                
                 // Sender is not null-checked here.
-                if (shipment.Sender.AccountType == PELVAVIOAccountType.NewBusiness)//UK Barcodes
+                if (shipment.Sender.AccountType == PELVAVIOAccountType.UK_National)//UK Barcodes
                 {
                     meds.Barcode = BuildPDF417UKBarcodeString(shipment, defaultFormat, recipient);
                 }

@@ -1,7 +1,7 @@
 namespace PELVAVIO.Shipping.ShippingProvider.Utilities
 {
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
     using PriraVik.Encryption;
     using PELVAVIO.Shipping.BusinessObjects.Providers;

@@ -7,7 +7,7 @@ using PELVAVIO.Shipping.BusinessObjects.Print;
 
 #region Extension
 
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
 using PELVAVIO.Print;

@@ -4,6 +4,7 @@ using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Print.Utilities;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Print;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Templates
 {
@@ -19,9 +20,9 @@ namespace PELVAVIO.Print.Templates
             pt.Name = "ACSDryIce";
             pt.Description = "ACS Document for Dry Ice Shipments";
 
-            pt.DocumentTypes.TemplateType = TemplateType.Document;
-            pt.DocumentTypes.DocumentType = DocumentType.ACSDryIce;
-            pt.DocumentTypes.BaseDocumentType = DocumentType.NotSpecified;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.ACSDRYICE;
+            pt.DocumentTypes.BaseDocumentType = DocumentType.NONE;
 
             // Page size in millimetres for A4. All the element coordinates below use a separate,
             // much finer grid, running to about 1600 across and 2300 down.
@@ -30,7 +31,7 @@ namespace PELVAVIO.Print.Templates
                 Width = 210,
                 Height = 297
             };
-            pt.PrintDirection = PrintDirectionType.Center;
+            pt.PrintDirection = PrintDirectionType.None;
 
             pt.Body = new List<TemplateElement>();
 
@@ -79,12 +80,12 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>
                 {
-                    new TemplateTextValue { Value = "ToolboxInfo", TextType = TextType.SystemData },
-                    new TemplateTextValue { Value = "LMFInfo", TextType = TextType.SystemData }
+                    new TemplateTextValue { Value = "ToolboxInfo", TextType = TextType.ExtendedText },
+                    new TemplateTextValue { Value = "LMFInfo", TextType = TextType.ExtendedText }
                 },
                 StartingPositionX= 130,
                 StartingPositionY = _PageHeight - 50,
-                Font = TemplateFontType.AWBModelPrintable
+                Font = TemplateFontType.Arial_8_Regular
             });
         }
 
@@ -193,19 +194,19 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litMiscellaneous",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Miscellaneous", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Miscellaneous", TextType = TextType.StaticText } },
                 StartingPositionX = 195,
                 StartingPositionY = 355,
-                Font = TemplateFontType.AWBExtraLargeBold
+                Font = TemplateFontType.Arial_24_Bold
             });
             ret.Add(new TemplateElement
             {
                 Name = "litNine",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "9", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "9", TextType = TextType.StaticText } },
                 StartingPositionX = 235,
                 StartingPositionY = 400,
-                Font = TemplateFontType.AWBSuperLargeBold
+                Font = TemplateFontType.Arial_32_Bold
             });
             ret.Add(new TemplateElement
             {
@@ -348,10 +349,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litAfterChecking",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "After checking all the items, this shipment is:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "After checking all the items, this shipment is:", TextType = TextType.StaticText } },
                 StartingPositionX = 870,
                 StartingPositionY = 2130,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             // Tick boxes are 30 by 30 and sit just below the heading text, which has its baseline
@@ -362,10 +363,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litAcceptable",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ACCEPTABLE", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ACCEPTABLE", TextType = TextType.StaticText } },
                 StartingPositionX = 920,
                 StartingPositionY = 2160,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             rect = new BorderRectangle(new Point(1100, 2135), new Point(1130, 2165), 2);
@@ -374,20 +375,20 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litNotAcceptable",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "NOT ACCEPTABLE", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "NOT ACCEPTABLE", TextType = TextType.StaticText } },
                 StartingPositionX = 1150,
                 StartingPositionY = 2160,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litCheckedBy",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Checked By:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Checked By:", TextType = TextType.StaticText } },
                 StartingPositionX = 870,
                 StartingPositionY = 2220,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
@@ -405,20 +406,20 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litNameInBlockCapitals",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "(name in block capitals + signature)", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "(name in block capitals + signature)", TextType = TextType.StaticText } },
                 StartingPositionX = 1000,
                 StartingPositionY = 2240,
-                Font = TemplateFontType.AWBTiny
+                Font = TemplateFontType.Arial_5_Regular
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litDepotGateway",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Depot/Gateway:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Depot/Gateway:", TextType = TextType.StaticText } },
                 StartingPositionX = 870,
                 StartingPositionY = 2280,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             // The depot code is printed 5 units above the underline at 2280, so it sits on the
@@ -427,10 +428,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "varOriginDepot",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ORIGINDEPOTALPHACODE", TextType = TextType.NormalData } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ORIGINDEPOTALPHACODE", TextType = TextType.VariableText } },
                 StartingPositionX = 1050,
                 StartingPositionY = 2275,
-                Font = TemplateFontType.CASMediumBold
+                Font = TemplateFontType.Arial_10_Bold
             });
 
             ret.Add(new TemplateElement
@@ -448,10 +449,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litDate",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Date:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Date:", TextType = TextType.StaticText } },
                 StartingPositionX = 1250,
                 StartingPositionY = 2280,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
@@ -471,10 +472,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "PrintDate",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "PrintDate", TextType = TextType.SystemData } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "PrintDate", TextType = TextType.ExtendedText } },
                 StartingPositionX = 1350,
                 StartingPositionY = 2275,
-                Font = TemplateFontType.AWBMediumBoldCentered
+                Font = TemplateFontType.Arial_10_Bold
             });
 
             return ret;
@@ -493,73 +494,73 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litImportantNotice",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Important Notice:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Important Notice:", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 2130,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
             ret.Add(new TemplateElement
             {
                 Name = "litImportantNoticeLines",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "This ACS is applicable for air transport only.  You must be trained and certified ", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "This ACS is applicable for air transport only.  You must be trained and certified ", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 2160,
-                Font = TemplateFontType.AWBTiny
+                Font = TemplateFontType.Arial_5_Regular
             });
             ret.Add(new TemplateElement
             {
                 Name = "litImportantNoticeLines",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "to complete this form.", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "to complete this form.", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 2175,
-                Font = TemplateFontType.AWBTiny
+                Font = TemplateFontType.Arial_5_Regular
             });
             ret.Add(new TemplateElement
             {
                 Name = "litImportantNoticeLines",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "If any of the above questions is answered with ‘NO’, the shipment is not acceptable for", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "If any of the above questions is answered with ‘NO’, the shipment is not acceptable for", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 2205,
-                Font = TemplateFontType.AWBTiny
+                Font = TemplateFontType.Arial_5_Regular
             });
             ret.Add(new TemplateElement
             {
                 Name = "litImportantNoticeLines",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "transport & MUST be returned to the shipper along with a copy of this form.  Another", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "transport & MUST be returned to the shipper along with a copy of this form.  Another", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 2220,
-                Font = TemplateFontType.AWBTiny
+                Font = TemplateFontType.Arial_5_Regular
             });
             ret.Add(new TemplateElement
             {
                 Name = "litImportantNoticeLines",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "copy of this form should be kept on file.", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "copy of this form should be kept on file.", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 2235,
-                Font = TemplateFontType.AWBTiny
+                Font = TemplateFontType.Arial_5_Regular
             });
             ret.Add(new TemplateElement
             {
                 Name = "litImportantNoticeLines",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "If the shipment is acceptable for transport, keep the white copy together with a copy of the", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "If the shipment is acceptable for transport, keep the white copy together with a copy of the", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 2265,
-                Font = TemplateFontType.AWBTiny
+                Font = TemplateFontType.Arial_5_Regular
             });
             ret.Add(new TemplateElement
             {
                 Name = "litImportantNoticeLines",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Consignment note on file at origin depot & attach the yellow copy to the package. ", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Consignment note on file at origin depot & attach the yellow copy to the package. ", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 2280,
-                Font = TemplateFontType.AWBTiny
+                Font = TemplateFontType.Arial_5_Regular
             });
 
             return ret;
@@ -580,20 +581,20 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litComments",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Comments:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Comments:", TextType = TextType.StaticText } },
                 StartingPositionX = 140,
                 StartingPositionY = 1920,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litIfAnyBoxCheckedNo",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "IF ANY BOX IS CHECKED “NO”, DO NOT ACCEPT THE SHIPMENT AND GIVE A DUPLICATE COPY OF THIS COMPLETED FORM TO THE SHIPPER.", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "IF ANY BOX IS CHECKED “NO”, DO NOT ACCEPT THE SHIPMENT AND GIVE A DUPLICATE COPY OF THIS COMPLETED FORM TO THE SHIPPER.", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 2080,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             return ret;
@@ -607,30 +608,30 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litQuantity",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "QUANTITY", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "QUANTITY", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 1450,
-                Font = TemplateFontType.ACSSubheader
+                Font = TemplateFontType.Arial_12_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litOverpacks",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "OVERPACKS", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "OVERPACKS", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 1600,
-                Font = TemplateFontType.ACSSubheader
+                Font = TemplateFontType.Arial_12_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litStateAndOperatorVariations",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "State and Operator Variations", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "State and Operator Variations", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 1800,
-                Font = TemplateFontType.ACSSubheader
+                Font = TemplateFontType.Arial_12_Bold
             });
             return ret;
         }
@@ -643,30 +644,30 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litOnTheConsignmentNote",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ON THE CONSIGNMENT NOTE", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ON THE CONSIGNMENT NOTE", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 1140,
-                Font = TemplateFontType.ACSSubheader
+                Font = TemplateFontType.Arial_12_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litOnTheConsignmentNoteSubheading",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "The Consignment Note contains the following information in the description box:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "The Consignment Note contains the following information in the description box:", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 1170,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litOnTheConsignmentNoteNote",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Note: The Package Instruction “954” is optional.", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Note: The Package Instruction “954” is optional.", TextType = TextType.StaticText } },
                 StartingPositionX = 170,
                 StartingPositionY = 1390,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             return ret;
@@ -680,20 +681,20 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litOnThePackage",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ON THE PACKAGE", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ON THE PACKAGE", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 650,
-                Font = TemplateFontType.ACSSubheader
+                Font = TemplateFontType.Arial_12_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litOnThePackageSubheading",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "(Markings and labels correspond to shipper’s declaration and must be durably affixed)", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "(Markings and labels correspond to shipper’s declaration and must be durably affixed)", TextType = TextType.StaticText } },
                 StartingPositionX = 130,
                 StartingPositionY = 680,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             return ret;
@@ -747,70 +748,70 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litConsignmentNoteNumber",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Consignment Note Number:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Consignment Note Number:", TextType = TextType.StaticText } },
                 StartingPositionX = 140,
                 StartingPositionY = 490,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litOriginDepot",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Origin Depot:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Origin Depot:", TextType = TextType.StaticText } },
                 StartingPositionX = 520,
                 StartingPositionY = 490,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litDestinationDepot",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Destination Depot:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Destination Depot:", TextType = TextType.StaticText } },
                 StartingPositionX = 770,
                 StartingPositionY = 490,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litShipper",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Shipper:", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Shipper:", TextType = TextType.StaticText } },
                 StartingPositionX = 1020,
                 StartingPositionY = 490,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "varConsignment",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "CONNUMBER", TextType = TextType.NormalData } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "CONNUMBER", TextType = TextType.VariableText } },
                 StartingPositionX = 140,
                 StartingPositionY = 540,
-                Font = TemplateFontType.AWBMediumBold
+                Font = TemplateFontType.Arial_10_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "varOriginDepot",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ORIGINDEPOTALPHACODE", TextType = TextType.NormalData } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ORIGINDEPOTALPHACODE", TextType = TextType.VariableText } },
                 StartingPositionX = 520,
                 StartingPositionY = 540,
-                Font = TemplateFontType.AWBMediumBold
+                Font = TemplateFontType.Arial_10_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "varDestinationDepot",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "DESTINATIONDEPOTALPHACODE", TextType = TextType.NormalData } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "DESTINATIONDEPOTALPHACODE", TextType = TextType.VariableText } },
                 StartingPositionX = 770,
                 StartingPositionY = 540,
-                Font = TemplateFontType.AWBMediumBold
+                Font = TemplateFontType.Arial_10_Bold
             });
 
             // The sender uses two lines, at 500 and 540, in a smaller font because the shipper
@@ -819,10 +820,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "varSenderName",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "SENDER.COMPANYNAME", TextType = TextType.NormalData } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "SENDER.COMPANYNAME", TextType = TextType.VariableText } },
                 StartingPositionX = 1120,
                 StartingPositionY = 500,
-                Font = TemplateFontType.CASSmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             // Several values are joined into one line: country, " - ", postcode, a spaced gap,
@@ -834,15 +835,15 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>
                 {
-                    new TemplateTextValue { Value = "SENDER.COUNTRY", TextType = TextType.NormalData },
-                    new TemplateTextValue { Value = " - ", TextType = TextType.LabelText },
-                    new TemplateTextValue { Value = "SENDER.POSTCODE", TextType = TextType.NormalData },
-                    new TemplateTextValue { Value = "    ", TextType = TextType.LabelText },
-                    new TemplateTextValue { Value = "SENDER.CITY", TextType = TextType.NormalData }
+                    new TemplateTextValue { Value = "SENDER.COUNTRY", TextType = TextType.VariableText },
+                    new TemplateTextValue { Value = " - ", TextType = TextType.StaticText },
+                    new TemplateTextValue { Value = "SENDER.POSTCODE", TextType = TextType.VariableText },
+                    new TemplateTextValue { Value = "    ", TextType = TextType.StaticText },
+                    new TemplateTextValue { Value = "SENDER.CITY", TextType = TextType.VariableText }
                 },
                 StartingPositionX = 1120,
                 StartingPositionY = 540,
-                Font = TemplateFontType.CASSmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             return ret;
@@ -863,20 +864,20 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litNetQuantity",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Net quantity of Dry Ice in this shipment: (non mandatory field)", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Net quantity of Dry Ice in this shipment: (non mandatory field)", TextType = TextType.StaticText } },
                 StartingPositionX = 1020,
                 StartingPositionY = 305,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litKGUpper",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "KG", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "KG", TextType = TextType.StaticText } },
                 StartingPositionX = 1520,
                 StartingPositionY = 390,
-                Font = TemplateFontType.CASExtraBoldItalic
+                Font = TemplateFontType.Arial_8_Bold
             });
 
             return ret;
@@ -890,20 +891,20 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litACSDryIce",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ACS Dry Ice", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "ACS Dry Ice", TextType = TextType.StaticText } },
                 StartingPositionX = 120,
                 StartingPositionY = 170,
-                Font = TemplateFontType.ACSHeadline
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             ret.Add(new TemplateElement
             {
                 Name = "litDGChecksheet",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Dangerous Goods Acceptance Check Sheet for all shipments packed in Dry Ice (Carbon Dioxide, solid)", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Dangerous Goods Acceptance Check Sheet for all shipments packed in Dry Ice (Carbon Dioxide, solid)", TextType = TextType.StaticText } },
                 StartingPositionX = 120,
                 StartingPositionY = 210,
-                Font = TemplateFontType.ACSSubheader
+                Font = TemplateFontType.Arial_12_Bold
             });
 
             return ret;
@@ -929,10 +930,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litT1",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "T", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "T", TextType = TextType.StaticText } },
                 StartingPositionX = 1275,
                 StartingPositionY = 151,
-                Font = TemplateFontType.PELVAVIOLogoBig
+                Font = TemplateFontType.Arial_35_Bold
             });
             ret.Add(new TemplateElement
             {
@@ -947,10 +948,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litT2",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "N", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "N", TextType = TextType.StaticText } },
                 StartingPositionX = 1377,
                 StartingPositionY = 151,
-                Font = TemplateFontType.PELVAVIOLogoBig
+                Font = TemplateFontType.Arial_35_Bold
             });
             ret.Add(new TemplateElement
             {
@@ -965,10 +966,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litT3",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "T", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "T", TextType = TextType.StaticText } },
                 StartingPositionX = 1487,
                 StartingPositionY = 151,
-                Font = TemplateFontType.PELVAVIOLogoBig
+                Font = TemplateFontType.Arial_35_Bold
             });
 
             return ret;
@@ -1017,10 +1018,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "Y_" + index.ToString(),
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Y", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "Y", TextType = TextType.StaticText } },
                 StartingPositionX = 1325,
                 StartingPositionY = 38,
-                Font = TemplateFontType.CASSmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             //Add No
@@ -1028,10 +1029,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "N_" + index.ToString(),
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "N", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "N", TextType = TextType.StaticText } },
                 StartingPositionX = 1400,
                 StartingPositionY = 38,
-                Font = TemplateFontType.CASSmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             //add strike through
@@ -1081,10 +1082,10 @@ namespace PELVAVIO.Print.Templates
                 {
                     Name = "NA_" + index.ToString(),
                     ElementType = ElementType.Text,
-                    Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "N/A", TextType = TextType.LabelText } },
+                    Values = new List<TemplateTextValue> { new TemplateTextValue { Value = "N/A", TextType = TextType.StaticText } },
                     StartingPositionX = 1460,
                     StartingPositionY = 38,
-                    Font = TemplateFontType.CASSmallBold
+                    Font = TemplateFontType.Arial_7_Bold
                 });
 
             }
@@ -1094,10 +1095,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litIndex_" + index.ToString(),
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = index + ".", TextType = TextType.LabelText } },
+                Values = new List<TemplateTextValue> { new TemplateTextValue { Value = index + ".", TextType = TextType.StaticText } },
                 StartingPositionX = 170,
                 StartingPositionY = 20,
-                Font = TemplateFontType.AWBLargeBold
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             // A null or empty list leaves the row with only its number and boxes. Only the first
@@ -1112,10 +1113,10 @@ namespace PELVAVIO.Print.Templates
                     {
                         Name = "litMessage_" + index.ToString(),
                         ElementType = ElementType.Text,
-                        Values = new List<TemplateTextValue> { new TemplateTextValue { Value = lines[0], TextType = TextType.LabelText } },
+                        Values = new List<TemplateTextValue> { new TemplateTextValue { Value = lines[0], TextType = TextType.StaticText } },
                         StartingPositionX = 200,
                         StartingPositionY = 20,
-                        Font = TemplateFontType.AWBLargeBold
+                        Font = TemplateFontType.Arial_18_Bold
                     });
                 }
 
@@ -1129,10 +1130,10 @@ namespace PELVAVIO.Print.Templates
                     {
                         Name = "litMessage_" + index.ToString(),
                         ElementType = ElementType.Text,
-                        Values = new List<TemplateTextValue> { new TemplateTextValue { Value = lines[1], TextType = TextType.LabelText } },
+                        Values = new List<TemplateTextValue> { new TemplateTextValue { Value = lines[1], TextType = TextType.StaticText } },
                         StartingPositionX = 200,
                         StartingPositionY = 40,
-                        Font = TemplateFontType.AWBLargeBold
+                        Font = TemplateFontType.Arial_18_Bold
                     });
                 }
             }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Templates
 {
@@ -14,13 +15,13 @@ namespace PELVAVIO.Print.Templates
         {
             pt.Name = "AddressLabel";
             pt.Description = "PELVAVIO Address label";
-            pt.DocumentTypes.TemplateType = TemplateType.Default;
-            pt.DocumentTypes.DocumentType = DocumentType.AddressLabel;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.ADDRESSLABEL;
             // The address label is built as a set of changes on top of the consignment layout, so
             // the Remove names below refer to that layout.
-            pt.DocumentTypes.BaseDocumentType = DocumentType.Consignment;
+            pt.DocumentTypes.BaseDocumentType = DocumentType.LABELS;
             pt.Dimensions = new Dimensions() { Width = 100, Height = 150 };
-            pt.PrintDirection = PrintDirectionType.TopToBottom;
+            pt.PrintDirection = PrintDirectionType.TopFirst;
 
             // The body is replaced rather than added to, so any elements already on pt are
             // discarded. Removals go in before additions, so the whole edit set against the base
@@ -38,27 +39,27 @@ namespace PELVAVIO.Print.Templates
                 ActionType = ActionType.Add,
                 Name = "litPELVAVIOAddressLabel",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PELVAVIO Address Label", TextType = TextType.Text } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PELVAVIO Address Label", TextType = TextType.StaticText } },
                 StartingPositionX = 232,
                 StartingPositionY = 74,
-                Font = TemplateFontType.Heading,
+                Font = TemplateFontType.Arial_14_Bold,
             });
             te.Add(new TemplateElement()
             {
                 ActionType = ActionType.Add,
                 Name = "litReplaceWithRoutingLabel",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "* Replace with Routing Label *", TextType = TextType.Text } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "* Replace with Routing Label *", TextType = TextType.StaticText } },
                 StartingPositionX = 232,
                 StartingPositionY = 130,
-                Font = TemplateFontType.Heading2,
+                Font = TemplateFontType.Arial_14_Bold,
             });
             // This box spans X 460 to 760 and Y 800 to 1110, which frames the routing "P" marker.
             te.Add(new TemplateElement()
             {
                 ActionType = ActionType.Add,
                 Name = "boxRoutingP",
-                ElementType = ElementType.Box,
+                ElementType = ElementType.Rectangle,
                 StartingPositionX = 460,
                 StartingPositionY = 800,
                 Width = 300,
@@ -71,10 +72,10 @@ namespace PELVAVIO.Print.Templates
                 ActionType = ActionType.Add,
                 Name = "litRoutingP",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "P", TextType = TextType.Text } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "P", TextType = TextType.StaticText } },
                 StartingPositionX = 535,
                 StartingPositionY = 770,
-                Font = TemplateFontType.MainHeading1,
+                Font = TemplateFontType.Arial_18_Bold,
                 PrintReversed = true,
             });
             // Width 650 from X 75 gives a right edge at 725.
@@ -82,8 +83,8 @@ namespace PELVAVIO.Print.Templates
             {
                 ActionType = ActionType.Add,
                 Name = "barcode39",
-                ElementType = ElementType.Barcode,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "barcode", TextType = TextType.Barcode } },
+                ElementType = ElementType.Barcode_128C,
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "barcode", TextType = TextType.VariableText } },
                 StartingPositionX = 75,
                 StartingPositionY = 1125,
                 Width = 650,
@@ -98,10 +99,10 @@ namespace PELVAVIO.Print.Templates
                 ActionType = ActionType.Add,
                 Name = "barcode39",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "barcode", TextType = TextType.Barcode } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "barcode", TextType = TextType.VariableText } },
                 StartingPositionX = 350,
                 StartingPositionY = 1155,
-                Font = TemplateFontType.ConsSummary,
+                Font = TemplateFontType.Arial_10_Regular,
             });
 
             return te;

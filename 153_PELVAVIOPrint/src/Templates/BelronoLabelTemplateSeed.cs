@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Templates
 {
@@ -23,12 +24,12 @@ namespace PELVAVIO.Print.Templates
             pt.Name = "BelronoLabel";
             pt.Description = "PELVAVIO Belrono/Routing label";
 
-            pt.DocumentTypes.TemplateType = TemplateType.Label;
-            pt.DocumentTypes.DocumentType = DocumentType.Label6;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.LABELS;
             // Width and height are given as 100 by 150, matching the portrait label. Element
             // positions below use a finer coordinate grid: X runs up to 791 and Y past 1100.
             pt.Dimensions = new Dimensions { Width = 100, Height = 150 };
-            pt.PrintDirection = PrintDirectionType.Portrait;
+            pt.PrintDirection = PrintDirectionType.TopFirst;
 
             // Body gets a fresh list, so any elements already on pt are dropped rather than
             // merged, and calling this twice never duplicates elements. The sections below are
@@ -66,11 +67,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litSpecialInstructions",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Special Instructions:", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Special Instructions:", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 16,
                 StartingPositionY = 861,
-                Font = TemplateFontType.Size16Bold,
+                Font = TemplateFontType.Arial_16_Bold,
             });
 
             // Field value sits 30 below its caption at Y 861, the same spacing used for address
@@ -80,11 +81,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varSpecialInstructions",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "specialInstructions", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "specialInstructions", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 16,
                 StartingPositionY = 891,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             // The barcode box starts at Y 1125 and is 650 wide from X 75, so it spans X 75 to 725.
@@ -92,9 +93,9 @@ namespace PELVAVIO.Print.Templates
             teList.Add(new TemplateElement
             {
                 Name = "barcode128C",
-                ElementType = ElementType.Barcode128,
+                ElementType = ElementType.Barcode_128C,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "barcode", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "barcode", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 75,
                 StartingPositionY = 1125,
@@ -111,11 +112,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "barcode128C",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "barcode", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "barcode", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 220,
                     StartingPositionY = 1155,
-                    Font = TemplateFontType.Size20Bold,
+                    Font = TemplateFontType.Arial_18_Bold,
                 });
 
             // Two parameters are listed in order with no separator between them, so their values
@@ -126,12 +127,12 @@ namespace PELVAVIO.Print.Templates
                     Name = "toolboxInfo",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "ToolboxInfo", TextType = TextType.Parameter },
-                        new TemplateTextValue { Value = "LMFInfo", TextType = TextType.Parameter },
+                        new TemplateTextValue { Value = "ToolboxInfo", TextType = TextType.ExtendedText },
+                        new TemplateTextValue { Value = "LMFInfo", TextType = TextType.ExtendedText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 1195,
-                    Font = TemplateFontType.Size10Bold,
+                    Font = TemplateFontType.Arial_10_Bold,
                 });
 
             return teList;
@@ -156,13 +157,13 @@ namespace PELVAVIO.Print.Templates
                     Name = "destDepotCodeDueDayOfMonth",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "destinationDepot.depotCode", TextType = TextType.Field },
-                        new TemplateTextValue { Value = "  ", TextType = TextType.Text },
-                        new TemplateTextValue { Value = "destinationDepot.dueDayOfMonth", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "destinationDepot.depotCode", TextType = TextType.VariableText },
+                        new TemplateTextValue { Value = "  ", TextType = TextType.StaticText },
+                        new TemplateTextValue { Value = "destinationDepot.dueDayOfMonth", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 520,
                     StartingPositionY = 821,
-                    Font = TemplateFontType.Size24Bold,
+                    Font = TemplateFontType.Arial_24_Bold,
                 });
 
 
@@ -172,11 +173,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "litDest",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "Dest", TextType = TextType.Text },
+                        new TemplateTextValue { Value = "Dest", TextType = TextType.StaticText },
                     },
                     StartingPositionX = 424,
                     StartingPositionY = 788,
-                    Font = TemplateFontType.Size18Bold,
+                    Font = TemplateFontType.Arial_18_Bold,
                 });
 
             teList.Add(
@@ -185,11 +186,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "litDepot",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "Depot", TextType = TextType.Text },
+                        new TemplateTextValue { Value = "Depot", TextType = TextType.StaticText },
                     },
                     StartingPositionX = 424,
                     StartingPositionY = 812,
-                    Font = TemplateFontType.Size18Bold,
+                    Font = TemplateFontType.Arial_18_Bold,
                 });
 
 
@@ -210,7 +211,7 @@ namespace PELVAVIO.Print.Templates
                 new TemplateElement
                 {
                     Name = "boxClusterCode",
-                    ElementType = ElementType.Box,
+                    ElementType = ElementType.Rectangle,
                     StartingPositionX = 170,
                     StartingPositionY = 830,
                     Width = 246,
@@ -224,11 +225,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "litPostCode",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "PostCode /", TextType = TextType.Text },
+                        new TemplateTextValue { Value = "PostCode /", TextType = TextType.StaticText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 788,
-                    Font = TemplateFontType.Size18Bold,
+                    Font = TemplateFontType.Arial_18_Bold,
                 });
 
             teList.Add(
@@ -237,11 +238,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "litClusterCode",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "Cluster Code", TextType = TextType.Text },
+                        new TemplateTextValue { Value = "Cluster Code", TextType = TextType.StaticText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 812,
-                    Font = TemplateFontType.Size18Bold,
+                    Font = TemplateFontType.Arial_18_Bold,
                 });
 
             // Printed reversed at Y 812 with X 190, which places the text just inside the box's
@@ -252,11 +253,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varClusterCode",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "clusterCode", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "clusterCode", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 190,
                     StartingPositionY = 812,
-                    Font = TemplateFontType.Size16Reversed,
+                    Font = TemplateFontType.Arial_16_Bold,
                     PrintReversed = true,
                 });
 
@@ -279,11 +280,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "litSort",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "Sort", TextType = TextType.Text },
+                        new TemplateTextValue { Value = "Sort", TextType = TextType.StaticText },
                     },
                     StartingPositionX = 424,
                     StartingPositionY = 736,
-                    Font = TemplateFontType.Size18Bold,
+                    Font = TemplateFontType.Arial_18_Bold,
                 });
 
             teList.Add(
@@ -292,11 +293,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varSortLocationCode",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "sortLocationCode", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "sortLocationCode", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 520,
                     StartingPositionY = 750,
-                    Font = TemplateFontType.Size16Reversed,
+                    Font = TemplateFontType.Arial_16_Bold,
                 });
 
             return teList;
@@ -318,11 +319,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litRouting",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Routing", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Routing", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 424,
                 StartingPositionY = 455,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             // Transit rows step down by 65: 505, 570, 635 and 700. Adding a row at 765 would cross
@@ -333,11 +334,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varTransitDepot0",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "transitDepots[0].depotCode", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "transitDepots[0].depotCode", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 520,
                     StartingPositionY = 505,
-                    Font = TemplateFontType.Size24Reversed,
+                    Font = TemplateFontType.Arial_24_Bold,
                 });
 
             teList.Add(
@@ -346,11 +347,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varTransitDepot1",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "transitDepots[1].depotCode", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "transitDepots[1].depotCode", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 520,
                     StartingPositionY = 570,
-                    Font = TemplateFontType.Size24Reversed,
+                    Font = TemplateFontType.Arial_24_Bold,
                 });
 
             teList.Add(
@@ -359,11 +360,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varTransitDepot2",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "transitDepots[2].depotCode", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "transitDepots[2].depotCode", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 520,
                     StartingPositionY = 635,
-                    Font = TemplateFontType.Size24Reversed,
+                    Font = TemplateFontType.Arial_24_Bold,
                 });
 
             // Row 3 at Y 700 sits directly under the thin rule at Y 699 that starts at X 416.
@@ -373,11 +374,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varTransitDepot3",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "transitDepots[3].depotCode", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "transitDepots[3].depotCode", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 520,
                     StartingPositionY = 700,
-                    Font = TemplateFontType.Size24Reversed,
+                    Font = TemplateFontType.Arial_24_Bold,
                 });
             return teList;
 
@@ -399,11 +400,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litDelivery",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Receiver", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Receiver", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 24,
                 StartingPositionY = 598,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
 
@@ -414,11 +415,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varDeliveryName",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "delivery.name", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "delivery.name", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 24,
                 StartingPositionY = 623,
-                Font = TemplateFontType.Size16Bold,
+                Font = TemplateFontType.Arial_16_Bold,
                 MaxLength = 30,
             });
 
@@ -428,11 +429,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varDeliveryAddress1",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "delivery.addressLine1", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "delivery.addressLine1", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 653,
-                    Font = TemplateFontType.Size16Bold,
+                    Font = TemplateFontType.Arial_16_Bold,
                     MaxLength = 30,
                 });
 
@@ -441,11 +442,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varDeliveryAddress2",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "delivery.addressLine2", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "delivery.addressLine2", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 683,
-                    Font = TemplateFontType.Size16Bold,
+                    Font = TemplateFontType.Arial_16_Bold,
                     MaxLength = 30,
                 });
 
@@ -454,11 +455,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varDeliveryAddress3",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "delivery.addressLine3", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "delivery.addressLine3", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 713,
-                    Font = TemplateFontType.Size16Bold,
+                    Font = TemplateFontType.Arial_16_Bold,
                     MaxLength = 30,
                 });
 
@@ -470,13 +471,13 @@ namespace PELVAVIO.Print.Templates
                     Name = "varDeliveryTownPostcode",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "delivery.town", TextType = TextType.Field },
-                        new TemplateTextValue { Value = " ", TextType = TextType.Text },
-                        new TemplateTextValue { Value = "delivery.postcode", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "delivery.town", TextType = TextType.VariableText },
+                        new TemplateTextValue { Value = " ", TextType = TextType.StaticText },
+                        new TemplateTextValue { Value = "delivery.postcode", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 743,
-                    Font = TemplateFontType.Size16Bold,
+                    Font = TemplateFontType.Arial_16_Bold,
                 });
 
 
@@ -487,11 +488,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varDeliveryCountry",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "delivery.country", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "delivery.country", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 375,
                     StartingPositionY = 598,
-                    Font = TemplateFontType.Size18Bold,
+                    Font = TemplateFontType.Arial_18_Bold,
                 });
 
             return teList;
@@ -511,11 +512,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litSender",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Sender", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Sender", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 24,
                 StartingPositionY = 455,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             // Literals and parameters
@@ -526,11 +527,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varSenderName",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "sender.name", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "sender.name", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 24,
                 StartingPositionY = 477,
-                Font = TemplateFontType.Size16Bold,
+                Font = TemplateFontType.Arial_16_Bold,
                 MaxLength = 30,
             });
 
@@ -540,11 +541,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varSenderAddress1",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "sender.addressLine1", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "sender.addressLine1", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 507,
-                    Font = TemplateFontType.Size16Bold,
+                    Font = TemplateFontType.Arial_16_Bold,
                     MaxLength = 30,
                 });
 
@@ -553,11 +554,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varSenderAddress2",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "sender.addressLine2", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "sender.addressLine2", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 537,
-                    Font = TemplateFontType.Size16Bold,
+                    Font = TemplateFontType.Arial_16_Bold,
                     MaxLength = 30,
                 });
 
@@ -568,13 +569,13 @@ namespace PELVAVIO.Print.Templates
                     Name = "varSenderTownPostcode",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "sender.town", TextType = TextType.Field },
-                        new TemplateTextValue { Value = " ", TextType = TextType.Text },
-                        new TemplateTextValue { Value = "sender.postcode", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "sender.town", TextType = TextType.VariableText },
+                        new TemplateTextValue { Value = " ", TextType = TextType.StaticText },
+                        new TemplateTextValue { Value = "sender.postcode", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 24,
                     StartingPositionY = 567,
-                    Font = TemplateFontType.Size16Bold,
+                    Font = TemplateFontType.Arial_16_Bold,
                 });
 
 
@@ -584,11 +585,11 @@ namespace PELVAVIO.Print.Templates
                     Name = "varSenderCountry",
                     ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>{
-                        new TemplateTextValue { Value = "sender.country", TextType = TextType.Field },
+                        new TemplateTextValue { Value = "sender.country", TextType = TextType.VariableText },
                     },
                     StartingPositionX = 375,
                     StartingPositionY = 455,
-                    Font = TemplateFontType.Size18Bold,
+                    Font = TemplateFontType.Arial_18_Bold,
                 });
 
             return teList;
@@ -610,11 +611,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litOrigin",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Origin", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Origin", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 424,
                 StartingPositionY = 360,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
 
@@ -623,11 +624,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varOriginDepot",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "originDepot.depotCode", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "originDepot.depotCode", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 424,
                 StartingPositionY = 414,
-                Font = TemplateFontType.Size24Bold,
+                Font = TemplateFontType.Arial_24_Bold,
             });
 
             teList.Add(new TemplateElement
@@ -635,11 +636,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litPickupDate",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Pickup Date", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Pickup Date", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 635,
                 StartingPositionY = 360,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
 
@@ -650,11 +651,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varPickupDate",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "collectionDate", TextType = TextType.Field, DateStringFormat = "dd MMM yyyy" },
+                    new TemplateTextValue { Value = "collectionDate", TextType = TextType.VariableText, DateStringFormat = "dd MMM yyyy" },
                 },
                 StartingPositionX = 635,
                 StartingPositionY = 414,
-                Font = TemplateFontType.Size20Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             return teList;
@@ -676,11 +677,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litReference",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Customer Reference", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Customer Reference", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 24,
                 StartingPositionY = 360,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             teList.Add(new TemplateElement
@@ -688,11 +689,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varReference",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "pieceReference", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "pieceReference", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 24,
                 StartingPositionY = 385,
-                Font = TemplateFontType.Size20Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
 
@@ -701,11 +702,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litAccountNumber",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "S/R Account No.", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "S/R Account No.", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 24,
                 StartingPositionY = 414,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             // Account number at X 220 and account country at X 375 share the Y 414 row with the
@@ -715,11 +716,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varAccountNumber",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "accountNumber", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "accountNumber", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 414,
-                Font = TemplateFontType.Size20Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             teList.Add(new TemplateElement
@@ -727,11 +728,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varAccountCountry",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "accountCountry", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "accountCountry", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 375,
                 StartingPositionY = 414,
-                Font = TemplateFontType.Size20Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             return teList;
@@ -750,7 +751,7 @@ namespace PELVAVIO.Print.Templates
             teList.Add(new TemplateElement
             {
                 Name = "boxServiceOptions",
-                ElementType = ElementType.Box,
+                ElementType = ElementType.Rectangle,
                 StartingPositionX = 416,
                 StartingPositionY = 330,
                 Width = 375,
@@ -765,11 +766,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litService",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Service", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Service", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 424,
                 StartingPositionY = 210,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
                 PrintReversed = true,
             });
 
@@ -780,11 +781,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varService",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "product", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "product", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 424,
                 StartingPositionY = 245,
-                Font = TemplateFontType.Size22Reversed,
+                Font = TemplateFontType.Arial_24_Bold,
                 PrintReversed = true,
             });
 
@@ -794,11 +795,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litOption",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Option", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Option", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 424,
                 StartingPositionY = 278,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
                 PrintReversed = true,
             });
 
@@ -808,11 +809,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varOption",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "option", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "option", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 424,
                 StartingPositionY = 320,
-                Font = TemplateFontType.Size22Reversed,
+                Font = TemplateFontType.Arial_24_Bold,
                 PrintReversed = true,
             });
 
@@ -836,11 +837,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litConsignment",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Con No.", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Con No.", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 24,
                 StartingPositionY = 210,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             teList.Add(new TemplateElement
@@ -848,11 +849,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varConsignment",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "consignmentNumber", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "consignmentNumber", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 255,
-                Font = TemplateFontType.Size24Bold,
+                Font = TemplateFontType.Arial_24_Bold,
             });
 
             teList.Add(new TemplateElement
@@ -860,11 +861,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litPiece",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Piece", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Piece", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 24,
                 StartingPositionY = 278,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             // Piece number comes from the item fields, but the total comes from a parameter. This
@@ -874,13 +875,13 @@ namespace PELVAVIO.Print.Templates
                 Name = "varPieceTotalPieces",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "pieceNumber", TextType = TextType.Field },
-                    new TemplateTextValue { Value = " / ", TextType = TextType.Text },
-                    new TemplateTextValue { Value = "TotalPackages", TextType = TextType.Parameter  },
+                    new TemplateTextValue { Value = "pieceNumber", TextType = TextType.VariableText },
+                    new TemplateTextValue { Value = " / ", TextType = TextType.StaticText },
+                    new TemplateTextValue { Value = "TotalPackages", TextType = TextType.ExtendedText  },
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 320,
-                Font = TemplateFontType.Size22Bold,
+                Font = TemplateFontType.Arial_24_Bold,
             });
 
             teList.Add(new TemplateElement
@@ -888,11 +889,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litWeight",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "Weight", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "Weight", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 240,
                 StartingPositionY = 278,
-                Font = TemplateFontType.Size18Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
 
             // TextAndBlock pairs the text with its own rectangle. The rectangle spans X 230 to 405
@@ -901,13 +902,13 @@ namespace PELVAVIO.Print.Templates
             teList.Add(new TemplateElement
             {
                 Name = "varWeight",
-                ElementType = ElementType.TextAndBlock,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "weightDisplay", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "weightDisplay", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 240,
                 StartingPositionY = 320,
-                Font = TemplateFontType.Size22Bold,
+                Font = TemplateFontType.Arial_24_Bold,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 230,
@@ -938,11 +939,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "litPELVAVIO",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "PELVAVIO", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "PELVAVIO", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 50,
                 StartingPositionY = 130,
-                Font = TemplateFontType.Size24Reversed,
+                Font = TemplateFontType.Arial_24_Bold,
             });
 
             // The logo image uses the same position as the brand text above, X 50 and Y 130, so
@@ -950,9 +951,9 @@ namespace PELVAVIO.Print.Templates
             teList.Add(new TemplateElement
             {
                 Name = "logoPELVAVIO",
-                ElementType = ElementType.Image,
+                ElementType = ElementType.Logo,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "TNTZPLIM.GRF", TextType = TextType.Text },
+                    new TemplateTextValue { Value = "TNTZPLIM.GRF", TextType = TextType.StaticText },
                 },
                 StartingPositionX = 50,
                 StartingPositionY = 130,
@@ -963,11 +964,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varSortSplitText",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "sortSplitText", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "sortSplitText", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 710,
                 StartingPositionY = 138,
-                Font = TemplateFontType.Size26Bold,
+                Font = TemplateFontType.Arial_24_Bold,
             });
 
             // Market and transport values are joined by " / ". For example, M and T print as "M /
@@ -977,13 +978,13 @@ namespace PELVAVIO.Print.Templates
                 Name = "varMarketDisplayTransportDisplay",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "marketDisplay", TextType = TextType.Field },
-                    new TemplateTextValue { Value = " / ", TextType = TextType.Text },
-                    new TemplateTextValue { Value = "transportDisplay", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "marketDisplay", TextType = TextType.VariableText },
+                    new TemplateTextValue { Value = " / ", TextType = TextType.StaticText },
+                    new TemplateTextValue { Value = "transportDisplay", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 232,
                 StartingPositionY = 70,
-                Font = TemplateFontType.Size16Reversed,
+                Font = TemplateFontType.Arial_16_Bold,
             });
 
 
@@ -994,11 +995,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "varXrayDisplay",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "xrayDisplay", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "xrayDisplay", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 232,
                 StartingPositionY = 170,
-                Font = TemplateFontType.Size16Reversed,
+                Font = TemplateFontType.Arial_16_Bold,
             });
 
             // Rectangle spans X 614 to 709 and Y 209 to 399. This crosses the rules at Y 327 and Y
@@ -1006,13 +1007,13 @@ namespace PELVAVIO.Print.Templates
             teList.Add(new TemplateElement
             {
                 Name = "varFreeCirculationDisplay",
-                ElementType = ElementType.TextAndBlock,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "freeCirculationDisplay", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "freeCirculationDisplay", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 620,
                 StartingPositionY = 138,
-                Font = TemplateFontType.Size26Bold,
+                Font = TemplateFontType.Arial_24_Bold,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 614,
@@ -1027,13 +1028,13 @@ namespace PELVAVIO.Print.Templates
             teList.Add(new TemplateElement
             {
                 Name = "varHazardous",
-                ElementType = ElementType.TextAndBlock,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
-                    new TemplateTextValue { Value = "HAZARDOUS", TextType = TextType.Field },
+                    new TemplateTextValue { Value = "HAZARDOUS", TextType = TextType.VariableText },
                 },
                 StartingPositionX = 232,
                 StartingPositionY = 120,
-                Font = TemplateFontType.Size16Reversed,
+                Font = TemplateFontType.Arial_16_Bold,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 230,

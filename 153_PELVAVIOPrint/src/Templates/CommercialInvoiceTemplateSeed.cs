@@ -4,7 +4,6 @@ using System.Linq;
 using PELVAVIO.Print.Utilities;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
-using PELVAVIO.Shipping.BusinessObjects.XSD.SHP_SHIPPINGService;
 using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 using Point = PELVAVIO.Shipping.BusinessObjects.Print.Template.Point;
 
@@ -92,7 +91,7 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement()
             {
                 Name = guid + "_T",
-                ElementType = ElementType.BorderLine,
+                ElementType = ElementType.Line,
                 StartingPositionX = rectangle.TopLeft.X,
                 StartingPositionY = rectangle.TopLeft.Y,
                 EndingPositionX = rectangle.BottomRight.X,
@@ -103,7 +102,7 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement()
             {
                 Name = guid + "_B",
-                ElementType = ElementType.BorderLine,
+                ElementType = ElementType.Line,
                 StartingPositionX = rectangle.TopLeft.X,
                 StartingPositionY = rectangle.BottomRight.Y,
                 EndingPositionX = rectangle.BottomRight.X,
@@ -114,7 +113,7 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement()
             {
                 Name = guid + "_L",
-                ElementType = ElementType.BorderLine,
+                ElementType = ElementType.Line,
                 StartingPositionX = rectangle.TopLeft.X,
                 StartingPositionY = rectangle.TopLeft.Y,
                 EndingPositionX = rectangle.TopLeft.X,
@@ -125,7 +124,7 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement()
             {
                 Name = guid + "_R",
-                ElementType = ElementType.BorderLine,
+                ElementType = ElementType.Line,
                 StartingPositionX = rectangle.BottomRight.X,
                 StartingPositionY = rectangle.TopLeft.Y,
                 EndingPositionX = rectangle.BottomRight.X,
@@ -150,7 +149,7 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement()
             {
                 Name = guid + "_HORIZONTALLINE",
-                ElementType = ElementType.BorderLine,
+                ElementType = ElementType.Line,
                 StartingPositionX = startingPoint.X + margins.Left,
                 StartingPositionY = startingPoint.Y + margins.Top,
                 EndingPositionX = startingPoint.X + innerWidth,
@@ -175,9 +174,9 @@ namespace PELVAVIO.Print.Templates
             pt.Name = "Commercial Invoice";
             pt.Description = "Commercial Invoice";
 
-            pt.DocumentTypes.TemplateType = TemplateType.Dymo;
-            pt.DocumentTypes.DocumentType = DocumentType.CommercialInvoice;
-            pt.DocumentTypes.BaseDocumentType = DocumentType.Unknown;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.INVOICE;
+            pt.DocumentTypes.BaseDocumentType = DocumentType.NONE;
 
             pt.Dimensions = new Shipping.BusinessObjects.Print.Template.Dimensions
             {
@@ -185,7 +184,7 @@ namespace PELVAVIO.Print.Templates
                 Height = pageHeight
             };
 
-            pt.PrintDirection = PrintDirectionType.Portrait180;
+            pt.PrintDirection = PrintDirectionType.BottomFirst;
 
             pt.Regions = new List<Region>();
             // The AddRange calls below rely on the new HeaderFooter and Region objects arriving
@@ -242,7 +241,7 @@ namespace PELVAVIO.Print.Templates
             #region Body
 
             var tableDetailsRegion = new Region();
-            tableDetailsRegion.RegionType = RegionType.Content; // Normal
+            tableDetailsRegion.RegionType = RegionType.Iterative; // Normal
             tableDetailsRegion.Name = "TableDetails";
             var tableDetailsElements = new List<TemplateElement>();
             // The body starts where the header ends, and totalHeaderHeight now serves as the
@@ -264,7 +263,7 @@ namespace PELVAVIO.Print.Templates
 
             var invoiceTotalsRegion = new Region();
             invoiceTotalsRegion.StartingPosition = new Point(0, footerYPosition);
-            invoiceTotalsRegion.RegionType = RegionType.Footer;
+            invoiceTotalsRegion.RegionType = RegionType.Totals;
             invoiceTotalsRegion.Name = "InvoiceTotals";
             var invoiceTotalsRegionStartingPoint = footerYPosition;
             invoiceTotalsRegion.StartingPosition = new Point(0, invoiceTotalsRegionStartingPoint);
@@ -280,7 +279,7 @@ namespace PELVAVIO.Print.Templates
             pt.Regions.Add(invoiceTotalsRegion);
 
             var acknowledgementRegion = new Region();
-            acknowledgementRegion.RegionType = RegionType.Footer;
+            acknowledgementRegion.RegionType = RegionType.Totals;
             acknowledgementRegion.Name = "AcknowledgementRegion";
             var acknowledgementRegionStartingPoint = footerYPosition;
             acknowledgementRegion.StartingPosition = new Point(0, acknowledgementRegionStartingPoint);
@@ -294,7 +293,7 @@ namespace PELVAVIO.Print.Templates
             pt.Regions.Add(acknowledgementRegion);
 
             var signatureRegion = new Region();
-            signatureRegion.RegionType = RegionType.Footer;
+            signatureRegion.RegionType = RegionType.Totals;
             signatureRegion.Name = "SignatureRegion";
             var signatureRegionStartingPoint = footerYPosition;
             signatureRegion.StartingPosition = new Point(0, signatureRegionStartingPoint);
@@ -353,16 +352,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "VersoionInfo",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "ToolboxInfo",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.VersionInfo,
+                Font = TemplateFontType.Arial_6_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
         }
@@ -394,12 +393,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "PageNumber",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label
+                Font = TemplateFontType.Arial_8_Regular
             });
         }
 
@@ -449,16 +448,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Shipper Name and Job Title",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Shipper Name and Job Title",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -478,16 +477,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Shipper Signature",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Shipper Signature",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageWidth / 2 + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
             #endregion
@@ -507,16 +506,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Date",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Date",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageWidth - pageWidth/4 + columnDynamicLineMarigins.Left + (templateRectangle.Width/2 - columnDynamicLineMarigins.Left),
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
             #endregion
@@ -545,16 +544,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "ShipperNameandJobTitleEntry",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Title",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -571,16 +570,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "ShipperSignature Entry",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Signed",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageWidth/2 + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
             #endregion
@@ -596,16 +595,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "DateEntry",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "HEADER.SHIPMENTDATE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageWidth - pageWidth/4 + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
             #endregion
@@ -646,16 +645,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Acknowledgement",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Invoice Text",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Body,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -667,16 +666,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Acknowledgement2",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceTextCodeLine2",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Body,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -686,16 +685,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Acknowledgement3",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceTextCodeLine3",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Body,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -705,16 +704,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Acknowledgement4",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceTextCodeLine4",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Body,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -724,16 +723,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Acknowledgement5",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceTextCodeLine5",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Body,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -743,16 +742,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Acknowledgement6",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceTextCodeLine6",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Body,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -789,16 +788,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Description 1",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceDescription1",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -832,16 +831,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Description 2",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceDescription2",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -874,16 +873,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Description 3",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceDescription3",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -921,16 +920,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Quantity Units row",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "QuantityUnits",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -949,16 +948,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Total Weight row",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "TotalWeight",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -976,12 +975,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DescriptionGoods",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1000,12 +999,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "HSTariffCode",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1023,12 +1022,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "CountryLocation",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1046,12 +1045,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "UnitValue",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1069,12 +1068,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "TotalValue",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1134,16 +1133,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Total Weight",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Total Weight",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1160,16 +1159,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Total Weight Value",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "TotalWeightValue",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageWidth/4 + columnDynamicLineMarigins.Left + (templateRectangle.Width/2 - columnDynamicLineMarigins.Left),
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1187,16 +1186,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Discount",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Discount",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = (pageWidth/2) + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1216,16 +1215,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "DiscountAmount",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Discount",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageWidth - pageWidth/4 + columnDynamicLineMarigins.Left + (templateRectangle.Width/2 - columnDynamicLineMarigins.Left),
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1244,16 +1243,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Invoice Sub-Total",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Invoice Sub-Total",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = (pageWidth/2) + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1267,16 +1266,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "InvoiceSubTotalAmount",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceSubtotal",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageWidth - pageWidth/4 + columnDynamicLineMarigins.Left + (templateRectangle.Width/2 - columnDynamicLineMarigins.Left),
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1294,16 +1293,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Freight Charges",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Freight Charges",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageWidth / 2 + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1318,16 +1317,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "FreightChargesAmount",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "FreightCharges",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageWidth - pageWidth/4 + columnDynamicLineMarigins.Left + (templateRectangle.Width/2 - columnDynamicLineMarigins.Left),
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1345,16 +1344,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Insurance",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Insurance",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = (pageWidth/2) + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1369,16 +1368,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Insurance Amount",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InsuranceCharges",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageWidth - pageWidth / 4 + columnDynamicLineMarigins.Left + (templateRectangle.Width / 2 - columnDynamicLineMarigins.Left),
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1396,16 +1395,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Other Charges",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Other Charges",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageWidth / 2 + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1420,16 +1419,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Other Charges Amount",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "OtherCharges",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageWidth - pageWidth / 4 + columnDynamicLineMarigins.Left + (templateRectangle.Width / 2 - columnDynamicLineMarigins.Left),
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1449,16 +1448,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "INCO Terms",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "INCO Terms",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1473,16 +1472,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "INCO Terms Value",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "IncoTerms",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = (pageWidth/4) + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1497,16 +1496,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Invoice Total",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Invoice Total",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = (pageWidth/2) + columnDynamicLineMarigins.Left,
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1521,16 +1520,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Invoice Total Value",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceTotal",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageWidth - pageWidth/4 + columnDynamicLineMarigins.Left + (templateRectangle.Width/2 - columnDynamicLineMarigins.Left),
                 StartingPositionY = pageYPosition + fontSize / 2 + columnDynamicLineMarigins.Top,
                 PrintReversed = false,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = templateRectangle.ToTemplateRectangle()
             });
 
@@ -1567,16 +1566,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Quantity Units",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Quantity Units",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1592,16 +1591,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "Total Weight",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Total Weight",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1621,12 +1620,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Description of Goods",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1645,12 +1644,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "HS Tariff Code",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1668,12 +1667,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Country/Location of Origin",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1691,12 +1690,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Unit Value",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1714,12 +1713,12 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Total Value",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.Label,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - nameLeftSpacing,
@@ -1866,16 +1865,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "cmbReceiverAddress",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Receiver Address (Buyer/Importer)",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.GroupHeader,
+                Font = TemplateFontType.Arial_10_Bold,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - 5,
@@ -1897,11 +1896,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.COMPANYNAME",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -1914,11 +1913,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.STREETADDRESS1",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -1932,19 +1931,19 @@ namespace PELVAVIO.Print.Templates
                         // Street lines 2 and 3 share one printed line, with a literal ", " label
                         // value between the two bound values.
                         Value = "RECEIVER.STREETADDRESS2",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }, new TemplateTextValue
                     {
                         Value = ", ",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }, new TemplateTextValue
                     {
                         Value = "RECEIVER.STREETADDRESS3",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -1956,11 +1955,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.CITY",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -1972,11 +1971,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.POSTCODE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -1988,11 +1987,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.PROVINCE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2004,11 +2003,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.COUNTRY",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2020,11 +2019,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.CONTACTNAME",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2036,11 +2035,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.CONTACTTELEPHONE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             // This last advance is not returned. Callers place the next block from their own fixed
             // heights.
@@ -2078,16 +2077,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "cmbCollectionAddress",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Sender Address (Seller/Exporter)",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.GroupHeader,
+                Font = TemplateFontType.Arial_10_Bold,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - 5,
@@ -2105,11 +2104,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.COMPANYNAME",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2121,11 +2120,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.STREETADDRESS1",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2137,19 +2136,19 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.STREETADDRESS2",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }, new TemplateTextValue
                     {
                         Value = ", ",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }, new TemplateTextValue
                     {
                         Value = "COLLECTION.STREETADDRESS3",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2161,11 +2160,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.CITY",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2177,11 +2176,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.POSTCODE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2193,11 +2192,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.PROVINCE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2209,11 +2208,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.COUNTRY",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
             return elements;
@@ -2247,16 +2246,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "SENDERCONTACTTITLE",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Sender Contact (Seller/Exporter)",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.GroupHeader,
+                Font = TemplateFontType.Arial_10_Bold,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - 5,
@@ -2276,11 +2275,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Name:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
             // The 175 offset is repeated for each of the three values; change all three together.
             elements.Add(new TemplateElement
@@ -2290,11 +2289,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.CONTACTNAME",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 175,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2305,11 +2304,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Telephone:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
             elements.Add(new TemplateElement
             {
@@ -2318,11 +2317,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.CONTACTTELEPHONE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 175,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2333,11 +2332,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Email:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
             elements.Add(new TemplateElement
             {
@@ -2346,11 +2345,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "COLLECTION.CONTACTEMAIL",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 175,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2382,16 +2381,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "SENDERCONTACTTITLE",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Receiver Contact (Buyer/Importer)",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.GroupHeader,
+                Font = TemplateFontType.Arial_10_Bold,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - 5,
@@ -2411,11 +2410,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Name:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
             elements.Add(new TemplateElement
             {
@@ -2424,11 +2423,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.CONTACTNAME",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 175,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2439,11 +2438,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Telephone:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
             elements.Add(new TemplateElement
             {
@@ -2452,11 +2451,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.CONTACTTELEPHONE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 175,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2467,11 +2466,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Email:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
             elements.Add(new TemplateElement
             {
@@ -2480,11 +2479,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.CONTACTEMAIL",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 175,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
             return elements;
@@ -2524,16 +2523,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "SENDERCONTACTTITLE",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Delivery Contact (If different from receiver)",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.GroupHeader,
+                Font = TemplateFontType.Arial_10_Bold,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - 5,
@@ -2553,11 +2552,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Name:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
             elements.Add(new TemplateElement
             {
@@ -2566,11 +2565,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.CONTACTNAME",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 175,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2581,11 +2580,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Telephone:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
             elements.Add(new TemplateElement
             {
@@ -2594,11 +2593,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.CONTACTTELEPHONE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 175,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2609,11 +2608,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Email:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
             elements.Add(new TemplateElement
             {
@@ -2622,11 +2621,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.CONTACTEMAIL",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 175,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
             return elements;
@@ -2664,16 +2663,16 @@ namespace PELVAVIO.Print.Templates
             elements.Add(new TemplateElement
             {
                 Name = "cmbCollectionAddress",
-                ElementType = ElementType.TextBox,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Delivery (If different from receiver)",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
                 PrintReversed = false,
-                Font = TemplateFontType.GroupHeader,
+                Font = TemplateFontType.Arial_10_Bold,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = pageXPosition - 5,
@@ -2691,11 +2690,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.COMPANYNAME",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2707,11 +2706,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.STREETADDRESS1",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2723,19 +2722,19 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.STREETADDRESS2",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }, new TemplateTextValue
                     {
                         Value = ", ",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }, new TemplateTextValue
                     {
                         Value = "DELIVERY.STREETADDRESS3",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2747,11 +2746,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.CITY",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2763,11 +2762,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.POSTCODE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2779,11 +2778,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.PROVINCE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2795,11 +2794,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.COUNTRY",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2811,11 +2810,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.CONTACTNAME",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2827,11 +2826,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "DELIVERY.CONTACTTELEPHONE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             // Returns without advancing past the telephone row, which makes no difference because
             // callers do not read the cursor.
@@ -2874,11 +2873,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Invoice Number:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // Values sit 300 right of the labels, more than the 175 used in the contact blocks.
@@ -2890,11 +2889,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "InvoiceNumber",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + 300,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2905,11 +2904,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Shipping Date:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elements.Add(new TemplateElement
@@ -2919,11 +2918,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "SHIPMENTDATE",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 300,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2934,11 +2933,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Consignment Number:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elements.Add(new TemplateElement
@@ -2948,11 +2947,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "CONNUMBER",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 300,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2963,11 +2962,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Purchase Order Number:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elements.Add(new TemplateElement
@@ -2977,11 +2976,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "PONumber",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + 300,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -2992,11 +2991,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Invoice Currency:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elements.Add(new TemplateElement
@@ -3006,11 +3005,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "CURRENCY",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 300,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -3021,11 +3020,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Reason for Exportation:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elements.Add(new TemplateElement
@@ -3035,11 +3034,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "ReasonForExport",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = pageXPosition + 300,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -3050,11 +3049,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Sender VAT Number:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elements.Add(new TemplateElement
@@ -3064,11 +3063,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "SENDER.VAT",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 300,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
 
@@ -3079,11 +3078,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "Receiver VAT Number:",
-                        TextType = TextType.Label
+                        TextType = TextType.StaticText
                     }},
                 StartingPositionX = pageXPosition,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.BodyLabel
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elements.Add(new TemplateElement
@@ -3093,11 +3092,11 @@ namespace PELVAVIO.Print.Templates
                 Values = new List<TemplateTextValue>{new TemplateTextValue
                     {
                         Value = "RECEIVER.VAT",
-                        TextType = TextType.ReceiverData
+                        TextType = TextType.VariableText
                     }},
                 StartingPositionX = pageXPosition + 300,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             pageYPosition += verticalSpacing + rowHeight;
             return elements;
@@ -3151,11 +3150,11 @@ namespace PELVAVIO.Print.Templates
                         // estimate string above, so the X position does not follow the real text's
                         // length.
                         Value = "Heading",
-                        TextType = TextType.DataBind
+                        TextType = TextType.ExtendedText
                     }},
                 StartingPositionX = invoiceTileStartingPositionX,
                 StartingPositionY = pageYPosition,
-                Font = TemplateFontType.InvoiceHeader,
+                Font = TemplateFontType.Arial_14_Bold,
                 Rectangle = calculatedBorderRectangle.ToTemplateRectangle()
             });
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Shipping.BusinessObjects.Print;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 
 namespace PELVAVIO.Print.Templates
@@ -18,16 +19,16 @@ namespace PELVAVIO.Print.Templates
         {
             pt.Name = "ConNote";
             pt.Description = "A Consignment Note is a Receipt of Goods";
-            pt.DocumentTypes.TemplateType = TemplateType.Standard;
-            pt.DocumentTypes.DocumentType = DocumentType.ETD;
-            pt.DocumentTypes.BaseDocumentType = DocumentType.ConsignmentNote;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.CONNOTE;
+            pt.DocumentTypes.BaseDocumentType = DocumentType.CONNOTE;
             // Width 210 and Height 297 describe a portrait sheet. The element coordinates run to
             // about 1693 across and 1200 down, which is wider than tall, so they are laid out for
             // the rotated direction set on the next line.
             pt.Dimensions = new Dimensions() { Width = 210, Height = 297 };
             // Keep this rotation in step with the coordinates below. Every X reaches about 1693
             // and every Y about 1200, so those numbers only fit the sheet when it is turned.
-            pt.PrintDirection = PrintDirectionType.Rotate;
+            pt.PrintDirection = PrintDirectionType.None;
             // The Body holds the elements shared by every copy. Anything that must differ between
             // copies belongs in the Copy objects instead.
             pt.Body = new List<TemplateElement>();
@@ -73,12 +74,12 @@ namespace PELVAVIO.Print.Templates
                         // (615), and inside the right column at X 859. Section B therefore shows
                         // the customs value only on this copy.
                         Value = "Invoice Value of Dutiables",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 675,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
 
             c.Elements.Add(new TemplateElement()
@@ -90,12 +91,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Currency :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 705,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
 
             // InstanceName values are field keys, not literal text. The key here must match a
@@ -109,12 +110,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "CURRENCY",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1050,
                 StartingPositionY = 705,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // The label at X 1347 and the value at X 1434 share row 705 with the currency pair at
             // 859/1050. They split one line into two label-and-value pairs.
@@ -127,12 +128,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Value :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1347,
                 StartingPositionY = 705,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             c.Elements.Add(new TemplateElement()
             {
@@ -143,12 +144,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "GOODSVALUE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1434,
                 StartingPositionY = 705,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // This label uses the same position (1385, 1070) as "RECEIVER'S" in copy 2, so each
             // copy shows exactly one owner label in the same spot. It sits above "COPY" at 1130
@@ -162,12 +163,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "CUSTOM'S",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1385,
                 StartingPositionY = 1070,
-                Font = TemplateFontType.X18
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             return c;
@@ -192,12 +193,12 @@ namespace PELVAVIO.Print.Templates
                         // the other makes the two copies differ in layout. It uses font X17, while
                         // copy 1 uses X18.
                         Value = "RECEIVER'S",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1385,
                 StartingPositionY = 1070,
-                Font = TemplateFontType.X17
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             return c;
@@ -216,19 +217,19 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement()
             {
                 Name = "cmbDeliveryAddress",
-                ElementType = ElementType.Combo,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "A.  Delivery Address",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 342,
                 PrintReversed = true,
-                Font = TemplateFontType.X14,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle()
                 {
                     StartingPositionX = 859,
@@ -246,12 +247,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Name :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 375,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             // MaxLength is set only on the right-column name, address and contact fields. The
             // left-column receiver and sender fields leave it unset, because they start further
@@ -265,12 +266,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.COMPANYNAME",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 375,
-                Font = TemplateFontType.X6,
+                Font = TemplateFontType.Arial_6_Regular,
                 MaxLength = 30
             });
             l.Add(new TemplateElement()
@@ -282,12 +283,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Address :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 405,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -298,12 +299,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.STREETADDRESS1",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 405,
-                Font = TemplateFontType.X6,
+                Font = TemplateFontType.Arial_6_Regular,
                 MaxLength = 30
             });
             // Street lines 2 and 3 are joined with ", " into one printed line, and MaxLength 60
@@ -318,22 +319,22 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.STREETADDRESS2",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     },
                     new TemplateTextValue()
                     {
                         Value = ", ",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     },
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.STREETADDRESS3",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 435,
-                Font = TemplateFontType.X6,
+                Font = TemplateFontType.Arial_6_Regular,
                 MaxLength = 60
             });
             l.Add(new TemplateElement()
@@ -345,12 +346,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "City :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 465,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -361,12 +362,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.CITY",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 465,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // This label and value sit at X 1315 and 1496, making a second label-and-value pair on
             // the city row (465). The province/location row and the contact/phone row use the same
@@ -380,12 +381,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Postal/Zip Code :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1315,
                 StartingPositionY = 465,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -396,12 +397,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.POSTCODE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1496,
                 StartingPositionY = 465,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -412,12 +413,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Province :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 495,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -428,12 +429,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.PROVINCE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 495,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -444,12 +445,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Location :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1315,
                 StartingPositionY = 495,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -460,12 +461,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.COUNTRY",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1496,
                 StartingPositionY = 495,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -476,12 +477,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Contact Name :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 525,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             // The contact value starts at 1012, not 977 like the other values, because "Contact
             // Name :" is longer than the other labels. MaxLength 25 keeps it short of the phone
@@ -495,12 +496,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.CONTACTNAME",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1012,
                 StartingPositionY = 525,
-                Font = TemplateFontType.X6,
+                Font = TemplateFontType.Arial_6_Regular,
                 MaxLength = 25
             });
             l.Add(new TemplateElement()
@@ -512,12 +513,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Tel No :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1315,
                 StartingPositionY = 525,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -528,12 +529,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERY.CONTACTTELEPHONE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1496,
                 StartingPositionY = 525,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
 
             return l;
@@ -548,19 +549,19 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement()
             {
                 Name = "cmbInvoiceReceiver",
-                ElementType = ElementType.Combo,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "E.  Invoice Receiver (Receiver's Account Number)",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 942,
                 PrintReversed = true,
-                Font = TemplateFontType.X14,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle()
                 {
                     StartingPositionX = 859,
@@ -580,12 +581,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "ReceiverAccount",
-                        TextType = TextType.Extension
+                        TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 975,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // These four lines make box 1, from X 862 to 1360 and Y 980 to 1170, for the
             // received-by details. The horizontal and vertical pairs must keep the same corner
@@ -681,12 +682,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Received by PELVAVIO",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 865,
                 StartingPositionY = 1010,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -697,12 +698,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "by (Name) :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 865,
                 StartingPositionY = 1040,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // The blank date and time line is drawn at Y 1165, 5 units above the bottom box edge
             // at 1170, so that it sits on the edge.
@@ -715,12 +716,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Date : ____/____/____    Time : ____:____",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 865,
                 StartingPositionY = 1165,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -731,12 +732,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COPY",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1450,
                 StartingPositionY = 1130,
-                Font = TemplateFontType.X18
+                Font = TemplateFontType.Arial_10_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -747,12 +748,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Please Keep For Reference",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1385,
                 StartingPositionY = 1165,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // Two extension values are printed side by side in the smallest font (X2) at Y 1190.
             // This is just inside the bottom border at 1200, which leaves no room for a second
@@ -766,17 +767,17 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "ToolboxInfo",
-                        TextType = TextType.Extension
+                        TextType = TextType.ExtendedText
                     },
                     new TemplateTextValue()
                     {
                         Value = "LMFInfo",
-                        TextType = TextType.Extension
+                        TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 865,
                 StartingPositionY = 1190,
-                Font = TemplateFontType.X2
+                Font = TemplateFontType.Arial_4_Regular
             });
 
             return l;
@@ -792,19 +793,19 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement()
             {
                 Name = "cmbInstructions",
-                ElementType = ElementType.Combo,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "C.  Special Delivery Instructions",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 762,
                 PrintReversed = true,
-                Font = TemplateFontType.X14,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle()
                 {
                     StartingPositionX = 859,
@@ -824,29 +825,29 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DELIVERYINST",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 795,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
                 Name = "cmbReference",
-                ElementType = ElementType.Combo,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "D.  Customer Reference",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 852,
                 PrintReversed = true,
-                Font = TemplateFontType.X14,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle()
                 {
                     StartingPositionX = 859,
@@ -864,12 +865,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "CUSTOMERREF",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 885,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
 
             return l;
@@ -884,19 +885,19 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement()
             {
                 Name = "cmbShipmentDetails",
-                ElementType = ElementType.Combo,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "B.  Dutiable Shipment Details",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 582,
                 PrintReversed = true,
-                Font = TemplateFontType.X14,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle()
                 {
                     StartingPositionX = 859,
@@ -914,12 +915,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Receivers VAT/TVA/BTW/MWST No. :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 615,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             // The value starts at X 1200 because the label before it is much longer than the other
             // labels in the column.
@@ -932,12 +933,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.VAT",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1200,
                 StartingPositionY = 615,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
 
             return l;
@@ -952,19 +953,19 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement()
             {
                 Name = "cmbServices",
-                ElementType = ElementType.Combo,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "4.  Services",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 792,
                 PrintReversed = true,
-                Font = TemplateFontType.X14,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle()
                 {
                     StartingPositionX = 29,
@@ -982,12 +983,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Service :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 825,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             // Division, product code and service description print as one line, separated by
             // single spaces. An empty field leaves a doubled space rather than closing up.
@@ -1000,32 +1001,32 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DIVISION",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     },
                     new TemplateTextValue()
                     {
                         Value = " ",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     },
                     new TemplateTextValue()
                     {
                         Value = "PRODUCTCODE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     },
                     new TemplateTextValue()
                     {
                         Value = " ",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     },
                     new TemplateTextValue()
                     {
                         Value = "SERVICEDESCRIPTION",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 825,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1036,12 +1037,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Options :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 855,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             // Option rows run 30 units apart, from 855 down to 975. OPTION1 to OPTION5 each take
             // one row at X 130.
@@ -1054,12 +1055,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "OPTION1",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 855,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // The DangerousGoods extension shares row 855 with OPTION1, placed at X 550 to the
             // right of it. The Payer extension does the same on row 915 with OPTION3. Long option
@@ -1073,12 +1074,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "DangerousGoods",
-                        TextType = TextType.Extension
+                        TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 550,
                 StartingPositionY = 855,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1089,12 +1090,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "OPTION2",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 885,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1105,12 +1106,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "OPTION3",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 915,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1121,12 +1122,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Payer",
-                        TextType = TextType.Extension
+                        TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 550,
                 StartingPositionY = 915,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1137,12 +1138,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "OPTION4",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 945,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1153,12 +1154,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "OPTION5",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 975,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // Insurance currency and value share row 1005. This is 30 units below OPTION5, and the
             // pattern is the same as the invoice currency/value pair in copy 1.
@@ -1171,12 +1172,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Insurance Currency :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1005,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1187,12 +1188,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "INSURANCECURRENCY",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 1005,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1203,12 +1204,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Value :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 550,
                 StartingPositionY = 1005,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1219,12 +1220,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "INSURANCEVALUE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 637,
                 StartingPositionY = 1005,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // The signature line and pickup date share row 1095. The date value at X 669 is the
             // same column as the left-column postcode values.
@@ -1237,12 +1238,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Sender's Signature :   _____________________________",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1095,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1253,12 +1254,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Date :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 600,
                 StartingPositionY = 1095,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1269,12 +1270,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "SHIPMENTDATE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 1095,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });            
             // The four liability lines are one sentence block split at fixed points in font X1, 20
             // units apart from 1130 to 1190. Line 3 starts with a space because it continues line
@@ -1289,12 +1290,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "PELVAVIO'S LIABILITY FOR LOSS, DAMAGE AND DELAY IS LIMITED BY THE CMR CONVENTION OR THE WARSAW CONVENTION, WHICHEVER IS APPLICABLE.",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1130,
-                Font = TemplateFontType.X1
+                Font = TemplateFontType.Arial_4_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1305,12 +1306,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "THE SENDER AGREES THAT THE GENERAL CONDITIONS, ACCESSIBLE VIA HTTPS://WWW.CARRIER.EXAMPLE/EXPRESS/EN_GB/SITE/TERMS-CONDITIONS.HTML,",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1150,
-                Font = TemplateFontType.X1
+                Font = TemplateFontType.Arial_4_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1321,12 +1322,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = " ARE ACCEPTABLE AND GOVERN THIS CONTRACT.",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1170,
-                Font = TemplateFontType.X1
+                Font = TemplateFontType.Arial_4_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1337,12 +1338,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "IF NO SERVICE OR BILLING OPTION IS SELECTED THEN THE FASTEST AVAILABLE SERVICE WILL BE CHARGED TO THE SENDER.",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1190,
-                Font = TemplateFontType.X1
+                Font = TemplateFontType.Arial_4_Regular
             });
 
             return l;
@@ -1358,19 +1359,19 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement()
             {
                 Name = "cmbGoods",
-                ElementType = ElementType.Combo,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "3.  Goods",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 582,
                 PrintReversed = true,
-                Font = TemplateFontType.X14,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle()
                 {
                     StartingPositionX = 29,
@@ -1388,12 +1389,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "General Description :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 615,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1404,12 +1405,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "GOODSDESC1",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 645,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // The code calls this an extension, not a shipment field. The harmonized code comes
             // from the "HarmonizedCode" extension.
@@ -1423,12 +1424,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Harmonized Tariff Code :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 705,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1439,12 +1440,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "HarmonizedCode",
-                        TextType = TextType.Extension
+                        TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 300,
                 StartingPositionY = 705,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // Packages, weight and volume share row 735 as three label-and-value pairs at X
             // 32/250, 300/450 and 550/710.
@@ -1457,12 +1458,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Total Packages :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 735,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1473,12 +1474,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "TOTALITEMS",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 735,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1489,12 +1490,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Total Weight :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 300,
                 StartingPositionY = 735,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1505,12 +1506,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "TOTALWEIGHT",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 450,
                 StartingPositionY = 735,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1521,12 +1522,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Total Volume :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 550,
                 StartingPositionY = 735,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1537,12 +1538,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "TOTALVOLUME",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 710,
                 StartingPositionY = 735,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
 
             return l;
@@ -1558,19 +1559,19 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement()
             {
                 Name = "cmbReceiverAddress",
-                ElementType = ElementType.Combo,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "2.  To (Receiver Address)",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 342,
                 PrintReversed = true,
-                Font = TemplateFontType.X14,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle()
                 {
                     StartingPositionX = 29,
@@ -1588,12 +1589,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Name :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 375,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1604,12 +1605,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.COMPANYNAME",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 375,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1620,12 +1621,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Address :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 405,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1636,12 +1637,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.STREETADDRESS1",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 405,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1652,22 +1653,22 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.STREETADDRESS2",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     },
                     new TemplateTextValue()
                     {
                         Value = ", ",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     },
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.STREETADDRESS3",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 435,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1678,12 +1679,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "City :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 465,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1694,12 +1695,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.CITY",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 465,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1710,12 +1711,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Postal/Zip Code :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 465,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1726,12 +1727,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.POSTCODE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 465,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1742,12 +1743,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Province :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 495,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1758,12 +1759,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.PROVINCE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 495,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1774,12 +1775,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Location :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 495,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1790,12 +1791,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.COUNTRY",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 495,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1806,12 +1807,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Contact Name :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 525,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1822,12 +1823,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.CONTACTNAME",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 525,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1838,12 +1839,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Tel No :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 525,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1854,12 +1855,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "RECEIVER.CONTACTTELEPHONE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 525,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
 
             return l;
@@ -1875,19 +1876,19 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement()
             {
                 Name = "cmbCollectionAddress",
-                ElementType = ElementType.Combo,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "1.  From (Collection Address)",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 70,
                 PrintReversed = true,
-                Font = TemplateFontType.X14,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle()
                 {
                     StartingPositionX = 29,
@@ -1905,12 +1906,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Sender's Account No :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 105,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             // The account value starts at X 270, not 220 like the values below it, because
             // "Sender's Account No :" is the longest label in the block.
@@ -1923,12 +1924,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "SENDER.ACCOUNT",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 270,
                 StartingPositionY = 105,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1939,12 +1940,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Name :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 135,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1955,12 +1956,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.COMPANYNAME",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 135,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1971,12 +1972,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Address :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 165,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -1987,12 +1988,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.STREETADDRESS1",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 165,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2003,22 +2004,22 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.STREETADDRESS2",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     },
                     new TemplateTextValue()
                     {
                         Value = ", ",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     },
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.STREETADDRESS3",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 195,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2029,12 +2030,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "City :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 225,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2045,12 +2046,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.CITY",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 225,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2061,12 +2062,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Postal/Zip Code :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 225,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2077,12 +2078,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.POSTCODE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 225,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2093,12 +2094,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Province :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 255,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2109,12 +2110,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.PROVINCE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 255,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2125,12 +2126,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Location :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 255,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2141,12 +2142,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.COUNTRY",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 255,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2157,12 +2158,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Contact Name :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 285,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2173,12 +2174,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.CONTACTNAME",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 285,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2189,12 +2190,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Tel No :",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 285,
-                Font = TemplateFontType.X7
+                Font = TemplateFontType.Arial_7_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2205,12 +2206,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "COLLECTION.CONTACTTELEPHONE",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 285,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
 
             return l;
@@ -2233,12 +2234,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "PELVAVIO",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1475,
                 StartingPositionY = 130,
-                Font = TemplateFontType.X19
+                Font = TemplateFontType.Arial_10_Regular
             });
             // These lines outline an L-shaped frame. The top edge runs from X 859 to 1436 at Y 29,
             // and the right edge steps in at 1435 down to Y 150, then from 1434 to 1673 at 150 and
@@ -2313,12 +2314,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "Please quote this Number",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1415,
                 StartingPositionY = 200,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             l.Add(new TemplateElement()
             {
@@ -2329,12 +2330,12 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "if you have an enquiry.",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1415,
                 StartingPositionY = 230,
-                Font = TemplateFontType.X6
+                Font = TemplateFontType.Arial_6_Regular
             });
             // The number prints between asterisks, the usual way readable Code 39 text is shown.
             // The asterisks are static, so an empty CONNUMBER prints "**".
@@ -2347,22 +2348,22 @@ namespace PELVAVIO.Print.Templates
                     new TemplateTextValue()
                     {
                         Value = "*",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     },
                     new TemplateTextValue()
                     {
                         Value = "CONNUMBER",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     },
                     new TemplateTextValue()
                     {
                         Value = "*",
-                        TextType = TextType.Static
+                        TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1415,
                 StartingPositionY = 265,
-                Font = TemplateFontType.X10
+                Font = TemplateFontType.Arial_10_Regular
             });
             // The barcode encodes CONNUMBER as a Code 39 symbol 500 by 150 from X 880, Y 205. Its
             // height runs past the frame edge at 287, so moving it or changing its size affects
@@ -2370,13 +2371,13 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement()
             {
                 Name = "barcode39",
-                ElementType = ElementType.Barcode39,
+                ElementType = ElementType.Barcode_39,
                 Values = new List<TemplateTextValue>()
                 {
                     new TemplateTextValue()
                     {
                         Value = "CONNUMBER",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 880,
@@ -2396,12 +2397,12 @@ namespace PELVAVIO.Print.Templates
                         new TemplateTextValue()
                     {
                         Value = "CONNUMBER",
-                        TextType = TextType.InstanceName
+                        TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1000,
                 StartingPositionY = 275,
-                Font = TemplateFontType.X18
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             return l;

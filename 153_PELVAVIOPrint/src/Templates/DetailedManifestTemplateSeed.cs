@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Templates
 {
@@ -32,15 +33,15 @@ namespace PELVAVIO.Print.Templates
 
             // The template is a report producing a manifest, with AWB recorded as its base
             // document type.
-            pt.DocumentTypes.TemplateType = TemplateType.Report;
-            pt.DocumentTypes.DocumentType = DocumentType.Manifest;
-            pt.DocumentTypes.BaseDocumentType = DocumentType.AWB;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.DETAILEDMANIFEST;
+            pt.DocumentTypes.BaseDocumentType = DocumentType.NONE;
 
             // Width and height are in millimetres (297 by 210, landscape A4). At 203 DPI they
             // match the 2376 by 1680 dot page set above.
             pt.Dimensions = new Dimensions() { Width = 297, Height = 210 };
-            pt.PageOrientation = PageOrientationType.LandScape;
-            pt.PrintDirection = PrintDirectionType.Horizontal;
+            pt.PageOrientation = PageOrientationType.Landscape;
+            pt.PrintDirection = PrintDirectionType.None;
 
             // The header and footer are built after the page size fields are set, because their
             // widths and right-aligned positions read _PageWidth.
@@ -59,7 +60,7 @@ namespace PELVAVIO.Print.Templates
             // each repetition takes.
             Region shipmentRegion = new Region()
             {
-                RegionType = RegionType.Details,
+                RegionType = RegionType.Iterative,
                 Width = _PageWidth,
                 Height = 410,
                 Name = "Shipment"
@@ -102,10 +103,10 @@ namespace PELVAVIO.Print.Templates
             elementList.Add(new TemplateElement()
             {
                 Name = "barcode39",
-                ElementType = ElementType.Barcode39,
+                ElementType = ElementType.Barcode_39,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "CONNUMBER", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "CONNUMBER", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 90,
                 StartingPositionY = 85,
@@ -121,11 +122,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "CONNUMBER", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "CONNUMBER", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 220,
                 StartingPositionY = 125,
-                Font = TemplateFontType.Arial10Bold,
+                Font = TemplateFontType.Arial_10_Bold,
             });
 
             return elementList;
@@ -146,11 +147,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Sender Contact:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Sender Contact:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 145,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -158,12 +159,12 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                   new TemplateTextValue(){Value = "SENDER.CONTACTNAME", TextType = TextType.Variable}
+                   new TemplateTextValue(){Value = "SENDER.CONTACTNAME", TextType = TextType.VariableText}
 
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 145,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -171,11 +172,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Tel:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Tel:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 617,
                 StartingPositionY = 145,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // The dial code and telephone number are joined with a single literal space into one
             // text field.
@@ -185,13 +186,13 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "SENDER.CONTACTDIALCODE", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = " ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "SENDER.CONTACTTELEPHONE", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "SENDER.CONTACTDIALCODE", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = " ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "SENDER.CONTACTTELEPHONE", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 670,
                 StartingPositionY = 145,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             return elementList;
@@ -210,11 +211,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Receiver VAT Nr:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Receiver VAT Nr:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 1400,
                 StartingPositionY = 145,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -222,11 +223,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "RECEIVER.VAT", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "RECEIVER.VAT", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 1620,
                 StartingPositionY = 145,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -235,11 +236,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Receiver Name:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Receiver Name:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 170,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // Company name and the three street lines are joined with comma separators into one
             // line. If an address field is empty, its separator still prints.
@@ -249,17 +250,17 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "RECEIVER.COMPANYNAME", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "RECEIVER.STREETADDRESS1", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "RECEIVER.STREETADDRESS2", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "RECEIVER.STREETADDRESS3", TextType = TextType.Variable},
+                    new TemplateTextValue(){Value = "RECEIVER.COMPANYNAME", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "RECEIVER.STREETADDRESS1", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "RECEIVER.STREETADDRESS2", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "RECEIVER.STREETADDRESS3", TextType = TextType.VariableText},
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 170,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -268,11 +269,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "& Address:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "& Address:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 195,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // City, postcode and country make up the second address line, under the "& Address:"
             // label.
@@ -282,15 +283,15 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "RECEIVER.CITY", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "RECEIVER.POSTCODE", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "RECEIVER.COUNTRY", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "RECEIVER.CITY", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "RECEIVER.POSTCODE", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "RECEIVER.COUNTRY", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 195,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -299,11 +300,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Receiver Tel:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Receiver Tel:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 220,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -311,14 +312,14 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "RECEIVER.CONTACTDIALCODE", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = " ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "RECEIVER.CONTACTTELEPHONE", TextType = TextType.Variable},
+                    new TemplateTextValue(){Value = "RECEIVER.CONTACTDIALCODE", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = " ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "RECEIVER.CONTACTTELEPHONE", TextType = TextType.VariableText},
 
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 220,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             // The receiver contact sits on the same y 220 row as the receiver telephone, moved
@@ -329,11 +330,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Receiver Contact:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Receiver Contact:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 617,
                 StartingPositionY = 220,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -341,11 +342,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "RECEIVER.CONTACTNAME", TextType = TextType.Variable},
+                    new TemplateTextValue(){Value = "RECEIVER.CONTACTNAME", TextType = TextType.VariableText},
                 },
                 StartingPositionX = 850,
                 StartingPositionY = 220,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
             return elementList;
         }
@@ -363,11 +364,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Collection:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Collection:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 245,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -375,17 +376,17 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "COLLECTION.COMPANYNAME", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS1", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS2", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS3", TextType = TextType.Variable},
+                    new TemplateTextValue(){Value = "COLLECTION.COMPANYNAME", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS1", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS2", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS3", TextType = TextType.VariableText},
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 245,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -394,11 +395,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "& Address:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "& Address:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 270,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // Unlike the delivery and header address lines, the collection second line includes
             // the PROVINCE field between city and postcode.
@@ -408,17 +409,17 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "COLLECTION.CITY", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.PROVINCE", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.POSTCODE", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.COUNTRY", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "COLLECTION.CITY", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.PROVINCE", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.POSTCODE", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.COUNTRY", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 270,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             return elementList;
@@ -437,11 +438,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Delivery:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Delivery:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 295,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -449,17 +450,17 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "DELIVERY.COMPANYNAME", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "DELIVERY.STREETADDRESS1", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "DELIVERY.STREETADDRESS2", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "DELIVERY.STREETADDRESS3", TextType = TextType.Variable},
+                    new TemplateTextValue(){Value = "DELIVERY.COMPANYNAME", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "DELIVERY.STREETADDRESS1", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "DELIVERY.STREETADDRESS2", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "DELIVERY.STREETADDRESS3", TextType = TextType.VariableText},
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 295,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -467,11 +468,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "& Address:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "& Address:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 320,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -479,15 +480,15 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "DELIVERY.CITY", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "DELIVERY.POSTCODE", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "DELIVERY.COUNTRY", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "DELIVERY.CITY", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "DELIVERY.POSTCODE", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "DELIVERY.COUNTRY", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 320,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
             return elementList;
         }
@@ -506,11 +507,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "No. Pieces:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "No. Pieces:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 345,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -518,11 +519,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "TOTALITEMS", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "TOTALITEMS", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 345,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -531,11 +532,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Weight:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Weight:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 350,
                 StartingPositionY = 345,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // The weight value is followed by two spaces and its unit. The UnitOfMeasure entry
             // "TOTALWEIGHT.units" is resolved separately from the number itself.
@@ -545,13 +546,13 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "TOTALWEIGHT", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = "  ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "TOTALWEIGHT.units", TextType = TextType.UnitOfMeasure},
+                    new TemplateTextValue(){Value = "TOTALWEIGHT", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = "  ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "TOTALWEIGHT.units", TextType = TextType.VariableAtttribute},
                 },
                 StartingPositionX = 450,
                 StartingPositionY = 345,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -560,11 +561,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Insurance Value :", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Insurance Value :", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 700,
                 StartingPositionY = 345,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // The insurance amount is paired with its own currency field, separate from the
             // invoice currency used below.
@@ -574,13 +575,13 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "INSURANCEVALUE", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = "  ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "INSURANCECURRENCY", TextType = TextType.Variable},
+                    new TemplateTextValue(){Value = "INSURANCEVALUE", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = "  ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "INSURANCECURRENCY", TextType = TextType.VariableText},
                 },
                 StartingPositionX = 900,
                 StartingPositionY = 345,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -589,11 +590,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Invoice Value:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Invoice Value:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 1100,
                 StartingPositionY = 345,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // GOODSVALUE is printed with the general CURRENCY field, which is not the insurance
             // currency.
@@ -603,13 +604,13 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "GOODSVALUE", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = "  ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "CURRENCY", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "GOODSVALUE", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = "  ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "CURRENCY", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 1300,
                 StartingPositionY = 345,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -618,11 +619,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Description (inlcuding packing and marks)", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Description (inlcuding packing and marks)", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 370,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -630,11 +631,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Total Consignment Volume:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Total Consignment Volume:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 950,
                 StartingPositionY = 370,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // The volume value lines up with the invoice value column at x 1300, one row lower.
             // Its unit comes from the "TOTALVOLUME.units" entry.
@@ -644,13 +645,13 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "TOTALVOLUME", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = "  ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "TOTALVOLUME.units", TextType = TextType.UnitOfMeasure}
+                    new TemplateTextValue(){Value = "TOTALVOLUME", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = "  ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "TOTALVOLUME.units", TextType = TextType.VariableAtttribute}
                 },
                 StartingPositionX = 1300,
                 StartingPositionY = 370,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
 
@@ -661,11 +662,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "GOODSDESC1", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "GOODSDESC1", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 395,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             // The separator runs from x 20 to x 2356 (2376 - 20). It sits near the bottom of the
@@ -699,11 +700,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Serv:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Serv:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 1800,
                 StartingPositionY = 220,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -711,11 +712,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "SERVICE", TextType = TextType.Variable},
+                    new TemplateTextValue(){Value = "SERVICE", TextType = TextType.VariableText},
                 },
                 StartingPositionX = 1900,
                 StartingPositionY = 220,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -724,11 +725,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Opts:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Opts:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 1800,
                 StartingPositionY = 270,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // The five option values stack 25 dots apart, from y 270 to y 370, under one "Opts:"
             // label. A sixth option would need to drop below the rule near y 400, or the block
@@ -739,11 +740,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "OPTION1", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "OPTION1", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 1900,
                 StartingPositionY = 270,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
             elementList.Add(new TemplateElement()
             {
@@ -751,11 +752,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "OPTION2", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "OPTION2", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 1900,
                 StartingPositionY = 295,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
             elementList.Add(new TemplateElement()
             {
@@ -763,11 +764,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "OPTION3", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "OPTION3", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 1900,
                 StartingPositionY = 320,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
             elementList.Add(new TemplateElement()
             {
@@ -775,11 +776,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "OPTION4", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "OPTION4", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 1900,
                 StartingPositionY = 345,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
             elementList.Add(new TemplateElement()
             {
@@ -787,11 +788,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "OPTION5", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "OPTION5", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 1900,
                 StartingPositionY = 370,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elementList.Add(new TemplateElement()
@@ -800,11 +801,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Shipment Ref:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Shipment Ref:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 880,
                 StartingPositionY = 145,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -812,11 +813,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "CUSTOMERREF", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "CUSTOMERREF", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 1050,
                 StartingPositionY = 145,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // Special instructions, payer and dangerous goods text occupy the top of the block (y
@@ -827,11 +828,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Special Instructions:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Special Instructions:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 880,
                 StartingPositionY = 40,
-                Font = TemplateFontType.Arial10
+                Font = TemplateFontType.Arial_10_Regular
             });
             elementList.Add(new TemplateElement()
             {
@@ -839,11 +840,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "DELIVERYINST", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "DELIVERYINST", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 880,
                 StartingPositionY = 65,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elementList.Add(new TemplateElement()
@@ -852,11 +853,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "PAYMENTINDDESC", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "PAYMENTINDDESC", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 880,
                 StartingPositionY = 95,
-                Font = TemplateFontType.Arial10
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             elementList.Add(new TemplateElement()
@@ -865,11 +866,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "DANGEROUSGOODSDESC", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "DANGEROUSGOODSDESC", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 1800,
                 StartingPositionY = 95,
-                Font = TemplateFontType.Arial10
+                Font = TemplateFontType.Arial_10_Regular
             });
             
             return elementList;
@@ -882,7 +883,7 @@ namespace PELVAVIO.Print.Templates
         {
             HeaderFooter footer = new HeaderFooter()
             {
-                HeaderFooterType = HeaderFooterType.Footer,
+                HeaderFooterType = HeaderFooterType.AllPages,
                 Width = _PageWidth,
                 Height = 40
             };
@@ -903,12 +904,12 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "ToolboxInfo", TextType = TextType.Attribute},
-                    new TemplateTextValue(){Value = "LMFInfo", TextType = TextType.Attribute},
+                    new TemplateTextValue(){Value = "ToolboxInfo", TextType = TextType.ExtendedText},
+                    new TemplateTextValue(){Value = "LMFInfo", TextType = TextType.ExtendedText},
                 },
                 StartingPositionX = _MarginSize,
                 StartingPositionY = _PageHeight - 5,
-                Font = TemplateFontType.Arial8Italic
+                Font = TemplateFontType.Arial_8_Italic
             });
             return elementList;
         }
@@ -923,7 +924,7 @@ namespace PELVAVIO.Print.Templates
             // 290. A smaller value would clip the header or let shipment rows overlap it.
             HeaderFooter header = new HeaderFooter()
             {
-                HeaderFooterType = HeaderFooterType.Footer,
+                HeaderFooterType = HeaderFooterType.AllPages,
                 Width = _PageWidth,
                 Height = 310
             };
@@ -951,14 +952,14 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Page ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value ="CurrentPage", TextType = TextType.Attribute},
-                    new TemplateTextValue(){Value = " of ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value ="TotalPages", TextType = TextType.Attribute},
+                    new TemplateTextValue(){Value = "Page ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value ="CurrentPage", TextType = TextType.ExtendedText},
+                    new TemplateTextValue(){Value = " of ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value ="TotalPages", TextType = TextType.ExtendedText},
                 },
                 StartingPositionX = _PageWidth - 175,
                 StartingPositionY = 120,
-                Font = TemplateFontType.Arial10
+                Font = TemplateFontType.Arial_10_Regular
             });
 
 
@@ -971,11 +972,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Print Date:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Print Date:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = _PageWidth - 325,
                 StartingPositionY = 230,
-                Font = TemplateFontType.Arial10
+                Font = TemplateFontType.Arial_10_Regular
             });
             elementList.Add(new TemplateElement()
             {
@@ -983,11 +984,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "PrintDate", TextType = TextType.Attribute}
+                    new TemplateTextValue(){Value = "PrintDate", TextType = TextType.ExtendedText}
                 },
                 StartingPositionX = _PageWidth - 175,
                 StartingPositionY = 230,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             elementList.Add(new TemplateElement()
@@ -996,11 +997,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Print Time:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Print Time:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = _PageWidth - 325,
                 StartingPositionY = 260,
-                Font = TemplateFontType.Arial10
+                Font = TemplateFontType.Arial_10_Regular
             });
             elementList.Add(new TemplateElement()
             {
@@ -1008,11 +1009,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "PrintTime", TextType = TextType.Attribute}
+                    new TemplateTextValue(){Value = "PrintTime", TextType = TextType.ExtendedText}
                 },
                 StartingPositionX = _PageWidth - 175,
                 StartingPositionY = 260,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
             return elementList;
         }
@@ -1033,11 +1034,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Sender Account:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Sender Account:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 200,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -1045,12 +1046,12 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                   new TemplateTextValue(){Value = "SENDER.ACCOUNT", TextType = TextType.Variable}
+                   new TemplateTextValue(){Value = "SENDER.ACCOUNT", TextType = TextType.VariableText}
 
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 200,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -1059,11 +1060,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Sender Name:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Sender Name:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 230,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             // The sender name and address in the header come from the COLLECTION fields, not
             // SENDER ones. The header shows the collection party as the sender.
@@ -1073,11 +1074,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                   new TemplateTextValue(){Value = "COLLECTION.COMPANYNAME", TextType = TextType.Variable}
+                   new TemplateTextValue(){Value = "COLLECTION.COMPANYNAME", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 230,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             elementList.Add(new TemplateElement()
@@ -1086,11 +1087,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Address:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Address:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 260,
-                Font = TemplateFontType.Arial10,
+                Font = TemplateFontType.Arial_10_Regular,
             });
             elementList.Add(new TemplateElement()
             {
@@ -1098,15 +1099,15 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS1", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS2", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS3", TextType = TextType.Variable},
+                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS1", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS2", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.STREETADDRESS3", TextType = TextType.VariableText},
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 260,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
             // The second address line has no label of its own. It sits 30 dots under the first
             // line, in the same value column.
@@ -1116,15 +1117,15 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "COLLECTION.CITY", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.POSTCODE", TextType = TextType.Variable},
-                    new TemplateTextValue(){Value = ", ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "COLLECTION.COUNTRY", TextType = TextType.Variable}
+                    new TemplateTextValue(){Value = "COLLECTION.CITY", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.POSTCODE", TextType = TextType.VariableText},
+                    new TemplateTextValue(){Value = ", ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "COLLECTION.COUNTRY", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 290,
-                Font = TemplateFontType.Arial8,
+                Font = TemplateFontType.Arial_8_Regular,
             });
 
             return elementList;
@@ -1143,11 +1144,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "PELVAVIO", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "PELVAVIO", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 58,
                 StartingPositionY = 120,
-                Font = TemplateFontType.Arial48Bold,
+                Font = TemplateFontType.Arial_35_Bold,
             });
             // The title mixes three kinds of value. Literal text prints as written, marketType is
             // resolved as a unit-of-measure entry, and Payer and ManifestID are document
@@ -1159,16 +1160,16 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "COLLECTION MANIFEST (DETAIL) - ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "marketType", TextType = TextType.UnitOfMeasure},
-                    new TemplateTextValue(){Value = " (", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "Payer", TextType = TextType.Attribute},
-                    new TemplateTextValue(){Value = ") - ", TextType = TextType.Literal},
-                    new TemplateTextValue(){Value = "ManifestID", TextType = TextType.Attribute}
+                    new TemplateTextValue(){Value = "COLLECTION MANIFEST (DETAIL) - ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "marketType", TextType = TextType.VariableAtttribute},
+                    new TemplateTextValue(){Value = " (", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "Payer", TextType = TextType.ExtendedText},
+                    new TemplateTextValue(){Value = ") - ", TextType = TextType.StaticText},
+                    new TemplateTextValue(){Value = "ManifestID", TextType = TextType.ExtendedText}
                 },
                 StartingPositionX = 503,
                 StartingPositionY = 70,
-                Font = TemplateFontType.Arial20Bold,
+                Font = TemplateFontType.Arial_18_Bold,
             });
             elementList.Add(new TemplateElement()
             {
@@ -1176,12 +1177,12 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "PELVAVIO Express", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "PELVAVIO Express", TextType = TextType.StaticText}
                 },
 
                 StartingPositionX = 1050,
                 StartingPositionY = 120,
-                Font = TemplateFontType.Arial10
+                Font = TemplateFontType.Arial_10_Regular
             });
             elementList.Add(new TemplateElement()
             {
@@ -1189,11 +1190,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Ship Date:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Ship Date:", TextType = TextType.StaticText}
                 },
                 StartingPositionX = 1050,
                 StartingPositionY = 150,
-                Font = TemplateFontType.Arial10
+                Font = TemplateFontType.Arial_10_Regular
             });
             // SHIPMENTDATE is formatted with a fixed yyyy/MM/dd pattern. The ship date therefore
             // prints the same way whatever the machine culture.
@@ -1203,11 +1204,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "SHIPMENTDATE", TextType = TextType.Variable,DateStringFormat = @"yyyy/MM/dd"}
+                    new TemplateTextValue(){Value = "SHIPMENTDATE", TextType = TextType.VariableText,DateStringFormat = @"yyyy/MM/dd"}
                 },
                 StartingPositionX = 1200,
                 StartingPositionY = 150,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
             // The manifest ID appears both in the title and here. Both read the same ManifestID
             // attribute, so they always match.
@@ -1217,12 +1218,12 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "Manifest ID:", TextType = TextType.Literal}
+                    new TemplateTextValue(){Value = "Manifest ID:", TextType = TextType.StaticText}
                     
                 },
                 StartingPositionX = 1050,
                 StartingPositionY = 180,
-                Font = TemplateFontType.Arial10
+                Font = TemplateFontType.Arial_10_Regular
             });
             elementList.Add(new TemplateElement()
             {
@@ -1230,11 +1231,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {
-                    new TemplateTextValue(){Value = "ManifestID", TextType = TextType.Attribute}
+                    new TemplateTextValue(){Value = "ManifestID", TextType = TextType.ExtendedText}
                 },
                 StartingPositionX = 1200,
                 StartingPositionY = 180,
-                Font = TemplateFontType.Arial8
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // This heavy rule at y 300 spans x 20 to x 2356 (2376 - 20). It sits just under the

@@ -6,6 +6,7 @@ namespace PELVAVIO.Print.Templates
 
     using PELVAVIO.Shipping.BusinessObjects.Print;
     using PELVAVIO.Shipping.BusinessObjects.Print.Template;
+    using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
     #endregion Using Directives
 
@@ -23,8 +24,8 @@ namespace PELVAVIO.Print.Templates
         {
             pt.Name = "ErrorDocument";
             pt.Description = "Error document to be printed";
-            pt.DocumentTypes.TemplateType = TemplateType.BaseDocumentType;
-            pt.DocumentTypes.DocumentType = DocumentType.LargeLabel;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.ERRORDOCUMENT;
             // Page-sized variant with 210 by 297; every element position below is the same as for
             // the 100 by 150 label.
             pt.Dimensions = new Dimensions { Width = 210, Height = 297 };
@@ -40,8 +41,8 @@ namespace PELVAVIO.Print.Templates
         {
             pt.Name = "ErrorLabel";
             pt.Description = "Error label to be printed";
-            pt.DocumentTypes.TemplateType = TemplateType.BaseDocumentType;
-            pt.DocumentTypes.DocumentType = DocumentType.SmallLabel;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.ERRORLABEL;
             // Same element list as the error document, only the dimensions and document type
             // differ.
             pt.Dimensions = new Dimensions { Width = 100, Height = 150 };
@@ -68,12 +69,12 @@ namespace PELVAVIO.Print.Templates
                                             new TemplateTextValue
                                                 {
                                                     Value = "ERROR !!! ERROR !!!  ERROR !!!", 
-                                                    TextType = TextType.FixedText
+                                                    TextType = TextType.StaticText
                                                 }
                                         }, 
                         StartingPositionX = 50, 
                         StartingPositionY = 50, 
-                        Font = TemplateFontType.HeadingTemplateFont
+                        Font = TemplateFontType.Arial_14_Bold
                     });
 
             // FIXED HEADING TEXT (RIGHT)
@@ -86,12 +87,12 @@ namespace PELVAVIO.Print.Templates
                                             new TemplateTextValue
                                                 {
                                                     Value = "!!! DO NOT SHIP !!!", 
-                                                    TextType = TextType.FixedText
+                                                    TextType = TextType.StaticText
                                                 }
                                         }, 
                         StartingPositionX = 150, 
                         StartingPositionY = 100, 
-                        Font = TemplateFontType.HeadingTemplateFont
+                        Font = TemplateFontType.Arial_14_Bold
                     });
 
             // Sender block in the left column starting at 250.
@@ -124,12 +125,12 @@ namespace PELVAVIO.Print.Templates
                                                     // right swapped; their comments describe the top
                                                     // order.
                                                     Value = "!!! DO NOT SHIP !!!", 
-                                                    TextType = TextType.FixedText
+                                                    TextType = TextType.StaticText
                                                 }
                                         }, 
                         StartingPositionX = 150, 
                         StartingPositionY = 950, 
-                        Font = TemplateFontType.HeadingTemplateFont
+                        Font = TemplateFontType.Arial_14_Bold
                     });
 
             // FIXED HEADING TEXT (RIGHT)
@@ -142,12 +143,12 @@ namespace PELVAVIO.Print.Templates
                                             new TemplateTextValue
                                                 {
                                                     Value = "ERROR !!! ERROR !!!  ERROR !!!", 
-                                                    TextType = TextType.FixedText
+                                                    TextType = TextType.StaticText
                                                 }
                                         }, 
                         StartingPositionX = 50, 
                         StartingPositionY = 1000, 
-                        Font = TemplateFontType.HeadingTemplateFont
+                        Font = TemplateFontType.Arial_14_Bold
                     });
 
             // A new list each call, so the two templates never share element instances.
@@ -170,12 +171,12 @@ namespace PELVAVIO.Print.Templates
                                                 {
                                                     // Trailing space stays in the fixed heading text.
                                                     Value = "Error: ", 
-                                                    TextType = TextType.FixedText
+                                                    TextType = TextType.StaticText
                                                 }
                                         }, 
                         StartingPositionX = 35, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.SmallHeadingTemplateFont
+                        Font = TemplateFontType.Arial_14_Bold
                     });
             posLeft += 25;
 
@@ -191,12 +192,12 @@ namespace PELVAVIO.Print.Templates
                                                     // Dynamic field name, not printed text; it is
                                                     // resolved against the shipment data when printing.
                                                     Value = "Error", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }
                                         }, 
                         StartingPositionX = 35, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.Content
+                        Font = TemplateFontType.Arial_8_Regular
                     });
         }
 
@@ -216,12 +217,12 @@ namespace PELVAVIO.Print.Templates
                                             new TemplateTextValue
                                                 {
                                                     Value = "Reference: ", 
-                                                    TextType = TextType.FixedText
+                                                    TextType = TextType.StaticText
                                                 }
                                         }, 
                         StartingPositionX = 400, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.SmallHeadingTemplateFont
+                        Font = TemplateFontType.Arial_14_Bold
                     });
             posLeft += 25;
 
@@ -236,12 +237,12 @@ namespace PELVAVIO.Print.Templates
                                                 {
                                                     // Dynamic field name resolved at print time.
                                                     Value = "Reference", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }
                                         }, 
                         StartingPositionX = 400, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.Content
+                        Font = TemplateFontType.Arial_8_Regular
                     });
         }
 
@@ -260,12 +261,12 @@ namespace PELVAVIO.Print.Templates
                                             new TemplateTextValue
                                                 {
                                                     Value = "Service Type: ", 
-                                                    TextType = TextType.FixedText
+                                                    TextType = TextType.StaticText
                                                 }
                                         }, 
                         StartingPositionX = 35, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.SmallHeadingTemplateFont
+                        Font = TemplateFontType.Arial_14_Bold
                     });
             posLeft += 25;
 
@@ -282,12 +283,12 @@ namespace PELVAVIO.Print.Templates
                                                     // the contact fields it is fixed, not built from a
                                                     // prefix.
                                                     Value = "Product.Value", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }
                                         }, 
                         StartingPositionX = 35, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.Content
+                        Font = TemplateFontType.Arial_8_Regular
                     });
         }
 
@@ -324,11 +325,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>
                     {
-                        new TemplateTextValue { Value = header, TextType = TextType.FixedText }
+                        new TemplateTextValue { Value = header, TextType = TextType.StaticText }
                     },
                 StartingPositionX = columnLeft,
                 StartingPositionY = posLeft,
-                Font = TemplateFontType.SmallHeadingTemplateFont
+                Font = TemplateFontType.Arial_14_Bold
             });
             // Each Add is followed by one step down; the final row has no step because nothing
             // follows it in the block.
@@ -346,12 +347,12 @@ namespace PELVAVIO.Print.Templates
                                                     // For example "Sender.Name" or "Delivery.Name",
                                                     // resolved from the shipment at print time.
                                                     Value = prefix + ".Name", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }
                                         }, 
                         StartingPositionX = columnLeft, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.Content
+                        Font = TemplateFontType.Arial_8_Regular
                     });
             posLeft += offset;
 
@@ -365,12 +366,12 @@ namespace PELVAVIO.Print.Templates
                                             new TemplateTextValue
                                                 {
                                                     Value = prefix + ".AddressLine1", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }
                                         }, 
                         StartingPositionX = columnLeft, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.Content
+                        Font = TemplateFontType.Arial_8_Regular
                     });
             posLeft += offset;
 
@@ -384,12 +385,12 @@ namespace PELVAVIO.Print.Templates
                                             new TemplateTextValue
                                                 {
                                                     Value = prefix + ".AddressLine2", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }
                                         }, 
                         StartingPositionX = columnLeft, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.Content
+                        Font = TemplateFontType.Arial_8_Regular
                     });
             posLeft += offset;
 
@@ -404,12 +405,12 @@ namespace PELVAVIO.Print.Templates
                                             new TemplateTextValue
                                                 {
                                                     Value = prefix + ".AddressLine3", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }
                                         }, 
                         StartingPositionX = columnLeft, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.Content
+                        Font = TemplateFontType.Arial_8_Regular
                     });
             posLeft += offset;
 
@@ -427,38 +428,38 @@ namespace PELVAVIO.Print.Templates
                                                     // CountryCode". The fixed values supply the
                                                     // separators between the dynamic parts.
                                                     Value = prefix + ".Town", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }, 
                                             new TemplateTextValue
                                                 {
-                                                    Value = ", ", TextType = TextType.FixedText
+                                                    Value = ", ", TextType = TextType.StaticText
                                                 }, 
                                             new TemplateTextValue
                                                 {
                                                     Value = prefix + ".Province", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }, 
                                             new TemplateTextValue
                                                 {
-                                                    Value = " ", TextType = TextType.FixedText
+                                                    Value = " ", TextType = TextType.StaticText
                                                 }, 
                                             new TemplateTextValue
                                                 {
                                                     Value = prefix + ".PostalCode", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }, 
                                             new TemplateTextValue
-                                                {Value = " ", TextType = TextType.FixedText
+                                                {Value = " ", TextType = TextType.StaticText
                                                 }, 
                                             new TemplateTextValue
                                                 {
                                                     Value = prefix + ".CountryCode", 
-                                                    TextType = TextType.DynamicText
+                                                    TextType = TextType.VariableText
                                                 }, 
                                         }, 
                         StartingPositionX = columnLeft, 
                         StartingPositionY = posLeft, 
-                        Font = TemplateFontType.Content
+                        Font = TemplateFontType.Arial_8_Regular
                     });
         }
     }

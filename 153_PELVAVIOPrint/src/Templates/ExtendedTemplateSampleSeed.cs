@@ -7,6 +7,7 @@ namespace PELVAVIO.Print.Templates
 
     using PELVAVIO.Shipping.BusinessObjects.Print;
     using PELVAVIO.Shipping.BusinessObjects.Print.Template;
+    using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
     #endregion Using Directives
 
@@ -24,15 +25,15 @@ namespace PELVAVIO.Print.Templates
         {
             pt.Name = "ExtendedTemplateSample";
             pt.Description = "Extended Template Sample (doc tab)";
-            pt.DocumentTypes.DocumentType = DocumentType.ExtendedTemplateExample;
+            pt.DocumentTypes.DocumentType = DocumentType.LABELS;
             // The base type is set to the same type as the document itself.
-            pt.DocumentTypes.BaseDocumentType = DocumentType.ExtendedTemplateExample;
-            pt.DocumentTypes.TemplateType = TemplateType.ExtendedTemplate;
+            pt.DocumentTypes.BaseDocumentType = DocumentType.LABELS;
+            pt.DocumentTypes.TemplateType = TemplateType.EXTENDED;
             // OffsetType is horizontal but only OffsetY is given; the value stands as the code
             // sets it.
-            pt.Offset = new Offset { OffsetType = OffsetType.HorizontalOffset, OffsetY = 50 };
+            pt.Offset = new Offset { OffsetType = OffsetType.Extended, OffsetY = 50 };
             pt.Dimensions = new Dimensions { Height = 200, Width = 100 };
-            pt.PrintDirection = PrintDirectionType.BottomToTop;
+            pt.PrintDirection = PrintDirectionType.BottomFirst;
             pt.Body = new List<TemplateElement>();
             // Element order is the order in the Body list.
             pt.Body.AddRange(this.AddItems());
@@ -56,18 +57,18 @@ namespace PELVAVIO.Print.Templates
                         new TemplateTextValue
                         {
                             Value = "Con #: ", 
-                            TextType = TextType.FixedText
+                            TextType = TextType.StaticText
                         }, 
                         new TemplateTextValue
                         {
                             Value = "consignmentNumber", 
-                            TextType = TextType.DynamicText
+                            TextType = TextType.VariableText
                         }
                     }, 
                     StartingPositionX = 20,
                     StartingPositionY = 30, 
-                    Font = TemplateFontType.Content,
-                    ActionType = ActionType.Transform
+                    Font = TemplateFontType.Arial_8_Regular,
+                    ActionType = ActionType.Add
                 });
 
             // Box at 85 to 125 that the reference text at 80 overlaps. Keep the two in step if
@@ -80,7 +81,7 @@ namespace PELVAVIO.Print.Templates
                     StartingPositionY = 85, 
                     Width = 200, 
                     Height = 40, 
-                    ActionType = ActionType.Transform
+                    ActionType = ActionType.Add
                 });
 
             // Printed reversed inside the box drawn just before it.
@@ -93,19 +94,19 @@ namespace PELVAVIO.Print.Templates
                         new TemplateTextValue
                         {
                             Value = "Ref: ",
-                            TextType = TextType.FixedText
+                            TextType = TextType.StaticText
                         }, 
                         new TemplateTextValue
                         {
                             Value = "pieceReference", 
-                            TextType = TextType.DynamicText
+                            TextType = TextType.VariableText
                         }
                     }, 
                     StartingPositionX = 20, 
                     StartingPositionY = 80, 
-                    Font = TemplateFontType.Content,
+                    Font = TemplateFontType.Arial_8_Regular,
                     PrintReversed = true,
-                    ActionType = ActionType.Transform
+                    ActionType = ActionType.Add
                 });
 
             // The barcode and its text line share the name "barcode128C" and the same dynamic
@@ -113,20 +114,20 @@ namespace PELVAVIO.Print.Templates
             teList.Add(new TemplateElement
                 {
                     Name = "barcode128C", 
-                    ElementType = ElementType.Barcode, 
+                    ElementType = ElementType.Barcode_128C, 
                     Values = new List<TemplateTextValue>
                     {
                         new TemplateTextValue
                         {
                             Value = "barcode", 
-                            TextType = TextType.DynamicText
+                            TextType = TextType.VariableText
                         }
                     }, 
                     StartingPositionX = 20, 
                     StartingPositionY = 250, 
                     Width = 200, 
                     Height = 150, 
-                    ActionType = ActionType.Transform
+                    ActionType = ActionType.Add
                 });
 
             // Readable text for the barcode, at 280, which falls inside the barcode's 150 high
@@ -140,13 +141,13 @@ namespace PELVAVIO.Print.Templates
                         new TemplateTextValue
                         {
                             Value = "barcode", 
-                            TextType = TextType.DynamicText
+                            TextType = TextType.VariableText
                         }
                     },
                     StartingPositionX = 20, 
                     StartingPositionY = 280, 
-                    Font = TemplateFontType.Content10, 
-                    ActionType = ActionType.Transform
+                    Font = TemplateFontType.Arial_10_Regular, 
+                    ActionType = ActionType.Add
                 });
 
             // TextArea element whose value type is also TextArea rather than dynamic text. Its
@@ -154,18 +155,18 @@ namespace PELVAVIO.Print.Templates
             teList.Add(new TemplateElement
                 {
                     Name = "toolboxInfo", 
-                    ElementType = ElementType.TextArea,
+                    ElementType = ElementType.Text,
                     Values = new List<TemplateTextValue>
                     {
                         new TemplateTextValue
                         {
                             Value = "LMFInfo", 
-                            TextType = TextType.TextArea
+                            TextType = TextType.ExtendedText
                         }
                     }, 
                     StartingPositionX = 20, 
                     StartingPositionY = 390, 
-                    Font = TemplateFontType.xCode5Font1D, 
+                    Font = TemplateFontType.Arial_5_Regular, 
                     PrintReversed = true, 
                     Rectangle = new TemplateRectangle
                     {
@@ -174,7 +175,7 @@ namespace PELVAVIO.Print.Templates
                         Width = 200, 
                         Height = 40
                     }, 
-                    ActionType = ActionType.Transform
+                    ActionType = ActionType.Add
                 });
 
             // Horizontal line, since start and end Y are both 400, running from X 16 to 1591 with
@@ -188,7 +189,7 @@ namespace PELVAVIO.Print.Templates
                     EndingPositionX = 1591, 
                     EndingPositionY = 400, 
                     Width = 4, 
-                    ActionType = ActionType.Transform
+                    ActionType = ActionType.Add
                 });
             return teList;
         }

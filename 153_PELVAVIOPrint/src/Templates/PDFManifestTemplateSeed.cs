@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PELVAVIO.Print.Utilities;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Templates
 {
@@ -30,14 +31,14 @@ namespace PELVAVIO.Print.Templates
 
             pt.Name = "PDFManifest";
             pt.Description = "PDF Manifest for End of Day Processing";
-            pt.DocumentTypes.TemplateType = Shipping.BusinessObjects.Print.Template.TemplateType.PlatformOwned;
-            pt.DocumentTypes.DocumentType = Shipping.BusinessObjects.Print.DocumentType.ManifestPDF;
-            pt.DocumentTypes.BaseDocumentType = Shipping.BusinessObjects.Print.DocumentType.DomesticManifest;
+            pt.DocumentTypes.TemplateType = Shipping.BusinessObjects.Print.Template.TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = Shipping.BusinessObjects.Print.DocumentType.PDFMANIFEST;
+            pt.DocumentTypes.BaseDocumentType = Shipping.BusinessObjects.Print.DocumentType.NONE;
             // Physical size in millimetres (A4 is 297 x 210), kept consistent with the landscape
             // orientation below; the pixel fields above are what element positions use.
             pt.Dimensions = new Dimensions() { Width = 297, Height = 210 };
             pt.PageOrientation = PageOrientationType.Landscape;
-            pt.PrintDirection = Shipping.BusinessObjects.Print.PrintDirectionType.Letter;
+            pt.PrintDirection = Shipping.BusinessObjects.Print.PrintDirectionType.None;
             // Header and footer are built before the detail region; BuildHeaderSender sets
             // _YPosition as a side effect, so the call order is kept as is.
             pt.Header = BuildHeader();
@@ -54,7 +55,7 @@ namespace PELVAVIO.Print.Templates
         {
             Region region = new Region()
             {
-                RegionType = RegionType.Detail,
+                RegionType = RegionType.Iterative,
                 Width = _PageWidth / 2,
                 Height = 410,
                 Name = "Shipment"
@@ -76,8 +77,8 @@ namespace PELVAVIO.Print.Templates
             templateElements.Add(new TemplateElement()
             {
                 Name = "barcodePDF417",
-                ElementType = ElementType.Barcode,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PDF417BARCODE", TextType = TextType.Scan } },
+                ElementType = ElementType.Barcode_128C,
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PDF417BARCODE", TextType = TextType.VariableText } },
                 StartingPositionX = 144,
                 StartingPositionY = 345,
                 Width = 1005,
@@ -90,10 +91,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "varConsignment",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "CONNUMBER", TextType = TextType.Scan } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "CONNUMBER", TextType = TextType.VariableText } },
                 StartingPositionX = 517,
                 StartingPositionY = 330,
-                Font = TemplateFontType.Heavy
+                Font = TemplateFontType.Arial_18_Bold
             });
 
 
@@ -107,7 +108,7 @@ namespace PELVAVIO.Print.Templates
         {
             HeaderFooter footer = new HeaderFooter()
             {
-                HeaderFooterType = HeaderFooterType.Header,
+                HeaderFooterType = HeaderFooterType.AllPages,
                 Width = _PageWidth,
                 Height = 40
             };
@@ -130,11 +131,11 @@ namespace PELVAVIO.Print.Templates
                 Name = "toolboxInfo",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
-                                        { new TemplateTextValue() { Value = "ToolboxInfo" , TextType = TextType.ExecutionDate },
-                                          new TemplateTextValue() { Value = "LMFInfo" , TextType = TextType.ExecutionDate }},
+                                        { new TemplateTextValue() { Value = "ToolboxInfo" , TextType = TextType.ExtendedText },
+                                          new TemplateTextValue() { Value = "LMFInfo" , TextType = TextType.ExtendedText }},
                 StartingPositionX = 30,
                 StartingPositionY = _PageHeight - 5,
-                Font = TemplateFontType.Small
+                Font = TemplateFontType.Arial_7_Regular
             });
 
             return templateElements;
@@ -147,7 +148,7 @@ namespace PELVAVIO.Print.Templates
         {
             HeaderFooter header = new HeaderFooter()
             {
-                HeaderFooterType = HeaderFooterType.Header,
+                HeaderFooterType = HeaderFooterType.AllPages,
                 Width = _PageWidth,
                 Height = 400
             };
@@ -172,49 +173,49 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litPageXOfY",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Page ", TextType = TextType.Label },
-                                                         new TemplateTextValue() { Value = "CurrentPage" , TextType = TextType.ExecutionDate },
-                                                         new TemplateTextValue() { Value = " of " , TextType = TextType.Label },
-                                                         new TemplateTextValue() { Value = "TotalPages" , TextType = TextType.ExecutionDate } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Page ", TextType = TextType.StaticText },
+                                                         new TemplateTextValue() { Value = "CurrentPage" , TextType = TextType.ExtendedText },
+                                                         new TemplateTextValue() { Value = " of " , TextType = TextType.StaticText },
+                                                         new TemplateTextValue() { Value = "TotalPages" , TextType = TextType.ExtendedText } },
                 StartingPositionX = _PageWidth - 175,
                 StartingPositionY = 120,
-                Font = TemplateFontType.MedLight
+                Font = TemplateFontType.Arial_9_Regular
             });
             templateElements.Add(new TemplateElement()
             {
                 Name = "litPrintDate",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Print Date:", TextType = TextType.Label } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Print Date:", TextType = TextType.StaticText } },
                 StartingPositionX = _PageWidth - 325,
                 StartingPositionY = 230,
-                Font = TemplateFontType.MedLight
+                Font = TemplateFontType.Arial_9_Regular
             });
             templateElements.Add(new TemplateElement()
             {
                 Name = "varPrintDate",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PrintDate" , TextType = TextType.ExecutionDate } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PrintDate" , TextType = TextType.ExtendedText } },
                 StartingPositionX = _PageWidth - 175,
                 StartingPositionY = 230,
-                Font = TemplateFontType.Med
+                Font = TemplateFontType.Arial_9_Regular
             });
             templateElements.Add(new TemplateElement()
             {
                 Name = "litPrintTime",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Print Time:", TextType = TextType.Label } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Print Time:", TextType = TextType.StaticText } },
                 StartingPositionX = _PageWidth - 325,
                 StartingPositionY = 260,
-                Font = TemplateFontType.MedLight
+                Font = TemplateFontType.Arial_9_Regular
             });
             templateElements.Add(new TemplateElement()
             {
                 Name = "varPrintTime",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PrintTime" , TextType = TextType.ExecutionDate } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PrintTime" , TextType = TextType.ExtendedText } },
                 StartingPositionX = _PageWidth - 175,
                 StartingPositionY = 260,
-                Font = TemplateFontType.Med
+                Font = TemplateFontType.Arial_9_Regular
             });
             return templateElements;
         }
@@ -234,19 +235,19 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litSenderAccount",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Sender Account:", TextType = TextType.Label } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Sender Account:", TextType = TextType.StaticText } },
                 StartingPositionX = 30,
                 StartingPositionY = 200,
-                Font = TemplateFontType.MedLight
+                Font = TemplateFontType.Arial_9_Regular
             });
             templateElements.Add(new TemplateElement()
             {
                 Name = "varSenderAccount",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "SENDER.ACCOUNT", TextType = TextType.Scan } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "SENDER.ACCOUNT", TextType = TextType.VariableText } },
                 StartingPositionX = 250,
                 StartingPositionY = 200,
-                Font = TemplateFontType.Med
+                Font = TemplateFontType.Arial_9_Regular
             });
 
             //Sender Name
@@ -254,19 +255,19 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litSenderName",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Sender Name:", TextType = TextType.Label } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Sender Name:", TextType = TextType.StaticText } },
                 StartingPositionX = 30,
                 StartingPositionY = 230,
-                Font = TemplateFontType.MedLight
+                Font = TemplateFontType.Arial_9_Regular
             });
             templateElements.Add(new TemplateElement()
             {
                 Name = "varSenderName",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "COLLECTION.COMPANYNAME", TextType = TextType.Scan } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "COLLECTION.COMPANYNAME", TextType = TextType.VariableText } },
                 StartingPositionX = 250,
                 StartingPositionY = 230,
-                Font = TemplateFontType.Med
+                Font = TemplateFontType.Arial_9_Regular
             });
 
             //Address
@@ -274,10 +275,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litAddress",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Address:", TextType = TextType.Label } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Address:", TextType = TextType.StaticText } },
                 StartingPositionX = 30,
                 StartingPositionY = 260,
-                Font = TemplateFontType.MedLight
+                Font = TemplateFontType.Arial_9_Regular
             });
             // The three street lines share one row, joined by literal ", " labels in between; the
             // separators are written as labels, not as values.
@@ -285,14 +286,14 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "varSenderAddress1",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS1" , TextType = TextType.Scan },
-                                                         new TemplateTextValue() { Value = ", " , TextType = TextType.Label },
-                                                         new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS2" , TextType = TextType.Scan },
-                                                         new TemplateTextValue() { Value = ", " , TextType = TextType.Label },
-                                                         new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS3" , TextType = TextType.Scan }},
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS1" , TextType = TextType.VariableText },
+                                                         new TemplateTextValue() { Value = ", " , TextType = TextType.StaticText },
+                                                         new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS2" , TextType = TextType.VariableText },
+                                                         new TemplateTextValue() { Value = ", " , TextType = TextType.StaticText },
+                                                         new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS3" , TextType = TextType.VariableText }},
                 StartingPositionX = 250,
                 StartingPositionY = 260,
-                Font = TemplateFontType.Med
+                Font = TemplateFontType.Arial_9_Regular
             });
             // The second address row, 30 px below the first, joins city, postcode and country with
             // the same ", " separators.
@@ -300,14 +301,14 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "varSenderAddress2",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() {new TemplateTextValue() { Value = "COLLECTION.CITY" , TextType = TextType.Scan },
-                                                         new TemplateTextValue() { Value = ", " , TextType = TextType.Label },
-                                                         new TemplateTextValue() { Value = "COLLECTION.POSTCODE" , TextType = TextType.Scan },
-                                                         new TemplateTextValue() { Value = ", " , TextType = TextType.Label },
-                                                         new TemplateTextValue() { Value = "COLLECTION.COUNTRY" , TextType = TextType.Scan }},
+                Values = new List<TemplateTextValue>() {new TemplateTextValue() { Value = "COLLECTION.CITY" , TextType = TextType.VariableText },
+                                                         new TemplateTextValue() { Value = ", " , TextType = TextType.StaticText },
+                                                         new TemplateTextValue() { Value = "COLLECTION.POSTCODE" , TextType = TextType.VariableText },
+                                                         new TemplateTextValue() { Value = ", " , TextType = TextType.StaticText },
+                                                         new TemplateTextValue() { Value = "COLLECTION.COUNTRY" , TextType = TextType.VariableText }},
                 StartingPositionX = 250,
                 StartingPositionY = 290,
-                Font = TemplateFontType.Med
+                Font = TemplateFontType.Arial_9_Regular
             });
             return templateElements;
         }
@@ -323,10 +324,10 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litPELVAVIO",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PELVAVIO", TextType = TextType.Label } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PELVAVIO", TextType = TextType.StaticText } },
                 StartingPositionX = 58,
                 StartingPositionY = 120,
-                Font = TemplateFontType.PELVAVIOHeavy
+                Font = TemplateFontType.Arial_18_Bold
             });
 
             // Title mixes literal text with a server field (marketType) and execution values
@@ -336,15 +337,15 @@ namespace PELVAVIO.Print.Templates
                 Name = "litTitle",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
-                                        { new TemplateTextValue() { Value = "COLLECTION MANIFEST (DETAIL) - " , TextType = TextType.Label },
-                                          new TemplateTextValue() { Value = "marketType" , TextType = TextType.DynamicServerField },
-                                          new TemplateTextValue() { Value = " (" , TextType = TextType.Label },
-                                          new TemplateTextValue() { Value = "Payer" , TextType = TextType.ExecutionDate },
-                                          new TemplateTextValue() { Value = ") - " , TextType = TextType.Label },
-                                          new TemplateTextValue() { Value = "ManifestID" , TextType = TextType.ExecutionDate }},
+                                        { new TemplateTextValue() { Value = "COLLECTION MANIFEST (DETAIL) - " , TextType = TextType.StaticText },
+                                          new TemplateTextValue() { Value = "marketType" , TextType = TextType.VariableText },
+                                          new TemplateTextValue() { Value = " (" , TextType = TextType.StaticText },
+                                          new TemplateTextValue() { Value = "Payer" , TextType = TextType.ExtendedText },
+                                          new TemplateTextValue() { Value = ") - " , TextType = TextType.StaticText },
+                                          new TemplateTextValue() { Value = "ManifestID" , TextType = TextType.ExtendedText }},
                 StartingPositionX = 503,
                 StartingPositionY = 70,
-                Font = TemplateFontType.Big
+                Font = TemplateFontType.Arial_24_Bold
             });
             // 350 * 3 = 1050 is the label column of this block; the values use 400 * 3 = 1200,
             // leaving a 150 px gap.
@@ -352,19 +353,19 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "litPELVAVIOExpress",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PELVAVIO Express", TextType = TextType.Label } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "PELVAVIO Express", TextType = TextType.StaticText } },
                 StartingPositionX = 350*3,
                 StartingPositionY = 120,
-                Font = TemplateFontType.MedLight
+                Font = TemplateFontType.Arial_9_Regular
             });
             templateElements.Add(new TemplateElement()
             {
                 Name = "litShipDate",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Ship Date:", TextType = TextType.Label } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Ship Date:", TextType = TextType.StaticText } },
                 StartingPositionX = 350*3,
                 StartingPositionY = 150,
-                Font = TemplateFontType.MedLight
+                Font = TemplateFontType.Arial_9_Regular
             });
             // The ship date is printed as year/month/day, for example 2024/01/31, through
             // DateStringFormat.
@@ -372,29 +373,29 @@ namespace PELVAVIO.Print.Templates
             {
                 Name = "varShipDate",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "SHIPMENTDATE" , TextType = TextType.Scan, DateStringFormat = "yyyy/MM/dd" } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "SHIPMENTDATE" , TextType = TextType.VariableText, DateStringFormat = "yyyy/MM/dd" } },
                 StartingPositionX = 400 * 3,
                 StartingPositionY = 150,
-                Font = TemplateFontType.Med
+                Font = TemplateFontType.Arial_9_Regular
             });
             templateElements.Add(new TemplateElement()
             {
                 Name = "litManifestID",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Manifest ID:", TextType = TextType.Label } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "Manifest ID:", TextType = TextType.StaticText } },
                 StartingPositionX = 350 * 3,
                 StartingPositionY = 180,
-                Font = TemplateFontType.MedLight
+                Font = TemplateFontType.Arial_9_Regular
             });
             // Same ManifestID execution value as at the end of the title.
             templateElements.Add(new TemplateElement()
             {
                 Name = "extManifestID",
                 ElementType = ElementType.Text,
-                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "ManifestID" , TextType = TextType.ExecutionDate } },
+                Values = new List<TemplateTextValue>() { new TemplateTextValue() { Value = "ManifestID" , TextType = TextType.ExtendedText } },
                 StartingPositionX = 400 * 3,
                 StartingPositionY = 180,
-                Font = TemplateFontType.Med
+                Font = TemplateFontType.Arial_9_Regular
             });
             // Divider spans the page with a 20 px inset on each side: 20 to 2356 on a 2376 px
             // width, drawn 6 px thick at Y 300.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Templates
 {
@@ -20,13 +21,13 @@ namespace PELVAVIO.Print.Templates
         {
             pt.Name = "RalriniaLabel";
             pt.Description = "PELVAVIO Ralrinia Label";
-            pt.DocumentTypes.TemplateType = TemplateType.RalriNia;
-            pt.DocumentTypes.DocumentType = DocumentType.RalriNia;
-            pt.DocumentTypes.BaseDocumentType = DocumentType.PleaseSelect;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.LAROSELABEL;
+            pt.DocumentTypes.BaseDocumentType = DocumentType.NONE;
             // Dimensions are given as portrait A4 (210 x 297). Landscape is requested separately
             // through PrintDirection, so do not swap width and height here as well.
             pt.Dimensions = new Dimensions() { Width = 210d, Height = 297d };
-            pt.PrintDirection = PrintDirectionType.Landscape;
+            pt.PrintDirection = PrintDirectionType.None;
             // The single region defined here is the one both Region elements in Body refer to by
             // name. The Name set in BuildRegion must stay equal to their RegionName.
             pt.Regions = new List<Region>() { BuildRegion() };
@@ -55,37 +56,37 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litReceiptCopy",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "COPY",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 95,
                 StartingPositionY = 2370,
-                Font = TemplateFontType.SmallBold,
-                RotationType = RotationType.AntiClockwise90deg,
+                Font = TemplateFontType.Arial_7_Bold,
+                RotationType = RotationType.TwoHundredSeventyDegrees,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litReceiptShipper",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "SHIPPERS",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 65,
                 StartingPositionY = 2370,
-                Font = TemplateFontType.SmallBold,
-                RotationType = RotationType.AntiClockwise90deg,
+                Font = TemplateFontType.Arial_7_Bold,
+                RotationType = RotationType.TwoHundredSeventyDegrees,
             });
 
             // Lines are added before text, so the element list always holds a section's rules
@@ -109,18 +110,18 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litReceiptFrom",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "From:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 160,
                 StartingPositionY = 2290,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             // The element type stays Literal even though the value is a variable. The TextType of
@@ -128,88 +129,88 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "varReceiptFrom",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "sender.name",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 250,
                 StartingPositionY = 2290,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litReceiptConNumber",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Consignment Note Number:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 815,
                 StartingPositionY = 2290,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varReceiptConNumber",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "consignmentNumber",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 1210,
                 StartingPositionY = 2290,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litReceiptTo",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "To:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 160,
                 StartingPositionY = 2320,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varReceiptTo",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "delivery.name",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 250,
                 StartingPositionY = 2320,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
             });
 
             // The caption is split into two literal values, "Customer Reference" and ":", which
@@ -217,40 +218,40 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litReceiptCustomerRef",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Customer Reference",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             },
                             new TemplateTextValue()
                             {
                                 Value = ":",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 815,
                 StartingPositionY = 2320,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varReceiptCustomerRef",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "customerReference",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 1210,
                 StartingPositionY = 2320,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
             });
 
 
@@ -268,18 +269,18 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litReceipt",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Investigator Receipt",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 160,
                 StartingPositionY = 2250,
-                Font = TemplateFontType.MediumBold
+                Font = TemplateFontType.Arial_10_Bold
             });
 
             // This reuses the Name "toolboxInfo" from the region, so Name is not unique across the
@@ -287,7 +288,7 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "toolboxInfo",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
@@ -296,17 +297,17 @@ namespace PELVAVIO.Print.Templates
                                 // shipment fields. The two values are printed one after the other
                                 // in this order.
                                 Value = "ToolboxInfo",
-                                TextType = TextType.PrintInfo
+                                TextType = TextType.ExtendedText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "LMFInfo",
-                                TextType = TextType.PrintInfo
+                                TextType = TextType.ExtendedText
                             }
                         },
                 StartingPositionX = 810,
                 StartingPositionY = 2250,
-                Font = TemplateFontType.Small,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             return result;
@@ -323,18 +324,18 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litCollectedBy",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Collected by PELVAVIO (Signature)",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 160,
                 StartingPositionY = 2370,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             // "litDate", "litTime" and "litSenderSignature" also appear in the courier copy. Names
@@ -342,52 +343,52 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litDate",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Date",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 660,
                 StartingPositionY = 2370,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litTime",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Time",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 965,
                 StartingPositionY = 2370,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litSenderSignature",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Sender Signature",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1110,
                 StartingPositionY = 2370,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             return result;
@@ -449,19 +450,19 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litReturnAWB",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "RETURN AWB LABEL TO STICK ON SHIPMENT",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 95,
                 StartingPositionY = 850,
-                Font = TemplateFontType.SmallBold,
-                RotationType = RotationType.AntiClockwise90deg,
+                Font = TemplateFontType.Arial_7_Bold,
+                RotationType = RotationType.TwoHundredSeventyDegrees,
             });
 
             result.AddRange(BuildReturnLabelLines());
@@ -482,18 +483,18 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litDate",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Date",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 160,
                 StartingPositionY = 940,
-                Font = TemplateFontType.MediumBold,
+                Font = TemplateFontType.Arial_10_Bold,
             });
 
             // The terms text is pre-broken into five lines 30 units apart, from Y 930 to 1050.
@@ -502,86 +503,86 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litTerms1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Carriage of this consignment is subject to our",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1010,
                 StartingPositionY = 930,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litTerms2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "standard Terms & Conditions of carriage, a",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1010,
                 StartingPositionY = 960,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litTerms3",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "copy of which has been provided to you.  They",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1010,
                 StartingPositionY = 990,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litTerms4",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "limit our liability in accordance with the",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1010,
                 StartingPositionY = 1020,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litTerms5",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Warsaw Convention 1929 and the CMR 1956.",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1010,
                 StartingPositionY = 1050,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             return result;
@@ -632,37 +633,37 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litCourierCopy",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "PELVAVIO DATA ENTRY COPY FOR PELVAVIO COURIER",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 95,
                 StartingPositionY = 1850,
-                Font = TemplateFontType.SmallBold,
-                RotationType = RotationType.AntiClockwise90deg,
+                Font = TemplateFontType.Arial_7_Bold,
+                RotationType = RotationType.TwoHundredSeventyDegrees,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litCourierDoNotAtttach",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "DO NOT ATTACH TO SHIPMENT",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1600,
                 StartingPositionY = 1450,
-                Font = TemplateFontType.SmallBold,
-                RotationType = RotationType.DeviceDefault,
+                Font = TemplateFontType.Arial_7_Bold,
+                RotationType = RotationType.ZeroDegrees,
             });
 
             result.AddRange(BuildCourierLabelLines());
@@ -683,137 +684,137 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litSenderSignature",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Sender Signature:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 160,
                 StartingPositionY = 1960,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litDate",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Date:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 825,
                 StartingPositionY = 1960,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litReceivedBy",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Received by PELVAVIO",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 160,
                 StartingPositionY = 2005,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litReceivedName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Name:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 160,
                 StartingPositionY = 2050,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litDate",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Date:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 160,
                 StartingPositionY = 2090,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litTime",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Time:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 510,
                 StartingPositionY = 2090,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litDutiables1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Dutiable Shipment Details",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 825,
                 StartingPositionY = 1995,
-                Font = TemplateFontType.XSmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litDutiables2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "(complete where appropriate)",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 825,
                 StartingPositionY = 2020,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             // Caption and tax ID are joined in one element. The trailing spaces in the literal are
@@ -821,40 +822,40 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litDutiables3",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Receivers VAT/TVA/BTW/MWST No.   ",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "deliveryContact.taxID",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 825,
                 StartingPositionY = 2045,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litDutiables4",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Invoice Value of dutiable",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 825,
                 StartingPositionY = 2070,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             // The currency and value pairs sit on one row at Y 2095, with the captions bold and
@@ -862,69 +863,69 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litDutiablesCurrency",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Currency:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 825,
                 StartingPositionY = 2095,
-                Font = TemplateFontType.XSmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varDutiablesCurrency",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "currency",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 940,
                 StartingPositionY = 2095,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litDutiablesValue",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Value:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1060,
                 StartingPositionY = 2095,
-                Font = TemplateFontType.XSmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varDutiablesValue",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "customsValue",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 1140,
                 StartingPositionY = 2095,
-                Font = TemplateFontType.XSmall,
+                Font = TemplateFontType.Arial_7_Regular,
             });
 
             return result;
@@ -971,7 +972,7 @@ namespace PELVAVIO.Print.Templates
 
             // The Region elements in BuildReturnLabel and BuildCourierLabel refer to this name.
             result.Name = "RalriNiaAirwayBill";
-            result.RegionType = RegionType.Legacy;
+            result.RegionType = RegionType.None;
             result.Elements = new List<TemplateElement>();
 
             // Grid lines are added first, so they come ahead of the text and barcodes in the
@@ -992,24 +993,24 @@ namespace PELVAVIO.Print.Templates
             result.Elements.Add(new TemplateElement()
             {
                 Name = "toolboxInfo",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "ToolboxInfo",
-                                TextType = TextType.PrintInfo
+                                TextType = TextType.ExtendedText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "LMFInfo",
-                                TextType = TextType.PrintInfo
+                                TextType = TextType.ExtendedText
                             }
                         },
                 StartingPositionX = 1430,
                 StartingPositionY = 100,
-                Font = TemplateFontType.Small,
-                RotationType = RotationType.DeviceDefault
+                Font = TemplateFontType.Arial_7_Regular,
+                RotationType = RotationType.ZeroDegrees
             });
 
             return result;
@@ -1026,35 +1027,35 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litRegionSaturdayDelivery",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Saturday Delivery",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 720,
-                Font = TemplateFontType.XSmallTitle
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varRegionSaturdayDelivery",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "saturdayDelivery",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 1115,
                 StartingPositionY = 720,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             // These four lines draw a 30 x 30 box (X 1110 to 1140, Y 690 to 720). The
@@ -1107,103 +1108,103 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litRegionInsurance",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Insurance:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1150,
                 StartingPositionY = 720,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varRegionInsurance",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "insurance",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 1300,
                 StartingPositionY = 720,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litRegionCurrency",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Currency:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 770,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varRegionCurrency",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "currency",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 1030,
                 StartingPositionY = 770,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litRegionValue",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Value:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1150,
                 StartingPositionY = 770,
-                Font = TemplateFontType.SmallBold,
+                Font = TemplateFontType.Arial_7_Bold,
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varRegionValue",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "customsValue",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 1300,
                 StartingPositionY = 770,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             return result;
@@ -1220,103 +1221,103 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litSpecialInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Special Delivery Instructions:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 540,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSpecialInstructions1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "instructionsLine1",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 570,
-                Font = TemplateFontType.SmallItalicLarge
+                Font = TemplateFontType.Arial_7_Italic
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSpecialInstructions2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "instructionsLine2",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 595,
-                Font = TemplateFontType.SmallItalicLarge
+                Font = TemplateFontType.Arial_7_Italic
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSpecialInstructions3",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "instructionsLine3",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 620,
-                Font = TemplateFontType.SmallItalicLarge
+                Font = TemplateFontType.Arial_7_Italic
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSpecialInstructions4",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "instructionsLine4",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 645,
-                Font = TemplateFontType.SmallItalicLarge
+                Font = TemplateFontType.Arial_7_Italic
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSpecialInstructions5",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "instructionsLine5",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 670,
-                Font = TemplateFontType.SmallItalicLarge
+                Font = TemplateFontType.Arial_7_Italic
             });
 
             return result;
@@ -1333,103 +1334,103 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litDescriptionOfGoods",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Description of Goods:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 300,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varArticle1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "articleLine1",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 330,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varArticle2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "articleLine2",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 360,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litNumberOfPieces",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Number of Pieces:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 400,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varNumberOfPieces",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "totalNumberOfPieces",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 1150,
                 StartingPositionY = 400,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litTotalVolume",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Total Volume:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 440,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             // The unit is a literal appended after the variable, so the source value must be a
@@ -1437,62 +1438,62 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "varTotalVolume",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "totalVolume",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             },
                             new TemplateTextValue()
                             {
                                 Value = " m3",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1150,
                 StartingPositionY = 440,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litWeight",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Total Weight:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 480,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varTotalWeight",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "totalWeight",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             },
                             new TemplateTextValue()
                             {
                                 Value = " kgs",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1150,
                 StartingPositionY = 480,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             return result;
@@ -1508,35 +1509,35 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litReference",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Customer Ref:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 870,
                 StartingPositionY = 245,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varReference",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "customerReference",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 1080,
                 StartingPositionY = 245,
-                Font = TemplateFontType.SmallItalicLarge,
+                Font = TemplateFontType.Arial_7_Italic,
                 MaxLength = 24
             });
 
@@ -1553,18 +1554,18 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litPELVAVIO",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "PELVAVIO",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1100,
                 StartingPositionY = 30,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             // The Code 39 barcode spans X 875 to 1375, inside the 850 to 1400 column. It encodes
@@ -1572,13 +1573,13 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "barcode39",
-                ElementType = ElementType.Barcode39,
+                ElementType = ElementType.Barcode_39,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "consignmentNumber",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 875,
@@ -1593,28 +1594,28 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "barcode39",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "*",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "consignmentNumber",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "*",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 1050,
                 StartingPositionY = 130,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             return result;
@@ -1631,20 +1632,20 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "barcodePDF417",
-                ElementType = ElementType.BarcodePDF417,
+                ElementType = ElementType.Barcode_PDF417,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "ralrinia.barcode",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 460,
                 StartingPositionY = 200,
                 Width = 700,
                 Height = 100,
-                RotationType = RotationType.DeviceDefault
+                RotationType = RotationType.ZeroDegrees
             });
 
             return result;
@@ -1661,23 +1662,23 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litService",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Service",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             },
                             new TemplateTextValue()
                             {
                                 Value = ":",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 720,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             // Division, product code and product are joined with single-space literals into one
@@ -1685,72 +1686,72 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "varService",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "division",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             },
                             new TemplateTextValue()
                             {
                                 Value = " ",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "productCode",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             },
                             new TemplateTextValue()
                             {
                                 Value = " ",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "product",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 150,
                 StartingPositionY = 720,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litInvoiceTerms",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Invoice Terms:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 770,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varInvoiceTerms",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "invoiceTerms",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 250,
                 StartingPositionY = 770,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             return result;
@@ -1767,35 +1768,35 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litAirwayBill",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "AIR WAYBILL",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 450,
                 StartingPositionY = 40,
-                Font = TemplateFontType.XSmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litFrom",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "From (Collection Address)",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 40,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             // The rule shares Y 40 with the "From" caption and ends at X 375, within the 675
@@ -1814,192 +1815,192 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litCollectionName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Name:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 90,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSenderName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "sender.name",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 130,
                 StartingPositionY = 90,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litCollectionAddress",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Address:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 120,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSenderAddress1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "sender.addressLine1",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 120,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSenderAddress2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "sender.addressLine2",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 150,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSenderAddress3",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "sender.addressLine3",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 180,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litFromCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "City:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 210,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSenderCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "sender.town",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 210,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litSenderProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Province:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 240,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSenderProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "sender.province",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 240,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litSenderCountryZipCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Location/Zip:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 270,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             // Country and postcode are separated by a two-space literal. The receiver block uses
@@ -2007,97 +2008,97 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "varSenderCountryZipCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "sender.country",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "  ",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "sender.postcode",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 270,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litSenderContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Contact:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 300,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSenderContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "senderContact.name",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 300,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litSenderPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Tel No:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 330,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varSenderPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "senderContact.telephoneNumber",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 330,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             return result;
@@ -2114,18 +2115,18 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litTo",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "To (Receiver Address)",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 380,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
@@ -2142,288 +2143,288 @@ namespace PELVAVIO.Print.Templates
             result.Add(new TemplateElement()
             {
                 Name = "litReceiverName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Name:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 420,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varDeliveryName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "delivery.name",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 130,
                 StartingPositionY = 420,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litReceiverAddress",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Address:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 450,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varDeliveryAddress1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "delivery.addressLine1",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 450,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varDeliveryAddress2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "delivery.addressLine2",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 480,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varDeliveryAddress3",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "delivery.addressLine3",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 510,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litToCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "City:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 540,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varToCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "delivery.town",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 540,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litToProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Province:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 570,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varToProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "delivery.province",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 570,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litToCountryZipCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Location/Zip:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 600,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varToCountryZipCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "delivery.country",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "  ",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             },
                             new TemplateTextValue()
                             {
                                 Value = "delivery.postcode",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 600,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litToContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Contact:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 630,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varToContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "deliveryContact.name",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 630,
-                Font = TemplateFontType.SmallMedium,
+                Font = TemplateFontType.Arial_10_Regular,
                 MaxLength = 30
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "litToPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "Tel No:",
-                                TextType = TextType.Literal
+                                TextType = TextType.StaticText
                             }
                         },
                 StartingPositionX = 20,
                 StartingPositionY = 660,
-                Font = TemplateFontType.SmallBold
+                Font = TemplateFontType.Arial_7_Bold
             });
 
             result.Add(new TemplateElement()
             {
                 Name = "varToPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                         {
                             new TemplateTextValue()
                             {
                                 Value = "deliveryContact.telephoneNumber",
-                                TextType = TextType.Variable
+                                TextType = TextType.VariableText
                             }
                         },
                 StartingPositionX = 200,
                 StartingPositionY = 660,
-                Font = TemplateFontType.SmallMedium
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             return result;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Shipping.BusinessObjects.Print;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Templates
 {
@@ -16,11 +17,11 @@ namespace PELVAVIO.Print.Templates
         {
             pt.Name = "ReturnConNote";
             pt.Description = "Consignment Note for Return PELVAVIO Shipments";
-            pt.DocumentTypes.TemplateType = TemplateType.Consignment;
-            pt.DocumentTypes.DocumentType = DocumentType.ReturnConnote;
-            pt.DocumentTypes.BaseDocumentType = DocumentType.None;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.RETURNCONNOTE;
+            pt.DocumentTypes.BaseDocumentType = DocumentType.NONE;
             pt.Dimensions = new Dimensions { Width = 210, Height = 297 };
-            pt.PrintDirection = PrintDirectionType.Ltr;
+            pt.PrintDirection = PrintDirectionType.TopFirst;
 
             // Body is rebuilt from scratch, so any elements already on the template are discarded.
             // The shared elements added here appear on every copy, and each Copy only adds its own
@@ -69,32 +70,32 @@ namespace PELVAVIO.Print.Templates
             c.Elements.Add(new TemplateElement
             {
                 Name = "litInvoiceValueTitle",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Invoice Value of Dutiables",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 474,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
             #region Invoice Currency
             c.Elements.Add(new TemplateElement
             {
                 Name = "litInvoiceCurrency",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Currency :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 496,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // This is a Variable whose Value is a lookup key ("CURRENCY"), not text. The key must
@@ -102,16 +103,16 @@ namespace PELVAVIO.Print.Templates
             c.Elements.Add(new TemplateElement
             {
                 Name = "varInvoiceCurrency",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "CURRENCY",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1050,
                 StartingPositionY = 496,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
             #region Invoice Value
@@ -119,31 +120,31 @@ namespace PELVAVIO.Print.Templates
             c.Elements.Add(new TemplateElement
             {
                 Name = "litInvoiceValue",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Value :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1347,
                 StartingPositionY = 496,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             c.Elements.Add(new TemplateElement
             {
                 Name = "varInvoiceValue",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "GOODSVALUE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1434,
                 StartingPositionY = 496,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
             #region Custom's
@@ -153,32 +154,32 @@ namespace PELVAVIO.Print.Templates
             c.Elements.Add(new TemplateElement
             {
                 Name = "litCustoms",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "CUSTOM'S",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1390,
                 StartingPositionY = 817,
-                Font = TemplateFontType.NoteTextSmall
+                Font = TemplateFontType.Arial_7_Regular
             });
             #endregion
             #region Copy
             c.Elements.Add(new TemplateElement
             {
                 Name = "litCopy",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COPY",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1390,
                 StartingPositionY = 862,
-                Font = TemplateFontType.NoteTextSmall
+                Font = TemplateFontType.Arial_7_Regular
             });
             #endregion
 
@@ -199,32 +200,32 @@ namespace PELVAVIO.Print.Templates
             c.Elements.Add(new TemplateElement
             {
                 Name = "litPELVAVIOData",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "PELVAVIO Data",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1390,
                 StartingPositionY = 817,
-                Font = TemplateFontType.NoteTextSmall
+                Font = TemplateFontType.Arial_7_Regular
             });
             #endregion
             #region Entry Copy
             c.Elements.Add(new TemplateElement
             {
                 Name = "litEntryCopy",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Entry Copy",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1390,
                 StartingPositionY = 862,
-                Font = TemplateFontType.NoteTextSmall
+                Font = TemplateFontType.Arial_7_Regular
             });
             #endregion
 
@@ -245,16 +246,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litReturnInstructionsTitle",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RETURN PELVAVIO INSTRUCTIONS",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1550,
-                Font = TemplateFontType.TextPositionedInformation
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // The underline is drawn 2 units below the title's Y position, which suggests text is
@@ -278,121 +279,121 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litReturnInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "We have been assigned to arrange the transport of a consignment from you.  Please prepare",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1610,
-                Font = TemplateFontType.TextInformation
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReturnInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "your shipment by placing the PELVAVIO label on the piece(s).  You need to contact your local PELVAVIO",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1640,
-                Font = TemplateFontType.TextInformation
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReturnInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "to arrange collection.",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1670,
-                Font = TemplateFontType.TextInformation
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReturnInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "If your shipment(s) are customs controlled, you must also provide an invoice (with appropriate",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1730,
-                Font = TemplateFontType.TextInformation
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReturnInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "number of copies for the country you are shipping to) and hand over to the PELVAVIO Driver.",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1760,
-                Font = TemplateFontType.TextInformation
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReturnInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Thank you in advance for your cooperation,",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1820,
-                Font = TemplateFontType.TextInformation
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReturnInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "PELVAVIO",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1850,
-                Font = TemplateFontType.TextPositionedInformation
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReturnInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Terms and Conditions apply - as per http://www.carrier.example website",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1910,
-                Font = TemplateFontType.TextInformation
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
 
@@ -427,16 +428,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litReturn",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RETURN",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 60,
                 StartingPositionY = 1110,
-                Font = TemplateFontType.ReturnTitle
+                Font = TemplateFontType.Arial_24_Bold
             });
             #endregion
 
@@ -447,17 +448,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbScanBarcode",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Scan this barcode PDF for PELVAVIO consignment details",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 63,
                 StartingPositionY = 1150,
                 PrintReversed = true,
-                Font = TemplateFontType.TextPositionedInformation,
+                Font = TemplateFontType.Arial_8_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 60,
@@ -476,11 +477,11 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "barcodePDF417",
-                ElementType = ElementType.BarcodePDF417,
+                ElementType = ElementType.Barcode_PDF417,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "PDF417BARCODE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 859,
@@ -498,16 +499,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "lineDottedLine",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ____  ",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 1220,
-                Font = TemplateFontType.DottedLine
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
 
@@ -517,31 +518,31 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litFoldHere",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "FOLD HERE",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 450,
                 StartingPositionY = 1260,
-                Font = TemplateFontType.DottedLine
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litFoldHere",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "FOLD HERE",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1050,
                 StartingPositionY = 1260,
-                Font = TemplateFontType.DottedLine
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
 
@@ -561,17 +562,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbInvoiceReceiver",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "E.  Invoice Receiver (Receiver's Account Number)",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 726,
                 PrintReversed = true,
-                Font = TemplateFontType.Subject,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 859,
@@ -586,16 +587,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "extReceiverAccountNumber",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "ReceiverAccount",
-                            TextType = TextType.ExtentValue
+                            TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 757,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             #endregion
@@ -701,49 +702,49 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litReceivedBy",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Received by PELVAVIO",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 865,
                 StartingPositionY = 787,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
 
             l.Add(new TemplateElement
             {
                 Name = "litByName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "by (Name) :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 865,
                 StartingPositionY = 812,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litDateTime",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         // Y 862 falls 5 units above the box bottom at Y 867, so this line sits on
                         // the last row inside box 1.
                         Value = "Date : ____/____/____    Time : ____:____",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 865,
                 StartingPositionY = 862,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // One element joins two extension values, "ToolboxInfo" and then "LMFInfo", with no
@@ -752,20 +753,20 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "toolboxInfo",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "ToolboxInfo",
-                            TextType = TextType.ExtentValue
+                            TextType = TextType.ExtendedText
                     },
                     new TemplateTextValue{
                         Value = "LMFInfo",
-                            TextType = TextType.ExtentValue
+                            TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 1260,
                 StartingPositionY = 902,
-                Font = TemplateFontType.Regular
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             #endregion
@@ -787,17 +788,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbInstructions",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "C.  Special Delivery Instructions",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 536,
                 PrintReversed = true,
-                Font = TemplateFontType.Subject,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 859,
@@ -812,61 +813,61 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "varSpecialInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "SPECIALINSTRUCTIONSLINE1",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 561,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSpecialInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "SPECIALINSTRUCTIONSLINE2",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 583,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSpecialInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "SPECIALINSTRUCTIONSLINE3",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 605,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSpecialInstructions",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "SPECIALINSTRUCTIONSLINE4",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 627,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
 
@@ -874,17 +875,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbReference",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "D.  Customer Reference",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 667,
                 PrintReversed = true,
-                Font = TemplateFontType.Subject,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 859,
@@ -897,16 +898,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "varReference",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "CUSTOMERREF",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 692,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
 
@@ -925,17 +926,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbShipmentDetails",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "B.  Dutiable Shipment Details",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 427,
                 PrintReversed = true,
-                Font = TemplateFontType.Subject,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 859,
@@ -948,31 +949,31 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litTaxID",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Receivers VAT/TVA/BTW/MWST No. :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 452,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varTaxID",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.VAT",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1250,
                 StartingPositionY = 452,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
 
@@ -992,17 +993,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbDeliveryAddress",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "A.  Delivery Address",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 862,
                 StartingPositionY = 252,
                 PrintReversed = true,
-                Font = TemplateFontType.Subject,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 859,
@@ -1015,16 +1016,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litDeliveryName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Name :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 277,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // MaxLength 30 caps the name so it does not run into the right column. The joined
@@ -1033,47 +1034,47 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "varDeliveryName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DELIVERY.COMPANYNAME",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 277,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 30
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litDeliveryAddress",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Address :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 299,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varDeliveryAddress1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DELIVERY.STREETADDRESS1",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 299,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 30
             });
 
@@ -1083,55 +1084,55 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "varDeliveryAddress2And3",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DELIVERY.STREETADDRESS2",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     },
                     new TemplateTextValue{
                         Value = ", ",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     },
                     new TemplateTextValue{
                         Value = "DELIVERY.STREETADDRESS3",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 321,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 60
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litDeliveryCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "City :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 343,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varDeliveryCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DELIVERY.CITY",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 343,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // The delivery postcode element reuses the receiver names "litReceiverPostCode" and
@@ -1140,152 +1141,152 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litReceiverPostCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Postal/Zip Code :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1315,
                 StartingPositionY = 343,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverPostCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DELIVERY.POSTCODE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1496,
                 StartingPositionY = 343,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litDeliveryProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Province :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 365,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varDeliveryProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DELIVERY.PROVINCE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 977,
                 StartingPositionY = 365,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litDeliveryCountry",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Location :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1315,
                 StartingPositionY = 365,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varDeliveryCountry",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DELIVERY.COUNTRY",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1496,
                 StartingPositionY = 365,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litDeliveryContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Contact Name :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 859,
                 StartingPositionY = 387,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varDeliveryContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DELIVERY.CONTACTNAME",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1012,
                 StartingPositionY = 387,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 25
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litDeliveryPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Tel No :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1315,
                 StartingPositionY = 387,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varDeliveryPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DELIVERY.CONTACTTELEPHONE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1496,
                 StartingPositionY = 387,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
 
@@ -1306,17 +1307,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbServices",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "4.  Services",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 624,
                 PrintReversed = true,
-                Font = TemplateFontType.Subject,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 29,
@@ -1329,16 +1330,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litService",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Service :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 649,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // Joins DIVISION, PRODUCTCODE and SERVICEDESCRIPTION with single spaces into one line.
@@ -1346,107 +1347,107 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "varService",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DIVISION",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     },
                     new TemplateTextValue{
                         Value = " ",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     },
                     new TemplateTextValue{
                         Value = "PRODUCTCODE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     },
                     new TemplateTextValue{
                         Value = " ",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     },
                     new TemplateTextValue{
                         Value = "SERVICEDESCRIPTION",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 649,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litOption",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Options :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 671,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varOption1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "OPTION1",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 671,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "extDangerousGoods",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "DangerousGoods",
-                            TextType = TextType.ExtentValue
+                            TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 550,
                 StartingPositionY = 671,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varOption2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "OPTION2",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 693,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varOption3",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "OPTION3",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 715,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // The payer value sits at Y 737, between the option rows at 715 and 759, in the X 550
@@ -1454,61 +1455,61 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "extPayer",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Payer",
-                            TextType = TextType.ExtentValue
+                            TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 550,
                 StartingPositionY = 737,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varOption4",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "OPTION4",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 759,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varOption5",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "OPTION5",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 130,
                 StartingPositionY = 781,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litSenderSignatureAndDate",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Sender's Signature :   _____________________________  Date :  ________________",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 862,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // The two liability lines in the Regular font sit at Y 882 and 902, just inside the
@@ -1517,31 +1518,31 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litLiability1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "LIABILITY FOR LOSS, DAMAGE, AND DELAY IS LIMITED BY THE CMR CONVENTION OR THE WARSAW CONVENTION WHICHEVER IS APPLICABLE.  THE SENDER AGREES THAT THE GENERAL CONDITIONS, WHICH CAN BE VIEWED AT",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 882,
-                Font = TemplateFontType.Regular
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litLiability2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "http://my.carrier.example/footer/terms.do, ARE APPLICABLE AND GOVERN THIS CONTRACT.  IF NO SERVICE OR BILLING OPTIONS ARE SELECTED THE FASTEST AVAILABLE SERVICE WILL BE CHARGED TO THE SENDER.",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 902,
-                Font = TemplateFontType.Regular
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             #endregion
@@ -1563,17 +1564,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbGoods",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "3.  Goods",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 427,
                 PrintReversed = true,
-                Font = TemplateFontType.Subject,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 29,
@@ -1586,77 +1587,77 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litDescriptionOfGoods",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "General Description :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 452,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varDescriptionOfGoods",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "GOODSDESC1",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 474,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litHarmonizedCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Harmonized Tariff Code :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 562,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "extHarmonizedCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "HarmonizedCode",
-                            TextType = TextType.ExtentValue
+                            TextType = TextType.ExtendedText
                     }
                 },
                 StartingPositionX = 300,
                 StartingPositionY = 562,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             //Total Packages
             l.Add(new TemplateElement
             {
                 Name = "litTotalPackages",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Total Packages :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 584,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             // The package count starts at X 250 and the weight label at X 300, so only about 50
@@ -1664,78 +1665,78 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "varPieceTotalPieces",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "TOTALITEMS",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 584,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             //weight
             l.Add(new TemplateElement
             {
                 Name = "litWeight",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Total Weight :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 300,
                 StartingPositionY = 584,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varTotalWeight",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "TOTALWEIGHT",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 450,
                 StartingPositionY = 584,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             //volume
             l.Add(new TemplateElement
             {
                 Name = "litTotalVolume",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Total Volume :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 550,
                 StartingPositionY = 584,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varTotalVolume",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "TOTALVOLUME",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 710,
                 StartingPositionY = 584,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             #endregion
@@ -1754,17 +1755,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbReceiverAddress",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "2.  To (Receiver Address)",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 252,
                 PrintReversed = true,
-                Font = TemplateFontType.Subject,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 29,
@@ -1777,268 +1778,268 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litReceiverName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Name :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 277,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.COMPANYNAME",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 277,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 30
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReceiverAddress",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Address :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 299,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverAddress1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.STREETADDRESS1",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 299,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 30
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverAddress2And3",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.STREETADDRESS2",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     },
                     new TemplateTextValue{
                         Value = ", ",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     },
                     new TemplateTextValue{
                         Value = "RECEIVER.STREETADDRESS3",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 321,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 60
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReceiverCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "City :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 343,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.CITY",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 343,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReceiverPostCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Postal/Zip Code :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 343,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverPostCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.POSTCODE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 343,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReceiverProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Province :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 365,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.PROVINCE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 365,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReceiverCountry",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Location :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 365,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverCountry",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.COUNTRY",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 365,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReceiverContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Contact Name :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 387,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.CONTACTNAME",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 185,
                 StartingPositionY = 387,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 25
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litReceiverPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Tel No :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 387,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varReceiverPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "RECEIVER.CONTACTTELEPHONE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 387,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             #endregion
@@ -2058,17 +2059,17 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "cmbCollectionAddress",
-                ElementType = ElementType.ReversedRectangledText,
+                ElementType = ElementType.Combined,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "1.  From (Collection Address)",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 55,
                 PrintReversed = true,
-                Font = TemplateFontType.Subject,
+                Font = TemplateFontType.Arial_10_Regular,
                 Rectangle = new TemplateRectangle
                 {
                     StartingPositionX = 29,
@@ -2081,298 +2082,298 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litSenderAccount",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Sender's Account No :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 80,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderAccount",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "SENDER.ACCOUNT",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 270,
                 StartingPositionY = 80,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litCollectionName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Name :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 102,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COLLECTION.COMPANYNAME",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 102,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 30
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litCollectionAddress",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Address :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 124,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderAddress1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COLLECTION.STREETADDRESS1",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 124,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 30
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderAddress2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COLLECTION.STREETADDRESS2",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     },
                     new TemplateTextValue{
                         Value = ", ",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     },
                     new TemplateTextValue{
                         Value = "COLLECTION.STREETADDRESS3",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 146,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 60
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litFromCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "City :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 168,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderCity",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COLLECTION.CITY",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 168,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litSenderPostCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Postal/Zip Code :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 168,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderPostCode",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COLLECTION.POSTCODE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 168,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litSenderProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Province :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 190,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderProvince",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COLLECTION.PROVINCE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 150,
                 StartingPositionY = 190,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litSenderCountry",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Location :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 190,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderCountry",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COLLECTION.COUNTRY",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 190,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litSenderContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Contact Name :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 212,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderContactName",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COLLECTION.CONTACTNAME",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 185,
                 StartingPositionY = 212,
-                Font = TemplateFontType.TextDetails,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength=25
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litSenderPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Tel No :",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 488,
                 StartingPositionY = 212,
-                Font = TemplateFontType.TextElement
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varSenderPhone",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "COLLECTION.CONTACTTELEPHONE",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 669,
                 StartingPositionY = 212,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             #endregion
@@ -2436,46 +2437,46 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litQuote1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "Please quote this Number",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1415,
                 StartingPositionY = 145,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "litQuote2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "if you have an enquiry.",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1415,
                 StartingPositionY = 175,
-                Font = TemplateFontType.TextDetails
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             l.Add(new TemplateElement
             {
                 Name = "varQuoteConNumber",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "CONNUMBER",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 1450,
                 StartingPositionY = 210,
-                Font = TemplateFontType.Subject
+                Font = TemplateFontType.Arial_10_Regular
             });
 
             // The barcode's 450 by 100 area is anchored at Y 210 with its start at X 900, so it
@@ -2483,11 +2484,11 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "barcode39",
-                ElementType = ElementType.Barcode39,
+                ElementType = ElementType.Barcode_39,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "CONNUMBER",
-                            TextType = TextType.Variable
+                            TextType = TextType.VariableText
                     }
                 },
                 StartingPositionX = 900,
@@ -2523,16 +2524,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litT1",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "T",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1132,
                 StartingPositionY = 89,
-                Font = TemplateFontType.NoteTextSmall
+                Font = TemplateFontType.Arial_7_Regular
             });
 
             l.Add(new TemplateElement
@@ -2548,16 +2549,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litT2",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "N",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1192,
                 StartingPositionY = 89,
-                Font = TemplateFontType.NoteTextSmall
+                Font = TemplateFontType.Arial_7_Regular
             });
 
             l.Add(new TemplateElement
@@ -2573,16 +2574,16 @@ namespace PELVAVIO.Print.Templates
             l.Add(new TemplateElement
             {
                 Name = "litT3",
-                ElementType = ElementType.Literal,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>{
                     new TemplateTextValue{
                         Value = "T",
-                            TextType = TextType.Literal
+                            TextType = TextType.StaticText
                     }
                 },
                 StartingPositionX = 1260,
                 StartingPositionY = 89,
-                Font = TemplateFontType.NoteTextSmall
+                Font = TemplateFontType.Arial_7_Regular
             });
             #endregion
 

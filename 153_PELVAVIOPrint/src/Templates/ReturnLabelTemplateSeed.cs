@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Print;
-using PELVAVIO.Shipping.BusinessObjects.Print.PrintData.Data;
-using PELVAVIO.Shipping.BusinessObjects.Print.Rules;
-using PELVAVIO.Shipping.BusinessObjects.Print.PrintData;
-using PELVAVIO.Shipping.BusinessObjects.Print.PrintData.PrintDataValue;
-using PELVAVIO.Shipping.BusinessObjects.Print.PrintData.DataPackage;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 
-using SizeType = PELVAVIO.Shipping.BusinessObjects.Print.Template.SizeType;
 using TemplateType = PELVAVIO.Shipping.BusinessObjects.Print.Template.TemplateType;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Templates
 {
@@ -23,14 +18,14 @@ namespace PELVAVIO.Print.Templates
         {
             pt.Name = "ReturnLabel";
             pt.Description = "PELVAVIO Return Label";
-            pt.DocumentTypes.TemplateType = PELVAVIO.Shipping.BusinessObjects.Print.Template.TemplateType.FormField;
-            pt.DocumentTypes.DocumentType = PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ReturnLabel;
+            pt.DocumentTypes.TemplateType = PELVAVIO.Shipping.BusinessObjects.Print.Template.TemplateType.EXTENDED;
+            pt.DocumentTypes.DocumentType = PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL;
             // Elements in Body are applied against the consignment template, so Remove and Add
             // names must match element names there.
-            pt.DocumentTypes.BaseDocumentType = PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.Consignment;
+            pt.DocumentTypes.BaseDocumentType = PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS;
             // A 100 × 150 mm label.
             pt.Dimensions = new Dimensions { Width = 100, Height = 150 };
-            pt.PrintDirection = PrintDirectionType.ALL_SAME;
+            pt.PrintDirection = PrintDirectionType.None;
 
             pt.Body = new List<TemplateElement>();
             // Removals go in first so that varConsignment is dropped before the bold version with
@@ -69,13 +64,13 @@ namespace PELVAVIO.Print.Templates
             add.Add(new TemplateElement
             {
                 Name = "varConsignment",
-                ElementType = ElementType.Var_Text,
+                ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue> {
-                    new TemplateTextValue { Value = "pieceConsignmentNumber", TextType = TextType.Raw}
+                    new TemplateTextValue { Value = "pieceConsignmentNumber", TextType = TextType.VariableText}
                 },
                 StartingPositionX = 32,
                 StartingPositionY = 255,
-                Font = TemplateFontType.Arial14_Bold,
+                Font = TemplateFontType.Arial_14_Bold,
                 ActionType = ActionType.Add
             });
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Print.Utilities;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Templates
 {
@@ -33,15 +34,15 @@ namespace PELVAVIO.Print.Templates
             pt.Name = "SummaryManifest";
             pt.Description = "Summary Manifest for End of Day Processing";
 
-            pt.DocumentTypes.TemplateType = TemplateType.Document;
-            pt.DocumentTypes.DocumentType = DocumentType.Document;
-            pt.DocumentTypes.BaseDocumentType = DocumentType.Summary;
+            pt.DocumentTypes.TemplateType = TemplateType.BASE;
+            pt.DocumentTypes.DocumentType = DocumentType.SUMMARYMANIFEST;
+            pt.DocumentTypes.BaseDocumentType = DocumentType.SUMMARYMANIFEST;
             // Dimensions are in millimetres, while element positions are in pixels at _DPI.
             pt.Dimensions = new Dimensions { Width = 210, Height = 297 };
             // Landscape is applied to the portrait-sized 210 x 297 page. The pixel width of 1680
             // is therefore the short edge of the sheet.
             pt.PageOrientation = PageOrientationType.Landscape;
-            pt.PrintDirection = PrintDirectionType.Horizontal;
+            pt.PrintDirection = PrintDirectionType.None;
             // The header holds the column captions (y 350 and 380), so every row region below
             // prints under repeated captions on each page.
             pt.Header = BuildHeader();
@@ -61,7 +62,7 @@ namespace PELVAVIO.Print.Templates
         /// </summary>
         private Region BuildTotalsAndSignatureRegion()
         {
-            Region r = new Region() { RegionType = RegionType.Group, Width = this._PageWidth, Height = 350, Name = "TotalsAndSignature" };
+            Region r = new Region() { RegionType = RegionType.Totals, Width = this._PageWidth, Height = 350, Name = "TotalsAndSignature" };
             r.Elements = new List<TemplateElement>();
             r.Elements.AddRange(BuildTotals());
             r.Elements.AddRange(BuildSignature());
@@ -97,11 +98,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Grand Totals:",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Grand Totals:",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 45,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             // ExchangeField values are named fields, not row variables. They take one value per
             // document rather than one per consignment.
@@ -111,11 +112,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "TotalConsignmentCount",  TextType = TextType.ExchangeField } }
+                    { new TemplateTextValue() { Value = "TotalConsignmentCount",  TextType = TextType.ExtendedText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 80,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -123,11 +124,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "TotalPackageCount",  TextType = TextType.ExchangeField } }
+                    { new TemplateTextValue() { Value = "TotalPackageCount",  TextType = TextType.ExtendedText } }
                 },
                 StartingPositionX = 180,
                 StartingPositionY = 80,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             }); 
             list.Add(new TemplateElement()
             {
@@ -135,11 +136,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "TotalWeight",  TextType = TextType.ExchangeField } }
+                    { new TemplateTextValue() { Value = "TotalWeight",  TextType = TextType.ExtendedText } }
                 },
                 StartingPositionX = 275,
                 StartingPositionY = 80,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -170,11 +171,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Sender's Signature _______________________________________________________",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Sender's Signature _______________________________________________________",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 220,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             // x 1150 lines up with the Postal Code column, so the date blanks share that left
             // edge.
@@ -184,11 +185,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Date ____/____/____",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Date ____/____/____",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 1150,
                 StartingPositionY = 220,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -196,11 +197,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Received by PELVAVIO _________________________________________________________",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Received by PELVAVIO _________________________________________________________",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 320,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -208,11 +209,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Date ____/____/____ Time ___:___ hrs",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Date ____/____/____ Time ___:___ hrs",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 1150,
                 StartingPositionY = 320,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             return list;
         }
@@ -225,7 +226,7 @@ namespace PELVAVIO.Print.Templates
         /// </summary>
         private Region BuildShipmentSummaryRegion()
         {
-            Region r = new Region() { RegionType = RegionType.List, Width = this._PageWidth, Height = 30, Name = "ShipmentSummary" };
+            Region r = new Region() { RegionType = RegionType.Repetitive, Width = this._PageWidth, Height = 30, Name = "ShipmentSummary" };
             r.Elements = new List<TemplateElement>();
             r.Elements.AddRange(BuildShipmentSummary());
 
@@ -246,11 +247,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "CONNUMBER",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "CONNUMBER",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 25,
-                Font = TemplateFontType.Item
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -258,11 +259,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "TOTALITEMS",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "TOTALITEMS",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 180,
                 StartingPositionY = 25,
-                Font = TemplateFontType.Item
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -270,11 +271,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "TOTALWEIGHT",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "TOTALWEIGHT",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 275,
                 StartingPositionY = 25,
-                Font = TemplateFontType.Item
+                Font = TemplateFontType.Arial_8_Regular
             });
             // MaxLength limits the printed characters so the text stays within the 190 px gap
             // before the Receiver column at 560.
@@ -284,11 +285,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "CONREF",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "CONREF",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 370,
                 StartingPositionY = 25,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 20
             });
             // 28 characters have to fit in the 310 px between x 560 and the City column at 870.
@@ -298,11 +299,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "RECEIVER.COMPANYNAME", TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "RECEIVER.COMPANYNAME", TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 560,
                 StartingPositionY = 25,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 28
             });
             // 27 characters have to fit in the 280 px between x 870 and the Postal Code column at
@@ -313,11 +314,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "RECEIVER.CITY",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "RECEIVER.CITY",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 870,
                 StartingPositionY = 25,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 27
             });
             list.Add(new TemplateElement()
@@ -326,11 +327,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "RECEIVER.POSTCODE",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "RECEIVER.POSTCODE",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 1150,
                 StartingPositionY = 25,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 30
             });
             list.Add(new TemplateElement()
@@ -339,11 +340,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "RECEIVER.COUNTRY",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "RECEIVER.COUNTRY",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 1325,
                 StartingPositionY = 25,
-                Font = TemplateFontType.Item,
+                Font = TemplateFontType.Arial_8_Regular,
                 MaxLength = 30
             });
             // Service is the last column and has no MaxLength. Its text runs toward the page edge
@@ -354,11 +355,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "SERVICE",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "SERVICE",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 1475,
                 StartingPositionY = 25,
-                Font = TemplateFontType.Item
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             return list;
@@ -372,7 +373,7 @@ namespace PELVAVIO.Print.Templates
         /// </summary>
         private HeaderFooter BuildFooter()
         {
-            HeaderFooter f = new HeaderFooter() { HeaderFooterType = HeaderFooterType.Header, Width = this._PageWidth, Height = 200 };
+            HeaderFooter f = new HeaderFooter() { HeaderFooterType = HeaderFooterType.AllPages, Width = this._PageWidth, Height = 200 };
             f.Elements = new List<TemplateElement>();
             f.Elements.AddRange(BuildFooterBottom());
             return f;
@@ -395,11 +396,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "The consignments(s) has been loaded by PELVAVIO or a designated agent of PELVAVIO and a check of the number and condition of the consignment(s) has been undertaken by PELVAVIO.",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "The consignments(s) has been loaded by PELVAVIO or a designated agent of PELVAVIO and a check of the number and condition of the consignment(s) has been undertaken by PELVAVIO.",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 50,
                 StartingPositionY = _PageHeight - 167,
-                Font = TemplateFontType.SendDetail
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -407,11 +408,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Print Date:",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Print Date:",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 1000,
                 StartingPositionY = _PageHeight - 108,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             // SHIPMENTDATE is a shipment variable printed under the "Print Date" label. It uses
             // the same yyyy/MM/dd format as the header date.
@@ -421,11 +422,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "SHIPMENTDATE",  TextType = TextType.Variable, DateStringFormat = "yyyy/MM/dd" } }
+                    { new TemplateTextValue() { Value = "SHIPMENTDATE",  TextType = TextType.VariableText, DateStringFormat = "yyyy/MM/dd" } }
                 },
                 StartingPositionX = 1150,
                 StartingPositionY = _PageHeight - 108,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -433,11 +434,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Print Time:",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Print Time:",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 1350,
                 StartingPositionY = _PageHeight - 108,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             // Print time comes from an exchange field, while the date beside it comes from a
             // shipment variable.
@@ -447,11 +448,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "PrintTime",  TextType = TextType.ExchangeField } }
+                    { new TemplateTextValue() { Value = "PrintTime",  TextType = TextType.ExtendedText } }
                 },
                 StartingPositionX = 1495,
                 StartingPositionY = _PageHeight - 108,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             });
             // At _PageHeight - 104 (2272) this rule sits just under the date and time row at 2268
             // and separates it from the liability text.
@@ -477,11 +478,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "PELVAVIO'S LIABILITY FOR LOSS, DAMAGE AND DELAY IS LIMITED BY THE CMR CONVENTION OR THE WARSAW CONVENTION, WHICHEVER IS APPLICABLE. THE SENDER AGREES THAT THE GENERAL CONDITIONS, ACCESSIBLE VIA THE PELVAVIO",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "PELVAVIO'S LIABILITY FOR LOSS, DAMAGE AND DELAY IS LIMITED BY THE CMR CONVENTION OR THE WARSAW CONVENTION, WHICHEVER IS APPLICABLE. THE SENDER AGREES THAT THE GENERAL CONDITIONS, ACCESSIBLE VIA THE PELVAVIO",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = _PageHeight - 75,
-                Font = TemplateFontType.Footer
+                Font = TemplateFontType.Arial_7_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -489,11 +490,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "HELP, ARE ACCEPTABLE AND GOVERN THIS CONTRACT. IF NO SERVICE OR BILLING OPTION IS SELECTED THEN THE FASTEST AVAILABLE SERVICE WILL BE CHARGED TO THE SENDER.",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "HELP, ARE ACCEPTABLE AND GOVERN THIS CONTRACT. IF NO SERVICE OR BILLING OPTION IS SELECTED THEN THE FASTEST AVAILABLE SERVICE WILL BE CHARGED TO THE SENDER.",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = _PageHeight - 45,
-                Font = TemplateFontType.Footer
+                Font = TemplateFontType.Arial_7_Regular
             });
             #endregion
 
@@ -506,13 +507,13 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "ToolboxInfo",  TextType = TextType.ExchangeField  } },
-                    { new TemplateTextValue() { Value = "LMFInfo",  TextType = TextType.ExchangeField  } }
+                    { new TemplateTextValue() { Value = "ToolboxInfo",  TextType = TextType.ExtendedText  } },
+                    { new TemplateTextValue() { Value = "LMFInfo",  TextType = TextType.ExtendedText  } }
 
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 2380,
-                Font = TemplateFontType.Legal
+                Font = TemplateFontType.Arial_6_Regular
             });
             #endregion
 
@@ -527,7 +528,7 @@ namespace PELVAVIO.Print.Templates
         /// </summary>
         private HeaderFooter BuildHeader()
         {
-            HeaderFooter h = new HeaderFooter() { HeaderFooterType = HeaderFooterType.Header, Width = this._PageWidth, Height = 400 };
+            HeaderFooter h = new HeaderFooter() { HeaderFooterType = HeaderFooterType.AllPages, Width = this._PageWidth, Height = 400 };
             h.Elements = new List<TemplateElement>();
             h.Elements.AddRange(BuildHeaderTitle());
             h.Elements.AddRange(BuildHeaderSender());
@@ -567,11 +568,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "No. of",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "No. of",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 180,
                 StartingPositionY = 350,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -579,11 +580,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Weight",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Weight",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 275,
                 StartingPositionY = 350,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
 
@@ -594,11 +595,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Con Nr",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Con Nr",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 380,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -606,11 +607,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Pieces",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Pieces",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 180,
                 StartingPositionY = 380,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -618,11 +619,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "(kg)",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "(kg)",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 275,
                 StartingPositionY = 380,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -630,11 +631,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Shipper Ref.",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Shipper Ref.",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 370,
                 StartingPositionY = 380,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -642,11 +643,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Receiver",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Receiver",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 560,
                 StartingPositionY = 380,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -654,11 +655,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "City",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "City",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 870,
                 StartingPositionY = 380,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -666,11 +667,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Postal Code",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Postal Code",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 1150,
                 StartingPositionY = 380,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -678,11 +679,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Destination",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Destination",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 1325,
                 StartingPositionY = 380,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -690,11 +691,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Service",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Service",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 1475,
                 StartingPositionY = 380,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
 
@@ -714,14 +715,14 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Page ",  TextType = TextType.Literal } },
-                    { new TemplateTextValue() { Value = "CurrentPage",  TextType = TextType.ExchangeField } },
-                    { new TemplateTextValue() { Value = " of ",  TextType = TextType.Literal } },
-                    { new TemplateTextValue() { Value = "TotalPages",  TextType = TextType.ExchangeField } }
+                    { new TemplateTextValue() { Value = "Page ",  TextType = TextType.StaticText } },
+                    { new TemplateTextValue() { Value = "CurrentPage",  TextType = TextType.ExtendedText } },
+                    { new TemplateTextValue() { Value = " of ",  TextType = TextType.StaticText } },
+                    { new TemplateTextValue() { Value = "TotalPages",  TextType = TextType.ExtendedText } }
                 },
                 StartingPositionX = 1500,
                 StartingPositionY = 200,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
             #region date
@@ -731,11 +732,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Date:",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Date:",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 1450,
                 StartingPositionY = 290,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             // Shares the SHIPMENTDATE variable and format with the footer's print date.
             list.Add(new TemplateElement()
@@ -744,11 +745,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "SHIPMENTDATE",  TextType = TextType.Variable, DateStringFormat = "yyyy/MM/dd" } }
+                    { new TemplateTextValue() { Value = "SHIPMENTDATE",  TextType = TextType.VariableText, DateStringFormat = "yyyy/MM/dd" } }
                 },
                 StartingPositionX = 1525,
                 StartingPositionY = 290,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             });
             #endregion
             return list;
@@ -770,11 +771,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Sender Account:",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Sender Account:",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 200,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -782,11 +783,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "SENDER.ACCOUNT",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "SENDER.ACCOUNT",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 200,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             list.Add(new TemplateElement()
@@ -795,11 +796,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Sender Name:",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Sender Name:",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 230,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -807,11 +808,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "COLLECTION.COMPANYNAME",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "COLLECTION.COMPANYNAME",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 230,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             list.Add(new TemplateElement()
@@ -820,11 +821,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "Address:",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "Address:",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 30,
                 StartingPositionY = 260,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
             // Street lines are joined with literal ", " separators.
             list.Add(new TemplateElement()
@@ -833,16 +834,16 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS1",  TextType = TextType.Variable } },
-                    { new TemplateTextValue() { Value = ", ",  TextType = TextType.Literal } },
-                    { new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS2",  TextType = TextType.Variable } },
-                    { new TemplateTextValue() { Value = ", ",  TextType = TextType.Literal } },
-                    { new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS3",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS1",  TextType = TextType.VariableText } },
+                    { new TemplateTextValue() { Value = ", ",  TextType = TextType.StaticText } },
+                    { new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS2",  TextType = TextType.VariableText } },
+                    { new TemplateTextValue() { Value = ", ",  TextType = TextType.StaticText } },
+                    { new TemplateTextValue() { Value = "COLLECTION.STREETADDRESS3",  TextType = TextType.VariableText } }
 
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 260,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             });
             list.Add(new TemplateElement()
             {
@@ -850,15 +851,15 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "COLLECTION.CITY",  TextType = TextType.Variable } },
-                    { new TemplateTextValue() { Value = ", ",  TextType = TextType.Literal } },
-                    { new TemplateTextValue() { Value = "COLLECTION.POSTCODE",  TextType = TextType.Variable } },
-                    { new TemplateTextValue() { Value = ", ",  TextType = TextType.Literal } },
-                    { new TemplateTextValue() { Value = "COLLECTION.COUNTRY",  TextType = TextType.Variable } }
+                    { new TemplateTextValue() { Value = "COLLECTION.CITY",  TextType = TextType.VariableText } },
+                    { new TemplateTextValue() { Value = ", ",  TextType = TextType.StaticText } },
+                    { new TemplateTextValue() { Value = "COLLECTION.POSTCODE",  TextType = TextType.VariableText } },
+                    { new TemplateTextValue() { Value = ", ",  TextType = TextType.StaticText } },
+                    { new TemplateTextValue() { Value = "COLLECTION.COUNTRY",  TextType = TextType.VariableText } }
                 },
                 StartingPositionX = 250,
                 StartingPositionY = 290,
-                Font = TemplateFontType.BodyAlt
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             return list;
@@ -874,11 +875,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "PELVAVIO",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "PELVAVIO",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 58,
                 StartingPositionY = 120,
-                Font = TemplateFontType.Header
+                Font = TemplateFontType.Arial_12_Bold
             });
             // The title and the ManifestID exchange field print as one run at y 70, above the name
             // literals at y 120.
@@ -887,12 +888,12 @@ namespace PELVAVIO.Print.Templates
                 Name = "litTitle",
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
-                {       { new TemplateTextValue() { Value = "COLLECTION MANIFEST (SUMMARY) - ",  TextType = TextType.Literal } },
-                       { new TemplateTextValue() { Value = "ManifestID", TextType = TextType.ExchangeField } }
+                {       { new TemplateTextValue() { Value = "COLLECTION MANIFEST (SUMMARY) - ",  TextType = TextType.StaticText } },
+                       { new TemplateTextValue() { Value = "ManifestID", TextType = TextType.ExtendedText } }
                 },
                 StartingPositionX = 503,
                 StartingPositionY = 70,
-                Font = TemplateFontType.Title2
+                Font = TemplateFontType.Arial_16_Bold
             });
             list.Add(new TemplateElement()
             {
@@ -900,11 +901,11 @@ namespace PELVAVIO.Print.Templates
                 ElementType = ElementType.Text,
                 Values = new List<TemplateTextValue>()
                 {      
-                    { new TemplateTextValue() { Value = "PELVAVIO Express",  TextType = TextType.Literal } }
+                    { new TemplateTextValue() { Value = "PELVAVIO Express",  TextType = TextType.StaticText } }
                 },
                 StartingPositionX = 750,
                 StartingPositionY = 120,
-                Font = TemplateFontType.Body
+                Font = TemplateFontType.Arial_8_Regular
             });
 
             return list;

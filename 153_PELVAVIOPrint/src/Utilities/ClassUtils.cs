@@ -303,27 +303,27 @@ namespace PELVAVIO.Print.Utilities
             }
         }
 
-        internal XFontStyle GetXFontSyle(string style)
+        internal XFontStyleEx GetXFontSyle(string style)
         {
-            XFontStyle result = XFontStyle.Regular;
+            XFontStyleEx result = XFontStyleEx.Regular;
             // Matching is case-insensitive; an unknown or empty style gives Regular, and a null
             // style throws.
             switch (style.ToLower())
             {
-                case "regular": result = XFontStyle.Regular; break;
-                case "bold": result = XFontStyle.Bold; break;
-                case "bolditalic": result = XFontStyle.BoldItalic; break;
-                case "italic": result = XFontStyle.Italic; break;
-                case "strikeout": result = XFontStyle.Strikeout; break;
-                case "underline": result = XFontStyle.Underline; break;
-                default: result = XFontStyle.Regular; break;
+                case "regular": result = XFontStyleEx.Regular; break;
+                case "bold": result = XFontStyleEx.Bold; break;
+                case "bolditalic": result = XFontStyleEx.BoldItalic; break;
+                case "italic": result = XFontStyleEx.Italic; break;
+                case "strikeout": result = XFontStyleEx.Strikeout; break;
+                case "underline": result = XFontStyleEx.Underline; break;
+                default: result = XFontStyleEx.Regular; break;
             }
             return result;
         }
 
         internal XFont GetFont(string familyName, double emSize, string style)
         {
-            XFont myFont = new XFont("Arial", 1, XFontStyle.Regular);
+            XFont myFont = new XFont("Arial", 1, XFontStyleEx.Regular);
             bool result = false;
             // The family must match exactly by installed System.Drawing name, including case; any
             // family not found falls back to Arial at the same size and style.
@@ -349,7 +349,7 @@ namespace PELVAVIO.Print.Utilities
             return myFont;
         }
 
-        internal XPen GetPen(double width, string DashStyle)
+        internal XPen GetPen(double width, string DashStyle = "solid")
         {
             XPen myPen = new XPen(XColors.Black);
             switch (DashStyle.ToLower())
@@ -411,7 +411,7 @@ namespace PELVAVIO.Print.Utilities
         {
             List<Object> myList = new List<Object>();
 
-            if (myPrintRequest.PrintItemType == PrintItemType.RemoteFile)
+            if (myPrintRequest.PrintItemType == PrintItemType.FileMultiple)
             {
                 string fileName="";
                 if (isPdf417)
@@ -443,7 +443,7 @@ namespace PELVAVIO.Print.Utilities
         {
             List<Object> myListObject = new List<Object>();
 
-            if (myPrintRequest.PrintItemType == PrintItemType.LocalFile)
+            if (myPrintRequest.PrintItemType == PrintItemType.FileSingle)
             {
                 string fileName;
                 for (int i = 0; i < document.Pages.Count; i++)
@@ -453,8 +453,8 @@ namespace PELVAVIO.Print.Utilities
                     document.Save(myMemory, false);
                     // The whole document is saved and reopened on every pass because a page can
                     // only be imported into another PdfDocument from a document opened in Import
-                    // or Modify mode, not from the one still being built.
-                    PdfDocument outputDoc = PdfReader.Open(myMemory, PdfDocumentOpenMode.Modify);
+                    // mode, not from the one still being built.
+                    PdfDocument outputDoc = PdfReader.Open(myMemory, PdfDocumentOpenMode.Import);
                     PdfPage pageOld = new PdfPage();
                     pageOld = outputDoc.Pages[i];
                     myDoc.AddPage(outputDoc.Pages[i]);
@@ -487,7 +487,7 @@ namespace PELVAVIO.Print.Utilities
                     PdfDocument myDoc = new PdfDocument();
                     MemoryStream myMemory = new MemoryStream();
                     document.Save(myMemory, false);
-                    PdfDocument outputDoc = PdfReader.Open(myMemory, PdfDocumentOpenMode.Modify);
+                    PdfDocument outputDoc = PdfReader.Open(myMemory, PdfDocumentOpenMode.Import);
                     PdfPage pageOld = new PdfPage();
                     pageOld = outputDoc.Pages[i];
                     myDoc.AddPage(outputDoc.Pages[i]);
@@ -512,14 +512,14 @@ namespace PELVAVIO.Print.Utilities
         {
             List<String> myList = new List<String>();
 
-            if (myPrintRequest.PrintItemType == PrintItemType.LocalFile)
+            if (myPrintRequest.PrintItemType == PrintItemType.FileSingle)
             {
                 for (int i = 0; i < document.Pages.Count; i++)
                 {
                     PdfDocument myDoc = new PdfDocument();
                     MemoryStream myMemory = new MemoryStream();
                     document.Save(myMemory, false);
-                    PdfDocument outputDoc = PdfReader.Open(myMemory, PdfDocumentOpenMode.Modify);
+                    PdfDocument outputDoc = PdfReader.Open(myMemory, PdfDocumentOpenMode.Import);
                     PdfPage pageOld = new PdfPage();
                     pageOld = outputDoc.Pages[i];
                     myDoc.AddPage(outputDoc.Pages[i]);
@@ -551,7 +551,7 @@ namespace PELVAVIO.Print.Utilities
         internal string SavePdfDocumentSingle(PdfDocument myDoc, string fullPathDocument, PrintItem myPrintRequest)
         {
             string result = "";
-            if (myPrintRequest.PrintItemType == PrintItemType.RemoteFile)
+            if (myPrintRequest.PrintItemType == PrintItemType.FileMultiple)
             {
                 myDoc.Save(fullPathDocument);
                 result = GetBase64Encode(fullPathDocument);
@@ -568,7 +568,7 @@ namespace PELVAVIO.Print.Utilities
         {
             List<Object> myList = new List<Object>();
             string result = "";
-            if (myPrintRequest.PrintItemType == PrintItemType.ByteArray)
+            if (myPrintRequest.PrintItemType == PrintItemType.BufferSingle)
             {
                 string auxiliar = "";
 
@@ -621,7 +621,7 @@ namespace PELVAVIO.Print.Utilities
         {
             List<Object> myList = new List<Object>();
             string result = "";
-            if (myPrintRequest.PrintItemType == PrintItemType.ByteArray)
+            if (myPrintRequest.PrintItemType == PrintItemType.BufferSingle)
             {
                 string auxiliar = "";
 

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using PdfSharp;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
-using PELVAVIO.Print.Models.ConsignmentNote;
+using static PELVAVIO.Print.Models.ConsignmentNote;
 using PELVAVIO.Print.Utilities;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 namespace PELVAVIO.Print.Utilities
@@ -141,7 +141,7 @@ namespace PELVAVIO.Print.Utilities
 
             // The sender's account number is shown only for the sender-type print modes. The
             // single '|' evaluates both comparisons, which gives the same result here.
-            if (myPrintRequest.PrintedAccountType == PrintedAccountType.ConsignorOrSender |
+            if (myPrintRequest.PrintedAccountType == PrintedAccountType.Sender |
                      myPrintRequest.PrintedAccountType == PrintedAccountType.Sender)
             {
                 gfx.DrawString("Sender's Account No :", _Utilities.GetFont("Arial", 7, "Bold"), XBrushes.Black, 11d, 27d, XStringFormats.TopLeft);
@@ -396,7 +396,7 @@ namespace PELVAVIO.Print.Utilities
 
             // The receiver's account number shows only for the modes that allow it, and only when
             // the receiver pays ("R", any case).
-            if (myPrintRequest.PrintedAccountType == PrintedAccountType.ConsignorOrSender |
+            if (myPrintRequest.PrintedAccountType == PrintedAccountType.Sender |
                      myPrintRequest.PrintedAccountType == PrintedAccountType.Receiver)
             {
                 if (myConsignmentNote.CONSIGNMENT.PAYMENTIND != null)
@@ -451,7 +451,7 @@ namespace PELVAVIO.Print.Utilities
 
             // Combined and combined-return requests go through the multiple-object save, and every
             // other type uses the single-object save.
-            if ((myPrintRequest.PrintItemType == PrintItemType.Combined_Return) | (myPrintRequest.PrintItemType == PrintItemType.Combined))
+            if ((myPrintRequest.PrintItemType == PrintItemType.FileSingle) | (myPrintRequest.PrintItemType == PrintItemType.FileSingle))
             {
                 // save file to network or local app directory and save pdf to the response
                 myPrintResponse.Data = _Utilities.SavePdfDocumentMultipleObject(document, outputDirectory, myPrintRequest, false);

@@ -11,7 +11,7 @@ using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 
 using PELVAVIO.Shipping.BusinessObjects.Print;
-using PELVAVIO.Print.Models.DetailedManifest;
+using static PELVAVIO.Print.Models.DetailedManifest;
 
 namespace PELVAVIO.Print.Utilities
 {
@@ -141,7 +141,7 @@ namespace PELVAVIO.Print.Utilities
                         gfx.DrawString(OutputTitle, _Utilities.GetFont("Arial", 12, "Underline"), XBrushes.Black, 200, 11, XStringFormats.TopLeft);
 
                         // Sender Account & Name
-                        if (myPrintRequest.PrintedAccountType == PrintedAccountType.Sender || myPrintRequest.PrintedAccountType == PrintedAccountType.G)
+                        if (myPrintRequest.PrintedAccountType == PrintedAccountType.Sender || myPrintRequest.PrintedAccountType == PrintedAccountType.Both)
                         {
                             gfx.DrawString("Sender Account", _Utilities.GetFont("Arial", 8, "Bold"), XBrushes.Black, 10, 60, XStringFormats.TopLeft);
                             string AccountNumberString = consignmentBatch.CONSIGNMENT[k].HEADER.SENDER.ACCOUNT != null ? consignmentBatch.CONSIGNMENT[k].HEADER.SENDER.ACCOUNT : "";
@@ -247,7 +247,7 @@ namespace PELVAVIO.Print.Utilities
                     gfx.DrawString(consignmentBatch.CONSIGNMENT[k].RECEIVER.VAT != null ? consignmentBatch.CONSIGNMENT[k].RECEIVER.VAT : "", _Utilities.GetFont("Arial", 8, "Regular"), XBrushes.Black, 590, 148 + (count - 1) * 157, XStringFormats.TopLeft);
 
                     //display Account number on receiver page when account is printed
-                    if (myPrintRequest.PrintedAccountType == PrintedAccountType.Receiver || myPrintRequest.PrintedAccountType == PrintedAccountType.G)
+                    if (myPrintRequest.PrintedAccountType == PrintedAccountType.Receiver || myPrintRequest.PrintedAccountType == PrintedAccountType.Both)
                     {
                         // The receiver account is shown only for receiver-paid consignments. The
                         // indicator is compared case-insensitively.
@@ -407,7 +407,7 @@ namespace PELVAVIO.Print.Utilities
             // multiple-object helper, otherwise with the single-object helper. In both cases the
             // detail manifest's entries come first in Data and the barcode document's entries
             // follow; the true flag marks the barcode document's save.
-            if (myPrintRequest.PrintItemType == PrintItemType.Label30 || myPrintRequest.PrintItemType == PrintItemType.Label85)
+            if (myPrintRequest.PrintItemType == PrintItemType.FileMultiple || myPrintRequest.PrintItemType == PrintItemType.FileSingle)
             {
                 List<object> pdfD = _Utilities.SavePdfDocumentMultipleObject(document, Documents_Directory, myPrintRequest, false);
                 List<object> pdfD30 = _Utilities.SavePdfDocumentMultipleObject(pdfBarcodeDoc, Documents_Directory, myPrintRequest, true);
@@ -512,7 +512,7 @@ namespace PELVAVIO.Print.Utilities
                         gfx.DrawString(OutputTitle, _Utilities.GetFont("Arial", 12, "Underline"), XBrushes.Black, 200, 11, XStringFormats.TopLeft);
 
                         // Sender Account & Name
-                        if (myPrintRequest.PrintedAccountType == PrintedAccountType.Sender || myPrintRequest.PrintedAccountType == PrintedAccountType.G)
+                        if (myPrintRequest.PrintedAccountType == PrintedAccountType.Sender || myPrintRequest.PrintedAccountType == PrintedAccountType.Both)
                         {
                             gfx.DrawString("Sender Account", _Utilities.GetFont("Arial", 8, "Bold"), XBrushes.Black, 10, 60, XStringFormats.TopLeft);
                             string AccountNumberString = consignmentBatch.CONSIGNMENT[k].HEADER.SENDER.ACCOUNT != null ? consignmentBatch.CONSIGNMENT[k].HEADER.SENDER.ACCOUNT : "";
@@ -576,7 +576,7 @@ namespace PELVAVIO.Print.Utilities
                     // pipe-delimited layout.
                     switch (myPrintRequest.PELVAVIOAccountType)
                     {
-                        case PELVAVIOAccountType.UK:
+                        case PELVAVIOAccountType.UK_National:
                             Pdf417String = GetPdf417StringUK(consignmentBatch, k, dataIdentifier);
                             break;
 

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using System;
@@ -23,6 +23,8 @@ using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect.Response;
+using Package = PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressConnect.Response.Package;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Utilities
 {
@@ -35,11 +37,11 @@ namespace PELVAVIO.Print.Utilities
         int xpsDPI = 96;
         double XPSConversionRatio = 2.15;
 
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private IUnityContainer _Container;
         private PrintTemplateManager _printTemplateManager;
         private PELVAVIO.Shipping.BusinessObjects.Services.ITNTShipmentProcessLogging _PELVAVIOServiceLogger;
 
-        public DocumentBuilder(Microsoft.Practices.Unity.IUnityContainer container)
+        public DocumentBuilder(IUnityContainer container)
         {
             _Container = container;
             _printTemplateManager = new PrintTemplateManager(_Container);
@@ -96,7 +98,7 @@ namespace PELVAVIO.Print.Utilities
 
             PELVAVIO.Shipping.BusinessObjects.Print.Template.PrintTemplate template = _printTemplateManager.GetTemplate(request.DocumentType, request.PELVAVIOAccountType);
             // Only connote-style documents have branch and customer copies to trim.
-            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConnoteLabel || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConsignmentCutoffConnote || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PalletLabel)
+            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CONNOTE || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNCONNOTE || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKCONNOTE)
             {
                 RemoveUnusedConnoteCopy(request, ref template);
             }
@@ -154,13 +156,13 @@ namespace PELVAVIO.Print.Utilities
                     {
                         // With None, CustomerAndBranch, or a value that fails to parse, the
                         // template keeps all its copies.
-                        if (copyType != ConnoteCopyType.None && copyType != ConnoteCopyType.CustomerAndBranch)
+                        if (copyType != ConnoteCopyType.None && copyType != ConnoteCopyType.All)
                         {
-                            if (copyType == ConnoteCopyType.Branch)
+                            if (copyType == ConnoteCopyType.Data_Entry)
                             {
                                 template.CopyDifferences.Copies.RemoveAt(0);
                             }
-                            else if (copyType == ConnoteCopyType.Customer)
+                            else if (copyType == ConnoteCopyType.Customs_Controlled)
                             {
                                 template.CopyDifferences.Copies.RemoveAt(1);
                             }
@@ -185,21 +187,21 @@ namespace PELVAVIO.Print.Utilities
             {
                 switch (request.DocumentType)
                 {
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConnoteLabel:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConsignmentCutoffConnote:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PalletLabel:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CONNOTE:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNCONNOTE:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKCONNOTE:
                         document = BuildConNotePDF(doc.Consignment[0], template, request);
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CommercialInvoice:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CommercialNZInvoice:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.INVOICE:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CCI:
                         document = BuildCommercialInvoicePDF(doc, template, request);
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.SummaryManifest:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DetailedManifest:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDF417Manifest:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.SUMMARYMANIFEST:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DETAILEDMANIFEST:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDFMANIFEST:
                         document = BuildManifestPDF(doc, template, request);
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DryIceLabel:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ACSDRYICE:
                         document = BuildACSDryIcePDF(doc.Consignment[0], template, request);
                         break;
                 }
@@ -325,7 +327,7 @@ namespace PELVAVIO.Print.Utilities
 
                 if (template.RegionsSpecified && template.Regions.Count > 0)
                 {
-                    Region regionBody = template.Regions.Find(k => k.RegionType == RegionType.Row);
+                    Region regionBody = template.Regions.Find(k => k.RegionType == RegionType.Repetitive);
                     if (regionBody != null && regionBody.Elements != null && regionBody.Elements.Count > 0)
                     {
                         #region BODY- Initial Setup
@@ -424,7 +426,7 @@ namespace PELVAVIO.Print.Utilities
                     {
                         try
                         {
-                            Region regionFooter = template.Regions.Find(k => k.RegionType == RegionType.Footer);
+                            Region regionFooter = template.Regions.Find(k => k.RegionType == RegionType.Totals);
                             if (regionFooter != null)
                             {
                                 if (regionFooter.Elements != null && regionFooter.Elements.Count > 0 && regionFooter.Height > 0 && regionFooter.Height <= remainingHeight)
@@ -493,7 +495,7 @@ namespace PELVAVIO.Print.Utilities
             int widthBody = 0;
             if (template.RegionsSpecified && template.Regions.Count > 0)
             {
-                Region regionBody = template.Regions.Find(k => k.RegionType == RegionType.Row);
+                Region regionBody = template.Regions.Find(k => k.RegionType == RegionType.Repetitive);
                 if (regionBody != null)
                 {
                     if (regionBody.Height > 0)
@@ -537,7 +539,7 @@ namespace PELVAVIO.Print.Utilities
             //Calculate height required for footer. If the footer is bigger than remaining height, add a new page.
             try
             {
-                Region regionFooter = template.Regions.FirstOrDefault(k => k.RegionType == RegionType.Footer);
+                Region regionFooter = template.Regions.FirstOrDefault(k => k.RegionType == RegionType.Totals);
                 if (regionFooter != null)
                 {
                     // The footer region needs a page of its own when it is taller than the space
@@ -629,7 +631,7 @@ namespace PELVAVIO.Print.Utilities
             // Space taken on the last page by everything under the article rows.
             int totalHeightOfInvoiceTotalRegionAcknowledgementRegionSignatureRegionAndFooter = Convert.ToInt32(regionInvoiceTotals.Height + regionAcknowledgement.Height + regionSignature.Height + footer.Height);
 
-            PELVAVIO.Shipping.BusinessObjects.Print.Template.Region regionArticles = template.Regions.Find(r => r.RegionType == RegionType.Row);
+            PELVAVIO.Shipping.BusinessObjects.Print.Template.Region regionArticles = template.Regions.Find(r => r.RegionType == RegionType.Repetitive);
 
             // Row spacing is counted with each row, so row pitch = height + spacing; for example,
             // 40 + 5 = 45.
@@ -989,12 +991,12 @@ namespace PELVAVIO.Print.Utilities
                         case ElementType.Polygon:
                             DrawPDFPolygon(ref gfx, e);
                             break;
-                        case ElementType.BarCode128:
-                        case ElementType.BarCode39:
-                        case ElementType.BarCodePDF417:
+                        case ElementType.Barcode_128C:
+                        case ElementType.Barcode_39:
+                        case ElementType.Barcode_PDF417:
                             DrawPDFBarcodeImage(ref gfx, objectsToReflect, e, request);
                             break;
-                        case ElementType.String:
+                        case ElementType.Text:
                             DrawPDFString(ref gfx, objectsToReflect, e, request.ExtendedFields);
                             break;
                         case ElementType.Combined:
@@ -1126,20 +1128,20 @@ namespace PELVAVIO.Print.Utilities
 
                     switch (e.ElementType)
                     {
-                        case ElementType.BarCode128:
+                        case ElementType.Barcode_128C:
                             bytes = _Utilities.GenerateBarCodeZXingCode128(barcodeValue, true, false);
                             break;
-                        case ElementType.BarCode39:
+                        case ElementType.Barcode_39:
                             bytes = _Utilities.GenerateBarCodeZXingCode39(barcodeValue, true, true, width, height);
                             break;
-                        case ElementType.BarCodePDF417:
+                        case ElementType.Barcode_PDF417:
                             // A trailing line break is added to every PDF417 payload.
                             barcodeValue = barcodeValue + Environment.NewLine;
                             bool isDangerousGoods = false;
                             // These document types ask the generator for its dangerous-goods
                             // PDF417 variant.
-                            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConsignmentCutoffConnote || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabel
-                                || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PalletLabel)
+                            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNCONNOTE || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL
+                                || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKCONNOTE)
                             {
                                 isDangerousGoods = true;
                             }
@@ -1176,7 +1178,7 @@ namespace PELVAVIO.Print.Utilities
 
         private void HandleCombinedElementPDF(ref XGraphics gfx, List<object> objectsToReflect, TemplateElement e, List<PrintItemExtendedField> extendedFields)
         {
-            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != Font.None)
+            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 string value = string.Empty;
                 bool isHighlighted = false;
@@ -1203,7 +1205,7 @@ namespace PELVAVIO.Print.Utilities
 
         private void DrawPDFString(ref XGraphics gfx, List<object> objectsToReflect, TemplateElement e, List<PrintItemExtendedField> extendedFields)
         {
-            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != Font.None)
+            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 string value = string.Empty;
                 bool isHighlighted = false;
@@ -1321,22 +1323,22 @@ namespace PELVAVIO.Print.Utilities
             {
                 switch (request.DocumentType)
                 {
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConnoteLabel:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConsignmentCutoffConnote:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PalletLabel:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CONNOTE:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNCONNOTE:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKCONNOTE:
                         document = BuildConNoteXPS(doc.Consignment[0], template, request);
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CommercialInvoice:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CommercialNZInvoice:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.INVOICE:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CCI:
                         // Unlike the PDF path, only the first consignment is passed for invoices.
                         document = BuildCommercialInvoiceXPS(doc.Consignment[0], template, request);
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.SummaryManifest:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DetailedManifest:
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDF417Manifest:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.SUMMARYMANIFEST:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DETAILEDMANIFEST:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDFMANIFEST:
                         document = BuildManifestXPS(doc, template, request);
                         break;
-                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DryIceLabel:
+                    case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ACSDRYICE:
                         document = BuildACSDryIceXPS(doc.Consignment[0], template, request);
                         break;
                 }
@@ -1482,7 +1484,7 @@ namespace PELVAVIO.Print.Utilities
 
             int totalHeightOfInvoiceTotalRegionAcknowledgementRegionSignatureRegionAndFooter = Convert.ToInt32(regionInvoiceTotals.Height + regionAcknowledgement.Height + regionSignature.Height + footer.Height);
 
-            PELVAVIO.Shipping.BusinessObjects.Print.Template.Region regionArticles = template.Regions.Find(r => r.RegionType == RegionType.Row);
+            PELVAVIO.Shipping.BusinessObjects.Print.Template.Region regionArticles = template.Regions.Find(r => r.RegionType == RegionType.Repetitive);
 
             int rowHeight = (int)regionArticles.Height + regionArticles.RowSpacing;
             PELVAVIO.Shipping.BusinessObjects.Print.Template.Point startingPositionOfFirstSectionOfArticleLists = regionInvoiceTotals.StartingPosition;
@@ -1804,7 +1806,7 @@ namespace PELVAVIO.Print.Utilities
 
                 if (template.RegionsSpecified && template.Regions.Count > 0)
                 {
-                    Region regionBody = template.Regions.Find(k => k.RegionType == RegionType.Row);
+                    Region regionBody = template.Regions.Find(k => k.RegionType == RegionType.Repetitive);
                     if (regionBody != null && regionBody.Elements != null && regionBody.Elements.Count > 0)
                     {
                         #region BODY- Initial Setup
@@ -1889,7 +1891,7 @@ namespace PELVAVIO.Print.Utilities
                     {
                         try
                         {
-                            Region regionFooter = template.Regions.Find(k => k.RegionType == RegionType.Footer);
+                            Region regionFooter = template.Regions.Find(k => k.RegionType == RegionType.Totals);
                             if (regionFooter != null)
                             {
                                 if (regionFooter.Elements != null && regionFooter.Elements.Count > 0 && regionFooter.Height > 0 && regionFooter.Height <= remainingHeight)
@@ -2031,29 +2033,29 @@ namespace PELVAVIO.Print.Utilities
 
             switch (documentType)
             {
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabel:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL:
                     reportPrinter = printers.RalriNiaLabelPrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConnoteLabel:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConsignmentCutoffConnote:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PalletLabel:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CONNOTE:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNCONNOTE:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKCONNOTE:
                     reportPrinter = printers.ConsignmentNotePrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DangerousGoodsLabel:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CommercialInvoice:
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CommercialNZInvoice:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKLABEL:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.INVOICE:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CCI:
                     reportPrinter = printers.CommercialInvoicePrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DetailedManifest:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DETAILEDMANIFEST:
                     reportPrinter = printers.DetailedManifestPrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDF417Manifest:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDFMANIFEST:
                     reportPrinter = printers.PDFManifestPrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.SummaryManifest:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.SUMMARYMANIFEST:
                     reportPrinter = printers.SummaryManifestPrinter;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DryIceLabel:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ACSDRYICE:
                     reportPrinter = printers.ACSPrinter;
                     break;
             }
@@ -2109,12 +2111,12 @@ namespace PELVAVIO.Print.Utilities
                         case ElementType.Polygon:
                             DrawXPSPolygon(ref canvas, e);
                             break;
-                        case ElementType.BarCode128:
-                        case ElementType.BarCode39:
-                        case ElementType.BarCodePDF417:
+                        case ElementType.Barcode_128C:
+                        case ElementType.Barcode_39:
+                        case ElementType.Barcode_PDF417:
                             DrawXPSBarcodeImage(ref canvas, objectsToReflect, e, request);
                             break;
-                        case ElementType.String:
+                        case ElementType.Text:
                             DrawXPSString(ref canvas, objectsToReflect, e, request.ExtendedFields);
                             break;
                         case ElementType.Combined:
@@ -2167,8 +2169,8 @@ namespace PELVAVIO.Print.Utilities
 
                     switch (e.ElementType)
                     {
-                        case ElementType.BarCode128:
-                            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabel)
+                        case ElementType.Barcode_128C:
+                            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL)
                             {
                                 bytes = _Utilities.GenerateBarCodeZXingCode128(barcodeValue, true, true);
                             }
@@ -2177,14 +2179,14 @@ namespace PELVAVIO.Print.Utilities
                                 bytes = _Utilities.GenerateBarCodeZXingCode128(barcodeValue, true, false);
                             }
                             break;
-                        case ElementType.BarCode39:
+                        case ElementType.Barcode_39:
                             #region Code 39 barcode generation
 
-                            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabel)
+                            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL)
                             {
                                 bytes = _Utilities.GenerateBarCodeZXingCode39(barcodeValue, true, true, 0, 0);
                             }
-                            else if (((request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConnoteLabel || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DetailedManifest) && request.DocumentFormatType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentFormatType.XPS))
+                            else if (((request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CONNOTE || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.DETAILEDMANIFEST) && request.DocumentFormatType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentFormatType.XPS))
                             {
                                 width = e.Width;
                                 bytes = _Utilities.GenerateBarCodeZXingCode39(barcodeValue, true, true, width, height);
@@ -2196,14 +2198,14 @@ namespace PELVAVIO.Print.Utilities
 
                             #endregion
                             break;
-                        case ElementType.BarCodePDF417:
+                        case ElementType.Barcode_PDF417:
                             #region PDF417 barcode generation
 
                             barcodeValue = barcodeValue + Environment.NewLine;
 
                             bool isDangerousGoods = false;
-                            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ConsignmentCutoffConnote || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RalriNiaLabel || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PalletLabel
-                                || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDF417Manifest)
+                            if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNCONNOTE || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.MEDPAKCONNOTE
+                                || request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDFMANIFEST)
                             {
                                 isDangerousGoods = true;
                             }
@@ -2216,7 +2218,7 @@ namespace PELVAVIO.Print.Utilities
 
                                 // PDF417 manifests pass a size of 0 × 0 so the generator chooses
                                 // the size.
-                                if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDF417Manifest && request.DocumentFormatType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentFormatType.XPS)
+                                if (request.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.PDFMANIFEST && request.DocumentFormatType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentFormatType.XPS)
                                 {
                                     height = 0;
                                     width = 0;
@@ -2237,14 +2239,14 @@ namespace PELVAVIO.Print.Utilities
                     double top = (double)startY / XPSConversionRatio;
                     double left = (double)e.StartingPositionX / XPSConversionRatio;
 
-                    RotationType rotate = RotationType.None;
+                    RotationType rotate = RotationType.ZeroDegrees;
 
                     if (e.RotationTypeSpecified)
                     {
                         rotate = e.RotationType;
                         // A quarter turn rotates about the top-left corner, so the anchor is moved
                         // by half the size to keep the barcode near its template spot.
-                        if (rotate == RotationType.RotateCW90 || rotate == RotationType.RotateCCW90)
+                        if (rotate == RotationType.NinetyDegrees || rotate == RotationType.TwoHundredSeventyDegrees)
                         {
                             left = left + (conversionWidth / 2);
                             top = top - (conversionHeight / 2);
@@ -2259,7 +2261,7 @@ namespace PELVAVIO.Print.Utilities
 
         private void HandleCombinedElementXPS(ref Canvas canvas, List<object> objectsToReflect, TemplateElement e,  List<PrintItemExtendedField> extendedFields)
         {
-            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != Font.None)
+            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 string value = string.Empty;
                 bool isHighlighted = false;
@@ -2283,7 +2285,7 @@ namespace PELVAVIO.Print.Utilities
 
         private void DrawXPSString(ref Canvas canvas, List<object> objectsToReflect, TemplateElement e, List<PrintItemExtendedField> extendedFields)
         {
-            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != Font.None)
+            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 string value = string.Empty;
                 bool isHighlighted = false;
@@ -2346,7 +2348,7 @@ namespace PELVAVIO.Print.Utilities
             Canvas.SetLeft(dockpanel, left);
             Canvas.SetTop(dockpanel, top);
 
-            if (e.RotationTypeSpecified && e.RotationType != RotationType.None)
+            if (e.RotationTypeSpecified && e.RotationType != RotationType.ZeroDegrees)
             {
                 ApplyRotation(e.RotationType, dockpanel);
             }
@@ -2443,7 +2445,7 @@ namespace PELVAVIO.Print.Utilities
         /// Loads the image bytes into a frozen bitmap. OnLoad caching reads the stream fully before
         /// it is disposed, and freezing lets the bitmap be used outside the creating thread.
         /// </summary>
-        private void DrawXPSImage(ref Canvas canvas, byte[] imageBytes, double left, double top, double width, double height, PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType rotate = PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.None, bool isPDF417 = false)
+        private void DrawXPSImage(ref Canvas canvas, byte[] imageBytes, double left, double top, double width, double height, PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType rotate = PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.ZeroDegrees, bool isPDF417 = false)
         {
             BitmapImage bitmap = new BitmapImage();
             using (System.IO.MemoryStream ms = new MemoryStream(imageBytes))
@@ -2479,7 +2481,7 @@ namespace PELVAVIO.Print.Utilities
             Canvas.SetLeft(dockpanel, left);
             Canvas.SetTop(dockpanel, top);
 
-            if (rotate != PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.None)
+            if (rotate != PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.ZeroDegrees)
             {
                 ApplyRotation(rotate, dockpanel);
             }
@@ -2522,13 +2524,13 @@ namespace PELVAVIO.Print.Utilities
             int angle = 0;
             switch (rt)
             {
-                case PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.RotateCW90:
+                case PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.NinetyDegrees:
                     angle = 90;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.Rotate180:
+                case PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.OneHundredEightyDegrees:
                     angle = 180;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.RotateCCW90:
+                case PELVAVIO.Shipping.BusinessObjects.Print.Template.RotationType.TwoHundredSeventyDegrees:
                     angle = 270;
                     break;
                 default:
@@ -2603,7 +2605,7 @@ namespace PELVAVIO.Print.Utilities
         {
             foreach (TemplateTextValue v in e.Values)
             {
-                if (v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.Reflected || v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.ReflectedXmlAttribute)
+                if (v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.VariableText || v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.VariableAtttribute)
                 {
                     string temp = string.Empty;
                     object o = null;
@@ -2653,7 +2655,7 @@ namespace PELVAVIO.Print.Utilities
                         }
                     }
                 }
-                else if (v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.ExtendedTextField)
+                else if (v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.ExtendedText)
                 {
                     PrintItemExtendedField f = extendedFields.Find(k => k.Key == v.Value);
                     if (f != null)
@@ -2711,7 +2713,7 @@ namespace PELVAVIO.Print.Utilities
                 object itemObject = _Reflection.GetPropertyFromObjectByXmlElementAttributeValue(obj, v.Value.Split(Convert.ToChar("."))[0]);
                 if (itemObject != null)
                 {
-                    if (v.TextType != PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.ReflectedXmlAttribute)
+                    if (v.TextType != PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.VariableAtttribute)
                     {
                         propertyValue = _Reflection.GetPropertyFromObjectByXmlElementAttributeValue(itemObject, v.Value.Split(Convert.ToChar("."))[1]);
                     }
@@ -2720,7 +2722,7 @@ namespace PELVAVIO.Print.Utilities
                         propertyValue = _Reflection.GetPropertyFromObjectByXmlAttributeAttributeValue(itemObject, v.Value.Split(Convert.ToChar("."))[1]);
                     }
                 }
-                else if (itemObject == null && v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.ReflectedXmlAttribute)
+                else if (itemObject == null && v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.VariableAtttribute)
                 {
                     propertyValue = _Reflection.GetPropertyFromObjectByXmlAttributeAttributeValue(obj, v.Value.Split(Convert.ToChar("."))[1]);
                 }
@@ -2737,7 +2739,7 @@ namespace PELVAVIO.Print.Utilities
             }
             else
             {
-                if (v.TextType != PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.ReflectedXmlAttribute)
+                if (v.TextType != PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.VariableAtttribute)
                 {
                     propertyValue = _Reflection.GetPropertyFromObjectByXmlElementAttributeValue(obj, v.Value);
                 }
@@ -2756,7 +2758,7 @@ namespace PELVAVIO.Print.Utilities
         private void GetValue(List<object> objectsToReflect, List<PrintItemExtendedField> extendedFields, ref string value, TemplateTextValue v)
         {
             string temp = string.Empty;
-            if (v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.Reflected)
+            if (v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.VariableText)
             {
                 if (objectsToReflect != null && objectsToReflect.Count > 0)
                 {
@@ -2777,7 +2779,7 @@ namespace PELVAVIO.Print.Utilities
                 value += temp;
                 temp = string.Empty;
             }
-            else if (v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.ExtendedTextField)
+            else if (v.TextType == PELVAVIO.Shipping.BusinessObjects.Print.Template.TextType.ExtendedText)
             {
                 PrintItemExtendedField f = extendedFields.Find(k => k.Key == v.Value);
                 if (f != null)

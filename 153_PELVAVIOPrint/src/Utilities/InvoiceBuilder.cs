@@ -7,7 +7,7 @@ using System.Data;
 using System.Xml.Serialization;
 using System.IO;
 using System.Windows;
-using PELVAVIO.Print.Models.Invoice;
+using static PELVAVIO.Print.Models.Invoice;
 using System.Linq;
 using System.Xml.Linq;
 using System.Windows.Controls;
@@ -295,8 +295,8 @@ namespace PELVAVIO.Print.Utilities
             string directory = _Utilities.GetDocuments_Directory(myPrintRequest);
             // UKCA and PDF requests are saved through the multiple-object path. All other types
             // use the single-object path.
-            if (myPrintRequest.PrintItemType == PrintItemType.UKCA
-                || myPrintRequest.PrintItemType == PrintItemType.PDF)
+            if (myPrintRequest.PrintItemType == PrintItemType.FileMultiple
+                || myPrintRequest.PrintItemType == PrintItemType.FileSingle)
             {
                 myResponse.Data = _Utilities.SavePdfDocumentMultipleObject(_PdfDocument, directory, myPrintRequest, false);
             }

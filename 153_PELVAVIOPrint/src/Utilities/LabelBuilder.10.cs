@@ -5,7 +5,7 @@ using System.Text;
 using PriraVik.Client.Infrastructure;
 
 using PELVAVIO.Print.Templates;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.IO;
 using System.Xml.XPath;
 
@@ -16,13 +16,8 @@ using PELVAVIO.Shipping.BusinessObjects.Services;
 
 namespace PELVAVIO.Print.Utilities
 {
-    internal class LabelBuilder
+    internal partial class LabelBuilder
     {
-        private IUnityContainer _Container;
-        private IApplicationCommands _ApplicationCommands;
-        private PrintTemplateManager _printTemplateManager;
-        private IEventAggregator _EventAggregator;
-        private PELVAVIO.Shipping.BusinessObjects.Services.ITNTShipmentProcessLogging _PELVAVIOServiceLogger;
 
 
         /// <summary>

@@ -100,8 +100,8 @@ namespace PELVAVIO.Print.Utilities
 
                         // For Separate and Piece, each piece is saved as soon as it is drawn,
                         // giving one result object per piece in the response list.
-                        if (myPrintRequest.PrintItemType == PELVAVIO.Shipping.BusinessObjects.Print.PrintItemType.Separate
-                            || myPrintRequest.PrintItemType == PELVAVIO.Shipping.BusinessObjects.Print.PrintItemType.Piece)
+                        if (myPrintRequest.PrintItemType == PELVAVIO.Shipping.BusinessObjects.Print.PrintItemType.FileSingle
+                            || myPrintRequest.PrintItemType == PELVAVIO.Shipping.BusinessObjects.Print.PrintItemType.FileMultiple)
                         {
                             object myResult = SaveLabelMultiple(
                                 document,
@@ -244,7 +244,7 @@ namespace PELVAVIO.Print.Utilities
                     if (!string.IsNullOrEmpty(fieldValue[0]))
                     {
                         // CN documents always use Code 128, whatever the account type.
-                        if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CN)
+                        if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CONNOTE)
                         {
                             byte[] barcode = _Utilities.GenerateBarCodeZXingCode128(fieldValue[0], false, false);
                             Stream ms = new MemoryStream(barcode);
@@ -258,14 +258,14 @@ namespace PELVAVIO.Print.Utilities
                             // the shared default label.
                             switch (myPELVAVIOEntityType)
                             {
-                                case PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.PELVAVIOExpress:
+                                case PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.ExpressInternationalGL:
                                 default:
                                     byte[] barcode = _Utilities.GenerateBarCodeZXingCode39(fieldValue[0], false, false);
                                     Stream ms = new MemoryStream(barcode);
                                     XImage xca = XImage.FromStream(ms);
                                     gfx.DrawImage(xca, _x, _y, _width, _height);
                                     break;
-                                case PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.PELVAVIOGlobalSecureHostAccount:
+                                case PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.German_Domestic:
                                     byte[] barcodeC128 = _Utilities.GenerateBarCodeZXingCode128(fieldValue[0], false, false);
                                     Stream msC128 = new MemoryStream(barcodeC128);
                                     XImage xcaC128 = XImage.FromStream(msC128);
@@ -280,7 +280,7 @@ namespace PELVAVIO.Print.Utilities
                         // a default prints in the same format the real value would.
                         if (element.Descendants("defaultValue").Any() && !string.IsNullOrEmpty(element.Element("defaultValue").Value))
                         {
-                            if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CN)
+                            if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.CONNOTE)
                             {
                                 byte[] barcode = _Utilities.GenerateBarCodeZXingCode128(element.Element("defaultValue").Value, false, false);
                                 Stream ms = new MemoryStream(barcode);
@@ -291,14 +291,14 @@ namespace PELVAVIO.Print.Utilities
                             {
                                 switch (myPELVAVIOEntityType)
                                 {
-                                    case PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.PELVAVIOExpress:
+                                    case PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.ExpressInternationalGL:
                                     default:
                                         byte[] barcode = _Utilities.GenerateBarCodeZXingCode39(element.Element("defaultValue").Value, false, false);
                                         Stream ms = new MemoryStream(barcode);
                                         XImage xca = XImage.FromStream(ms);
                                         gfx.DrawImage(xca, _x, _y, _width, _height);
                                         break;
-                                    case PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.PELVAVIOGlobalSecureHostAccount:
+                                    case PELVAVIO.Shipping.BusinessObjects.Print.PELVAVIOAccountType.German_Domestic:
                                         byte[] barcodeC128 = _Utilities.GenerateBarCodeZXingCode128(element.Element("defaultValue").Value, false, false);
                                         Stream msC128 = new MemoryStream(barcodeC128);
                                         XImage xcaC128 = XImage.FromStream(msC128);

@@ -12,16 +12,12 @@ using System.Windows.Controls;
 using System;
 using System.Collections.Generic;
 using PELVAVIO.Print.Models.Belrono;
-using PELVAVIO.Print.Models.BelronoExtended;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Response;
 using PELVAVIO.Shipping.BusinessObjects.Print;
-using PELVAVIO.Print.BusinessRules.MailMerge;
-using PELVAVIO.Print.Interfaces;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Print.Templates;
-using PriraVik.Utilities.File;
 using System.Linq;
-using PriraVik.Client.Infrastructure.Core;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Utilities
 {
@@ -208,7 +204,7 @@ namespace PELVAVIO.Print.Utilities
             int eplDictionaryIndexLine = 0;
             // Only the children of the root's direct children are read; deeper nesting is not
             // visited.
-            foreach (XElement element in xDocEPL.Elements().Elements())
+            foreach (XElement element in xDocEPL.Elements().Elements().Elements())
             {
                 string attDisplay = "";
                 string attType = "";
@@ -322,7 +318,7 @@ namespace PELVAVIO.Print.Utilities
             int zplDictionaryIndexLogo = 0;
             // Keys follow the same scheme as the EPL builder and add a "logo" series. Unlike EPL,
             // name, end and maxlength keep their case here.
-            foreach (XElement element in xDocZPL.Elements().Elements())
+            foreach (XElement element in xDocZPL.Elements().Elements().Elements())
             {
                 string attDisplay = "";
                 string attType = "";
@@ -629,21 +625,21 @@ namespace PELVAVIO.Print.Utilities
 
             switch (request.DocumentFormatType)
             {
-                case DocumentFormatType.Zpl:
+                case DocumentFormatType.ZPL:
                     label = BuildLabelZPL(response, template, request.ExtendedFields);
                     // ZPL and EPL text is base64-encoded for the response, while PDF and XPS
                     // objects are returned as built.
                     label = _Utilities.GetBase64Encode(label.ToString());
                     break;
-                case DocumentFormatType.Epl:
+                case DocumentFormatType.EPL:
                     // EPL also receives the decoded XML text, which ZPL does not.
                     label = BuildLabelEPL(response, template, request.ExtendedFields, s64);
                     label = _Utilities.GetBase64Encode(label.ToString());
                     break;
-                case DocumentFormatType.Pdf:
+                case DocumentFormatType.PDF:
                     label = BuildLabelPDF(response, template, request);
                     break;
-                case DocumentFormatType.Xps:
+                case DocumentFormatType.XPS:
                     // XPS building uses WPF objects, so it runs on the UI dispatcher thread;
                     // Invoke blocks until the label is set.
                     Application.Current.Dispatcher.Invoke(new Action(() => { label = BuildLabelXPS(response, template, request); }));
@@ -701,9 +697,9 @@ namespace PELVAVIO.Print.Utilities
                             {
                                 case ElementType.Line: DrawZPLLine(ref printStr, templateElement); break;
                                 case ElementType.Rectangle: DrawZPLRectangle(ref printStr, templateElement); break;
-                                case ElementType.Barcode39: DrawZPLBarcode39Image(ref printStr, consignmentLabel, pieceLabel, templateElement, extendedFields); break;
-                                case ElementType.Barcode128: DrawZPLBarcode128CImage(ref printStr, consignmentLabel, pieceLabel, templateElement, extendedFields); break;
-                                case ElementType.String: DrawZPLString(ref printStr, consignmentLabel, pieceLabel, templateElement, extendedFields); break;
+                                case ElementType.Barcode_39: DrawZPLBarcode39Image(ref printStr, consignmentLabel, pieceLabel, templateElement, extendedFields); break;
+                                case ElementType.Barcode_128C: DrawZPLBarcode128CImage(ref printStr, consignmentLabel, pieceLabel, templateElement, extendedFields); break;
+                                case ElementType.Text: DrawZPLString(ref printStr, consignmentLabel, pieceLabel, templateElement, extendedFields); break;
                                 case ElementType.Combined: HandleCombinedElementZPL(ref printStr, consignmentLabel, pieceLabel, templateElement, extendedFields); break;
                                 case ElementType.Logo: DrawZPLLogo(ref printStr, templateElement); break;
                             }

@@ -10,7 +10,7 @@ using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Response;
 using System.Windows;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
-using PELVAVIO.Shipping.BusinessObjects.CommercialSoftware;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Utilities
 {
@@ -63,7 +63,7 @@ namespace PELVAVIO.Print.Utilities
         {
             // Combined elements need a backing rectangle, values and a defined font. Otherwise
             // nothing is written.
-            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != PrintTemplateFontType._Undefined)
+            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 string Value = string.Empty;
                 bool isHighlighted = false;
@@ -97,7 +97,7 @@ namespace PELVAVIO.Print.Utilities
         {
             string Value = string.Empty;
             // An empty value is still passed on, so a ^FD with no data can be written.
-            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != PrintTemplateFontType._Undefined)
+            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 bool isHightLighted = false;
                 BuildStringValue(con, p, e, extendedFields, ref Value, ref isHightLighted);
@@ -285,7 +285,7 @@ namespace PELVAVIO.Print.Utilities
             string PrintOrientation = ("^PO");
 
             // Only Inverted changes the orientation. Any other direction writes a bare ^PO.
-            if (template.PrintDirection == PrintDirectionType.Inverted)
+            if (template.PrintDirection == PrintDirectionType.BottomFirst)
             {
                 PrintOrientation += "I";
             }
@@ -325,7 +325,7 @@ namespace PELVAVIO.Print.Utilities
                     page.Height = XUnit.FromMillimeter(template.Dimensions.Height);
                     // Setting Size after Width and Height replaces them, so commercial item pages
                     // are always A4 regardless of the template dimensions.
-                    if (request.DocumentType == DocumentType.CommercialItems)
+                    if (request.DocumentType == DocumentType.INVOICE)
                     {
                         page.Size = PdfSharp.PageSize.A4;
                     }
@@ -363,15 +363,15 @@ namespace PELVAVIO.Print.Utilities
                         case ElementType.Rectangle:
                             DrawPDFRectangle(ref gfx, e);
                             break;
-                        case ElementType.BarCode128:
-                        case ElementType.BarCode39:
-                        case ElementType.BarCodePDF417:
+                        case ElementType.Barcode_128C:
+                        case ElementType.Barcode_39:
+                        case ElementType.Barcode_PDF417:
                             DrawPDFBarcodeImage(ref gfx, con, p, e, request);
                             break;
-                        case ElementType.String:
+                        case ElementType.Text:
                             DrawPDFString(ref gfx, con, p, e, request.ExtendedFields);
                             break;
-                        case ElementType.CombinedElement:
+                        case ElementType.Combined:
                             HandleCombinedElementPDF(ref gfx, con, p, e, request.ExtendedFields);
                             break;
                         case ElementType.Region:
@@ -493,10 +493,10 @@ namespace PELVAVIO.Print.Utilities
                     byte[] image = null;
                     switch (e.ElementType)
                     {
-                        case ElementType.BarCode128:
+                        case ElementType.Barcode_128C:
                             // Commercial items pass a different flag to the barcode generator than
                             // other document types.
-                            if (request.DocumentType == DocumentType.CommercialItems)
+                            if (request.DocumentType == DocumentType.INVOICE)
                             {
                                 image = _Utilities.GenerateBarCodeZXingCode128(Value, true, true);
                             }
@@ -505,8 +505,8 @@ namespace PELVAVIO.Print.Utilities
                                 image = _Utilities.GenerateBarCodeZXingCode128(Value, true, false);
                             }
                             break;
-                        case ElementType.BarCode39:
-                            if (request.DocumentType == DocumentType.CommercialItems)
+                        case ElementType.Barcode_39:
+                            if (request.DocumentType == DocumentType.INVOICE)
                             {
                                 image = _Utilities.GenerateBarCodeZXingCode39(Value, true, true, 0, 0);
                             }
@@ -515,11 +515,11 @@ namespace PELVAVIO.Print.Utilities
                                 image = _Utilities.GenerateBarCodeZXingCode39(Value, true, false, 0, 0);
                             }
                             break;
-                        case ElementType.BarCodePDF417:
+                        case ElementType.Barcode_PDF417:
                             // A newline is appended to PDF417 data before encoding, on this path
                             // only.
                             Value += Environment.NewLine;
-                            if (request.DocumentType == DocumentType.CommercialItems)
+                            if (request.DocumentType == DocumentType.INVOICE)
                             {
                                 image = _Utilities.GenerateBarCodeZXingPdf417(Value, true, 0, 0);
                             }
@@ -640,7 +640,7 @@ namespace PELVAVIO.Print.Utilities
             // The rules are the same as in the ZPL combined element: a rectangle, values and a
             // defined font are required, and the box is drawn only for highlighted or reversed
             // text.
-            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != PrintTemplateFontType._Undefined)
+            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 string Value = string.Empty;
                 bool isHighlighted = false;
@@ -672,7 +672,7 @@ namespace PELVAVIO.Print.Utilities
         {
             // Any value, even an empty one, is passed to PDFDrawString once the font and values
             // are present.
-            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != PrintTemplateFontType._Undefined)
+            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 string Value = string.Empty;
                 bool isHighlighted = false;

@@ -18,6 +18,7 @@ using System.Windows;
 using System.IO;
 using System.Windows.Media.Imaging;
 using System.Windows.Media.Effects;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
 
 namespace PELVAVIO.Print.Utilities {
     /// <summary>
@@ -265,18 +266,18 @@ namespace PELVAVIO.Print.Utilities {
                         case ElementType.Line:
                             DrawXPSLine(ref canvas, e);
                             break;
-                        case ElementType.Box:
+                        case ElementType.Rectangle:
                             DrawXPSRectangle(ref canvas, e);
                             break;
-                        case ElementType.Code128:
-                        case ElementType.Code39:
-                        case ElementType.PDF417:
+                        case ElementType.Barcode_128C:
+                        case ElementType.Barcode_39:
+                        case ElementType.Barcode_PDF417:
                             DrawXPSBarcodeImage(ref canvas, con, p, e, request);
                             break;
-                        case ElementType.Value:
+                        case ElementType.Text:
                             DrawXPSString(ref canvas, con, p, e, request.ExtendedFields);
                             break;
-                        case ElementType.Combine:
+                        case ElementType.Combined:
                             HandleCombinedElementXPS(ref canvas, con, p, e, request.ExtendedFields);
                             break;
                         case ElementType.Region:
@@ -330,8 +331,8 @@ namespace PELVAVIO.Print.Utilities {
                     byte[] finalImage = null;
 
                     switch (e.ElementType) {
-                        case ElementType.Code128:
-                            if (request.DocumentType == DocumentType.ThermalLabel_6inch_by_4inches) {
+                        case ElementType.Barcode_128C:
+                            if (request.DocumentType == DocumentType.LABELS) {
                                 // Gets thermal printer-friendly code
                                 finalImage = _Utilities.GenerateBarCodeZXingCode128(barCodeData, true, true);
                             } else {
@@ -339,8 +340,8 @@ namespace PELVAVIO.Print.Utilities {
                                 finalImage = _Utilities.GenerateBarCodeZXingCode128(barCodeData, true, false);
                             }
                             break;
-                        case ElementType.Code39:
-                            if (request.DocumentType == DocumentType.ThermalLabel_6inch_by_4inches) {
+                        case ElementType.Barcode_39:
+                            if (request.DocumentType == DocumentType.LABELS) {
                                 // Gets thermal printer-friendly code
                                 finalImage = _Utilities.GenerateBarCodeZXingCode39(barCodeData, true, true);
                             } else {
@@ -348,13 +349,13 @@ namespace PELVAVIO.Print.Utilities {
                                 finalImage = _Utilities.GenerateBarCodeZXingCode39(barCodeData, true, false);
                             }
                             break;
-                        case ElementType.PDF417:
+                        case ElementType.Barcode_PDF417:
                             barCodeData = barCodeData + System.Environment.NewLine;
                             isPDF417 = true;
 
                             bool accent = false;
                             // if it's the six inch thermal use accent code gen                        
-                            if (request.DocumentType == DocumentType.ThermalLabel_6inch_by_4inches) {
+                            if (request.DocumentType == DocumentType.LABELS) {
                                 accent = true;
                             }
 
@@ -379,14 +380,14 @@ namespace PELVAVIO.Print.Utilities {
                     double top = RealStartY / XPSConversionRatio;
                     double left = ((TemplateRectangle)e).StartingPositionX / XPSConversionRatio;
 
-                    RotationType rotate = RotationType.Rotate0;
+                    RotationType rotate = RotationType.ZeroDegrees;
                     if (e.RotationTypeSpecified) {
                         rotate = e.RotationType;
 
                         // For quarter turns the anchor is moved by half the box size. The
                         // RotateTransform set later turns around the panel's top-left corner, not
                         // its centre, and this shift offsets that.
-                        if (rotate == RotationType.Rotate90 || rotate == RotationType.Rotate270) {
+                        if (rotate == RotationType.NinetyDegrees || rotate == RotationType.TwoHundredSeventyDegrees) {
                             left += width1 / 2;
                             top -= height1 / 2;
                         }
@@ -404,7 +405,7 @@ namespace PELVAVIO.Print.Utilities {
         private void HandleCombinedElementXPS(ref Canvas canvas, ConsignmentLabel con, PieceLabel p,
             TemplateElement e, List<PrintItemExtendedField> extendedFields) {
 
-            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != Font.None) {
+            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE) {
                 string value = string.Empty;
                 bool isHighlighted = false;
 
@@ -434,7 +435,7 @@ namespace PELVAVIO.Print.Utilities {
         /// </summary>
         private void DrawXPSString(ref Canvas canvas, ConsignmentLabel con, PieceLabel p, TemplateElement e, 
             List<PrintItemExtendedField> extendedFields) {
-            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != Font.None) {
+            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE) {
                 string value = string.Empty;
                 bool isHighlighted = false;
 
@@ -507,7 +508,7 @@ namespace PELVAVIO.Print.Utilities {
 
             // apply rotation
             if (e.RotationTypeSpecified) {
-                if (e.RotationType != RotationType.Rotate0) {
+                if (e.RotationType != RotationType.ZeroDegrees) {
                     ApplyRotation(e.RotationType, dockStr);
                 }
             }
@@ -580,7 +581,7 @@ namespace PELVAVIO.Print.Utilities {
         /// Internal command that draws an image
         /// </summary>
         private void DrawXPSImage(ref Canvas canvas, byte[] imageBytes, double left, double top, double width, double height,
-            RotationType rotate = RotationType.Rotate0, bool isPDF417 = false) {
+            RotationType rotate = RotationType.ZeroDegrees, bool isPDF417 = false) {
 
             var imageURI = new BitmapImage();
             using (var ms = new MemoryStream(imageBytes)) {
@@ -621,7 +622,7 @@ namespace PELVAVIO.Print.Utilities {
                 image.Height = height * 1.25;
 
          
-                if (rotate == RotationType.Rotate90 || rotate == RotationType.Rotate270) {
+                if (rotate == RotationType.NinetyDegrees || rotate == RotationType.TwoHundredSeventyDegrees) {
                     // For rotated PDF417 the left edge is set from the width alone, and any
                     // incoming left value, including the half-width shift made by the caller, is
                     // dropped. The top is raised by 1.5 times the already enlarged image height.
@@ -637,7 +638,7 @@ namespace PELVAVIO.Print.Utilities {
             canvas.Children.Add(dockStr);
             Canvas.SetLeft(dockStr, left);
             Canvas.SetTop(dockStr, top);
-            if (rotate != RotationType.Rotate0) {
+            if (rotate != RotationType.ZeroDegrees) {
                 ApplyRotation(rotate, dockStr);
             }
         }
@@ -651,16 +652,16 @@ namespace PELVAVIO.Print.Utilities {
         private void ApplyRotation(RotationType rt, DockPanel ct) {
             int r = 0;
             switch (rt) {
-                case RotationType.Rotate90:
+                case RotationType.NinetyDegrees:
                     r = 90;
                     break;
-                case RotationType.Rotate180:
+                case RotationType.OneHundredEightyDegrees:
                     r = 180;
                     break;
-                case RotationType.Rotate270:
+                case RotationType.TwoHundredSeventyDegrees:
                     r = 270;
                     break;
-                case RotationType.Rotate0:
+                case RotationType.ZeroDegrees:
                     r = 0;
                     break;
             }
@@ -687,10 +688,10 @@ namespace PELVAVIO.Print.Utilities {
             System.Drawing.Size printableSize = GetPrintableSize(paperSize, docType);
 
             switch (docType) {
-                case DocumentType.A3:
-                case DocumentType.A4:
-                case DocumentType.ThermalLabel_4inch_by_4inches:
-                case DocumentType.Thermal_A4_Size_Paper:
+                case DocumentType.CONNOTE:
+                case DocumentType.INVOICE:
+                case DocumentType.ADDRESSLABEL:
+                case DocumentType.ERRORDOCUMENT:
                     break;
                 default:
                     rate = (double)printableSize.Height / (double)paperSize.Height;

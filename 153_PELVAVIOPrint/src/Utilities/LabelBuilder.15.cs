@@ -5,12 +5,15 @@ using System.Linq;
 using System.Printing;
 using System.Text;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Response;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
+using IPrinters = PELVAVIO.Shipping.BusinessObjects.Services.IPrinters;
+using Unity.Resolution;
 
 namespace PELVAVIO.Print.Utilities
 {
@@ -29,10 +32,10 @@ namespace PELVAVIO.Print.Utilities
             // of 1100 becomes 1004.
             switch (docType)
             {
-                case DocumentType.Label:
-                case DocumentType.ReturnLabel:
-                case DocumentType.Obsatro:
-                case DocumentType.ContentReport:
+                case DocumentType.LABELS:
+                case DocumentType.RETURNLABEL:
+                case DocumentType.ADDRESSLABEL:
+                case DocumentType.MEDPAKLABEL:
                     {
                         printableSize.Height = paperSize.Height;
                         printableSize.Width = paperSize.Width;
@@ -95,14 +98,14 @@ namespace PELVAVIO.Print.Utilities
             LabelPrinter printer = null;
             switch (documentType)
             {
-                case DocumentType.Label:
-                case DocumentType.Obsatro:
-                case DocumentType.PriraVikShipmentLabel:
+                case DocumentType.LABELS:
+                case DocumentType.ADDRESSLABEL:
+                case DocumentType.MEDPAKLABEL:
                     {
                         printer = printers.LabelPrinter;
                         break;
                     }
-                case DocumentType.ReturnLabel:
+                case DocumentType.RETURNLABEL:
                     {
                         printer = printers.ReturnLabelPrinter;
                         break;
@@ -119,7 +122,7 @@ namespace PELVAVIO.Print.Utilities
             ReportPrinters printer = null;
             switch (documentType)
             {
-                case DocumentType.RalriNiaLabel:
+                case DocumentType.LAROSELABEL:
                     {
                         printer = printers.RalriNiaLabelPrinter;
                         break;
@@ -159,22 +162,22 @@ namespace PELVAVIO.Print.Utilities
                                         DrawEPLRectangle(ref sb, e);
                                         break;
                                     }
-                                case ElementType.Barcode39:
+                                case ElementType.Barcode_39:
                                     {
                                         DrawEPLBarcode39Image(ref sb, con_label, pieceLabel, e, extendedFields);
                                         break;
                                     }
-                                case ElementType.Barcode128C:
+                                case ElementType.Barcode_128C:
                                     {
                                         DrawEPLBarcode128CImage(ref sb, con_label, pieceLabel, e, extendedFields);
                                         break;
                                     }
-                                case ElementType.String:
+                                case ElementType.Text:
                                     {
                                         DrawEPLString(ref sb, con_label, pieceLabel, e, extendedFields);
                                         break;
                                     }
-                                case ElementType.Combine:
+                                case ElementType.Combined:
                                     {
                                             HandleCombinedElementEPL(ref sb, con_label, pieceLabel, e, extendedFields);
                                             break;
@@ -216,10 +219,10 @@ namespace PELVAVIO.Print.Utilities
         {
             string value = string.Empty;
 
-            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != PrintTemplateFontType.None)
+            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 bool isHighlighted = false;
-                BuildStringValue(con, p, e, extendedFields, out value, out isHighlighted);
+                BuildStringValue(con, p, e, extendedFields, ref value, ref isHighlighted);
                 EPLDrawString(ref sb, e, value, isHighlighted);
             }
         }
@@ -342,12 +345,12 @@ namespace PELVAVIO.Print.Utilities
 
         private void HandleCombinedElementEPL(ref StringBuilder sb, ConsignmentLabel con, PieceLabel p, TemplateElement e, List<PrintItemExtendedField> extendedFields)
         {
-            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != PrintTemplateFontType.None)
+            if (e != null && e.Rectangle != null && e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NONE)
             {
                 string value = string.Empty;
                 bool isHighlighted = false;
 
-                BuildStringValue(con, p, e, extendedFields, out value, out isHighlighted);
+                BuildStringValue(con, p, e, extendedFields, ref value, ref isHighlighted);
 
                 // A combined element whose value resolves to empty or whitespace draws neither its
                 // box nor its text.
@@ -422,7 +425,7 @@ namespace PELVAVIO.Print.Utilities
             }
             // Reverse direction is set before the buffer is cleared, so it applies to this label's
             // layout.
-            if (template.PrintDirection == PrintDirectionType.Reverse)
+            if (template.PrintDirection == PrintDirectionType.BottomFirst)
             {
                 sb.AppendLine("ZB");
             }
@@ -555,7 +558,7 @@ namespace PELVAVIO.Print.Utilities
             return kduCountryCode;
         }
 
-        private void BuildStringValue(ConsignmentLabel con, PieceLabel p, TemplateElement e, List<PrintItemExtendedField> extendedFields, out string value, out bool isHighlighted)
+        private void BuildStringValue(ConsignmentLabel con, PieceLabel p, TemplateElement e, List<PrintItemExtendedField> extendedFields, ref string value, ref bool isHighlighted)
         {
             value = string.Empty;
             isHighlighted = false;
@@ -564,7 +567,7 @@ namespace PELVAVIO.Print.Utilities
             // so a missing property simply shortens the text.
             foreach (TemplateTextValue v in e.Values)
             {
-                if (v.TextType == TextType.Property)
+                if (v.TextType == TextType.VariableText)
                 {
                     string fromObject = string.Empty;
                     object obj = null;
@@ -651,7 +654,7 @@ namespace PELVAVIO.Print.Utilities
                         fromObject = string.Empty;
                     }
                 }
-                else if (v.TextType == TextType.ExtendedField)
+                else if (v.TextType == TextType.ExtendedText)
                 {
                     // The first extended field with a matching key is used. When no key matches,
                     // nothing is added.
@@ -661,7 +664,7 @@ namespace PELVAVIO.Print.Utilities
                         value += extendedField.Value;
                     }
                 }
-                else if (v.TextType == TextType.Free)
+                else if (v.TextType == TextType.StaticText)
                 {
                     value += v.Value;
                 }
@@ -909,7 +912,7 @@ namespace PELVAVIO.Print.Utilities
         {
             string fromObject = string.Empty;
 
-            if (v.TextType == TextType.Property)
+            if (v.TextType == TextType.VariableText)
             {
                 // Barcodes use the consignment label value unless it is empty or whitespace, and
                 // then fall back to the piece label.
@@ -930,7 +933,7 @@ namespace PELVAVIO.Print.Utilities
                 value += fromObject;
                 fromObject = string.Empty;
             }
-            else if (v.TextType == TextType.ExtendedField)
+            else if (v.TextType == TextType.ExtendedText)
             {
                 PrintItemExtendedField extendedField = extendedFields.Find(k => k.Key == v.Value);
                 if (extendedField != null)
@@ -938,7 +941,7 @@ namespace PELVAVIO.Print.Utilities
                     value += extendedField.Value;
                 }
             }
-            else if (v.TextType == TextType.Free)
+            else if (v.TextType == TextType.StaticText)
             {
                 value += v.Value;
             }

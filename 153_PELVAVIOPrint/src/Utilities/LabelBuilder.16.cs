@@ -5,9 +5,7 @@ using System.Reflection;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Print.Models.Belrono;
-using PELVAVIO.Print.Printing;
-using Microsoft.Practices.Unity;
-using zxing.common;
+using Unity;
 using System.Xml.Serialization;
 
 namespace PELVAVIO.Print.Utilities
@@ -368,7 +366,7 @@ namespace PELVAVIO.Print.Utilities
             // "TRUE" also select the consolidated format.
             if (Consolidation.ToLower() == "true")
             {
-                if (myDocumentType == DocumentType.EtdDocument)
+                if (myDocumentType == DocumentType.LABELS)
                 {
                     // A consolidated ETD piece prints with a total of "0", for example "3/0".
                     // Other consolidated documents print "C" instead of the total, for example
@@ -540,7 +538,7 @@ namespace PELVAVIO.Print.Utilities
             string[] s = new string[2];
             // The account number is printed only when the printed account type is Sender or Payer.
             // Any other type suppresses it.
-            if (myPrintedAccountType == PrintedAccountType.Sender | myPrintedAccountType == PrintedAccountType.Payer)
+            if (myPrintedAccountType == PrintedAccountType.Sender | myPrintedAccountType == PrintedAccountType.Both)
             {
                 s[0] = myObject.consignmentLabelData.account.accountNumber.ToString();
                 s[1] = "yes";
@@ -1104,7 +1102,7 @@ namespace PELVAVIO.Print.Utilities
             string[] s = new string[2];
 
             //For ETD 
-            if (myDocumentType == DocumentType.EtdDocument)
+            if (myDocumentType == DocumentType.LABELS)
             {
                 // ETD documents use the per-piece barcode value exactly as supplied by the
                 // response.
@@ -1115,7 +1113,7 @@ namespace PELVAVIO.Print.Utilities
             {
                 switch (myPELVAVIOEntityType)
                 {
-                    case PELVAVIOAccountType.CMECaribbean:
+                    case PELVAVIOAccountType.French_Domestic:
                         //Getting Data to Create DADL Barcode value
                         int originDepotNumeric = System.Convert.ToInt32(myObject.consignmentLabelData.originDepotNumericCode);
                         int destinationDepotNumeric = System.Convert.ToInt32(myObject.consignmentLabelData.destinationDepotNumericCode);

@@ -10,9 +10,8 @@ using PELVAVIO.Shipping.BusinessObjects.Print;
 
 namespace PELVAVIO.Print.Utilities
 {
-    class LabelBuilder
+    partial class LabelBuilder
     {
-        ClassUtils _Utilities;
 
         #region SAVE LABEL MULTIPLE FILE LOCALLY
         /// <summary>
@@ -32,7 +31,7 @@ namespace PELVAVIO.Print.Utilities
             string fileName = myPrintRequest.DocumentReference + (i + 1).ToString("000") + "-" + myPrintRequest.DocumentType.ToString();
 
 
-            if (myPrintRequest.PrintItemType == PrintItemType.Inbox)
+            if (myPrintRequest.PrintItemType == PrintItemType.BufferMultiple)
             {
                 #region INBOX
                 if (myPrintRequest.DocumentFormatType == DocumentFormatType.PDF)
@@ -159,7 +158,7 @@ namespace PELVAVIO.Print.Utilities
             string directory_name = _Utilities.GetDocuments_Directory(myPrintRequest);
             // Unlike the per-page name, this one has no page number.
             string fileName = myPrintRequest.DocumentReference + "-" + myPrintRequest.DocumentType.ToString();
-            if (myPrintRequest.PrintItemType == PrintItemType.POD)
+            if (myPrintRequest.PrintItemType == PrintItemType.BufferSingle)
             {
                 #region POD
                 if (myPrintRequest.DocumentFormatType == DocumentFormatType.PDF)

@@ -17,7 +17,7 @@ namespace PELVAVIO.Print.Utilities
     /// <summary>
     /// LabelBuilder - Generates the config xml for printing: PELVAVIO Address Label, in pdf format 
     /// </summary>
-    class LabelBuilder
+    partial class LabelBuilder
     {
         /// <summary>
         /// GetXmlConfigPdfAddressLabelDefault - A PELVAVIO Address Label default.

@@ -24,7 +24,7 @@ namespace PELVAVIO.Print.Utilities
             {
                 // Label stock decides first: consignment-note stock always uses the Belrono layout,
                 // whatever the account type. Only other stock is split by account.
-                if (myDocumentType == DocumentType.ConsignmentNoteLabelStock)
+                if (myDocumentType == DocumentType.LABELS)
                 {
                     fileConfigEpl = System.IO.Path.Combine(_TemplatePath, "TorreLio_EPLConfig_Belrono.xml");
                 }
@@ -34,7 +34,7 @@ namespace PELVAVIO.Print.Utilities
                     // including values added later, falls to the address label.
                     switch (myPELVAVIOEntityType)
                     {
-                        case PELVAVIOAccountType.TNTUK:
+                        case PELVAVIOAccountType.UK_National:
                             fileConfigEpl = System.IO.Path.Combine(_TemplatePath, "TorreLio_EPLConfig_UK_Domestic.xml");
                             break;
                         default:
@@ -69,7 +69,7 @@ namespace PELVAVIO.Print.Utilities
                 }
                 else // use internal schema depending on request.
                 {
-                    if (myDocumentType == DocumentType.ConsignmentNoteLabelStock)
+                    if (myDocumentType == DocumentType.LABELS)
                     {
                         xmlConfigEpl = GetXmlConfigEplBelronoDefault();
 
@@ -80,7 +80,7 @@ namespace PELVAVIO.Print.Utilities
                     {
                         switch (myPELVAVIOEntityType)
                         {
-                            case PELVAVIOAccountType.TNTUK:
+                            case PELVAVIOAccountType.UK_National:
                                 xmlConfigEpl = GetXmlConfigEplUKDomestic();
 
                                 // to track which field has caused any template validation error
@@ -108,7 +108,7 @@ namespace PELVAVIO.Print.Utilities
                 // exception in the try, including a missing folder, an unreadable file or a bad
                 // template, ends here with a built-in layout, so this method never returns null
                 // and never throws for a bad template.
-                if (myDocumentType == DocumentType.ConsignmentNoteLabelStock)
+                if (myDocumentType == DocumentType.LABELS)
                 {
                     xmlConfigEpl = GetXmlConfigEplBelronoDefault();
 
@@ -119,7 +119,7 @@ namespace PELVAVIO.Print.Utilities
                 {
                     switch (myPELVAVIOEntityType)
                     {
-                        case PELVAVIOAccountType.TNTUK:
+                        case PELVAVIOAccountType.UK_National:
                             xmlConfigEpl = GetXmlConfigEplUKDomestic();
 
                             // to track which field has caused any template validation error

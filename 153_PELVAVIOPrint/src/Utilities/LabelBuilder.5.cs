@@ -3,22 +3,12 @@ using System.Text;
 
 namespace PELVAVIO.Print.Utilities
 {
-	internal class LabelBuilder
+	internal partial class LabelBuilder
 	{
 		#region Private Properties
 		#endregion
 
 		#region Internal Properties
-		/// <summary>
-		/// Folder searched for the layout files; nothing shown assigns it, so while it is null
-		/// every lookup ends in the built-in fallback.
-		/// </summary>
-		private string _TemplatePath;
-		/// <summary>
-		/// Holds the last layout chosen by GetXmlConfigZPL: a file path when a file was loaded,
-		/// otherwise a marker naming the built-in method.
-		/// </summary>
-		internal string UsedTemplate;
 		#endregion
 
 		/// <summary>
@@ -168,7 +158,7 @@ namespace PELVAVIO.Print.Utilities
 
 				// ScaleMessages takes priority over the account type, so a PELVAVIO_GB account
 				// still gets the Belrono file for this document type.
-				if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ScaleMessages)
+				if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS)
 					myXmlConfigHeader = Path.Combine(_TemplatePath, "TorreLio_ZPLConfig_Belrono.xml");
 				else
 				{
@@ -179,7 +169,7 @@ namespace PELVAVIO.Print.Utilities
 						default:
 							myXmlConfigHeader = Path.Combine(_TemplatePath, "TorreLio_ZPLConfig_AddressLabel.xml");
 							break;
-						case Shipping.BusinessObjects.Print.PELVAVIOAccountType.PELVAVIO_GB:
+						case Shipping.BusinessObjects.Print.PELVAVIOAccountType.UK_National:
 							myXmlConfigHeader = Path.Combine(_TemplatePath, "TorreLio_ZPLConfig_UK_Domestic.xml");
 							break;
 
@@ -211,7 +201,7 @@ namespace PELVAVIO.Print.Utilities
 					// regardless of account type, then PELVAVIO_GB, then every other account type.
 					// Changing one selection without the other makes the recorded layout disagree
 					// with the file that would have been used.
-					if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ScaleMessages)
+					if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS)
 					{
 						string x = GetXmlConfigZplBelronoDefault();
 						UsedTemplate = "Internal - GetXmlConfigZplBelronoDefault()";
@@ -226,7 +216,7 @@ namespace PELVAVIO.Print.Utilities
 								UsedTemplate = "Internal - GetXmlConfigZplAddressLabelDefault()";
 								return x;
 
-							case Shipping.BusinessObjects.Print.PELVAVIOAccountType.PELVAVIO_GB:
+							case Shipping.BusinessObjects.Print.PELVAVIOAccountType.UK_National:
 								string y = GetXmlConfigZplUKDomestic();
 								UsedTemplate = "Internal - GetXmlConfigZplUKDomestic()";
 								return y;
@@ -237,7 +227,7 @@ namespace PELVAVIO.Print.Utilities
 			}
 			catch
 			{
-				if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ScaleMessages)
+				if (myDocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS)
 				{
 					string x = GetXmlConfigZplBelronoDefault();
 					UsedTemplate = "Internal - GetXmlConfigZplBelronoDefault()";
@@ -252,7 +242,7 @@ namespace PELVAVIO.Print.Utilities
 							UsedTemplate = "Internal - GetXmlConfigZplAddressLabelDefault()";
 							return x;
 
-						case Shipping.BusinessObjects.Print.PELVAVIOAccountType.PELVAVIO_GB:
+						case Shipping.BusinessObjects.Print.PELVAVIOAccountType.UK_National:
 							string y = GetXmlConfigZplUKDomestic();
 							UsedTemplate = "Internal - GetXmlConfigZplUKDomestic()";
 							return y;

@@ -1,16 +1,9 @@
 using System.Xml.Serialization;
-using PELVAVIO.Print.Events;
-using PELVAVIO.Print.EventArguments;
-using PELVAVIO.Printing;
-using PELVAVIO.Print.Ioc;
 using System.Xml.Schema;
 using PELVAVIO.Shipping.BusinessObjects;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using Microsoft.Practices.Prism.Modularity;
-using PELVAVIO.Shipping.BusinessObjects.GeoServices;
-using PriraVik.Client.Infrastructure.BaseClasses;
-using PriraVik.Client.Infrastructure.BaseClasses.ConnectionLog;
 using ZXing;
 using ZXing.Common;
 using System.Drawing;

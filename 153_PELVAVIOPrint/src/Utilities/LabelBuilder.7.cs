@@ -1,18 +1,10 @@
 using System.Linq;
 using System.Text;
-using PELVAVIO.Shipping.BusinessObjects.Objects;
-using PELVAVIO.Shipping.BusinessObjects.Objects.Shipment;
-using PELVAVIO.Shipping.BusinessObjects.Objects.Shipment.Commodity;
-using PELVAVIO.Shipping.BusinessObjects.Objects.Shipment.Commodity.Product;
-using PELVAVIO.Shipping.BusinessObjects.Objects.Shipment.Options;
-using PELVAVIO.Shipping.BusinessObjects.Objects.Shipment.Service;
-using PELVAVIO.Shipping.BusinessObjects.Objects.Shipment.Types;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using System.Windows.Interop;
 using PELVAVIO.Shipping.BusinessObjects;
-using PELVAVIO.Shipping.BusinessObjects.Objects.OutboundDocs.Labels.ThermalLabels.LabelElement.SubelementClases;
 using PELVAVIO.Print.Utilities;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
@@ -20,7 +12,7 @@ using System.Drawing.Drawing2D;
 
 namespace PELVAVIO.Print.Utilities
 {
-    internal class LabelBuilder
+    internal partial class LabelBuilder
     {
         /// <summary>
         /// There is no configuration file

@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
-using PELVAVIO.Shipping.BusinessObjects.File;
 using System.Text;
 using System.Linq;
-using PELVAVIO.Shipping.BusinessObjects.ConsignmentLabel;
 using PELVAVIO.Shipping.BusinessObjects;
 
 namespace PELVAVIO.Print.Utilities

@@ -11,16 +11,16 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PdfSharp;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PELVAVIO.Print.Templates;
-using PELVAVIO.Shipping.BusinessObjects.EventAggregator;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Response;
+using Point = System.Windows.Point;
 
 
 namespace PELVAVIO.Print.Utilities
@@ -80,13 +80,13 @@ namespace PELVAVIO.Print.Utilities
             {
                 // TNTPL20 documents use their own layout whatever the account type; only other
                 // document types are split by account type.
-                if (myDocumentType == DocumentType.TNTPL20)
+                if (myDocumentType == DocumentType.LABELS)
                 { myPath = Path.Combine(_TemplatePath, "TorreLio_PDFConfig_Belrono.xml"); }
                 else
                 {
                     switch (myPELVAVIOEntityType)
                     {
-                        case PELVAVIOAccountType.UK: // UK Domestic
+                        case PELVAVIOAccountType.UK_National: // UK Domestic
                             myPath = Path.Combine(_TemplatePath, "TorreLio_PDFConfig_UK_Domestic.xml");
                             break;
                         default:
@@ -117,7 +117,7 @@ namespace PELVAVIO.Print.Utilities
                 else
                 {
                     string myXml;
-                    if (myDocumentType == DocumentType.TNTPL20)
+                    if (myDocumentType == DocumentType.LABELS)
                     {
                         // Hardcoded Belrono Config
                         myXml = GetXmlConfigPdfBelronoDefault();
@@ -127,7 +127,7 @@ namespace PELVAVIO.Print.Utilities
                     {
                         switch (myPELVAVIOEntityType)
                         {
-                            case PELVAVIOAccountType.UK: // UK Domestic
+                            case PELVAVIOAccountType.UK_National: // UK Domestic
                                 myXml = GetXmlConfigPdfUKDomestic();
                                 UsedTemplate = "Internal - GetXmlConfigPdfUKDomestic()";
                                 break;
@@ -146,7 +146,7 @@ namespace PELVAVIO.Print.Utilities
             {
                 string myXml;
                 // Defaults
-                if (myDocumentType == DocumentType.TNTPL20)
+                if (myDocumentType == DocumentType.LABELS)
                 {
                     // Hardcoded Belrono Config
                     myXml = GetXmlConfigPdfBelronoDefault();
@@ -156,7 +156,7 @@ namespace PELVAVIO.Print.Utilities
                 {
                     switch (myPELVAVIOEntityType)
                     {
-                        case PELVAVIOAccountType.UK: // UK Domestic
+                        case PELVAVIOAccountType.UK_National: // UK Domestic
                             myXml = GetXmlConfigPdfUKDomestic();
                             UsedTemplate = "Internal - GetXmlConfigPdfUKDomestic()";
                             break;
@@ -283,7 +283,7 @@ namespace PELVAVIO.Print.Utilities
                 string val = string.Empty;
                 foreach (TemplateTextValue v in element.Values)
                 {
-                    if (v.TextType == TextType.propertyvalue)
+                    if (v.TextType == TextType.VariableText)
                     {
                         try
                         {
@@ -296,7 +296,7 @@ namespace PELVAVIO.Print.Utilities
                         }
 
                     }
-                    else if (v.TextType == TextType.staticvalue)
+                    else if (v.TextType == TextType.StaticText)
                     {
                         // label data is static
                         val += v.Value;
@@ -335,7 +335,7 @@ namespace PELVAVIO.Print.Utilities
         {
             sb.AppendLine("^XA");
             string head = "^PO";
-            if (template.PrintDirection == PrintDirectionType.Inverted)
+            if (template.PrintDirection == PrintDirectionType.BottomFirst)
             {
                 head += "I";
             }
@@ -374,7 +374,7 @@ namespace PELVAVIO.Print.Utilities
 
                 foreach (TemplateTextValue v in element.Values)
                 {
-                    if (v.TextType == TextType.propertyvalue)
+                    if (v.TextType == TextType.VariableText)
                     {
                         try
                         {
@@ -387,7 +387,7 @@ namespace PELVAVIO.Print.Utilities
                         }
 
                     }
-                    else if (v.TextType == TextType.staticvalue)
+                    else if (v.TextType == TextType.StaticText)
                     {
                         // label data is static
                         val += v.Value;
@@ -408,14 +408,14 @@ namespace PELVAVIO.Print.Utilities
                 // Template positions are scaled down into page points by document type: divided by
                 // 3 for TNTPL20 and by 2 for PELVAVIO_Label. For example x=300 becomes 100 or 150.
                 // Elements for any other document type are not drawn, leaving a blank page.
-                if (docType == DocumentType.TNTPL20)
+                if (docType == DocumentType.LABELS)
                 {
                     gfx.DrawString(val, _Utilities.GetFont(fontName, size, style), XBrushes.Black,
                         element.StartingPositionX / 3,
                         element.StartingPositionY / 3,
                         XStringFormats.BottomLeft);
                 }
-                else if (docType == DocumentType.PELVAVIO_Label)
+                else if (docType == DocumentType.LABELS)
                 {
                     // UK Domestic label PDF
                     gfx.DrawString(val, _Utilities.GetFont(fontName, size, style), XBrushes.Black,
@@ -488,7 +488,7 @@ namespace PELVAVIO.Print.Utilities
 
                     foreach (TemplateTextValue v in element.Values)
                     {
-                        if (v.TextType == TextType.propertyvalue)
+                        if (v.TextType == TextType.VariableText)
                         {
                             try
                             {
@@ -498,7 +498,7 @@ namespace PELVAVIO.Print.Utilities
                             {
                             }
                         }
-                        else if (v.TextType == TextType.staticvalue)
+                        else if (v.TextType == TextType.StaticText)
                         {
                             // label data is static
                             val += v.Value;
@@ -569,7 +569,7 @@ namespace PELVAVIO.Print.Utilities
                 string val = string.Empty;
                 foreach (TemplateTextValue v in element.Values)
                 {
-                    if (v.TextType == TextType.propertyvalue)
+                    if (v.TextType == TextType.VariableText)
                     {
                         try
                         {
@@ -581,7 +581,7 @@ namespace PELVAVIO.Print.Utilities
                         }
 
                     }
-                    else if (v.TextType == TextType.staticvalue)
+                    else if (v.TextType == TextType.StaticText)
                     {
                         // label data is static
                         val += v.Value;

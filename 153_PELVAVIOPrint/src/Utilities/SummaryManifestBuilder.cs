@@ -6,15 +6,13 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.IO;
 using PdfSharp.Pdf;
+using PdfSharp;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using PELVAVIO.Print.Models.Airway;
-using PELVAVIO.Print.Models.APIConsignment;
-using PELVAVIO.Print.Models.DataSet;
-using PELVAVIO.Print.Models.DetailedManifest;
-using PELVAVIO.Print.Models.Invoice;
-using PELVAVIO.Print.Models.PostEvent;
+using static PELVAVIO.Print.Models.DetailedManifest;
+using static PELVAVIO.Print.Models.Invoice;
+using CONSIGNMENTBATCH = PELVAVIO.Print.Models.DetailedManifest.CONSIGNMENTBATCH;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 
 
@@ -201,7 +199,7 @@ namespace PELVAVIO.Print.Utilities
             String outputFilePath = _Utilities.GetDocuments_Directory(myPrintRequest);
             // Html and HtmlJson requests are saved through the multiple-object path, and every
             // other type through the single-object path.
-            if ((myPrintRequest.PrintItemType == PELVAVIO.Shipping.BusinessObjects.Print.PrintItemType.HtmlJson) || (myPrintRequest.PrintItemType == PELVAVIO.Shipping.BusinessObjects.Print.PrintItemType.Html))
+            if ((myPrintRequest.PrintItemType == PELVAVIO.Shipping.BusinessObjects.Print.PrintItemType.BufferSingle) || (myPrintRequest.PrintItemType == PELVAVIO.Shipping.BusinessObjects.Print.PrintItemType.BufferMultiple))
                 myResponse.Data = (_Utilities.SavePdfDocumentMultipleObject(outputDocument, outputFilePath, myPrintRequest, false));
             else
                 myResponse.Data = (_Utilities.SavePdfDocumentSingleObject(outputDocument, outputFilePath, myPrintRequest, false));
@@ -240,7 +238,7 @@ namespace PELVAVIO.Print.Utilities
             gfx.DrawString("Account totals:", _Utilities.GetFont("Arial", 8, "Bold"), XBrushes.Black, new XRect(new XPoint(10, y), new XPoint(gfx.PageSize.Width, gfx.PageSize.Height - 20)), XStringFormats.TopLeft);
             // The account number is printed only for Sender and Ddp account types, which matches
             // the header.
-            if (myPrintedAccountType == PrintedAccountType.Sender || myPrintedAccountType == PrintedAccountType.Ddp)
+            if (myPrintedAccountType == PrintedAccountType.Sender || myPrintedAccountType == PrintedAccountType.Both)
                 gfx.DrawString(senderAccount, _Utilities.GetFont("Arial", 8, "Regular"), XBrushes.Black, new XRect(new XPoint(100, y), new XPoint(gfx.PageSize.Width, gfx.PageSize.Height - 20)), XStringFormats.TopLeft);
             y += 15;
             gfx.DrawString(contConsig.ToString(), _Utilities.GetFont("Arial", 8, "Regular"), XBrushes.Black, new XRect(new XPoint(10, y), new XPoint(gfx.PageSize.Width, gfx.PageSize.Height - 20)), XStringFormats.TopLeft);
@@ -333,7 +331,7 @@ namespace PELVAVIO.Print.Utilities
 
             String title = "COLLECTION MANIFEST (SUMMARY) - " + Manifest_Number;
             gfx.DrawString(title, _Utilities.GetFont("Arial", 12, "Underline"), XBrushes.Black, new XRect(new XPoint(175, 11), new XPoint(gfx.PageSize.Width, gfx.PageSize.Height - 20)), XStringFormats.TopLeft);
-            if (myPrintedAccountType == PrintedAccountType.Sender || myPrintedAccountType == PrintedAccountType.Ddp)
+            if (myPrintedAccountType == PrintedAccountType.Sender || myPrintedAccountType == PrintedAccountType.Both)
             {
                 gfx.DrawString("Sender Account", _Utilities.GetFont("Arial", 8, "Bold"), XBrushes.Black, new XRect(new XPoint(10, 60), new XPoint(gfx.PageSize.Width, gfx.PageSize.Height - 20)), XStringFormats.TopLeft);
                 String var_details = (myObject.CONSIGNMENT[i].HEADER.SENDER.ACCOUNT != null ? myObject.CONSIGNMENT[i].HEADER.SENDER.ACCOUNT : "");

@@ -9,13 +9,15 @@ using System.Windows.Xps.Packaging;
 using System.Windows.Xps;
 using System.IO;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects.Print.Template;
 using PELVAVIO.Print.Utilities;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
+using ElementType = PELVAVIO.Shipping.BusinessObjects.Print.Template.ElementType;
+using Point = System.Windows.Point;
 
 namespace PELVAVIO.Print.XPS
 {
@@ -96,9 +98,9 @@ namespace PELVAVIO.Print.XPS
                         this.DrawXPSEllipse(ref canvas, te);
                         break;
 
-                    case ElementType.Code_128:
-                    case ElementType.Code_3_of_9:
-                    case ElementType.PDF417:
+                    case ElementType.Barcode_128C:
+                    case ElementType.Barcode_39:
+                    case ElementType.Barcode_PDF417:
                         this.DrawXPSBarcodeImage(ref canvas, te);
                         break;
 
@@ -107,10 +109,10 @@ namespace PELVAVIO.Print.XPS
                         break;
 
                     // Graphic and Unprintable elements are skipped without drawing.
-                    case ElementType.Graphic:
+                    case ElementType.Logo:
                         break;
 
-                    case ElementType.Unprintable:
+                    case ElementType.None:
                         break;
                 }
             }
@@ -162,8 +164,8 @@ namespace PELVAVIO.Print.XPS
             barCodeElement.StartingPositionX = 800;
             barCodeElement.StartingPositionY = 900;
             barCodeElement.Values = new List<TemplateTextValue>();
-            barCodeElement.Values.Add(new TemplateTextValue { TextType = TextType.Literal, Value = "123123123123" });
-            barCodeElement.ElementType = ElementType.Code_128;
+            barCodeElement.Values.Add(new TemplateTextValue { TextType = TextType.StaticText, Value = "123123123123" });
+            barCodeElement.ElementType = ElementType.Barcode_128C;
             listTemplateElement.Add(barCodeElement);
 
             TemplateElement barCode39Element = new TemplateElement();
@@ -172,17 +174,17 @@ namespace PELVAVIO.Print.XPS
             barCode39Element.Height = 100;
             barCode39Element.Width = 400;
             barCode39Element.Values = new List<TemplateTextValue>();
-            barCode39Element.Values.Add(new TemplateTextValue { TextType = TextType.Literal, Value = "123123123123" });
-            barCode39Element.ElementType = ElementType.Code_3_of_9;
+            barCode39Element.Values.Add(new TemplateTextValue { TextType = TextType.StaticText, Value = "123123123123" });
+            barCode39Element.ElementType = ElementType.Barcode_39;
             listTemplateElement.Add(barCode39Element);
 
             TemplateElement pdfBarCodeElement = new TemplateElement();
             pdfBarCodeElement.StartingPositionX = 3000;
             pdfBarCodeElement.StartingPositionY = 3000;
             pdfBarCodeElement.Values = new List<TemplateTextValue>();
-            pdfBarCodeElement.Values.Add(new TemplateTextValue { TextType = TextType.Literal, Value = "123123123123|My Kitten|She ate A rat|My frog ate a cricket|Purple is better than Orange" + System.Environment.NewLine });
-            pdfBarCodeElement.Values.Add(new TemplateTextValue { TextType = TextType.Literal, Value = "123123123123|My Kitten|She ate A rat|My frog ate a cricket|Purple is better than Orange" + System.Environment.NewLine });
-            pdfBarCodeElement.ElementType = ElementType.PDF417;
+            pdfBarCodeElement.Values.Add(new TemplateTextValue { TextType = TextType.StaticText, Value = "123123123123|My Kitten|She ate A rat|My frog ate a cricket|Purple is better than Orange" + System.Environment.NewLine });
+            pdfBarCodeElement.Values.Add(new TemplateTextValue { TextType = TextType.StaticText, Value = "123123123123|My Kitten|She ate A rat|My frog ate a cricket|Purple is better than Orange" + System.Environment.NewLine });
+            pdfBarCodeElement.ElementType = ElementType.Barcode_PDF417;
             listTemplateElement.Add(pdfBarCodeElement);
 
             TemplateElement rectangleElement = new TemplateElement();
@@ -208,35 +210,35 @@ namespace PELVAVIO.Print.XPS
             textLit1Element.StartingPositionY = 700;
             textLit1Element.Width = 14;
             textLit1Element.Height = 14;
-            textLit1Element.RotationType = RotationType.Rotation270;
-            textLit1Element.Font = TemplateFontType.Helvetica_12;
+            textLit1Element.RotationType = RotationType.TwoHundredSeventyDegrees;
+            textLit1Element.Font = TemplateFontType.Arial_10_Regular;
             textLit1Element.Values = new List<TemplateTextValue>();
-            textLit1Element.Values.Add(new TemplateTextValue { TextType = TextType.Literal, Value = "Kitten was here" });
-            textLit1Element.Values.Add(new TemplateTextValue { TextType = TextType.Literal, Value = "Frog was not here" });
+            textLit1Element.Values.Add(new TemplateTextValue { TextType = TextType.StaticText, Value = "Kitten was here" });
+            textLit1Element.Values.Add(new TemplateTextValue { TextType = TextType.StaticText, Value = "Frog was not here" });
             textLit1Element.ElementType = ElementType.Text;
             listTemplateElement.Add(textLit1Element);
 
             TemplateElement textLit2Element = new TemplateElement();
             textLit2Element.StartingPositionX = 500;
             textLit2Element.StartingPositionY = 500;
-            textLit2Element.RotationType = RotationType.NoRotation;
+            textLit2Element.RotationType = RotationType.ZeroDegrees;
             textLit2Element.PrintReversed = true;
             textLit2Element.Font = TemplateFontType.Arial_18_Bold;
             textLit2Element.Values = new List<TemplateTextValue>();
-            textLit2Element.Values.Add(new TemplateTextValue { TextType = TextType.Literal, Value = "Cookin with fire" });
-            textLit2Element.Values.Add(new TemplateTextValue { TextType = TextType.Literal, Value = "I wish we did that." });
+            textLit2Element.Values.Add(new TemplateTextValue { TextType = TextType.StaticText, Value = "Cookin with fire" });
+            textLit2Element.Values.Add(new TemplateTextValue { TextType = TextType.StaticText, Value = "I wish we did that." });
             textLit2Element.ElementType = ElementType.Text;
             listTemplateElement.Add(textLit2Element);
             return listTemplateElement;
         }
 
-        private void DrawXPSBarcodeImage(ref Canvas canvas, TemplateElement e, DocumentType documentType = DocumentType.Unspecified)
+        private void DrawXPSBarcodeImage(ref Canvas canvas, TemplateElement e, DocumentType documentType = DocumentType.NONE)
         {
             ClassUtils clsUtils = new ClassUtils();
             byte[] imgArray = null;
 
             string dataString = "";
-            DocumentType labelDocumentType = DocumentType.Unspecified;
+            DocumentType labelDocumentType = DocumentType.NONE;
             // All values are joined with no separator, so the PDF417 sample holds both lines back
             // to back, each ending in Environment.NewLine.
             foreach (TemplateTextValue tmpVal in e.Values)
@@ -246,10 +248,10 @@ namespace PELVAVIO.Print.XPS
 
             switch (e.ElementType)
             {
-                case ElementType.Code_128:
+                case ElementType.Barcode_128C:
                     imgArray = clsUtils.GenerateBarCodeZXingCode128(dataString, true, false);
                     break;
-                case ElementType.Code_3_of_9:
+                case ElementType.Barcode_39:
                     int height = 0;
                     int width = 0;
                     // Code 39 takes the template size only when both width and height are
@@ -261,12 +263,12 @@ namespace PELVAVIO.Print.XPS
                     }
                     imgArray = clsUtils.GenerateBarCodeZXingCode39(dataString, true, true, width, height);
                     break;
-                case ElementType.PDF417:
+                case ElementType.Barcode_PDF417:
                     bool includeLabels = false;
 
                     // labelDocumentType is always Unspecified here, so includeLabels stays false
                     // and the documentType parameter has no effect.
-                    if (labelDocumentType == DocumentType.Letter || labelDocumentType == DocumentType.Documents || labelDocumentType == DocumentType.SpecAndCounter)
+                    if (labelDocumentType == DocumentType.CONNOTE || labelDocumentType == DocumentType.INVOICE || labelDocumentType == DocumentType.DETAILEDMANIFEST)
                     {
                         includeLabels = true;
                     }
@@ -278,7 +280,7 @@ namespace PELVAVIO.Print.XPS
             // it was specified.
             double imgTop = e.StartingPositionY / this.XPSConversionRatio;
             double imgLeft = e.StartingPositionX / this.XPSConversionRatio;
-            RotationType rotation = RotationType.NoRotation;
+            RotationType rotation = RotationType.ZeroDegrees;
             if (e.RotationTypeSpecified)
                 rotation = e.RotationType;
 
@@ -286,7 +288,7 @@ namespace PELVAVIO.Print.XPS
         }
 
 
-        private void DrawXPSImage(ref Canvas canvas, byte[] imageBytes, double left, double top, RotationType rotate = RotationType.NoRotation)
+        private void DrawXPSImage(ref Canvas canvas, byte[] imageBytes, double left, double top, RotationType rotate = RotationType.ZeroDegrees)
         {
 
             BitmapImage myBitmap = new BitmapImage();
@@ -333,7 +335,7 @@ namespace PELVAVIO.Print.XPS
         {
             // Text with no values or no usable font draws nothing; extended fields alone never
             // produce text.
-            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.NoInfo)
+            if (e.Values != null && e.Values.Count > 0 && e.FontSpecified && e.Font != TemplateFontType.Arial_7_Regular)
             {
                 double top = e.StartingPositionY / this.XPSConversionRatio;
                 double left = e.StartingPositionX / this.XPSConversionRatio;
@@ -408,16 +410,16 @@ namespace PELVAVIO.Print.XPS
 
             switch (rt)
             {
-                case RotationType.Rotation90:
+                case RotationType.NinetyDegrees:
                     angle = 90;
                     break;
-                case RotationType.Rotation180:
+                case RotationType.OneHundredEightyDegrees:
                     angle = 180;
                     break;
-                case RotationType.Rotation270:
+                case RotationType.TwoHundredSeventyDegrees:
                     angle = 270;
                     break;
-                case RotationType.NoRotation:
+                case RotationType.ZeroDegrees:
                     angle = 0;
                     break;
             }

@@ -29,12 +29,23 @@ namespace PriraVik.Scale.BusinessObjects.Driver.TCP
             {
                 try
                 {
-                    IAsyncResult connect = client.BeginConnect(address, port, null, null);
-                    if (!connect.AsyncWaitHandle.WaitOne(_readTimeout))
+                    // The connect waits on the socket itself, not on a pool thread that a busy
+                    // program may not give it in time.
+                    Socket socket = client.Client;
+                    socket.Blocking = false;
+                    try
+                    {
+                        socket.Connect(address, port);
+                    }
+                    catch (SocketException ex) when (ex.SocketErrorCode == SocketError.WouldBlock || ex.SocketErrorCode == SocketError.InProgress)
+                    {
+                    }
+                    bool connected = socket.Poll(_readTimeout * 1000, SelectMode.SelectWrite) && socket.Connected;
+                    socket.Blocking = true;
+                    if (!connected)
                     {
                         return "Error: Hard. No connection to " + address + ":" + port + " within " + _readTimeout + " ms.";
                     }
-                    client.EndConnect(connect);
                 }
                 catch (Exception ex)
                 {

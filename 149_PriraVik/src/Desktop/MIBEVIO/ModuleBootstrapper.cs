@@ -7,11 +7,12 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.MIBEVIO.Models;
+using Paths = PriraVik.Client.Infrastructure.Paths;
 using PriraVik.Desktop.MIBEVIO.ViewModels;
 using PriraVik.Desktop.MIBEVIO.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.MIBEVIO
 {

@@ -1,17 +1,17 @@
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;
+using LogicItem = PriraVik.DataHelper.Translation.LogicItem;
 using PriraVik.Desktop.MIBEVIO.Models;
 using PriraVik.MIBEVIO.BusinessObjects.Models;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Rating.BusinessObjects.Enums;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using PriraVik.Client.Infrastructure.Common;
 
 namespace PriraVik.Desktop.MIBEVIO.Batches
 {
@@ -29,14 +29,14 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
             String mappingName = itemRate.ToolboxBatchProfileName;
 
             PriraVik.Integration.Business.Integration i = new PriraVik.Integration.Business.Integration();
-            i.IntegrationType = IntegrationTypes.ExportBatch;
+            i.IntegrationType = IntegrationTypes.Batch;
 
             i.Name = mappingName;
             i.GroupID = null;
             i.UserID = null;
             i.Owner = "Global";
 
-            List<PriraVik.Integration.Business.Integration> profileList = iProvider.Get(null, new List<int>(), true, IntegrationTypes.ExportBatch);
+            List<PriraVik.Integration.Business.Integration> profileList = iProvider.Get(null, new List<int>(), true, IntegrationTypes.Batch);
             foreach (PriraVik.Integration.Business.Integration integration in profileList)
             {
                 if (integration.Name == mappingName)
@@ -49,7 +49,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
             iMapping.Description = mappingName;
             iMapping.IntegrationParentID = mappingId;
             iMapping.MappingName = _BatchRateTransitType;
-            iMapping.MappingType = ImportExport.ExportBatch;
+            iMapping.MappingType = ImportExport.Export;
             iMapping.ModifyDate = DateTime.Now;
             iMapping.ParentDescription = i.Name;
             if (itemRate.RateAllServices)
@@ -378,7 +378,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                             {
                                 JoinCondition = JoinOperation.Or,
                                 Column = new DataColumn { Manipulations = new ManipulateData(), SourceColumnName = compareColumnName1 },
-                                ComparisonOperator = LogicComparisons.EqualTo,
+                                ComparisonOperator = LogicComparisons.Equal,
                                 ComparisonValue = k.Key,
                                 UniqueID = new Guid().ToString()
                             });
@@ -1205,7 +1205,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                     {
                         JoinCondition = JoinOperation.And,
                         Column = new DataColumn { Manipulations = new ManipulateData(), SourceColumnName = codCompareColName },
-                        ComparisonOperator = LogicComparisons.NotNullOrContainsData,
+                        ComparisonOperator = LogicComparisons.NotEqual,
                         ComparisonValue = String.Empty,
                         UniqueID = new Guid().ToString()
                     });
@@ -1214,7 +1214,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                     {
                         JoinCondition = JoinOperation.And,
                         Column = new DataColumn { Manipulations = new ManipulateData(), SourceColumnName = codCompareColName },
-                        ComparisonOperator = LogicComparisons.NotNullOrContainsData,
+                        ComparisonOperator = LogicComparisons.NotEqual,
                         ComparisonValue = "0",
                         UniqueID = new Guid().ToString()
                     });
@@ -1447,7 +1447,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                         {
                             JoinCondition = JoinOperation.Or,
                             Column = new DataColumn { Manipulations = new ManipulateData(), SourceColumnName = valueCompare },
-                            ComparisonOperator = LogicComparisons.EqualTo,
+                            ComparisonOperator = LogicComparisons.Equal,
                             ComparisonValue = k.Key,
                             UniqueID = new Guid().ToString()
                         });
@@ -1511,7 +1511,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                         {
                             JoinCondition = JoinOperation.Or,
                             Column = new DataColumn { Manipulations = new ManipulateData(), SourceColumnName = valueCompare },
-                            ComparisonOperator = LogicComparisons.EqualTo,
+                            ComparisonOperator = LogicComparisons.Equal,
                             ComparisonValue = k.Key,
                             UniqueID = new Guid().ToString()
                         });
@@ -1560,7 +1560,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                     {
                         JoinCondition = JoinOperation.And,
                         Column = new DataColumn { Manipulations = new ManipulateData(), SourceColumnName = valueCompare },
-                        ComparisonOperator = LogicComparisons.NotNullOrContainsData,
+                        ComparisonOperator = LogicComparisons.NotEqual,
                         ComparisonValue = string.Empty,
                         UniqueID = new Guid().ToString()
                     });

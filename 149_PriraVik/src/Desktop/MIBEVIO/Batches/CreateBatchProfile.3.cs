@@ -5,7 +5,7 @@ using PriraVik.MIBEVIO.BusinessObjects.Models;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Desktop.MIBEVIO.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,10 +14,6 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
 {
     public partial class CreateBatchProfile
     {
-        private IUnityContainer _Container;
-        const string _BatchTrackRequestType = "PriraVik.Desktop.Tracking.Models.BatchTrackRequest";
-        const string _BatchTrackByReferenceType = "PriraVik.Desktop.Tracking.Models.BatchTrackByReferneceRequest";
-        const string _BatchTrackSPODType = "PriraVik.Desktop.Tracking.Models.BatchSPODRequest";
         /// <summary>
         /// Builds and saves a track-batch profile from the user's settings: first the integration
         /// record, then one child mapping that holds the field mappings and the import file format.
@@ -36,7 +32,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
             string batchProfileName = itemTrack.ToolboxBatchProfileName;
             PriraVik.Integration.Business.Integration integration = new PriraVik.Integration.Business.Integration
             {
-                IntegrationType = IntegrationTypes.TrackBatch,
+                IntegrationType = IntegrationTypes.Batch,
                 Name = batchProfileName,
                 GroupID = null,
                 UserID = null,
@@ -45,7 +41,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
 
             // Name matching is exact and case-sensitive, so profile names that differ only in case
             // are both saved. mappingID is still null at this point.
-            List<PriraVik.Integration.Business.Integration> integrations = integrationProvider.Get(mappingID, new List<int>(), true, IntegrationTypes.TrackBatch);
+            List<PriraVik.Integration.Business.Integration> integrations = integrationProvider.Get(mappingID, new List<int>(), true, IntegrationTypes.Batch);
             foreach (var itemInt in integrations)
             {
                 if (itemInt.Name == batchProfileName)

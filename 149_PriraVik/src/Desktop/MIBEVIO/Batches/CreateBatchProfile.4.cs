@@ -2,13 +2,15 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;
+using LogicItem = PriraVik.DataHelper.Translation.LogicItem;
 using PriraVik.Desktop.MIBEVIO.Models;
+using Paths = PriraVik.Desktop.MIBEVIO.Models.Paths;
 using PriraVik.MIBEVIO.BusinessObjects.Enums;
 using PriraVik.MIBEVIO.BusinessObjects.Models;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Rating.BusinessObjects.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -18,13 +20,8 @@ using DataColumn = PriraVik.DataHelper.Translation.DataColumn;
 
 namespace PriraVik.Desktop.MIBEVIO.Batches
 {
-    public class CreateBatchProfile
+    public partial class CreateBatchProfile
     {
-        IUnityContainer _Container;
-        const string _BatchTrackRequestType = "PriraVik.Desktop.Tracking.Models.BatchTrackRequest";
-        const string _BatchRateTransitType = "PriraVik.Rating.BusinessObjects.Models.BatchInputLite";
-        const string _BatchTrackByReferenceType = "PriraVik.Desktop.Tracking.Models.BatchTrackByReferneceRequest";
-        const string _BatchTrackSPODType = "PriraVik.Desktop.Tracking.Models.BatchSPODRequest";
 
         #region  One Time Items
 
@@ -85,7 +82,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                     // Each mapping is fetched again by its ID before the type checks and
                     // serialization are done on that copy.
                     IntegrationChildMapping im = MappingProvider.Get(mapping.DatabaseID.Value);
-                    if (im.MappingType == PriraVik.Integration.Business.ImportExport.Import && i.IntegrationType == PriraVik.Integration.Business.IntegrationTypes.Rate)
+                    if (im.MappingType == PriraVik.Integration.Business.ImportExport.Import && i.IntegrationType == PriraVik.Integration.Business.IntegrationTypes.Batch)
                     {
                         using (System.IO.StreamWriter file =
                             new System.IO.StreamWriter(path + im.DatabaseID.ToString() + im.MappingName + ".XML"))
@@ -113,7 +110,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
             string profileName = itemTransit.ToolboxBatchProfileName;
 
             PriraVik.Integration.Business.Integration Profile = new PriraVik.Integration.Business.Integration();
-            Profile.IntegrationType = PriraVik.Integration.Business.IntegrationTypes.Rate;
+            Profile.IntegrationType = PriraVik.Integration.Business.IntegrationTypes.Batch;
             Profile.Name = profileName;
             Profile.GroupID = null;
             Profile.UserID = null;
@@ -122,7 +119,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
             // A profile is skipped when any existing Rate integration already has the same name,
             // compared exactly and case-sensitively. This stops a rerun of the migration from
             // inserting duplicates.
-            List<PriraVik.Integration.Business.Integration> P = IntegrationProvider.Get(null, new List<int>(), true, PriraVik.Integration.Business.IntegrationTypes.Rate);
+            List<PriraVik.Integration.Business.Integration> P = IntegrationProvider.Get(null, new List<int>(), true, PriraVik.Integration.Business.IntegrationTypes.Batch);
             foreach (PriraVik.Integration.Business.Integration p in P)
             {
                 if (p.Name == profileName)
@@ -503,7 +500,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                     DestinationTypeString = "PriraVik.BusinessObjects.Shipping.PackageTypes",
                     Source = new TranslationMapping
                     {
-                        DefaultValue = PackageTypes.YOUR_PACKAGING.ToString()
+                        DefaultValue = PackageTypes.YourPackaging.ToString()
 
                     },
                     UniqueMappingID = Guid.NewGuid().ToString()

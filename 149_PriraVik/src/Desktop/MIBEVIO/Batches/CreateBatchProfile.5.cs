@@ -2,7 +2,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.DataHelper.Translation;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 

@@ -1,10 +1,6 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Services.BatchProcessing.BusinessObjects.Implementations;
-using PriraVik.Services.BatchProcessing.BusinessObjects.Interfaces;
-using PriraVik.Services.BatchProcessing.BusinessObjects.Models;
-using MIBEVIO.ViewModels.Batches;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Xml.Serialization;
 
 namespace PriraVik.Desktop.MIBEVIO.Batches

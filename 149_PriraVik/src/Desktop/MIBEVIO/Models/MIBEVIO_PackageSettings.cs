@@ -140,18 +140,18 @@ namespace PriraVik.Desktop.MIBEVIO.Models
         {
             RatePackage_DefaultResidential = false;
             RateRequireDimensions = false;
-            RatePackage_ServiceType = ServiceType.PRIORITY_OVERNIGHT;
-            RatePackage_PackageType = PackageTypes.PRIRAVIK_PAK;
-            DefaultCurrencyType = CurrencyOptions.UNITED_STATES_OF_AMERICA_USD;
-            Rate_BrokerType = BrokerType.IMPORT;
+            RatePackage_ServiceType = ServiceType.PriorityOvernight;
+            RatePackage_PackageType = PackageTypes.Pak;
+            DefaultCurrencyType = CurrencyOptions.USD;
+            Rate_BrokerType = BrokerType.None;
             RatePackage_DefaultLANNEVEL = false;
-            RateSmartPostEndoresement = SmartPostEndorsementTypes.SERVICE_TYPE_BASED_ENDORSEMENT;
+            RateSmartPostEndoresement = SmartPostEndorsementTypes.NONE;
             // Empty rather than null, so code that reads or splits the IDs works before any are
             // set.
             RateSmartPostHubIDs = string.Empty;
             RateSmartPost = false;
-            RatePackage_SpecialServices_SignatureOptions = SignatureTypes.NONE_REQUIRED;
-            RatePackage_SpecialServices_ReturnOptions = ReturnType.STANDARD;
+            RatePackage_SpecialServices_SignatureOptions = SignatureTypes.NONE;
+            RatePackage_SpecialServices_ReturnOptions = ReturnType.None;
             RatePackage_DropOffType = DropOffTypes.REGULAR_PICKUP;
         }
     }

@@ -3,7 +3,7 @@ using PriraVik.Desktop.MIBEVIO.Models;
 using PriraVik.MIBEVIO.BusinessObjects.Profiles;
 using PriraVik.Rating.BusinessObjects.Enums;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 
 namespace PriraVik.Desktop.MIBEVIO.Utilities
@@ -80,12 +80,12 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
             }
 
             //DropDowns
-            if (((_Parser.ProfileItemIsValid(_ProfileItems, "General-SelectedRatingType-20150911")) && (item.RatePackage_DefaultLANNEVEL)) || ((_Parser.ProfileItemIsValid(_ProfileItems, "General-SelectedRatingType-20150911")) && (item.RatePackage_ServiceType != ServiceType.INVALID)))
+            if (((_Parser.ProfileItemIsValid(_ProfileItems, "General-SelectedRatingType-20150911")) && (item.RatePackage_DefaultLANNEVEL)) || ((_Parser.ProfileItemIsValid(_ProfileItems, "General-SelectedRatingType-20150911")) && (item.RatePackage_ServiceType != PriraVik.BusinessObjects.Shipping.ServiceType.NONE)))
             {
                 // This writes "MultiPieceShipment Quote Quote": the underscore becomes a space,
                 // then " Quote" is appended. It runs when multi-piece is the default or when any
                 // valid service type is chosen.
-                _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedRatingType-20150911", RatingType.MultiPieceShipment_Quote.ToString().Replace("_", " ") + " Quote");
+                _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedRatingType-20150911", RatingType.Detailed_Rate.ToString().Replace("_", " ") + " Quote");
             }
             // The service type is written even when it is INVALID. Only the rating-type write
             // above depends on it.
@@ -154,7 +154,7 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
             {
                 // This writes the same "MultiPieceShipment Quote Quote" string as the package
                 // path.
-                _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedRatingType-20150911", RatingType.MultiPieceShipment_Quote.ToString().Replace("_", " ") + " Quote");
+                _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedRatingType-20150911", RatingType.Detailed_Rate.ToString().Replace("_", " ") + " Quote");
             }
         }
 
@@ -198,20 +198,20 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
                     // Replace("In", "in") lowercases the second word. For example,
                     // TransitTime_International becomes "TransitTime_international", and the next
                     // line turns it into "TransitTime international".
-                    string s = (RatingType.TransitTime_International).ToString().Replace("In", "in");
+                    string s = (RatingType.Time_In_Transit).ToString().Replace("In", "in");
                     _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedRatingType-20150911", s.Replace("_", " "));
                 }
                 else if (item.DefaultScreen == "Rating - Express Freight")
                 {
-                    _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedRatingType-20150911", RatingType.MultiPieceShipment_Quote.ToString().Replace("_", " ") + " Quote");
+                    _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedRatingType-20150911", RatingType.Detailed_Rate.ToString().Replace("_", " ") + " Quote");
                     // Plus2_HundredWeightServices is stored as "Plus2 HundredWeightServices".
-                    _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedShipmentType-20150924", ShipmentType.Plus2_HundredWeightServices.ToString().Replace("_", " "));
+                    _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedShipmentType-20150924", ShipmentType.Express_Freight.ToString().Replace("_", " "));
                 }
                 else if (item.DefaultScreen == "Rating - PriraVik Freight")
                 {
-                    _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedRatingType-20150911", RatingType.MultiPieceShipment_Quote.ToString().Replace("_", " ") + " Quote");
+                    _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedRatingType-20150911", RatingType.Detailed_Rate.ToString().Replace("_", " ") + " Quote");
                     // Plus4_LTL is stored as "Plus4 LTL".
-                    _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedShipmentType-20150924", ShipmentType.Plus4_LTL.ToString().Replace("_", " "));
+                    _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-SelectedShipmentType-20150924", ShipmentType.LTL_Freight.ToString().Replace("_", " "));
                 }
             }
 
@@ -228,7 +228,7 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
                     // shipment-type visibility key untouched.
                     if ((!item.screens_RatingExpressFreight) && (!item.screens_RatingPriraVikFreight) && (!item.screens_RatingPackage))
                     {
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.TransitTimeOnly.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.Time_In_TransitOnly.ToString());
                     }
                 }
                 // Only the package screen is on.
@@ -236,8 +236,8 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
                 {
                     if ((!item.screens_RatingExpressFreight) && (!item.screens_RatingPriraVikFreight) && (!item.screens_RatingTransitTime))
                     {
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.PackageOnly.ToString());
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Plus2_HundredWeightServices.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.Simple_And_Detailed.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Small_Package_Only.ToString());
                     }
                 }
                 // Only the express freight screen is on. The rating visibility is still stored as
@@ -246,8 +246,8 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
                 {
                     if ((!item.screens_RatingPackage) && (!item.screens_RatingPriraVikFreight) && (!item.screens_RatingTransitTime))
                     {
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.PackageOnly.ToString());
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Plus2_HundredWeight_Only.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.Simple_And_Detailed.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Express_Freight_Only.ToString());
                     }
                 }
                 // Only the freight screen is on.
@@ -255,8 +255,8 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
                 {
                     if ((!item.screens_RatingPackage) && (!item.screens_RatingExpressFreight) && (!item.screens_RatingTransitTime))
                     {
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.PackageOnly.ToString());
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.LTL_Only.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.Simple_And_Detailed.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.LTL_Freight_Only.ToString());
                     }
                 }
                 // Package and express freight are on; freight and transit time are off.
@@ -264,8 +264,8 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
                 {
                     if ((!item.screens_RatingPriraVikFreight) && (!item.screens_RatingTransitTime))
                     {
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.PackageOnly.ToString());
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Plus2_HundredWeight_And_LTL.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.Simple_And_Detailed.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Small_Package_And_Express_Freight.ToString());
                     }
                 }
                 // Package and freight are on; express freight and transit time are off.
@@ -273,8 +273,8 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
                 {
                     if ((!item.screens_RatingExpressFreight) && (!item.screens_RatingTransitTime))
                     {
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.PackageOnly.ToString());
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Plus2_Cwt_And_ExpFrt.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.Simple_And_Detailed.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Small_Package_And_LTL_Freight.ToString());
                     }
                 }
                 // Express freight and freight are on; package and transit time are off.
@@ -282,8 +282,8 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
                 {
                     if ((!item.screens_RatingPackage) && (!item.screens_RatingTransitTime))
                     {
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.PackageOnly.ToString());
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Plus_Exp_LTL.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultRatingTypeVisibility-20160412", RatingTypeVisibilityType.Simple_And_Detailed.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultShipmentTypeVisibility-20160412", ShipmentTypeVisibilityType.Express_Freight_And_LTL_Freight.ToString());
                     }
                 }
             }
@@ -303,14 +303,14 @@ namespace PriraVik.Desktop.MIBEVIO.Utilities
                 {
                     if (!item.RatePackage_DisplayListRate)
                     {
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultDisplayChargeType-20160330", DisplayChargeType.Net_Charge.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultDisplayChargeType-20160330", DisplayChargeType.Net_Only.ToString());
                     }
                 }
                 if (!item.RatePackage_DisplayNetRate)
                 {
                     if (item.RatePackage_DisplayListRate)
                     {
-                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultDisplayChargeType-20160330", DisplayChargeType.List_Charge.ToString());
+                        _ProfileItems = _Parser.ProfileSetString(_ProfileItems, this._ProfileItem, "General-DefaultDisplayChargeType-20160330", DisplayChargeType.List_Only.ToString());
                     }
                 }
             }

@@ -9,7 +9,7 @@ using PriraVik.Desktop.MIBEVIO.Enums;
 using PriraVik.Desktop.MIBEVIO.Models;
 using PriraVik.Desktop.MIBEVIO.Utilities;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -36,16 +36,16 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
                     return Rating.BusinessObjects.Enums.HandlingChargeType.NONE;
 
                 case MIBEVIO_HandlingType.FIXED_AMOUNT:
-                    return Rating.BusinessObjects.Enums.HandlingChargeType.FLAT_PER_PACKAGE;
+                    return Rating.BusinessObjects.Enums.HandlingChargeType.Fixed_Amount_Per_Package;
 
                 case MIBEVIO_HandlingType.FIXED_FOR_SHIPMENT:
-                    return Rating.BusinessObjects.Enums.HandlingChargeType.FLAT_PER_SHIPMENT;
+                    return Rating.BusinessObjects.Enums.HandlingChargeType.Fixed_Amount_Per_Shipment;
 
                 case MIBEVIO_HandlingType.PERCENTAGE_OF_NET_CHARGE:
-                    return Rating.BusinessObjects.Enums.HandlingChargeType.PERCENT_NET_CHARGES;
+                    return Rating.BusinessObjects.Enums.HandlingChargeType.Percentage_Of_Total_Charge;
 
                 case MIBEVIO_HandlingType.PERCENTAGE_OF_FREIGHT_CHARGE:
-                    return Rating.BusinessObjects.Enums.HandlingChargeType.PERCENT_NET_FREIGHT;
+                    return Rating.BusinessObjects.Enums.HandlingChargeType.Percentage_Of_Freight_Charge;
 
                 default:
                     return Rating.BusinessObjects.Enums.HandlingChargeType.NONE;
@@ -290,7 +290,7 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
                     foreach (var _phandler in _profilehandlers)
                     {
                         // Save Clean profile entries
-                        var toinsert = _phandler.ProfileItems.Where(k => k.Behaviour != DisplayBehaviorType.NONE);
+                        var toinsert = _phandler.ProfileItems.Where(k => k.Behaviour != Behaviours.None);
 
 
                         foreach (var item in toinsert)
@@ -421,7 +421,7 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
 
             // One failing item does not stop the rest. Errors are collected and thrown together at
             // the end.
-            foreach (var item in toSave.Where(k => k.Behaviour != DisplayBehaviorType.NONE))
+            foreach (var item in toSave.Where(k => k.Behaviour != Behaviours.None))
             {
                 try
                 {

@@ -1,30 +1,15 @@
 using PriraVik.DataHelper;
-using PriraVik.MIBEVIO.BusinessObjects;
 using PriraVik.MIBEVIO.BusinessObjects.Enums;
-using PriraVik.MIBEVIO.BusinessObjects.ExceptionHandling;
 using PriraVik.MIBEVIO.BusinessObjects.Models;
-using PriraVik.MIBEVIO.BusinessObjects.SQLServer.MigrationDownload;
-using PriraVik.Desktop.MIBEVIO.CommonUtil;
-using PriraVik.Desktop.MIBEVIO.Constants;
 using PriraVik.Desktop.MIBEVIO.Enums;
-using PriraVik.Desktop.MIBEVIO.PresentationHelper;
-using PriraVik.Desktop.MIBEVIO.Views.MigrationUI;
-using PriraVik.MIBEVIO.Client.Common.Model.JalvaVia;
-using PriraVik.Desktop.MIBEVIO.MIBEVIOMessages;
-using PriraVik.Desktop.MIBEVIO.Messages;
 using PriraVik.BusinessObjects.Shipping;
-using PriraVik.Integration.Business.ShippingServices;
 using System;
 using System.Windows;
 using PriraVik.BusinessObjects;
-using PriraVik.MIBEVIO.Desktop.Constants;
-using PriraVik.MIBEVIO.BusinessObjects.SQLServer;
-using PriraVik.Desktop.MIBEVIO.Enumerations;
 using Microsoft.Practices.Prism.Events;
-using PriraVik.Desktop.MIBEVIO.Common;
 using Microsoft.Win32;
 using PriraVik.Client.Infrastructure;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace PriraVik.Desktop.MIBEVIO.ViewModels
 {

@@ -1,22 +1,10 @@
 using System;
 using System.Windows;
 using PriraVik.Client.Infrastructure;
-using PriraVik.Client.Infrastructure.CommandWrappers;
-using PriraVik.Client.Infrastructure.Configuration;
-using PriraVik.Client.Infrastructure.Enums;
-using PriraVik.Client.Infrastructure.Utility;
-using PriraVik.Common.AppContextManager;
 using PriraVik.Desktop.MIBEVIO.Enums;
 using PriraVik.Desktop.MIBEVIO.Events;
-using PriraVik.Desktop.MIBEVIO.Helpers;
-using PriraVik.Desktop.MIBEVIO.ViewModels.ProxyPopups;
-using PriraVik.Desktop.MIBEVIO.Views.ProxyPopups;
-using PriraVik.Desktop.MIBEVIO.Views.UIModels;
-using PriraVik.MIBEVIO.BLL;
-using PriraVik.MIBEVIO.BusinessObjects;
 using PriraVik.MIBEVIO.BusinessObjects.Enums;
 using PriraVik.MIBEVIO.BusinessObjects.Models;
-using PriraVik.Resources;
 namespace PriraVik.Desktop.MIBEVIO.ViewModels
 {
     /// <summary>

@@ -83,72 +83,72 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
                 // A legacy profile with no service selected falls back to ground rather than to an
                 // unset value.
                 case MIBEVIOServiceType.NONE:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_GROUND;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.Ground;
                     break;
                 case MIBEVIOServiceType.PRIRAVIK_1DAY_FREIGHT:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_1DAY_FREIGHT;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.OneDayFreight;
                     break;
                 case MIBEVIOServiceType.PRIRAVIK_2_DAY:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_2_DAY;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.TwoDay;
                     break;
                 case MIBEVIOServiceType.PRIRAVIK_2_DAY_AM:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_2_DAY_AM;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.TwoDayAM;
                     break;
                 case MIBEVIOServiceType.PRIRAVIK_2DAY_FREIGHT:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_2DAY_FREIGHT;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.TwoDayFreight;
                     break;
                 case MIBEVIOServiceType.PRIRAVIK_3DAY_FREIGHT:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_3DAY_FREIGHT;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.ThreeDayFreight;
                     break;
                 case MIBEVIOServiceType.PRIRAVIK_FIRST_FREIGHT:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_FIRST_FREIGHT;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.FirstOvernightFreight;
                     break;
                 // The legacy name differs here. It maps to the international priority variant of
                 // the same service.
                 case MIBEVIOServiceType.EUROPE_FIRST:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.EUROPE_FIRST_INTERNATIONAL_PRIORITY;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.InternationalEuropeFirst;
                     break;
                 case MIBEVIOServiceType.PRIRAVIK_EXPRESS_SAVER:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_EXPRESS_SAVER;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.ExpressSaver;
                     break;
                 case MIBEVIOServiceType.FIRST_OVERNIGHT:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.FIRST_OVERNIGHT;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.FirstOvernight;
                     break;
                 case MIBEVIOServiceType.PRIRAVIK_GROUND:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_GROUND;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.Ground;
                     break;
                 case MIBEVIOServiceType.GROUND_HOME_DELIVERY:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.GROUND_HOME_DELIVERY;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.HomeDelivery;
                     break;
                 case MIBEVIOServiceType.INTERNATIONAL_ECONOMY:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.INTERNATIONAL_ECONOMY;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.InternationalEconomy;
                     break;
                 case MIBEVIOServiceType.INTERNATIONAL_ECONOMY_FREIGHT:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.INTERNATIONAL_ECONOMY_FREIGHT;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.InternationalEconomyFreight;
                     break;
                 case MIBEVIOServiceType.INTERNATIONAL_FIRST:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.INTERNATIONAL_FIRST;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.InternationalFirst;
                     break;
                 case MIBEVIOServiceType.INTERNATIONAL_PRIORITY:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.INTERNATIONAL_PRIORITY;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PriraVikInternationalPriority;
                     break;
                 case MIBEVIOServiceType.INTERNATIONAL_PRIORITY_FREIGHT:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.INTERNATIONAL_PRIORITY_FREIGHT;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.InternationalPriorityFreight;
                     break;
                 case MIBEVIOServiceType.PRIORITY_OVERNIGHT:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIORITY_OVERNIGHT;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PriorityOvernight;
                     break;
                 case MIBEVIOServiceType.STANDARD_OVERNIGHT:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.STANDARD_OVERNIGHT;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.StandardOvernight;
                     break;
                 case MIBEVIOServiceType.PriraVik_Freight_Priority:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PriraVik_Freight_Priority;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PriraVikFreightPriority;
                     break;
                 case MIBEVIOServiceType.PriraVik_Freight_Economy:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PriraVik_Freight_Economy;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PriraVikFreightEconomy;
                     break;
                 case MIBEVIOServiceType.PRIRAVIK_SMARTPOST:
-                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIRAVIK_SMARTPOST;
+                    bs.DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.SmartPostParcelSelect;
                     break;
                 // Unknown legacy values are cast from zero instead of taking a named service. Code
                 // that reads DefaultServiceType must be able to handle that raw value.
@@ -167,25 +167,25 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
             switch (pkgType)
             {
                 case MIBEVIOPackageType.NONE:
-                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.YOUR_PACKAGING;
+                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.YourPackaging;
                     break;
                 case MIBEVIOPackageType.YOUR_PACKAGING:
-                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.YOUR_PACKAGING;
+                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.YourPackaging;
                     break;
                 case MIBEVIOPackageType.PRIRAVIK_BOX:
-                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.PRIRAVIK_BOX;
+                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.Box;
                     break;
                 case MIBEVIOPackageType.PRIRAVIK_ENVELOPE:
-                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.PRIRAVIK_ENVELOPE;
+                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.Envelope;
                     break;
                 case MIBEVIOPackageType.PRIRAVIK_PAK:
-                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.PRIRAVIK_PAK;
+                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.Pak;
                     break;
                 case MIBEVIOPackageType.PRIRAVIK_TUBE:
-                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.PRIRAVIK_TUBE;
+                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.Tube;
                     break;
                 default:
-                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.YOUR_PACKAGING;
+                    bs.DefaultPackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.YourPackaging;
                     break;
             }
         }
@@ -202,25 +202,25 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
                     bs.LTLDefaultPackageType = 0;
                     break;
                 case MIBEVIO_LTLPackagingType.SKID:
-                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.SKID;
+                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.SKD;
                     break;
                 case MIBEVIO_LTLPackagingType.CRATE:
-                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.CRATE;
+                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.CRT;
                     break;
                 case MIBEVIO_LTLPackagingType.DRUM:
-                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.DRUM;
+                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.DRM;
                     break;
                 case MIBEVIO_LTLPackagingType.BUNDLE:
-                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.BUNDLE;
+                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.BDL;
                     break;
                 case MIBEVIO_LTLPackagingType.CARTONS:
-                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.CARTONS;
+                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.CTN;
                     break;
                 case MIBEVIO_LTLPackagingType.OTHER:
-                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.OTHER;
+                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.OTH;
                     break;
                 default:
-                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.PALLET;
+                    bs.LTLDefaultPackageType = PriraVik.BusinessObjects.Shipping.LTLPackaging.PAL;
                     break;
             }
         }
@@ -237,16 +237,16 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
                     bs.LTLDefaultpaymenttype = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.NONE;
                     break;
                 case MIBEVIO_LTLPayorRoleType.Shipper:
-                    bs.LTLDefaultpaymenttype = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.SHIPPER;
+                    bs.LTLDefaultpaymenttype = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.Shipper;
                     break;
                 case MIBEVIO_LTLPayorRoleType.Consignee:
-                    bs.LTLDefaultpaymenttype = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.CONSIGNEE;
+                    bs.LTLDefaultpaymenttype = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.Consignee;
                     break;
                 case MIBEVIO_LTLPayorRoleType.BillTo:
-                    bs.LTLDefaultpaymenttype = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.BILL_TO;
+                    bs.LTLDefaultpaymenttype = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.ThirdParty;
                     break;
                 default:
-                    bs.LTLDefaultpaymenttype = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.SHIPPER;
+                    bs.LTLDefaultpaymenttype = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.Shipper;
                     break;
             }
         }
@@ -262,16 +262,16 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
                     bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.NONE;
                     break;
                 case MIBEVIOSignatureType.ADULT:
-                    bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.ADULT;
+                    bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.Adult;
                     break;
                 case MIBEVIOSignatureType.DIRECT:
-                    bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.DIRECT;
+                    bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.Direct;
                     break;
                 case MIBEVIOSignatureType.INDIRECT:
-                    bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.INDIRECT;
+                    bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.Indirect;
                     break;
                 case MIBEVIOSignatureType.NO_SIGNATURE_REQUIRED:
-                    bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.NO_SIGNATURE_REQUIRED;
+                    bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.NoSignatureRequired;
                     break;
                 default:
                     bs.DefaultSignatureType = PriraVik.BusinessObjects.Shipping.SignatureTypes.NONE;
@@ -291,20 +291,20 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
                     bs.SmartPost_DefaultEndoresement = 0;
                     break;
                 case MIBEVIO_SmartPostEndorsements.ADDRESS_CORRECTION:
-                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.ADDRESS_CORRECTION;
+                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.AddressServiceRequested;
                     break;
                 case MIBEVIO_SmartPostEndorsements.CARRIER_LEAVE_IF_NO_RESPONSE:
-                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.CARRIER_LEAVE_IF_NO_RESPONSE;
+                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.CarrierLeaveIfNoResponse;
                     break;
                 case MIBEVIO_SmartPostEndorsements.CHANGE_SERVICE:
-                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.CHANGE_SERVICE;
+                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.ChangeServiceRequested;
                     break;
                 // The legacy forwarding option maps onto the value named FORWARD.
                 case MIBEVIO_SmartPostEndorsements.FORWARDING_SERVICE:
-                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.FORWARD;
+                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.ForwardingServiceRequested;
                     break;
                 case MIBEVIO_SmartPostEndorsements.RETURN_SERVICE:
-                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.RETURN_SERVICE;
+                    bs.SmartPost_DefaultEndoresement = PriraVik.BusinessObjects.Shipping.SmartPostEndorsementTypes.ReturnServiceRequested;
                     break;
                 default:
                     bs.SmartPost_DefaultEndoresement = 0;
@@ -323,18 +323,18 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
                     bs.SmartPost_DefaultIndiciaType = 0;
                     break;
                 case MIBEVIO_SmartPostIndiciaType.MEDIA_MAIL:
-                    bs.SmartPost_DefaultIndiciaType = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.MEDIA_MAIL;
+                    bs.SmartPost_DefaultIndiciaType = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.SmartPostMedia;
                     break;
                 case MIBEVIO_SmartPostIndiciaType.PARCEL_SELECT:
-                    bs.SmartPost_DefaultIndiciaType = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.PARCEL_SELECT;
+                    bs.SmartPost_DefaultIndiciaType = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.SmartPostParcelSelect;
                     break;
                 case MIBEVIO_SmartPostIndiciaType.PRESORTED_BOUND_PRINTED_MATTER:
-                    bs.SmartPost_DefaultIndiciaType = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.PRESORTED_BOUND_PRINTED_MATTER;
+                    bs.SmartPost_DefaultIndiciaType = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.SmartPostBoundPrintedMatter;
                     break;
                 // Presorted standard has no separate target here. It is stored as PARCEL_SELECT,
                 // so converting back cannot tell the two apart.
                 case MIBEVIO_SmartPostIndiciaType.PRESORTED_STANDARD:
-                    bs.SmartPost_DefaultIndiciaType = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.PARCEL_SELECT;
+                    bs.SmartPost_DefaultIndiciaType = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.SmartPostParcelSelect;
                     break;
                 default:
                     bs.SmartPost_DefaultIndiciaType = 0;
@@ -352,16 +352,16 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
             switch (excelType)
             {
                 case MIBEVIOExcelVersionType.xls_9x2003:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_9x2003;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                     break;
                 case MIBEVIOExcelVersionType.xls_2007:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_2007;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_2007Plus;
                     break;
                 case MIBEVIOExcelVersionType.Text:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_9x2003;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                     break;
                 default:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_9x2003;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                     break;
             }
         }
@@ -374,16 +374,16 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
             switch (excelType)
             {
                 case MIBEVIOExcelVersionType.xls_9x2003:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_9x2003;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                     break;
                 case MIBEVIOExcelVersionType.xls_2007:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_2007;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_2007Plus;
                     break;
                 case MIBEVIOExcelVersionType.Text:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_9x2003;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                     break;
                 default:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_9x2003;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                     break;
             }
         }
@@ -396,16 +396,16 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
             switch (excelType)
             {
                 case MIBEVIOExcelVersionType.xls_9x2003:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_9x2003;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                     break;
                 case MIBEVIOExcelVersionType.xls_2007:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_2007;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_2007Plus;
                     break;
                 case MIBEVIOExcelVersionType.Text:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_9x2003;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                     break;
                 default:
-                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls_9x2003;
+                    bs.xlsVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                     break;
             }
         }

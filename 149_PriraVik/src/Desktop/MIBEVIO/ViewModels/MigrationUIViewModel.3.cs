@@ -2,31 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Dynamic;
 using Microsoft.Practices.Prism.Events;
-using PriraVik.Integration.Business.StagingArea;
-using PriraVik.Integration.BusinessObject.StagingArea;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Commands;
-using PriraVik.Client.Infrastructure.Utils;
-using PriraVik.Client.Infrastructure.Mixins;
 using PriraVik.Desktop.MIBEVIO.Models;
 using PriraVik.Desktop.MIBEVIO.ViewModels;
-using PriraVik.Desktop.MIBEVIO.UI;
 using System.Windows;
-using PriraVik.Desktop.MIBEVIO.Common;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using PriraVik.Integration.Business.Services;
-using PriraVik.Integration.BusinessObject.Services;
 using PriraVik.Rating.BusinessObjects;
-using PriraVik.Rating.BusinessObjects.Services;
 using System.Xml.Serialization;
-using PriraVik.Desktop.MIBEVIO.Resources;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects;
-using PriraVik.Desktop.MIBEVIO.Cache.Functionality_Cache;
-using PriraVik.Desktop.MIBEVIO.Common.Extentions;
-using PriraVik.BusinessObjects.Shipping.RateReply;
 
 namespace PriraVik.Desktop.MIBEVIO.ViewModels
 {

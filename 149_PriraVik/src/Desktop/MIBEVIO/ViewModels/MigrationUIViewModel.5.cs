@@ -4,10 +4,9 @@ using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 using PriraVik.Desktop.MIBEVIO.Models;
 using PriraVik.Client.Infrastructure;
-using PriraVik.Desktop.MIBEVIO.Utilities.ClientData;
 using System.Windows;
 using PriraVik.DataHelper.Shipping;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects.Shipping;
 using System.Windows.Forms;
 

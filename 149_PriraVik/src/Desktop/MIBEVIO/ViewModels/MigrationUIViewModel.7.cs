@@ -1,16 +1,10 @@
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;
-using PriraVik.Client.Infrastructure.AddressValidation;
-using PriraVik.Client.Infrastructure.Messaging;
-using PriraVik.Client.Infrastructure.Profile;
-using PriraVik.Desktop.MIBEVIO.DataHelpers;
 using PriraVik.Desktop.MIBEVIO.Models;
-using PriraVik.Integration.Business.LTLFreight;
-using PriraVik.Integration.Business.Rating;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Windows;

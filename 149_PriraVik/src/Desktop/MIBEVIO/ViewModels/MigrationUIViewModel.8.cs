@@ -1,4 +1,5 @@
 using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.EnumHelpers;
 using PriraVik.BusinessObjects;
 
 using PriraVik.Desktop.MIBEVIO.Enums;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Desktop.MIBEVIO.Models;
 using PriraVik.Desktop.MIBEVIO.Enums;

@@ -6,22 +6,17 @@ using System.Data.OleDb;
 using System.Linq;
 using System.Windows;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
-using PriraVik.Desktop.MIBEVIO.DefinedOrderedListResource;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
-using PriraVik.Client.Infrastructure.Activities;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Transaction;
-using PriraVik.Client.Infrastructure.Rating;
-using PriraVik.Client.Infrastructure.Shipping;
-using PriraVik.Client.Infrastructure.UOW;
 
 using PriraVik.MIBEVIO.BusinessObjects.Models;
 
 using PriraVik.Desktop.MIBEVIO.Models;
-using BusinessObjects.Shipping;
+using Databases = PriraVik.MIBEVIO.BusinessObjects.Models.Databases;
 
 namespace PriraVik.Desktop.MIBEVIO.ViewModels
 {
@@ -281,7 +276,7 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
                 // Now request the new password and key for our web services user credential
                 UpdateNotification("Requesting Meter Update: " + item.Meter);
                 BusinessObjects.MeterRequest request = PopulateRequest(item, item.TestEnviroment);
-                BusinessObjects.MeterReply reply = new BusinessObjects.MeterReply();
+                MeterReply reply = new MeterReply();
                 // Test meters send the populated MeterRequest. Production meters call the overload
                 // without it.
                 if (item.TestEnviroment)

@@ -5,6 +5,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.DataHelper.Translation;
 using PriraVik.DataHelper;
 using PriraVik.Rating.BusinessObjects.Enums;
+using DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType;
 
 namespace PriraVik.MIBEVIO.BusinessObjects.Models
 {
@@ -68,7 +69,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
             TranslationItem ti = new TranslationItem();
 
             ti.SetObject(cl);
-            ti.ManipulationType = Manipulations.Conversion;
+            ti.ManipulationType = Manipulations.TextConversion;
 
             // The returned list always holds exactly one item.
             List<TranslationItem> tilist = new List<TranslationItem>();
@@ -128,7 +129,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, PackageTypes.PRIRAVIK_PAK.ToString());
+                        retdict.Add(s, PackageTypes.Pak.ToString());
                     }
                 }
 
@@ -137,7 +138,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, PackageTypes.PRIRAVIK_TUBE.ToString());
+                        retdict.Add(s, PackageTypes.Tube.ToString());
                     }
                 }
 
@@ -146,7 +147,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, PackageTypes.PRIRAVIK_BOX.ToString());
+                        retdict.Add(s, PackageTypes.Box.ToString());
                     }
                 }
 
@@ -155,7 +156,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, PackageTypes.PRIRAVIK_ENVELOPE.ToString());
+                        retdict.Add(s, PackageTypes.Envelope.ToString());
                     }
                 }
 
@@ -164,7 +165,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, PackageTypes.YOUR_PACKAGING.ToString());
+                        retdict.Add(s, PackageTypes.YourPackaging.ToString());
                     }
                 }
             }            
@@ -191,108 +192,108 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     switch (s.ToUpper().Trim())
                     {
                         case "F1":
-                            retdict.Add(s, ServiceType._1_DAY_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.OneDayFreight.ToString());
                             break;
                         case "FF":
-                            retdict.Add(s, ServiceType.FIRST_OVERNIGHT_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.FirstOvernightFreight.ToString());
                             break;
                         case "TA":
-                            retdict.Add(s, ServiceType._2_DAY_AM.ToString());
+                            retdict.Add(s, ServiceType.TwoDayAM.ToString());
                             break;
                         case "ES":
-                            retdict.Add(s, ServiceType._2_DAY.ToString());
+                            retdict.Add(s, ServiceType.TwoDay.ToString());
                             break;
                         case "F2":
-                            retdict.Add(s, ServiceType._2_DAY_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.TwoDayFreight.ToString());
                             break;
                         case "F3":
-                            retdict.Add(s, ServiceType._3_DAY_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.ThreeDayFreight.ToString());
                             break;
                         case "EF":
-                            retdict.Add(s, ServiceType.EUROPE_FIRST.ToString());
+                            retdict.Add(s, ServiceType.InternationalEuropeFirst.ToString());
                             break;
                         case "XS":
-                            retdict.Add(s, ServiceType.EXPRESS_SAVER.ToString());
+                            retdict.Add(s, ServiceType.ExpressSaver.ToString());
                             break;
                         case "FO":
-                            retdict.Add(s, ServiceType.FIRST_OVERNIGHT.ToString());
+                            retdict.Add(s, ServiceType.FirstOvernight.ToString());
                             break;
                         case "IE":
-                            retdict.Add(s, ServiceType.INTERNATIONAL_ECONOMY.ToString());
+                            retdict.Add(s, ServiceType.InternationalEconomy.ToString());
                             break;
                         case "IF":
-                            retdict.Add(s, ServiceType.INTERNATIONAL_ECONOMY_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.InternationalEconomyFreight.ToString());
                             break;
                         case "I1":
-                            retdict.Add(s, ServiceType.INTERNATIONAL_FIRST.ToString());
+                            retdict.Add(s, ServiceType.InternationalFirst.ToString());
                             break;
                         case "IP":
-                            retdict.Add(s, ServiceType.INTERNATIONAL_PRIORITY.ToString());
+                            retdict.Add(s, ServiceType.PriraVikInternationalPriority.ToString());
                             break;
                         // Codes recognised here but with no ServiceType counterpart give UNKNOWN,
                         // the same result as the default branch.
                         case "ID":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "DF":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "IN":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "PO":
-                            retdict.Add(s, ServiceType.PRIORITY_OVERNIGHT.ToString());
+                            retdict.Add(s, ServiceType.PriorityOvernight.ToString());
                             break;
                         case "SE":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "SO":
-                            retdict.Add(s, ServiceType.STANDARD_OVERNIGHT.ToString());
+                            retdict.Add(s, ServiceType.StandardOvernight.ToString());
                             break;
                         case "ED":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "TD":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "FE":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "FX":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "FP":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "FI":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "FL":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "FR":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "FT":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         // FG and IG both produce PRIRAVIK_GROUND.
                         case "FG":
-                            retdict.Add(s, ServiceType.PRIRAVIK_GROUND.ToString());
+                            retdict.Add(s, ServiceType.Ground.ToString());
                             break;
                         case "SG":
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                         case "HD":
-                            retdict.Add(s, ServiceType.PRIRAVIK_HOME_DELIVERY.ToString());
+                            retdict.Add(s, ServiceType.HomeDelivery.ToString());
                             break;
                         case "IG":
-                            retdict.Add(s, ServiceType.PRIRAVIK_GROUND.ToString());
+                            retdict.Add(s, ServiceType.Ground.ToString());
                             break;
                         // Unlisted codes, blanks included, are still added as UNKNOWN. In this
                         // mode the result therefore has exactly one key per distinct input value.
                         default:
-                            retdict.Add(s, ServiceType.UNKNOWN.ToString());
+                            retdict.Add(s, ServiceType.ServiceN_A_OR_UNKNOWN.ToString());
                             break;
                     }
                 }
@@ -310,7 +311,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.PRIRAVIK_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.PriraVikFreight.ToString());
                         }
                     }
 
@@ -319,7 +320,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.PRIRAVIK_NATIONAL_LTL.ToString());
+                            retdict.Add(s, ServiceType.PriraVikFreightEconomy.ToString());
                         }
                     }
 
@@ -328,7 +329,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.PRIORITY_OVERNIGHT.ToString());
+                            retdict.Add(s, ServiceType.PriorityOvernight.ToString());
                         }
                     }
 
@@ -337,7 +338,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.STANDARD_OVERNIGHT.ToString());
+                            retdict.Add(s, ServiceType.StandardOvernight.ToString());
                         }
                     }
 
@@ -346,7 +347,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType._2_DAY.ToString());
+                            retdict.Add(s, ServiceType.TwoDay.ToString());
                         }
                     }
 
@@ -355,7 +356,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType._2_DAY_AM.ToString());
+                            retdict.Add(s, ServiceType.TwoDayAM.ToString());
                         }
                     }
 
@@ -364,7 +365,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.EXPRESS_SAVER.ToString());
+                            retdict.Add(s, ServiceType.ExpressSaver.ToString());
                         }
                     }
 
@@ -373,7 +374,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.FIRST_OVERNIGHT.ToString());
+                            retdict.Add(s, ServiceType.FirstOvernight.ToString());
                         }
                     }
 
@@ -382,7 +383,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.PRIRAVIK_GROUND.ToString());
+                            retdict.Add(s, ServiceType.Ground.ToString());
                         }
                     }
 
@@ -394,7 +395,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.PRIRAVIK_GROUND.ToString());
+                            retdict.Add(s, ServiceType.Ground.ToString());
                         }
                     }
 
@@ -403,7 +404,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.PRIRAVIK_HOME_DELIVERY.ToString());
+                            retdict.Add(s, ServiceType.HomeDelivery.ToString());
                         }
                     }
 
@@ -412,7 +413,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.FIRST_OVERNIGHT_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.FirstOvernightFreight.ToString());
                         }
                     }
 
@@ -421,7 +422,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType._1_DAY_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.OneDayFreight.ToString());
                         }
                     }
 
@@ -430,7 +431,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType._2_DAY_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.TwoDayFreight.ToString());
                         }
                     }
 
@@ -439,7 +440,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType._3_DAY_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.ThreeDayFreight.ToString());
                         }
                     }
 
@@ -448,7 +449,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.INTERNATIONAL_PRIORITY_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.InternationalPriorityFreight.ToString());
                         }
                     }
 
@@ -457,7 +458,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.INTERNATIONAL_ECONOMY_FREIGHT.ToString());
+                            retdict.Add(s, ServiceType.InternationalEconomyFreight.ToString());
                         }
                     }
 
@@ -466,7 +467,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.INTERNATIONAL_PRIORITY.ToString());
+                            retdict.Add(s, ServiceType.PriraVikInternationalPriority.ToString());
                         }
                     }
 
@@ -475,7 +476,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.INTERNATIONAL_ECONOMY.ToString());
+                            retdict.Add(s, ServiceType.InternationalEconomy.ToString());
                         }
                     }
 
@@ -484,7 +485,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.INTERNATIONAL_FIRST.ToString());
+                            retdict.Add(s, ServiceType.InternationalFirst.ToString());
                         }
                     }
 
@@ -493,7 +494,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                     {
                         if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                         {
-                            retdict.Add(s, ServiceType.EUROPE_FIRST.ToString());
+                            retdict.Add(s, ServiceType.InternationalEuropeFirst.ToString());
                         }
                     }
 
@@ -527,7 +528,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                       
-                        retdict.Add(s, SignatureTypes.ADULT.ToString());
+                        retdict.Add(s, SignatureTypes.Adult.ToString());
                     }
                 }
 
@@ -536,7 +537,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, SignatureTypes.DIRECT.ToString());
+                        retdict.Add(s, SignatureTypes.Direct.ToString());
                     }
                 }
 
@@ -545,7 +546,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, SignatureTypes.INDIRECT.ToString());
+                        retdict.Add(s, SignatureTypes.Indirect.ToString());
                     }
                 }
 
@@ -577,7 +578,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, DangerousGoodsType.ACCESSIBLE.ToString());
+                        retdict.Add(s, DangerousGoodsType.Accessible_Dangerous_Goods.ToString());
                     }
                 }
 
@@ -586,7 +587,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, DangerousGoodsType.BATTERY.ToString());
+                        retdict.Add(s, DangerousGoodsType.Hazmat.ToString());
                     }
                 }
 
@@ -595,7 +596,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, DangerousGoodsType.INACCESSIBLE.ToString());
+                        retdict.Add(s, DangerousGoodsType.Inaccessible_Dangerous_Goods.ToString());
                     }
                 }
             }
@@ -618,7 +619,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, HomeDeliveryType.APPOINTMENT.ToString());
+                        retdict.Add(s, HomeDeliveryType.Appointment.ToString());
                     }
                 }
 
@@ -627,7 +628,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, HomeDeliveryType.DATE_CERTAIN.ToString());
+                        retdict.Add(s, HomeDeliveryType.DateCertain.ToString());
                     }
                 }
 
@@ -636,7 +637,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, HomeDeliveryType.EVENING.ToString());
+                        retdict.Add(s, HomeDeliveryType.Evening.ToString());
                     }
                 }
             }
@@ -660,7 +661,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, ReturnType.EMAIL.ToString());
+                        retdict.Add(s, ReturnType.EmailLabel.ToString());
                     }
                 }
 
@@ -669,7 +670,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, ReturnType.PRINT.ToString());
+                        retdict.Add(s, ReturnType.Print.ToString());
                     }
                 }
 
@@ -678,7 +679,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, ReturnType.RETURN_LABEL.ToString());
+                        retdict.Add(s, ReturnType.ReturnTag.ToString());
                     }
                 }
             }
@@ -750,7 +751,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, BrokerType.INCLUSIVE.ToString());
+                        retdict.Add(s, BrokerType.Broker_Inclusive.ToString());
                     }
                 }
 
@@ -759,7 +760,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, BrokerType.INCLUSIVE_NON_RESIDENT.ToString());
+                        retdict.Add(s, BrokerType.Broker_Inclusive_Non_Resident_Importer.ToString());
                     }
                 }
 
@@ -768,7 +769,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, BrokerType.SELECT.ToString());
+                        retdict.Add(s, BrokerType.Broker_Select.ToString());
                     }
                 }
 
@@ -777,7 +778,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, BrokerType.SELECT_NON_RESIDENT.ToString());
+                        retdict.Add(s, BrokerType.Broker_Select_Non_Resident_Importer.ToString());
                     }
                 }
             }
@@ -800,7 +801,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, LTLPackaging.BUNDLE.ToString());
+                        retdict.Add(s, LTLPackaging.BDL.ToString());
                     }
                 }
 
@@ -809,7 +810,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, LTLPackaging.CARTONS.ToString());
+                        retdict.Add(s, LTLPackaging.CTN.ToString());
                     }
                 }
 
@@ -818,7 +819,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, LTLPackaging.CRATE.ToString());
+                        retdict.Add(s, LTLPackaging.CRT.ToString());
                     }
                 }
 
@@ -827,7 +828,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, LTLPackaging.DRUMS.ToString());
+                        retdict.Add(s, LTLPackaging.DRM.ToString());
                     }
                 }
 
@@ -836,7 +837,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, LTLPackaging.OTHER.ToString());
+                        retdict.Add(s, LTLPackaging.OTH.ToString());
                     }
                 }
 
@@ -845,7 +846,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, LTLPackaging.PALLET.ToString());
+                        retdict.Add(s, LTLPackaging.PAL.ToString());
                     }
                 }
             }
@@ -868,7 +869,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, PaymentTypesLTL.COLLECT.ToString());
+                        retdict.Add(s, PaymentTypesLTL.Collect.ToString());
                     }
                 }
 
@@ -877,7 +878,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, PaymentTypesLTL.PREPAYMENT.ToString());
+                        retdict.Add(s, PaymentTypesLTL.Prepaid.ToString());
                     }
                 }
             }
@@ -901,7 +902,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, FreightPayorRoleType.SENDER.ToString());
+                        retdict.Add(s, FreightPayorRoleType.Shipper.ToString());
                     }
                 }
 
@@ -910,7 +911,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, FreightPayorRoleType.RECIPIENT.ToString());
+                        retdict.Add(s, FreightPayorRoleType.Consignee.ToString());
                     }
                 }
 
@@ -919,7 +920,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
                 {
                     if (s.ToLower().Trim() == synonyms[a].Trim().ToLower())
                     {                        
-                        retdict.Add(s, FreightPayorRoleType.THIRD_PARTY.ToString());
+                        retdict.Add(s, FreightPayorRoleType.ThirdParty.ToString());
                     }
                 }
             }

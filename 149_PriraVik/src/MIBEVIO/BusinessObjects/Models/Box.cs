@@ -1,6 +1,5 @@
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
-using PriraVik.BusinessObjects.Messages;
 
 namespace PriraVik.MIBEVIO.BusinessObjects.Models
 {

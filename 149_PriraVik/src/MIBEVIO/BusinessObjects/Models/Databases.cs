@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Rating.BusinessObjects;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.MIBEVIO.BusinessObjects.Models
 {

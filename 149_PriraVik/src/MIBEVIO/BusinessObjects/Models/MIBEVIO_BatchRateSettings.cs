@@ -38,7 +38,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
         {
             #region Rate Settings Class Constructor
             ExcelFile = false;
-            xlsVersion = ExcelVersion.Xls_Excel_1997_2003;
+            xlsVersion = ExcelVersion.xls9x_2003;
             FilePath = string.Empty;
             Delimnter = string.Empty;
             Qualifier = string.Empty;
@@ -116,22 +116,22 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
             DefaultResidentialValue = false;
             RateAllServices = false;
             DefaultServiceEnabled = false;
-            DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PRIORITY_OVERNIGHT;
+            DefaultServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.PriorityOvernight;
             DefaultPackageTypeEnabled = false;
-            DefaultPackageType = PackageTypes.YOUR_PACKAGING;
+            DefaultPackageType = PackageTypes.YourPackaging;
             LTLEnableDefaultPackageType = false;
             LTLDefaultPackageType = LTLPackaging.BAG;
             LTLEnableDefaultPaymentType = false;
-            LTLDefaultpaymenttype = FreightPayorRoleType.SENDER;
+            LTLDefaultpaymenttype = FreightPayorRoleType.Shipper;
             LTLEnableDefaultRole = false;
-            LTLDefaultpayterms = PaymentTypesLTL.PREPAID;
+            LTLDefaultpayterms = PaymentTypesLTL.Prepaid;
             LTLEnableDefaultAccountNumber = false;
             LTLDefaultAccountNumber = string.Empty;
             LTLEnableDefaultClass = false;
             LTLDefaultClass = string.Empty;
             DefaultCurrency = CurrencyOptions.USD;
             DefaultSignatureTypeEnabled = false;
-            DefaultSignatureType = SignatureTypes.NONE_REQUIRED;
+            DefaultSignatureType = SignatureTypes.NONE;
             DefaultWeightEnabled = false;
             // Weight, dimensions, count and declared value start at zero. That zero only counts
             // once the matching Enabled flag is set.
@@ -147,8 +147,8 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
             ReturnTransitTimes = false;
             DisplayChargeDetails = false;
             SmartPost_DefaultHubID = string.Empty;
-            SmartPost_DefaultEndoresement = SmartPostEndorsementTypes.ADDRESS_CORRECTION; ;
-            SmartPost_DefaultIndiciaType = SmartPostServiceTypes.PARCEL_SELECT;
+            SmartPost_DefaultEndoresement = SmartPostEndorsementTypes.AddressServiceRequested; ;
+            SmartPost_DefaultIndiciaType = SmartPostServiceTypes.SmartPostParcelSelect;
             ApplyHandlingChargesToBatch = false;
             #endregion Property Constructor
         }
@@ -176,7 +176,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
         {
             get
             {
-                if (_xlsVersion == ExcelVersion.Xls_Excel_1997_2003)
+                if (_xlsVersion == ExcelVersion.xls9x_2003)
                 {
                     // The Jet 4.0 provider only reads the older .xls format, and this branch is
                     // used only for that format.

@@ -72,7 +72,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
             SQLDSN = string.Empty;
             ExcelFile = false;
             WorksheetName = string.Empty;
-            xlsVersion = ExcelVersion.Xls_Excel_1997_2003;
+            xlsVersion = ExcelVersion.xls9x_2003;
             SQLPass = string.Empty;
             ToolboxBatchProfileName = string.Empty;
         }
@@ -201,7 +201,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
         {
             get
             {
-                if (_xlsVersion == ExcelVersion.Xls_Excel_1997_2003)
+                if (_xlsVersion == ExcelVersion.xls9x_2003)
                 {
                     return "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + _FilePath.Trim() + ";Extended Properties='Excel 8.0;IMEX=1'";
                 }

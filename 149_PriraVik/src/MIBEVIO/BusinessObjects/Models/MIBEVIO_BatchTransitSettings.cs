@@ -41,7 +41,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
             _WorksheetName = string.Empty;
             // Defaulting to Version2003 means ConnectionString uses the Jet provider until
             // xlsVersion is changed.
-            _xlsVersion = ExcelVersion.Version2003;
+            _xlsVersion = ExcelVersion.xls9x_2003;
             _SQLPass = string.Empty;
             _ToolboxBatchProfileName = string.Empty;
         }
@@ -84,7 +84,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
         {
             get
             {
-                if (_xlsVersion == ExcelVersion.Version2003)
+                if (_xlsVersion == ExcelVersion.xls9x_2003)
                 {
                     // Example: FilePath " C:\in\rates.xls " gives "...Data
                     // Source=C:\in\rates.xls;Extended Properties='Excel 8.0;IMEX=1'". IMEX=1 makes

@@ -1,0 +1,96 @@
+// Missing from the first commit: the install wizards (018, 085) make it from the event aggregator,
+// the container and the logger, read its four flags and call Save.
+using System.IO;
+using Microsoft.Practices.Prism.Events;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Settings;
+using Unity;
+
+namespace PriraVik.Desktop.NewInstallWizard.Models
+{
+    /// <summary>
+    /// The database step of the install wizard: keep the database already configured
+    /// (ExistingDatabase), or set up SQL Server Compact (the default), a SqlLocalDB database
+    /// (PriraVikSQLInstall) or a network SQL Server whose connection the database screen entered
+    /// (NetworkInstall).
+    /// </summary>
+    public class DatabaseConfigurationModel : BaseModel
+    {
+        private readonly IEventAggregator _EventAggregator;
+        private readonly IUnityContainer _Container;
+        private readonly ILogger _Logger;
+
+        public DatabaseConfigurationModel(IEventAggregator eventAggregator, IUnityContainer container, ILogger logger)
+        {
+            _EventAggregator = eventAggregator;
+            _Container = container;
+            _Logger = logger;
+            SQLCompact = true;
+        }
+
+        private bool _ExistingDatabase;
+        public bool ExistingDatabase
+        {
+            get { return _ExistingDatabase; }
+            set { _ExistingDatabase = value; OnPropertyChanged("ExistingDatabase"); }
+        }
+
+        private bool _SQLCompact;
+        public bool SQLCompact
+        {
+            get { return _SQLCompact; }
+            set { _SQLCompact = value; OnPropertyChanged("SQLCompact"); }
+        }
+
+        private bool _NetworkInstall;
+        public bool NetworkInstall
+        {
+            get { return _NetworkInstall; }
+            set { _NetworkInstall = value; OnPropertyChanged("NetworkInstall"); }
+        }
+
+        private bool _PriraVikSQLInstall;
+        public bool PriraVikSQLInstall
+        {
+            get { return _PriraVikSQLInstall; }
+            set { _PriraVikSQLInstall = value; OnPropertyChanged("PriraVikSQLInstall"); }
+        }
+
+        /// <summary>
+        /// Sets up the chosen database and points the global connection at it. With createNew a
+        /// new database is made; without it, only when the connection names none of that kind yet
+        /// (so a second call after the database step does not make another).
+        /// </summary>
+        public void Save(bool createNew)
+        {
+            DatabaseConnection connection = new DatabaseConnection(null, null);
+            connection.Load(SettingsImplementationLevel.Global, "");
+            string provider = connection.GetSettingItem(DatabaseConnection.Key_Provider).Value;
+            if (SQLCompact)
+            {
+                bool configured = provider == DatabaseConnection.SqlCompactProvider && File.Exists(connection.GetSettingItem(DatabaseConnection.Key_FilePath).Value ?? "");
+                if (createNew || !configured)
+                {
+                    // Database.Install writes the connection of the file it copies only while none is set.
+                    connection.GetSettingItem(DatabaseConnection.Key_Provider).Value = DatabaseConnection.SqlCompactProvider;
+                    connection.GetSettingItem(DatabaseConnection.Key_FilePath).Value = "";
+                    connection.Save(SettingsImplementationLevel.Global, "");
+                    Database.Install();
+                }
+            }
+            else if (PriraVikSQLInstall)
+            {
+                bool configured = provider == DatabaseConnection.SqlServerProvider && connection.GetSettingItem(DatabaseConnection.Key_LocalDB).Value == "true";
+                if (createNew || !configured)
+                    Database.InstallSQLLocalDB("");
+            }
+            else if (NetworkInstall)
+            {
+                connection.GetSettingItem(DatabaseConnection.Key_Provider).Value = DatabaseConnection.SqlServerProvider;
+                connection.Save(SettingsImplementationLevel.Global, "");
+            }
+            _Logger.Log("Install wizard database saved.");
+        }
+    }
+}

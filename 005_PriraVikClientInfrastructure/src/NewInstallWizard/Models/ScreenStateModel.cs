@@ -1,0 +1,251 @@
+// One copy for the install wizards (018, and 085, which holds another copy in its own namespace);
+// 018 needs the MIBEVIO step flag.
+namespace PriraVik.Desktop.NewInstallWizard.Models
+{
+    /// <summary>
+    /// Holds the enabled and selected state of each setup wizard step as bindable flags. Every
+    /// setter raises a change notification even when the value is unchanged, so bound views refresh
+    /// on every assignment.
+    /// </summary>
+    public class ScreenStateModel : BaseModel
+    {
+        private bool _BasicProfile;
+        /// <summary>
+        /// Only the licence agreement step starts enabled and selected; every other step flag stays
+        /// false until code sets it.
+        /// </summary>
+        public ScreenStateModel()
+        {
+            EULA = true;
+            EULASelected = true;
+        }
+        /// <summary>
+        /// A step with its "Selected" flag set is the current one; nothing here keeps the flags
+        /// exclusive, so callers must clear the previous step's flag themselves.
+        /// </summary>
+        private bool _PELVAVIOAccountsSelected;
+
+        public bool PELVAVIOAccountsSelected
+        {
+            get { return _PELVAVIOAccountsSelected; }
+            set
+            {
+                _PELVAVIOAccountsSelected = value;
+                // The string passed must match the property name exactly, or bindings to this
+                // property will not update.
+                OnPropertyChanged("PELVAVIOAccountsSelected");
+            }
+        }
+
+        private bool _PELVAVIOAccounts;
+
+        /// <summary>
+        /// Enabled state of this step, kept apart from its selected state so a step can be
+        /// reachable without being current.
+        /// </summary>
+        public bool PELVAVIOAccounts
+        {
+            get { return _PELVAVIOAccounts; }
+            set
+            {
+                _PELVAVIOAccounts = value;
+                OnPropertyChanged("PELVAVIOAccounts");
+            }
+        }
+
+        private bool _BasicProfileSelected;
+
+        public bool BasicProfileSelected
+        {
+            get { return _BasicProfileSelected; }
+            set
+            {
+                _BasicProfileSelected = value;
+                OnPropertyChanged("BasicProfileSelected");
+            }
+        }
+
+        public bool BasicProfile
+        {
+            get { return _BasicProfile; }
+            set
+            {
+                _BasicProfile = value;
+                OnPropertyChanged("BasicProfile");
+            }
+        }
+
+        private bool _MIBEVIO;
+
+        /// <summary>
+        /// The Customer Tools migration step, enabled when a legacy install is found (018).
+        /// </summary>
+        public bool MIBEVIO
+        {
+            get { return _MIBEVIO; }
+            set
+            {
+                _MIBEVIO = value;
+                OnPropertyChanged("MIBEVIO");
+            }
+        }
+
+        private bool _MIBEVIOSelected;
+
+        public bool MIBEVIOSelected
+        {
+            get { return _MIBEVIOSelected; }
+            set
+            {
+                _MIBEVIOSelected = value;
+                OnPropertyChanged("MIBEVIOSelected");
+            }
+        }
+
+        private bool _PrintersSelected;
+
+        public bool PrintersSelected
+        {
+            get { return _PrintersSelected; }
+            set
+            {
+                _PrintersSelected = value;
+                OnPropertyChanged("PrintersSelected");
+            }
+        }
+
+        private bool _Printers;
+
+        public bool Printers
+        {
+            get { return _Printers; }
+            set
+            {
+                _Printers = value;
+                OnPropertyChanged("Printers");
+            }
+        }
+
+        private bool _Accounts;
+
+        public bool Accounts
+        {
+            get { return _Accounts; }
+            set
+            {
+                _Accounts = value;
+                OnPropertyChanged("Accounts");
+            }
+        }
+
+        private bool _AccountsSelected;
+
+        public bool AccountsSelected
+        {
+            get { return _AccountsSelected; }
+            set
+            {
+                _AccountsSelected = value;
+                OnPropertyChanged("AccountsSelected");
+            }
+        }
+
+        private bool _Update;
+
+        public bool Update
+        {
+            get { return _Update; }
+            set
+            {
+                _Update = value;
+                OnPropertyChanged("Update");
+            }
+        }
+
+        private bool _UpdateSelected;
+
+        public bool UpdateSelected
+        {
+            get { return _UpdateSelected; }
+            set
+            {
+                _UpdateSelected = value;
+                OnPropertyChanged("UpdateSelected");
+            }
+        }
+
+
+        private bool _EULA;
+
+        public bool EULA
+        {
+            get { return _EULA; }
+            set
+            {
+                _EULA = value;
+                OnPropertyChanged("EULA");
+            }
+        }
+
+        private bool _Database;
+
+        public bool Database
+        {
+            get { return _Database; }
+            set
+            {
+                _Database = value;
+                OnPropertyChanged("Database");
+            }
+        }
+
+        private bool _Features;
+
+        public bool Features
+        {
+            get { return _Features; }
+            set
+            {
+                _Features = value;
+                OnPropertyChanged("Features");
+            }
+        }
+
+        private bool _FeaturesSelected;
+
+        public bool FeaturesSelected
+        {
+            get { return _FeaturesSelected; }
+            set
+            {
+                _FeaturesSelected = value;
+                OnPropertyChanged("FeaturesSelected");
+            }
+        }
+
+        private bool _EULASelected;
+
+        public bool EULASelected
+        {
+            get { return _EULASelected; }
+            set
+            {
+                _EULASelected = value;
+                OnPropertyChanged("EULASelected");
+            }
+        }
+
+        private bool _DatabaseSelected;
+
+        public bool DatabaseSelected
+        {
+            get { return _DatabaseSelected; }
+            set
+            {
+                _DatabaseSelected = value;
+                OnPropertyChanged("DatabaseSelected");
+            }
+        }
+
+    }
+}

@@ -1,0 +1,8 @@
+// Missing from the first commit: the log name this module logs under.
+namespace PriraVik.Desktop.TransEdit.Models
+{
+    public static class LogNames
+    {
+        public const string TransEdit = "TransEdit";
+    }
+}

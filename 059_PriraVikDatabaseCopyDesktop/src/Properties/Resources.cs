@@ -1,0 +1,34 @@
+// Missing from the first commit: the strongly-typed access to the module's resources. Its .resx,
+// which held the encrypted test and target sign-in values, is not in the repository; nothing is
+// put in its place, so reading them fails as a missing resource does.
+namespace PriraVik.DatabaseCopy.Desktop.Properties
+{
+    internal class Resources
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceMan == null)
+                {
+                    resourceMan = new global::System.Resources.ResourceManager("PriraVik.DatabaseCopy.Desktop.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        internal static global::System.Globalization.CultureInfo Culture { get; set; }
+
+        internal static string TestUserName => GetString("TestUserName");
+        internal static string TestPassword => GetString("TestPassword");
+        internal static string PriravikUserID => GetString("PriravikUserID");
+        internal static string PriravikPassword => GetString("PriravikPassword");
+
+        private static string GetString(string name)
+        {
+            return ResourceManager.GetString(name, Culture);
+        }
+    }
+}

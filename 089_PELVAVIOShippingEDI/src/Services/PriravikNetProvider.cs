@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using PELVAVIO.Shipping.BusinessObjects.Services;
+using Unity;
+
+namespace PELVAVIO.Shipping.EDI.Services
+{
+    /// <summary>
+    /// Drop provider for the PriraVikNet EDI gateway: an sFTP upload (SFTPProvider does the transfer) to
+    /// the gateway host, port, login and folder saved in its settings, with the location and the
+    /// production or test system that the EDI drop configuration names it by.
+    /// </summary>
+    public class PriravikNetProvider : SFTPProvider
+    {
+        public PriravikNetProvider(IUnityContainer c) : base(c)
+        {
+        }
+
+        public override string Description { get { return "PriraVik Net EDI gateway (sFTP)"; } }
+
+        public override string Name { get { return "PriraVikNet Provider"; } }
+
+        public override string UniqueID { get { return "PriraVikNet-sFTP-Provider"; } }
+
+        public override List<DropProviderSetting> SettingsItems
+        {
+            get
+            {
+                List<DropProviderSetting> items = base.SettingsItems;
+                items.Insert(0, new DropProviderSetting { Key = "PriraVikNet-Location", Name = "Location", SettingType = typeof(string) });
+                items.Insert(1, new DropProviderSetting { DisplayType = EDISettingControlType.DropDownList, Key = "PROD-TEST", Name = "System", SettingType = typeof(string), AllowedTypes = new List<object> { "Production", "Test" } });
+                return items;
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+// Missing from the first commit: the view-model contracts of the three profile popups.
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels
+{
+    public interface IProfilesPopupViewModel : IViewModel
+    {
+    }
+
+    public interface IProfileAddClonePopupViewModel : IViewModel
+    {
+    }
+
+    public interface IProfileSettingsPopupViewModel : IViewModel
+    {
+    }
+}

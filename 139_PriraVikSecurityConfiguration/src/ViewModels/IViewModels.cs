@@ -1,0 +1,29 @@
+// Missing from the first commit: the view-model contracts the module registers.
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Security.Configuration.ViewModels
+{
+    public interface IConfigurationModel : IViewModel
+    {
+    }
+
+    public interface ICreateExternalGroupPopupViewModel : IViewModel
+    {
+    }
+
+    public interface ICreateGroupPopupViewModel : IViewModel
+    {
+    }
+
+    public interface ICreateRolePopupViewModel : IViewModel
+    {
+    }
+
+    public interface ISecuredItemPopupViewModel : IViewModel
+    {
+    }
+
+    public interface IResetPasswordPopupViewModel : IViewModel
+    {
+    }
+}
