@@ -1,5 +1,4 @@
 using PriraVik.Client.Infrastructure;
-using PriraVik.Integration.Business.CheckLogic;
 using Microsoft.Practices.Prism.Commands;
 
 /// <summary>

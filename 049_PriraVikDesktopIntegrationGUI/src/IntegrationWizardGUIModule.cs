@@ -14,7 +14,8 @@ using PriraVik.Desktop.Integration.GUI.Views;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Media.Imaging;
@@ -412,6 +413,10 @@ namespace PriraVik.Desktop.Integration.GUI
             var restartService = _container.Resolve<IClientRestartService>();
 
             _container.RegisterType<ILinkQuickProfile, LinkQuickCreateBatch>();
+
+            // Simple (basic) file mappings read their file through this data source; the engine
+            // finds a mapping's data source among the registered providers.
+            _container.Resolve<PriraVik.Client.Infrastructure.Services.IDataSourceProviderService>().DataSourceProviders.Add(GenerateBasicProviders.DataSource);
 
             RegisterBackup();
             

@@ -5,7 +5,6 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Logging;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.VersionManager;
-using PriraVik.Integration.Business.Settings.SettingViews;
 
 namespace PriraVik.Desktop.Integration.GUI
 {

@@ -7,6 +7,11 @@ namespace PriraVik.Integration.Business
     {
         Import,
         Export,
-        None
+        None,
+        // Further directions 049 (Link) sets and reads: a mapping that imports into the Link
+        // wizard, one that does both, and an end-of-day export task.
+        IMPORT_FROM_WIZARD,
+        Both,
+        ExportTask
     }
 }

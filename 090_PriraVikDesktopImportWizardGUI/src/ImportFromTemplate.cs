@@ -11,7 +11,7 @@ using PriraVik.Client.Infrastructure.Adapters.DataSource;
 using Microsoft.Practices.Prism.ViewModel;
 using PriraVik.Client.Infrastructure.DataSource;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.DataHelper.Translation.Checker;
 using PriraVik.DataHelper.Translation;
 using PriraVik.Desktop.ImportWizard.GUI.Services;
@@ -30,6 +30,7 @@ using System.IO;
 using System.Windows;
 using System.Text.RegularExpressions;
 using System.ComponentModel.DataAnnotations;
+using LookupType = PriraVik.BusinessObjects.LookupType;
 
 namespace PriraVik.Desktop.ImportWizard.GUI
 {
@@ -329,11 +330,11 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                         throw new Exception("Import canceled by user not selecting file.");
                 }
                 //Get the right version ex.
-                ExcelVersion evvv = ExcelVersion.EXCEL97;
+                ExcelVersion evvv = ExcelVersion.xls9x_2003;
                 // Only the .xlsx extension selects the newer Excel format. Every other extension
                 // is read as the older format.
                 if (Path.GetExtension(FileName).ToUpper() == ".XLSX")
-                    evvv = ExcelVersion.EXCEL2007;
+                    evvv = ExcelVersion.xls_2007Plus;
 
                 DataTable dtTable = new DataTable();
                 _ImportedDataTable = new DataTable();
@@ -351,7 +352,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
 
                     dtTable = efile.Load();
                 }
-                else if (_template.SimpleFileFormat.FileType == ImportFileType.CSV)
+                else if (_template.SimpleFileFormat.FileType == ImportFileType.Delimited)
                 {
                     DelimitedFileSettings efs = new DelimitedFileSettings();
                     efs.ColumnHeaders = _template.SimpleFileFormat.ColumnHeaders;
@@ -398,7 +399,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                     if (mbs != null)
                     {
                         PriraVik.Client.Infrastructure.Events.MessageBoxResult result = mbs.Show("Purge Existing Records", "Would you like to purge the existing records in the database?", PriraVik.Client.Infrastructure.Events.MessageBoxTypes.AffirmativeNegative);
-                        if (result == PriraVik.Client.Infrastructure.Events.MessageBoxResult.Affirmative)
+                        if (result == PriraVik.Client.Infrastructure.Events.MessageBoxResult.Yes)
                         {
                             runPurge = true;
                         }
@@ -765,7 +766,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                     if (mbs != null)
                     {
                         PriraVik.Client.Infrastructure.Events.MessageBoxResult result = mbs.Show("Purge Existing Records", "Would you like to purge the existing records in the database?", PriraVik.Client.Infrastructure.Events.MessageBoxTypes.AffirmativeNegative);
-                        if (result == PriraVik.Client.Infrastructure.Events.MessageBoxResult.Affirmative)
+                        if (result == PriraVik.Client.Infrastructure.Events.MessageBoxResult.Yes)
                         {
                             runPurge = true;
                         }
@@ -1103,11 +1104,11 @@ namespace PriraVik.Desktop.ImportWizard.GUI
 
                     // A value that fails to resolve stays an empty string, so one bad column does
                     // not stop the row.
-                    if (map.Source.ColumnType == TranslationMappingType.DefaultValue)
+                    if (map.Source.ColumnType == TranslationMappingType.Default)
                     {
                         value = map.Source.DefaultValue;
                     }
-                    else if (map.Source.ColumnType == TranslationMappingType.ParameterizedString)
+                    else if (map.Source.ColumnType == TranslationMappingType.Concatenation)
                     {
                         try
                         {
@@ -1288,7 +1289,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
             }
             else
             {
-                Client.Infrastructure.DataSource.SelectionCriteria sc = new Client.Infrastructure.DataSource.SelectionCriteria();
+                PriraVik.Client.Infrastructure.DataSource.SelectionCriteria sc = new PriraVik.Client.Infrastructure.DataSource.SelectionCriteria();
                 sc.Values.AddRange(SelectionCriteria);
                 
                 //Move the table into the selection criteria and the joins into the selection joins
@@ -1312,9 +1313,9 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                 }
                 foreach (PriraVik.BusinessObjects.TableRelationship tr in uniques)
                 {
-                    PriraVik.Client.Infrastructure.DataSource.SelectionJoin cc = new Client.Infrastructure.DataSource.SelectionJoin();
-                    cc.Primary = new Client.Infrastructure.DataSource.DataSourceColumn();
-                    cc.Secondary = new Client.Infrastructure.DataSource.DataSourceColumn();
+                    PriraVik.Client.Infrastructure.DataSource.SelectionJoin cc = new PriraVik.Client.Infrastructure.DataSource.SelectionJoin();
+                    cc.Primary = new PriraVik.Client.Infrastructure.DataSource.DataSourceColumn();
+                    cc.Secondary = new PriraVik.Client.Infrastructure.DataSource.DataSourceColumn();
 
                     cc.Primary.ColumName = tr.Field1.FieldName;
                     cc.Primary.DataSourceName = tr.Field1.TableName;
@@ -1331,7 +1332,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                     sc.PrimaryTable = source.PrimaryTable.Name;
                     foreach (PriraVik.BusinessObjects.TableSource ts in source.Tables)
                     {
-                        sc.RequestedTables.Add(new Client.Infrastructure.DataSource.Table() { Name = ts.Name });
+                        sc.RequestedTables.Add(new PriraVik.Client.Infrastructure.DataSource.Table() { Name = ts.Name });
                     }
                 }
                 results = ids.GetRecords(sc);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
@@ -154,7 +154,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                         item.DatabaseID = s.DatabaseID;
                         // For example, "Rates" is listed as "Rates - Advanced Import".
                         item.Name = s.Name + " - Advanced Import";
-                        item.ExportMappingType = ExportType.ExportMapping;
+                        item.ExportMappingType = ExportType.Advanced;
 
                         // A group id takes precedence over a user id. With neither, the item is
                         // Global. If the id matches no entry in userGroups, the owner fields keep
@@ -210,7 +210,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                         var item = new ExportDatabaseSetting();
                         item.DatabaseID = s.DatabaseID;
                         item.Name = s.Name;
-                        item.ExportMappingType = ExportType.GridExportSetting;
+                        item.ExportMappingType = ExportType.Basic;
 
                         if (s.GroupID != null)
                         {

@@ -12,7 +12,7 @@ using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Desktop.Integration.GUI.ViewModels;
 using PriraVik.Integration.Business;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -141,7 +141,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
 							return;
 						}
 
-						int mappingGUID = customerView.SelectedMapping.Mapping;
+						var mappingGUID = customerView.SelectedMapping.Mapping;
 						AdditionalDataSelectionMadePayload payload = new AdditionalDataSelectionMadePayload();
 						payload.Fields = customerView.Fields;
 						if (customerView.Fields1 != null)
@@ -170,7 +170,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
 							// value is trimmed, single quotes become backticks, then all are
 							// quoted and comma-joined. "A\r\nB'x" becomes 'A','B`x'. No lines
 							// gives "".
-							if (f.FieldType == AdditionalType.RecordList)
+							if (f.FieldType == AdditionalType.MultiLineTextDelimited)
 							{
 								string vals = "";
 								string[] stringSeparators = new string[] { "\n", "\r" };
@@ -239,7 +239,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
 						// Search values pair each field's IntegrationKey with its formatted value,
 						// taken from both field lists.
 						IntegrationWizardImport lookup = new IntegrationWizardImport();
-						lookup.SearchType = PriraVik.Client.Infrastructure.Integration.IntegrationWizardImport.LookupType.Multiple;
+						lookup.SearchType = PriraVik.Client.Infrastructure.Integration.IntegrationWizardImport.LookupType.MappedExistingValues;
 						lookup.IntegrationWizardGUID = customerView.SelectedMapping.MappingTypeGUID;
 						lookup.IntegrationWizardUniqueID = customerView.SelectedMapping.MappingUniqueID;
 

@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Presentation.Infrastructure;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Desktop.Integration.GUI.Models;
 

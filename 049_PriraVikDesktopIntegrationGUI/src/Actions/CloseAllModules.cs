@@ -9,7 +9,7 @@ using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Integration.GUI.ViewModels;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.IntegrationWizard;

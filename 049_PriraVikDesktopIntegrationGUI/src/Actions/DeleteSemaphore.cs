@@ -8,7 +8,7 @@ using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Desktop.Integration.GUI.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using System.Xml.Serialization;
 using PriraVik.Desktop.Integration.GUI.SupportForms;

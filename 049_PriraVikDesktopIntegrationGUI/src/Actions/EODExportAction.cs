@@ -9,7 +9,7 @@ using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Integration.Business.Action;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

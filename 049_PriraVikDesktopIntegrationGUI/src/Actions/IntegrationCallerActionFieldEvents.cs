@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Desktop.Integration.GUI.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -85,7 +85,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
                 {
                     IntegrationWizardImport lookupObj = new IntegrationWizardImport();
 
-                    lookupObj.SearchType = IntegrationWizardImport.LookupType.IntegrationWizardUniqueID;
+                    lookupObj.SearchType = IntegrationWizardImport.LookupType.ID;
                     lookupObj.IntegrationWizardGUID = st.ImportGUID;
                     lookupObj.IntegrationWizardUniqueID = uniqueID;
                     // With a data field set, the current field content replaces the ID search with
@@ -107,7 +107,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
 
                         if (content != null)
                         {
-                            lookupObj.SearchType = IntegrationWizardImport.LookupType.ByValue;
+                            lookupObj.SearchType = IntegrationWizardImport.LookupType.ID;
                             lookupObj.LookupValue = content.ToString();
                         }
                           

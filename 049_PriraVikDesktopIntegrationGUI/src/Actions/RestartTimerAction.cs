@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Integration.GUI.ViewModels;
 using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Client.Infrastructure.Integration.Events;

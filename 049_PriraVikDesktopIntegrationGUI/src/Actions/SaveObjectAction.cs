@@ -19,7 +19,7 @@ using PriraVik.DataHelper;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.Action;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Integration.GUI.Actions
 {
@@ -470,7 +470,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
                                                 }
                                             }
                                         }
-                                        else if (mapping.UpdateType == UpdateType.InsertNew)
+                                        else if (mapping.UpdateType == UpdateType.Insert)
                                         {
                                             DisplayPleaseWait(processID, mapping.Mapping.DisplayInProgressDialog);
                                             try
@@ -498,7 +498,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
                                             }
                                             ClosePleaseWait(processID);
                                         }
-                                        else if (mapping.UpdateType == UpdateType.Both)
+                                        else if (mapping.UpdateType == UpdateType.InsertSplit)
                                         {
                                             if (mapping.UpdateKeys == null || mapping.UpdateKeys.Count < 1)
                                             {
@@ -581,7 +581,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
                                                 string com = mapping.DataSourceRelationships.ParameterizedStrings.GetString(objs);
                                                 provider.RunCommand(com);
                                             }
-                                            else if (mapping.UpdateType == UpdateType.InsertNew)
+                                            else if (mapping.UpdateType == UpdateType.Insert)
                                             {
                                                 DisplayPleaseWait(processID, mapping.Mapping.DisplayInProgressDialog);
                                                 try

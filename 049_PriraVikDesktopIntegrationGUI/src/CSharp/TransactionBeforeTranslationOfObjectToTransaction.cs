@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Presentation;

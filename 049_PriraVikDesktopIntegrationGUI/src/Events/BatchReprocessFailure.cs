@@ -1,8 +1,9 @@
+using PriraVik.Client.Infrastructure.IntegrationWizard;
 using System;
 using System.Collections.Generic;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Integration.Business;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.DataHelper.Translation;

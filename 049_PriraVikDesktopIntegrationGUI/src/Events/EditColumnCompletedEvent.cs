@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.Desktop.Integration.GUI.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 
 namespace PriraVik.Desktop.Integration.GUI.Events

@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.DataHelper.ImportTemplate;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 

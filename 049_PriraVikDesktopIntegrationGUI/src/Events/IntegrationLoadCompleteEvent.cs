@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure;

@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.DataHelper.ImportTemplate;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;

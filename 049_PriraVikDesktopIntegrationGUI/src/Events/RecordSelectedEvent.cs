@@ -1,6 +1,6 @@
 using PriraVik.DataHelper.ImportTemplate;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -1,6 +1,7 @@
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Integration.Business;
 using PriraVik.Desktop.Integration.GUI.Models;
+using ScriptItem = PriraVik.Desktop.Integration.GUI.Models.ScriptItem;
 
 namespace PriraVik.Desktop.Integration.GUI.Events
 {

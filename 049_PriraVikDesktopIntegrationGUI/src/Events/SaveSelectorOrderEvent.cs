@@ -1,6 +1,6 @@
 using PriraVik.DataHelper.ImportTemplate;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Windows;
 using PriraVik.Desktop.Integration.GUI.Models;

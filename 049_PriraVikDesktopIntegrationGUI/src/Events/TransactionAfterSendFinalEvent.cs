@@ -5,7 +5,7 @@ using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.Models;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using System;
 using System.Collections.Generic;

@@ -19,7 +19,7 @@ namespace PriraVik.Desktop.Integration.GUI.Logic
         public ActiveModuleLogicSettingItem()
         {
             this.ViewModelTypeName = "";
-            this.JoinType = JoinOperation.AND;
+            this.JoinType = JoinOperation.And;
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Integration.GUI.ViewModels;
 using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Client.Infrastructure.IntegrationWizard;

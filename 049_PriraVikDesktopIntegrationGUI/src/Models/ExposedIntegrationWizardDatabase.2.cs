@@ -22,8 +22,9 @@ using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using LookupType = PriraVik.BusinessObjects.LookupType;
+using Paths = PriraVik.Client.Infrastructure.Paths;
 
 namespace PriraVik.Desktop.Integration.GUI.Models
 {
@@ -43,7 +44,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
         /// <param name="log">Log to record all activities to</param>
         /// <param name="originalObject">If native data mapping, this is the initial object</param>
         /// <returns></returns>
-        public List<object> GetObjects(IntegrationWizardImport import, bool Batch, LoggingDataSet log, object originalObject)
+        public List<object> GetObjects(IntegrationWizardImport import, bool Batch, LoggingDataSet log, object originalObject = null)
         {
             bool SingleRecord = false;
             Log("[Get Import Object]", log);
@@ -844,7 +845,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 {
                     item.Provider.Update(item.IntegrationItems, item.Mapping.UpdateKeys);
                 }
-                else if (item.Mapping.UpdateType == UpdateType.DeleteInsert)
+                else if (item.Mapping.UpdateType == UpdateType.InsertSplit)
                 {
                     // if no update keys specified, attempt insert new record
                     if (item.Mapping.UpdateKeys == null || item.Mapping.UpdateKeys.Count < 1)

@@ -15,7 +15,8 @@ using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Desktop.Integration.GUI.Services;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.Models;
-using Microsoft.Practices.Unity;
+using Unity;
+using TableSource = PriraVik.BusinessObjects.TableSource;
 
 namespace PriraVik.Desktop.Integration.GUI.Models
 {
@@ -257,7 +258,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                                 var cField = new AdditionalField();
                                 cField.Description = customCmdParam;
                                 cField.IntegrationKey = newCustomField;
-                                cField.FieldType = AdditionalType.LookupField;
+                                cField.FieldType = AdditionalType.Text;
                                 customFieldList.Add(cField);
                             }
                         }
@@ -282,7 +283,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                     {
                         // Every lookup field is prefilled with the ID, unless the form is being
                         // forced.
-                        if (cField.FieldType == AdditionalType.LookupField && ID != _forceLookupFromForm)
+                        if (cField.FieldType == AdditionalType.Text && ID != _forceLookupFromForm)
                         {
                             cField.Value = ID;
                         }

@@ -12,7 +12,7 @@ using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -142,7 +142,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 string val = "";
                 // Default-value mappings never touch the table, so index need not be a valid row
                 // for them.
-                if (mapping.Source.ColumnType == PriraVik.DataHelper.Translation.TranslationMappingType.DefaultValue)
+                if (mapping.Source.ColumnType == PriraVik.DataHelper.Translation.TranslationMappingType.Default)
                 {
                     val = mapping.Source.DefaultValue;
                     value = val;
@@ -219,7 +219,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                                 if (string.IsNullOrEmpty(val))
                                 {
                                     if (mapping.Source.ColumnType ==
-                                        PriraVik.DataHelper.Translation.TranslationMappingType.ConcatenatedColumns)
+                                        PriraVik.DataHelper.Translation.TranslationMappingType.Concatenation)
                                     {
                                         if (mapping.Source.ConcatenatedColumns.Translation != null)
                                         {

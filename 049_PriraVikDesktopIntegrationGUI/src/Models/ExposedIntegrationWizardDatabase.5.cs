@@ -6,7 +6,7 @@ using System.Data;
 using System.Xml.Serialization;
 using System.IO;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Win32;
@@ -26,6 +26,8 @@ using PriraVik.DataHelper;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
+using ImportExport = PriraVik.Integration.Business.ImportExport;
+using TableSource = PriraVik.BusinessObjects.TableSource;
 
 namespace PriraVik.Desktop.Integration.GUI.Models
 {
@@ -389,7 +391,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 {
                     var integrationItem = integrationService.IntegrationItems.First(k => k.BatchMergeable.Enabled == true && k.IntegrationGUID == secondaryPull.MappingTypeGUID);
                     search.IntegrationWizardGUID = integrationItem.IntegrationGUID;                    
-                    search.SearchType = IntegrationWizardImport.LookupType.MappedSimple;
+                    search.SearchType = IntegrationWizardImport.LookupType.MappedExistingValues;
                     // "OVERWRITE" in any case passes the item itself to GetObjects to be filled in
                     // place; any other value is treated as a property path whose list is replaced.
                     if (integrationItem.BatchMergeable.PropertyName.ToUpper() == "OVERWRITE")

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,10 +28,8 @@ using PriraVik.Client.Infrastructure.Settings.Shipping;
 using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
-using PriraVik.Integration.Business.Processor;
-using PriraVik.Integration.Business.Processors;
-using PriraVik.Integration.Business.Writer;
 using PriraVik.BusinessObjects;
+using ImportExport = PriraVik.Integration.Business.ImportExport;
 
 namespace PriraVik.Desktop.Integration.GUI.Models
 {
@@ -295,7 +293,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
 
                 // Integrations are fetched for the user's ID and every group ID they belong to.
                 // With no resolved user, the ID stays null and the group list stays empty.
-                List<PriraVik.Integration.Business.Integration> integrations = database.Get(userID, groups, true, PriraVik.Integration.Business.IntegrationTypes.BATCH);
+                List<PriraVik.Integration.Business.Integration> integrations = database.Get(userID, groups, true, PriraVik.Integration.Business.IntegrationTypes.Batch);
                 if (integrations != null)
                 {
                     foreach (PriraVik.Integration.Business.Integration integration in integrations)
@@ -421,7 +419,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
 
                 IIntegrationProvider database = _Container.Resolve<IIntegrationProvider>();
                 List<PriraVik.Integration.Business.Integration> integrations = database.Get(userID, groups, true, 
-                    PriraVik.Integration.Business.IntegrationTypes.INTEGRATION_WIZARD);
+                    PriraVik.Integration.Business.IntegrationTypes.Integration);
                 if (integrations != null)
                 {
                     foreach (PriraVik.Integration.Business.Integration integration in integrations)
@@ -538,7 +536,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
         /// <param name="items">The items.</param>
         /// <param name="values">The values.</param>
         /// <returns>true - valid; false - not valid.</returns>
-        private bool ProcessLogic(List<LogicItem> items, ref Dictionary<string, dynamic> Values, List<string> actions)
+        private bool ProcessLogic(List<PriraVik.Integration.Business.DataProviders.LogicItem> items, ref Dictionary<string, dynamic> Values, List<string> actions)
         {
             // Some events pass without any logic check when the actions add commodities or
             // packages. A shipment with no commodities yet could not otherwise meet rules on them.
@@ -589,7 +587,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 // Items are combined strictly left to right, with no precedence. Each item's
                 // JoinType joins it to the next item, not the one before. Example: results true,
                 // false, false with joins OR then AND give (true || false) && false = false.
-                foreach (LogicItem logicSetting in items)
+                foreach (PriraVik.Integration.Business.DataProviders.LogicItem logicSetting in items)
                 {
                 
                     // An item with no registered logic type for its setting type is skipped. It

@@ -22,13 +22,15 @@ using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using PriraVik.BusinessObjects.Code;
 using PriraVik.BusinessObjects;
+using WebServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings;
+using IntegrationKeys = PriraVik.Desktop.ImportWizard.GUI.Models.IntegrationKeys;
 
 namespace PriraVik.Desktop.Integration.GUI.Models
 {
@@ -482,7 +484,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
 
             return null;
         }
-        private object GetTemplateMapping(IntegrationChildMapping Mapping, int? overwriteID)
+        private object GetTemplateMapping(IntegrationChildMapping Mapping, int? overwriteID = null)
         {
             #region Static Template Start
             if (Mapping != null && Mapping.Mapping != null && Mapping.Mapping.StartingTemplateDatabaseID >= 0)

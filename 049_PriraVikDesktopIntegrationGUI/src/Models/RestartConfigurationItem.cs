@@ -13,7 +13,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 
 using PriraVik.Desktop.Integration.GUI.ViewModels;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Point = System.Windows.Point;
 

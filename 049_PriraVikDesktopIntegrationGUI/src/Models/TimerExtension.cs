@@ -10,7 +10,7 @@ using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Desktop.Integration.GUI.ViewModels;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Point = System.Windows.Point;
 

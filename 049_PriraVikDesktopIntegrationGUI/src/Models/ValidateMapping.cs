@@ -9,6 +9,7 @@ using PriraVik.DataHelper.Translation;
 using PriraVik.DataHelper.Table;
 
 using PriraVik.BusinessObjects;
+using DataColumn = System.Data.DataColumn;
 
 namespace PriraVik.Desktop.Integration.GUI.Models
 {
@@ -45,7 +46,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                         case TranslationMappingType.Concatenation:
                             foreach (ConcatenationItem ci in im.Source.ConcatenatedColumns.Items)
                             {
-                                if (ci.ItemType == ConcatendatedItemType.SourceItem)
+                                if (ci.ItemType == ConcatendatedItemType.DataColumn)
                                 {
                                     if (ci.Name.Trim() != "" && !cols.Contains(ci.Name))
                                     {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Integration.Business;

@@ -3,7 +3,7 @@ using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ScreenService;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Integration.GUI.Forms;
 using PriraVik.Desktop.Integration.GUI.ViewModels;

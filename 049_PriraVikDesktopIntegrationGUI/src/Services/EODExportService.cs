@@ -7,7 +7,7 @@ using PriraVik.DataHelper;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;

@@ -6,13 +6,14 @@ using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Events;
 using PriraVik.Integration.Business.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using System.Text.RegularExpressions;
+using ImportExport = PriraVik.Integration.Business.ImportExport;
 
 namespace PriraVik.Desktop.Integration.GUI.Services
 {
@@ -114,7 +115,7 @@ namespace PriraVik.Desktop.Integration.GUI.Services
                 mapping.Name = RemoveSpecialCharacters(mapping.Name);
                 PriraVik.Integration.Business.Integration i = new PriraVik.Integration.Business.Integration()
                 {
-                    IntegrationType = IntegrationTypes.Batch,
+                    IntegrationType = PriraVik.Integration.Business.IntegrationTypes.Batch,
                     Visible = true,
                     Name = mapping.Name
                 };
@@ -125,9 +126,9 @@ namespace PriraVik.Desktop.Integration.GUI.Services
 
 
                 // Any file type other than Excel is imported as CSV.
-                var type = ImportFileType.CSV;
+                var type = ImportFileType.Delimited;
 
-                if(mapping.FileType == PriraVik.Client.Infrastructure.Integration.FileType.Excel)
+                if(mapping.FileType != PriraVik.Client.Infrastructure.Integration.FileType.Delimited)
                 {
                     type = ImportFileType.Excel;
                 }
@@ -159,7 +160,7 @@ namespace PriraVik.Desktop.Integration.GUI.Services
                 icm.MappingTypeGUID = mapping.MappingType;
                 icm.MappingUniqueID = Guid.NewGuid().ToString();
                 icm.UpdateKeys = new List<string>();
-                icm.UpdateType = UpdateType.Add;
+                icm.UpdateType = UpdateType.Insert;
                 icm.UserDefinedName = mapping.Name;
                 icm.WaitForWriteback = false;
                 icm.WriteBackAfterBatch = false;
@@ -174,7 +175,7 @@ namespace PriraVik.Desktop.Integration.GUI.Services
                     // File-column source names get the prefix once and are trimmed; names that
                     // already start with it are left alone, so passing the same mapping twice adds
                     // no second prefix. The caller's mapping objects are changed in place.
-                    if (map.Source.ColumnType == PriraVik.DataHelper.Translation.TranslationMappingType.FileColumn && map.Source.MappedColumn.SourceColumnName.StartsWith(src) == false)
+                    if (map.Source.ColumnType == PriraVik.DataHelper.Translation.TranslationMappingType.Direct && map.Source.MappedColumn.SourceColumnName.StartsWith(src) == false)
                     {
                         map.Source.MappedColumn.SourceColumnName = src + map.Source.MappedColumn.SourceColumnName.Trim();
                     }

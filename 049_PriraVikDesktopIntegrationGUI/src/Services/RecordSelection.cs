@@ -3,7 +3,7 @@ using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Desktop.Integration.GUI.ViewModels;
 using PriraVik.Integration.Business;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.ComponentModel;
 using System.Data;

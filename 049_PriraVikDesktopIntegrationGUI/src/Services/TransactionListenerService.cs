@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using System;
 using System.Collections.Generic;
@@ -68,19 +68,19 @@ namespace PriraVik.Desktop.Integration.GUI.Services
             }
         }
 
-        private void _transactionProcessing_beforeTranslationOfObjectToTransaction(Client.Infrastructure.Services.TransactionSendingEventArgs e)
+        private void _transactionProcessing_beforeTranslationOfObjectToTransaction(PriraVik.Client.Infrastructure.Services.TransactionSendingEventArgs e)
         {
             // This id string is what the engine receives, both as the first argument and under
             // "EventID". Changing it changes the event the engine is given.
             PublishEvent("_transactionProcessing_beforeTranslationOfObjectToTransaction_20170721_nz", e);
         }
 
-        private void _transactionProcessing_beforeSendTransaction(Client.Infrastructure.Services.TransactionSendingEventArgs e)
+        private void _transactionProcessing_beforeSendTransaction(PriraVik.Client.Infrastructure.Services.TransactionSendingEventArgs e)
         {
             PublishEvent("_transactionProcessing_beforeSendTransaction_20170721_nz", e);
         }
 
-        private void _transactionProcessing_beforeSendFinalTransaction(Client.Infrastructure.Services.TransactionStringEventArgs e)
+        private void _transactionProcessing_beforeSendFinalTransaction(PriraVik.Client.Infrastructure.Services.TransactionStringEventArgs e)
         {
             PublishEvent("_transactionProcessing_beforeSendFinalTransaction_20170721_nz", e);
         }
@@ -109,22 +109,22 @@ namespace PriraVik.Desktop.Integration.GUI.Services
             }
             
         }
-        private void _transactionProcessing_afterSendFinalTransaction(Client.Infrastructure.Services.TransactionStringEventArgs e)
+        private void _transactionProcessing_afterSendFinalTransaction(PriraVik.Client.Infrastructure.Services.TransactionStringEventArgs e)
         {
             PublishEvent("_transactionProcessing_afterSendFinalTransaction_20170721_nz", e);
         }
 
-        private void _transactionProcessing_afterTranslationOfObjectToTransaction(Client.Infrastructure.Services.TransactionSendingEventArgs e)
+        private void _transactionProcessing_afterTranslationOfObjectToTransaction(PriraVik.Client.Infrastructure.Services.TransactionSendingEventArgs e)
         {
             PublishEvent("_transactionProcessing_afterTranslationOfObjectToTransaction_20170721_nz", e);
         }
 
-        private void _transactionProcessing_afterTransactionConvertedToObject(Client.Infrastructure.Services.TransactionSendingEventArgs e)
+        private void _transactionProcessing_afterTransactionConvertedToObject(PriraVik.Client.Infrastructure.Services.TransactionSendingEventArgs e)
         {
             PublishEvent("_transactionProcessing_afterTransactionConvertedToObject_20170721_nz", e);
         }
 
-        private void _transactionProcessing_afterSendTransaction(Client.Infrastructure.Services.TransactionSendingEventArgs e)
+        private void _transactionProcessing_afterSendTransaction(PriraVik.Client.Infrastructure.Services.TransactionSendingEventArgs e)
         {
             PublishEvent("_transactionProcessing_afterSendTransaction_20170721_nz", e);
         }

@@ -3,12 +3,12 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Linq;
 using System.Windows.Controls;
 
-namespace PriraVik.Desktop.Integration.GUI.Settings
+namespace PriraVik.Desktop.Integration.GUI
 {
     /// <summary>
     /// Holds one machine-level boolean that turns on password protection for batch profiles. It

@@ -7,7 +7,7 @@ using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.ViewModels;
 using PriraVik.Client.Infrastructure.Views;
 using PriraVik.Client.Infrastructure;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Resources;
@@ -263,7 +263,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                             Errors += Field.Description + System.Environment.NewLine;
                                         }
                                     }
-                                    if (Field.FieldType == AdditionalType.Multi_Line_String)
+                                    if (Field.FieldType == AdditionalType.MultiLineText)
                                     {
                                         string fullString = "";
                                         // Multi-line values become a quoted list: "a\nb'c" gives

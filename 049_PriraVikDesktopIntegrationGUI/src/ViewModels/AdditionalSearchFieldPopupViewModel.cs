@@ -9,7 +9,7 @@ using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;
 using PriraVik.Integration.Business;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -169,7 +169,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 if (IntegrationFieldName == null || IntegrationFieldName.Trim() == "")
                     retval += "Field Name must be populated.\n";
                 // Only Select fields need allowed values; other types pass with none.
-                if (_IntegrationFieldType == AdditionalType.Select && (_IntegrationAllowedValues == null || _IntegrationAllowedValues.Trim() == ""))
+                if (_IntegrationFieldType == AdditionalType.TextSelection && (_IntegrationAllowedValues == null || _IntegrationAllowedValues.Trim() == ""))
                     retval += "Allowed values must be populated.\n";
 
                 return retval;
@@ -198,7 +198,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     retval.DataColumnMapping = _SelectedColumn;
 
 
-                if (retval.FieldType == AdditionalType.Select)
+                if (retval.FieldType == AdditionalType.TextSelection)
                 {
                     // CR and LF both become separators and empty pieces are dropped, so "b\r\na\n"
                     // gives ["a","b"] after the sort.
@@ -258,7 +258,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                             SelectedColumn = value.DataColumnMapping;
                         IntegrationFieldLookup = value.IntegrationLookupKey;
                     }
-                    if (value.FieldType == AdditionalType.Select && value.SelectionValues != null)
+                    if (value.FieldType == AdditionalType.TextSelection && value.SelectionValues != null)
                     {
                         IntegrationAllowedValues = value.SelectionValuez.Trim().Replace(",", System.Environment.NewLine);
                     }
@@ -295,7 +295,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 _IntegrationFieldType = value;
                 OnPropertyChanged("IntegrationFieldType");
                 // Only Select fields show the allowed-values box.
-                if (value == AdditionalType.Select)
+                if (value == AdditionalType.TextSelection)
                     IntegrationAllowedValuesVisible = true;
                 else
                     IntegrationAllowedValuesVisible = false;

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.DataHelper.Translation;
 using PriraVik.Integration.Business;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

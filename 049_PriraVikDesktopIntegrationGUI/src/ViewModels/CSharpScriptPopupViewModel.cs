@@ -7,7 +7,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
     using System.Threading;
     using System.Windows.Input;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
     using PriraVik.Client.Infrastructure.Events;

@@ -18,7 +18,7 @@ using PriraVik.Desktop.Integration.GUI.Views;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {

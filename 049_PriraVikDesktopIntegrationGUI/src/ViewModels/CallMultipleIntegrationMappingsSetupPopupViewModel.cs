@@ -14,7 +14,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
     using PriraVik.Integration.Business;
     using PriraVik.Integration.Business.DataProviders;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

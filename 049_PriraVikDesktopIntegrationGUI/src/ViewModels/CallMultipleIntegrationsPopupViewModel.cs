@@ -12,12 +12,14 @@ using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Desktop.Integration.GUI.Views;
 using PriraVik.Integration.Business;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
+using ImportExport = PriraVik.Integration.Business.ImportExport;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -146,7 +148,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             // no mapping supplies any.
             if (tempfields.Count < 1)
             {
-                tempfields.Add(new AdditionalField() { IntegrationKey = "IntegrationKey1_018779C2-D8679ADC64", FieldType = AdditionalType.String, Description = "ID", Value = "" });
+                tempfields.Add(new AdditionalField() { IntegrationKey = "IntegrationKey1_018779C2-D8679ADC64", FieldType = AdditionalType.Text, Description = "ID", Value = "" });
             }
             Fields = tempfields;
 
@@ -384,7 +386,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                 // backticks, and the lines are quoted and joined. For example, "a"
                                 // and "b'c" on two lines become 'a','b`c'. Blank input becomes an
                                 // empty string.
-                                if (f.FieldType == AdditionalType.MultipleFilterString)
+                                if (f.FieldType == AdditionalType.MultiLineTextDelimited)
                                 {
                                     string params1 = "";
                                     var splitV = (f.Value ?? "").ToString().Split(new string[] { "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);

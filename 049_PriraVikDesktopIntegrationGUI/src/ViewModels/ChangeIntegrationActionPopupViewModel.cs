@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using PriraVik.Desktop.Integration.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
@@ -17,6 +17,7 @@ using PriraVik.Desktop.Integration.GUI.Actions;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.Client.Infrastructure.IntegrationWizard.WizardEventViews.Views;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -348,7 +349,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         {
             get
             {
-                return Client.Infrastructure.IntegrationWizard.SubItemType.Immediate;
+                return PriraVik.Client.Infrastructure.IntegrationWizard.SubItemType.Immediate;
             }
         }
 

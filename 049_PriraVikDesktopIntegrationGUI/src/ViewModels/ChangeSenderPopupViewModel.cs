@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Integration.GUI.Actions;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -9,7 +9,7 @@ using PriraVik.DataHelper;
 using PriraVik.DataHelper.Translation;
 using PriraVik.Desktop.Integration.GUI.Logic;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -41,11 +41,11 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             _Logger = logger;
             _SecurityRegistry = securityRegistry;
             // AND is the default join. Joins lists the two choices the view offers.
-            JoinType = JoinOperation.AND;
+            JoinType = JoinOperation.And;
             Joins = new List<JoinOperation>();
 
-            Joins.Add(JoinOperation.AND);
-            Joins.Add(JoinOperation.OR);
+            Joins.Add(JoinOperation.And);
+            Joins.Add(JoinOperation.Or);
 
             CompareTypes = new List<UserEntryCompareType>();
             CompareTypes.Add(UserEntryCompareType.Equal);
@@ -221,8 +221,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     {
                         if (param is UserEntryLogicField)
                         {
-                            UserEntryLogicField field = (UserEntryLogicField)param;
-                            this.FieldItem = field;
+                            UserEntryLogicField @field = (UserEntryLogicField)param;
+                            this.FieldItem = @field;
 
                         }
                         
@@ -243,8 +243,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     {
                         if (param is UserEntryLogicField)
                         {
-                            UserEntryLogicField field = (UserEntryLogicField)param;
-                            this.Fields.Remove(field);
+                            UserEntryLogicField @field = (UserEntryLogicField)param;
+                            this.Fields.Remove(@field);
                         }
                         
                         
@@ -435,9 +435,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     }
                     Fields.Clear();
                     // This throws when item.Fields is null.
-                    foreach (UserEntryLogicField field in item.Fields.OrderBy(k => k.Name))
+                    foreach (UserEntryLogicField @field in item.Fields.OrderBy(k => k.Name))
                     {
-                        Fields.Add(field);
+                        Fields.Add(@field);
                     }
 
                 }
@@ -525,10 +525,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 // WizardEventSubItem default for JoinType.
                 switch (JoinType)
                 {
-                    case JoinOperation.AND:
+                    case JoinOperation.And:
                         wesi.JoinType = SubItemJoinType.And;
                         break;
-                    case JoinOperation.OR:
+                    case JoinOperation.Or:
                         wesi.JoinType = SubItemJoinType.Or;
                         break;
                 }
@@ -586,7 +586,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         ILogger _Logger;
         private IUserSecurityPermissions _SecurityRegistry;
 
-        private JoinOperation _JoinType = JoinOperation.AND;
+        private JoinOperation _JoinType = JoinOperation.And;
         private List<JoinOperation> _Joins;
 
         private RelayCommand _AddCommand;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -81,12 +81,12 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                             WindowState = PopupWindowState.Hidden;
 
                             var msg = new Message() { Title = "Restart Requested", MessageContents = "A restart request has been dispatched to the clients.  Clients will be prompted to restart within 5 minutes." };
-                            _EventAggregator.GetEvent<Client.Infrastructure.Events.DisplayMessageEvent>().Publish(msg);
+                            _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.DisplayMessageEvent>().Publish(msg);
                         }
                         catch (Exception err)
                         {
                             var msg = new Message() { Title = "Restart Error", MessageContents = "Error: " + err.Message };
-                            _EventAggregator.GetEvent<Client.Infrastructure.Events.DisplayMessageEvent>().Publish(msg);
+                            _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.DisplayMessageEvent>().Publish(msg);
                         }
                     }, param => true);
                 }
@@ -101,7 +101,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         /// </summary>
         private void Save()
         {
-            var implementationLevel = Client.Infrastructure.Settings.SettingsImplementationLevel.Global;
+            var implementationLevel = PriraVik.Client.Infrastructure.Settings.SettingsImplementationLevel.Global;
             var group = "";
 
             var db = _Container.Resolve<LinkResetRequestSettings>();

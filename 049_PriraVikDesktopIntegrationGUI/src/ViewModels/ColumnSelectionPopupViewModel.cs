@@ -2,7 +2,7 @@ using System.Windows.Input;
 using System.Collections.Generic;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;

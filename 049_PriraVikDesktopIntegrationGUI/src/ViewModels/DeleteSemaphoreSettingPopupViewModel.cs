@@ -1,16 +1,16 @@
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
-    using Client.Infrastructure;
-    using Client.Infrastructure.Adapters.Logging;
-    using Client.Infrastructure.Events;
-    using Client.Infrastructure.IntegrationWizard;
-    using Client.Infrastructure.IntegrationWizard.DataProviders;
-    using Client.Infrastructure.Services;
+    using PriraVik.Client.Infrastructure;
+    using PriraVik.Client.Infrastructure.Adapters.Logging;
+    using PriraVik.Client.Infrastructure.Events;
+    using PriraVik.Client.Infrastructure.IntegrationWizard;
+    using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
+    using PriraVik.Client.Infrastructure.Services;
     using DataHelper.Translation;
     using PriraVik.Desktop.Integration.GUI.Logic;
     using PriraVik.Desktop.Integration.GUI.Views;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     public class DeleteSemaphoreSettingPopupViewModel : EditSemaphoreSettingPopupViewModel, IDeleteSemaphoreSettingPopupViewModel
     {

@@ -4,7 +4,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
     using System.Collections.Generic;
     using System.Windows.Input;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Events;
     using PriraVik.Client.Infrastructure.Services;
@@ -45,7 +45,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
             // Defaults are the Processed type and a range from 24 hours ago to now. ExportType is
             // set first so DateVisible is raised for the initial state.
-            this.ExportType = EODExportTypes.Processed;
+            this.ExportType = EODExportTypes.AllSinceLastExport;
             this.EndDate = DateTime.Now;
             this.StartDate = DateTime.Now.AddDays(-1);
         }
@@ -144,7 +144,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         {
             get
             {
-                if (this.ExportType == EODExportTypes.SelectedRange)
+                if (this.ExportType == EODExportTypes.DateRange)
                     return true;
                 else
                     return false;

@@ -5,7 +5,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
     using System.Data;
     using System.Collections.Generic;
     using System.Windows.Input;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Practices.Prism.Events;
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Events;

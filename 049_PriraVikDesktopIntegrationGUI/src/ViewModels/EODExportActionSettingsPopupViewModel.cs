@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Input;
+using ImportExport = PriraVik.Integration.Business.ImportExport;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -70,7 +71,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             this.ExportTypes = exportTypes;
             // Set before LoadIntegrationTypes so the default export type is in place even when no
             // parent event is known yet and loading returns early.
-            this.ExportType = EODExportTypes.ShipmentsAll;
+            this.ExportType = EODExportTypes.Everything;
             this.LoadIntegrationTypes();
         }
 
@@ -206,7 +207,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 {
                     this._ClearCommand = new RelayCommand((param) =>
                     {
-                        this.ExportType = EODExportTypes.ShipmentsAll;
+                        this.ExportType = EODExportTypes.Everything;
 
                         // Index 0 is the placeholder whenever LoadIntegrationTypes has run, so
                         // this returns the selection to "Select Save Type"; Mappings stays null

@@ -23,7 +23,8 @@ using PriraVik.Integration.Business.BackupRestore;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using ImportExport = PriraVik.Integration.Business.ImportExport;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -1161,7 +1162,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     if (subItem.ItemType != SubItemType.Action)
                         continue;
 
-                    var fullItem = subProvider.Get(subItem.DatabaseID);
+                    var fullItem = subProvider.Get(subItem.DatabaseID.Value);
 
                     if (fullItem.Item is CallIntegrationSettings)
                     {

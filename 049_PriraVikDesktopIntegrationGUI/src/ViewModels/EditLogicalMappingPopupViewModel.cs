@@ -8,7 +8,7 @@ using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Desktop.Integration.GUI.Views;
 using PriraVik.Integration.Business.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -633,7 +633,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                         {
                             ImportMapping mapping = (ImportMapping)param;
                             TranslationMappingType map = mapping.Source.ColumnType;
-                            if (map != TranslationMappingType.DirectMapping)
+                            if (map != TranslationMappingType.Direct)
                             {
                                 EditCommand.Execute(param);
                             }
@@ -700,14 +700,14 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                             TranslationMappingType map = mapping.Source.ColumnType;
 
                             // A pending type from UpdateMappingType overrides the mapping's own
-                            // ColumnType for this one call. EditMappingTypes.Auto keeps the stored
+                            // ColumnType for this one call. EditMappingTypes.None keeps the stored
                             // type.
                             if (_EditTypeValue != EditMappingTypes.None)
                             {
                                 switch (_EditTypeValue)
                                 {
 
-                                    case EditMappingTypes.Auto:
+                                    case EditMappingTypes.None:
                                         break;
                                     case EditMappingTypes.AutoIncrement:
                                         map = TranslationMappingType.AutoIncrement;
@@ -719,7 +719,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                         map = TranslationMappingType.Default;
                                         break;
                                     case EditMappingTypes.Direct:
-                                        map = TranslationMappingType.DirectMapping;
+                                        map = TranslationMappingType.Direct;
                                         break;
                                     case EditMappingTypes.Logic:
                                         map = TranslationMappingType.Logic;
@@ -806,7 +806,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     pay2.Value = mapping.Source.DefaultValue;
                                     _EventAggregator.GetEvent<EditDefaultValueEvent>().Publish(pay2);
                                     break;
-                                case TranslationMappingType.DirectMapping:
+                                case TranslationMappingType.Direct:
                                     EditColumnMappingPopupViewModel vm = _Container.Resolve<EditColumnMappingPopupViewModel>();
                                     vm.MappingType = EditColumnMappingPopupViewModel.EditMappingType.Import;
                                     vm.ImportFields = _ImportFields;
@@ -1113,7 +1113,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     mapping.Source.DefaultValue = "";
                                     mapping.Source.AutoIncrementItem = new AutoIncrementItem();
                                     mapping.Source.AutoIncrementItem.StartingIndex = 1;
-                                    mapping.Source.AutoIncrementItem.TextAppendingType = TextAppendingType.StartOfString;
+                                    mapping.Source.AutoIncrementItem.TextAppendingType = TextAppendingType.Front;
                                     mapping.Source.AutoIncrementItem.Enabled = true;
                                     mapping.Source.AutoIncrementItem.UniqueID = Guid.NewGuid().ToString();
                                     TranslationMappings.Add(mapping);
@@ -1210,7 +1210,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                         vals.Add(new ConversionItem("0", "False"));
 
                                         TranslationItem item = new TranslationItem();
-                                        item.ManipulationType = Manipulations.BooleanTranslation;
+                                        item.ManipulationType = Manipulations.TextConversion;
                                         item.SetObject(vals);
 
                                         mapping.Source.MappedColumn.Manipulations.TranslationItems.Add(item);
@@ -1332,7 +1332,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     pay2.Value = mapping.Source.DefaultValue;
                                     _EventAggregator.GetEvent<EditDefaultValueEvent>().Publish(pay2);
                                     break;
-                                case TranslationMappingType.DirectMapping:
+                                case TranslationMappingType.Direct:
 
                                     Type o = typeof(string);
                                     if (_ImportFields.Where(k => k.FieldPath == mapping.DestinationPath).ToList().Count(k => k.FieldPath == mapping.DestinationPath) > 0)

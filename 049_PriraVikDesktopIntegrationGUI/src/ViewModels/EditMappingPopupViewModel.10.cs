@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
@@ -21,6 +21,7 @@ using PriraVik.Client.Infrastructure.Metrics;
 using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.BusinessObjects;
+using ScriptItem = PriraVik.Desktop.Integration.GUI.Models.ScriptItem;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -152,7 +153,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                         name = name.Substring(pos + 2);
                     }
 
-                    foreach (ExtendedDataItem e in data.Items.Where(k => k.Object == name))
+                    foreach (ExtendedDataItem e in data.Items.Where(k => k.GroupingKey == name))
                     {
                         #region Construct Key-Value pair field
 
@@ -750,7 +751,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                 AdditionalField fld = new AdditionalField();
                                 fld.IntegrationKey = name;
                                 fld.Description = s;
-                                fld.FieldType = AdditionalType.Cmd;
+                                fld.FieldType = AdditionalType.Text;
                                 fld.Focused = false;
                                 fld.CustomCommand = true;
 
@@ -781,7 +782,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                 if (p.GUID == _customParameterGUID)
                 {
-                    if (p.Status == SelectionStatus.Selected)
+                    if (p.Status == PriraVik.Desktop.Integration.GUI.Events.Status.Save)
                     {
                         IDataSourceProviderService providerService = _Container.Resolve<IDataSourceProviderService>();
 

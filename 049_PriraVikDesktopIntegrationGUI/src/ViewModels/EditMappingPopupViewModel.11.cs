@@ -21,7 +21,8 @@ using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using ScriptItem = PriraVik.Desktop.Integration.GUI.Models.ScriptItem;
 
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
@@ -168,7 +169,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 						{
 							PriraVik.Integration.Business.AdditionalField UserField = new PriraVik.Integration.Business.AdditionalField();
 							UserField.Description = Parameter;
-							UserField.FieldType = PriraVik.Integration.Business.AdditionalType.String;
+							UserField.FieldType = PriraVik.Integration.Business.AdditionalType.Text;
 							UpdatedFields.Add(UserField);
 						}
 						if (this.ImportEnabled)
@@ -361,7 +362,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 					{
 						this.ImportEnabled = true;
 					}
-					else if (value.IntegrationMappingType == Client.Infrastructure.Integration.IntegrationImportExportType.Export)
+					else if (value.IntegrationMappingType == PriraVik.Client.Infrastructure.Integration.IntegrationImportExportType.Export)
 					{
 						this.ExportEnabled = true;
 					}
@@ -607,7 +608,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 					overwrite = true;
 				}
 				IOpenFileDialogService mOpenFileDialogService = this._Container.Resolve<IOpenFileDialogService>();
-				PriraVik.Client.Infrastructure.Services.OpenFile mOpenFile = new Client.Infrastructure.Services.OpenFile();
+				PriraVik.Client.Infrastructure.Services.OpenFile mOpenFile = new PriraVik.Client.Infrastructure.Services.OpenFile();
 				mOpenFile.Filter = "Link Mappings (*.fdb)|*.fdb";
 				mOpenFile.Title = "Select File";
 				mOpenFile.MultiSelect = false;

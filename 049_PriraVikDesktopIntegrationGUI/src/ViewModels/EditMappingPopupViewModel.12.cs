@@ -1,6 +1,6 @@
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
-    using Client.Infrastructure;
+    using PriraVik.Client.Infrastructure;
     using System;
 
     public partial class EditMappingPopupViewModel : PopupViewModelBase, IEditMappingPopupViewModel, IDisposable

@@ -16,7 +16,7 @@ using PriraVik.Client.Infrastructure.Events;
 using System.Xml;
 using System.Xml.Serialization; 
 using Microsoft.Practices.Prism.Commands; 
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Enumeration;
@@ -27,6 +27,7 @@ using PriraVik.Client.Infrastructure.CommandLinks;
 using PriraVik.Integration.Business.BackupRestore;
 using PriraVik.Integration.Business.Models;
 using ExcelVersion = PriraVik.DataHelper.ImportSource.ExcelVersion;
+using ImportExport = PriraVik.Client.Infrastructure.Events.ImportExport;
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
     /// <summary>
@@ -77,7 +78,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                 // count as mapped; any other source type contributes no names.
                                 switch(tm.Source.ColumnType)
                                 {
-                                         case TranslationMappingType.ColumnConcatenation:
+                                         case TranslationMappingType.Concatenation:
                                         if (tm.Source.ConcatenatedColumns != null && tm.Source.ConcatenatedColumns.Items != null)
                                         {
                                             foreach (var ci in tm.Source.ConcatenatedColumns.Items)
@@ -87,11 +88,11 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                             }
                                         }
                                         break;
-                                    case PriraVik.DataHelper.Translation.TranslationMappingType.ColumnMapping:
+                                    case PriraVik.DataHelper.Translation.TranslationMappingType.Direct:
                                         if (tm.Source != null && tm.Source.MappedColumn != null && tm.Source.MappedColumn.SourceColumnName != null && !MappedFieldNames.Contains(tm.Source.MappedColumn.SourceColumnName))
                                             MappedFieldNames.Add(tm.Source.MappedColumn.SourceColumnName);
                                         break;
-                                    case PriraVik.DataHelper.Translation.TranslationMappingType.LogicStatement:
+                                    case PriraVik.DataHelper.Translation.TranslationMappingType.Logic:
                                         if (tm.Source != null && tm.Source.LogicItem != null && tm.Source.LogicItem.Statements != null)
                                         {
                                             foreach (var ls in tm.Source.LogicItem.Statements)
@@ -234,7 +235,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Loading " + items.Count.ToString() + " mappings" });
                     // The integration type is matched by the Name of its object type against the
                     // current integration type's name.
-                    IntegrationType intType = Mapping.Mapping.IntegrationMappings.ImportIntegrationTypes.FirstOrDefault(it => it.ObjectType.Name == _IntegrationType.Name);
+                    List<PriraVik.DataHelper.ImportTemplate.Field> intType = _ImportFields;
                     if (intType == null)
                     {
                         throw new Exception("Invalid IntegrationType");
@@ -249,7 +250,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     {
                         // Mappings whose destination no longer exists on the integration type are
                         // reported and skipped rather than failing the whole import.
-                        PriraVik.DataHelper.ImportTemplate.Field field = intType.GetAvailableField(im.DestinationName);
+                        PriraVik.DataHelper.ImportTemplate.Field field = intType.FirstOrDefault(f => f.FieldPath == im.DestinationPath);
                         if (field != null)
                         {
                             try
@@ -260,25 +261,25 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     // SetDestination may replace the mapping instance through the
                                     // ref argument, so the possibly new reference is what gets
                                     // added.
-                                    intType.SetDestination(ref mapping, field);
+                                    mapping.DestinationDescription = field.Description; mapping.DestinationTypeString = field.FieldType.AssemblyQualifiedName;
                                     TranslationMappings.Add(mapping);
                                 }
                             }
                             catch (Exception ex)
                             {
-                                _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Error loading mapping: " + im.Source.MappedColumn.SourceColumnName  + " --> "+  im.DestinationName + "' " + ex.Message });
+                                _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Error loading mapping: " + im.Source.MappedColumn.SourceColumnName  + " --> "+  im.DestinationPath + "' " + ex.Message });
                             }
                             // This progress message is sent even after the error message above for
                             // the same mapping.
-                            _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Loading mapping from " + im.Source.MappedColumn.SourceColumnName + " to " + im.DestinationName });
+                            _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Loading mapping from " + im.Source.MappedColumn.SourceColumnName + " to " + im.DestinationPath });
                         }
                         else
                         {
                             // These messages read im.Source.MappedColumn, so a mapping whose
                             // source is not a single mapped column throws a NullReferenceException
                             // here and ends the import loop.
-                            _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Skipping mapping from the source file `" + im.Source.MappedColumn.SourceColumnName + "` to the target `" + im.DestinationName });
-                            _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Cannot find the target field `" + im.DestinationName + "`" });
+                            _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Skipping mapping from the source file `" + im.Source.MappedColumn.SourceColumnName + "` to the target `" + im.DestinationPath });
+                            _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Cannot find the target field `" + im.DestinationPath + "`" });
                             _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage { JobGUID = guid, Message = "Please ensure that object integrations are ordered properly prior to mapping and the ERP module is on same verison." });
                         }
                     }
@@ -647,12 +648,12 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         {
             get
             {
-                ExcelVersion ret = ExcelVersion.Excel2003_to_2010;
+                ExcelVersion ret = ExcelVersion.xls9x_2003;
                 if (this._FileName != null && this._FileName.Trim() != "" && System.IO.File.Exists(this._FileName))
                 {
                     if (System.IO.Path.GetExtension(this._FileName).ToUpper() == ".XLSX")
                     {
-                        ret = ExcelVersion.Excel2007Plus;
+                        ret = ExcelVersion.xls_2007Plus;
                     }
                 }
                 return ret;
@@ -827,10 +828,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                         simpleFile.Enabled = true;
                         simpleFile.WorkSheetName = this.WorksheetName == null ? "" : this.WorksheetName;
                         simpleFile.DefaultFileName = FileName;
-                        simpleFile.ExcelVersion = PriraVik.Integration.Business.ExcelVersion.Excel2007Plus;
-                        if (this.FileVersion == ExcelVersion.Excel2003_to_2010)
+                        simpleFile.ExcelVersion = PriraVik.Integration.Business.ExcelVersion.xls_2007Plus;
+                        if (this.FileVersion == ExcelVersion.xls9x_2003)
                         {
-                            simpleFile.ExcelVersion = PriraVik.Integration.Business.ExcelVersion.Excel2003_to_2010;
+                            simpleFile.ExcelVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                         }
                         PriraVik.Client.Infrastructure.DataSource.IDataSource Source = (PriraVik.Client.Infrastructure.DataSource.IDataSource)_Container.Resolve(GenerateBasicProviders.Excel_Provider_Type);
                         Source.Provider = GenerateBasicProviders.GetBasicProvider(simpleFile, "BasicExcel");
@@ -870,7 +871,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 {
                     string message = "";
                     // The install hint is added only for the older file format.
-                    if (this.FileVersion == ExcelVersion.Excel2003_to_2010)
+                    if (this.FileVersion == ExcelVersion.xls9x_2003)
                     {
                         message = "Please verify that either Microsoft Excel or the Microsoft Access Engine 2010 Redistributable has been installed on your system.  The Access Engine Redistributable can be found in the application feature manager of Toolbox’s control panel.\n\n";
                     }

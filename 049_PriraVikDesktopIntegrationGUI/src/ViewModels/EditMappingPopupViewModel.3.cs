@@ -16,7 +16,7 @@ using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -24,6 +24,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using DataColumn = System.Data.DataColumn;
+using ScriptItem = PriraVik.Desktop.Integration.GUI.Models.ScriptItem;
+using IntegrationKeys = PriraVik.Desktop.ImportWizard.GUI.Models.IntegrationKeys;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -52,14 +54,14 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             try
             {
                 BusinessObjects.ProviderSource provider = GenerateBasicProviders.GetBasicProvider(SimpleFormat, ToolboxSource);
-                Type providerType = Client.Infrastructure.GetTypes.ReturnType(provider.ProviderType);
+                Type providerType = PriraVik.Client.Infrastructure.GetTypes.ReturnType(provider.ProviderType);
 
                 object obj = _Container.Resolve(providerType);
 
-                Client.Infrastructure.DataSource.IDataSource DataSourceProvider = ((Client.Infrastructure.DataSource.IDataSource)obj);
+                PriraVik.Client.Infrastructure.DataSource.IDataSource DataSourceProvider = ((PriraVik.Client.Infrastructure.DataSource.IDataSource)obj);
                 DataSourceProvider.Provider = provider;
 
-                Client.Infrastructure.DataSource.IFileImportDataSource DataSourceProviderDataSource = ((Client.Infrastructure.DataSource.IFileImportDataSource)obj);
+                PriraVik.Client.Infrastructure.DataSource.IFileImportDataSource DataSourceProviderDataSource = ((PriraVik.Client.Infrastructure.DataSource.IFileImportDataSource)obj);
                 DataSourceProviderDataSource.SetFile(FileName);
 
                 SelectionCriteria tableList = new SelectionCriteria();
@@ -226,7 +228,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     _fileSettings.Version = FileVersion;
                                     _fileSettings.WorkSheetName = WorksheetName;
 
-                                    IFileImport file = new ExcelFileImport { FileSettings = _fileSettings, FileName = FileName };
+                                    PriraVik.DataHelper.ImportSource.IFileDataSource file = new ExcelFileImport { FileSettings = _fileSettings, FileName = FileName };
                                     localSampleData = file.Load(200);
                                     #endregion
                                 }
@@ -234,7 +236,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                 {
 
                                     SimpleImportFile def = new SimpleImportFile();
-                                    def.FileType = ImportFileType.excel;
+                                    def.FileType = ImportFileType.Excel;
                                     def.ColumnHeaders = true;
                                     def.Enabled = true;
                                     def.WorkSheetName = WorksheetName;
@@ -242,13 +244,13 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     def.TextFileFormat = SelectedFileFormatType;
                                     // Excel 2007 is the default. Only an explicit 2003 file
                                     // version switches the provider to the 2003 format.
-                                    def.ExcelVersion = PriraVik.Integration.Business.ExcelVersion.excel_excel2007;
-                                    if (FileVersion == DataHelper.ImportSource.ExcelVersion.excel_excel2003)
+                                    def.ExcelVersion = PriraVik.Integration.Business.ExcelVersion.xls_2007Plus;
+                                    if (FileVersion == DataHelper.ImportSource.ExcelVersion.xls9x_2003)
                                     {
-                                        def.ExcelVersion = PriraVik.Integration.Business.ExcelVersion.excel_excel2003;
+                                        def.ExcelVersion = PriraVik.Integration.Business.ExcelVersion.xls9x_2003;
                                     }
 
-                                    Client.Infrastructure.DataSource.IDataSource DataSourceProvider = ((Client.Infrastructure.DataSource.IDataSource)_Container.Resolve(providerType));
+                                    PriraVik.Client.Infrastructure.DataSource.IDataSource DataSourceProvider = ((PriraVik.Client.Infrastructure.DataSource.IDataSource)_Container.Resolve(providerType));
                                     DataSourceProvider.Provider = GenerateBasicProviders.GetBasicProvider(def, "BasicExcel");
 
 
@@ -321,7 +323,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                 else if (_FileSettings.Delimiter.ToUpper() == "\\T") { _FileSettings.Delimiter = "\t"; }
 
 
-                                IFileImport delimitedfile = new DelimitedFileImport { FileSettings = _FileSettings };
+                                PriraVik.DataHelper.ImportSource.IFileDataSource delimitedfile = new DelimitedFileImport { FileSettings = _FileSettings };
                                 // Loading through the delimited importer sets the file kind flags
                                 // to match, so later loads take the delimited path at the top of
                                 // this method.
@@ -916,10 +918,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                 foreach (string key in IntegrationKeys.Keys)
                 {
-                    if (TranslationMappings.Count(k => k.Destination.Name == key) > 0)
+                    if (TranslationMappings.Count(k => k.DestinationPath == key) > 0)
                     {
 
-                        wasuser.Add(TranslationMappings.FirstOrDefault(k => k.Destination.Name == key));
+                        wasuser.Add(TranslationMappings.FirstOrDefault(k => k.DestinationPath == key));
                     }
                 }
 
@@ -927,7 +929,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 {
                     // Only the first mapping per key was collected in wasuser, so if a key has
                     // more than one mapping, only that first one can be removed here.
-                    if (_AdditionalIntegrationData.Count(k => k.Name == toRemoveItem.Destination.Name) < 1)
+                    if (_AdditionalIntegrationData.Count(k => k.IntegrationKey == toRemoveItem.DestinationPath) < 1)
                     {
                         this.TranslationMappings.Remove(toRemoveItem);
                     }
@@ -937,7 +939,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                 foreach (AdditionalField k in _AdditionalIntegrationData)
                 {
-                    if (TranslationMappings.Count(m => m.Destination.Name == k.Name) < 1)
+                    if (TranslationMappings.Count(m => m.DestinationPath == k.IntegrationKey) < 1)
                     {
                         did.Add(k);
                     }
@@ -951,7 +953,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 {
                     // ToList takes a copy first, so removing from TranslationMappings does not
                     // change the sequence while it is being looped over.
-                    foreach (ImportMapping remove in TranslationMappings.Where(item => item.Destination.Name == k.Name).ToList())
+                    foreach (ImportMapping remove in TranslationMappings.Where(item => item.DestinationPath == k.IntegrationKey).ToList())
                     {
                         TranslationMappings.Remove(remove);
                     }
@@ -1020,14 +1022,12 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
         #region Templates
 
-        Integration.GUI.Models.ImportDataAccess _ProviderDataAccess;
-        public PriraVik.BusinessObjects.Data.IIntegrationConfigurationDataAccess _CurrentDataAccess;
 
 
 
 
-        private List<Client.Infrastructure.Integration.TemplateItem> _Templates;
-        public List<Client.Infrastructure.Integration.TemplateItem> Templates
+        private List<PriraVik.Client.Infrastructure.Integration.TemplateItem> _Templates;
+        public List<PriraVik.Client.Infrastructure.Integration.TemplateItem> Templates
         {
             get
             {
@@ -1041,8 +1041,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         }
 
 
-        private Client.Infrastructure.Integration.TemplateItem _SelectedTemplate;
-        public Client.Infrastructure.Integration.TemplateItem SelectedTemplate
+        private PriraVik.Client.Infrastructure.Integration.TemplateItem _SelectedTemplate;
+        public PriraVik.Client.Infrastructure.Integration.TemplateItem SelectedTemplate
         {
             get
             {

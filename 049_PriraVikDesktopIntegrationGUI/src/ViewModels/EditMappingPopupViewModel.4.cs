@@ -10,7 +10,7 @@ using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -18,6 +18,7 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Windows.Input;
+using ImportExport = PriraVik.Client.Infrastructure.Events.ImportExport;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -260,7 +261,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                 {
                                     ImportMapping i = (ImportMapping)param;
                                     TranslationMappingType t = i.Source.ColumnType;
-                                    if (t != TranslationMappingType.IndividualColumn)
+                                    if (t != TranslationMappingType.Direct)
                                     {
                                         this.EditCommand.Execute(param);
                                     }
@@ -295,7 +296,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     TranslationMappingType t = mapping.Source.ColumnType;
                                     switch (t)
                                     {
-                                        case TranslationMappingType.AutoIncrementColumn:
+                                        case TranslationMappingType.AutoIncrement:
                                             EditAutoIncrementPayload p = new EditAutoIncrementPayload();
                                             p.Item = new AutoIncrementItem();
                                             p.UniqueID = mapping.UniqueMappingID;
@@ -307,7 +308,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                             p.Item.TextAppendingType = mapping.Source.AutoIncrementItem.TextAppendingType;
                                             _EventAggregator.GetEvent<EditAutoIncrementEvent>().Publish(p);
                                             break;
-                                        case TranslationMappingType.LogicStatement:
+                                        case TranslationMappingType.Logic:
                                             // For export, the columns offered are the source field
                                             // names and the output type comes from OutputField.
                                             // For import, the columns come from the sample data
@@ -355,7 +356,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                                 _EventAggregator.GetEvent<EditLogicStatement>().Publish(ps);
                                             }
                                             break;
-                                        case TranslationMappingType.ConcatenatedColumn:
+                                        case TranslationMappingType.Concatenation:
                                             if (this.ExportEnabled)
                                             {
                                                 EditDataConcatenationPayload ps = new EditDataConcatenationPayload();
@@ -400,7 +401,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                                 _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(ps);
                                             }
                                             break;
-                                        case TranslationMappingType.DefaultValue:
+                                        case TranslationMappingType.Default:
                                             EditDefaultValuePayload pp = new EditDefaultValuePayload();
 
                                             pp.ID = mapping.UniqueMappingID;
@@ -419,7 +420,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                             _EventAggregator.GetEvent<EditDefaultValueEvent>().Publish(pp);
 
                                             break;
-                                        case TranslationMappingType.IndividualColumn:
+                                        case TranslationMappingType.Direct:
                                             if (this.ExportEnabled)
                                             {
                                                 List<string> sampleData = new List<string>();

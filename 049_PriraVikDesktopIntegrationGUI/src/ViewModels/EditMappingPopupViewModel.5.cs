@@ -18,13 +18,15 @@ using PriraVik.Desktop.Integration.GUI.Events;
 using System.Windows.Controls;
 using PriraVik.BusinessObjects;
 using System.Reflection;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using System.Threading;
 using PriraVik.DataHelper.Translation;
+using DataColumn = System.Data.DataColumn;
+using ScriptItem = PriraVik.Desktop.Integration.GUI.Models.ScriptItem;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -51,16 +53,16 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     ttype = TranslationMappingType.AutoIncrement;
                                     break;
                                 case EditMappingTypes.Concatenation:
-                                    ttype = TranslationMappingType.Transform;
+                                    ttype = TranslationMappingType.Concatenation;
                                     break;
                                 case EditMappingTypes.Direct:
-                                    ttype = TranslationMappingType.DirectMapping;
+                                    ttype = TranslationMappingType.Direct;
                                     break;
                                 case EditMappingTypes.Default:
-                                    ttype = TranslationMappingType.DefaultValue;
+                                    ttype = TranslationMappingType.Default;
                                     break;
                                 case EditMappingTypes.Logic:
-                                    ttype = TranslationMappingType.LogicItem;
+                                    ttype = TranslationMappingType.Logic;
                                     break;
                                 default:
                                     break;
@@ -86,7 +88,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     e.Item.TextAppendingType = mapping.Source.AutoIncrementItem.TextAppendingType;
                                     _EventAggregator.GetEvent<EditAutoIncrementEvent>().Publish(e);
                                     break;
-                                case TranslationMappingType.LogicItem:
+                                case TranslationMappingType.Logic:
 
                                     if (ExportEnabled)
                                     {
@@ -149,7 +151,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                         _EventAggregator.GetEvent<EditLogicStatement>().Publish(p);
                                     }
                                     break;
-                                case TranslationMappingType.Transform:
+                                case TranslationMappingType.Concatenation:
                                     if (ExportEnabled)
                                     {
                                         EditDataConcatenationPayload p = new EditDataConcatenationPayload();
@@ -187,7 +189,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
 
                                     break;
-                                case TranslationMappingType.DefaultValue:
+                                case TranslationMappingType.Default:
                                     EditDefaultValuePayload df = new EditDefaultValuePayload();
                                     df.ID = mapping.UniqueMappingID;
                                     // Falls back to string when the destination path matches no
@@ -203,7 +205,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     _EventAggregator.GetEvent<EditDefaultValueEvent>().Publish(df);
                                     break;
 
-                                case TranslationMappingType.DirectMapping:
+                                case TranslationMappingType.Direct:
 
 
                                     // Each edit resolves a new view model from the container, so a
@@ -307,11 +309,11 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             }
             if (this.ImportEnabled)
             {
-                if (this.IntegrationType.ProcessType == Client.Infrastructure.Integration.IntegrationProcessType.Import)
+                if (this.IntegrationType.ProcessType == PriraVik.Client.Infrastructure.Integration.IntegrationProcessType.Import)
                 {
                     AdditionalField addIntKey = new AdditionalField();
                     addIntKey.Description = "Integration ID";
-                    addIntKey.FieldType = AdditionalType.PlaceHolder;
+                    addIntKey.FieldType = AdditionalType.Text;
                     addIntKey.IntegrationLookupKey = true;
                     addIntKey.IntegrationKey = "IntegrationKey1_018779C2-D8679ADC64";
                     // Removes the key from the pending key list so it is not offered again
@@ -426,7 +428,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                 string processID = Guid.NewGuid().ToString();
 
-                Client.Infrastructure.Events.OpenStatusEvent loadingEvent = new Client.Infrastructure.Events.OpenStatusEvent
+                PriraVik.Client.Infrastructure.Events.OpenStatusEvent loadingEvent = new PriraVik.Client.Infrastructure.Events.OpenStatusEvent
                     {
                         AllowCancel = false,
                         JobGUID = processID,
@@ -658,7 +660,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
             if (Mapping.MappingType == PriraVik.Integration.Business.ImportExport.Import)
             {
-                if (Mapping.UpdateType == UpdateType.Overwrite)
+                if (Mapping.UpdateType == UpdateType.Update)
                 {
                     // The "~~ Select Mapping ~~" placeholder in the first slot counts as no key
                     // selected.
@@ -682,7 +684,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
             if (Mapping.MappingType == PriraVik.Integration.Business.ImportExport.Import)
             {
-                if (Mapping.UpdateType == UpdateType.Overwrite)
+                if (Mapping.UpdateType == UpdateType.Update)
                 {
                     if (Mapping.UpdateKeys != null && Mapping.UpdateKeys.Count > 0)
                     {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Xml;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.DataHelper.FileFormat;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.DataHelper;
@@ -31,8 +31,10 @@ using PriraVik.Desktop.Integration.GUI.Enums;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Events;
-using PriraVik.Integration.Business.Repositories;
 using DataColumn = PriraVik.DataHelper.Translation.DataColumn;
+using ScriptItem = PriraVik.Desktop.Integration.GUI.Models.ScriptItem;
+using ImportExport = PriraVik.Integration.Business.ImportExport;
+using LogicItem = PriraVik.DataHelper.Translation.LogicItem;
 
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
@@ -364,7 +366,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                         Manipulations = new ManipulateData(),
                         SourceColumnName = IntegrationType.ListeningFieldEventName
                     },
-                    ComparisonOperator = LogicComparisons.DoesNotEqual,
+                    ComparisonOperator = LogicComparisons.NotEqual,
                     ComparisonValue = "",
                     JoinCondition = JoinOperation.And,
                     UniqueID = Guid.NewGuid().ToString()
@@ -431,7 +433,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 if (item.Enabled == false)
                 {
                     item.FileType = ImportFileType.Excel; 
-                    item.ExcelVersion = ExcelVersion.Xml;
+                    item.ExcelVersion = ExcelVersion.xls_2007Plus;
                     item.Qualifier = "\'";
                     item.WorkSheetName = "";
                     item.Delimiter = ",";
@@ -460,9 +462,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     // to Xml.
                     if (FileName.ToUpper().EndsWith(".XLS"))
                     {
-                        item.ExcelVersion = ExcelVersion.Oldschool;
+                        item.ExcelVersion = ExcelVersion.xls9x_2003;
                     }
-                    else { item.ExcelVersion = ExcelVersion.Xml; }
+                    else { item.ExcelVersion = ExcelVersion.xls_2007Plus; }
 
                 }
                 else
@@ -675,7 +677,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                 case TranslationMappingType.AutoIncrement:
                                     created.SelectedType = EditMappingTypes.AutoIncrement;
                                     break;
-                                case TranslationMappingType.Concatenations:
+                                case TranslationMappingType.Concatenation:
                                     created.SelectedType = EditMappingTypes.Concatenation;
                                     break;
                                 case TranslationMappingType.Default:

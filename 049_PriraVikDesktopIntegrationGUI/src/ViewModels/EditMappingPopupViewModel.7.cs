@@ -15,9 +15,11 @@ using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Integration.Business;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Integration.Business.Models;
+using ImportExport = PriraVik.Integration.Business.ImportExport;
+using ScriptLanguage = PriraVik.Integration.Business.ScriptLanguage;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -135,11 +137,11 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                         // then update. The first one that is set decides UpdateType.
                         if (ExportInsert)
                         {
-                            im.UpdateType = UpdateType.INSERT;
+                            im.UpdateType = UpdateType.Insert;
                         }
                         else if (SplitForInsert)
                         {
-                            im.UpdateType = UpdateType.SPLIT;
+                            im.UpdateType = UpdateType.InsertSplit;
                             // "~~ Select Mapping ~~" is the placeholder for "no key chosen", so it
                             // is never stored as an update key.
                             if (_UpdateKey != "~~ Select Mapping ~~")
@@ -151,7 +153,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                         }
                         else if (ExportUpdate)
                         {
-                            im.UpdateType = UpdateType.UPDATE;
+                            im.UpdateType = UpdateType.Update;
                             if (_UpdateKey != "~~ Select Mapping ~~")
                             {
                                 im.UpdateKeys.Add(UpdateKey);
@@ -250,12 +252,12 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                 // These branches mirror the getter's export options. UPDATE and SPLIT restore only
                 // the first update key.
-                if (value.UpdateType == UpdateType.INSERT)
+                if (value.UpdateType == UpdateType.Insert)
                 {
                     ExportUpdate = false;
                     ExportInsert = true;
                 }
-                else if (value.UpdateType == UpdateType.UPDATE)
+                else if (value.UpdateType == UpdateType.Update)
                 {
                     ExportUpdate = true;
                     ExportInsert = false;
@@ -265,7 +267,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     }
                 }
 
-                else if (value.UpdateType == UpdateType.SPLIT)
+                else if (value.UpdateType == UpdateType.InsertSplit)
                 {
                     ExportUpdate = false;
                     ExportInsert = false;
@@ -355,7 +357,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                 AdditionalField ff = new AdditionalField();
                                 ff.IntegrationKey = custom;
                                 ff.Description = s;
-                                ff.FieldType = AdditionalType.STRING;
+                                ff.FieldType = AdditionalType.Text;
                                 ff.Focused = false;
                                 ff.CustomCommand = true;
                                 _AdditionalIntegrationData.Add(ff);

@@ -16,6 +16,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Input;
 using System.Windows.Forms;
+using ImportExport = PriraVik.Client.Infrastructure.Events.ImportExport;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -141,7 +142,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                                 
                                         }
                                         TranslationItem tlitm = new TranslationItem();
-                                        tlitm.ManipulationType = Manipulations.DataTranslation;
+                                        tlitm.ManipulationType = Manipulations.TextConversion;
                                         tlitm.SetObject(translationlists);
                                         m.Source.MappedColumn.Manipulations.TranslationItems.Add(tlitm);
                                     }
@@ -327,7 +328,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     m.Source.ConcatenatedColumns = null;
                                     m.Source.LogicItem = null;
                                     m.Source.DefaultValue = "";
-                                    m.Source.AutoIncrementItem = new AutoIncrementItem() { StartingIndex = 1, TextAppendingType = TextAppendingType.Prepend, Enabled = true, UniqueID = Guid.NewGuid().ToString() };
+                                    m.Source.AutoIncrementItem = new AutoIncrementItem() { StartingIndex = 1, TextAppendingType = TextAppendingType.Front, Enabled = true, UniqueID = Guid.NewGuid().ToString() };
                                     TranslationMappings.Add(m);
 
                                     var payload = new EditAutoIncrementPayload();
@@ -420,7 +421,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                         translationlists.Add(new ConversionItem("F", "False"));
                                         translationlists.Add(new ConversionItem("T", "True"));
                                         TranslationItem tlitm = new TranslationItem();
-                                        tlitm.ManipulationType = Manipulations.DataTranslation;
+                                        tlitm.ManipulationType = Manipulations.TextConversion;
                                         tlitm.SetObject(translationlists);
                                         m.Source.MappedColumn.Manipulations.TranslationItems.Add(tlitm);
                                     }

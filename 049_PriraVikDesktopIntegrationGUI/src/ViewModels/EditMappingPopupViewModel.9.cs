@@ -4,10 +4,9 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Integration.Business;
-using PriraVik.Integration.Business.Exceptions;
 using PriraVik.Integration.Business.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -75,14 +74,14 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             }
             // _lookupFields is never filled above, so the sort and the insert loop below currently
             // add nothing.
-            _lookupFields = _lookupFields.OrderBy(k => k.FieldName).ToList();
+            _lookupFields = _lookupFields.OrderBy(k => k.FieldPath).ToList();
             // Removes every import field whose name is one of the keys. Those fields are only put
             // back by the insert loop further down.
             foreach (var key in keys)
             {
-                if (_ImportFields.Where(k => k.FieldName == key).Count() > 0)
+                if (_ImportFields.Where(k => k.FieldPath == key).Count() > 0)
                 {
-                    foreach (var mf in _ImportFields.Where(k => k.FieldName == key).ToList())
+                    foreach (var mf in _ImportFields.Where(k => k.FieldPath == key).ToList())
                     {
                         _ImportFields.Remove(mf);
                     }
@@ -99,9 +98,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 // The copy is removed and reinserted so that the collection raises a change for
                 // the new description. The index comes from the filtered list lannevel, not from
                 // _TranslationMappings, so the mapping can move to a different position.
-                if (_TranslationMappings.Where(k => k.Destination == fld.FieldName).Count() > 0)
+                if (_TranslationMappings.Where(k => k.DestinationPath == fld.FieldPath).Count() > 0)
                 {
-                    var lannevel = _TranslationMappings.Where(k => k.Destination == fld.FieldName).ToList();
+                    var lannevel = _TranslationMappings.Where(k => k.DestinationPath == fld.FieldPath).ToList();
                     foreach (var m in lannevel)
                     {
                         m.DestinationDescription = fld.Description;
@@ -123,9 +122,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             {
                 // A mapping is dropped only when its destination is a key that no longer has a
                 // matching import field.
-                if (_TranslationMappings.Where(k => k.Destination == key).Count() > 0 && _ImportFields.Where(k => k.FieldName == key).Count() == 0)
+                if (_TranslationMappings.Where(k => k.DestinationPath == key).Count() > 0 && _ImportFields.Where(k => k.FieldPath == key).Count() == 0)
                 {
-                    remm.AddRange(_TranslationMappings.Where(k => k.Destination == key).ToList());
+                    remm.AddRange(_TranslationMappings.Where(k => k.DestinationPath == key).ToList());
                 }
             }
 

@@ -5,14 +5,13 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
     using PriraVik.Client.Infrastructure.Services;
     using PriraVik.Integration.Business;
     using PriraVik.Integration.Business.Models;
-    using PriraVik.Integration.Business.ScriptExecution;
     using PriraVik.Integration.Business.Services;
     using PriraVik.BusinessObjects;
     using PriraVik.DataHelper.ImportTemplate;
     using PriraVik.Desktop.Integration.GUI.Views;
     using PriraVik.Desktop.Integration.GUI.Events;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Data;
     using System.Collections.Generic;
@@ -27,6 +26,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
     using System.Reflection;
     using System.Windows.Forms;
     using System.Windows;
+    using ScriptItem = PriraVik.Desktop.Integration.GUI.Models.ScriptItem;
 
     /// <summary>
     /// View model for the edit mapping popup window.
@@ -61,33 +61,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         private LogicStatements _ExportLogicStatement;
         private ObservableCollection<LogicalMappingItem> _LogicalMappings;
         private RelayCommand _LinkEditExportLogicCommand;
-        private bool _SplitForInsert;
-        private string _SplitValue;
-        private bool _ExcelFile;
-        private bool _DelimitedFile;
-        private ObservableCollection<string> _WorksheetNames;
-        private string _WorksheetName;
-        private List<string> _Delimiters;
-        private List<string> _Qualifiers;
-        private bool _SimpleDataSource;
-        private bool _AdvancedDataSource;
-        private bool _MappingScreen;
-        private bool _DataSourcesScreen;
-        private bool _WelcomeScreen;
         private bool _ScriptScreen;
-        private bool _PrevVisible;
-        private bool _NextVisible;
-        private bool _UserEntryItems;
-        private bool _TakeADump;
-        private bool _FocusMethod;
-        private RelayCommand _EditCSharpCommand;
-        private List<AdditionalField> _IntegrationFields;
-        private bool _ImportEnabled;
-        private bool _ExportEnabled;
-        private List<TemplateItem> _Templates;
-        private TemplateItem _SelectedTemplate;
-        private bool _TemplatesEnabled;
-        private string _TempaltesTile;
         private RelayCommand _DeleteCommand;
         private bool _Batch;
         private bool _WritebackAfterBatch;
@@ -530,7 +504,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             this.AdvancedDataSource = true;
 
             // Tells listeners that the quick links panel is closed while this wizard is open.
-            this._EventAggregator.GetEvent<Client.Infrastructure.Events.QuickLinksClosed>().Publish("Integration Wizard");
+            this._EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.QuickLinksClosed>().Publish("Integration Wizard");
 
 
             // Subscriptions connect this view model to the edit dialogs it opens. Each dialog

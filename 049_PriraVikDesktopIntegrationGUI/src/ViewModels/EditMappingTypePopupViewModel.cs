@@ -1,17 +1,17 @@
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
-    using Client.Infrastructure;
-    using Client.Infrastructure.Adapters.Logging;
-    using Client.Infrastructure.Events;
-    using Client.Infrastructure.Services;
-    using Client.Infrastructure.Utilities;
+    using PriraVik.Client.Infrastructure;
+    using PriraVik.Client.Infrastructure.Adapters.Logging;
+    using PriraVik.Client.Infrastructure.Events;
+    using PriraVik.Client.Infrastructure.Services;
+    using PriraVik.Client.Infrastructure.Utilities;
     using DataHelper.ImportTemplate;
     using PriraVik.Desktop.Integration.GUI.Events;
     using PriraVik.Desktop.Integration.GUI.Models;
     using PriraVik.Desktop.Integration.GUI.Views;
     using PriraVik.Integration.Business.Models;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Windows.Input;

@@ -1,12 +1,12 @@
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
-    using Client.Infrastructure;
-    using Client.Infrastructure.Adapters.Logging;
-    using Client.Infrastructure.Services;
+    using PriraVik.Client.Infrastructure;
+    using PriraVik.Client.Infrastructure.Adapters.Logging;
+    using PriraVik.Client.Infrastructure.Services;
     using PriraVik.Desktop.Integration.GUI.Events;
     using PriraVik.Desktop.Integration.GUI.Views;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     /// <summary>
     /// Popup for editing a link profile; it only holds the IntegrationID, which raises change

@@ -1,22 +1,22 @@
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
-    using Client.Infrastructure;
-    using Client.Infrastructure.Services;
-    using Client.Infrastructure.IntegrationWizard;
-    using Client.Infrastructure.IntegrationWizard.DataProviders;
+    using PriraVik.Client.Infrastructure;
+    using PriraVik.Client.Infrastructure.Services;
+    using PriraVik.Client.Infrastructure.IntegrationWizard;
+    using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
     using DataHelper.Translation;
     using PriraVik.Desktop.Integration.GUI.Logic;
     using PriraVik.Desktop.Integration.GUI.Views;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Windows.Input;
-    using Client.Infrastructure.Events;
-    using Client.Infrastructure.Adapters.Logging;
+    using PriraVik.Client.Infrastructure.Events;
+    using PriraVik.Client.Infrastructure.Adapters.Logging;
     using System.IO;
     using DataHelper.ImportTemplate;
-    using Client.Infrastructure.Utilities;
+    using PriraVik.Client.Infrastructure.Utilities;
     /// <summary>
     /// Popup that edits a semaphore-file setting and saves it as a wizard event sub item; a
     /// subclass reuses it as the delete action.
@@ -30,7 +30,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         private string _FileName;
         private string _Description;
         private List<JoinOperation> _Joins;
-        private JoinOperation _JoinType = JoinOperation.Add;
+        private JoinOperation _JoinType = JoinOperation.And;
         private bool _JoinsUsed;        
 
         
@@ -49,8 +49,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             JoinsUsed = true;
             // Only Add and Subtract are offered, and they map to AND and NOT when saved.
             Joins = new List<JoinOperation>(0);
-            Joins.Add(JoinOperation.Add);
-            Joins.Add(JoinOperation.Subtract);
+            Joins.Add(JoinOperation.And);
+            Joins.Add(JoinOperation.Or);
         }
 
         public int? DatabaseID { get; set; }
@@ -107,12 +107,12 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 {
                     var openFileDialog = _Container.Resolve<IOpenFileDialogService>();                                       
                     var file = new OpenFile();
-                    file.Filter = ImportTemplateUtilities.GetOpenFilterString(MappingTemplateType.Unknown);
+                    file.Filter = "All files (*.*)|*.*";
                     file.Title = "Select Semaphore File";
                     file.MultiSelect = false;
-                    // The out argument replaces the OpenFile built above, so the result is read
+                    // The ref argument replaces the OpenFile built above, so the result is read
                     // from what the service returns.
-                    openFileDialog.OpenFileDialog(out file);
+                    openFileDialog.OpenFileDialog(ref file);
                     if (file.FileSelected)
                     {
                         // MultiSelect is off, but if several names come back, the last one wins.
@@ -217,10 +217,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 // Any other JoinOperation value leaves the item's JoinType at its default.
                 switch (this.JoinType)
                 {
-                    case JoinOperation.Add:
+                    case JoinOperation.And:
                         newItem.JoinType = SubItemJoinType.AND;
                         break;
-                    case JoinOperation.Subtract:
+                    case JoinOperation.Or:
                         newItem.JoinType = SubItemJoinType.NOT;
                         break;
 

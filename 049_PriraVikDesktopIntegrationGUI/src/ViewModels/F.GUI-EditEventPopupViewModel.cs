@@ -16,7 +16,7 @@ using PriraVik.Integration.Business.Action;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Integration.GUI.ViewModels
 {
@@ -702,7 +702,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             {
                 if (result == DialogBoxStatus.Yes)
                 {
-                    DeleteSubItemComplete(s1.DatabaseID);
+                    DeleteSubItemComplete(s1.DatabaseID.Value);
                 }
             };
             bs.RunWorkerAsync();
@@ -1387,7 +1387,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                             {
                                 item.SortIndex = index;
                                 index += 10;
-                                eventIemproviderx.AdjustSortIndex(item.DatabaseID, index);
+                                eventIemproviderx.AdjustSortIndex(item.DatabaseID.Value, index);
                             }
 
                             index = 5;
@@ -1395,7 +1395,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                             {
                                 item.SortIndex = index;
                                 index += 10;
-                                eventIemproviderx.AdjustSortIndex(item.DatabaseID, index);
+                                eventIemproviderx.AdjustSortIndex(item.DatabaseID.Value, index);
                             }
 
                             // Description1 is known to be non-blank here because of the check at

@@ -16,7 +16,7 @@ using PriraVik.Client.Infrastructure.Utility;
 using PriraVik.Client.Wpf.Infrastructure;
 using System.Windows.Threading;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using PriraVik.Desktop.Integration.Adapters.LinkIntegration;

@@ -1,4 +1,4 @@
-namespace PriraVik.Desktop.Integration.GUI.ViewModels
+namespace PriraVik.Desktop.Integration.GUI
 {
     /// <summary>
     /// Represents integration types.

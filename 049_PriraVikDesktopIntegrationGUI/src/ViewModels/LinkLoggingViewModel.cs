@@ -15,7 +15,7 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services.Requests;
 using PriraVik.Client.Infrastructure.Services.Decisions;
 using System.IO.IsolatedStorage;

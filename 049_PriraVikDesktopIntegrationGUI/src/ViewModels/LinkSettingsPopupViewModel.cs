@@ -10,7 +10,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
     using PriraVik.Desktop.Integration.GUI.Services;
     using PriraVik.Desktop.Integration.GUI.Views;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

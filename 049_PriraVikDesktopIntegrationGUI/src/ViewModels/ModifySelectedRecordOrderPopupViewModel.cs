@@ -8,7 +8,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
     using PriraVik.Desktop.Integration.GUI.Views;
     using PriraVik.Integration.Business.Models;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -115,7 +115,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     {                       
                         if (this.Columns.Count(o => o.Path == key.DestinationPath) < 1)
                         {
-                            if (key.Source.ColumnType == PriraVik.DataHelper.Translation.TranslationMappingType.None)
+                            if (key.Source.ColumnType == PriraVik.DataHelper.Translation.TranslationMappingType.Default)
                             {
                                 this.Columns.Add(new DisplayedColumns { Displayed = true, Path = key.DestinationPath, Description = key.DestinationDescription });
                             }

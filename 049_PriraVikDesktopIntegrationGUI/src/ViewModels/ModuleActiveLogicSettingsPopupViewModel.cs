@@ -9,7 +9,7 @@ using PriraVik.DataHelper.Translation;
 using PriraVik.Desktop.Integration.GUI.Logic;
 using PriraVik.Desktop.Integration.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -307,9 +307,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 i.Item = Item;
                 i.Name = Description;
                 if (JoinType == JoinOperation.And)
-                    i.JoinType = Client.Infrastructure.IntegrationWizard.SubItemJoinType.And;
+                    i.JoinType = PriraVik.Client.Infrastructure.IntegrationWizard.SubItemJoinType.And;
                 else if (JoinType == JoinOperation.Or)
-                    i.JoinType = Client.Infrastructure.IntegrationWizard.SubItemJoinType.Or;
+                    i.JoinType = PriraVik.Client.Infrastructure.IntegrationWizard.SubItemJoinType.Or;
 
                 // Always stored as a logic item, matching SubItemType.
                 i.ItemType = SubItemType.Logic;

@@ -11,7 +11,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Helpers;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Integration.GUI.Views;
 using System.Windows.Controls;
 using System.Windows;
@@ -20,6 +20,7 @@ using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;
 using System.Collections.Specialized;
 using PriraVik.Desktop.Integration.GUI.Events;
+using DataColumn = System.Data.DataColumn;
 
 #endregion
 

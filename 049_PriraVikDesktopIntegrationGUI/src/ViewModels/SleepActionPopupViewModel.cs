@@ -20,7 +20,7 @@ using System.Windows.Input;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Desktop.Integration.GUI.Services.Logic;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.Business.Events;
 using PriraVik.Integration.Business;

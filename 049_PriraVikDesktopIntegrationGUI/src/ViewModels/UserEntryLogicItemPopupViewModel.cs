@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Input;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
@@ -146,10 +146,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                   {
                      // Values are copied onto the existing object rather than replacing it, so its
                      // ID and its position in Fields stay the same.
-                     var field = Fields.First(k => k.ID == _EditID);
-                     field.Value = FieldItem.Value;
-                     field.Name = FieldItem.Name;
-                     field.Comparision = FieldItem.Comparision;
+                     var @field = Fields.First(k => k.ID == _EditID);
+                     @field.Value = FieldItem.Value;
+                     @field.Name = FieldItem.Name;
+                     @field.Comparision = FieldItem.Comparision;
                   }
                   
                   // Resets the input boxes and ends edit mode, so the next Add appends a new
@@ -441,9 +441,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                // same instance. Fields are loaded sorted by Name.
                Fields.Clear();
 
-               foreach (var field in Item.Fields.OrderBy(k=>k.Name))
+               foreach (var @field in Item.Fields.OrderBy(k=>k.Name))
                {
-                  Fields.Add(field);                  
+                  Fields.Add(@field);                  
                }               
             }
          }

@@ -15,7 +15,7 @@ namespace PriraVik.Desktop.Integration.GUI.Views {
 				return System.Windows.Media.Brushes.Black;
 			}
 			TranslationMappingType mappingType = ( (ImportMapping)value ).Source.ColumnType;
-			if ( mappingType == TranslationMappingType.DirectFieldMapping ) {
+			if ( mappingType == TranslationMappingType.Direct ) {
 				return System.Windows.Media.Brushes.Black;
 			}
 			// If the parse does not yield a Color, the fallback is the stock purple brush.

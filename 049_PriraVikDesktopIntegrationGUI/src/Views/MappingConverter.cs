@@ -18,15 +18,15 @@ namespace PriraVik.Desktop.Integration.GUI.Views {
 
 				ImportMapping mapping = (ImportMapping)value;
 				switch ( mapping.Source.ColumnType ) {
-					case TranslationMappingType.ConcatStringList:
+					case TranslationMappingType.Concatenation:
 						return "Concatenation";
-					case TranslationMappingType.DefaultValue:
+					case TranslationMappingType.Default:
 						return "Default";
 					case TranslationMappingType.AutoIncrement:
 						return "Auto Increment";
                     // A direct mapping that has at least one translation item is labelled
                     // "Translations" rather than "Direct".
-                    case TranslationMappingType.DirectFieldMapping:
+                    case TranslationMappingType.Direct:
                         if (mapping.Source.MappedColumn.Manipulations.TranslationItems.Count > 0)
                         {
                             return "Translations";

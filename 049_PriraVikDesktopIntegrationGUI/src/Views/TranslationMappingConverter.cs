@@ -17,7 +17,7 @@ namespace PriraVik.Desktop.Integration.GUI.Views {
 
 			ImportMapping mapping = (ImportMapping)value;
 			switch ( mapping.Source.ColumnType ) {
-				case TranslationMappingType.DirectFieldMapping:
+				case TranslationMappingType.Direct:
 					// Only a direct mapping with at least one translation item shows text; every
 					// other case shows an empty string.
 					if ( mapping.Source.MappedColumn.Manipulations.TranslationItems.Count > 0 ) {
@@ -28,9 +28,9 @@ namespace PriraVik.Desktop.Integration.GUI.Views {
 					}
 				case TranslationMappingType.AutoIncrement:
 					return "";
-				case TranslationMappingType.ConcatStringList:
+				case TranslationMappingType.Concatenation:
 					return "";
-				case TranslationMappingType.DefaultValue:
+				case TranslationMappingType.Default:
 					return "";
 				case TranslationMappingType.Logic:
 					return "";

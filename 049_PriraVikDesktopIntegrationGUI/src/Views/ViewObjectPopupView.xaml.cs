@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.ViewModels;
 using PriraVik.Client.Infrastructure.Views;
 using PriraVik.DataHelper;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Desktop.Integration.GUI.ViewModels;

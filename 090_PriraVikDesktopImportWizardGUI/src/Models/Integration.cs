@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using PriraVik.Desktop.ImportWizard.GUI.ViewModels;
 
 namespace PriraVik.Desktop.ImportWizard.GUI.Models
 {

@@ -103,7 +103,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.Models
         {
             this.Script_HelperMethods = "";
             this.Script_ModifyMethod = "";
-            this.Script_Language = ScriptLanguage.C;
+            this.Script_Language = ScriptLanguage.CSharp;
             this.Script_Usings = new string[] { };
             _ModificationScriptLoaded = false;
             _ModificationScriptEnabled = false;

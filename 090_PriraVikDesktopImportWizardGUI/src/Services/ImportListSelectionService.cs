@@ -4,10 +4,11 @@ using PriraVik.Desktop.ImportWizard.GUI.Events;
 using PriraVik.Desktop.ImportWizard.GUI.ViewModels;
 using PriraVik.Desktop.ImportWizard.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Threading;
 using System.Windows;
+using DialogBoxPayload = PriraVik.Desktop.ImportWizard.GUI.Events.DialogBoxPayload;
 
 namespace PriraVik.Desktop.ImportWizard.GUI.Services
 {

@@ -8,7 +8,7 @@ using PriraVik.Desktop.ImportWizard.GUI.Events;
 using PriraVik.Desktop.ImportWizard.GUI.Models;
 using PriraVik.Desktop.ImportWizard.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

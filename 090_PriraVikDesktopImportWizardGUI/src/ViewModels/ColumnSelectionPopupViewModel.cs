@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.ImportWizard.GUI.Events;
 using PriraVik.Desktop.ImportWizard.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Windows.Input;
 
@@ -113,7 +113,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                         _EventAggregator.GetEvent<EditColumnCompletedEvent>().Publish(payload);
 
                         // The popup closes only after the choice has been published.
-                        WindowState = Client.Infrastructure.PopupWindowState.Closed;
+                        WindowState = PriraVik.Client.Infrastructure.PopupWindowState.Closed;
 
                     }
                         , param => true);
@@ -132,7 +132,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                     _CancelCommand = new RelayCommand(param =>
                     {
                         // Closes without publishing, so listeners receive nothing.
-                        WindowState = Client.Infrastructure.PopupWindowState.Closed;
+                        WindowState = PriraVik.Client.Infrastructure.PopupWindowState.Closed;
                     }
                         , param => true);
                 }

@@ -12,7 +12,7 @@ using PriraVik.DataHelper.ImportTemplate;
 
 using PriraVik.DataHelper.Translation;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System.Windows.Input;
 using System.Windows;
@@ -31,6 +31,7 @@ using System.Reflection;
 using System.Text;
 using System.Xml.Serialization;
 using System.Xml.Schema;
+using TableSource = PriraVik.BusinessObjects.TableSource;
 
 namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
 {
@@ -612,7 +613,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                                                                        pAI.Item.TextAppendingType = mapping.Source.AutoIncrementItem.TextAppendingType;
                                                                        _EventAggregator.GetEvent<EditAutoIncrementEvent>().Publish(pAI);
                                                                        break;
-                                                                   case TranslationMappingType.LogicStatement:
+                                                                   case TranslationMappingType.Logic:
                                                                        EditLogicStatementPayload p2 = new EditLogicStatementPayload();
                                                                        // Column names come from the full SampleData; only
                                                                        // the rows are capped.
@@ -631,7 +632,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                                                                        p2.UniqueID = mapping.UniqueMappingID;
                                                                        _EventAggregator.GetEvent<EditLogicStatement>().Publish(p2);
                                                                        break;
-                                                                   case TranslationMappingType.DefaultValue:
+                                                                   case TranslationMappingType.Default:
                                                                        EditDefaultValuePayload cvp = new EditDefaultValuePayload();
                                                                        cvp.ID = mapping.UniqueMappingID;
                                                                        // The value type falls back to string when the
@@ -647,7 +648,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
 
                                                                        _EventAggregator.GetEvent<EditDefaultValueEvent>().Publish(cvp);
                                                                        break;
-                                                                   case TranslationMappingType.ColumnMapping:
+                                                                   case TranslationMappingType.Direct:
                                                                        Type tt = typeof(string);
                                                                        if (_ImportFields.Where(k => k.FieldPath == mapping.DestinationPath).Count() > 0)
                                                                        {
@@ -851,7 +852,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                 ret.ExportDataTypeString = ImportEventData.ImportDataType.ToString();
                 ret.ExportDataTypeAssembly = ImportEventData.ImportDataType.Assembly.ToString();
                 ret.ImportMappings = TranslationMappings.ToList();
-                ret.ImportSourceType = ImportType.Delimited;
+                ret.ImportSourceType = ImportType.DelimitedFile;
                 ret.ImportFileName = "";
                 if (_Script != null)
                 {
@@ -1514,13 +1515,13 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
         {
             get
             {
-                ExcelVersion ret = ExcelVersion.Office97;
+                ExcelVersion ret = ExcelVersion.xls9x_2003;
                 if (_FileName != null && _FileName.Trim() != "" && File.Exists(_FileName))
                 {
                     string sExt = System.IO.Path.GetExtension(_FileName);
                     if (sExt.ToUpper() == ".XLSX")
                     {
-                        ret = ExcelVersion.Office2007;
+                        ret = ExcelVersion.xls_2007Plus;
                     }
                 }
                 return ret;
@@ -1839,7 +1840,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                                                                        aim.Source.LogicItem = null;
                                                                        aim.Source.DefaultValue = "";
                                                                        // The counter starts at 1.
-                                                                       aim.Source.AutoIncrementItem = new AutoIncrementItem() { StartingIndex = 1, TextAppendingType = TextAppendingType.Left, Enabled = true, UniqueID = Guid.NewGuid().ToString() };
+                                                                       aim.Source.AutoIncrementItem = new AutoIncrementItem() { StartingIndex = 1, TextAppendingType = TextAppendingType.Front, Enabled = true, UniqueID = Guid.NewGuid().ToString() };
                                                                        TranslationMappings.Add(aim);
 
                                                                        EditAutoIncrementPayload p = new EditAutoIncrementPayload();
@@ -1913,7 +1914,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                                                                            items.Add(new ConversionItem("N", "False"));
                                                                            items.Add(new ConversionItem("0", "False"));
                                                                            TranslationItem i = new TranslationItem();
-                                                                           i.ManipulationType = Manipulations.ValueMatch;
+                                                                           i.ManipulationType = Manipulations.TextConversion;
                                                                            i.SetObject(items);
                                                                            aim.Source.MappedColumn.Manipulations.TranslationItems.Add(i);
                                                                        }

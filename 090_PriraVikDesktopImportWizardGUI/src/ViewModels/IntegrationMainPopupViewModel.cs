@@ -22,7 +22,7 @@ using PriraVik.Desktop.ImportWizard.GUI.Models;
 using PriraVik.Desktop.ImportWizard.GUI.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
 {

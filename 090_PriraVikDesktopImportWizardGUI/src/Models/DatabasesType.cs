@@ -1,0 +1,14 @@
+namespace PriraVik.Desktop.ImportWizard.GUI.Models
+{
+    /// <summary>
+    /// Missing from the first commit; this module's copy of the save-level scopes the other screen
+    /// modules hold (008, 041, 049, 134).
+    /// </summary>
+    public enum DatabasesType
+    {
+        Global,
+        User,
+        Group,
+        GlobalUserGroup
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Microsoft.Practices.Prism.Events;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Authentication;
+using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Client.Infrastructure.Integration;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Client.Infrastructure.Settings;
+using PriraVik.DataHelper.ImportTemplate;
+using PriraVik.Desktop.Integration.GUI.Models;
+using PriraVik.Integration.Business;
+using PriraVik.Integration.Business.DataProviders;
+using PriraVik.Integration.DataProvider;
+using PriraVik.Tests.DataProviders;
+using PriraVik.Tests.Infrastructure;
+using Unity;
+using Xunit;
+
+namespace PriraVik.Tests.Link
+{
+    public class BatchCustomer
+    {
+        public string Name { get; set; }
+        public int Orders { get; set; }
+    }
+
+    /// <summary>The batch provider of an integration type: takes each row's object.</summary>
+    public class RecordingBatchProvider : IIntegrationBatchable
+    {
+        public readonly List<BatchInformation> Items = new List<BatchInformation>();
+
+        public IntegrationBatchReply ProcessItem(BatchInformation item)
+        {
+            Items.Add(item);
+            var customer = (BatchCustomer)item.InputObject;
+            return new IntegrationBatchReply { InputObject = customer, Error = customer.Orders < 0, Message = customer.Name };
+        }
+    }
+
+    /// <summary>
+    /// A Link batch profile saved through the Link data providers (062), run by the Link engine
+    /// over a delimited file.
+    /// </summary>
+    [Collection("Infrastructure settings folder")]
+    public class LinkBatchTests
+    {
+        private const string Integrations = "CREATE TABLE \"Integrations\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"ModifyDate\" DATETIME, \"Name\" TEXT, \"UserID\" INTEGER, \"BatchOrIntegration\" TEXT, \"GroupID\" INTEGER, \"Visible\" TEXT)";
+        private const string Mappings = "CREATE TABLE \"IntegrationMappings\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"ModifyDate\" DATETIME, \"ImportExport\" TEXT, \"ExportType\" TEXT, \"ExportKey\" TEXT, \"TypeGUID\" TEXT, \"TypeName\" TEXT, \"Description\" TEXT, \"XML\" TEXT, \"RelationshipXML\" TEXT, \"SimpleFileXML\" TEXT, \"DataSourceID\" INTEGER, \"IntegrationID\" INTEGER, \"UniqueIntegrationID\" TEXT)";
+        private const string CustomerGuid = "LinkTestCustomers-7F3A";
+
+        private readonly SettingsFolderFixture _folder;
+
+        public LinkBatchTests(SettingsFolderFixture folder)
+        {
+            _folder = folder;
+        }
+
+        private static IUnityContainer Program(RecordingBatchProvider provider)
+        {
+            var c = new UnityContainer();
+            c.RegisterInstance<IEventAggregator>(new EventAggregator());
+            c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
+            c.RegisterInstance<IApplicationCommands>(null);
+            c.RegisterType<IUserSecurityPermissions, UserSecurityPermissions>();
+            c.RegisterType<IDispatcher, ToolboxDispatcher>();
+            c.RegisterInstance<IUser>(new User());
+            c.RegisterInstance<ICurrentSender>(new CurrentSenderService());
+            c.RegisterInstance<ISettingsContext>(new SettingsContext());
+            c.RegisterType<ISettingsCollection, IntegrationSettings>("Integration");
+            c.RegisterInstance<ILinkLoggingEnabled>(new LinkLoggingEnabled());
+            c.RegisterInstance<ISelectedIntegration>(new SelectedIntegration());
+            c.RegisterType<ISavedScriptsAndTranslationService, SavedScriptsAndTranslationService>();
+            var sources = new DataSourceProviderServices();
+            sources.DataSourceProviders.Add(GenerateBasicProviders.DataSource);
+            c.RegisterInstance<IDataSourceProviderService>(sources);
+            var types = new IntegrationService();
+            types.Add(new IntegrationServiceItem { Description = "Customers", IntegrationGUID = CustomerGuid, ObjectType = typeof(BatchCustomer), BatchProvider = provider, ProcessType = IntegrationProcessType.Batch });
+            c.RegisterInstance<IIntegrationService>(types);
+            new IntegrationWizardDataProviderModule(c).Initialize();
+            c.RegisterType<IIntegrationWizardEngine, ExposedIntegrationWizardDatabase>();
+            return c;
+        }
+
+        private static ImportMapping Map(string column, string destination, Type type)
+        {
+            var mapping = new ImportMapping { DestinationPath = destination, DestinationTypeString = type.ToString() };
+            mapping.Source.MappedColumn.SourceColumnName = column;
+            return mapping;
+        }
+
+        [Fact]
+        public void BatchProfileMapsEachRowOfTheFileAndHandsItToTheBatchProvider()
+        {
+            LocalDatabase.Create(_folder.Root, Integrations, Mappings);
+            var provider = new RecordingBatchProvider();
+            IUnityContainer c = Program(provider);
+            int profile = c.Resolve<IIntegrationProvider>().Insert(new PriraVik.Integration.Business.Integration { Name = "Customer batch", IntegrationType = IntegrationTypes.Batch });
+            var mapping = new IntegrationChildMapping
+            {
+                IntegrationParentID = profile,
+                Description = "Customers file",
+                MappingType = PriraVik.Integration.Business.ImportExport.Import,
+                MappingTypeGUID = CustomerGuid,
+                MappingName = "Customers",
+                SimpleFileFormat = new SimpleImportFile { Enabled = true, Delimiter = ";", Qualifier = "", ColumnHeaders = true },
+                Mapping = new IntegrationMappingTemplate { ReadAllRecords = true }
+            };
+            mapping.Mapping.ImportMappings.Add(Map("Name", "->Name", typeof(string)));
+            mapping.Mapping.ImportMappings.Add(Map("Orders", "->Orders", typeof(int)));
+            c.Resolve<IIntegrationMappingProvider>().Insert(mapping);
+            string file = Path.Combine(_folder.Root, "customers.txt");
+            File.WriteAllText(file, "Name;Orders\r\nAnn;3\r\nBob;-1\r\n");
+
+            var engine = c.Resolve<IIntegrationWizardEngine>().GetNewIntegrationInstance(profile);
+            try
+            {
+                engine.ProcessBatch("job-1", "settings", file);
+            }
+            finally
+            {
+                c.Resolve<IEventAggregator>().GetEvent<ExitApplicationNotification>().Publish("closing");
+            }
+
+            Assert.Equal(new[] { "Ann", "Bob" }, provider.Items.Select(i => ((BatchCustomer)i.InputObject).Name));
+            Assert.Equal(new[] { 3, -1 }, provider.Items.Select(i => ((BatchCustomer)i.InputObject).Orders));
+            Assert.All(provider.Items, i => Assert.Equal("job-1", i.UniqueJobID));
+            Assert.Equal("settings", provider.Items[1].AdditionalSettings);
+            Assert.Equal("Bob", provider.Items[1].DataSourceImportValues.First(v => v.Description == "Name").Value);
+        }
+    }
+}
