@@ -360,8 +360,8 @@ namespace PriraVik.Beacon.GUI
             AddItem(Key_VanType, "Van Scan Type", ModuleName, false, VanScanDeliveryDayType.AutoSelect.ToString(), "", SettingsImplementationLevel.Person, typeof(VanScanDeliveryDayType), null, false, true);
             // The unit enums are written with the BusinessObjects.Enums path, unlike the other
             // enums in this file. The defaults are centimetres and kilograms.
-            AddItem(Key_DimUnits, "Dim Units", ModuleName, false, BusinessObjects.Enums.DimensionMeasurementType.Centimeters.ToString(), "", SettingsImplementationLevel.Person, typeof(BusinessObjects.Enums.DimensionMeasurementType), null, false, true);
-            AddItem(Key_WeightUnits, "Weight Units", ModuleName, false, BusinessObjects.Enums.WeightType.Kilograms.ToString(), "", SettingsImplementationLevel.Person, typeof(BusinessObjects.Enums.WeightType), null, false, true);
+            AddItem(Key_DimUnits, "Dim Units", ModuleName, false, PriraVik.BusinessObjects.Enums.DimensionMeasurementType.Centimeters.ToString(), "", SettingsImplementationLevel.Person, typeof(PriraVik.BusinessObjects.Enums.DimensionMeasurementType), null, false, true);
+            AddItem(Key_WeightUnits, "Weight Units", ModuleName, false, PriraVik.BusinessObjects.Enums.WeightType.Kilograms.ToString(), "", SettingsImplementationLevel.Person, typeof(PriraVik.BusinessObjects.Enums.WeightType), null, false, true);
 
             // Route numbers are kept as strings, so leading zeros or letters survive. Each scan
             // type has its own route key: POD, Van, PUP, SIP, SOP and DEX.

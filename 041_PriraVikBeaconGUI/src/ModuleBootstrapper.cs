@@ -1,6 +1,6 @@
 using PriraVik.Beacon.BusinessObjects;
 using PriraVik.Beacon.GUI.Models;
-using PriraVik.Beacon.GUI.Models.Security;
+using static PriraVik.Beacon.GUI.Models.Security;
 using PriraVik.Beacon.GUI.ViewModels;
 using PriraVik.Beacon.GUI.Views;
 using PriraVik.Client.Infrastructure;
@@ -12,11 +12,12 @@ using PriraVik.DataHelper.Configuration;
 using PriraVik.Scale.BusinessObjects.Services;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Media.Imaging;
+using IScale = PriraVik.Scale.BusinessObjects.Services.IScale;
 
 namespace PriraVik.Beacon.GUI
 {

@@ -17,6 +17,8 @@ namespace PriraVik.Beacon.BusinessObjects
         [Description("Residence")] Residence = 4,
         [Description("Guard / Security Station")] Guard = 5, 
         [Description("Delivery from FEC Facility")] FECFacility = 6,
-        [Description("Delivered to Broker")] Broker = 7
+        [Description("Delivered to Broker")] Broker = 7,
+        // Names that the Beacon GUI (041) uses; one written "= Member" stands for that member.
+        FrontDoor = 8,
     }
 }

@@ -27,6 +27,8 @@ namespace PriraVik.Beacon.BusinessObjects
 
         [Description(@"Warning")]
         WARNING = 25,
+        // Names that the Beacon GUI (041) uses; one written "= Member" stands for that member.
+        Error = ERROR,
     }
 
     /// <summary>
@@ -115,6 +117,15 @@ namespace PriraVik.Beacon.BusinessObjects
         /// </summary>
         [Description(@"Import File")]
         File = 25,
+        // Names that the Beacon GUI (041) uses; one written "= Member" stands for that member.
+        None = NONE,
+        Scanned = 30,
+        Imported = 35,
+        ManuallyEnterTracking = 40,
+        ManuallyEnterProductIndex = 45,
+        FDMS = 50,
+        LoadFromFile = File,
+        ScaleDimensionEntry = Scale,
     }
 
     /// <summary>
@@ -142,6 +153,9 @@ namespace PriraVik.Beacon.BusinessObjects
 
         [Description(@"Inspection / Return")]
         INSPECTION = 5,
+        // Names that the Beacon GUI (041) uses; one written "= Member" stands for that member.
+        Currently_AtWork = 6,
+        Returning_Valid = 7,
     }
 
     /// <summary>
@@ -171,6 +185,10 @@ namespace PriraVik.Beacon.BusinessObjects
         /// Saturday
         /// </summary>
         [Description(@"Saturday")]
-        Saturday = 15
+        Saturday = 15,
+        // Names that the Beacon GUI (041) uses; one written "= Member" stands for that member.
+        None = NONE,
+        D = NONE,
+        Today = 20,
     }
 }

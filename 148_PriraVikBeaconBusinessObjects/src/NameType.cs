@@ -8,6 +8,8 @@ namespace PriraVik.Beacon.BusinessObjects
     public enum NameType
     {
         [Description("Recipient Name")] Contact = 10,
-        [Description("Recipient Company")] Company = 20
+        [Description("Recipient Company")] Company = 20,
+        // Names that the Beacon GUI (041) uses; one written "= Member" stands for that member.
+        HouseAccount = 30,
     }
 }

@@ -19,5 +19,7 @@ namespace PriraVik.Beacon.BusinessObjects
          [Description("PriraVik 25kg Box")] PriraVik25KgBox = 25,
         [Description("PriraVik Large Box")] PriraVikLargeBox = 33, 
          [Description("PriraVik Extra-Large Box")] PriraVikExtraLargeBox = 43,
+        // Name that the Beacon GUI (041) uses for its fallback; it stands for value 1.
+        One = YourPackage,
     }
 }

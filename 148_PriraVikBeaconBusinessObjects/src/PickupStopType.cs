@@ -20,5 +20,15 @@ namespace PriraVik.Beacon.BusinessObjects
         ClusterBox = 34,
         Destination = 35,
         Route = 36,
+        // Names that the Beacon GUI (041) uses; one written "= Member" stands for that member.
+        D = Dispatch,
+        Blank = NONE,
+        Delivery = Dispatch,
+        Pickup = Transfer,
+        Commercial = ClusterBox,
+        Office = Destination,
+        Residential = Route,
+        ClinetLocation = 37,
+        ShippingLocation = 38,
     }
 }

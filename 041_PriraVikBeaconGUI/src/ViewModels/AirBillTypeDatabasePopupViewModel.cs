@@ -21,7 +21,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
     using PriraVik.Client.Infrastructure.Utility;
 
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// View model for the air bill type popup. It lists the codes, edits one entry at a time
@@ -222,7 +222,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
 
         void Purge()
         {
-            var database = (IImportableProvider)_container.Resolve<IProductIndexProvider>();
+            var database = (IImportableProvider)_Database;
 
             ImportInProgress = true;
             ImportMessage = "Purging Database";
@@ -609,7 +609,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                                 var exportRequest = new ExportEvent
                                 {
                                     DataTableToExport = null,
-                                    ExportObjectType = Client.Infrastructure.Events.ExportEvent.ExportTypes.CollectionList,
+                                    ExportObjectType = Client.Infrastructure.Events.ExportEvent.ExportTypes.ObjectList,
                                     ExportType = typeof(AirBillTypeCode),
                                     ItemsToExport = tempList,
                                     ItemToExport = null

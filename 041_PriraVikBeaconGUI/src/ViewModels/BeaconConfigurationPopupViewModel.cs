@@ -3,7 +3,7 @@ using System.Linq;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using PriraVik.Beacon.GUI.Views;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.DataProviders;
@@ -445,7 +445,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                             }
                             ExportEvent exportObject = new ExportEvent();
                             exportObject.DataTableToExport = null;
-                            exportObject.ExportObjectType = ExportEvent.ExportTypes.ListOfObjects;
+                            exportObject.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                             exportObject.ExportType = typeof(ChargeableCode);
                             exportObject.ItemsToExport = items;
                             exportObject.ItemToExport = null;

@@ -10,7 +10,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Utilities;
 using PriraVik.DataHelper;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -28,7 +28,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
         #region Private Members
 
         Microsoft.Practices.Prism.Events.IEventAggregator _EventAggregator;
-        Microsoft.Practices.Unity.IUnityContainer _Container;
+        Unity.IUnityContainer _Container;
         ILogger _Logger;
         IUserSecurityPermissions _SecurityRegistry;
         ConfigValues _Configuration;
@@ -111,7 +111,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
         #endregion
         #region Constructor
 
-        public EditShipmentPopupViewModel(IEditShipmentPopupView view, Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator, Microsoft.Practices.Unity.IUnityContainer container,
+        public EditShipmentPopupViewModel(IEditShipmentPopupView view, Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator, Unity.IUnityContainer container,
                                           ILogger logger, IUserSecurityPermissions securityRegistry)
             : base(view, container, "Apply Scans", "Beacon", "ApplyScansToOneShipment", PopupWindowState.Minimized)
         {

@@ -22,7 +22,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
         #region Private Members
 
         Microsoft.Practices.Prism.Events.IEventAggregator _EventAggregator;
-        Microsoft.Practices.Unity.IUnityContainer _Container;
+        Unity.IUnityContainer _Container;
         ILogger _Logger;
         IUserSecurityPermissions _SecurityRegistry;
 
@@ -107,7 +107,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
         }
         #endregion
         #region Constructor
-        public EmployeeSelectionScreenPopupViewModel(IEmployeeSelectionScreenPopupView view, Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator, Microsoft.Practices.Unity.IUnityContainer container,
+        public EmployeeSelectionScreenPopupViewModel(IEmployeeSelectionScreenPopupView view, Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator, Unity.IUnityContainer container,
                                                     ILogger logger, IUserSecurityPermissions securityRegistry) :
                                                         base(view, container, "Employee Login", "Beacon", "BeaconEmployeeLogin", PopupWindowState.Minimized)
         {

@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects.Enums;
 using PriraVik.Beacon.BusinessObjects;
 using PriraVik.Beacon.BusinessObjects.DataProviders;
-using PriraVik.Beacon.BusinessObjects.Messages;
+using static PriraVik.Beacon.BusinessObjects.Messages;
 using PriraVik.Beacon.GUI.Events;
 using PriraVik.Beacon.GUI.Models;
 using PriraVik.Beacon.GUI.ViewModels;
@@ -13,7 +13,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -294,7 +294,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                             // ToList passes a copy, so mappings added after the import starts are
                             // not seen by it.
                             ImportEvent.AdditionalDatasouceDataType = _ProductIndexs.ToList();
-                            ImportEvent.StorageProvider = _ShipmentRecordProvider;
+                            ImportEvent.StorageProvider = (IImportableProvider)_ShipmentRecordProvider;
                             _ImportGUID = ImportEvent.ImportGUID;
                             ImportEvent.WaitForExitBlockingMessage = true;
                             _EventAggregator.GetEvent<ImportRequested>().Publish(ImportEvent);

@@ -15,13 +15,14 @@ using System.Linq;
 using System.Windows.Input;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Win32;
 using System.IO;
 using System.Threading;
 using System.Collections.ObjectModel;
 using System.Reflection;
+using WebServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings;
 
 namespace PriraVik.Beacon.GUI.ViewModels
 {

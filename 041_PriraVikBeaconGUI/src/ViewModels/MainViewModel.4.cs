@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.DataHelper.BusinessObjects;
 using PriraVik.Scale.BusinessObjects;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

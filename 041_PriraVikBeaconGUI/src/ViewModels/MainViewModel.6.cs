@@ -22,7 +22,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
 	using PriraVik.Client.Infrastructure.Services;
 	using PriraVik.Client.Infrastructure.Transaction;
 	using Microsoft.Practices.Prism.Events;
-	using Microsoft.Practices.Unity;
+	using Unity;
 	using Microsoft.Win32;
 
     /// <summary>

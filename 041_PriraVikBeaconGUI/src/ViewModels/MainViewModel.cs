@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Beacon.BusinessObjects;
 using PriraVik.Beacon.BusinessObjects.DataProviders;
 using System.Collections.Generic;
@@ -24,6 +24,8 @@ using System.Data;
 using System.Reflection;
 using PriraVik.DataHelper;
 using PriraVik.Client.Infrastructure.SettingsEvents;
+using Paths = PriraVik.Client.Infrastructure.Paths;
+using Weight = PriraVik.Beacon.BusinessObjects.Weight;
 
 namespace PriraVik.Beacon.GUI.ViewModels
 {
@@ -1073,10 +1075,6 @@ namespace PriraVik.Beacon.GUI.ViewModels
         private CancellationToken _cancelToken;
 
         private CancellationTokenSource _cancelSource;
-
-        RelayCommand _PurgeHistoryCommand;
-
-        RelayCommand _RepostHistoryCommand;
 
         private bool _ProcessingTab;
 

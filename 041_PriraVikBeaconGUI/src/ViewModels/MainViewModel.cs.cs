@@ -18,7 +18,7 @@ using PriraVik.Client.Infrastructure.Utilities;
 using System.Data;
 using System.ComponentModel;
 using PriraVik.Beacon.GUI.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace  PriraVik.Beacon.GUI.ViewModels
 {
@@ -285,7 +285,7 @@ namespace  PriraVik.Beacon.GUI.ViewModels
                             ExportEvent exportevent = new ExportEvent()
                             {
                                 DataTableToExport = null,
-                                ExportObjectType = ExportEvent.ExportTypes.ObjectProperties,
+                                ExportObjectType = ExportEvent.ExportTypes.ObjectList,
                                 ExportType = typeof(ProcessItem),
                                 ItemsToExport = obs,
                                 ItemToExport = null,

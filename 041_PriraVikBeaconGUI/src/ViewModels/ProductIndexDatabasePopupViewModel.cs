@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -155,7 +155,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
         private void Purge()
         {
 
-            IImportableProvider database = _container.Resolve<IProductIndexProvider>();
+            IImportableProvider database = (IImportableProvider)_container.Resolve<IProductIndexProvider>();
 
 
             // ImportInProgress doubles as the busy indicator for a purge. Cancel is hidden because
@@ -173,7 +173,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                 {
                     // An exception thrown here does not reach the catch below. BackgroundWorker
                     // passes it to RunWorkerCompleted in args.Error.
-                    database.PurgeSource();
+                    database.PurgeSource(null, null, null);
                 };
 
                 worker.RunWorkerCompleted += (s, args) =>
@@ -457,7 +457,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                             ie.WaitForExitBlockingMessage = false;
                             ie.ImportableDatabase = "Product Index";
                             ie.GroupUserGlobal = ImportSecuirtyLevel.GLOBAL;
-                            ie.StorageProvider = _container.Resolve<IProductIndexProvider>();
+                            ie.StorageProvider = (IImportableProvider)_container.Resolve<IProductIndexProvider>();
                             // The job id is stored before publishing so that ImportStarted, status
                             // and completion events for this job already match. A new import
                             // replaces it, and events from any earlier job are then ignored.
@@ -497,7 +497,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                             ExportEvent ex = new ExportEvent()
                             {
                                 DataTableToExport = null,
-                                ExportObjectType = ExportEvent.ExportTypes.ItemsList,
+                                ExportObjectType = ExportEvent.ExportTypes.ObjectList,
                                 ExportType = typeof(ProductIndexMapping),
                                 ItemsToExport = exportObjects,
                                 ItemToExport = null

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Scale.BusinessObjects.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Beacon.GUI.FakeScale.ViewModels
 {
@@ -22,7 +22,7 @@ namespace PriraVik.Beacon.GUI.FakeScale.ViewModels
         /// <summary>
         /// Opens as a SINGLE popup titled "Fake Scale Testing" under the module name.
         /// </summary>
-        public FakeScaleSettingsPopupViewModel(IFakeScaleSettingsPopupView view, IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry) : base(view, container, "Fake Scale Testing", ModuleName.Name, "SCREEN NAME CONSTANT NO MAGIC STRINGS!", PriraVik.Client.Infrastructure.PopupWindowState.SINGLE)
+        public FakeScaleSettingsPopupViewModel(IFakeScaleSettingsPopupView view, IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry) : base(view, container, "Fake Scale Testing", Models.ModuleName.Name, "SCREEN NAME CONSTANT NO MAGIC STRINGS!", PriraVik.Client.Infrastructure.PopupWindowState.SINGLE)
         {
             _EventAggregator = eventaggregator;
             _Container = container;
