@@ -71,5 +71,15 @@ namespace PriraVik.BusinessObjects
             GuaranteedServicesUpgrade = PriraVikFreightGuarnteedServiceTypes.NONE;
             HazMatFlag = false;
         }
+
+        /// <summary>
+        /// The required Name (1 to 40, as the line item table stores it). Returns the errors, empty when valid.
+        /// </summary>
+        public string Validate()
+        {
+            string errors = "";
+            Strings.ValidateString(Name, 1, 40, ref errors, "Name");
+            return errors;
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace PriraVik.Client.Infrastructure
             }
         }
 
-        public IView View { get; protected set; }
+        public IView View { get; set; }
 
         public IUnityContainer Container { get; set; }
 

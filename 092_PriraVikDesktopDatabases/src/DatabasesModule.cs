@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Desktop.Databases.Models;
-using PriraVik.Desktop.Databases.Models.Security;
+using static PriraVik.Desktop.Databases.Models.Security;
 using PriraVik.Desktop.Databases.ViewModels;
 using PriraVik.Desktop.Databases.Views;
 using PriraVik.Client.Infrastructure.Security;
@@ -9,7 +9,8 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Data.SQLProvider.Models;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

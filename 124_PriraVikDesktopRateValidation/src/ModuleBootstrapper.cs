@@ -3,17 +3,19 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.ServiceJobs;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Desktop.RateValidation.Models.Security;
+using static PriraVik.Desktop.RateValidation.Models.Security;
 using PriraVik.Desktop.RateValidation.Services;
 using PriraVik.Desktop.RateValidation.TaaSJob;
 using PriraVik.Desktop.RateValidation.ViewModels;
 using PriraVik.Desktop.RateValidation.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 
+using Unity.Lifetime;
+using IToolboxServiceJob = PriraVik.Client.Infrastructure.ServiceJobs.IToolboxServiceJob;
 namespace PriraVik.Desktop.RateValidation
 {
     /// <summary>

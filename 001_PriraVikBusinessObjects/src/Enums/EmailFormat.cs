@@ -18,6 +18,8 @@ namespace PriraVik.BusinessObjects.Enums
 		ASCII,
 		text,
 		Unknown,
-		NoAttachement
+		NoAttachement,
+		Plain_Text,
+		Rich_Text
 	}
 }

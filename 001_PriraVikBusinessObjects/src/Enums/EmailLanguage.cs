@@ -54,6 +54,12 @@ namespace PriraVik.BusinessObjects.Enums
 		Spanish,
 		Spanish1,
 		Japanese,
-		Japanese1
+		Japanese1,
+		Brazilian_Portuguese,
+		Chinese_Simplified,
+		Chinese_Traditional,
+		French_Canadian,
+		Rhaeto_Romanic,
+		Russian
 	}
 }

@@ -52,5 +52,15 @@ namespace PriraVik.Client.Infrastructure.BatchService
         public int RowIndex { get; set; }
         public List<BatchImportedValue> ImportValues { get; set; }
         public string Message { get; set; }
+        // The batch job the row belongs to, the row's result and its position in the batch
+        // (read by the Address Checker's batch results).
+        public string BatchGUID { get; set; }
+        public object Output { get; set; }
+        public int? Index { get; set; }
+        // True when the row failed (the Returns Tech upload job logs such rows).
+        public bool Error { get; set; }
+        // The row and its imported values under the names the Batch Address Checker reads.
+        public object Input { get { return InputObject; } set { InputObject = value; } }
+        public List<BatchImportedValue> ImportedData { get { return ImportValues; } set { ImportValues = value; } }
     }
 }

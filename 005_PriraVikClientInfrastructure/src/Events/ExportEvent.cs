@@ -57,7 +57,15 @@ namespace PriraVik.Client.Infrastructure.Events
             /// </summary>
             Object,
             ObjectList,
-            DataTable
+            DataTable,
+            /// <summary>
+            /// A collection in ItemsToExport (other names the screens use for ObjectList).
+            /// </summary>
+            ExportCollection = ObjectList,
+            Objects = ObjectList,
+            List = ObjectList,
+            ExportObjectList = ObjectList,
+            ListSelectedOrAll = ObjectList
         }
         #endregion
         #region ExportSubType

@@ -54,7 +54,13 @@ namespace PriraVik.Client.Infrastructure.Events
         {
             Object,
             ObjectList,
-            DataTable
+            DataTable,
+            // A collection in ItemsToExport (other names the screens use for ObjectList).
+            PrintCollection = ObjectList,
+            Objects = ObjectList,
+            List = ObjectList,
+            PrintObjectList = ObjectList,
+            ListOf = ObjectList
         }
         #endregion
 

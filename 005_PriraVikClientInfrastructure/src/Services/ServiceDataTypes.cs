@@ -34,9 +34,13 @@ namespace PriraVik.Client.Infrastructure.Services
     public class CitySearchCriteria
     {
         public string PostalCode { get; set; }
-        public string City { get; set; }
-        public string State { get; set; }
+        public string CityName { get; set; }
+        public string StateProvinceCode { get; set; }
+        public string StateProvinceName { get; set; }
         public string CountryCode { get; set; }
+        // The same values under the names some callers use.
+        public string City { get { return CityName; } set { CityName = value; } }
+        public string State { get { return StateProvinceCode; } set { StateProvinceCode = value; } }
     }
 
     /// <summary>
@@ -122,10 +126,27 @@ namespace PriraVik.Client.Infrastructure.Services
     public class PostalCodeSelected
     {
         public string PostalCode { get; set; }
-        public string City { get; set; }
-        public string State { get; set; }
+        public string CityName { get; set; }
+        public string StateCode { get; set; }
         public string CountryCode { get; set; }
         public bool Selected { get; set; }
+        // The same values under the names some callers use.
+        public string City { get { return CityName; } set { CityName = value; } }
+        public string State { get { return StateCode; } set { StateCode = value; } }
+        // The chosen city's routing data, as the location lookups return it.
+        public string PostalCodeMask { get; set; }
+        public string PostalCodeStart { get; set; }
+        public string PostalCodeEnd { get; set; }
+        public string Cluster { get; set; }
+        public string Zone { get; set; }
+        public string DomDestinationDepotAlpha { get; set; }
+        public int DomDestinationDepotNumeric { get; set; }
+        public string DomOriginDepotAlpha { get; set; }
+        public int DomOriginDepotNumeric { get; set; }
+        public string IntDestinationDepotAlpha { get; set; }
+        public int IntDestinationDepotNumeric { get; set; }
+        public string IntOriginDepotAlpha { get; set; }
+        public int IntOriginDepotNumeric { get; set; }
     }
 
     /// <summary>
@@ -149,23 +170,8 @@ namespace PriraVik.Client.Infrastructure.Services
         public PriraVik.BusinessObjects.Enums.TaxIDTypes TaxIDType { get; set; }
     }
 
-    /// <summary>
-    /// Asks the hold-at-location search for locations near an address.
-    /// </summary>
-    public class PriraVikHoldAtLocationRequest
-    {
-        public Address Address { get; set; }
-    }
-
-    /// <summary>
-    /// The location chosen for hold at location.
-    /// </summary>
-    public class PriraVikHoldAtLocationReply
-    {
-        public string LocationID { get; set; }
-        public Address Address { get; set; }
-        public bool Selected { get; set; }
-    }
+    // PriraVikHoldAtLocationRequest / PriraVikHoldAtLocationReply live in PriraVik.BusinessObjects
+    // (001), the namespace their callers name.
 }
 
 namespace PriraVik.Client.Infrastructure.Services

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Data.SQLProvider.Models;

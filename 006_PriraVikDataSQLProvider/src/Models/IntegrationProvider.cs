@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Data.SQLProvider.Models
 {

@@ -14,7 +14,7 @@ namespace PriraVik.Data.SQLProvider.Models
         public SenderReply() {
             Error = false;
             Message = "";
-            Sender = new Sender();
+            Sender = new BusinessObjects.Sender();
         }
     }
 }

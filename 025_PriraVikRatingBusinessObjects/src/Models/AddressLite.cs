@@ -51,5 +51,12 @@ namespace PriraVik.Rating.BusinessObjects.Models
                 OnPropertyChanged(nameof(LTLCityState));
             }
         }
+
+        /// <summary>
+        /// The city's full name where City holds a code; outside US, CA, MX and BR it replaces
+        /// City in the rate request.
+        /// </summary>
+        [Description("City Name")]
+        public string CityName { get; set; }
     }
 }

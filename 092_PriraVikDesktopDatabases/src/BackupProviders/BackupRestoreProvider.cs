@@ -3,7 +3,7 @@ using System;
 using System.Text;
 using System.IO;
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Authentication;
 using Microsoft.Practices.Prism.Events;

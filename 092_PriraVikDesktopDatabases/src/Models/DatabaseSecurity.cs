@@ -1,9 +1,9 @@
 using PriraVik.Client.Infrastructure.Authentication;
-using PriraVik.Client.Infrastructure.Client;
 using PriraVik.Client.Infrastructure.Security;
+using SecuredItem = PriraVik.Client.Infrastructure.Security.SecuredItem;
+using Group = PriraVik.Client.Infrastructure.Authentication.Group;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Utility;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

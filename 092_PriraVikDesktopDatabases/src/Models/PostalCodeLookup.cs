@@ -2,7 +2,7 @@ using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Databases.ViewModels;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Desktop.Databases.Events;

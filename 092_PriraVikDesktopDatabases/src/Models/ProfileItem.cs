@@ -1,4 +1,5 @@
 using PriraVik.BusinessObjects;
+using UserProfile = PriraVik.BusinessObjects.UserProfile;
 
 namespace PriraVik.Desktop.Databases.Models
 {

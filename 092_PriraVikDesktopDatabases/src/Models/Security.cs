@@ -1,4 +1,3 @@
-using PriraVik.Client.Infrastructure.Client;
 using PriraVik.Client.Infrastructure.Security;
 
 namespace PriraVik.Desktop.Databases.Models

@@ -3,9 +3,8 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Data.SQLProvider;
 using PriraVik.Desktop.Databases.Models;
-using PriraVik.Desktop.ImportExport;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.ComponentModel;
 

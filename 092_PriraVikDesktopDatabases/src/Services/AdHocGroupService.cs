@@ -1,6 +1,6 @@
 using PriraVik.BusinessObjects;
+using AddressGroup = PriraVik.BusinessObjects.AddressGroup;
 using PriraVik.Client.Infrastructure;
-using PriraVik.Client.Infrastructure.Adapters.Data.SQLServer;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
@@ -11,7 +11,7 @@ using PriraVik.Desktop.Databases.ViewModels;
 using PriraVik.Languages;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -6,11 +6,11 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism;
 using PriraVik.Desktop.Databases.ViewModels;
-using PriraVik.Client.Infrastructure.Adapters.Data.SQLServer;
 using PriraVik.BusinessObjects;
+using Country = PriraVik.BusinessObjects.Country;
 using System.Threading;
 using PriraVik.Desktop.Databases.Events;
 namespace PriraVik.Desktop.Databases.Services

@@ -10,7 +10,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 using PriraVik.Client.Infrastructure;
@@ -20,13 +20,13 @@ using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
 
 using PriraVik.BusinessObjects;
+using Sender = PriraVik.BusinessObjects.Sender;
 
 using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Views;
 using PriraVik.Data.SQLProvider;
 using PriraVik.Data.SQLProvider.AsyncOperations;
 using PriraVik.Data.SQLProvider.Models;
-using PriraVik.Data.SQLProvider.Views;
 
 namespace PriraVik.Desktop.Databases.ViewModels {
     /// <summary>
@@ -201,10 +201,10 @@ namespace PriraVik.Desktop.Databases.ViewModels {
                     BatchInfo.BatchProgressBarMessage = "Processing Item: " + r.Index;
                     
                     var simpleBatchReplyItem = new SimpleBatchReply();
-                    simpleBatchReplyItem.ImportValues = r.ImportedData;
+                    simpleBatchReplyItem.ImportValues = r.ImportValues;
                     // An input that is not a SenderModel throws here. The catch then reports it,
                     // and that record adds no row and no counts.
-                    simpleBatchReplyItem.InputObject = (SenderModel)r.Input;
+                    simpleBatchReplyItem.InputObject = (SenderModel)r.InputObject;
 
                     // A blank reply lets Message and Error be read below without null checks. The
                     // type test is exact, so a subclass of SenderReply also falls back to this
@@ -228,7 +228,7 @@ namespace PriraVik.Desktop.Databases.ViewModels {
                     if (senderReply.Error)
                         simpleBatchReplyItem.Status = Status.Error;
                     else
-                        simpleBatchReplyItem.Status = Status.Success;
+                        simpleBatchReplyItem.Status = Status.Added;
 
                     // The first record - setup the imported value columns
                     if(r.Index == 0) {
@@ -236,7 +236,7 @@ namespace PriraVik.Desktop.Databases.ViewModels {
                         // first row is shown.
                         Application.Current.Dispatcher.BeginInvoke(new Action(() => {
                             
-                            LoadColumnsAfter(simpleBatchReplyItem, (SenderModel)r.Input);
+                            LoadColumnsAfter(simpleBatchReplyItem, (SenderModel)r.InputObject);
                         }));
                     }
                     
@@ -256,7 +256,7 @@ namespace PriraVik.Desktop.Databases.ViewModels {
                     if (BatchInfo.ProcessedNotRatedCount == null) BatchInfo.ProcessedNotRatedCount = 0;
 
                     // Only Success and Error are set above, so the not-rated count stays 0 here.
-                    if (simpleBatchReplyItem.Status == Status.Success) {
+                    if (simpleBatchReplyItem.Status == Status.Added) {
                         BatchInfo.ProcessedSuccessfulCount = BatchInfo.ProcessedSuccessfulCount + 1;
                     } else if (simpleBatchReplyItem.Status == Status.Error) {
                         BatchInfo.ProcessedErrorCount = BatchInfo.ProcessedErrorCount + 1;
@@ -514,7 +514,7 @@ namespace PriraVik.Desktop.Databases.ViewModels {
                                 printEvent.ExportType = typeof(SimpleBatchReply);
                                 printEvent.ItemToExport = null;
                                 printEvent.ItemsToExport = items;
-                                printEvent.PrintObjectType = PrintEvent.PrintTypes.DataList; // Can be a DataTable or a List
+                                printEvent.PrintObjectType = PrintEvent.PrintTypes.ObjectList; // Can be a DataTable or a List
                                 _EventAggregator.GetEvent<PrintRequested>().Publish(printEvent);
 
 
@@ -560,7 +560,7 @@ namespace PriraVik.Desktop.Databases.ViewModels {
 
                                 exportEvent.GenerateExportList = true;
                                 exportEvent.DataTableToExport = null;
-                                exportEvent.ExportObjectType = ExportEvent.ExportTypes.DataList;
+                                exportEvent.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                                 exportEvent.ExportType = typeof(SimpleBatchReply);
                                 exportEvent.ItemsToExport = items;
                                 exportEvent.ItemToExport = null;

@@ -14,7 +14,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using BO = PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
 
@@ -457,7 +457,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 ExportEvent ev = new ExportEvent()
                                 {
                                     DataTableToExport = null, // No table to export
-                                    ExportObjectType = ExportEvent.ExportTypes.List,
+                                    ExportObjectType = ExportEvent.ExportTypes.ObjectList,
                                     ExportType = typeof(BO.Broker), // Type is broker
                                     ItemsToExport = items, // List of brokers to export
                                     ItemToExport = null, // Single item (no item)

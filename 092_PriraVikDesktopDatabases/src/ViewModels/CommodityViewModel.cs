@@ -3,16 +3,14 @@ using PriraVik.BusinessObjects.Enums;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
-using PriraVik.Client.Infrastructure.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.MenuNavigation;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -583,7 +581,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 						}
 						ExportEvent ex = new ExportEvent();
 						ex.DataTableToExport = null;
-						ex.ExportObjectType = ExportEvent.ExportTypes.List;
+						ex.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
 						ex.ExportType = typeof(Commodity);
 						ex.ItemsToExport = lobj;
 						ex.ItemToExport = null;

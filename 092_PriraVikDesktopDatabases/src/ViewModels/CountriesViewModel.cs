@@ -6,7 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -797,7 +797,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 }
                                 var payload = new ExportEvent();
                                 payload.DataTableToExport = null;
-                                payload.ExportObjectType = ExportEvent.ExportTypes.CSVFromObject;
+                                payload.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                                 payload.ExportType = typeof(Country);
                                 payload.ItemsToExport = toExport;
                                 payload.ItemToExport = null;
@@ -1265,7 +1265,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                             }
                             var payload = new ExportEvent();
                             payload.DataTableToExport = null;
-                            payload.ExportObjectType = ExportEvent.ExportTypes.CSVFromObject;
+                            payload.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                             payload.ExportType = typeof(StateImportModel);
                             payload.ItemsToExport = toExport;
                             payload.ItemToExport = null;
@@ -1440,7 +1440,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 }
                                 var payload = new ExportEvent();
                                 payload.DataTableToExport = null;
-                                payload.ExportObjectType = ExportEvent.ExportTypes.CSVFromObject;
+                                payload.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                                 payload.ExportType = typeof(CityModel);
                                 payload.ItemsToExport = toExport;
                                 payload.ItemToExport = null;

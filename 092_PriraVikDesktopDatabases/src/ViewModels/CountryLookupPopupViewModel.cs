@@ -7,7 +7,7 @@ using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Properties;
 using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

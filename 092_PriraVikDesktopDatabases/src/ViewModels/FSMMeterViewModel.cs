@@ -15,7 +15,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Databases.ViewModels
 {
@@ -572,7 +572,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                         }
                                         ExportEvent ev = new ExportEvent();
                                         ev.DataTableToExport = null;
-                                        ev.ExportObjectType = ExportEvent.ExportTypes.ObjectByProperty;
+                                        ev.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                                         ev.ExportType = typeof(CafeMeter);
                                         ev.ItemsToExport = l;
                                         ev.ItemToExport = null;

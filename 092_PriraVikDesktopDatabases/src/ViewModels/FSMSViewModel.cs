@@ -10,7 +10,7 @@ using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -787,7 +787,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
                             ExportEvent ee = new ExportEvent();
                             ee.DataTableToExport = null;
-                            ee.ExportObjectType = ExportEvent.ExportTypes.Object_Collection;
+                            ee.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                             ee.ExportType = typeof(FSMSServer);
                             ee.ItemsToExport = exportables;
                             ee.ItemToExport = null;

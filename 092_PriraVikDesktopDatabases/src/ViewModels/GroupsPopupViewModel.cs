@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using System.Threading.Tasks;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
@@ -18,6 +18,7 @@ using PriraVik.Desktop.Databases.Views;
 
 using PriraVik.BusinessObjects;
 using PriraVik.Languages;
+using Resources = PriraVik.Languages.Resources;
 
 namespace PriraVik.Desktop.Databases.ViewModels
 {
@@ -94,7 +95,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 			// of the load are handled inside the continuation.
 			try
 			{
-				Task<DatabaseMessages<List<AddressGroup>>> t = _Database.GetAsync();
+				Task<DatabaseMessages<List<AddressGroup>>> t = _Database.GetAsync(null, null);
 				// OnlyOnRanToCompletion skips this continuation when the load task faults or is
 				// cancelled, so reading r.Result here never rethrows the task's own exception.
 				t.ContinueWith((r) =>

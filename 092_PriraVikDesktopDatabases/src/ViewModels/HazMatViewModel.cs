@@ -10,7 +10,7 @@ using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -728,7 +728,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                             // With ExportTypes.Enumerable the data comes from ItemsToExport; the
                             // table and single-item fields are left null.
                             sEvent.DataTableToExport = null;
-                            sEvent.ExportObjectType = ExportEvent.ExportTypes.Enumerable;
+                            sEvent.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                             sEvent.ExportType = typeof(PriraVik.BusinessObjects.HazardousItem);
                             sEvent.ItemsToExport = ooo;
                             sEvent.ItemToExport = null;

@@ -5,7 +5,6 @@ namespace PriraVik.Desktop.Databases.ViewModels
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
     using PriraVik.Client.Infrastructure.Authentication;
-    using PriraVik.Client.Infrastructure.Controls;
     using PriraVik.Client.Infrastructure.DataProviders;
     using PriraVik.Client.Infrastructure.Events;
     using PriraVik.Client.Infrastructure.Services;
@@ -22,7 +21,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
     using System.Windows.Input;
 
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     #endregion
 
@@ -1055,7 +1054,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                     items.Add(item.Item);
                                 ExportEvent e = new ExportEvent();
                                 e.DataTableToExport = null;
-                                e.ExportObjectType = ExportEvent.ExportTypes.Items;
+                                e.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                                 e.ExportType = typeof(ImporterOfRecord);
                                 e.ItemsToExport = items;
                                 e.ItemToExport = null;

@@ -8,7 +8,7 @@ using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -423,7 +423,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                             foreach (DatabaseItem k in _Items) { ide.Add(k.Item); }
                             PriraVik.Client.Infrastructure.Events.ExportEvent de = new Client.Infrastructure.Events.ExportEvent();
                             de.DataTableToExport = null;
-                            de.ExportObjectType = Client.Infrastructure.Events.ExportEvent.ExportTypes.Collection;
+                            de.ExportObjectType = Client.Infrastructure.Events.ExportEvent.ExportTypes.ObjectList;
                             de.ExportType = typeof(PriraVik.BusinessObjects.ImageItem);
                             de.ItemsToExport = ide;
                             de.ItemToExport = null;

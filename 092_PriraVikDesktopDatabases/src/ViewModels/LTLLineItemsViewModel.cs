@@ -7,7 +7,7 @@ using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Events;
@@ -1148,7 +1148,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
                             ExportEvent e = new ExportEvent();
                             e.DataTableToExport = null;
-                            e.ExportObjectType = ExportEvent.ExportTypes.collection;
+                            e.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                             e.ExportType = typeof(PriraVikFreightLineItem);
                             e.ItemsToExport = ll;
                             e.ItemToExport = null;

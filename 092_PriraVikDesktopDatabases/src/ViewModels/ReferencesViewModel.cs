@@ -10,7 +10,7 @@ using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -491,7 +491,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
                             ExportEvent r = new ExportEvent();
                             r.DataTableToExport = null;
-                            r.ExportObjectType = ExportEvent.ExportTypes.People;
+                            r.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                             r.ExportType = typeof(PriraVik.BusinessObjects.ReferenceItem);
                             r.ItemsToExport = dl;
                             r.ItemToExport = null;

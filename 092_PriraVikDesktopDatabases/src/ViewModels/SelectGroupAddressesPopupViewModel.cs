@@ -15,7 +15,7 @@ using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Authentication;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Views;
 using PriraVik.Desktop.Databases.Models;

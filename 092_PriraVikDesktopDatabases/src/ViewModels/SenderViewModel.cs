@@ -5,7 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Databases.Views;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -644,7 +644,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
         #region ctor
 
         Microsoft.Practices.Prism.Events.IEventAggregator _eventaggregator;
-        Microsoft.Practices.Unity.IUnityContainer _container;
+        Unity.IUnityContainer _container;
         ILogger _logger;
         IUserSecurityPermissions _securityRegistry;
         string _ImportGUID;
@@ -802,7 +802,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                         }
                         ExportEvent exportRequest = new ExportEvent();
                             exportRequest.DataTableToExport = null;
-                        exportRequest.ExportObjectType = ExportEvent.ExportTypes.List;
+                        exportRequest.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                         exportRequest.ExportType = typeof(SenderToExport);
                         exportRequest.ItemsToExport = os;
                         exportRequest.ItemToExport = null;

@@ -8,15 +8,13 @@ using Microsoft.Practices.Prism.Events;
 using System.Windows.Input;
 using PriraVik.Client.Infrastructure;
 
-using PriraVik.Client.Infrastructure.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System.Windows;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Views;
 using PriraVik.Desktop.Databases.Views;
 using PriraVik.BusinessObjects;
 
@@ -462,7 +460,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 ex.Add(di.Item);
                             ExportEvent ee = new ExportEvent();
                             ee.DataTableToExport = null;
-                            ee.ExportObjectType = ExportEvent.ExportTypes.EnumerableObject;
+                            ee.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                             ee.ExportType = typeof(SmartPostHub);
                             ee.ItemsToExport = ex;
                             ee.ItemToExport = null;

@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
 using PriraVik.Client.Infrastructure;
@@ -16,8 +16,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using PriraVik.Client.Infrastructure.Services;
+using PostalCodeLookup = PriraVik.Client.Infrastructure.Services.PostalCodeLookup;
 using PriraVik.Client.Infrastructure.Authentication;
-using PriraVik.BusinessObjects.Extensions;
 using System.Data;
 
 namespace PriraVik.Desktop.Databases.ViewModels
@@ -621,7 +621,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 database.PurgeSource(null, null, AddressType.Rate);
 
                             if (UserId != null || GroupId != null)
-                                database.PurgeSource(UserId, GroupId);
+                                database.PurgeSource(UserId, GroupId, AddressType.Rate);
                         };
                         // Runs even when PurgeSource threw, so the progress display is always
                         // reset and the list reloaded.
@@ -833,10 +833,10 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     case DatabaseTypes.Group:
                         List<int> gids = new List<int>();
                         gids.Add(_SelectedSecuredList.ID);
-                        itemz = _Database.Get(null, gids);
+                        itemz = _Database.Get(null, gids, false);
                         break;
                     case DatabaseTypes.User:
-                        itemz = _Database.Get(send.UserID, new List<int>());
+                        itemz = _Database.Get(send.UserID, new List<int>(), false);
                         break;
                     default:
                         break;
@@ -1054,7 +1054,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
                                 ExportEvent e = new ExportEvent();
                                 e.DataTableToExport = null;
-                                e.ExportObjectType = ExportEvent.ExportTypes.Database;
+                                e.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                                 e.ExportType = typeof(ThirdPartyAccount);
                                 e.ItemsToExport = itemsToExport;
                                 e.ItemToExport = null;
@@ -1214,15 +1214,15 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 {
                                     // The country is set before the state so that SetState
                                     // searches the chosen country's state list.
-                                    SetCountry((results as PostalCodeLookup).CountryCode);
-                                    SetState((results as PostalCodeLookup).StateCode);
-                                    City = (results as PostalCodeLookup).CityName;
+                                    SetCountry(results.CountryCode);
+                                    SetState(results.StateCode);
+                                    City = results.CityName;
                                     // Writing the field and raising the change by hand skips the
                                     // setter's own lookup. The single lookup below gets the chosen
                                     // city so it is kept when it appears in the returned list.
-                                    _PostalCode = (results as PostalCodeLookup).PostalCode;
+                                    _PostalCode = results.PostalCode;
                                     OnPropertyChanged("PostalCode");
-                                    LookupCitySate((results as PostalCodeLookup).CityName);
+                                    LookupCitySate(results.CityName);
                                 }
                             };
                             j.RunWorkerAsync();                            

@@ -11,7 +11,7 @@ using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -22,6 +22,13 @@ using System.Windows;
 using System.Windows.Input;
 using BackgroundWorker = System.ComponentModel.BackgroundWorker;
 using PriraVik.BusinessObjects;
+using Sender = PriraVik.BusinessObjects.Sender;
+using State = PriraVik.BusinessObjects.State;
+using Country = PriraVik.BusinessObjects.Country;
+using City = PriraVik.BusinessObjects.City;
+using MeterReply = PriraVik.Client.Infrastructure.Transaction.MeterReply;
+using WebServiceSettings = PriraVik.BusinessObjects.WebServiceSettings;
+using MeterRequest = PriraVik.BusinessObjects.MeterRequest;
 using System.Linq;
 
 namespace PriraVik.Desktop.Databases.ViewModels
@@ -882,7 +889,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
 						var ev = new ExportEvent();
 						ev.DataTableToExport = null;
-						ev.ExportObjectType = ExportEvent.ExportTypes.List;
+						ev.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
 						ev.ExportType = typeof(WebServicesUserCredentials);
 						ev.ItemsToExport = items;
 						ev.ItemToExport = null;

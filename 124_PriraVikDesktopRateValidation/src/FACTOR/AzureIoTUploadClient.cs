@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Microsoft.Azure.Devices.Client;
 using System.Net;
 
+using TransportType = Microsoft.Azure.Devices.Client.TransportType;
 namespace PriraVik.Desktop.RateValidation.FACTOR
 {
     /// <summary>

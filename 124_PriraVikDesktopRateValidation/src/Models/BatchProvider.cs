@@ -4,7 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.UserProfile;
@@ -23,6 +23,7 @@ using PriraVik.Client.Infrastructure.LocationManager;
 using PriraVik.Client.Infrastructure.ServiceJobs;
 using PriraVik.Client.Infrastructure.Providers;
 
+using Message = PriraVik.BusinessObjects.Shipping.Message;
 namespace PriraVik.Desktop.RateValidation.Models
 {
 	public class BatchProvider : IIntegrationBatchable
@@ -254,7 +255,7 @@ namespace PriraVik.Desktop.RateValidation.Models
 							// changed in place on each pass. Whatever one pass fills in is already
 							// present on the next.
 							batchRequest.Shipment = PopulateShipmentLite(batchRequest.Shipment, sender);
-							batchRequest.BatchUniqueIDType = BatchUniqueIDType.OriginalUniqueID;
+							batchRequest.BatchUniqueIDType = BatchUniqueIDType.None;
 							batchRequest.Shipment.UniqueBatchID = information.UniqueJobID;
 
 							batchReply.InputObject = information.InputObject;
@@ -456,14 +457,14 @@ namespace PriraVik.Desktop.RateValidation.Models
 				counter++;
 			}
 
-			if (s.Service == ServiceType.NotApplicable)
+			if (s.Service == ServiceType.NONE)
 			{
 
 				message += "Please map Service Type within Batch Profile" + Environment.NewLine;
 				counter++;
 			}
 
-			if (s.PackageType == PackageTypes.NotApplicable)
+			if (s.PackageType == PackageTypes.NONE)
 			{
 				message += "Please map Package Type within Batch Profile" + Environment.NewLine;
 				counter++;
@@ -585,7 +586,7 @@ namespace PriraVik.Desktop.RateValidation.Models
 
 		private static void SetBatchDefaults(BatchInputLite input, BatchType batchType)
 		{
-			if (batchType == BatchType.GetRates || batchType == BatchType.RateAll || batchType == BatchType.RateLANNEVELImport)
+			if (batchType == BatchType.Rate || batchType == BatchType.RateAll || batchType == BatchType.RateLANNEVELImport)
 			{
 				if (!string.IsNullOrWhiteSpace(input.Shipment.SmartPost.HubID))
 				{
@@ -723,9 +724,9 @@ namespace PriraVik.Desktop.RateValidation.Models
 
 		ShipmentLite PopulateShipmentLite(ShipmentLite input, ICurrentSender sender)
 		{
-			if (input.PackageType == PackageTypes.NotApplicable)
+			if (input.PackageType == PackageTypes.NONE)
 			{
-				input.PackageType = PackageTypes.YOURPACKAGING; // Needs to populate value for Conversion to Shipment
+				input.PackageType = PackageTypes.YourPackaging; // Needs to populate value for Conversion to Shipment
 			}
 			// Totals are spread evenly across packages. For example, 30 weight and 300 declared
 			// value over 3 packages gives 10 and 100 per package. The guard prevents division by
@@ -794,13 +795,13 @@ namespace PriraVik.Desktop.RateValidation.Models
 			if (input.LTLFreight.LTLLineItems.Count > 0)
 			{
 				input.LTLFreight.BillingAddress = MapLTLBillingAddress.LTLBillingAddress(sender);
-				if (input.LTLFreight.LTLPaymentType == PaymentTypesLTL.NotApplicable)
+				if (input.LTLFreight.LTLPaymentType == PaymentTypesLTL.NONE)
 				{
-					input.LTLFreight.LTLPaymentType = PaymentTypesLTL.PREPAID;
+					input.LTLFreight.LTLPaymentType = PaymentTypesLTL.Prepaid;
 				}
-				if (input.LTLFreight.LTLFreightPayorRoleType == FreightPayorRoleType.NotApplicable)
+				if (input.LTLFreight.LTLFreightPayorRoleType == FreightPayorRoleType.NONE)
 				{
-					input.LTLFreight.LTLFreightPayorRoleType = FreightPayorRoleType.SHIPPER;
+					input.LTLFreight.LTLFreightPayorRoleType = FreightPayorRoleType.Shipper;
 				}
 
 				// A single line item covering N pieces is expanded into N line items, e.g. 3

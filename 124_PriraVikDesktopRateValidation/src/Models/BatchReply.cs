@@ -165,76 +165,76 @@ namespace PriraVik.Desktop.RateValidation.Models
         [Description("PriraVik Priority Overnight®")]
         public CustomChargeModel PriorityOvernight
         {
-            get { return GetCharge(ServiceType.EMP_PRIORITY_OVERNIGHT); }
+            get { return GetCharge(ServiceType.PriorityOvernight); }
         }
 
         [Description("PriraVik Ground®")]
         public CustomChargeModel Ground
         {
-            get { return GetCharge(ServiceType.EMP_GROUND); }
+            get { return GetCharge(ServiceType.Ground); }
         }
 
         [Description("PriraVik Standard Overnight®")]
         public CustomChargeModel StandardOvernight
         {
-            get { return GetCharge(ServiceType.EMP_STANDARD_OVERNIGHT); }
+            get { return GetCharge(ServiceType.StandardOvernight); }
         }
 
         [Description("PriraVik First Overnight Freight®")]
         public CustomChargeModel FirstOvernightFreight
         {
-            get { return GetCharge(ServiceType.EMP_FIRST_OVERNIGHT_FREIGHT); }
+            get { return GetCharge(ServiceType.FirstOvernightFreight); }
         }
 
 
         [Description("PriraVik 2Day® A.M.")]
         public CustomChargeModel TwoDayAM
         {
-            get { return GetCharge(ServiceType.EMP_2DAY_ASSURED); }
+            get { return GetCharge(ServiceType.TwoDayAM); }
         }
 
         [Description("PriraVik First Overnight®")]
         public CustomChargeModel FirstOvernight
         {
-            get { return GetCharge(ServiceType.EMP_FIRST_OVERNIGHT); }
+            get { return GetCharge(ServiceType.FirstOvernight); }
         }
 
         [Description("PriraVik 2Day®")]
         public CustomChargeModel TwoDay
         {
-            get { return GetCharge(ServiceType.EMP_2DAY); }
+            get { return GetCharge(ServiceType.TwoDay); }
         }
 
         [Description("PriraVik Express Saver®")]
         public CustomChargeModel ExpressSaver
         {
-            get { return GetCharge(ServiceType.EMP_EXPRESS_SAVER); }
+            get { return GetCharge(ServiceType.ExpressSaver); }
         }
 
         [Description("PriraVik 1Day® Freight")]
         public CustomChargeModel OneDayFreight
         {
-            get { return GetCharge(ServiceType.EMP_1DAY_FREIGHT); }
+            get { return GetCharge(ServiceType.OneDayFreight); }
         }
 
 
         [Description("PriraVik 2Day® Freight")]
         public CustomChargeModel TwoDayFreight
         {
-            get { return GetCharge(ServiceType.EMP_2DAY_FREIGHT); }
+            get { return GetCharge(ServiceType.TwoDayFreight); }
         }
 
 
         [Description("PriraVik 3Day® Freight")]
         public CustomChargeModel ThreeDayFreight
         {
-            get { return GetCharge(ServiceType.EMP_3DAY_FREIGHT); }
+            get { return GetCharge(ServiceType.ThreeDayFreight); }
         }
 
         [Description("PriraVik Home Delivery®")]
         public CustomChargeModel HomeDelivery
         {
-            get { return GetCharge(ServiceType.EMP_GROUND_HOME_DELIVERY); }
+            get { return GetCharge(ServiceType.HomeDelivery); }
         }
 
         [Description("PriraVik SmartPost®")]
@@ -244,15 +244,15 @@ namespace PriraVik.Desktop.RateValidation.Models
             {
                 // Returns the first match in this fixed order. If several of these services
                 // replied, only the earliest in the order is shown.
-                var temp = GetCharge(ServiceType.INTL_SMARTPOST);
+                var temp = GetCharge(ServiceType.SMART_POST);
                 if (temp != null) return temp;
-                temp = GetCharge(ServiceType.INTL_SMARTPOST_HUB);
+                temp = GetCharge(ServiceType.SmartPostParcelSelect);
                 if (temp != null) return temp;
-                temp = GetCharge(ServiceType.INTL_SMARTPOST_SPOKE);
+                temp = GetCharge(ServiceType.SmartPostBoundPrintedMatter);
                 if (temp != null) return temp;
-                temp = GetCharge(ServiceType.INTL_DISPATCH);
+                temp = GetCharge(ServiceType.SmartPostMedia);
                 if (temp != null) return temp;
-                temp = GetCharge(ServiceType.INTL_REGIONAL);
+                temp = GetCharge(ServiceType.SmartPostParcelPost);
                 return temp;
             }
         }
@@ -261,49 +261,49 @@ namespace PriraVik.Desktop.RateValidation.Models
         [Description("PriraVik Freight Economy")]
         public CustomChargeModel PriraVikFreightEconomy
         {
-            get { return GetCharge(ServiceType.EMP_PRIRAVIK_FREIGHT_ECONOMY); }
+            get { return GetCharge(ServiceType.PriraVikFreightEconomy); }
         }
 
         [Description("PriraVik Freight Priority")]
         public CustomChargeModel PriraVikFreightPriority
         {
-            get { return GetCharge(ServiceType.EMP_PRIRAVIK_FREIGHT_PRIORITY); }
+            get { return GetCharge(ServiceType.PriraVikFreightPriority); }
         }
 
         [Description("PriraVik International First®")]
         public CustomChargeModel InternationalFirst
         {
-            get { return GetCharge(ServiceType.INT_INTERNATIONAL_FIRST); }
+            get { return GetCharge(ServiceType.InternationalFirst); }
         }
 
         [Description("PriraVik International Europe First®")]
         public CustomChargeModel InternationalEuropeFirst
         {
-            get { return GetCharge(ServiceType.INT_INTERNATIONAL_EUROPE_FIRST); }
+            get { return GetCharge(ServiceType.InternationalEuropeFirst); }
         }
 
         [Description("PriraVik International Priority®")]
         public CustomChargeModel InternationalPriority
         {
-            get { return GetCharge(ServiceType.INT_INTERNATIONAL_PRIORITY); }
+            get { return GetCharge(ServiceType.PriraVikInternationalPriority); }
         }
 
         [Description("PriraVik International Economy®")]
         public CustomChargeModel InternationalEconomy
         {
-            get { return GetCharge(ServiceType.INT_INTERNATIONAL_ECONOMY); }
+            get { return GetCharge(ServiceType.InternationalEconomy); }
         }
 
         [Description("PriraVik International Priority® Freight")]
         public CustomChargeModel InternationalPriorityFreight
         {
-            get { return GetCharge(ServiceType.INT_INTERNATIONAL_PRIORITY_FREIGHT); }
+            get { return GetCharge(ServiceType.InternationalPriorityFreight); }
         }
 
         [Description("PriraVik International Economy® Freight")]
         public CustomChargeModel InternationalEconomyFreight
         {
-            get { return GetCharge(ServiceType.INT_INTERNATIONAL_ECONOMY_FREIGHT); }
+            get { return GetCharge(ServiceType.InternationalEconomyFreight); }
         }
 
         private CustomChargeModel GetCharge(ServiceType service)
@@ -357,11 +357,11 @@ namespace PriraVik.Desktop.RateValidation.Models
                                             r.TransitTime.PublishedDeliveryTime;
                     }
                 }
-                else if (service == ServiceType.INTL_SMARTPOST ||
-                            service == ServiceType.INTL_SMARTPOST_HUB ||
-                            service == ServiceType.INTL_DISPATCH ||
-                            service == ServiceType.INTL_SMARTPOST_SPOKE ||
-                            service == ServiceType.INTL_REGIONAL)
+                else if (service == ServiceType.SMART_POST ||
+                            service == ServiceType.SmartPostParcelSelect ||
+                            service == ServiceType.SmartPostMedia ||
+                            service == ServiceType.SmartPostBoundPrintedMatter ||
+                            service == ServiceType.SmartPostParcelPost)
                 {
                     // PublishedDeliveryTime is shown as a day count, so "3" gives "End of 3
                     // business day(s)".

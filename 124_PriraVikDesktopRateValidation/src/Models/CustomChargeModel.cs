@@ -55,7 +55,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                 // enum's description.
                 if(value != ServiceType.NONE)
                 {
-                    _SvcTypeAttribute = _ServiceType.GetDescription();
+                    _SvcTypeAttribute = EnumGetDescription.GetDescription(_ServiceType);
                 }
             }
         }

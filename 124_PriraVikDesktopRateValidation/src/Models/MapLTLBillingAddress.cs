@@ -1,7 +1,7 @@
 using System;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using LTL = PriraVik.Rating.BusinessObjects.Models;
 
 namespace PriraVik.Desktop.RateValidation.Models
@@ -72,7 +72,7 @@ namespace PriraVik.Desktop.RateValidation.Models
             return la;
         }
 
-        public static LTL.LTLBillingAddressLite LTLBillingAddress(Microsoft.Practices.Unity.IUnityContainer container)
+        public static LTL.LTLBillingAddressLite LTLBillingAddress(Unity.IUnityContainer container)
         {
             if (container == null)
                 throw new Exception("NULL container in LTLBillingAddress");

@@ -3,6 +3,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Rating.BusinessObjects.Models;
 
 
+using HazardousItem = PriraVik.BusinessObjects.HazardousItem;
 namespace PriraVik.Desktop.RateValidation.Models
 {
     /// <summary>
@@ -45,8 +46,8 @@ namespace PriraVik.Desktop.RateValidation.Models
             s.LTL.PayorRoleType = lite.LTLFreight.LTLFreightPayorRoleType;
             // A Sender payor replaces the PaymentType copied earlier from lite.PaymentType. Other
             // payor roles keep it.
-            if (s.LTL.PayorRoleType == FreightPayorRoleType.Sender)
-                s.Payment.PaymentType = PaymentTypes.LTL;
+            if (s.LTL.PayorRoleType == FreightPayorRoleType.Shipper)
+                s.Payment.PaymentType = PaymentTypes.Sender;
             s.LTL.ShipmentTerms = lite.LTLFreight.LTLPaymentType;
             ConvertLTLSpecialServices(ref s, lite.LTLFreight.SpecialServices);
             foreach (var lineItem in lite.LTLFreight.LTLLineItems)
@@ -169,7 +170,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                 {
                     if (isFSMSRate)
                     {
-                        SmartPostServiceTypes serviceType = SmartPostServiceTypes.None;
+                        SmartPostServiceTypes serviceType = SmartPostServiceTypes.NONE;
                         if (s.Packages != null && s.Packages.Count > 0)
                         {
                             serviceType = ConvertSmartPostServiceToFSMS(lite.ServiceType, s.Packages[0].Weight);
@@ -194,7 +195,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                     }
                     if ((int)lite.ServiceType == InterEuroMailServiceTypeId)
                     {
-                        s.SmartPost.ServiceType = SmartPostServiceTypes.SmartPostStandard;
+                        s.SmartPost.ServiceType = SmartPostServiceTypes.SmartPostParcelPost;
                     }
                     else
                     {
@@ -224,7 +225,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                 s.International.Commodities.Add(commodity.CloneObject());
             }
             // A None commodity type discards any commodities copied just above.
-            if (lite.CommodityType == InternationalCommodityType.None)
+            if (lite.CommodityType == InternationalCommodityType.Document)
             {
                 s.International.Commodities = new Commodities();
             }
@@ -237,24 +238,24 @@ namespace PriraVik.Desktop.RateValidation.Models
         /// </summary>
         private SmartPostServiceTypes ConvertSmartPostServiceToFSMS(ServiceType serviceType, double wgt)
         {
-            var retVal = SmartPostServiceTypes.None;
+            var retVal = SmartPostServiceTypes.NONE;
 
             switch (serviceType)
             {
-                case BusinessObjects.Shipping.ServiceType.SmartPostGround:
-                    retVal = SmartPostServiceTypes.SmartPostStandard;
+                case BusinessObjects.Shipping.ServiceType.SmartPostParcelPost:
+                    retVal = SmartPostServiceTypes.SmartPostParcelPost;
                     break;
-                case BusinessObjects.Shipping.ServiceType.SmartPostPriority:
-                    retVal = SmartPostServiceTypes.SmartPostPriorityMail;
+                case BusinessObjects.Shipping.ServiceType.SmartPostMedia:
+                    retVal = SmartPostServiceTypes.SmartPostMedia;
                     break;
                 case BusinessObjects.Shipping.ServiceType.SmartPostParcelSelect:
                     retVal = SmartPostServiceTypes.SmartPostParcelSelect;
                     break;
-                case BusinessObjects.Shipping.ServiceType.SmartPostProductServiceOptimization:
-                    retVal = SmartPostServiceTypes.SmartPostProductServiceOptimization;
+                case BusinessObjects.Shipping.ServiceType.SmartPostBoundPrintedMatter:
+                    retVal = SmartPostServiceTypes.SmartPostBoundPrintedMatter;
                     break;
-                case BusinessObjects.Shipping.ServiceType.SmartPostCriticalCareService:
-                    retVal = SmartPostServiceTypes.SmartPostCriticalCareService;
+                case BusinessObjects.Shipping.ServiceType.SmartPostReturns:
+                    retVal = SmartPostServiceTypes.SmartPostReturns;
                     break;
                 default:
                     retVal = SmartPostServiceTypes.SmartPostParcelSelect;
@@ -263,13 +264,13 @@ namespace PriraVik.Desktop.RateValidation.Models
 
             // Weight decides between Standard and ParcelSelect. A 0.5 weight gives Standard, and
             // 1.0 or more gives ParcelSelect.
-            if (retVal == SmartPostServiceTypes.SmartPostStandard && wgt >= 1)
+            if (retVal == SmartPostServiceTypes.SmartPostParcelPost && wgt >= 1)
             {
                 retVal = SmartPostServiceTypes.SmartPostParcelSelect;
             }
             else if (retVal == SmartPostServiceTypes.SmartPostParcelSelect && wgt < 1)
             {
-                retVal = SmartPostServiceTypes.SmartPostStandard;
+                retVal = SmartPostServiceTypes.SmartPostParcelPost;
             }
             return retVal;
         }
@@ -302,14 +303,14 @@ namespace PriraVik.Desktop.RateValidation.Models
                 // unchanged.
                 switch (special.HomeDeliveryOptions)
                 {
-                    case HomeDeliveryType.AppointmentDelivery:
-                        s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.AppointmentDelivery;
+                    case HomeDeliveryType.Appointment:
+                        s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.Appointment;
                         break;
-                    case HomeDeliveryType.EveningDelivery:
-                        s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.EveningDelivery;
+                    case HomeDeliveryType.Evening:
+                        s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.Evening;
                         break;
-                    case HomeDeliveryType.DateCertainDelivery:
-                        s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.DateCertainDelivery;
+                    case HomeDeliveryType.DateCertain:
+                        s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.DateCertain;
                         break;
                 }
             }
@@ -318,13 +319,13 @@ namespace PriraVik.Desktop.RateValidation.Models
                 s.SpecialService.Returns.IsEnabled = true;
                 switch (special.Returns)
                 {
-                    case ReturnType.ReturnEmailLabels:
+                    case ReturnType.EmailLabel:
                         s.Returns.EmailLabels.IsEnabled = true;
                         break;
-                    case ReturnType.ReturnPrintedLabel:
+                    case ReturnType.Print:
                         s.Returns.PrintedLabel.IsEnabled = true;
                         break;
-                    case ReturnType.ReturnTags:
+                    case ReturnType.ReturnTag:
                         s.Returns.ReturnTags.IsEnabled = true;
                         break;
                 }
@@ -399,11 +400,11 @@ namespace PriraVik.Desktop.RateValidation.Models
                 p.SpecialServices.PriorityAlert.IsEnabled = true;
                 switch (shipment.ShipmentSpecialServices.PAType)
                 {
-                    case PriraVik.Rating.BusinessObjects.Enums.PriorityAlertType.Plus:
+                    case PriraVik.Rating.BusinessObjects.Enums.PriorityAlertType.PriorityAlertPlus:
                         p.SpecialServices.PriorityAlert.PriorityAlertFlag = false;
                         p.SpecialServices.PriorityAlert.PriorityAlertPlusFlag = true;
                         break;
-                    case PriraVik.Rating.BusinessObjects.Enums.PriorityAlertType.Standard:
+                    case PriraVik.Rating.BusinessObjects.Enums.PriorityAlertType.PriorityAlert:
                         p.SpecialServices.PriorityAlert.PriorityAlertPlusFlag = false;
                         p.SpecialServices.PriorityAlert.PriorityAlertFlag = true;
                         break;
@@ -442,16 +443,16 @@ namespace PriraVik.Desktop.RateValidation.Models
             {
                 switch (shipment.Packages[i].SpecialServices.DangerousGoodsType)
                 {
-                    case PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Infectious_Substance:
-                        s.SpecialService.DangerousGoods.DGType = DangerousGoodsType.InfectiousSubstance;
+                    case PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Inaccessible_Dangerous_Goods:
+                        s.SpecialService.DangerousGoods.DGType = DangerousGoodsType.Inaccessible;
                         s.SpecialService.DangerousGoods.IsEnabled = true;
                         break;
-                    case PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Dry_Ice:
-                        s.SpecialService.DangerousGoods.DGType = DangerousGoodsType.DryIce;
+                    case PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Accessible_Dangerous_Goods:
+                        s.SpecialService.DangerousGoods.DGType = DangerousGoodsType.Accessible;
                         s.SpecialService.DangerousGoods.IsEnabled = true;
 
                         break;
-                    case PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Hazardous_Materials:
+                    case PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Hazmat:
                         s.SpecialService.HazardousMaterials.IsEnabled = true;
                         var hazmatItem = new HazardousItem();
                         hazmatItem.HazardousClass = "Test";

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +10,7 @@ using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
+using WebServiceSettings = PriraVik.BusinessObjects.WebServiceSettings;
 namespace PriraVik.Desktop.RateValidation.Services
 {
     /// <summary>
@@ -196,7 +197,7 @@ namespace PriraVik.Desktop.RateValidation.Services
                 req.Subscriber.Residential = false;
                 req.Subscriber.State = s.State;
                 req.TestMeter = false;
-                BusinessObjects.MeterReply Mr = meterCreator.CreateMeter(req, wss, _logger,_eventaggregator,notificationGUID);
+                PriraVik.Client.Infrastructure.Transaction.MeterReply Mr = meterCreator.CreateMeter(req, wss, _logger,_eventaggregator,notificationGUID);
                 if (Mr.Error)
                 {
                     mr.Error = true;
@@ -233,7 +234,7 @@ namespace PriraVik.Desktop.RateValidation.Services
                     cred.Gateway = "";
                     // The new row's ID is what CreateSenderAndMeter reads back to attach the
                     // meter.
-                    mr.DatabaseID = _wsDatabase.Insert(cred);
+                    mr.DatabaseID = _wsDatabase.Insert(cred, null, null);
                 }
             }
             catch (Exception)

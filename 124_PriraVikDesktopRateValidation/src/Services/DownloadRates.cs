@@ -2,13 +2,14 @@ namespace PriraVik.Desktop.RateValidation.Services
 {
     using PriraVik.BusinessObjects;
     using PriraVik.Client.Infrastructure;
+    using PriraVik.Client.Infrastructure.EnumHelpers;
     using PriraVik.Client.Infrastructure.DataProviders;
     using PriraVik.Client.Infrastructure.Events;
     using PriraVik.Client.Infrastructure.Services;
     using PriraVik.Client.Infrastructure.ServiceJobs;
     using PriraVik.Desktop.RateValidation.Models;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

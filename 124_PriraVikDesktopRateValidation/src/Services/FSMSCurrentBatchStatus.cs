@@ -2,7 +2,7 @@ namespace PriraVik.Desktop.RateValidation.Services
 {
     using PriraVik.Client.Infrastructure.Events;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Collections.Generic;
     using System.Linq;
 

@@ -6,7 +6,7 @@ namespace PriraVik.Desktop.RateValidation.Services
     using PriraVik.Client.Infrastructure.DataProviders;
     using PriraVik.Desktop.RateValidation.Events;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;

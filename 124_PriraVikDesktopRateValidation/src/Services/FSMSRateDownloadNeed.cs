@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using FactorComm.Adapter;
+using PriraVik.Desktop.RateValidation.FACTOR;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataProviders;
@@ -177,21 +177,21 @@ namespace PriraVik.Desktop.RateValidation.Services
 
                 // Plain SMART_POST gets the ground download, while the SMART_POST_* variants below
                 // get RatesSmartPost.
-                case ServiceType.GROUND_HOME_DELIVERY:
+                case ServiceType.HomeDelivery:
                 case ServiceType.SMART_POST:
                     r = DownloadType.RatesGroundEarnedDiscounts;
                     break;
-                case ServiceType.INTERNATIONAL_ECONOMY:
-                case ServiceType.INTERNATIONAL_FIRST:
-                case ServiceType.INTERNATIONAL_PRIORITY:
-                case ServiceType.INTERNATIONAL_PRIORITY_FREIGHT:
-                case ServiceType.INTERNATIONAL_PRIORITY_EXPRESS:
+                case ServiceType.InternationalEconomy:
+                case ServiceType.InternationalFirst:
+                case ServiceType.PriraVikInternationalPriority:
+                case ServiceType.InternationalPriorityFreight:
+                case ServiceType.InternationalPriorityExpress:
                     r = DownloadType.RatesExpressInt;
                     break;
-                case ServiceType.SMART_POST_BOUND_PRINTED_MATTER:
-                case ServiceType.SMART_POST_LIBRARY_MATERIAL:
-                case ServiceType.SMART_POST_MEDIA_MAIL:
-                case ServiceType.SMART_POST_PARCEL_SELECT:
+                case ServiceType.SmartPostBoundPrintedMatter:
+                case ServiceType.SmartPostParcelPost:
+                case ServiceType.SmartPostMedia:
+                case ServiceType.SmartPostParcelSelect:
                     r = DownloadType.RatesSmartPost;
                     break;
                 default:

@@ -1,6 +1,6 @@
 using PriraVik.Desktop.RateValidation.Models;
 using PriraVik.Rating.BusinessObjects;
-using FactorComm;
+using PriraVik.Desktop.RateValidation.FACTOR;
 using Microsoft.Practices.Prism.Mvvm;
 
 namespace PriraVik.Desktop.RateValidation.Services

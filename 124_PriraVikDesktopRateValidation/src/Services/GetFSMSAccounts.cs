@@ -1,9 +1,9 @@
-using FactorComm.Adapter;
+using PriraVik.Desktop.RateValidation.FACTOR;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.ServiceJobs;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;

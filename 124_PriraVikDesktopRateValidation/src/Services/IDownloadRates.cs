@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using PriraVik.BusinessObjects;
 using System.Windows;
 using Microsoft.Practices.Prism.Mvvm;
-using FactorComm;
+using PriraVik.Desktop.RateValidation.FACTOR;
 namespace PriraVik.Desktop.RateValidation.Services
 {
     public interface IDownloadRates

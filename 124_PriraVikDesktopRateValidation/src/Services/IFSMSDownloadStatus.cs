@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PriraVik.Desktop.RateValidation.Models;
 using Microsoft.Practices.Prism.Mvvm;
-using FactorComm;
+using PriraVik.Desktop.RateValidation.FACTOR;
 
 namespace PriraVik.Desktop.RateValidation.Services
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using PriraVik.Desktop.RateValidation.Models;
-using FactorComm;
+using PriraVik.Desktop.RateValidation.FACTOR;
 using Microsoft.Practices.Prism.Mvvm;
 
 namespace PriraVik.Desktop.RateValidation.Services

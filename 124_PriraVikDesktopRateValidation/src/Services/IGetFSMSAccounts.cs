@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PriraVik.Desktop.RateValidation.Models;
 using PriraVik.BusinessObjects;
-using FactorComm;
+using PriraVik.Desktop.RateValidation.FACTOR;
 using Microsoft.Practices.Prism.Mvvm;
 
 

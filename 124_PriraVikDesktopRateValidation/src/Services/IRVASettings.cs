@@ -1,5 +1,5 @@
 using PriraVik.Desktop.RateValidation.Models;
-using FactorComm;
+using PriraVik.Desktop.RateValidation.FACTOR;
 using Microsoft.Practices.Prism.Mvvm;
 
 namespace PriraVik.Desktop.RateValidation.Services

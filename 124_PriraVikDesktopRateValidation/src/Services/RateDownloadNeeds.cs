@@ -2,7 +2,7 @@ namespace PriraVik.Desktop.RateValidation.Services
 {
     using PriraVik.BusinessObjects;
     using PriraVik.Client.Infrastructure.DataProviders;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Xml.Serialization;

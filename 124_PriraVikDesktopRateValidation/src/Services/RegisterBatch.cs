@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Desktop.RateValidation.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace PriraVik.Desktop.RateValidation.Services

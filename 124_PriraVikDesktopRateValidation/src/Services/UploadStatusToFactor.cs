@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.RateValidation.Extensions;
 using PriraVik.Desktop.RateValidation.FACTOR;
 using PriraVik.Desktop.RateValidation.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using System;
@@ -132,16 +132,16 @@ namespace PriraVik.Desktop.RateValidation.Services
         /// Blocks the calling thread until the async registration completes. Returns null, or a
         /// registration with a null ConnectionString, after logging an error.
         /// </summary>
-        public FactorComm.Entities.DeviceRegistration RegisterDeviceWithFactorCOM()
+        public FACTOR.DeviceRegistration RegisterDeviceWithFactorCOM()
         {
 
-            FactorComm.Entities.RegistrationConfiguration config = new FactorComm.Entities.RegistrationConfiguration
+            FACTOR.RegistrationConfiguration config = new FACTOR.RegistrationConfiguration
             {
                 DeviceID = DeviceID,
                 HostName = GetDecryptedValue(HostName),
                 IotHubConnectionString = GetIOTConnectionString()
             };
-            FactorComm.Entities.DeviceRegistration cs = new FactorComm.FactorUploader().RegisterDevice(config).GetAwaiter().GetResult();
+            FACTOR.DeviceRegistration cs = new FACTOR.FactorUploader().RegisterDevice(config).GetAwaiter().GetResult();
 
             if (cs == null || cs.ConnectionString == null)
             {
@@ -222,8 +222,8 @@ namespace PriraVik.Desktop.RateValidation.Services
                 if (useFactorCom)
                 {
                     LogServiceMessage("Using FACTORCOM.dll");
-                    FactorComm.FactorUploader _FactorUploader = new FactorComm.FactorUploader();
-                    using (FactorComm.IDirectMessenger uploader = _FactorUploader.GetMessengerForManualUpload(ConnectionString))
+                    FACTOR.FactorUploader _FactorUploader = new FACTOR.FactorUploader();
+                    using (FACTOR.IDirectMessenger uploader = _FactorUploader.GetMessengerForManualUpload(ConnectionString))
                     {
                         await uploader.SendMessageAsync(data);
                     }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.ServiceJobs;
 using PriraVik.Client.Infrastructure.Adapters.Logging; 
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Modularity;
 
 using PriraVik.Desktop.RateValidation.Services;

@@ -9,13 +9,15 @@ using PriraVik.Client.Infrastructure.ServiceJobs;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.RateValidation.Models;
 using PriraVik.Desktop.RateValidation.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
 
+using IToolboxServiceJob = PriraVik.Client.Infrastructure.ServiceJobs.IToolboxServiceJob;
+using BatchReply = PriraVik.Client.Infrastructure.BatchService.BatchReply;
 namespace PriraVik.Desktop.RateValidation.TaaSJob
 {
     public class RateFactorDownloadFullJob : ServiceJobBase, IToolboxServiceJob, IDisposable

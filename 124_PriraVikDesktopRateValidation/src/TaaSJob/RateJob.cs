@@ -11,12 +11,14 @@ using PriraVik.Desktop.RateValidation.Services;
 using PriraVik.Desktop.RateValidation.ViewModels;
 using PriraVik.Rating.BusinessObjects.IntegrationFramework;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
+using IToolboxServiceJob = PriraVik.Client.Infrastructure.ServiceJobs.IToolboxServiceJob;
+using BatchReply = PriraVik.Client.Infrastructure.BatchService.BatchReply;
 namespace PriraVik.Desktop.RateValidation.TaaSJob
 {
     /// <summary>

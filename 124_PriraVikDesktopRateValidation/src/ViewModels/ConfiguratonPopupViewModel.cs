@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.RateValidation.Views;
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ using System.Windows.Input;
 using PriraVik.Desktop.RateValidation.Services;
 using PriraVik.Desktop.RateValidation.Models;
 
+using FSMSServer = PriraVik.BusinessObjects.FSMSServer;
 namespace PriraVik.Desktop.RateValidation.ViewModels
 {
     /// <summary>

@@ -9,7 +9,7 @@ using PriraVik.Desktop.RateValidation.Models;
 using PriraVik.Desktop.RateValidation.TaaSJob;
 using PriraVik.Desktop.RateValidation.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -2,7 +2,7 @@ using PriraVik.Desktop.RateValidation.Models;
 using PriraVik.Desktop.RateValidation.Services;
 using PriraVik.Desktop.RateValidation.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,6 +14,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.EnumHelpers;
 using PriraVik.Client.Infrastructure.BatchService;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Integration;
@@ -26,6 +27,7 @@ using System.Diagnostics;
 using PriraVik.Desktop.RateValidation.Events;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
 
+using BatchReply = PriraVik.Client.Infrastructure.BatchService.BatchReply;
 namespace PriraVik.Desktop.RateValidation.ViewModels
 {
     /// <summary>

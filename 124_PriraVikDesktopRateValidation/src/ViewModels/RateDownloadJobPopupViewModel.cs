@@ -10,7 +10,7 @@ using PriraVik.Desktop.RateValidation.TaaSJob;
 using PriraVik.Desktop.RateValidation.Views;
 using PriraVik.Rating.BusinessObjects;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

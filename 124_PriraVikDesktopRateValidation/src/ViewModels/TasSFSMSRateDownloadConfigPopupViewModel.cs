@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.ServiceJobs;
 using PriraVik.Desktop.RateValidation.Views;
 using PriraVik.Rating.BusinessObjects;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,11 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Databases.ViewModels
+{
+    /// <summary>
+    /// Contract for the GroupsPopup view model, as the module registers and resolves it.
+    /// </summary>
+    public interface IGroupsPopupViewModel : IViewModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Databases.ViewModels
+{
+    /// <summary>
+    /// Contract for the PostalCodeLookupPopup view model, as the module registers and resolves it.
+    /// </summary>
+    public interface IPostalCodeLookupPopupViewModel : IViewModel
+    {
+    }
+}
