@@ -16,7 +16,7 @@ namespace PriraVik.Desktop.AddressVerification
     using PriraVik.Desktop.AddressVerification.Views;
     using Microsoft.Practices.Prism.Modularity;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// The PriraVik Client module to implement the address checking function.

@@ -10,7 +10,7 @@ namespace PriraVik.Desktop.AddressVerification
     using PriraVik.Client.Infrastructure.Transaction;
     using PriraVik.Desktop.AddressVerification.Services;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// This class implements the service interface IAddressVerificationService.

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Desktop.Mapping.ViewModels;
 using PriraVik.Desktop.Mapping.Views;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Modularity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Security;

@@ -70,7 +70,9 @@ namespace PriraVik.BusinessObjects.Tracking
         [Description("Recipient")]
         RECIPIENT = 2,
         [Description("Shipper")]
-        SHIPPER = 3
+        SHIPPER = 3,
+        // Further names that callers use.
+        SENDER
     }
     public enum EmailFormat
     {
@@ -79,7 +81,12 @@ namespace PriraVik.BusinessObjects.Tracking
         [Description("Text")]
         Text = 1,
         [Description("Wireless")]
-        Wireless = 2
+        Wireless = 2,
+        // Further names that callers use.
+        Both,
+        Plain_Text,
+        Rich_Text,
+        Unknown
     }
     public enum EmailLanguage
     {
@@ -118,7 +125,25 @@ namespace PriraVik.BusinessObjects.Tracking
         [Description("Chinese (Taiwan)")]
         ChineseTaiwan = 14,
         [Description("Chinese (Hong Kong)")]
-        ChineseHongKong = 15
+        ChineseHongKong = 15,
+        // Further names that callers use.
+        Brazilian_Portuguese,
+        Chinese_Simplified,
+        Chinese_Traditional,
+        Dutch1,
+        French,
+        French1,
+        French_Canadian,
+        Indonesian,
+        Italian1,
+        Italian2,
+        Japanese,
+        Japanese1,
+        Net,
+        Rhaeto_Romanic,
+        Russian,
+        Spanish,
+        Spanish1
     }
 
     /// <summary>
@@ -139,7 +164,9 @@ namespace PriraVik.BusinessObjects.Tracking
         FXFR = 4,
         [Description("PriraVik SmartPost")]
         FXSP = 5,
-        Unknown = 6
+        Unknown = 6,
+        // Further names that callers use.
+        FDXF
     }
 
     public enum FreightDocumentType
@@ -235,6 +262,8 @@ namespace PriraVik.BusinessObjects.Tracking
         /// The display strings contain padding spaces, which appear as written in the UI.
         /// </summary>
         [Description("CSV:      ',' Comma")]
-        CSV = 3
+        CSV = 3,
+        // Further names that callers use.
+        None
     }
 }

@@ -5,7 +5,7 @@ using PriraVik.Desktop.GUI.PELVAVIO.Import.Models;
 using PriraVik.Desktop.GUI.PELVAVIO.Import.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace PriraVik.Desktop.GUI.PELVAVIO.Import

@@ -1,6 +1,5 @@
 using System;
 using System.Resources;
-using PriraVik.Client.Infrastructure.Localization;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels;
@@ -10,7 +9,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Adapters.Input;
 using PriraVik.Client.Infrastructure.Adapters.Database.DTO;
 using PriraVik.BusinessObjects;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 namespace PriraVik.Desktop.GUI.PELVAVIO.Import

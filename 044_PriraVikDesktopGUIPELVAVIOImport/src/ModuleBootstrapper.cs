@@ -2,18 +2,17 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Database.DTO;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Commands;
-using PriraVik.Client.Infrastructure.Localization;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.BusinessObjects;
 using PriraVik.Desktop.GUI.PELVAVIO.Import.Models;
-using PriraVik.Desktop.GUI.PELVAVIO.Import.Models.Security;
+using static PriraVik.Desktop.GUI.PELVAVIO.Import.Models.Security;
 using PriraVik.Desktop.GUI.PELVAVIO.Import.Services;
 using PriraVik.Desktop.GUI.PELVAVIO.Import.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -127,7 +126,7 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import
 
             // The main menu entry is only added while the toolbox is flagged as in development.
             // Otherwise the tool is reachable only from the setup screen.
-            if (InDebug.ToolboxInDevelopment)
+            if (PriraVik.Client.Infrastructure.Services.InDebug.ToolboxInDevelopment)
                 _menus.RegisterMenuItem(appName.Replace(" ", Environment.NewLine), appName, typeof(MultiselectPopupViewModel), Menu.Key, MenuType.NotSet, MenuDisplayImage);
             // Registration runs in this order: setup screen, then backup, then security.
             RegisterSetupScreen(appName, theIcon, typeof(MultiselectPopupViewModel));

@@ -9,12 +9,12 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Locator.Models;
-using PriraVik.Desktop.Locator.Models.Security;
+using Unity.Lifetime;
 using PriraVik.Desktop.Locator.ViewModels;
 using PriraVik.Desktop.Locator.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 #endregion
 

@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.Integration;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 

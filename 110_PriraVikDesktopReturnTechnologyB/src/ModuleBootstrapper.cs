@@ -19,7 +19,9 @@ using PriraVik.Desktop.ReturnTechnology.Batch.ViewModels;
 using PriraVik.Desktop.ReturnTechnology.Batch.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
+using static PriraVik.Desktop.ReturnTechnology.Batch.Security;
 
 namespace PriraVik.Desktop.ReturnTechnology.Batch
 {
@@ -138,7 +140,7 @@ namespace PriraVik.Desktop.ReturnTechnology.Batch
             _menus.RegisterMenuItem("Returns Tech Upload".Replace(" ", Environment.NewLine), "Returns Tech Upload", typeof(MainViewModel), Menu.Key, MenuType.LaunchPad, MenuDisplayImage);
 
             // Service Job Models
-            _container.RegisterType<IToolboxServiceJob, ReturnsTechnology_TaasJob_TaaSJob>("RT_Batch_Upload_20211210_NZ");
+            _container.RegisterType<PriraVik.Client.Infrastructure.ServiceJobs.IToolboxServiceJob, ReturnsTechnology_TaasJob_TaaSJob>("RT_Batch_Upload_20211210_NZ");
             _container.RegisterType<IReturnsTechnology_TaasJob_TaaSJobConfiguration_PopupViewModel, ReturnsTechnology_TaasJob_TaaSJobConfiguration_PopupViewModel>();
             _container.RegisterType<IReturnsTechnology_TaasJob_TaaSJobConfiguration_PopupView, ReturnsTechnology_TaasJob_TaaSJobConfiguration_PopupView>();
             _container.RegisterType<IGetBatches, GetLinkBatches>();

@@ -1,5 +1,5 @@
 using PriraVik.Client.Infrastructure.Security;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.ReturnTechnology.Batch
 {

@@ -24,6 +24,7 @@ namespace PriraVik.BusinessObjects.Enums
         KGS = 11,
         K = 12,
         Kilogram = 13,
-        Kilograms = 14
+        Kilograms = 14,
+        Item = 15
     }
 }

@@ -10,7 +10,7 @@ using PriraVik.Client.Infrastructure.BatchService;
 using PriraVik.Desktop.AddressVerification.Models;
 using PriraVik.Desktop.AddressVerification.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -7,7 +7,7 @@ using PriraVik.Desktop.AddressVerification.Events;
 using PriraVik.Desktop.AddressVerification.Models;
 using PriraVik.Desktop.AddressVerification.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -2,7 +2,7 @@ using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Mapping.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using PriraVik.Client.Infrastructure.Events;
 using System.Windows.Controls;

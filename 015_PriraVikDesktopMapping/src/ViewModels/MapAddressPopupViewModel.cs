@@ -14,7 +14,7 @@ using PriraVik.Client.Infrastructure.Utilities;
 using PriraVik.Client.Infrastructure.Utils;
 using PriraVik.Desktop.Mapping.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Security;
 using System.Windows;
 

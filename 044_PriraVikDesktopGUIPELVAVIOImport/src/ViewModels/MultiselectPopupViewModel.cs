@@ -22,10 +22,13 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.GUI.PELVAVIO.Import.Localization;
 using PriraVik.Desktop.GUI.PELVAVIO.Import.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
+using PELVAVIOAccountType = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType;
+using PELVAVIOAddressTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes;
+using Address = PriraVik.BusinessObjects.Address;
 
 namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
 {
@@ -164,7 +167,7 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                 List<PELVAVIOAccountType> result = new List<PELVAVIOAccountType>();
                 foreach (PELVAVIOAccountType accountType in Enum.GetValues(typeof(PELVAVIOAccountType)))
                 {
-                    if (accountType == PELVAVIOAccountType.Undefined)
+                    if (accountType == PELVAVIOAccountType.NONE)
                     {
                         continue;
                     }
@@ -259,11 +262,11 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                     // value leaves the user's choice as it was.
                     switch (address.AccountType)
                     {
-                        case PELVAVIOAccountType.PELVAVIOExpressInternationalTL:
-                            SelectedAccountType = PELVAVIOAccountType.PELVAVIOExpressInternationalTL;
+                        case PELVAVIOAccountType.ExpressInternationalGL:
+                            SelectedAccountType = PELVAVIOAccountType.ExpressInternationalGL;
                             break;
-                        case PELVAVIOAccountType.PELVAVIOExpress:
-                            SelectedAccountType = PELVAVIOAccountType.PELVAVIOExpress;
+                        case PELVAVIOAccountType.UK_National:
+                            SelectedAccountType = PELVAVIOAccountType.UK_National;
                             break;
                         default:
                             break;
@@ -328,7 +331,7 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                                     // The stopwatch times each single insert and writes the
                                     // seconds to the debug output only.
                                     sw.Restart();
-                                    addressesProvider.Insert(addressItem);
+                                    addressesProvider.Insert(addressItem, null, null);
                                     import.SuccessfulImports++;
                                     sw.Stop();
                                     Debug.WriteLine(sw.Elapsed.TotalSeconds);
@@ -356,12 +359,12 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                                 // The stored articles are fetched again for every imported article
                                 // and matched by exact, case-sensitive Code; a match is updated in
                                 // place, otherwise a new article is inserted.
-                                var existing = articlesProvider.Get().Where(a => a.Code == article.Code).FirstOrDefault();
+                                var existing = articlesProvider.Get(null, null, true).Where(a => a.Code == article.Code).FirstOrDefault();
                                 if (existing == null)
                                 {
                                     try
                                     {
-                                        articlesProvider.Insert(article);
+                                        articlesProvider.Insert(article, null, null);
                                         import.SuccessfulImports++;
                                     }
                                     catch (Exception exc)
@@ -424,7 +427,7 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                             var boxItems = GetBoxItemsFromFile(import.FullPath, out exception);
                             // Stored boxes are fetched once before the loop, so boxes inserted
                             // during this run are not matched by later rows.
-                            var existingBoxItems = boxesProvider.Get();
+                            var existingBoxItems = boxesProvider.Get(null, null, true);
 
                             foreach (var boxItem in boxItems)
                             {
@@ -435,7 +438,7 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                                 {
                                     try
                                     {
-                                        boxesProvider.Insert(boxItem);
+                                        boxesProvider.Insert(boxItem, null, null);
                                         import.SuccessfulImports++;
                                     }
                                     catch (Exception exc)
@@ -710,38 +713,38 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                 string addressType = GetDataFromColumn("AddressTypeDescription", header, cols);
                 if (string.Compare(addressType, "Sender", true) == 0)
                 {
-                    result.AddressType = PELVAVIOAddressTypes.SenderAddress;
+                    result.AddressType = PELVAVIOAddressTypes.Sender;
                 }
                 else if (string.Compare(addressType, "Receiver", true) == 0)
                 {
-                    result.AddressType = PELVAVIOAddressTypes.ReceiverAddress;
+                    result.AddressType = PELVAVIOAddressTypes.Receiver;
                 }
                 else if (string.Compare(addressType, "Pickup", true) == 0)
                 {
-                    result.AddressType = PELVAVIOAddressTypes.PickupAddress;
+                    result.AddressType = PELVAVIOAddressTypes.Pickup;
                 }
                 else if (string.Compare(addressType, "Delivery", true) == 0)
                 {
-                    result.AddressType = PELVAVIOAddressTypes.DeliveryAddress;
+                    result.AddressType = PELVAVIOAddressTypes.Delivery;
                 }
                 else
                 {
-                    result.AddressType = PELVAVIOAddressTypes.None;
+                    result.AddressType = PELVAVIOAddressTypes.NONE;
                 }
 
                 // Maps the file's account type names onto the enum; any other text maps to None.
                 string accountType = GetDataFromColumn("AccountType", header, cols);
                 if (string.Compare(accountType, "PELVAVIOExpressInternationalGL", true) == 0)
                 {
-                    result.AccountType = PELVAVIOAccountType.PELVAVIOExpressInternationalTL;
+                    result.AccountType = PELVAVIOAccountType.ExpressInternationalGL;
                 }
                 else if (string.Compare(accountType, "TNTUKNationalGL", true) == 0)
                 {
-                    result.AccountType = PELVAVIOAccountType.PELVAVIOExpress;
+                    result.AccountType = PELVAVIOAccountType.UK_National;
                 }
                 else
                 {
-                    result.AccountType = PELVAVIOAccountType.None;
+                    result.AccountType = PELVAVIOAccountType.NONE;
                 }
 
                 result.Address = new Address();
@@ -900,23 +903,23 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                     string addressType = GetDataFromColumn("AddressTypeDescription", header, cols);
                     if (string.Compare(addressType, "Sender", true) == 0)
                     {
-                        addr.AddressType = PELVAVIOAddressTypes.SenderAddress;
+                        addr.AddressType = PELVAVIOAddressTypes.Sender;
                     }
                     else if (string.Compare(addressType, "Receiver", true) == 0)
                     {
-                        addr.AddressType = PELVAVIOAddressTypes.ReceiverAddress;
+                        addr.AddressType = PELVAVIOAddressTypes.Receiver;
                     }
                     else if (string.Compare(addressType, "Pickup", true) == 0)
                     {
-                        addr.AddressType = PELVAVIOAddressTypes.PickupAddress;
+                        addr.AddressType = PELVAVIOAddressTypes.Pickup;
                     }
                     else if (string.Compare(addressType, "Delivery", true) == 0)
                     {
-                        addr.AddressType = PELVAVIOAddressTypes.DeliveryAddress;
+                        addr.AddressType = PELVAVIOAddressTypes.Delivery;
                     }
                     else
                     {
-                        addr.AddressType = PELVAVIOAddressTypes.None;
+                        addr.AddressType = PELVAVIOAddressTypes.NONE;
                     }
 
                     // All imported addresses take the account type chosen in the dialog; the
@@ -1030,7 +1033,7 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                     {
                         // An address import needs one of the two account types that can be
                         // assigned to the records.
-                        if (SelectedAccountType != PELVAVIOAccountType.PELVAVIOExpressInternationalTL && SelectedAccountType != PELVAVIOAccountType.PELVAVIOExpress)
+                        if (SelectedAccountType != PELVAVIOAccountType.ExpressInternationalGL && SelectedAccountType != PELVAVIOAccountType.UK_National)
                         {
                             Commands.DisplayMessage("", Resources.SelectAccountType);
                             return;

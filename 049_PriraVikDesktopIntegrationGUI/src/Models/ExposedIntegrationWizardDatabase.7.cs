@@ -231,6 +231,10 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             {
                 InputObject = reply.InputObject,
                 RowIndex = index,
+                Index = index,
+                BatchGUID = jobID,
+                Output = reply.OutputObjects == null ? null : reply.OutputObjects.FirstOrDefault(),
+                Error = reply.Error,
                 ImportValues = importedValues,
                 Message = reply.Message
             });

@@ -11,6 +11,12 @@ namespace PriraVik.BusinessObjects.ReturnsTechnology.Enums
         [Description("Failed")]
         Failed,
         [Description("Modified")]
-        Modified
+        Modified,
+        [Description("Error")]
+        Error,
+        [Description("Resubmit")]
+        Resubmit,
+        [Description("Overwritten")]
+        Overwritten
     }
 }

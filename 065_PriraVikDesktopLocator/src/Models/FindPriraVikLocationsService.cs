@@ -6,8 +6,9 @@ namespace PriraVik.Desktop.Locator.Models
     using PriraVik.Client.Infrastructure.Adapters.Logging;
     using PriraVik.Client.Infrastructure.Services;
     using PriraVik.Client.Infrastructure.Settings;
+    using WebServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
 
     /// <summary>

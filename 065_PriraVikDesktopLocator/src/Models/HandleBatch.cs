@@ -4,7 +4,7 @@ namespace PriraVik.Desktop.Locator.Models
     using PriraVik.Client.Infrastructure.Adapters.Logging;
     using PriraVik.Client.Infrastructure.Integration;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Security.AccessControl;
 
 

@@ -2,7 +2,7 @@ using PriraVik.BusinessObjects.Locator;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 
@@ -72,7 +72,7 @@ namespace PriraVik.Desktop.Locator.Models
                 switch (btr.LocationType)
                 {
                     case Models.LocationType.PriraVikAuthorizedShipCenter:
-                        request.LocationType = BusinessObjects.Locator.LocationType.FEDEXAUTHORIZEDSHIPCENTER;
+                        request.LocationType = BusinessObjects.Locator.LocationType.PriraVikAuthorizedShipCenter;
                         break;
 
                     case Models.LocationType.None:

@@ -35,9 +35,9 @@ using System.Windows.Threading;
 using PriraVik.Client.Infrastructure.CommandConfiguration;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.PubSubEvents;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows;
 using System.ComponentModel;
 

@@ -20,11 +20,12 @@ using PriraVik.Desktop.Locator.Events;
 using PriraVik.Desktop.Locator.Models;
 using PriraVik.Desktop.Locator.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using LocationType = PriraVik.Desktop.Locator.Models.LocationType;
 using ServiceType = PriraVik.Desktop.Locator.Models.ServiceType;
 using RedirectToHoldLocationType = PriraVik.Desktop.Locator.Models.RedirectToHoldLocationType;
 using RadiusUnits = PriraVik.Desktop.Locator.Models.RadiusUnits;
+using WebServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings;
 
 namespace PriraVik.Desktop.Locator.ViewModels
 {
@@ -468,7 +469,7 @@ namespace PriraVik.Desktop.Locator.ViewModels
                 _RadiusUnits = value;
                 // Only the Radius instance current at this moment gets the units. A Radius
                 // assigned later keeps its own.
-                Radius.Units = value;
+                Radius.Units = (PriraVik.BusinessObjects.Locator.RadiusUnits)value;
                 OnPropertyChanged("RadiusUnits");
             }
         }

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.PELVAVIO;
 using PELVAVIO.Location.DataProvider.Services;
@@ -282,6 +282,14 @@ namespace PELVAVIO.Location.DataProvider.Models
         }
 
         private string _GUID;
+
+        /// <summary>
+        /// Intentionally empty; currency data is read on demand from the local database.
+        /// </summary>
+        public void LoadCurrencyDataAsync(string[] countryCodes)
+        {
+            // here for future compatibility.  This routine is not required for the PELVAVIO Location Provider
+        }
 
         /// <summary>
         /// Marked obsolete in favour of the tuple overload. It forwards to the data set the same

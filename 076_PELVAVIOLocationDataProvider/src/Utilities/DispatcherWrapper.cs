@@ -28,5 +28,12 @@ namespace PELVAVIO.Location.DataProvider.Utilities
 
         }
 
+        public DispatcherOperation BeginInvoke(DispatcherPriority priority, Delegate method, object arg) { return dispatcher.BeginInvoke(priority, method, arg); }
+        public DispatcherOperation BeginInvoke(Delegate method, DispatcherPriority priority, params object[] args) { return dispatcher.BeginInvoke(method, priority, args); }
+        public DispatcherOperation BeginInvoke(Delegate method, params object[] args) { return dispatcher.BeginInvoke(method, args); }
+        public DispatcherOperation BeginInvoke(DispatcherPriority priority, Delegate method, object arg, params object[] args) { return dispatcher.BeginInvoke(priority, method, arg, args); }
+        public DispatcherOperation BeginInvoke(DispatcherPriority priority, Delegate method) { return dispatcher.BeginInvoke(priority, method); }
+        public DispatcherOperation BeginInvoke(Delegate method) { return dispatcher.BeginInvoke(method); }
+
     }
 }

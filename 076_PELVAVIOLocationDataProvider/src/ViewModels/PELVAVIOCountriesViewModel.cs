@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.ComponentModel;
 using System.Data;

@@ -12,7 +12,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using BusinessObjects = PriraVik.BusinessObjects;
 namespace PELVAVIO.Location.DataProvider.ViewModels
 {

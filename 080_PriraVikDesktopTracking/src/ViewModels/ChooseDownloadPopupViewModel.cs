@@ -8,7 +8,7 @@ using PriraVik.Desktop.Tracking.Events;
 using PriraVik.Desktop.Tracking.Models;
 using PriraVik.Desktop.Tracking.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.ObjectModel;
 
 namespace PriraVik.Desktop.Tracking.ViewModels

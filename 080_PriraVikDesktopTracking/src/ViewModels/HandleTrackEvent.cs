@@ -12,7 +12,7 @@ using PriraVik.Desktop.Tracking.Events;
 using PriraVik.Desktop.Tracking.Models;
 using PriraVik.Encryption;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,6 +27,8 @@ using PELVAVIO = PriraVik.BusinessObjects.Tracking.PELVAVIO;
 using EmailFormat = PriraVik.BusinessObjects.Tracking.EmailFormat;
 using EMailNotificationRecipientType = PriraVik.BusinessObjects.Tracking.EMailNotificationRecipientType;
 using EmailLanguage = PriraVik.BusinessObjects.Tracking.EmailLanguage;
+using WebServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings;
+using EmailAddress = PriraVik.BusinessObjects.Tracking.EmailAddress;
 
 namespace PriraVik.Desktop.Tracking.ViewModels
 {
@@ -190,7 +192,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
         /// Format, RecipientType or Language value not listed in its switch leaves that property at
         /// its initial value.
         /// </summary>
-        private TrackingNotification Convert(ShipAlert alert)
+        internal static TrackingNotification Convert(ShipAlert alert)
         {
             var trn=new TrackingNotification();
 

@@ -15,7 +15,7 @@ using PriraVik.Desktop.Tracking.Models;
 using PriraVik.Desktop.Tracking.Views;
 using PriraVik.Encryption;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -24,6 +24,8 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Input;
+using Country = PriraVik.BusinessObjects.Country;
+using TrackRequest = PriraVik.BusinessObjects.Tracking.PELVAVIO.TrackRequest;
 
 
 namespace PriraVik.Desktop.Tracking.ViewModels

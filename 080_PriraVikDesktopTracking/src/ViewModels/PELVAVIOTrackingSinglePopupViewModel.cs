@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.Tracking.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Security;
 using System.Windows.Input;

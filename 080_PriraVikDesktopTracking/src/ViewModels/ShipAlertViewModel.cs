@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Commands;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Messaging;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.Tracking.Views;

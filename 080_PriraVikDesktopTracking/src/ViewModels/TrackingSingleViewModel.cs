@@ -10,7 +10,7 @@ using System.Windows.Controls;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -28,6 +28,7 @@ using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Drawing;
 using PdfSharp;
+using WebServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings;
 
 
 namespace PriraVik.Desktop.Tracking.ViewModels

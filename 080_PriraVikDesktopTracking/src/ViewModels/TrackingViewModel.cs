@@ -11,7 +11,7 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.BatchService;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
@@ -36,6 +36,7 @@ using PriraVik.BusinessObjects.UserProfile;
 using System.Windows.Controls;
 using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
 using PriraVik.Client.Infrastructure.Settings;
+using WebServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings;
 
 namespace PriraVik.Desktop.Tracking.ViewModels
 {

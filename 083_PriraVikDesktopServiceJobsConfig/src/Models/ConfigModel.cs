@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.ServiceJobs;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.IO;
 using System.Xml.Serialization;

@@ -117,7 +117,7 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.Models
         if (foundProbePath)
         {
           xDoc.Save(productLauncherPath);
-          ProductLauncher.Library.FileIOSecurity.AdjustReadWriteFile(productLauncherPath);
+          PriraVik.Client.Infrastructure.FileIOSecurity.AdjustReadWriteFile(productLauncherPath);
         }
         else
         {

@@ -19,7 +19,8 @@ using PriraVik.Client.Infrastructure.ServiceJobs.Models;
 using PriraVik.Desktop.ServiceJobs.Configuration.Views;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using IToolboxServiceJob = PriraVik.Client.Infrastructure.ServiceJobs.IToolboxServiceJob;
 
 namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
 {

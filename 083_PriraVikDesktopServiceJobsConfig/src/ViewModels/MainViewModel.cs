@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.ServiceJobs.Configuration.Models;
 using PriraVik.Desktop.ServiceJobs.Configuration.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

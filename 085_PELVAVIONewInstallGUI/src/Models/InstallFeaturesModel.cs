@@ -1,3 +1,4 @@
+using PriraVik.Desktop.NewInstallWizard.Models;
 using System.IO;
 using System.Xml.Serialization;
 using PriraVik.Client.Infrastructure;

@@ -17,7 +17,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using PELVAVIO.NewInstall.GUI.Utility;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using FEL=PriraVik.Encryption;
 namespace PELVAVIO.NewInstall.GUI.Models

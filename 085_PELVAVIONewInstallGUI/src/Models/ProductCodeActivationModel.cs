@@ -8,7 +8,7 @@ using System.Windows.Input;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Views;

@@ -1,3 +1,4 @@
+using PriraVik.Desktop.NewInstallWizard.Models;
 using PriraVik.Client.Infrastructure;
 
 namespace PELVAVIO.NewInstall.GUI.Models

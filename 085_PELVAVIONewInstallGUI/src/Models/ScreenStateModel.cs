@@ -1,3 +1,4 @@
+using PriraVik.Desktop.NewInstallWizard.Models;
 namespace PELVAVIO.NewInstall.GUI.Models
 {
     /// <summary>

@@ -4,8 +4,8 @@ using System;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Win32;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 using PriraVik.Client.Infrastructure.Security;
 using System.Windows.Threading;
 

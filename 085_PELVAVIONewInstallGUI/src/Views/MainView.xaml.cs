@@ -4,7 +4,7 @@ using System.Windows.Controls.Primitives;
 
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 using PriraVik.Client.Infrastructure;

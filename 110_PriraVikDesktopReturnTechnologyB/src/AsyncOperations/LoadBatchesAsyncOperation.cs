@@ -8,7 +8,7 @@ namespace PriraVik.Desktop.ReturnTechnology.Batch.AsyncOperations
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Threading.Tasks;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Runs the load on a thread-pool task and catches every exception into Message, so awaiting

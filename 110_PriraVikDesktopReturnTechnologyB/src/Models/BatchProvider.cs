@@ -1,7 +1,7 @@
 #region Directives
 
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Integration;

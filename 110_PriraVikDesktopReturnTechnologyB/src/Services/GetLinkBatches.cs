@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects.ReturnsTechnology.Models;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Desktop.ReturnTechnology.Batch.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.ServiceJobs;
 using PriraVik.Desktop.ReturnTechnology.Batch.Events;
 using PriraVik.Desktop.ReturnTechnology.Batch.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,7 +10,7 @@ using PriraVik.Desktop.ReturnTechnology.Batch.AsyncOperations;
 using PriraVik.Desktop.ReturnTechnology.Batch.Models;
 using PriraVik.Desktop.ReturnTechnology.Batch.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -6,7 +6,7 @@ using PriraVik.Desktop.ReturnTechnology.Batch.Services;
 using PriraVik.Desktop.ReturnTechnology.Batch.TaaSJob;
 using PriraVik.Desktop.ReturnTechnology.Batch.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.ValueConverters;
 using PriraVik.Desktop.ReturnTechnology.Batch.Models;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.ReturnTechnology.Batch.Views
 {

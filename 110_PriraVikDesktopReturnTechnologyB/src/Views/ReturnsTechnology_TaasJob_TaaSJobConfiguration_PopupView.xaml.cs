@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Model;
 using PriraVik.Client.Infrastructure.CustomExceptions;

@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Desktop.AddressVerification.Batch.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -13,7 +13,7 @@ using PriraVik.Desktop.AddressVerification.Batch.AsyncOperations;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using Prop = Microsoft.Practices.Prism.Regions;
 using System;

@@ -10,7 +10,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System.Linq;
 using System.Data;
 using System.Reflection;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Desktop.AddressVerification.Batch.Views;

@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.ServiceJobs;
 using PriraVik.Client.Infrastructure.ServiceJobs.Models;
 using PriraVik.Client.Infrastructure.ServiceJobs.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Commands;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

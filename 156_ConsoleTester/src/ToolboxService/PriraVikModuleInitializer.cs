@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 
 using PriraVik.Client.Infrastructure.Events;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Events;
 

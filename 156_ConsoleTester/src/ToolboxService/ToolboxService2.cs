@@ -6,7 +6,8 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.UnityExtensions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System.Windows.Threading;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Logging;
@@ -35,6 +36,17 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using PriraVik.Client.Infrastructure.Integration;
+using GlobalDataStore = PriraVik.Desktop.Client.Services.GlobalDataStore;
+using BackupRegistry = PriraVik.Desktop.Client.Services.BackupRegistry;
+using PriraVikModuleCatalog = PriraVik.Desktop.Client.Models.PriraVikModuleCatalog;
+using PriraVikModuleInitializer = PriraVik.Desktop.Client.Models.PriraVikModuleInitializer;
+using VerifySingleProductCodeService = PriraVik.Desktop.Client.Services.VerifySingleProductCodeService;
+using MessageBoxService = PriraVik.Desktop.Client.Services.MessageBoxService;
+using OpenFileDialogService = PriraVik.Desktop.Client.Services.OpenFileDialogService;
+using SaveFileDialogService = PriraVik.Desktop.Client.Services.SaveFileDialogService;
+using SelectFolderDialogService = PriraVik.Desktop.Client.Services.SelectFolderDialogService;
+using SecuredItemRegistry = PriraVik.Desktop.Client.Services.SecuredItemRegistry;
+using OverrideCodeService = PriraVik.Desktop.Client.Services.OverrideCodeService;
 namespace ToolboxService
 {
     #region Setup
@@ -238,7 +250,7 @@ namespace ToolboxService
 
             Container.RegisterType<IWebServiceAccounts, WebServiceAccounts>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IFSMCafeAccounts, FSMCafeAccounts>(new ContainerControlledLifetimeManager());
-            Container.RegisterType<ICurrentSender, TaaSCurrentSender>(new ContainerControlledLifetimeManager());
+            Container.RegisterType<ICurrentSender, CurrentSenderService>(new ContainerControlledLifetimeManager());
             
             // Named registrations. Each name picks one settings collection, so a name used twice
             // replaces the earlier mapping.
@@ -254,7 +266,7 @@ namespace ToolboxService
             Container.RegisterType<ISettingsCollection, PriraVik.Client.Infrastructure.Settings.StartupModuleSettings>("Start Modules");
             Container.RegisterType<ISettingsCollection, CICAutoLoginEnabledSettings>("PriraVik Auto Login Settings");
             Container.RegisterType<ISettingsCollection, PriraVik.Client.Infrastructure.Settings.ConfigurationPasswordSettings>("Config User Password");
-            Container.RegisterType<ISettingsCollection, PriraVik.Client.Infrastructure.PriraVikFreightAccountsMigratedSettings>("LORLEBEX Acct Migration");
+            Container.RegisterType<ISettingsCollection, PriraVikFreightAccountsMigratedSettings>("LORLEBEX Acct Migration");
             Container.RegisterType<IOverrideCodeBox, OverrideCodeService>();
             Container.RegisterType<IPriraVikFreightMigration, PriraVik.Client.Infrastructure.Services.PriraVikFreightMigration>();
             Container.RegisterType<IPrinters, PrinterHelper>();
@@ -438,7 +450,7 @@ namespace ToolboxService
         private void DatabaseStartLocalDB()
         {
             Log("Database: Starting Local DB");
-            Database.StartLocalDBServer();
+            PriraVik.Client.Infrastructure.Database.StartLocalDBServer();
         }
 
 

@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.ServiceJobs.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 

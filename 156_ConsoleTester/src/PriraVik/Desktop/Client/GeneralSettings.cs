@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects.UserProfile;
 using System.Xml.Serialization;
 

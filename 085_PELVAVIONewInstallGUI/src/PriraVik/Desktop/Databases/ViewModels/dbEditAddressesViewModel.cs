@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
@@ -12,6 +12,8 @@ using PriraVik.EULA.BusinessObjects;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
 using PriraVik.Languages;
+using Resources = PriraVik.Languages.Resources;
+using ILocationProvider = PriraVik.Client.Infrastructure.Services.PELVAVIO.ILocationProvider;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,7 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Media;
 using System.ComponentModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

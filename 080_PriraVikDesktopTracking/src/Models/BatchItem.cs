@@ -1,0 +1,13 @@
+namespace PriraVik.Desktop.Tracking.Models
+{
+    /// <summary>
+    /// A saved tracking batch: the wizard batch (ParentID), its mapping and the mapping's type.
+    /// </summary>
+    public class BatchItem
+    {
+        public int ParentID { get; set; }
+        public int DatabaseID { get; set; }
+        public string Description { get; set; }
+        public string TypeGUID { get; set; }
+    }
+}

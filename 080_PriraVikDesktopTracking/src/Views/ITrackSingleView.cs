@@ -1,0 +1,8 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Tracking.Views
+{
+    public interface ITrackSingleView : IView
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using PriraVik.Client.Infrastructure.Integration;
+using Unity;
+
+namespace PriraVik.Desktop.AddressVerification.Batch.Models
+{
+    /// <summary>
+    /// Registers the address-check batch with the integration service, so the wizard can map files
+    /// onto BatchAddressItem rows and the batch engine runs them through BatchProvider.
+    /// </summary>
+    public static class BatchReg
+    {
+        public static void RegisterBatch(IUnityContainer container)
+        {
+            IIntegrationService service = container.Resolve<IIntegrationService>();
+            service.Add(new IntegrationServiceItem()
+            {
+                Description = "Batch Address Checker",
+                IntegrationGroupingID = BatchConstants.BATCH_GROUPING_ID,
+                IntegrationGUID = BatchConstants.AddressChecker_BATCH,
+                IntegrationProvider = null,
+                BatchProvider = new BatchProvider(),
+                ObjectType = typeof(BatchAddressItem),
+                ProcessType = IntegrationProcessType.Batch,
+                BatchDisplayBlockingStatus = false,
+                BatchDisplayResultMessage = true,
+                BatchThreadingAllowed = true,
+                IntegrationMappingType = IntegrationImportExportType.None
+            });
+        }
+    }
+}
