@@ -111,6 +111,10 @@ namespace PriraVik.BusinessObjects.Shipping
         [Description("Your Packaging")]
         YourPackaging = 30,
         [Description("PriraVik 10 KG Box")]
-        PRIRAVIK_10KG_BOX = 31
+        PRIRAVIK_10KG_BOX = 31,
+
+        // The stand-in package mode optimization (045) rates with when the shipment has none.
+        [Description("Virtual Package")]
+        VirtualPackage = 32
     }
 }

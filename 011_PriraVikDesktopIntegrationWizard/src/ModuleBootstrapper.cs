@@ -8,7 +8,8 @@ using PriraVik.Desktop.Integration.Wizard.PickupsInteraction.Events;
 using PriraVik.Desktop.Integration.Wizard.PickupsInteraction.QuickCreateEvents;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;
@@ -129,9 +130,8 @@ namespace PriraVik.Desktop.Integration.Wizard.PickupsInteraction
                 // IDs raised by LinkIntegrationImplementation and the GUIDs listed in
                 // RegisterEvents.
                 _container.RegisterType<IEvent, BeforeCreatePickup>("BEFORE_CREATE_PICKUP_20150724");
-                // The after-create hook raises "PICKUP_AFTER_CREATE_20150908", and RegisterEvents
-                // lists that ID too, not this name.
-                _container.RegisterType<IEvent, AfterCreatePickup>("PICKUPS_AFTER_CREATE_PICKUP_20150724");
+                // Registered under the ID the after-create hook raises and RegisterEvents lists.
+                _container.RegisterType<IEvent, AfterCreatePickup>("PICKUP_AFTER_CREATE_20150908");
                 _container.RegisterType<IEvent, BeforeCancelPickup>("BEFORE_CANCEL_PICKUP_20150724");
                 _container.RegisterType<IEvent, AfterCancelPickup>("PICKUPS_AFTER_CANCEL_PICKUP_20150724");
                 _container.RegisterType<IEvent, BeforePickupAvailability>("BEFORE_PICKUP_AVAILABILITY_20150724");

@@ -1,5 +1,5 @@
 using PriraVik.Client.Infrastructure.IntegrationWizard;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Integration.Wizard.PickupsInteraction
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Reflection;
 
 using PriraVik.Desktop.Link.ActionEvents.Tracking.Models;
-using PriraVik.Desktop.Link.ActionEvents.Tracking.Models.Security;
+using static PriraVik.Desktop.Link.ActionEvents.Tracking.Models.Security;
 using PriraVik.Desktop.Link.ActionEvents.Tracking.ViewModels;
 using PriraVik.Desktop.Link.ActionEvents.Tracking.Views;
 using PriraVik.Client.Infrastructure;
@@ -12,7 +12,8 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using PriraVik.Desktop.Link.ActionEvents.Tracking.Actions;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
@@ -54,7 +55,7 @@ namespace PriraVik.Desktop.Link.ActionEvents.Tracking
             var items = new List<SecuredItem>();
 
             // One secured item covers the whole module, keyed by Menu.Name and Menu.Key.
-            items.Add(BaseSecurityItem.CreateModule(Menu.Name, Menu.Key));
+            items.Add(BaseSecurityItem.CreateModule(Models.Security.Menu.Name, Models.Security.Menu.Key));
 
             _securityRegistry.RegisterSecureItem(items);
         }

@@ -12,12 +12,13 @@ using PriraVik.Desktop.Integration.GUI.Interface;
 using PriraVik.Desktop.Integration.GUI.Service;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.IntegrationInteraction.Models;
 using PELVAVIO.Shipping.IntegrationInteraction.Actions;
 using PELVAVIO.Shipping.IntegrationInteraction.Views;
 using PELVAVIO.Shipping.IntegrationInteraction.ViewModels;
-using IContainer = Microsoft.Practices.Unity.IUnityContainer;
+using IContainer = Unity.IUnityContainer;
+using Unity.Lifetime;
 
 namespace PELVAVIO.Shipping.IntegrationInteraction
 {

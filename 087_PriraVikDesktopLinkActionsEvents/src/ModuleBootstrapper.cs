@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Media.Imaging;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Link.ActionsEvents.Time.ViewModels;
 using PriraVik.Desktop.Link.ActionsEvents.Time.Views;
 using System.Windows;

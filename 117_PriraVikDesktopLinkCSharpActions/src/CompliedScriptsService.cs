@@ -10,7 +10,7 @@ using PriraVik.Desktop.Link.CSharpActions.Models;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

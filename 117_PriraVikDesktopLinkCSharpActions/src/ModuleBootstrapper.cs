@@ -5,7 +5,8 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System;
 using System.Collections.Generic;
 using PriraVik.Desktop.Link.CSharpActions.Models;
@@ -87,7 +88,7 @@ namespace PriraVik.Desktop.Link.CSharpActions
         {
             get
             {
-                return Paths.SettingsPath;
+                return PriraVik.Client.Infrastructure.Paths.SettingsPath;
             }
         }
 

@@ -1,6 +1,7 @@
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 
 namespace PriraVik.Desktop.ScriptService
 {

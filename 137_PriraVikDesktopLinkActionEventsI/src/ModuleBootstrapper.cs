@@ -19,7 +19,7 @@ using PriraVik.Desktop.Link.ActionEvents.IO.ViewModels;
 using PriraVik.Desktop.Link.ActionEvents.IO.Views;
 
 using Microsoft.Win32;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Events;

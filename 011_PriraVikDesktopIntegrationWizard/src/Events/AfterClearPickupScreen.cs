@@ -4,7 +4,7 @@ using System.Windows;
 using PriraVik.Desktop.Integration.Wizard.Infrastructure.Shared;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Integration;

@@ -9,7 +9,9 @@ using PriraVik.Client.Infrastructure.Messages;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Integration.Wizard.PickupsInteraction.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Constants = PriraVik.Desktop.Integration.Wizard.PickupsInteraction.Models.Constants;
+
 namespace PriraVik.Desktop.Integration.Wizard.PickupsInteraction.Events
 {
     /// <summary>

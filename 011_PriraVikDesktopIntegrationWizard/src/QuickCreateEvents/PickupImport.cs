@@ -6,7 +6,7 @@ using System.ComponentModel;
 using PriraVik.Desktop.Integration.Wizard.Infrastructure.Shared;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
@@ -162,8 +162,8 @@ namespace PriraVik.Desktop.Integration.Wizard.PickupsInteraction.QuickCreateEven
             li.Column.Manipulations = new ManipulateData();
             li.Column.SourceColumnName = _ListeningFieldId;
 
-            li.ComparisonOperator = LogicComparisons.NotNull;
-            // NotNull needs no value to compare against, so this is left empty.
+            li.ComparisonOperator = LogicComparisons.NotEqual;
+            // Not equal to the empty value: the field must hold something.
             li.ComparisonValue = "";
             li.JoinCondition = JoinOperation.And;
             li.UniqueID = Guid.NewGuid().ToString();

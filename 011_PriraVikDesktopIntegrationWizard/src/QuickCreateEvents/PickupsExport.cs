@@ -5,7 +5,7 @@ using System.ComponentModel;
 using PriraVik.Desktop.Integration.Wizard.Infrastructure.Shared;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;

@@ -7,7 +7,7 @@ using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Integration;
@@ -575,7 +575,7 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.Actions
                 {
                     UserID = currentuser.UserId;
 
-                    foreach (Group gg in currentuser.Groups)
+                    foreach (PriraVik.Client.Infrastructure.Authentication.Group gg in currentuser.Groups)
                     {
                         if (gg.GroupId.HasValue)
                             groups.Add(gg.GroupId.Value);

@@ -16,7 +16,7 @@ using PriraVik.Desktop.Integration.GUI.Models;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.IntegrationInteraction.Actions;
 using PELVAVIO.Shipping.IntegrationInteraction.Views;
@@ -589,7 +589,7 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.ViewModels
                         // The dialog filter follows the mapping's file type. CSV mappings whose
                         // file ends in .txt get the text filter, and other formats choose by the
                         // .xlsx extension.
-                        if (_Mapping.SimpleFileFormat.FileType == ImportFileType.CSV)
+                        if (_Mapping.SimpleFileFormat.FileType == ImportFileType.Delimited)
                         {
                             if (_Mapping.SimpleFileFormat.DefaultFileName.ToUpper().EndsWith(".TXT"))
                             {

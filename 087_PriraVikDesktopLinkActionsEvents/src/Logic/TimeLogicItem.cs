@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Link.ActionsEvents.Time.ViewModels;
 using PriraVik.Desktop.Link.ActionsEvents.Time.Models;

@@ -11,7 +11,7 @@ using PriraVik.Desktop.Link.ActionsEvents.Time.Models;
 using PriraVik.Desktop.Link.ActionsEvents.Time.Logic;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using System;
 using System.Collections.Generic;

@@ -7,12 +7,14 @@ using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using PriraVik.Client.Infrastructure.Integration;
+using MessageBox = System.Windows.MessageBox;
+using MessageBoxResult = System.Windows.MessageBoxResult;
 
 namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Actions
 {

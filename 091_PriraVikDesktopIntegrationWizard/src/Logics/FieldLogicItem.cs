@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
@@ -14,6 +14,7 @@ using PriraVik.BusinessObjects;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using LogicItem = PriraVik.DataHelper.Translation.LogicItem;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels;
 
 namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Logics

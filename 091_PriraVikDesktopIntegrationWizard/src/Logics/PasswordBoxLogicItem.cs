@@ -6,7 +6,7 @@ using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Windows;

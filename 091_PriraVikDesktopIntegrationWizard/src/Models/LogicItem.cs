@@ -387,7 +387,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models
             Comparisons = lstComp;
             this.Field = new Field();
             UniqueID = Guid.NewGuid().ToString();
-            JoinCondition = PriraVik.DataHelper.Translation.JoinOperation.NoJoin;
+            JoinCondition = PriraVik.DataHelper.Translation.JoinOperation.None;
             ComparisonOperator = PriraVik.DataHelper.Translation.LogicComparisons.Equal;
             ComparisonValue = "";
             Manipulations = new PriraVik.DataHelper.Translation.ManipulateData();

@@ -9,7 +9,7 @@ using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Logics;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.ViewModelExtensions;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -344,12 +344,12 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                     Models.EventFieldListenerSettings item = (Models.EventFieldListenerSettings)value;
                     if (item.Field != null)
                     {
-                        foreach (Models.Field field in _Fields)
+                        foreach (Models.Field @field in _Fields)
                         {
                             // Matches on FieldName plus FieldDataType. If more than one field
                             // matches, the last one wins.
-                            if(item.Field.FieldName == field.FieldName && item.Field.FieldDataType == field.FieldDataType)
-                                Field = field;
+                            if(item.Field.FieldName == @field.FieldName && item.Field.FieldDataType == @field.FieldDataType)
+                                Field = @field;
                         }
                     }
                     if (item.Event != null)

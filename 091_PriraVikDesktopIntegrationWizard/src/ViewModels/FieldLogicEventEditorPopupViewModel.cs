@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
@@ -263,10 +263,10 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
 
                             // Fields are matched by name against _Fields, and the last match wins.
                             // If no name matches, Field is left as the new item leaves it.
-                            foreach (Models.Field field in _Fields)
+                            foreach (Models.Field @field in _Fields)
                             {
-                                if (field.FieldName == li.Column.SourceColumnName)
-                                    f.Field = field;
+                                if (@field.FieldName == li.Column.SourceColumnName)
+                                    f.Field = @field;
                             }
                             f.Manipulations = li.Column.Manipulations;
                             f.JoinCondition = li.JoinCondition;

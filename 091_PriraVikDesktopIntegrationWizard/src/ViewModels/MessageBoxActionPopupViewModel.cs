@@ -1,7 +1,7 @@
 namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
 {
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using PriraVik.Client.Infrastructure.Events;
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -13,6 +13,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
     using System;
     using System.Collections.Generic;
     using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models;
+    using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views;
     using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Actions;
     using System.Windows.Controls;
     using System.Security;
@@ -373,11 +374,11 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
 
                     // Matches on FieldName. If no entry matches, the previous selection stays. If
                     // several match, the last one wins.
-                    foreach (Field field in this.Fields)
+                    foreach (Field @field in this.Fields)
                     {
-                        if (field.FieldName == it.FocusFieldID)
+                        if (@field.FieldName == it.FocusFieldID)
                         {
-                            this.Field = field;
+                            this.Field = @field;
                         }
                     }
                 }

@@ -1,7 +1,7 @@
 namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
 {
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using PriraVik.Client.Infrastructure.Events;
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -12,6 +12,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
     using System.Threading;
     using System;
     using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models;
+    using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views;
     using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Actions;
     using System.Windows.Controls;
     using System.Security;

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.ComponentModel;
 using System.Windows.Input;
@@ -197,14 +197,14 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                     dbItem.EventID = -500;
                 dbItem.Item = Item;
                 dbItem.Name = Description;
-                // Only End and Start are mapped. Any other JoinType leaves dbItem.JoinType at its
+                // Only And (joined) and None (a stand-alone item) are mapped. Any other JoinType leaves dbItem.JoinType at its
                 // default value.
                 switch (JoinType)
                 {
-                    case JoinOperation.End:
+                    case JoinOperation.And:
                         dbItem.JoinType = SubItemJoinType.AND;
                         break;
-                    case JoinOperation.Start:
+                    case JoinOperation.None:
                         dbItem.JoinType = SubItemJoinType.StandAlone;
                         break;
                 }

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -197,14 +197,14 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                 List<Field> allFields = Models.Fields.GetFields();
                 List<Field> tmpFields = new List<Field>();
                 tmpFields.Insert(0, _SelectField);
-                foreach (Field field in allFields)
+                foreach (Field @field in allFields)
                 {
                     // Keeps fields whose description contains "weight" but neither "type" nor
                     // "total", matched case-insensitively. For example, "Package Weight" is kept
                     // and "Total Weight" is dropped.
-                    if (field.Description.ToLower().Contains("weight") && !field.Description.ToLower().Contains("type") && !field.Description.ToLower().Contains("total"))
+                    if (@field.Description.ToLower().Contains("weight") && !@field.Description.ToLower().Contains("type") && !@field.Description.ToLower().Contains("total"))
                     {
-                        tmpFields.Add(field);
+                        tmpFields.Add(@field);
                     }
                 }
                 Fields = tmpFields;
@@ -238,12 +238,12 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                     DisplayError = fetchList.ReportScaleErrors;
                     if (fetchList.Field != null)
                     {
-                        foreach (Field field in _Fields)
+                        foreach (Field @field in _Fields)
                         {
                             // A stored field is matched on both FieldName and FieldDataType. If
                             // several entries match, the last one in the list wins.
-                            if (fetchList.Field.FieldName == field.FieldName && fetchList.Field.FieldDataType == field.FieldDataType)
-                                Field = field;
+                            if (fetchList.Field.FieldName == @field.FieldName && fetchList.Field.FieldDataType == @field.FieldDataType)
+                                Field = @field;
                         }
                     }
                 }

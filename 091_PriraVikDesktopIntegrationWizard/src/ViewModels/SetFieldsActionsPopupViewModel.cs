@@ -18,7 +18,7 @@ using PriraVik.Client.Infrastructure.Utilities;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models;
 using System.Linq;
 using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views;

@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Link.CSharpActions.Shipping;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 
 namespace PriraVik.Desktop.Link.CSharpActions.Actions

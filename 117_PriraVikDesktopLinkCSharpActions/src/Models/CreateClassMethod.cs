@@ -82,7 +82,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Models
                 requiredUsings.Add("PriraVik.BusinessObjects.Shipping.Enums");
                 requiredUsings.Add("PriraVik.BusinessObjects.Shipping.Events");
                 requiredUsings.Add("PriraVik.Client.Infrastructure.Adapters.Logging");
-                requiredUsings.Add("Microsoft.Practices.Unity");
+                requiredUsings.Add("Unity");
                 requiredUsings.Add("Microsoft.Practices.Prism.Events");
                 requiredUsings.Add("PriraVik.Client.Infrastructure.Services");
                 requiredUsings.Add("System");
@@ -94,7 +94,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Models
                 requiredUsings.Add("PriraVik.Client.Infrastructure");
                 requiredUsings.Add("PriraVik.Client.Infrastructure.Events");
                 requiredUsings.Add("Microsoft.Practices.Prism.Events");
-                requiredUsings.Add("Microsoft.Practices.Unity");
+                requiredUsings.Add("Unity");
                 requiredUsings.Add("PriraVik.BusinessObjects.Enums");
                 requiredUsings.Add("PriraVik.Client.Infrastructure.Services");
                 requiredUsings.Add("PriraVik.Client.Infrastructure.Events");
@@ -174,7 +174,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Models
             }
             script += "{" + Environment.NewLine;
 
-            script += "\tpublic Microsoft.Practices.Unity.IUnityContainer Container {get;set;}" + Environment.NewLine;
+            script += "\tpublic Unity.IUnityContainer Container {get;set;}" + Environment.NewLine;
             script += "\tpublic PriraVik.Client.Infrastructure.Adapters.Logging.ILogger Logger  {get;set;}" + Environment.NewLine;
             script += "\tpublic PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions SecurityRegistry  {get;set;}" + Environment.NewLine;
             script += "\tpublic Microsoft.Practices.Prism.Events.IEventAggregator EventAggregator {get;set;}" + Environment.NewLine;
@@ -461,7 +461,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Models
             }
             
             // Core Lib
-            foreach (String s in Directory.GetFiles(Paths.CoreLibraryPath))
+            foreach (String s in Directory.GetFiles(PriraVik.Client.Infrastructure.Paths.CoreLibraryPath))
             {
                 try
                 {

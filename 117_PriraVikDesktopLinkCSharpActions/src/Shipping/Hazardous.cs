@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using System.Xml.Serialization;
 

@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Linq;
 
 namespace PriraVik.Desktop.Link.CSharpActions.Shipping

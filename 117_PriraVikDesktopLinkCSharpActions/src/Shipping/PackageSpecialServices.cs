@@ -17,7 +17,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Shipping
 		public GroundORMD ORMD;
 		public SignatureTypes SignatureType;
 		public Hazardous HazMat;
-		public HandlingCharges HandlingCharges;
+		public HandlingCharge HandlingCharges;
 		public PreAssignedTrackingNumber PreassignedTrackingNumber;
 		public PriorityAlert PriorityAlert;
 
@@ -31,7 +31,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Shipping
 			ORMD = new GroundORMD();
 			SignatureType = new SignatureTypes();
 			HazMat = new Hazardous();
-			HandlingCharges = new HandlingCharges();
+			HandlingCharges = new HandlingCharge();
 			PreassignedTrackingNumber = new PreAssignedTrackingNumber();
 			PriorityAlert = new PriorityAlert();
 		}

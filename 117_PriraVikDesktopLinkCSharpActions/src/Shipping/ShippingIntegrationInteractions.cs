@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Windows.Interop;
 using PriraVik.BusinessObjects.Shipping.Events;

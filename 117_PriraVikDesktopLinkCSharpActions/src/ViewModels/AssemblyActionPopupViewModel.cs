@@ -10,7 +10,7 @@ using PriraVik.Desktop.Link.CSharpActions.Actions;
 using PriraVik.Desktop.Link.CSharpActions.Views;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -272,7 +272,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
         void CreateFieldIDConstant(string folder)
         {
             // see if we have the proper input field file
-            string filePath = Paths.CoreLibraryPath + "IntgWizFlds.txt";
+            string filePath = PriraVik.Client.Infrastructure.Paths.CoreLibraryPath + "IntgWizFlds.txt";
            
 
 

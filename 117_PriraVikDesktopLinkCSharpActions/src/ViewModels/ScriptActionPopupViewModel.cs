@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Input;
 using PriraVik.DataHelper.ImportTemplate;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
@@ -768,7 +768,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 			try
 			{
 				// The previously built script file is deleted before building.
-				Paths.TryDeleteFile(Paths.BuiltScriptPath);
+				Models.Paths.TryDeleteFile(Models.Paths.BuiltScriptPath);
 				// Compile returns "" on success and an error message on failure. Callers treat an
 				// empty string as the success signal.
 				string usings = this.UsingStatements.Replace("\n", "|").Replace("\r", "|");
@@ -983,7 +983,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 						{
 							DatabaseID = provider.Insert(dbItem);
 						}
-						Paths.TryDeleteFile(Paths.BuiltScriptPath);
+						Models.Paths.TryDeleteFile(Models.Paths.BuiltScriptPath);
 						var scriptService = _Container.Resolve<ICompliedScriptsService>();
 						scriptService.ReloadAndRecomplieAllScripts();
 					}
@@ -1076,7 +1076,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 						{
 							DatabaseID = provider.Insert(dbItem);
 						}
-						Paths.TryDeleteFile(Paths.BuiltScriptPath);
+						Models.Paths.TryDeleteFile(Models.Paths.BuiltScriptPath);
 						UpdateNotification(processID, "Rebuilding all integration scripts");
 						// A full rebuild through ComplieOnBackgroundThreadWithoutBlocking starts
 						// only when RebuildOnSave is false. When it is true, the status line is

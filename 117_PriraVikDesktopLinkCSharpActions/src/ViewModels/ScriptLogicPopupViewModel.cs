@@ -1,6 +1,6 @@
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Db;
 using PriraVik.Client.Infrastructure.Events;

@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.DataAccess.Factories;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using System.Windows;
 using System.Windows.Input;

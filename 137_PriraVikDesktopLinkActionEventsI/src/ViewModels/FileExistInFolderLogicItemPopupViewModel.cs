@@ -4,7 +4,7 @@ using System.Threading;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.IntegrationWizard;

@@ -2,14 +2,16 @@ using System;
 using System.Collections.Generic;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Input;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using System.Windows;
 using PriraVik.Client.Infrastructure.Util;
 using PriraVik.Desktop.Link.ActionEvents.IO.Actions;
+using PriraVik.Desktop.Link.ActionEvents.IO.Views;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using System.IO;
 

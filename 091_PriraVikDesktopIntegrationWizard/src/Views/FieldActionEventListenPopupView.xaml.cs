@@ -1,0 +1,20 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views
+{
+    public partial class FieldActionEventListenPopupView : IView, IFieldActionEventListenPopupView
+    {
+        public int DisplayIndex { get; set; }
+
+        public IViewModel ViewModel
+        {
+            get { return (IViewModel)DataContext; }
+            set { DataContext = value; }
+        }
+
+        public FieldActionEventListenPopupView()
+        {
+            InitializeComponent();
+        }
+    }
+}
