@@ -27,6 +27,8 @@ namespace PriraVik.BusinessObjects
 
         public string Country { get; set; }
 
+        public PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes PELVAVIOAddressType { get; set; }
+
         public AdressBookLookupItem()
         {
             Code = "";
@@ -45,6 +47,7 @@ namespace PriraVik.BusinessObjects
                 return;
             ID = item.DatabaseID;
             Code = item.ID ?? "";
+            PELVAVIOAddressType = item.PELVAVIOAddressType;
             if (item.Address != null)
             {
                 Company = item.Address.Company ?? "";

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
@@ -14,7 +14,7 @@ using System.Windows.Media.Imaging;
 using System;
 using PELVAVIO.Shipping.Database.GUI.ViewModels;
 using PELVAVIO.Shipping.Database.GUI.Views;
-using PELVAVIO.Shipping.Database.GUI.Models.Security;
+using static PELVAVIO.Shipping.Database.GUI.Models.Security;
 using PELVAVIO.Shipping.Database.GUI.Services;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects;
@@ -65,7 +65,7 @@ namespace PELVAVIO.Shipping.Database.GUI
             // to the menu item in RegisterViewsAndServices.
             itemList.Add(BaseSecurityItem.CreateModule(PELVAVIOAddresses.Name, PELVAVIOAddresses.Key));
             itemList.Add(BaseSecurityItem.CreateModule(PELVAVIOArticles.Name, PELVAVIOArticles.Key));
-            itemList.Add(BaseSecurityItem.CreateModule(PELVAVIOConsignmentNumbers.Name, PELVAVIOConsignmentNumbers.Key));
+            itemList.Add(BaseSecurityItem.CreateModule(Models.Security.PELVAVIOConsignmentNumbers.Name, Models.Security.PELVAVIOConsignmentNumbers.Key));
 
             #endregion Modules
 
@@ -183,7 +183,7 @@ namespace PELVAVIO.Shipping.Database.GUI
         /// </summary>
         public string SettingPath
         {
-            get { return Paths.SettingsPath; }
+            get { return PriraVik.Client.Infrastructure.Paths.SettingsPath; }
         }
 
         /// <summary>

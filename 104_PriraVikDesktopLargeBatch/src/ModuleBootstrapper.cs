@@ -13,7 +13,8 @@ using PriraVik.Desktop.LargeBatch.ViewModels;
 using PriraVik.Desktop.LargeBatch.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Media.Imaging;
@@ -26,7 +27,7 @@ namespace PriraVik.Desktop.LargeBatch
     /// Prism loads this module under the name "Large Batch"; Initialize is its entry point and does
     /// all registration.
     /// </summary>
-    [Module(ModuleName = "Large Batch")]
+    [Microsoft.Practices.Prism.Modularity.Module(ModuleName = "Large Batch")]
     public class ModuleBootstrapper : IBaseModule
     {
         IUnityContainer _container;
@@ -120,7 +121,7 @@ namespace PriraVik.Desktop.LargeBatch
             _container.RegisterType<ILargeBatch_TaaSJobConfiguration_PopupView, LargeBatch_TaaSJobConfiguration_PopupView>();
             // This exact name is the key for resolving the job, and it keeps this registration
             // apart from other IToolboxServiceJob registrations.
-            _container.RegisterType<IToolboxServiceJob, PriraVik.Desktop.LargeBatch.TaaSJob.LargeBatch_TaaSJob>("LargeBatch_TaaSJob" + "-" + "edbf9a8d-271f-4c61-a886-248802e5cd67"); //Don't delete the name
+            _container.RegisterType<PriraVik.Client.Infrastructure.ServiceJobs.IToolboxServiceJob, PriraVik.Desktop.LargeBatch.TaaSJob.LargeBatch_TaaSJob>("LargeBatch_TaaSJob" + "-" + "edbf9a8d-271f-4c61-a886-248802e5cd67"); //Don't delete the name
             _container.RegisterType<IGetBatches, GetBatchesService>();
             _container.RegisterType<ISelfContainedJob, SelfContainedLargeJob>();
             // A named registration, so it sits beside other ISettingsCollection registrations

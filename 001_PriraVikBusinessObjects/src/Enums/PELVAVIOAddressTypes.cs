@@ -28,6 +28,11 @@ namespace PriraVik.BusinessObjects.Enums
         ThirdParty = 47,
         ADD = 48,
         CollectAndDeliver = 49,
-        IMPORT_AGENT = 50
+        IMPORT_AGENT = 50,
+        // Depot and hub airport addresses, offered by the address lookup (082).
+        [Description("Depot")]
+        Depot = 51,
+        [Description("Hub Airport")]
+        HubAirport = 52
     }
 }

@@ -83,5 +83,13 @@ namespace PriraVik.Client.Infrastructure.Integration
 
         public const string LogicFieldName = " *** Logic Field  ***";
 
+        /// <summary>
+        /// IntegrationGUIDs of the pickups export and delete integrations (same values as the
+        /// integration wizard's quick-create events).
+        /// </summary>
+        public const string PickupsWritebackID = "PickupWriteBack-943C-9D31C3128F6B";
+
+        public const string PickupsDeleteGUID = "PickupDelete-48A8-A019-2CF13C618B2D";
+
     }
 }

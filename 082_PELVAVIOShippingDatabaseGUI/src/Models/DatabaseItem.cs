@@ -68,13 +68,13 @@ namespace PELVAVIO.Shipping.Database.GUI.Models
         /// DatabaseItem
         /// </summary>
         /// <param name="item">object</param>
-        public DatabaseItem(object item, bool editable = true)
+        public DatabaseItem(object item, bool Editable = true)
         {
             // A new GUID each time, so two items that wrap the same object still have different
             // IDs.
             ID = Guid.NewGuid().ToString();
             this.Item = item;
-            this.Editable = editable;
+            this.Editable = Editable;
         }
     }
 }

@@ -2,8 +2,9 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Authentication;
 
 using PriraVik.Client.Infrastructure.Security;
+using SecuredItem = PriraVik.Client.Infrastructure.Security.SecuredItem;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using System;
 using System.Collections.Generic;
@@ -27,7 +28,7 @@ namespace PELVAVIO.Shipping.Database.GUI.Models
         /// <param name="container">IUnityContainer</param>
         /// <param name="u">IUser</param>
         /// <returns>ObservableCollection of DatabaseType</returns>
-        public static ObservableCollection<DatabaseType> PopulateUserGroupList(Microsoft.Practices.Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Authentication.IUser u = null)
+        public static ObservableCollection<DatabaseType> PopulateUserGroupList(Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Authentication.IUser u = null)
         {
             ObservableCollection<DatabaseType> UserList = new ObservableCollection<DatabaseType>();
             // "All Addresses" uses ID -2 and "Global" uses ID -1; an authenticated user with
@@ -212,21 +213,4 @@ namespace PELVAVIO.Shipping.Database.GUI.Models
         }
     }
 
-    /// <summary>
-    /// Result of GetItemSecurity: the scope flags, the group IDs and the edit and add rights for
-    /// the selected scope.
-    /// </summary>
-    public class SelectedSecuredItem
-    {
-        public bool Global { get; set; }
-        public SecuredItem securityItem;
-        public IUser User;
-        public List<int> Groups = new List<int>();
-        public bool CanEdit { get; set; }
-
-        public bool CanAdd { get; set; }
-
-        public IList<string> DisabledNodes { get; set; }
-
-    }
 }

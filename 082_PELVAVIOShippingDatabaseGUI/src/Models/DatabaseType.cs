@@ -1,6 +1,7 @@
 using PriraVik.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects;
 using System.ComponentModel;
+using DropDownDisplay = PriraVik.BusinessObjects.DropDownDisplayAttribute;
 
 namespace PELVAVIO.Shipping.Database.GUI.Models
 {
@@ -21,7 +22,9 @@ namespace PELVAVIO.Shipping.Database.GUI.Models
         Group,
         [DropDownDisplay("GlobalUserGroup")]
         [Description("GlobalUserGroup")]
-        GlobalUserGroup
+        GlobalUserGroup,
+        // No scope chosen yet.
+        Empty
     }
 
 

@@ -1,5 +1,6 @@
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Security;
+using SecuredItem = PriraVik.Client.Infrastructure.Security.SecuredItem;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -17,6 +18,7 @@ namespace PELVAVIO.Shipping.Database.GUI.Models
         public List<int> Groups;
         public SecuredItem securityItem;
         public IUser User;
+        public IList<string> DisabledNodes { get; set; }
 
         /// <summary>
         /// Null whenever no user is attached, so callers must accept a missing id.

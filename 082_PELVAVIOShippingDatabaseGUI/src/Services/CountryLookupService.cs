@@ -1,6 +1,6 @@
 using System;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Events;

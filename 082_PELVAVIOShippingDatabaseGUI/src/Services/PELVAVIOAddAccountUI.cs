@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using PriraVik.Languages;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -1,5 +1,5 @@
 using PELVAVIO.Shipping.Database.GUI.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Regions;

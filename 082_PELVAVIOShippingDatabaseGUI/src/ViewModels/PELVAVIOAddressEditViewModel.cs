@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -93,11 +93,11 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             }
             set
             {
-                // Choosing SenderAccount asks for a password first. The dialog runs on a worker
+                // Choosing a sender account asks for a password first. The dialog runs on a worker
                 // task, and the result is applied later on the UI thread. The field changes only
                 // when the password is accepted. PropertyChanged is raised either way, so a
                 // refused choice makes the bound selector fall back to the previous type.
-                if (value == BusinessObjects.Enums.PELVAVIOAddressTypes.SenderAccount)
+                if (value == BusinessObjects.Enums.PELVAVIOAddressTypes.Sender)
                 {
                     bool allow = false;
                     ICICPasswordBoxService ciclogin;
@@ -260,14 +260,14 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 
             // This order is the order the address types appear in the selector.
             PELVAVIOAddressTypes = new List<BusinessObjects.Enums.PELVAVIOAddressTypes>();
-            PELVAVIOAddressTypes.Add(BusinessObjects.Enums.PELVAVIOAddressTypes.SenderAccount);
-            PELVAVIOAddressTypes.Add(BusinessObjects.Enums.PELVAVIOAddressTypes.ShipTo);
-            PELVAVIOAddressTypes.Add(BusinessObjects.Enums.PELVAVIOAddressTypes.SenderPickupAccount);
+            PELVAVIOAddressTypes.Add(BusinessObjects.Enums.PELVAVIOAddressTypes.Sender);
+            PELVAVIOAddressTypes.Add(BusinessObjects.Enums.PELVAVIOAddressTypes.Receiver);
+            PELVAVIOAddressTypes.Add(BusinessObjects.Enums.PELVAVIOAddressTypes.Pickup);
             PELVAVIOAddressTypes.Add(BusinessObjects.Enums.PELVAVIOAddressTypes.SenderPickupContact);
 
 
             PELVAVIOAccountTypes = new List<BusinessObjects.Enums.PELVAVIOAccountType>();
-            PELVAVIOAccountTypes.Add(BusinessObjects.Enums.PELVAVIOAccountType.UKAccount);
+            PELVAVIOAccountTypes.Add(BusinessObjects.Enums.PELVAVIOAccountType.UK_National);
             PELVAVIOAccountTypes.Add(BusinessObjects.Enums.PELVAVIOAccountType.PELVAVIOClickAccount);
 
             _ShipmentValidation = container.Resolve<PELVAVIO.Shipping.BusinessObjects.Providers.ITNTShipmentValidation>();
@@ -1381,15 +1381,15 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
                 if (IsNewInstall)
                 {
                     //Set Defaults for Sender Account
-                    PELVAVIOAddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.SenderAccount;
-                    PELVAVIOAccountType = PELVAVIOAccountType.UKAccount;
+                    PELVAVIOAddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.Sender;
+                    PELVAVIOAccountType = PELVAVIOAccountType.UK_National;
                     AddAddress = true;
                     IsSenderAccount = true;
                 }
                 else
                 {
-                    PELVAVIOAddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.ShipTo;
-                    PELVAVIOAccountType = PELVAVIOAccountType.Unknown;
+                    PELVAVIOAddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.Receiver;
+                    PELVAVIOAccountType = PELVAVIOAccountType.NONE;
                 }
             }
             catch (Exception ex)

@@ -17,16 +17,19 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.BusinessObjects.Enums;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Events;
 using Address = PriraVik.BusinessObjects.Address;
 using AddressSearchType = PriraVik.BusinessObjects.AddressSearchType;
 using PELVAVIOAddressTypes = PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes;
+using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
+using SearchQualifier = PELVAVIO.Shipping.BusinessObjects.SearchQualifier;
+using AddressSearchCriteria = PriraVik.BusinessObjects.AddressSearchCriteria;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 using PELVAVIO.Shipping.Database.GUI.Views;
-using Microsoft.Practices.ObjectBuilder2;
+using Unity;
 
 namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 {
@@ -40,10 +43,10 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
         #region events/fields
 
         /// <summary>
-        /// Starts as ReceiverAddress. Setting AddressType through the property, rather than this
+        /// Starts as Receiver. Setting AddressType through the property, rather than this
         /// field, also starts a search.
         /// </summary>
-        private PELVAVIOAddressTypes _AddressType = PELVAVIOAddressTypes.ReceiverAddress;
+        private PELVAVIOAddressTypes _AddressType = PELVAVIOAddressTypes.Receiver;
         private string _RequestingScreenGUID;
         private string _RequestingModuleGUID;
         private IEventAggregator _EventAggregator = null;
@@ -67,7 +70,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
         private bool _BoolSearchField;
         private bool _TextSearchField;
 
-        private List<PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes> _AddressTypes;
+        private List<PELVAVIOAddressTypes> _AddressTypes;
         /// <summary>
         /// Marker text kept alongside the other state; nothing in this class reads it.
         /// </summary>
@@ -108,12 +111,12 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             SearchQualifier = SearchQualifier.StartsWith;
             SearchType = AddressSearchType.Name;
             SearchValue = "";
-            AddressTypes = new List<PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes>();
-            AddressTypes.Add(PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.All);
-            AddressTypes.Add(PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.ReceiverAddress);
-            AddressTypes.Add(PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.SenderAddress);
-            AddressTypes.Add(PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.Depot);
-            AddressTypes.Add(PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.HubAirport);
+            AddressTypes = new List<PELVAVIOAddressTypes>();
+            AddressTypes.Add(PELVAVIOAddressTypes.NONE);
+            AddressTypes.Add(PELVAVIOAddressTypes.Receiver);
+            AddressTypes.Add(PELVAVIOAddressTypes.Sender);
+            AddressTypes.Add(PELVAVIOAddressTypes.Depot);
+            AddressTypes.Add(PELVAVIOAddressTypes.HubAirport);
             ApplyAddressBookProfile();
             SetAddressAddedText();         
         }
@@ -352,7 +355,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             }
         }
 
-        public List<PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes> AddressTypes
+        public List<PELVAVIOAddressTypes> AddressTypes
         {
             get
             {
@@ -427,7 +430,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
                         }
                         else
                         {
-                            if ((address.PELVAVIOAddressType == AddressType || AddressType == PELVAVIOAddressTypes.All))
+                            if ((address.PELVAVIOAddressType == AddressType || AddressType == PELVAVIOAddressTypes.NONE))
                                 addresses.Add(address);
                         }
                     }
@@ -498,7 +501,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             // The close button shows only for a group shipment while picking sender addresses.
             // This runs only when IsGroupShipment is set, so a later change to AddressType does
             // not refresh it.
-            var t =  IsGroupShipment && AddressType == PELVAVIOAddressTypes.SenderAddress ? ShowCloseButton = true : ShowCloseButton = false;
+            var t =  IsGroupShipment && AddressType == PELVAVIOAddressTypes.Sender ? ShowCloseButton = true : ShowCloseButton = false;
         }
 
         RelayCommand _CloseCommand;
@@ -557,7 +560,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
                                 // For a group shipment that is not a return, sender picks keep the
                                 // pop-up open so several can be added, and the banner confirms
                                 // each one. Every other pick closes the pop-up.
-                                if ((IsGroupShipment && !IsReturns) && AddressType == PELVAVIOAddressTypes.SenderAddress)
+                                if ((IsGroupShipment && !IsReturns) && AddressType == PELVAVIOAddressTypes.Sender)
                                 {
                                     SetAddressAddedText(payload.Address);
                                 }
@@ -728,12 +731,28 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
         }
 
         /// <summary>
+        /// The search operators offered here (and kept in the profile) are the shipping ones; the
+        /// address book provider takes the base operators, so each is passed on by meaning.
+        /// </summary>
+        private static PriraVik.BusinessObjects.SearchQualifier ToCriteriaQualifier(SearchQualifier q)
+        {
+            switch (q)
+            {
+                case SearchQualifier.NotEqual: return PriraVik.BusinessObjects.SearchQualifier.Not_Equal;
+                case SearchQualifier.StartsWith: return PriraVik.BusinessObjects.SearchQualifier.Starts_With;
+                case SearchQualifier.EndsWith: return PriraVik.BusinessObjects.SearchQualifier.Ends_With;
+                case SearchQualifier.Contains: return PriraVik.BusinessObjects.SearchQualifier.Like;
+                default: return PriraVik.BusinessObjects.SearchQualifier.Equal;
+            }
+        }
+
+        /// <summary>
         /// Sender searches run only when LoadAddressBookOnStart is true, so opening in sender mode
         /// does not query the whole book.
         /// </summary>
         private void LoadAddressBook(PELVAVIOAddressTypes type)
         {
-            if(type == PELVAVIOAddressTypes.SenderAddress && !LoadAddressBookOnStart)
+            if(type == PELVAVIOAddressTypes.Sender && !LoadAddressBookOnStart)
             {
                 return;
             }
@@ -763,7 +782,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             var value = SearchValue.Trim();
             AddressSearchCriteria c = new AddressSearchCriteria();
             c.searchField = SearchType;
-            c.searchType = SearchQualifier;
+            c.searchType = ToCriteriaQualifier(SearchQualifier);
             c.value = value;
             List<AddressSearchCriteria> items = new List<AddressSearchCriteria>();
             items.Add(c);
@@ -784,7 +803,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
                         // UK-national senders see only GB addresses when searching Sender or
                         // HubAirport. This check uses the current AddressType, which may differ
                         // from the type passed in if it changed after the search started.
-                        if (IsSenderUKNational && (AddressType == PELVAVIOAddressTypes.SenderAddress || AddressType == PELVAVIOAddressTypes.HubAirport))
+                        if (IsSenderUKNational && (AddressType == PELVAVIOAddressTypes.Sender || AddressType == PELVAVIOAddressTypes.HubAirport))
                         {
                             foreach (AddressBookItem a in addresses)
                             {

@@ -12,12 +12,14 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.BusinessObjects;
 using PriraVik.Languages;
+using Resources = PriraVik.Languages.Resources;
+using ILocationProvider = PriraVik.Client.Infrastructure.Services.PELVAVIO.ILocationProvider;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.Database.GUI.Views;
 using PELVAVIO.Shipping.Database.GUI.Models;
 using PELVAVIO.Shipping.Database.GUI.Events;
@@ -507,7 +509,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 		}
 
 
-		private PELVAVIOAddressTypes _AddressType = PELVAVIOAddressTypes.CompanyPrintedOnShipper;
+		private PELVAVIOAddressTypes _AddressType = PELVAVIOAddressTypes.Sender;
 		public PELVAVIOAddressTypes AddressType
 		{
 			get
@@ -550,15 +552,15 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 
 			AddressTypes = new List<PELVAVIOAddressTypes>();
 			
-			AddressTypes.Add(PELVAVIOAddressTypes.All);
-			AddressTypes.Add(PELVAVIOAddressTypes.CompanyPrintedOnShipper);
-			AddressTypes .Add(PELVAVIOAddressTypes.Destination);
-			AddressTypes .Add(PELVAVIOAddressTypes.Origin);
+			AddressTypes.Add(PELVAVIOAddressTypes.NONE);
+			AddressTypes.Add(PELVAVIOAddressTypes.Sender);
+			AddressTypes .Add(PELVAVIOAddressTypes.Delivery);
+			AddressTypes .Add(PELVAVIOAddressTypes.Pickup);
 			AddressTypes .Add(PELVAVIOAddressTypes.ThirdParty);
 
 			// At this point _container is still null, so setting the type here does not load
 			// anything. The load happens later through PopulateUserGroupList.
-			AddressType = PELVAVIOAddressTypes.All;
+			AddressType = PELVAVIOAddressTypes.NONE;
 
 			_StateEditable = true;
 			ImportInProgress = false;

@@ -14,7 +14,7 @@ using PELVAVIO.Shipping.Database.GUI.ViewModels;
 
 using PELVAVIO.Shipping.Database.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using PELVAVIO.Shipping.BusinessObjects.Services;

@@ -7,7 +7,7 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Threading;
 using System.Reflection;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PELVAVIO.Shipping.Database.GUI.Views;
 using PELVAVIO.Shipping.Database.GUI.Events;

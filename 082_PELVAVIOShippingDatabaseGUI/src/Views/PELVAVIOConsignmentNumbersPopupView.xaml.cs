@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;

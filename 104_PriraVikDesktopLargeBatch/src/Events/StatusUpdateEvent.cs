@@ -5,6 +5,7 @@ namespace PriraVik.Desktop.LargeBatch.Events
     public class StatusUpdateEvent : CompositePresentationEvent<StatusUpdatePayload>
     {
     }
+#if OTHER_VERSION // a repeat of StatusUpdatePayload.cs, which is built (README)
 
     /// <summary>
     /// Every string member starts empty, never null, so subscribers can read fields a publisher
@@ -51,4 +52,5 @@ namespace PriraVik.Desktop.LargeBatch.Events
             this.UniqueID = "";
         }
     }
+#endif
 }

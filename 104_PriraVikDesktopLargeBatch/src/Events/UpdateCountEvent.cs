@@ -4,6 +4,7 @@ using Microsoft.Practices.Prism.ViewModel;
 
 namespace PriraVik.Desktop.LargeBatch.Events
 {
+#if OTHER_VERSION // a repeat of UpdateCount.cs, which is built (README)
     /// <summary>
     /// Holds a MainViewModel reference, which stays null unless the publisher sets it.
     /// </summary>
@@ -11,6 +12,7 @@ namespace PriraVik.Desktop.LargeBatch.Events
     {
         public MainViewModel callerName { get; set; }
     }
+#endif
     public class UpdateCountEvent : CompositePresentationEvent<UpdateCount>
     {
     }

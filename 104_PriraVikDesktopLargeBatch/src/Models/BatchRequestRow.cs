@@ -8,7 +8,7 @@ namespace PriraVik.Desktop.LargeBatch.Models
     /// An address tied to its sheet row and database record. -1 in either index means not linked
     /// yet.
     /// </summary>
-    public class BatchAddressItem : Address
+    public class BatchAddressItem : PriraVik.BusinessObjects.Address
     {
 
         public BatchAddressItem()

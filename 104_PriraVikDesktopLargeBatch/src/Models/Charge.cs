@@ -688,14 +688,14 @@ namespace PriraVik.Desktop.LargeBatch.Models
             {
                 switch (d.Type)
                 {
-                    case DiscountType.AUTOMATION: AutomationDiscount += d.Amount; break;
-                    case DiscountType.BASE: BaseDiscount += d.Amount; break;
-                    case DiscountType.BONUS: BonusDiscount += d.Amount; break;
-                    case DiscountType.COUPON: CouponDiscount += d.Amount; break;
-                    case DiscountType.EARNED: EarnedDiscount += d.Amount; break;
-                    case DiscountType.INCENTIVE: IncentiveDiscount += d.Amount; break;
-                    case DiscountType.OTHER: OtherDiscount += d.Amount; break;
-                    case DiscountType.SPECIAL: SpecialDiscount += d.Amount; break;
+                    case DiscountType.Automation: AutomationDiscount += d.Amount; break;
+                    case DiscountType.Base: BaseDiscount += d.Amount; break;
+                    case DiscountType.Bonus: BonusDiscount += d.Amount; break;
+                    case DiscountType.Coupon: CouponDiscount += d.Amount; break;
+                    case DiscountType.Earned: EarnedDiscount += d.Amount; break;
+                    case DiscountType.Incentive: IncentiveDiscount += d.Amount; break;
+                    case DiscountType.Other: OtherDiscount += d.Amount; break;
+                    case DiscountType.Special: SpecialDiscount += d.Amount; break;
 
                 }
             }

@@ -1,6 +1,6 @@
 using PriraVik.LargeBatch.BusinessObjects;
 using System.Data.SqlServerCe;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using System.Data.OleDb;
 

@@ -34,7 +34,7 @@ namespace PriraVik.Desktop.LargeBatch.Models
             Box3 = new Box();
             Box4 = new Box();
             Box5 = new Box();
-            Service = PriraVik.BusinessObjects.Shipping.ServiceType.GROUND_HOME_DELIVERY;
+            Service = PriraVik.BusinessObjects.Shipping.ServiceType.HomeDelivery;
             SpecialService = new SpecialServices();
             OriginalData = "";
             Error = "";
@@ -43,7 +43,7 @@ namespace PriraVik.Desktop.LargeBatch.Models
             SenderAccount = "";
             SmartPost = new SmartPost();
             Currency = PriraVik.BusinessObjects.Shipping.CurrencyOptions.USD;
-            PackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.YOUR_PACKAGING;
+            PackageType = PriraVik.BusinessObjects.Shipping.PackageTypes.YourPackaging;
             ShipDate = DateTime.Now;
             Index = -1;
         }
@@ -119,7 +119,7 @@ namespace PriraVik.Desktop.LargeBatch.Models
                 SenderID = (row["SenderID"].ToString().Trim());
                 SmartPost.Parse(row["SmartPost"].ToString().Trim());
                 
-                PriraVik.BusinessObjects.Shipping.ServiceType pst = PriraVik.BusinessObjects.Shipping.ServiceType.GROUND_HOME_DELIVERY;
+                PriraVik.BusinessObjects.Shipping.ServiceType pst = PriraVik.BusinessObjects.Shipping.ServiceType.HomeDelivery;
                 // The two-argument TryParse is case-sensitive and also accepts numeric strings,
                 // including numbers with no named value.
                 Enum.TryParse<PriraVik.BusinessObjects.Shipping.ServiceType>(row["Service"].ToString().Trim(), out pst);

@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Desktop.LargeBatch.Services;
 using PriraVik.Tracking.BusinessObjects;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 

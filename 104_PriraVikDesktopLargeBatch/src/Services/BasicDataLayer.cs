@@ -9,7 +9,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
     using PriraVik.BusinessObjects.Shipping;
     using PriraVik.LargeBatch.BusinessObjects.SALM;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Models;
     using System;
     using System.Collections.Generic;
@@ -826,11 +826,11 @@ namespace PriraVik.Desktop.LargeBatch.Services
                 item.SenderID = row["SenderID"].ToString().Trim();
                 item.SmartPost.Parse(row["SmartPost"].ToString().Trim());
 
-                ServiceType t = ServiceType.UNKNOWN;
+                ServiceType t = ServiceType.NONE;
                 Enum.TryParse<ServiceType>(row["Service"].ToString().Trim(), out t);
                 item.Service = t;
 
-                PackageTypes p = PackageTypes.UNKNOWN;
+                PackageTypes p = PackageTypes.NONE;
                 Enum.TryParse<PackageTypes>(row["PackageType"].ToString().Trim(), out p);
                 item.PackageType = p;
 
@@ -1755,6 +1755,14 @@ namespace PriraVik.Desktop.LargeBatch.Services
             // This affects every row and leaves Processed as it is, so processed rows become
             // candidates for GetListManagerDeletes.
             string Command = "Update [ListManagerData] SET [Status]='', [Error]=''";
+
+            RunCommand(Command);
+        }
+
+        public void ClearReturnManager()
+        {
+            // As ClearListManager: every returns row's status is cleared, Processed stays.
+            string Command = "Update [ReturnsTechnologyData] SET [Status]=''";
 
             RunCommand(Command);
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Documents;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.LargeBatch.Models;
 using PriraVik.DataHelper.Entities.Toolbox;
 using PriraVik.Client.Infrastructure.Integration;
@@ -110,7 +110,10 @@ namespace PriraVik.Desktop.LargeBatch.Services
             int rownumber = information.RowIndex.HasValue?information.RowIndex.Value:-1;
 
             //Get original row data
-            string originaldata = ProcessImportedData(new List<BatchImportedValue>());
+            string originaldata = ProcessImportedData(information.DataSourceImportValues);
+            // The first row imported also gives the job its column headers.
+            if (!settings.JobInformation.HeaderRowProcessed)
+                settings.JobInformation.HeaderRowProcessed = ProcessHeaderRowData(information.DataSourceImportValues, database);
             
             if (inputObject is SALMReference)
             {

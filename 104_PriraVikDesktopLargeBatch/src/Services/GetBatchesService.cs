@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Desktop.LargeBatch.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Linq;
 
 namespace PriraVik.Desktop.LargeBatch.Services

@@ -1,5 +1,5 @@
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.RegionManagement;
 using PriraVik.Client.Infrastructure.Adapters;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

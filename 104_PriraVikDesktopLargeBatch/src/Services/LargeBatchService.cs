@@ -16,7 +16,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Desktop.LargeBatch.Models;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.LargeBatch.Events;
 using System.Collections.Concurrent;
 using PriraVik.Client.Infrastructure.Events;
@@ -135,7 +135,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
         }
         private void ResolveServices()
         {
-            this._webServiceSettings = WebServiceSettings.GetSettings(_Container);
+            this._webServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings.GetSettings(_Container);
             var transactionStore = _Container.Resolve<ITransactionStore>();
             if (transactionStore == null)
             {
@@ -623,13 +623,13 @@ namespace PriraVik.Desktop.LargeBatch.Services
                     _shipment.Sender.Country = rd.Sender.Country;
                 }
                 _shipment.Sender.AccountNumber = _sender.AccountNumber;
-                _shipment.AdmissibilityPackageType = AdmissibilityPackageType.Your_Packaging;
+                _shipment.AdmissibilityPackageType = AdmissibilityPackageType.PKG;
                 _shipment.PackageType = rd.PackageType;
-                _shipment.DropOffType = DropOffTypes.Regular_Pickup;
+                _shipment.DropOffType = DropOffTypes.RegularPickup;
                 // A ship date is kept only if it is later than 24 hours before now. Older dates
                 // leave the Shipment's own value.
                 if (rd.ShipDate > DateTime.Now.AddDays(-1)) _shipment.ShipDate = rd.ShipDate;
-                if (_shipment.PackageType == PackageTypes.NOT_SET) _shipment.PackageType = PackageTypes.PRIRAVIK_ENVELOPE;
+                if (_shipment.PackageType == PackageTypes.NONE) _shipment.PackageType = PackageTypes.Envelope;
 
                 // Each enabled box adds one package, in order from box 1 to box 5. At least one
                 // box must be enabled or the row fails below.
@@ -657,7 +657,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
                 }
                 _shipment.Service = rd.Service;
                 _shipment.Payment = new Payment();
-                _shipment.Payment.PaymentType = PaymentTypes.SENDER;
+                _shipment.Payment.PaymentType = PaymentTypes.Sender;
                 if (rd.SpecialService.COD == true)
                 {
                     _shipment.SpecialService.COD.IsEnabled = true;
@@ -725,7 +725,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
         {
             if (b.Enabled == false) return;
             Package package = new Package();
-            package.Dimensions = new Dimensions();
+            package.Dimensions = new PriraVik.BusinessObjects.Shipping.Dimensions();
             package.Dimensions.Length = Math.Round(b.Dimensions.Length, 0);
             package.Dimensions.Width = Math.Round(b.Dimensions.Width, 0);
             package.Dimensions.Height = Math.Round(b.Dimensions.Height, 0);
@@ -735,7 +735,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
             package.Weight = b.Weight.Weight;
             package.WeightType = b.Weight.Units;
             package.SpecialServices = new PackageSpecialServices();
-            if (b.SignatureType != SignatureOptionType.None)
+            if (b.SignatureType != SignatureTypes.NONE)
             {
                 package.SpecialServices.SignatureOptions.IsEnabled = true;
                 package.SpecialServices.SignatureOptions.SignatureType = b.SignatureType;

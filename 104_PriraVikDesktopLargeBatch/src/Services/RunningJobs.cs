@@ -4,7 +4,7 @@ using System.Linq;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.LargeBatch.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System.ComponentModel;

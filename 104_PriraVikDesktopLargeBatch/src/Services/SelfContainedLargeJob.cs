@@ -10,7 +10,7 @@ using PriraVik.Desktop.LargeBatch.Events;
 using PriraVik.Desktop.LargeBatch.Models;
 using PriraVik.Desktop.LargeBatch.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel;
 
 namespace PriraVik.Desktop.LargeBatch.Services

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PriraVik.Client.Infrastructure.ServiceJobs;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
@@ -26,6 +26,8 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Desktop.LargeBatch.Views;
 using PriraVik.Desktop.LargeBatch.Properties;
 using BusinessObjects = PriraVik.BusinessObjects.Shipping.SPOD.SPODCompletedBatch;
+using IToolboxServiceJob = PriraVik.Client.Infrastructure.ServiceJobs.IToolboxServiceJob;
+using ExportType = PriraVik.Desktop.LargeBatch.Models.ExportType;
 
 namespace PriraVik.Desktop.LargeBatch.TaaSJob
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using PriraVik.Client.Infrastructure.ServiceJobs;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Controls;
 using System.Windows;
 using PriraVik.Client.Infrastructure;

@@ -6,12 +6,13 @@ using PriraVik.Desktop.LargeBatch.Events;
 using PriraVik.Desktop.LargeBatch.Models;
 using PriraVik.Desktop.LargeBatch.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using ExportType = PriraVik.Desktop.LargeBatch.Models.ExportType;
 
 namespace PriraVik.Desktop.LargeBatch.ViewModels
 {

@@ -12,7 +12,7 @@ using PriraVik.Desktop.LargeBatch.Services;
 using PriraVik.Desktop.LargeBatch.ViewModels;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using System.Windows.Input;
 using System.Linq;

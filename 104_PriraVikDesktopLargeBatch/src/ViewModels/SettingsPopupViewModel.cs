@@ -1,7 +1,7 @@
 using System;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Input;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.ServiceProviders;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.LargeBatch.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using System.Windows.Controls;
 

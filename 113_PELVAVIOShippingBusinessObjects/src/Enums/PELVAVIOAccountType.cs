@@ -26,6 +26,10 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			ExpressInternationalGL = 15,
 
 			// Read by the EDI upload (089): SMS numbers go out for Mexico accounts in division C.
-			Mexico = 20
+			Mexico = 20,
+
+			// Offered by the address editor (082).
+			[Description("PELVAVIO Click Account")]
+			PELVAVIOClickAccount = 25
 		}
 }

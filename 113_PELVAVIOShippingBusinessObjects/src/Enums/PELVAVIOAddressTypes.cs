@@ -17,6 +17,11 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			[Description("Pickup")]
 			Pickup = 30,
 			[Description("Delivery")]
-			Delivery = 40
+			Delivery = 40,
+			// Used by the address editor (082) and the address book screen (082).
+			[Description("Sender Pickup Contact")]
+			SenderPickupContact = 50,
+			[Description("Third Party")]
+			ThirdParty = 60
 		}
 }

@@ -10,14 +10,14 @@ namespace PELVAVIO.Shipping.BusinessObjects.Events
     {
         public string ModuleGUID { get; set; }
         public string ScreenID { get; set; }
-        public AddressBookItem Address { get; set; }
+        public PriraVik.BusinessObjects.AddressBookItem Address { get; set; }
 
         public PELVAVIOAddressesSearchSendToScreenPayload()
         {
             ModuleGUID = "";
             ScreenID = "";
             // A new empty AddressBookItem is created so Address is never null by default.
-            this.Address = new AddressBookItem();
+            this.Address = new PriraVik.BusinessObjects.AddressBookItem();
         }
     }
 

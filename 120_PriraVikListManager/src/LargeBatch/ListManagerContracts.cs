@@ -46,6 +46,15 @@ namespace PriraVik.LargeBatch.BusinessObjects.SALM
             ErrorMessage = "";
             ErrorCode = "";
         }
+
+        /// <summary>
+        /// Wraps one imported reference with no error yet.
+        /// </summary>
+        public ListManagerData(Reference reference)
+            : this()
+        {
+            Reference = reference;
+        }
     }
 }
 

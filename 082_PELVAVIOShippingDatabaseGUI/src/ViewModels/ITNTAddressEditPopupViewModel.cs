@@ -1,0 +1,11 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PELVAVIO.Shipping.Database.GUI.ViewModels
+{
+    /// <summary>
+    /// The view model of the address book entry popup, as the module registers it.
+    /// </summary>
+    public interface ITNTAddressEditPopupViewModel : IViewModel
+    {
+    }
+}

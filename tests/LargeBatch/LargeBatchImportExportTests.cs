@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using Microsoft.Practices.Prism.Events;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Integration;
+using PriraVik.Desktop.LargeBatch.Models;
+using PriraVik.Desktop.LargeBatch.Services;
+using Unity;
+using Xunit;
+
+namespace Tests.LargeBatch
+{
+    public class LargeBatchImportExportTests : IDisposable
+    {
+        readonly string _folder = Path.Combine(Path.GetTempPath(), "largebatch_" + Guid.NewGuid().ToString("N"));
+        readonly EventAggregator _events = new EventAggregator();
+        readonly UnityContainer _container = new UnityContainer();
+        readonly EnterpriseLibraryLoggerAdapter _logger = new EnterpriseLibraryLoggerAdapter();
+
+        public void Dispose()
+        {
+            try { Directory.Delete(_folder, true); } catch (Exception) { }
+        }
+
+        // Imports a two-row tracking file through the batch provider into a job database.
+        BasicDataLayer ImportTrackingFile()
+        {
+            Directory.CreateDirectory(_folder);
+            BasicDataLayer db = new BasicDataLayer(_events, _container, _logger);
+            db.OpenConnection(Path.Combine(_folder, "job.sdf"));
+            db.SetJob(new JobData() { JobName = "small batch" });
+
+            var settings = new LargeBatchDataProviderAdditionalSettings() { DataBase = db };
+            var provider = new BatchProvider();
+            string[][] file = { new[] { "794600000001", "PO-1" }, new[] { "794600000002", "PO-2" } };
+            for (int i = 0; i < file.Length; i++)
+            {
+                var info = new BatchInformation(_events, _container, _logger, null)
+                {
+                    InputObject = new BatchTrackRequest() { TrackingNumber = file[i][0], AccountNumber = "510087000" },
+                    RowIndex = i + 1,
+                    AdditionalSettings = settings,
+                };
+                info.DataSourceImportValues.Add(new BatchImportedValue() { Description = "File⇒Tracking", Value = file[i][0] });
+                info.DataSourceImportValues.Add(new BatchImportedValue() { Description = "File⇒Reference", Value = file[i][1] });
+                var reply = provider.ProcessItem(info);
+                Assert.False(reply.Error, reply.Message);
+            }
+            return db;
+        }
+
+        [Fact]
+        public void ImportedFileExportsToCsvWithItsOriginalColumnsFirst()
+        {
+            BasicDataLayer db = ImportTrackingFile();
+            Assert.Equal(2, db.RecordCount());
+            Assert.Equal(2, db.RecordUntracked());
+
+            string csv = Path.Combine(_folder, "out.csv");
+            db.Export(true, csv, "", ExportType.CSV);
+            db.Dispose();
+
+            string[] lines = File.ReadAllLines(csv);
+            Assert.Equal(3, lines.Length);
+            Assert.StartsWith("\"Tracking\",\"Reference\",", lines[0]);
+            Assert.StartsWith("\"794600000001\",\"PO-1\",", lines[1]);
+            Assert.StartsWith("\"794600000002\",\"PO-2\",", lines[2]);
+            Assert.Equal(lines[0].Split(',').Length, lines[1].Split(',').Length);
+        }
+
+        [Fact]
+        public void ExcelExportWritesHeaderAndOneRowPerRecord()
+        {
+            BasicDataLayer db = ImportTrackingFile();
+            string xlsx = Path.Combine(_folder, "out.xlsx");
+            db.Export(true, xlsx, "", ExportType.Excel);
+            db.Dispose();
+
+            using (SpreadsheetDocument doc = SpreadsheetDocument.Open(xlsx, false))
+            {
+                Row[] rows = doc.WorkbookPart.WorksheetParts.First().Worksheet.Descendants<Row>().ToArray();
+                Assert.Equal(3, rows.Length);
+                Assert.Equal("Tracking", rows[0].Elements<Cell>().First().InnerText);
+                Assert.Equal("794600000002", rows[2].Elements<Cell>().First().InnerText);
+            }
+        }
+    }
+}
