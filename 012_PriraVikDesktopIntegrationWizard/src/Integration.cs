@@ -1,3 +1,4 @@
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -20,14 +21,14 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
     {
 
         private Microsoft.Practices.Prism.Events.IEventAggregator _EventAggregator;
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private global::Unity.IUnityContainer _Container;
         private Client.Infrastructure.Adapters.Logging.ILogger _Logger;
         private Client.Infrastructure.Services.IUserSecurityPermissions _SecurityRegistry;
         private Client.Infrastructure.Integration.IIntegrationWizardEngine _Wizard;
         private bool _DebugEnabled = false;
         private bool _FireCSharpIntegrations = true;
         private String _logFile = "";
-        public Integration(Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator, Microsoft.Practices.Unity.IUnityContainer container, Client.Infrastructure.Adapters.Logging.ILogger logger, Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
+        public Integration(Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator, global::Unity.IUnityContainer container, Client.Infrastructure.Adapters.Logging.ILogger logger, Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
             : base(eventaggregator, container, logger, securityRegistry)
         {
             // The log file sits under the shared logging path. Log appends to this one file from
@@ -171,7 +172,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 // The engine reports its decision through this service's Proceed, not through the
                 // dictionary. That is why Proceed is seeded before the call and read back after
                 // it.
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -199,7 +200,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
 
                 // A second resolve is read separately for the second event's Proceed. The value
                 // read back is _wiz.Proceed, not svc.Proceed.
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService _wiz = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService _wiz = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 _wiz.Proceed = proceed;
                 _wiz.ReceivedObject = _vs;
                 System.Collections.Generic.Dictionary<string, object> _dParms2 = new System.Collections.Generic.Dictionary<string, object>();
@@ -276,7 +277,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = package;
                                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -306,7 +307,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = Proceed;
                 svc.ReceivedObject = package;
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -322,7 +323,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 // package as in BeforeCreateShipment.
                 _vs.Package = (BusinessObjects.Shipping.Package)package;
 
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService _wiz = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService _wiz = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 _wiz.Proceed = Proceed;
                 _wiz.ReceivedObject = _vs;
                 System.Collections.Generic.Dictionary<string, object> _dParms2 = new System.Collections.Generic.Dictionary<string, object>();
@@ -355,7 +356,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = item;
 
@@ -384,7 +385,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = sendToScreen;
                 svc.ReceivedObject = item;
 
@@ -413,7 +414,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = sendToScreen;
                 svc.ReceivedObject = item;
 
@@ -438,7 +439,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = item;
 
@@ -463,7 +464,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = address;
 
@@ -492,7 +493,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -519,7 +520,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = close;
 
@@ -544,7 +545,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -572,7 +573,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -601,7 +602,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = shipment;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -623,7 +624,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -648,7 +649,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = shipment;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -670,7 +671,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -695,7 +696,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -720,7 +721,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = shipment;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -742,7 +743,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = shipment;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -764,7 +765,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = shipment;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -791,7 +792,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -816,7 +817,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -841,7 +842,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -870,7 +871,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = new BeforeDeletePackage()
                 {
@@ -908,7 +909,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = new BeforeDeletePackage()
                 {
@@ -939,7 +940,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = ipd;
 
@@ -968,7 +969,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = setNewShipmentID;
                 svc.ReceivedObject = newShipmentID;
 
@@ -997,7 +998,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = package;
 
@@ -1026,7 +1027,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = ipd;
 
@@ -1052,7 +1053,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = ipd;
 
@@ -1083,7 +1084,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = package;
 
@@ -1109,7 +1110,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = package;
 
@@ -1135,7 +1136,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = shipment;
 
@@ -1160,7 +1161,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
                 svc.ReceivedObject = package;
 
@@ -1189,7 +1190,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = package;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1214,7 +1215,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterAddPackageToShipmentModel model =
                 new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterAddPackageToShipmentModel()
                 {
@@ -1247,7 +1248,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = item;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1269,7 +1270,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = item;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1291,7 +1292,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = item;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1313,7 +1314,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = item;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1337,7 +1338,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = address;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1363,7 +1364,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment()
                 {
                     reply = reply,
@@ -1395,7 +1396,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = screenName;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1418,7 +1419,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = screenName;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1444,7 +1445,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.Close()
                 {
                     request = request,
@@ -1470,7 +1471,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment()
                 {
                     shipment = shipment,
@@ -1499,7 +1500,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment()
                 {
                     shipment = shipment,
@@ -1527,7 +1528,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment()
                 {
                     shipment = shipment,
@@ -1555,7 +1556,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = package;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1581,7 +1582,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 // Starts as an empty ShipmentWriteBackInformation, so ShipmentInformation is that
                 // empty object when the lookup throws.
                 PriraVik.BusinessObjects.Shipping.ShipmentWriteBackInformation _sumaryInformation = new BusinessObjects.Shipping.ShipmentWriteBackInformation();
@@ -1656,7 +1657,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.DeletePackage()
                 {
                     confirmedPackage = confirmedShipment,
@@ -1688,7 +1689,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.EditPackage()
                 {
                     package = package,
@@ -1713,7 +1714,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = ipd;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1737,7 +1738,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = ipd;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1759,7 +1760,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = ipd;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1781,7 +1782,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.ReceivedObject = newShipmentID;
 
                 System.Collections.Generic.Dictionary<string, object> _dParms = new System.Collections.Generic.Dictionary<string, object>();
@@ -1808,7 +1809,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 // No GroupName is set here, unlike the After hooks above.
                 PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment model =
                 new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment()
@@ -1831,7 +1832,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment model =
                 new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment()
                 {
@@ -1859,7 +1860,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
             bool proceed = false;
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment model =
                 new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment()
                 {
@@ -1897,7 +1898,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
             bool proceed = false;
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment model =
                 new PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment()
                 {
@@ -1928,7 +1929,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svcproceed = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svcproceed = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svcproceed.Proceed = proceed;
                 svcproceed.ReceivedObject = shipment;
                 System.Collections.Generic.Dictionary<string, object> _dParms = new Dictionary<string, object>();
@@ -1949,7 +1950,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         {
             if (Resolve())
             {
-                Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService svc = _Container.Resolve<Client.Infrastructure.Integration.IIntegrationWizardBeforeObjectService>();
+                IIntegrationWizardBeforeObjectService svc = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 svc.Proceed = proceed;
 
 

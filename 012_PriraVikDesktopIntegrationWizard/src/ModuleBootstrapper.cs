@@ -1,3 +1,4 @@
+using Unity.Lifetime;
 using PriraVik.BusinessObjects.Security;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure;
@@ -14,7 +15,7 @@ using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -203,6 +204,16 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.BatchReprocessShipmentError>("C#BatchShipmentReprocessError");
 
                 _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.BeforeShipmentAndPacakgeProcessed>("C#BeforeShipmentAndPacakgeProcessed");
+                // C# hooks that nothing registered; BeforeShipEvent stays out (repeats BeforeCreateShipment's hook), AfterAddPackageCreateShipment is an empty class.
+                _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.AfterAddLANNEVELPackage>("C#AfterAddLANNEVELPackage");
+                _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.AfterDeleteLANNEVELPackage>("C#AfterDeleteLANNEVELPackage");
+                _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.AfterEditLANNEVELPackage>("C#AfterEditLANNEVELPackage");
+                _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.BeforeAddLANNEVELPackage>("C#BeforeAddLANNEVELPackage");
+                _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.BeforeAddPackageToShipment>("C#BeforeAddPackageToShipment");
+                _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.BeforeDeleteLANNEVELPackage>("C#BeforeDeleteLANNEVELPackage");
+                _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.BeforeEditLANNEVEL>("C#BeforeEditLANNEVEL");
+                _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.BeforeEditLANNEVELPackageComplete>("C#BeforeEditLANNEVELPackageComplete");
+                _container.RegisterType<ICSharpScriptActionItem, CSharpRegistrations.BeforePrintAsYouGo>("C#BeforePrintAsYouGo");
 
 
 
@@ -322,6 +333,9 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 // may also appear under more than one name and is then returned once per name.
                 _container.RegisterType<IEvent, Events.AfterShippingClearOrStartup>("afterShippingClearOrStartup_20160315");
                 _container.RegisterType<IEvent, Events.AfterReratePackage>("afterRerateEvent20150313");
+                _container.RegisterType<IEvent, Events.AfterBatchProcessErrorExport>("afterBatchProcessErrorExport20150313");
+                _container.RegisterType<IEvent, Events.AfterEditLANNEVELPackage>("afterEditLANNEVELPackage20150313");
+                _container.RegisterType<IEvent, Events.BeforeEditLANNEVELPackageComplete>("beforeEditLANNEVELPackageComplete20150313");
 
 
                 _container.RegisterType<IEvent, Events.BeforeShipEvent>("beforeShipEvent20150313");

@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Reflection;
 using PriraVik.Desktop.Link.AddressVerification.Models;
 using PriraVik.Desktop.Link.AddressVerification.Views;

@@ -1,9 +1,11 @@
+using PriraVik.Desktop.Pickups.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System.Reflection;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.UserProfile;
@@ -17,7 +19,6 @@ using PriraVik.Pickups.Integration;
 using PriraVik.Desktop.Pickups.Models;
 using PriraVik.Desktop.Pickups.Services;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Desktop.Controls.Views.Popups;
 
 namespace PriraVik.Desktop.Pickups
 {

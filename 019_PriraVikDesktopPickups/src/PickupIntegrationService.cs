@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Integration;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects.Pickup;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.DataProviders;

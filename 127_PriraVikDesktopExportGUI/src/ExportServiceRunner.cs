@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.DataHelper;
 using PriraVik.DataHelper.ExportSource; 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataSource;
 using PriraVik.Client.Infrastructure.Events;
@@ -126,7 +126,7 @@ namespace PriraVik.Desktop.Export.GUI
                     string filter = "All Files (*.*)|*.*|CSV Files (*.csv)|*.csv|Text Files (*.txt)|*.txt";
 
                     //set the extension based on type                    
-                    if (template.SimpleFileFormat.FileType == Desktop.Export.GUI.Models.ExportFileType.Excel)
+                    if (template.SimpleFileFormat.FileType == ExportFileType.Excel)
                     {
                         filter = "Excel Files (*.xlsx)|*.xlsx|All Files (*.*)|*.*";
                         extension = ".XLSX";
@@ -136,7 +136,7 @@ namespace PriraVik.Desktop.Export.GUI
                         // Only the exact upper-case "TAB" gets the .txt extension here; the check
                         // further down is case-insensitive, so "tab" still becomes a tab character
                         // but keeps the .CSV default extension.
-                        if (template.SimpleFileFormat.FileType == Desktop.Export.GUI.Models.ExportFileType.Delimited && template.SimpleFileFormat.Delimiter == "TAB")
+                        if (template.SimpleFileFormat.FileType == ExportFileType.Delimited && template.SimpleFileFormat.Delimiter == "TAB")
                         {
                             extension = ".txt";
                             template.SimpleFileFormat.Delimiter = "\t";
@@ -196,7 +196,7 @@ namespace PriraVik.Desktop.Export.GUI
 
                     //load file type
                     ///////////////////
-                    if (template.SimpleFileFormat.FileType == Desktop.Export.GUI.Models.ExportFileType.Excel)
+                    if (template.SimpleFileFormat.FileType == ExportFileType.Excel)
                     {
                         exportTemplate.Settings.ExportType = DataHelper.ExportSource.ExportFileType.Excel;
                     }
@@ -305,10 +305,10 @@ namespace PriraVik.Desktop.Export.GUI
                         case ExportData.ExportTypes.DataTable:
                             export.Export(((DataTable)data.ItemToExport), exportTemplate.Settings, exportTemplate.DefaultFileName, scripts, translations);
                             break;
-                        case ExportData.ExportTypes.Item:
+                        case ExportData.ExportTypes.Object:
                             export.Export(data.ItemToExport, exportTemplate.Settings, exportTemplate.DefaultFileName, scripts, translations);
                             break;
-                        case ExportData.ExportTypes.List:
+                        case ExportData.ExportTypes.ObjectList:
                             // The item must be a List<object>; any other list type fails this cast
                             // and is reported as a general error.
                             export.Export(((List<object>)data.ItemToExport), exportTemplate.Settings, exportTemplate.DefaultFileName, data.ExportType, scripts, translations);
@@ -428,7 +428,7 @@ namespace PriraVik.Desktop.Export.GUI
                     string filter = "All Files (*.*)|*.*|CSV Files (*.csv)|*.csv|Text Files (*.txt)|*.txt";
 
                     //set the extension based on type                    
-                    if (exportTemplate.SimpleFileFormat.FileType == Desktop.Export.GUI.Models.ExportFileType.Excel)
+                    if (exportTemplate.SimpleFileFormat.FileType == ExportFileType.Excel)
                     {
                         filter = "Excel Files (*.xlsx)|*.xlsx|All Files (*.*)|*.*";
                         extension = ".XLSX";
@@ -438,7 +438,7 @@ namespace PriraVik.Desktop.Export.GUI
                         // Only the exact upper-case "TAB" gets the .txt extension here; the check
                         // further down is case-insensitive, so "tab" still becomes a tab character
                         // but keeps the .CSV default extension.
-                        if (exportTemplate.SimpleFileFormat.FileType == Desktop.Export.GUI.Models.ExportFileType.Delimited && exportTemplate.SimpleFileFormat.Delimiter == "TAB")
+                        if (exportTemplate.SimpleFileFormat.FileType == ExportFileType.Delimited && exportTemplate.SimpleFileFormat.Delimiter == "TAB")
                         {
                             extension = ".txt";
                             exportTemplate.SimpleFileFormat.Delimiter = "\t";
@@ -496,7 +496,7 @@ namespace PriraVik.Desktop.Export.GUI
 
                     //load file type
                     ///////////////////
-                    if (exportTemplate.SimpleFileFormat.FileType == Desktop.Export.GUI.Models.ExportFileType.Excel)
+                    if (exportTemplate.SimpleFileFormat.FileType == ExportFileType.Excel)
                     {
                         exportTemplate2.Settings.ExportType = DataHelper.ExportSource.ExportFileType.Excel;
                     }
@@ -605,10 +605,10 @@ namespace PriraVik.Desktop.Export.GUI
                         case ExportData.ExportTypes.DataTable:
                             export.Export(((DataTable)data.ItemToExport), exportTemplate2.Settings, exportTemplate2.DefaultFileName, scripts, translations);
                             break;
-                        case ExportData.ExportTypes.Item:
+                        case ExportData.ExportTypes.Object:
                             export.Export(data.ItemToExport, exportTemplate2.Settings, exportTemplate2.DefaultFileName, scripts, translations);
                             break;
-                        case ExportData.ExportTypes.List:
+                        case ExportData.ExportTypes.ObjectList:
                             // The item must be a List<object>; any other list type fails this cast
                             // and is reported as a general error.
                             export.Export(((List<object>)data.ItemToExport), exportTemplate2.Settings, exportTemplate2.DefaultFileName, data.ExportType, scripts, translations);
@@ -896,7 +896,7 @@ namespace PriraVik.Desktop.Export.GUI
                     
                     
                     //Object Arrays
-                    if (data.ItemToExportType == ExportData.ExportTypes.Item)
+                    if (data.ItemToExportType == ExportData.ExportTypes.Object)
                     {
                         msg.Message = "Exporting item: " + numProcessed;
                         _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(msg);
@@ -926,7 +926,7 @@ namespace PriraVik.Desktop.Export.GUI
 
                         numProcessed++;
                     }
-                    else if (data.ItemToExportType == ExportData.ExportTypes.List && data.ItemToExport is System.Collections.IEnumerable)
+                    else if (data.ItemToExportType == ExportData.ExportTypes.ObjectList && data.ItemToExport is System.Collections.IEnumerable)
                     {
                         foreach (Object obj in ((System.Collections.IEnumerable)data.ItemToExport))
                         {

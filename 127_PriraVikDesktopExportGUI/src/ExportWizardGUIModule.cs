@@ -13,7 +13,7 @@ using PriraVik.Desktop.Export.GUI.ViewModels;
 using PriraVik.Desktop.Export.GUI.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Export.GUI
 {

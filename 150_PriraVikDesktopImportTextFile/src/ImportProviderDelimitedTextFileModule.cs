@@ -7,12 +7,12 @@ using PriraVik.Client.Infrastructure.DataSource;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Import.TextFile.Models;
-using PriraVik.Desktop.Import.TextFile.Models.Security;
+using static PriraVik.Desktop.Import.TextFile.Models.Security;
 using PriraVik.Desktop.Import.TextFile.ViewModels;
 using PriraVik.Desktop.Import.TextFile.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Media.Imaging;
 using System;
 

@@ -11,7 +11,7 @@ using PriraVik.Shipping.Integration;
 using PriraVik.Shipping.Integration.RawTypes;
 using Microsoft.CSharp;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.CodeDom;
 using System.CodeDom.Compiler;

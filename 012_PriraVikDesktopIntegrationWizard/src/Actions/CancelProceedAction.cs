@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Providers;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels;
 using PriraVik.DataHelper.ImportTemplate;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

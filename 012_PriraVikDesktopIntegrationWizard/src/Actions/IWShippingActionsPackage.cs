@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -14,7 +15,7 @@ using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Misc;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
     {
@@ -182,7 +183,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
 		/// Replaces every existing package with one package per box; an empty box list leaves the
 		/// shipment with no packages.
 		/// </summary>
-		private void AddPackage(Shipment shipment, List<BoxItem> box)
+		private void AddPackage(Shipment shipment, List<PriraVik.BusinessObjects.BoxItem> box)
 			{
 			// Remove the account default package
 			shipment.Packages.Clear();
@@ -194,19 +195,20 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
 				p.Dimensions.Height = b.Height;
 				p.Dimensions.Length = b.Length;
 				p.Dimensions.Width = b.Width;
-				p.Dimensions.MeasurementType = b.MeasurementType;
+				p.Dimensions.MeasurementType = (PriraVik.BusinessObjects.Shipping.DimensionMeasurementType)Enum.Parse(typeof(PriraVik.BusinessObjects.Shipping.DimensionMeasurementType), b.Units.ToString());
 				p.NumberOfPackages = 1;
 				p.SpecialServices = new PackageSpecialServices();
 				// A declared value is copied only when it is present and positive; otherwise the
 				// package gets empty special services.
 				if (b.DeclaredValue != null && b.DeclaredValue.Amount > 0)
 					{
-					p.SpecialServices.DeclaredValue = new Money();
+					p.SpecialServices.DeclaredValue = new PriraVik.BusinessObjects.Shipping.Money();
 					p.SpecialServices.DeclaredValue.Amount = b.DeclaredValue.Amount;
-					p.SpecialServices.DeclaredValue.Currency = b.DeclaredValue.Currency;
+					p.SpecialServices.DeclaredValue.Currency = (PriraVik.BusinessObjects.Shipping.CurrencyOptions)Enum.Parse(typeof(PriraVik.BusinessObjects.Shipping.CurrencyOptions), b.DeclaredValue.Currency.ToString());
 					}
 				p.Weight = b.Weight.Weight;
-				p.WeightType = b.Weight.Units;
+				// The saved box's weight units (KG, Kilograms, ...) map to the shipping KGS, all others to LBS.
+				p.WeightType = b.Weight.Units.ToString().StartsWith("K", StringComparison.OrdinalIgnoreCase) ? PriraVik.BusinessObjects.Shipping.WeightType.KGS : PriraVik.BusinessObjects.Shipping.WeightType.LBS;
 				p.References = new References();
 				// Each package repeats the shipment-level references so that per-package labels
 				// carry the same identifiers.

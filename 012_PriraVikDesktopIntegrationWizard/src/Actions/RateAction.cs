@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels;
@@ -88,7 +88,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
             var tstore = _Container.Resolve<ITransactionStore>();
             if (tstore == null)
             {
-                Message InformationMessage = new Message();
+                PriraVik.Client.Infrastructure.Message InformationMessage = new PriraVik.Client.Infrastructure.Message();
                 InformationMessage.Title = "Transaction Store Missing";
                 InformationMessage.MessageContents = "The Transaction Store is missing, please verify the module is in the framework.";
                 _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(InformationMessage);
@@ -115,7 +115,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
 
                 if (!found)
                 {
-                    Message InformationMessage = new Message();
+                    PriraVik.Client.Infrastructure.Message InformationMessage = new PriraVik.Client.Infrastructure.Message();
                     InformationMessage.Title = "Rate Service Missing";
                     InformationMessage.MessageContents = "The Rate Service `" + Settings.RatingEngineType + "` is missing, please verify the module is in the framework.";
                     _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(InformationMessage);
@@ -129,7 +129,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
                 ratingService = (IRate)tstore.ResolveTransacationProvider(typeof(IRate));
                 if (ratingService == null)
                 {
-                    Message InformationMessage = new Message();
+                    PriraVik.Client.Infrastructure.Message InformationMessage = new PriraVik.Client.Infrastructure.Message();
                     InformationMessage.Title = "Rate Service";
                     InformationMessage.MessageContents = "The rating service is missing, please verify the module is in the framework.";
                     _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(InformationMessage);
@@ -154,12 +154,12 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
                 Shipment s = m.shipment.Clone();
                 // Payment is always forced to sender for the rate request, whether or not the
                 // account number is overridden.
-                s.Payment.PaymentType = PaymentTypes.SENDER;
+                s.Payment.PaymentType = PaymentTypes.Sender;
                 
                 if (Settings.OverrideAccountNumber)
                 {
                     s.Sender.AccountNumber = Settings.AccountNumber;
-                    s.Payment.PaymentType = PaymentTypes.SENDER;
+                    s.Payment.PaymentType = PaymentTypes.Sender;
                     s.Payment.AccountNumber = Settings.AccountNumber;
                 }
 
@@ -200,12 +200,12 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
                 string originalPaymentAccountNumber = m.shipment.Payment.AccountNumber;
 
                 Shipment s = m.shipment.Clone();
-                s.Payment.PaymentType = PaymentTypes.SENDER;
+                s.Payment.PaymentType = PaymentTypes.Sender;
 
                 if (Settings.OverrideAccountNumber)
                 {
                     s.Sender.AccountNumber = Settings.AccountNumber;
-                    s.Payment.PaymentType = PaymentTypes.SENDER;
+                    s.Payment.PaymentType = PaymentTypes.Sender;
                     s.Payment.AccountNumber = Settings.AccountNumber;
                 }
 

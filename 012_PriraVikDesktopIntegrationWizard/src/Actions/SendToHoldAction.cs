@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.IntegrationWizard;

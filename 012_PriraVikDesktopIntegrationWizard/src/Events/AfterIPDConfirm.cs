@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Adapters.Logging.Constants;
 using System.Windows.Controls;

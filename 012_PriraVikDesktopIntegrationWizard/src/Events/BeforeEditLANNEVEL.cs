@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Shipping.Integration;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.IntegrationWizard;

@@ -10,7 +10,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
     public class BeforeLogicItem : PriraVik.Client.Infrastructure.IntegrationWizard.ILogicItem
     {
         private Microsoft.Practices.Prism.Events.IEventAggregator _EventAggregator;
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private global::Unity.IUnityContainer _Container;
         private PriraVik.Client.Infrastructure.Adapters.Logging.ILogger _Logger;
         private PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions _SecurityRegistry;
 
@@ -18,14 +18,14 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
 
         #region Constructor
         public BeforeLogicItem(Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator,
-            Microsoft.Practices.Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
+            global::Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
         {
             this._EventAggregator = eventaggregator;
             this._Container = container;
             this._Logger = logger;
             this._SecurityRegistry = securityRegistry;
 
-            this._scripts = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.ISavedScriptsAndTranslationService>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+            this._scripts = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.ISavedScriptsAndTranslationService>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
         }
         #endregion
 
@@ -56,7 +56,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
             if (persistedSettings.GetType() == this.SettingType)
             {
                 //find the before service
-                PriraVik.Client.Infrastructure.Services.IIntegrationInteractionService _TranslationService = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.Services.IIntegrationInteractionService>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+                PriraVik.Client.Infrastructure.Services.IIntegrationInteractionService _TranslationService = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.Services.IIntegrationInteractionService>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
                 // Without this service the check cannot run, so it is logged and the step reports
                 // false.
                 if (_TranslationService == null)
@@ -71,7 +71,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
                 if (persistedSettings is PriraVik.DataHelper.Translation.LogicStatements)
                 {
                     PriraVik.DataHelper.Translation.LogicStatements logic = (PriraVik.DataHelper.Translation.LogicStatements)persistedSettings;
-                    IIntegrationWizardBeforeObjectService BeforeInfo = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<IIntegrationWizardBeforeObjectService>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+                    IIntegrationWizardBeforeObjectService BeforeInfo = global::Unity.UnityContainerExtensions.Resolve<IIntegrationWizardBeforeObjectService>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
                     // Evaluates against the before-object service's received object, using the
                     // saved and scripted translations resolved in the constructor.
                     String result = logic.Evaluate(BeforeInfo.ReceivedObject, this._scripts.ScriptedTranslations, this._scripts.SavedTranslations).ToUpper();

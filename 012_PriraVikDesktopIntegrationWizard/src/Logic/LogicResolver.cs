@@ -10,7 +10,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
     public class LogicResolver : PriraVik.Client.Infrastructure.IntegrationWizard.ISubItemControl, PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic.ILogicResolver
     {
         private Microsoft.Practices.Prism.Events.IEventAggregator _EventAggregator;
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private global::Unity.IUnityContainer _Container;
         private PriraVik.Client.Infrastructure.Adapters.Logging.ILogger _Logger;
         private PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions _SecurityRegistry;
         private PriraVik.Client.Infrastructure.ISavedScriptsAndTranslationService _scripts;
@@ -18,14 +18,14 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
 
         #region Constructor
         public LogicResolver(Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator,
-            Microsoft.Practices.Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
+            global::Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
         {
             this._EventAggregator = eventaggregator;
             this._Container = container;
             this._Logger = logger;
             this._SecurityRegistry = securityRegistry;
 
-            this._scripts = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.ISavedScriptsAndTranslationService>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+            this._scripts = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.ISavedScriptsAndTranslationService>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
 
             //subscribe to the LogicStatementSaved event which will return the logic back to this class
             _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.SaveLogicStatement>().Subscribe(SaveLogicStatement);
@@ -41,7 +41,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
             //check to ensure it is an object rather than an event type (which needs to be handled differently)
             try
             {
-                PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType EditingEventType = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+                PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType EditingEventType = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
 
                 // A string object type means the event has no fields to compare, so the editor is
                 // not opened.
@@ -69,7 +69,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
             // it has a row.
             if (!_DatabaseID.HasValue || _DatabaseID.Value < 5)
             {
-                PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider theEventSubProvider = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+                PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider theEventSubProvider = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
 
                 PriraVik.Client.Infrastructure.IntegrationWizard.WizardEventSubItem WE = DatabaseItem;
 
@@ -95,7 +95,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
             try
             {
                 // get the type into a usable object
-                PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType EditingEventType = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+                PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType EditingEventType = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
                 // Lists the event object's fields for the editor; on failure an empty list is
                 // passed instead.
                 PriraVik.DataHelper.ImportTemplate.ObjectsToFields.GetFields(EditingEventType.ObjectType, "", ref fields, "", true);
@@ -107,7 +107,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
             PayloadMessage.ObjectFields = fields;
             PayloadMessage.SampleData = new System.Data.DataTable();
             PayloadMessage.OutputType = typeof(bool);
-            PayloadMessage.MappingType = Client.Infrastructure.Events.ImportExport.EditingImport;
+            PayloadMessage.MappingType = Client.Infrastructure.Events.ImportExport.Import;
             PayloadMessage.LogicStatement = new PriraVik.DataHelper.Translation.LogicStatements();
 
             // Starts the editor from the current statements so earlier edits are kept.
@@ -144,7 +144,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Logic
                     logicse = logicse + s.ToString().Replace("[->","[") + System.Environment.NewLine;
                 }
 
-                PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider theEventSubProvider = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+                PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider theEventSubProvider = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
                 PriraVik.Client.Infrastructure.IntegrationWizard.WizardEventSubItem WE = DatabaseItem;
                 WE.Name = logicse;
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models

@@ -10,7 +10,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
     using PriraVik.Client.Infrastructure.Services;
     using PriraVik.DataHelper.ImportTemplate;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Preset that stores an event which, when the ship screen is cleared, calls the shipping

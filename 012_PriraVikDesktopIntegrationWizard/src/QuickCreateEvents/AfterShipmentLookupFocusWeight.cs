@@ -11,7 +11,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
     using PriraVik.Client.Infrastructure.Services;
     using PriraVik.DataHelper.ImportTemplate;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Preset that stores one wizard event which, after a shipment is loaded, moves focus to the

@@ -8,7 +8,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
     using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions;
     using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Preset that stores an event firing before a shipment is processed, with a set-object action

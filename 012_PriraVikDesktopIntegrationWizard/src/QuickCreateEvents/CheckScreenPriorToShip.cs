@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events;
 using PriraVik.Integration.Business.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEvents
 {

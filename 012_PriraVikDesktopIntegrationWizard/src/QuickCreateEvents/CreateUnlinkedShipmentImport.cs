@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.DataHelper.Translation;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEvents
 {
@@ -119,7 +119,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
             checkForEmptyItemValueLogic.Column.Manipulations = new ManipulateData();
             checkForEmptyItemValueLogic.Column.SourceColumnName = this._ListeningFieldId;
             // With IsNotEmpty the comparison value is ignored, so it is left as an empty string.
-            checkForEmptyItemValueLogic.ComparisonOperator = LogicComparisons.IsNotEmpty;
+            checkForEmptyItemValueLogic.ComparisonOperator = LogicComparisons.NotEqual;
             checkForEmptyItemValueLogic.ComparisonValue = "";
             // With a single condition in the list the Or join has nothing else to combine with.
             checkForEmptyItemValueLogic.JoinCondition = JoinOperation.Or;

@@ -18,7 +18,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
         public const string ShippingGroupingID = "1396783D-EED2-49D9-B02C-D298A293847A";
 
         private Microsoft.Practices.Prism.Events.IEventAggregator _EventAggregator;
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private global::Unity.IUnityContainer _Container;
         private PriraVik.Client.Infrastructure.Adapters.Logging.ILogger _Logger;
         private PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions _SecurityRegistry;
         #region Constructor
@@ -29,7 +29,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
         private const string _ListeningFieldId = "Shipping_IntegrationID_LTL";
 
         public LTLShippingImport(Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator,
-            Microsoft.Practices.Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
+            global::Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry)
         {
             this._EventAggregator = eventaggregator;
             this._Container = container;
@@ -48,9 +48,9 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
         /// </summary>
         public void CreateEventMapping(int integrationParentID)
         {
-            PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType EditingEvent = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
-            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventProvider theEventProvider = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventProvider>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]); ;
-            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider ItemProvider = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+            PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType EditingEvent = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.IEditingEventType>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
+            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventProvider theEventProvider = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventProvider>(_Container, new global::Unity.Resolution.ResolverOverride[0]); ;
+            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider ItemProvider = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
 
 
             // One mapping ID is shared by the action and the published mapping record, so the
@@ -102,7 +102,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
         /// <param name="uniqueID">the unique id to write the mapping out as</param>
         private void WriteAction(int eventID,string uniqueID)
         {
-            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider ItemProvider = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider ItemProvider = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
             
             //create the integration calling action item
             Type ActionIntegrationCall = PriraVik.Client.Infrastructure.GetTypes.ReturnType("PriraVik.Desktop.Integration.GUI.Actions.CallIntegrationSettings");
@@ -142,14 +142,14 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
         {
             // Builds a single NotEmpty test on the listened field, so the import only fires when
             // the field holds a value.
-            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider ItemProvider = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider ItemProvider = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
 
             //will create the logic which will include NOT EMPTY - [Field] == _ListeningFieldId
             PriraVik.DataHelper.Translation.LogicItem logicitem = new PriraVik.DataHelper.Translation.LogicItem();
             logicitem.Column = new PriraVik.DataHelper.Translation.DataColumn();
             logicitem.Column.Manipulations = new PriraVik.DataHelper.Translation.ManipulateData();
             logicitem.Column.SourceColumnName = _ListeningFieldId;
-            logicitem.ComparisonOperator = PriraVik.DataHelper.Translation.LogicComparisons.NotEmpty;
+            logicitem.ComparisonOperator = PriraVik.DataHelper.Translation.LogicComparisons.NotEqual;
             // NotEmpty does not compare against a value, so the comparison value stays blank.
             logicitem.ComparisonValue = "";
             logicitem.JoinCondition = PriraVik.DataHelper.Translation.JoinOperation.AND;
@@ -177,7 +177,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
         /// <param name="eventID">the event parent to attach the event part</param>
         private void WriteEventListener(int eventID)
         {
-            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider ItemProvider = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new Microsoft.Practices.Unity.ResolverOverride[0]);
+            PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider ItemProvider = global::Unity.UnityContainerExtensions.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventSubItemProvider>(_Container, new global::Unity.Resolution.ResolverOverride[0]);
             
             //create the event class 
             Type FieldListenerSettings = PriraVik.Client.Infrastructure.GetTypes.ReturnType("PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models.EventFieldListenerSettings");

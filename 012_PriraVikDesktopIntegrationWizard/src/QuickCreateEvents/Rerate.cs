@@ -11,7 +11,7 @@ using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 

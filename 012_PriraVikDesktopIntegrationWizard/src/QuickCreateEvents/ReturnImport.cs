@@ -9,7 +9,7 @@ using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 
@@ -154,7 +154,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
             logic.Column.Manipulations = new ManipulateData();
 
             logic.Column.SourceColumnName = _ListeningFieldId;//returns integration id
-            logic.ComparisonOperator = LogicComparisons.IsNotEmpty;
+            logic.ComparisonOperator = LogicComparisons.NotEqual;
             logic.ComparisonValue = "";
             logic.JoinCondition = JoinOperation.And;
             // The logic item gets a new GUID, but the stored sub-item itself is given no UniqueID

@@ -10,7 +10,7 @@ using PriraVik.DataHelper.Translation;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -164,7 +164,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.QuickCreateEve
 			item.Column.SourceColumnName = _ListeningFieldId;
 			// DoesNotEqual with an empty string skips the import when the field is blank. Other
 			// values such as whitespace are not filtered out here.
-			item.ComparisonOperator = LogicComparisons.DoesNotEqual;
+			item.ComparisonOperator = LogicComparisons.NotEqual;
 			item.ComparisonValue = string.Empty;
 			item.JoinCondition = JoinOperation.And;
 			item.UniqueID = Guid.NewGuid().ToString();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Actions;
@@ -18,9 +18,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.BusinessObjects.Shipping.Actions;
 using System.Windows.Controls;
-using PriraVik.Desktop.Integration.Shipping.BusinessRules;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Views;
-using PriraVik.Desktop.Integration.Shipping.TransactionContracts;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions;
 
@@ -30,7 +28,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels
     public class RerateActionSetupPopupViewModel : PriraVik.Client.Infrastructure.PopupViewModelBase, IRerateActionSetupPopupViewModel, PriraVik.Client.Infrastructure.IViewModel, PriraVik.Client.Infrastructure.IntegrationWizard.ISubItemControl
     {
         private PriraVik.Client.Infrastructure.Adapters.Logging.ILogger _Logger;
-        public RerateActionSetupPopupViewModel(PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Views.IRerateActionSetupPopupView view, Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator, Microsoft.Practices.Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry) : base(view, container, "Re-rate shipment action", "Link Shipping Interactions", "RerateShipmentAction", PriraVik.Client.Infrastructure.PopupWindowState.Minimized)
+        public RerateActionSetupPopupViewModel(PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Views.IRerateActionSetupPopupView view, Microsoft.Practices.Prism.Events.IEventAggregator eventaggregator, global::Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Adapters.Logging.ILogger logger, PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions securityRegistry) : base(view, container, "Re-rate shipment action", "Link Shipping Interactions", "RerateShipmentAction", PriraVik.Client.Infrastructure.PopupWindowState.Minimized)
         {
             RateProviders = new List<IRate>();
             _EventAggregator = eventaggregator;
@@ -101,7 +99,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels
         }
 
         private Microsoft.Practices.Prism.Events.IEventAggregator _EventAggregator;
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private global::Unity.IUnityContainer _Container;
         private PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions _SecurityRegistry;
         private IRate _SelectedRateProvider;
         private List<IRate> _RateProviders;
@@ -122,7 +120,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels
                         // and shows the text as the message contents.
                         if (ValidationErrors.Length > 0)
                         {
-                            Message message = new Message { Title = "Save Error", MessageContents = ValidationErrors };
+                            PriraVik.Client.Infrastructure.Message message = new PriraVik.Client.Infrastructure.Message { Title = "Save Error", MessageContents = ValidationErrors };
                             _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.DisplayMessageEvent>().Publish(message);
                         }
                         else

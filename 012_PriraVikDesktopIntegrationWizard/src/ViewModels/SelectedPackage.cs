@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels
 {

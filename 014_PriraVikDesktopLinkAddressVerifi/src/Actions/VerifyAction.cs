@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Link.AddressVerification.ViewModels;
 using PriraVik.Client.Infrastructure.Services;
 using System;
@@ -207,14 +207,14 @@ namespace PriraVik.Desktop.Link.AddressVerification.Actions
                         // Delivery only for a residential recipient, Home Delivery becomes Ground
                         // only for a commercial one; other services are left alone.
                         if (settings.UpdateGroundToHome)
-                            if ((int)shipment.Service == (int)ServiceType.PriraVikGround && shipment.Recipient.Residential)
+                            if ((int)shipment.Service == (int)ServiceType.Ground && shipment.Recipient.Residential)
                             {
-                                shipment.Service = ServiceType.PriraVikHomeDelivery;
+                                shipment.Service = ServiceType.HomeDelivery;
                                 msg = "Ground changed to Home Delivery";
                             }
-                            else if ((int)shipment.Service == (int)ServiceType.PriraVikHomeDelivery && !shipment.Recipient.Residential)
+                            else if ((int)shipment.Service == (int)ServiceType.HomeDelivery && !shipment.Recipient.Residential)
                             {
-                                shipment.Service = ServiceType.PriraVikGround;
+                                shipment.Service = ServiceType.Ground;
                                 msg = "Home Delivery changed to Ground";
                             }
                         // Status is the result, then any swap note, trimmed: "RESIDENTIAL" alone,

@@ -1,22 +1,16 @@
+using PriraVik.Desktop.Pickups.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using PriraVik.BusinessObjects.Shipping.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.BusinessObjects.Shipping.Models.DangerousGoods;
 using PriraVik.BusinessObjects.Pickup;
 using System.ComponentModel;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Batch;
-using PriraVik.BusinessObjects.DataProviders;
 using PriraVik.BusinessObjects.Pickup.DataProviders;
-using PriraVik.BusinessObjects.Shipping.Models.LTL;
-using PriraVik.Client.Infrastructure.Registry;
-using PriraVik.Client.Infrastructure.Services.Collections;
-using PriraVik.BusinessObjects.Shipping.Models;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Client.Infrastructure.Authentication;
 
@@ -109,11 +103,11 @@ namespace PriraVik.Desktop.Pickups.Models
             }
             if (payload.Shipment.LTL.SpecialServices.FreezableProtection)
             {
-                specialservices.Add(ShipmentSpecialServiceType.FREEZABLEPROTECTION);
+                specialservices.Add(ShipmentSpecialServiceType.PROTECTION_FROM_FREEZING);
             }
             if (payload.Shipment.LTL.SpecialServices.DoNotStackPallets)
             {
-                specialservices.Add(ShipmentSpecialServiceType.DONOTSTACKPALLETS);
+                specialservices.Add(ShipmentSpecialServiceType.DO_NOT_STACK_PALLETS);
             }
             if (payload.Shipment.LTL.SpecialServices.LiftgateAtPickup)
             {
@@ -121,7 +115,7 @@ namespace PriraVik.Desktop.Pickups.Models
             }
             if (payload.Shipment.LTL.SpecialServices.OversizeExtremeLength)
             {
-                specialservices.Add(ShipmentSpecialServiceType.EXTREMELENGTH);
+                specialservices.Add(ShipmentSpecialServiceType.EXTREME_LENGTH);
             }
             if (payload.Shipment.LTL.SpecialServices.Poison)
             {
@@ -144,11 +138,11 @@ namespace PriraVik.Desktop.Pickups.Models
             switch (payload.Shipment.Service)
             {
                 case PriraVik.BusinessObjects.Shipping.ServiceType.PriraVikFreightEconomy:
-                    li.Service = PickupServiceType.FEDEXFREIGHTECONOMY;
+                    li.Service = PickupServiceType.PRIRAVIK_FREIGHT_ECONOMY;
                     li.ServiceSpecified = true;
                     break;
                 case PriraVik.BusinessObjects.Shipping.ServiceType.PriraVikFreightPriority:
-                    li.Service = PickupServiceType.FEDEXFREIGHTPRIORITY;
+                    li.Service = PickupServiceType.PRIRAVIK_FREIGHT_PRIORITY;
                     li.ServiceSpecified = true;
                     break;
                 default:

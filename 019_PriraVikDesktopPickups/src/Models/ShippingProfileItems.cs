@@ -1,6 +1,7 @@
 using PriraVik.BusinessObjects.Pickup;
 using PriraVik.BusinessObjects.Pickup.Enums;
 using PriraVik.BusinessObjects.UserProfile;
+using ScreenLookupState = PriraVik.BusinessObjects.Shipping.ScreenLookupState;
 using System;
 
 namespace PriraVik.Desktop.Pickups.Models

@@ -1,6 +1,6 @@
 using System;
 using PriraVik.Pickups.Integration;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.BusinessObjects.Pickup.Models;
 using PriraVik.BusinessObjects.Pickup;

@@ -1,10 +1,11 @@
+using PriraVik.Desktop.Pickups.Interfaces;
 using PriraVik.BusinessObjects.Pickup;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Pickups.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;

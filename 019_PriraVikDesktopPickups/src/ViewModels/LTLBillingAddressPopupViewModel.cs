@@ -1,3 +1,4 @@
+using PriraVik.Desktop.Pickups.Interfaces;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Pickup;
 using PriraVik.BusinessObjects.Shipping;
@@ -7,7 +8,8 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Pickups.Events;
 using PriraVik.Desktop.Pickups.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using LTLBillingAddress = PriraVik.BusinessObjects.Shipping.RecipientAddress;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -22,7 +24,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         private string _PostalCode, _CompanyName, _Address1, _Address2, _AccountNumber, _PhoneNumber, _City;
         private bool _SaveNewBillingAddress;
         private string _BillingAddressID;
-        private List<Address> _LTLBillingAddresses;
+        private List<PriraVik.BusinessObjects.Address> _LTLBillingAddresses;
         private FreightShipmentRoleType _PayorRoleType;
         private IEventAggregator _eventaggregator;
         private IUnityContainer _container;
@@ -103,7 +105,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
                 OnPropertyChanged("PhoneNumber");
             }
         }
-        public List<Address> LTLBillingAddresses
+        public List<PriraVik.BusinessObjects.Address> LTLBillingAddresses
         {
             get { return _LTLBillingAddresses; }
             set
@@ -145,7 +147,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
             // calls CountryChanged, which reads Country and may reload States.
             States = new ObservableCollection<State>();
             Countries = new List<Country>();
-            LTLBillingAddresses = new List<Address>();
+            LTLBillingAddresses = new List<PriraVik.BusinessObjects.Address>();
             ContactName = "";
             // Starts as NONPAYER, so closing publishes nothing until a caller sets a paying party.
             PayorRoleType = FreightShipmentRoleType.NONPAYER;

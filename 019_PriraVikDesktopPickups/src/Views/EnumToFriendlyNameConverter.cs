@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Data;
 using PriraVik.BusinessObjects.Pickup;
+using PriraVik.BusinessObjects.Shipping;
 
 namespace PriraVik.Desktop.Pickups.Views
 {

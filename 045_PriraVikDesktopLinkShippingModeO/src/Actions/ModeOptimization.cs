@@ -65,7 +65,7 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
         {
             this.Rate = 0.00;
             this.CommitDate = new DateTime(1900, 1, 1);
-            this.Service = ServiceType.Unknown;
+            this.Service = ServiceType.NONE;
             this.TransitDays = 999;
         }
     }
@@ -119,33 +119,33 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
                         // The helper gets shipDate and replaces both dDelivery and iTransitDays.
                         // For example, a Thursday ship date with 2 ground days and no holidays
                         // gives 4 days and a Monday delivery.
-                        case ServiceType.PRIRAVIK_1_DAY_FREIGHT:
-                        case ServiceType.PRIRAVIK_2_DAY_FREIGHT:
+                        case ServiceType.OneDayFreight:
+                        case ServiceType.TwoDayFreight:
                             iTransitDays = r.TransitTime.GroundTimeInTransit;
                             GetSPTransitDays(shipDate, ref dDelivery, ref iTransitDays);
                             break;
-                        case ServiceType.GROUND:
+                        case ServiceType.Ground:
                             iTransitDays = r.TransitTime.GroundTimeInTransit;
                             GetGroundTransitDays(shipDate, ref dDelivery, ref iTransitDays);
                             break;
-                        case ServiceType.FIRSTOVERNIGHT:
+                        case ServiceType.FirstOvernight:
                             iTransitDays = r.TransitTime.GroundTimeInTransit;
                             GetFHDTransitDays(shipDate, ref dDelivery, ref iTransitDays);
                             break;
                         // This is a calendar-day difference of date parts, weekends included. For
                         // example, shipping Friday with a Monday delivery gives 3.
-                        case ServiceType.PRIORITYOVERNIGHT:
+                        case ServiceType.PriorityOvernight:
                             dDelivery = r.TransitTime.DeliveryDate;
                             iTransitDays = (r.TransitTime.DeliveryDate.Date - shipDate.Date).Days;
                             break;
-                        case ServiceType.PRIRAVIK_EXPRESS_SAVER:
-                        case ServiceType.STANDARDOVERNIGHT:
+                        case ServiceType.ExpressSaver:
+                        case ServiceType.StandardOvernight:
                             dDelivery = r.TransitTime.DeliveryDate;
                             iTransitDays = (r.TransitTime.DeliveryDate.Date - shipDate.Date).Days;
                             break;
-                        case ServiceType.PRIRAVIK_2_DAY:
-                        case ServiceType.PRIRAVIK_2_DAY_AM:
-                        case ServiceType.PRIRAVIK_3_DAY:
+                        case ServiceType.TwoDay:
+                        case ServiceType.TwoDayAM:
+                        case ServiceType.ThreeDayFreight:
                             dDelivery = r.TransitTime.DeliveryDate;
                             iTransitDays = (r.TransitTime.DeliveryDate.Date - shipDate.Date).Days;
                             break;
@@ -205,35 +205,35 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
                         // adds one day if the weekend test fires. The commit date becomes shipDate
                         // plus that count. For example, a Monday ship date with a Friday request
                         // and no holidays gives 0 days and a Monday commit.
-                        case ServiceType.PRIRAVIK_1_DAY_FREIGHT:
-                        case ServiceType.PRIRAVIK_2_DAY_FREIGHT:
+                        case ServiceType.OneDayFreight:
+                        case ServiceType.TwoDayFreight:
                             GetSPTransitDays(shipDate, ref dDelivery, ref iTransitDays);
                             break;
                         // GetGroundTransitDays overwrites deliveryDate before reading it, so the
                         // requested date seeded above has no effect for ground.
-                        case ServiceType.GROUND:
+                        case ServiceType.Ground:
                             iTransitDays = r.TransitTime.GroundTimeInTransit;
                             GetGroundTransitDays(shipDate, ref dDelivery, ref iTransitDays);
                             break;
                         // For FIRSTOVERNIGHT the requested date is later than shipDate and is kept
                         // as the first holiday-scan limit. Holidays up to the requested date are
                         // counted, not just those within the carrier's transit span.
-                        case ServiceType.FIRSTOVERNIGHT:
+                        case ServiceType.FirstOvernight:
                             iTransitDays = r.TransitTime.GroundTimeInTransit;
                             GetFHDTransitDays(shipDate, ref dDelivery, ref iTransitDays);
                             break;
-                        case ServiceType.PRIORITYOVERNIGHT:
+                        case ServiceType.PriorityOvernight:
                             dDelivery = r.TransitTime.DeliveryDate;
                             iTransitDays = (r.TransitTime.DeliveryDate.Date - shipDate.Date).Days;
                             break;
-                        case ServiceType.PRIRAVIK_EXPRESS_SAVER:
-                        case ServiceType.STANDARDOVERNIGHT:
+                        case ServiceType.ExpressSaver:
+                        case ServiceType.StandardOvernight:
                             dDelivery = r.TransitTime.DeliveryDate;
                             iTransitDays = (r.TransitTime.DeliveryDate.Date - shipDate.Date).Days;
                             break;
-                        case ServiceType.PRIRAVIK_2_DAY:
-                        case ServiceType.PRIRAVIK_2_DAY_AM:
-                        case ServiceType.PRIRAVIK_3_DAY:
+                        case ServiceType.TwoDay:
+                        case ServiceType.TwoDayAM:
+                        case ServiceType.ThreeDayFreight:
                             dDelivery = r.TransitTime.DeliveryDate;
                             iTransitDays = (r.TransitTime.DeliveryDate.Date - shipDate.Date).Days;
                             break;

@@ -14,7 +14,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Desktop.Link.ShippingModeOptimization.ViewModels;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events;
 
 namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
@@ -209,10 +209,10 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
 
             // Service is cleared before rating. oldService is restored before the chosen service
             // is applied.
-            shipment.Service = ServiceType.Undefined;
+            shipment.Service = ServiceType.NONE;
 
             // CALL RATE AND ADD TO LIST
-            if (settings.Services[0].Service == ServiceType.Undefined)
+            if (settings.Services[0].Service == ServiceType.NONE)
             {
                 replies = rateEngine.RateAll(shipment);
             }
@@ -228,15 +228,15 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
                         // Otherwise it is rated as the international variant. For example, 12 lb
                         // residential becomes GROUNDNATIONALSMART, and 80 lb residential becomes
                         // GROUNDINTERNATIONALSMART.
-                        if (si.Service == ServiceType.GROUNDNATIONALSMART || si.Service == ServiceType.GROUNDINTERNATIONALSMART)
+                        if (si.Service == ServiceType.SmartPostParcelSelect || si.Service == ServiceType.SmartPostParcelPost)
                         {
                             if (shipment.Recipient.Residential && shipment.Packages[0].Weight < 70)
                             {
-                                shipment.Service = ServiceType.GROUNDNATIONALSMART;
+                                shipment.Service = ServiceType.SmartPostParcelSelect;
                             }
                             else
                             {
-                                shipment.Service = ServiceType.GROUNDINTERNATIONALSMART;
+                                shipment.Service = ServiceType.SmartPostParcelPost;
                             }
                         }
                         else
@@ -249,13 +249,13 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
                         if (!addFirstSmartPostReply)
                         {
                             //Since SmartPost has to be special conditions, then we can just disable it to get rating
-                            if (shipment.Service == ServiceType.SMARTPOST)
+                            if (shipment.Service == ServiceType.SMART_POST)
                                 shipment.SpecialService.SaturdayDelivery.IsEnabled = false;
 
                             replies.Add(rateEngine.Rate(shipment));
 
                             //Only add 1 SmartPost reply
-                            if (shipment.Service == ServiceType.GROUNDINTERNATIONALSMART || shipment.Service == ServiceType.GROUNDNATIONALSMART)
+                            if (shipment.Service == ServiceType.SmartPostParcelPost || shipment.Service == ServiceType.SmartPostParcelSelect)
                             {
                                addFirstSmartPostReply = true;
                             }
@@ -564,19 +564,19 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
             switch (senders.CurrentSender.TaxIDType)
             {
                 case TaxIDTypes.SsnIrsNumber:
-                    sender.TaxID.Type = TaxIDType.IRS_Number;
+                    sender.TaxID.Type = TaxIDType.EmployerIdentificationNumber;
                     break;
 
                 case TaxIDTypes.Ssn:
-                    sender.TaxID.Type = TaxIDType.SSN;
+                    sender.TaxID.Type = TaxIDType.EmployerIdentificationNumber;
                     break;
 
                 case TaxIDTypes.IrsNumber:
-                    sender.TaxID.Type = TaxIDType.FormerIRSNumber;
+                    sender.TaxID.Type = TaxIDType.EmployerIdentificationNumber;
                     break;
 
                 default:
-                    sender.TaxID.Type = TaxIDType.NotUsed;
+                    sender.TaxID.Type = TaxIDType.None;
                     break;
             }
 

@@ -5,7 +5,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System.Reflection;
 using System.Collections.ObjectModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
@@ -57,7 +57,7 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.ViewModels
 
         #region constructor
         public ModeOptimizationActionSetupPopupViewModel(IModeOptimizationActionSetupPopupView view, IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
-            : base(view, container, "Mode Optimization", ModuleName.Name, "ModeOptimization", PopupWindowState.Hidden)
+            : base(view, container, "Mode Optimization", Models.ModuleName.Name, "ModeOptimization", PopupWindowState.Hidden)
         {
             _EventAggregator = eventaggregator;
             _Container = container;
@@ -118,15 +118,15 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.ViewModels
             {
                 ServicesList = new ObservableCollection<ServiceItem>(new List<ServiceItem>()
                     {
-                        new ServiceItem(ServiceType.PriraVikInternationalEconomy, false ),                        
-                        new ServiceItem(ServiceType.PriraVikInternationalEconomyDistribution, true),  
-                        new ServiceItem(ServiceType.PriraVikInternationalGround, true),  
-                        new ServiceItem(ServiceType.PriraVikInternationalGroundDistribution, true),  
-                        new ServiceItem(ServiceType.PriraVikGround, false ),
+                        new ServiceItem(ServiceType.InternationalEconomy, false ),                        
+                        new ServiceItem(ServiceType.InternationalEconomyDirectDistribution, true),  
+                        new ServiceItem(ServiceType.InternationalGround, true),  
+                        new ServiceItem(ServiceType.InternationalGroundDistribution, true),  
+                        new ServiceItem(ServiceType.Ground, false ),
                         new ServiceItem(ServiceType.PriraVikInternationalPriority, true),  
-                        new ServiceItem(ServiceType.PriraVikInternationalPriorityDistribution, true),
-                        new ServiceItem(ServiceType.PriraVikInternationalPriorityFreight, true),  
-                        new ServiceItem(ServiceType.Freight, false ),
+                        new ServiceItem(ServiceType.InternationalPriorityDirectDistribution, true),
+                        new ServiceItem(ServiceType.InternationalPriorityFreight, true),  
+                        new ServiceItem(ServiceType.PriraVikFreight, false ),
                     });
             }
         }
@@ -398,7 +398,7 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.ViewModels
                         }
                         catch (Exception ex)
                         {
-                            Message message = new Message { Title = "Database Error", MessageContents = "Error saving action item: " + ex.Message };
+                            PriraVik.Client.Infrastructure.Message message = new PriraVik.Client.Infrastructure.Message { Title = "Database Error", MessageContents = "Error saving action item: " + ex.Message };
                             _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
                         }
                     },

@@ -1,5 +1,5 @@
 using PriraVik.Client.Infrastructure.Adapters;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 using PriraVik.Client.Infrastructure.WPF.Behaviour;

@@ -1,6 +1,6 @@
 using PriraVik.DataSourceTranslation.BusinessObjects.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data.Odbc;

@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.DataSourceTranslation.BusinessObjects;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.DataSourceTranslation.BusinessObjects.DataProviders;
 
 namespace PriraVik.Desktop.File.Translator.Services

@@ -1,3 +1,4 @@
+using ImportItem = PriraVik.Desktop.File.Translator.Models.ImportItem;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -5,7 +6,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
@@ -357,7 +358,7 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
                     {
                         description += "Simple Data Source:   ";
 
-                        if (_Export.SimpleFileFormat.FileType == PriraVik.Desktop.Export.GUI.Models.ExportFileType.Delimited)
+                        if (_Export.SimpleFileFormat.FileType == PriraVik.DataHelper.ExportSource.ExportFileType.Delimited)
                         {
                             description += " delimited file (" + _Export.SimpleFileFormat.DefaultFileName + ")" + Environment.NewLine;
                         }

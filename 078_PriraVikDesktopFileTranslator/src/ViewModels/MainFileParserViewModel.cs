@@ -10,7 +10,7 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
     using PriraVik.Desktop.File.Translator.Services;
     using PriraVik.Desktop.File.Translator.Views;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -14,7 +14,7 @@ using PriraVik.Desktop.File.Translator.Views;
 using PriraVik.DataSourceTranslation.BusinessObjects;
 using PriraVik.DataSourceTranslation.BusinessObjects.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.File.Translator.ViewModels {
     public class TranslateFileActionPopupViewModel : PopupViewModelBase, ITranslateFileActionPopupViewModel, ISubItemControl {

@@ -1,3 +1,4 @@
+using AdditionalField = PriraVik.Integration.Business.AdditionalField;
 using PriraVik.Desktop.Export.GUI.Models;
 using Microsoft.Practices.Prism.Events;
 using System.Collections.Generic;

@@ -1,3 +1,5 @@
+using PriraVik.DataHelper.ExportSource;
+
 namespace PriraVik.Desktop.Export.GUI.Models
 {
     public class SimpleExportFile

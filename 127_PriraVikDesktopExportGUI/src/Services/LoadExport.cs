@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Regions;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Events;

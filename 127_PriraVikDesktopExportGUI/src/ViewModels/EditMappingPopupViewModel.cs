@@ -1,3 +1,6 @@
+using ExportFileType = PriraVik.DataHelper.ExportSource.ExportFileType;
+using AdditionalType = PriraVik.Integration.Business.AdditionalType;
+using AdditionalField = PriraVik.Integration.Business.AdditionalField;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Authentication;
@@ -13,7 +16,7 @@ using PriraVik.DataHelper.ImportSource;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -486,13 +489,13 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                     {
                         // Only the first worksheet is read for headers. A workbook with no sheets
                         // yields no columns.
-                        string[] wsName = ExcelHelper.GetWorkSheetNames(_FileName, ExcelVersion.Office2007Compatible);
+                        string[] wsName = ExcelHelper.GetWorkSheetNames(_FileName, ExcelVersion.xls_2007Plus);
 
                         if (wsName != null && wsName.Length > 0)
                         {
                             ExcelFileSettings s = new ExcelFileSettings();
                             s.ColumnHeaders = ColumnHeaders;
-                            s.Version = ExcelVersion.Office2007Compatible;
+                            s.Version = ExcelVersion.xls_2007Plus;
                             s.WorkSheetName = wsName[0];
                             ExcelFileImport i = new ExcelFileImport();
                             i.FileSettings = s;
@@ -698,7 +701,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                 // new concatenation mapping gets, so Items is never empty.
                 if (concats.Items.Count == 0)
                 {
-                    concats.Items.Add(new ConcatenationItem() { ItemType = ConcatendatedItemType.Name, TextValue = "" });
+                    concats.Items.Add(new ConcatenationItem() { ItemType = ConcatendatedItemType.DataColumn, TextValue = "" });
                 }
                 m.Source.ConcatenatedColumns = concats;
                 m.Source.ConcatenatedColumns.Translation = p.Translation;
@@ -765,7 +768,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                             // the same way.
                             data = ObjectToDataTable.ObjectToTable(ExportData.ItemToExport);
                             break;
-                        case ExportData.ExportTypes.Collection:
+                        case ExportData.ExportTypes.ObjectList:
                             data = ObjectToDataTable.ObjectsToTable((List<Object>)ExportData.ItemToExport, ExportData.ExportType);
                             break;
                         case ExportData.ExportTypes.DataTable:
@@ -2074,7 +2077,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                                         map.DestinationDescription = InputSourceField;
                                         map.DestinationPath = InputSourceField;
                                         map.Source.ConcatenatedColumns = new Concatenations();
-                                        map.Source.ConcatenatedColumns.Add(new ConcatenationItem() { ItemType = ConcatendatedItemType.Name, TextValue = "" });
+                                        map.Source.ConcatenatedColumns.Add(new ConcatenationItem() { ItemType = ConcatendatedItemType.DataColumn, TextValue = "" });
                                         map.Source.DefaultValue = "";
                                         TranslationMappings.Add(map);
 
@@ -2108,7 +2111,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                                                 }
                                             }
                                             TranslationItem t = new TranslationItem();
-                                            t.ManipulationType = Manipulations.KeyValuePair;
+                                            t.ManipulationType = Manipulations.TextConversion;
                                             t.SetObject(items);
                                             map.Source.MappedColumn.Manipulations.TranslationItems.Add(t);
                                         }
@@ -2189,15 +2192,15 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                     _AddAllSimpleCommand = new RelayCommand(
                         (param) =>
                         {
-                            foreach (Field field in UnsortedAllowedImportFields)
+                            foreach (Field @field in UnsortedAllowedImportFields)
                             {
-                                if (TranslationMappings != null && TranslationMappings.Count((k) => k.DestinationPath == field.Description) < 1)
+                                if (TranslationMappings != null && TranslationMappings.Count((k) => k.DestinationPath == @field.Description) < 1)
                                 {
                                     ImportMapping map = new PriraVik.DataHelper.ImportTemplate.ImportMapping();
-                                    map.DestinationTypeString = field.FieldType.AssemblyQualifiedName.ToString();
+                                    map.DestinationTypeString = @field.FieldType.AssemblyQualifiedName.ToString();
                                     // Bool fields get a translation that reads "Y", "1" and "Yes"
                                     // as True, and "N", "0" and "No" as False.
-                                    if (field.FieldType == typeof(bool))
+                                    if (@field.FieldType == typeof(bool))
                                     {
                                         List<ConversionItem> items = new List<ConversionItem>();
                                         items.Add(new PriraVik.DataHelper.Translation.ConversionItem("Y", "True"));
@@ -2207,12 +2210,12 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                                         items.Add(new PriraVik.DataHelper.Translation.ConversionItem("N", "False"));
                                         items.Add(new PriraVik.DataHelper.Translation.ConversionItem("0", "False"));
                                         TranslationItem t = new PriraVik.DataHelper.Translation.TranslationItem();
-                                        t.ManipulationType = Manipulations.KeyValuePair;
+                                        t.ManipulationType = Manipulations.TextConversion;
                                         t.SetObject(items);
                                         map.Source.MappedColumn.Manipulations.TranslationItems.Add(t);
                                     }
                                     int itemCount = 1;
-                                    String name = GetName(field);
+                                    String name = GetName(@field);
                                     string tempName = name;
                                     // Names are made unique by adding a number, as in the add
                                     // command, for example "Email Address", then "Email Address1".
@@ -2222,7 +2225,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                                         itemCount++;
                                     }
                                     map.DestinationPath = tempName;
-                                    map.Source.MappedColumn.SourceColumnName = field.FieldPath;
+                                    map.Source.MappedColumn.SourceColumnName = @field.FieldPath;
                                     map.DestinationDescription = map.DestinationPath;
 
                                     // The concatenation and logic pseudo-fields are not real
@@ -2408,7 +2411,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                                         map.DestinationDescription = OutputField.Description;
                                         map.DestinationPath = OutputField.FieldPath;
                                         map.Source.ConcatenatedColumns = new Concatenations();
-                                        map.Source.ConcatenatedColumns.Add(new ConcatenationItem() { ItemType = ConcatendatedItemType.Name, TextValue = "" });
+                                        map.Source.ConcatenatedColumns.Add(new ConcatenationItem() { ItemType = ConcatendatedItemType.DataColumn, TextValue = "" });
                                         map.Source.DefaultValue = "";
                                         TranslationMappings.Add(map);
 
@@ -2437,7 +2440,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                                             items.Add(new PriraVik.DataHelper.Translation.ConversionItem("N", "False"));
                                             items.Add(new PriraVik.DataHelper.Translation.ConversionItem("0", "False"));
                                             TranslationItem t = new PriraVik.DataHelper.Translation.TranslationItem();
-                                            t.ManipulationType = Manipulations.KeyValuePair;
+                                            t.ManipulationType = Manipulations.TextConversion;
                                             t.SetObject(items);
                                             map.Source.MappedColumn.Manipulations.TranslationItems.Add(t);
                                         }
@@ -3089,7 +3092,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
 
                 if (p.GUID == _customParameterGUID)
                 {
-                    if (p.Status == PriraVik.Desktop.Export.GUI.Models.AddtionalGetType.Retrieve)
+                    if (p.Status == PriraVik.Desktop.Export.GUI.Events.Status.Retrieve)
                     {
                         IDataSourceProviderService providerService = _Container.Resolve<IDataSourceProviderService>();
                         PriraVik.BusinessObjects.DataSource dataSource = null;
@@ -3226,7 +3229,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                 {
                     s.PrimaryTable = MappingSource.PrimaryTable.Name;
 
-                    foreach (TableSource t in MappingSource.Tables)
+                    foreach (PriraVik.BusinessObjects.TableSource t in MappingSource.Tables)
                     {
                         s.RequestedTables.Add(new Table() { Name = t.Name });
                     }
@@ -3272,8 +3275,8 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                         // failures are ignored.
                         if (MappingSource.Type == LookupType.Dynamic)
                         {
-                            String appData = Paths.SettingsPath + "\\ODBCProviderSettings\\";
-                            foreach (TableSource t in MappingSource.Tables)
+                            String appData = PriraVik.Client.Infrastructure.Paths.SettingsPath + "\\ODBCProviderSettings\\";
+                            foreach (PriraVik.BusinessObjects.TableSource t in MappingSource.Tables)
                             {
                                 if (Directory.Exists(appData) && t.Name.Trim() != "")
                                 {

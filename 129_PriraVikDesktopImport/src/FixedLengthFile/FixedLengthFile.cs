@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.DataSource;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using ExtensionMethods;
 using System.Xml.Serialization;
 using PriraVik.Client.Infrastructure.ImportExportProviders;

@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Media.Imaging;

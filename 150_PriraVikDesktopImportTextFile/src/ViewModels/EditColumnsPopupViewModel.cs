@@ -10,7 +10,7 @@ using PriraVik.Desktop.Import.TextFile.Events;
 using PriraVik.Desktop.Import.TextFile.Models;
 using PriraVik.Desktop.Import.TextFile.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Import.TextFile.ViewModels
 {

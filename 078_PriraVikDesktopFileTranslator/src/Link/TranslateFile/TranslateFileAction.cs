@@ -8,7 +8,7 @@ using PriraVik.Desktop.File.Translator.Events;
 using PriraVik.Desktop.File.Translator.Services;
 using PriraVik.Desktop.File.Translator.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

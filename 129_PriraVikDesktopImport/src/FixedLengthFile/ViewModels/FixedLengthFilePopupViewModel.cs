@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Import.FixedLengthFile.Models;
 using PriraVik.Desktop.Import.FixedLengthFile.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -848,8 +848,8 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.ViewModels
                 FixedLengthFileSettings f = new FixedLengthFileSettings();
                 f.ColumnHeaders = false;
                 f.Fields = new List<FixedLengthField>();
-                foreach (var field in Fields)
-                    f.Fields.Add(field.CloneObject());
+                foreach (var @field in Fields)
+                    f.Fields.Add(@field.CloneObject());
                 f.FileName = FileName;
                 f.SourceName = _FileSourceName;
                 f.UniqueID = _UniqueID;
@@ -882,8 +882,8 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.ViewModels
                     // therefore act on that file's list items until Add replaces it with a cloned
                     // copy.
                     ObservableCollection<FixedLengthField> set2 = new ObservableCollection<FixedLengthField>();
-                    foreach (var field in value.Fields)
-                        set2.Add(field);
+                    foreach (var @field in value.Fields)
+                        set2.Add(@field);
 
                     Fields = set2;
                     AddButtonText = "Update File";
@@ -1159,9 +1159,9 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.ViewModels
                                 // Removing from Fields while enumerating it throws after the first
                                 // removal. That exception goes to the empty catch, so at most one
                                 // field with the ID is removed.
-                                foreach (FixedLengthField field in Fields.Where(k => k.ID == id))
+                                foreach (FixedLengthField @field in Fields.Where(k => k.ID == id))
                                 {
-                                    Fields.Remove(field);
+                                    Fields.Remove(@field);
                                     SetAddButton();
                                 }
                             }
@@ -1220,11 +1220,11 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.ViewModels
                                 // Loading a field puts the editor into edit mode, where
                                 // AddFieldCommand replaces that field rather than adding a new
                                 // one.
-                                FixedLengthField field = Fields.Single(k => k.ID == id);
-                                FieldName = field.FieldName;
-                                FieldLength = field.FieldLength;
-                                FilterText = field.FilterValue;
-                                _editingID = field.ID;
+                                FixedLengthField @field = Fields.Single(k => k.ID == id);
+                                FieldName = @field.FieldName;
+                                FieldLength = @field.FieldLength;
+                                FilterText = @field.FilterValue;
+                                _editingID = @field.ID;
                                 AddButtonName = "Update";
                                 NameFocused = true;
                             }

@@ -6,7 +6,8 @@ using PriraVik.Client.Infrastructure.Settings;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System;
 using PELVAVIO.Import.FlatFile.Services;
 using PELVAVIO.Import.FlatFile.ViewModels;
@@ -17,7 +18,7 @@ using System.Collections.Generic;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Models;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PELVAVIO.Import.FlatFile.Models.Security;
+using static PELVAVIO.Import.FlatFile.Models.Security;
 
 namespace PELVAVIO.Import.FlatFile
 {

@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ImportExportProviders;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.ComponentModel;
 using System.IO;

@@ -6,7 +6,7 @@ using PriraVik.Client.Infrastructure.Services;
 using System.Data;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.ImportExport.XMLFile.ViewModels
 {

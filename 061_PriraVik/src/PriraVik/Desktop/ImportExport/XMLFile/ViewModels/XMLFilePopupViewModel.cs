@@ -15,7 +15,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Xml.Serialization;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.ImportExport.XMLFile.ViewModels
 {

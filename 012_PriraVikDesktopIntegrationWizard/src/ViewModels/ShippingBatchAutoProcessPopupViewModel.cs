@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Windows.Input;
+using Microsoft.Practices.Prism.Events;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
+using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions;
+using PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Views;
+using Unity;
+
+namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels
+{
+    public interface IShippingBatchAutoProcessPopupViewModel : IViewModel { }
+
+    /// <summary>
+    /// Setup popup of the shipping batch auto-process action: the batch to run, its input file or watch
+    /// folder and the output folder the files move to. Save stores the
+    /// settings as the event's action sub-item.
+    /// </summary>
+    public class ShippingBatchAutoProcessPopupViewModel : PopupViewModelBase, IShippingBatchAutoProcessPopupViewModel, ISubItemControl
+    {
+        private IEventAggregator _EventAggregator;
+        private IUnityContainer _Container;
+        private ILogger _Logger;
+        private IUserSecurityPermissions _SecurityRegistry;
+        private BatchAutoProcessSettings _Settings = new BatchAutoProcessSettings();
+
+        public ShippingBatchAutoProcessPopupViewModel(IShippingBatchAutoProcessPopupView view, IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
+            : base(view, container, "Shipping Batch", Models.ModuleName.Name, "ShippingBatchAutoProcess")
+        {
+            _EventAggregator = eventaggregator;
+            _Container = container;
+            _Logger = logger;
+            _SecurityRegistry = securityRegistry;
+        }
+
+        public int BatchID { get { return _Settings.BatchID; } set { _Settings.BatchID = value; OnPropertyChanged("BatchID"); } }
+        public int ParentID { get { return _Settings.ParentID; } set { _Settings.ParentID = value; OnPropertyChanged("ParentID"); } }
+        public string DefaultFileName { get { return _Settings.DefaultFileName; } set { _Settings.DefaultFileName = value; OnPropertyChanged("DefaultFileName"); } }
+        public string WatchFolder { get { return _Settings.WatchFolder; } set { _Settings.WatchFolder = value; OnPropertyChanged("WatchFolder"); } }
+        public string OutputFolder { get { return _Settings.OutputFolder; } set { _Settings.OutputFolder = value; OnPropertyChanged("OutputFolder"); } }
+        public bool FileBasedBatch { get { return _Settings.FileBasedBatch; } set { _Settings.FileBasedBatch = value; OnPropertyChanged("FileBasedBatch"); } }
+
+        public int? DatabaseID { get; set; }
+        public int? EventParentID { get; set; }
+
+        public object Item
+        {
+            get { return _Settings; }
+            set
+            {
+                if (value is BatchAutoProcessSettings)
+                {
+                    _Settings = (BatchAutoProcessSettings)value;
+                    OnPropertyChanged("");
+                }
+            }
+        }
+
+        public Type ItemType { get { return typeof(BatchAutoProcessSettings); } }
+
+        public SubItemType SubItemType { get { return SubItemType.Action; } }
+
+        public string Name
+        {
+            get { return "Shipping Batch: " + (_Settings.SingleFile ? _Settings.DefaultFileName : _Settings.WatchFolder); }
+            set { }
+        }
+
+        /// <summary>
+        /// A file-based batch needs its file or an existing watch folder, and files move to an
+        /// existing output folder.
+        /// </summary>
+        public string ValidationErrors
+        {
+            get
+            {
+                string errors = "";
+                if (_Settings.FileBasedBatch && !_Settings.SingleFile && !Directory.Exists(_Settings.WatchFolder ?? ""))
+                    errors += "Enter the batch file or an existing watch folder.\n";
+                if (_Settings.FileBasedBatch && !Directory.Exists(_Settings.OutputFolder ?? ""))
+                    errors += "Enter an existing output folder.\n";
+                return errors;
+            }
+        }
+
+        public void Show()
+        {
+            _EventAggregator.GetEvent<OpenPopupWindow>().Publish(this);
+        }
+
+        private RelayCommand _SaveCommand;
+        public ICommand SaveCommand
+        {
+            get
+            {
+                if (_SaveCommand == null)
+                    _SaveCommand = new RelayCommand(param =>
+                    {
+                        string errors = ValidationErrors;
+                        if (errors != "")
+                        {
+                            _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Shipping Batch", MessageContents = errors });
+                            return;
+                        }
+                        try
+                        {
+                            var provider = _Container.Resolve<IIntegrationWizardEventSubItemProvider>();
+                            WizardEventSubItem item = new WizardEventSubItem();
+                            item.DatabaseID = DatabaseID.HasValue ? DatabaseID.Value : -500;
+                            item.EventID = EventParentID.HasValue ? EventParentID.Value : -500;
+                            item.Item = Item;
+                            item.Name = Name;
+                            item.JoinType = SubItemJoinType.NA;
+                            item.ItemType = SubItemType.Action;
+                            if (DatabaseID.HasValue) provider.Update(item);
+                            else DatabaseID = provider.Insert(item);
+                            _EventAggregator.GetEvent<LogicItemSavedEvent>().Publish(DatabaseID.Value);
+                            WindowState = PopupWindowState.Closed;
+                        }
+                        catch (Exception ex)
+                        {
+                            _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Database Error", MessageContents = "Error saving action item: " + ex.Message });
+                        }
+                    }, param => true);
+                return _SaveCommand;
+            }
+        }
+
+        private RelayCommand _CancelCommand;
+        public ICommand CancelCommand
+        {
+            get
+            {
+                if (_CancelCommand == null)
+                    _CancelCommand = new RelayCommand(param => { WindowState = PopupWindowState.Closed; }, param => true);
+                return _CancelCommand;
+            }
+        }
+    }
+}

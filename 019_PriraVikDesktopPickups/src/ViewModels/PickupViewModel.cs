@@ -1,0 +1,349 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Input;
+using Microsoft.Practices.Prism.Events;
+using Unity;
+using PriraVik.BusinessObjects.Pickup;
+using PriraVik.BusinessObjects.Pickup.DataProviders;
+using PriraVik.BusinessObjects.Pickup.Events;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Authentication;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Client.Infrastructure.Settings;
+using PriraVik.Client.Infrastructure.Transaction;
+using PriraVik.Desktop.Pickups.AsyncOperations;
+using PriraVik.Desktop.Pickups.Interfaces;
+using PriraVik.Desktop.Pickups.Models;
+using PriraVik.Desktop.Pickups.Services;
+using PickupModel = PriraVik.BusinessObjects.Pickup.Models.Pickup;
+
+namespace PriraVik.Desktop.Pickups.ViewModels
+{
+    /// <summary>
+    /// The "Pickups" screen: create, check availability and cancel pickups through IPickup, list
+    /// and delete the stored ones through IPickupProvider, and show the results of pickup batches.
+    /// </summary>
+    public class PickupViewModel : ViewModelBase, IPickupViewModel
+    {
+        private readonly IEventAggregator _EventAggregator;
+        private readonly ILogger _Logger;
+        private PickupModel _CurrentPickup;
+        private string _Message;
+        private string _SearchText;
+        private bool _AllDates = true;
+        private PickupModel _SelectedPickup;
+        private ObservableCollection<PickupModel> _Pickups = new ObservableCollection<PickupModel>();
+        private ObservableCollection<BatchItem> _Batches = new ObservableCollection<BatchItem>();
+
+        public PickupViewModel(IPickupView view, IUnityContainer container, IEventAggregator eventAggregator, ILogger logger)
+            : base(view, container, "Pickups")
+        {
+            _EventAggregator = eventAggregator;
+            _Logger = logger;
+            CarrierCodes = (CarrierCodeType[])Enum.GetValues(typeof(CarrierCodeType));
+            PackageLocations = (PickupBuildingLocationType[])Enum.GetValues(typeof(PickupBuildingLocationType));
+            BuildingParts = (BuildingPartCode[])Enum.GetValues(typeof(BuildingPartCode));
+            BatchSuccesses = new ObservableCollection<PickupModel>();
+            BatchFailures = new ObservableCollection<SaveBatchPickupPayload>();
+            NewPickup();
+            _EventAggregator.GetEvent<SaveBatchPickupEvent>().Subscribe(OnBatchPickup, ThreadOption.UIThread, true);
+            LoadBatches();
+        }
+
+        #region Properties
+        public PickupModel CurrentPickup
+        {
+            get { return _CurrentPickup; }
+            set { _CurrentPickup = value; OnPropertyChanged("CurrentPickup"); }
+        }
+
+        public CarrierCodeType[] CarrierCodes { get; private set; }
+        public PickupBuildingLocationType[] PackageLocations { get; private set; }
+        public BuildingPartCode[] BuildingParts { get; private set; }
+
+        public string Message
+        {
+            get { return _Message; }
+            set { _Message = value; OnPropertyChanged("Message"); }
+        }
+
+        public string SearchText
+        {
+            get { return _SearchText; }
+            set { _SearchText = value; OnPropertyChanged("SearchText"); }
+        }
+
+        /// <summary>
+        /// When false, the history shows only pickups ready today or later.
+        /// </summary>
+        public bool AllDates
+        {
+            get { return _AllDates; }
+            set { _AllDates = value; OnPropertyChanged("AllDates"); }
+        }
+
+        public ObservableCollection<PickupModel> Pickups
+        {
+            get { return _Pickups; }
+            set { _Pickups = value; OnPropertyChanged("Pickups"); }
+        }
+
+        public PickupModel SelectedPickup
+        {
+            get { return _SelectedPickup; }
+            set { _SelectedPickup = value; OnPropertyChanged("SelectedPickup"); }
+        }
+
+        public ObservableCollection<BatchItem> Batches
+        {
+            get { return _Batches; }
+            set { _Batches = value; OnPropertyChanged("Batches"); }
+        }
+
+        public ObservableCollection<PickupModel> BatchSuccesses { get; private set; }
+        public ObservableCollection<SaveBatchPickupPayload> BatchFailures { get; private set; }
+        #endregion
+
+        #region Commands
+        RelayCommand _AvailabilityCommand, _CreatePickupCommand, _CancelPickupCommand, _SearchCommand, _DeleteCommand, _ClearCommand;
+
+        public ICommand AvailabilityCommand
+        {
+            get { return _AvailabilityCommand ?? (_AvailabilityCommand = new RelayCommand(param => CheckAvailability(), param => true)); }
+        }
+
+        public ICommand CreatePickupCommand
+        {
+            get { return _CreatePickupCommand ?? (_CreatePickupCommand = new RelayCommand(param => CreatePickup(null), param => true)); }
+        }
+
+        public ICommand CancelPickupCommand
+        {
+            get
+            {
+                return _CancelPickupCommand ?? (_CancelPickupCommand = new RelayCommand(param =>
+                {
+                    PickupModel pickup = SelectedPickup;
+                    Container.Resolve<ICancelPickupReasonPopupViewModel>().Open(reason => CancelPickup(pickup, reason));
+                }, param => SelectedPickup != null));
+            }
+        }
+
+        public ICommand SearchCommand
+        {
+            get { return _SearchCommand ?? (_SearchCommand = new RelayCommand(param => Search(), param => true)); }
+        }
+
+        /// <summary>
+        /// The parameter is the history grid's selected items.
+        /// </summary>
+        public ICommand DeleteCommand
+        {
+            get
+            {
+                return _DeleteCommand ?? (_DeleteCommand = new RelayCommand(param =>
+                {
+                    List<PickupModel> selected = (param as IList)?.OfType<PickupModel>().ToList() ?? new List<PickupModel>();
+                    if (selected.Count == 0)
+                    {
+                        return;
+                    }
+                    Container.Resolve<IConfirmMultipleDeletePopupViewModel>().Open(selected.Count, () => Delete(selected));
+                }, param => true));
+            }
+        }
+
+        public ICommand ClearCommand
+        {
+            get { return _ClearCommand ?? (_ClearCommand = new RelayCommand(param => NewPickup(), param => true)); }
+        }
+        #endregion
+
+        #region Jobs
+        public void NewPickup()
+        {
+            var pickup = new PickupModel();
+            pickup.ReadyTimestamp = DateTime.Now;
+            pickup.CompanyCloseTime = DateTime.Today.AddHours(17);
+            pickup.PackageCount = 1;
+            CurrentPickup = pickup;
+        }
+
+        /// <summary>
+        /// Asks IPickup for the schedule options of the current pickup and shows them in the
+        /// available pickups popup, whose selection comes back to CreatePickup.
+        /// </summary>
+        public void CheckAvailability()
+        {
+            try
+            {
+                CreatePickupRequest created = PickupsBatchProvider.ToCreatePickupRequest(CurrentPickup);
+                var request = new PickupAvailabilityRequest();
+                request.PickupAddress = created.OriginDetail.PickupLocation.Address;
+                request.Carriers = new[] { CurrentPickup.CarrierCode };
+                request.DispatchDate = CurrentPickup.ReadyTimestamp.Date;
+                request.DispatchDateSpecified = true;
+                request.PackageReadyTime = CurrentPickup.ReadyTimestamp;
+                request.PackageReadyTimeSpecified = true;
+                request.CustomerCloseTime = CurrentPickup.CompanyCloseTime;
+                request.CustomerCloseTimeSpecified = true;
+
+                PickupAvailabilityReply reply = PickupsBatchProvider.ResolvePickupEngine(Container)
+                    .AvailabilityRequest(request, Container, _Logger, _EventAggregator, WebServiceSettings.GetSettings(Container));
+                Message = string.Join(Environment.NewLine, (reply.Notifications ?? new Notification[0]).Select(n => n.Message));
+                if (reply.Options != null && reply.Options.Length > 0)
+                {
+                    var popup = Container.Resolve<IAvailablePickupsPopupPopupViewModel>();
+                    popup.SetAvailableOptions(reply.Options);
+                    popup.SetPickViewModelDelegate(this);
+                    popup.WindowState = PopupWindowState.Open;
+                }
+            }
+            catch (Exception ex)
+            {
+                Message = ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Sends the current pickup through IPickup (on the date and carrier of option, when one
+        /// was picked) and stores it when the carrier confirms it.
+        /// </summary>
+        public void CreatePickup(PickupScheduleOption option)
+        {
+            PickupModel pickup = CurrentPickup;
+            if (option != null)
+            {
+                pickup.CarrierCode = option.Carrier;
+                pickup.ReadyTimestamp = option.PickupDate.Date + pickup.ReadyTimestamp.TimeOfDay;
+            }
+
+            try
+            {
+                CreatePickupReply reply = PickupsBatchProvider.ResolvePickupEngine(Container)
+                    .CreatePickup(PickupsBatchProvider.ToCreatePickupRequest(pickup), Container, _Logger, _EventAggregator, WebServiceSettings.GetSettings(Container));
+                Message = PickupsBatchProvider.ReplyMessage(reply);
+                if (reply.Error)
+                {
+                    return;
+                }
+
+                pickup.SetConfirmationCode(reply.PickupConfirmationNumber);
+                pickup.SetLocation(reply.Location);
+                pickup.User = Container.Resolve<IUser>().UserName;
+                WebServicesAccount acct = WebServices.GetAccount(Container, Container.Resolve<ICurrentSender>().CurrentSender.AccountNumber);
+                pickup.AccountNumber = acct.AccountNumber;
+                pickup.MeterNumber = acct.Meter;
+                Container.Resolve<IPickupProvider>().Insert(pickup, null, null);
+                NewPickup();
+            }
+            catch (Exception ex)
+            {
+                Message = ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Cancels a stored pickup with the carrier and, once cancelled, removes it from the
+        /// database.
+        /// </summary>
+        public void CancelPickup(PickupModel pickup, string reason)
+        {
+            try
+            {
+                var request = new CancelPickupRequest();
+                request.CarrierCode = pickup.CarrierCode;
+                request.CarrierCodeSpecified = true;
+                request.PickupConfirmationNumber = pickup.ConfirmationCode;
+                request.Location = pickup.Location;
+                request.ScheduledDate = pickup.ReadyTimestamp.Date;
+                request.ScheduledDateSpecified = true;
+                request.ContactName = pickup.ContactName;
+                request.PhoneNumber = pickup.PhoneNumber;
+                request.Reason = reason;
+
+                CancelPickupReply reply = PickupsBatchProvider.ResolvePickupEngine(Container)
+                    .CancelPickup(request, Container, _Logger, _EventAggregator, WebServiceSettings.GetSettings(Container), "");
+                var notes = reply.Notifications ?? new Notification[0];
+                Message = string.Join(Environment.NewLine, new[] { reply.Message }.Concat(notes.Select(n => n.Message)).Where(m => !string.IsNullOrEmpty(m)));
+                if (reply.HighestSeverity == NotificationSeverityType.ERROR || reply.HighestSeverity == NotificationSeverityType.FAILURE)
+                {
+                    return;
+                }
+                Container.Resolve<IPickupProvider>().Delete(pickup.ConfirmationCode, pickup.Location);
+                Pickups.Remove(pickup);
+            }
+            catch (Exception ex)
+            {
+                Message = ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Lists the stored pickups whose confirmation, company or contact holds the search text.
+        /// </summary>
+        public void Search()
+        {
+            try
+            {
+                IEnumerable<PickupModel> found = Container.Resolve<IPickupProvider>().Get();
+                if (!AllDates)
+                {
+                    found = found.Where(p => p.ReadyTimestamp.Date >= DateTime.Today);
+                }
+                if (!string.IsNullOrWhiteSpace(SearchText))
+                {
+                    string text = SearchText.Trim();
+                    found = found.Where(p => new[] { p.ConfirmationCode, p.CompanyName, p.ContactName }
+                        .Any(v => v != null && v.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0));
+                }
+                Pickups = new ObservableCollection<PickupModel>(found);
+            }
+            catch (Exception ex)
+            {
+                Message = ex.Message;
+            }
+        }
+
+        private void Delete(List<PickupModel> pickups)
+        {
+            IPickupProvider provider = Container.Resolve<IPickupProvider>();
+            foreach (PickupModel pickup in pickups)
+            {
+                provider.Delete(pickup.DatabaseID);
+                Pickups.Remove(pickup);
+            }
+        }
+
+        private async void LoadBatches()
+        {
+            try
+            {
+                var operation = Container.Resolve<ILoadBatchesAsyncOperation>();
+                await operation.LoadBatches();
+                Batches = operation.Batches;
+            }
+            catch (Exception ex)
+            {
+                Message = ex.Message;
+            }
+        }
+
+        private void OnBatchPickup(SaveBatchPickupPayload payload)
+        {
+            if (payload.Reply != null && !payload.Reply.Error)
+            {
+                BatchSuccesses.Add(payload.Pickup);
+            }
+            else
+            {
+                BatchFailures.Add(payload);
+            }
+        }
+        #endregion
+    }
+}

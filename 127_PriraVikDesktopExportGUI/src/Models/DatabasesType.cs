@@ -1,0 +1,16 @@
+namespace PriraVik.Desktop.Export.GUI.Models
+{
+    /// <summary>
+    /// Missing from the first commit; this module's copy of the save-level scopes the other screen
+    /// modules hold (008, 041, 049, 134).
+    /// </summary>
+    public enum DatabasesType
+    {
+        Global,
+        User,
+        Group,
+        GlobalUserGroup,
+        /// <summary>Saved for the File Translator (078), which opens the editor with this level.</summary>
+        ImportTranslator
+    }
+}
