@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Transaction;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Lifetime;
 
 namespace PriraVik.Shipping.LormeVik
 {

@@ -5,11 +5,14 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using Message = PriraVik.BusinessObjects.Shipping.Message;
+using ShipmentStatus = PriraVik.BusinessObjects.Shipping.ShipmentStatus;
+using SmartPostServiceTypes = PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes;
 
 namespace PriraVik.Shipping.LormeVik
 {
@@ -236,7 +239,7 @@ namespace PriraVik.Shipping.LormeVik
                                 {
                                     amount = amount * -1;
                                 }
-                                reply.Add(new Discount(amount, d.Type));
+                                reply.Add(new Discount { Amount = amount, Type = d.Type });
                             }
                         }
                         catch (Exception ex)
@@ -454,7 +457,7 @@ namespace PriraVik.Shipping.LormeVik
             {
                 CloseReply replyObject = new CloseReply();
                 replyObject.Error = true;
-                replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                 return replyObject;
             }
             object FSMSOrOpenshipReply = reply.FSMSTransacation;
@@ -528,7 +531,7 @@ namespace PriraVik.Shipping.LormeVik
             {
                 ChildMeterRegistrationReply replyObject = new ChildMeterRegistrationReply();
                 replyObject.Error = true;
-                replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                 return replyObject;
             }
             object FSMSOrOpenshipReply = reply.FSMSTransacation;
@@ -582,7 +585,7 @@ namespace PriraVik.Shipping.LormeVik
                 {
                     TrackingNumberReply replyObject = new TrackingNumberReply();
                     replyObject.Error = true;
-                    replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                    replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                     return replyObject;
                 }
 
@@ -602,7 +605,7 @@ namespace PriraVik.Shipping.LormeVik
                             retObject.Error = true;
                             break;
                         case 3:
-                            retObject.Messages.Add(new Message(MessageType.E, f.Value, "", 0));
+                            retObject.Messages.Add(new Message(MessageType.Error, f.Value, "", 0));
                             break;
                         // Fields 28 and 527 fill the COD return number. Fields 29 and 526 fill the
                         // outbound number and form ID.
@@ -624,7 +627,7 @@ namespace PriraVik.Shipping.LormeVik
             catch (Exception ex)
             {
                 retObject.Error = true;
-                retObject.Messages.Add(new Message(MessageType.E, ex.Message.ToString(), "", 0));
+                retObject.Messages.Add(new Message(MessageType.Error, ex.Message.ToString(), "", 0));
                 Debug.Print("Request Tracking Number: " + ex.Message);
             }
             return retObject;
@@ -655,7 +658,7 @@ namespace PriraVik.Shipping.LormeVik
                 req.FSMSTransacation = ConvertBusinessLayer.CreateLTLTransaction(s);
             }
             else {
-                req.FSMSTransacation = ConvertBusinessLayer.CreateOpenShipmentTransaction(s);
+                req.FSMSTransacation = ConvertBusinessLayer.CreateOpenShipmentTransaction(s, null);
             }
             // Field 1234 is set to "3" on the built text, after the hooks that ran before creation
             // and before the send hook. A handler in BeforeSendTransaction sees this value.
@@ -671,7 +674,7 @@ namespace PriraVik.Shipping.LormeVik
             {
                 ShipmentReply replyObject = new ShipmentReply();
                 replyObject.Error = true;
-                replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                 return replyObject;
             }
             object FSMSOrOpenship2 = reply.FSMSTransacation;
@@ -717,7 +720,7 @@ namespace PriraVik.Shipping.LormeVik
             // confirm-on-ship. Otherwise flags stay null and the converter decides.
             if (!s.Returns.IsEnabled)
             {
-                if (s.BatchConfirmOnShip != BatchConfirmOnShipTypes.None)
+                if (s.BatchConfirmOnShip != BatchConfirmationFlag.NotSet)
                 {
                     flags = new OpenShippingFlags();
                     flags.Create = true;
@@ -738,7 +741,7 @@ namespace PriraVik.Shipping.LormeVik
             switch (s.Service)
             {
                 // Freight Economy always goes out without explicit flags, whatever was set above.
-                case ServiceType.FEDEXFREIGHTECONOMY:
+                case ServiceType.PriraVikFreightEconomy:
                     flags = null;
                     break;
             }
@@ -756,7 +759,7 @@ namespace PriraVik.Shipping.LormeVik
             {
                 ShipmentReply retReply = new ShipmentReply();
                 retReply.Error = true;
-                retReply.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                retReply.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                 return retReply;
             }
             object FSMSOrOpenship2 = reply.FSMSTransacation;
@@ -843,20 +846,20 @@ namespace PriraVik.Shipping.LormeVik
                 // SmartPost product.
                 switch (s.SmartPost.ServiceType)
                 {
-                    case SmartPostServiceTypes.USPS_PARCELSELECT_GROUND:
-                        retObject.Service = ServiceType.SMARTPOST_USPS_GROUND;
+                    case SmartPostServiceTypes.SmartPostParcelPost:
+                        retObject.Service = ServiceType.SmartPostParcelPost;
                         break;
-                    case SmartPostServiceTypes.USPS_PARCELSELECT_FIRSTCLASS_MAIL:
-                        retObject.Service = ServiceType.SMARTPOST_USPS_FIRSTCLASSMAIL;
+                    case SmartPostServiceTypes.SmartPostParcelSelect:
+                        retObject.Service = ServiceType.SmartPostParcelSelect;
                         break;
-                    case SmartPostServiceTypes.USPS_PARCELSELECT_PRIORITY_MAIL:
-                        retObject.Service = ServiceType.SMARTPOST_USPS_PRIORITYMAIL;
+                    case SmartPostServiceTypes.SmartPostBoundPrintedMatter:
+                        retObject.Service = ServiceType.SmartPostBoundPrintedMatter;
                         break;
-                    case SmartPostServiceTypes.INDIRECT:
-                        retObject.Service = ServiceType.SMARTPOST_INDIRECT;
+                    case SmartPostServiceTypes.SmartPostMedia:
+                        retObject.Service = ServiceType.SmartPostMedia;
                         break;
-                    case SmartPostServiceTypes.USPS_PARCELSELECT_PARCEL_SELECT:
-                        retObject.Service = ServiceType.SMARTPOST_USPS_PARCELSELECT;
+                    case SmartPostServiceTypes.SmartPostReturns:
+                        retObject.Service = ServiceType.SmartPostReturns;
                         break;
                     default:
                         retObject.Service = s.Service;
@@ -904,7 +907,7 @@ namespace PriraVik.Shipping.LormeVik
                         hasFields = true;
                     }
                     break;
-                case EditConfirmType.EditConfirm:
+                case EditConfirmType.EditAndConfirm:
                     {
                         flags.Confirm = true;
                         flags.EditPiece = true;
@@ -940,7 +943,7 @@ namespace PriraVik.Shipping.LormeVik
                 // or the indexer throws.
                 if (confirmData.ETDData.Documents[0] != null)
                 { 
-                    if (confirmData.ETDData.Documents[0].DocumentType != ElectronicTradeDocumentType.MCC_129_FFACILITATION)
+                    if (confirmData.ETDData.Documents[0].DocumentType != ElectronicTradeDocumentType.Other)
                     {
                         addField(ref lstFSMSFields, 2818, EnumAttributeMethods.GetFSMSEnumValue(confirmData.ETDData.Documents[0].DocumentType));
                     }
@@ -980,14 +983,14 @@ namespace PriraVik.Shipping.LormeVik
             {
                 addField(ref lstFSMSFields, 538, confirmData.Printers.LabelPrinter.PrinterUNC);
             }
-            if (confirmData.NAFTARole != NAFTARole.N) addField(ref lstFSMSFields, 1799, EnumAttributeMethods.GetFSMSEnumValue(confirmData.NAFTARole));
+            if (confirmData.NAFTARole != NAFTARoles.NONE) addField(ref lstFSMSFields, 1799, EnumAttributeMethods.GetFSMSEnumValue(confirmData.NAFTARole));
             if (confirmData.TotalCustomsValue > 0)
             {
                 // Customs value is sent in hundredths, truncated. Example: 150.999 becomes
                 // "15099".
                 addField(ref lstFSMSFields, 119, ((int)(confirmData.TotalCustomsValue * 100)).ToString());
             }
-            if (confirmData.Service != ServiceType.Unknown)
+            if (confirmData.Service != ServiceType.NONE)
             {
                 // Services whose description contains "SmartPost" go in field 2417, and all others
                 // in 1274.
@@ -1015,7 +1018,7 @@ namespace PriraVik.Shipping.LormeVik
                 {
                     ShipmentReply replyObject = new ShipmentReply();
                     replyObject.Error = true;
-                    replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                    replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                     return replyObject;
                 }
 
@@ -1030,11 +1033,11 @@ namespace PriraVik.Shipping.LormeVik
                 retObject.Error = true;
                 if(args.CancelMessage.Trim() == "")
                 {
-                    retObject.Messages.Add(new Message(MessageType.E, "Canceled by user.", "", 1));
+                    retObject.Messages.Add(new Message(MessageType.Error, "Canceled by user.", "", 1));
                 }
                 else
                 {
-                    retObject.Messages.Add(new Message(MessageType.E, "Canceled: " + args.CancelMessage, "", 0));
+                    retObject.Messages.Add(new Message(MessageType.Error, "Canceled: " + args.CancelMessage, "", 0));
                 }
                 
             }
@@ -1119,7 +1122,7 @@ namespace PriraVik.Shipping.LormeVik
             {
                 ShipmentReply InnerReply = new ShipmentReply();
                 InnerReply.Error = true;
-                InnerReply.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                InnerReply.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                 return InnerReply;
             }
             object FSMSOrOpenshipAfter = reply.FSMSTransacation;
@@ -1159,20 +1162,20 @@ namespace PriraVik.Shipping.LormeVik
             }
             switch (s.SmartPost.ServiceType)
             {
-                case SmartPostServiceTypes.USPS_PARCELSELECT_GROUND:
-                    retObject.Service = ServiceType.SMARTPOST_USPS_GROUND;
+                case SmartPostServiceTypes.SmartPostParcelPost:
+                    retObject.Service = ServiceType.SmartPostParcelPost;
                     break;
-                case SmartPostServiceTypes.USPS_PARCELSELECT_FIRSTCLASS_MAIL:
-                    retObject.Service = ServiceType.SMARTPOST_USPS_FIRSTCLASSMAIL;
+                case SmartPostServiceTypes.SmartPostParcelSelect:
+                    retObject.Service = ServiceType.SmartPostParcelSelect;
                     break;
-                case SmartPostServiceTypes.USPS_PARCELSELECT_PRIORITY_MAIL:
-                    retObject.Service = ServiceType.SMARTPOST_USPS_PRIORITYMAIL;
+                case SmartPostServiceTypes.SmartPostBoundPrintedMatter:
+                    retObject.Service = ServiceType.SmartPostBoundPrintedMatter;
                     break;
-                case SmartPostServiceTypes.INDIRECT:
-                    retObject.Service = ServiceType.SMARTPOST_INDIRECT;
+                case SmartPostServiceTypes.SmartPostMedia:
+                    retObject.Service = ServiceType.SmartPostMedia;
                     break;
-                case SmartPostServiceTypes.USPS_PARCELSELECT_PARCEL_SELECT:
-                    retObject.Service = ServiceType.SMARTPOST_USPS_PARCELSELECT;
+                case SmartPostServiceTypes.SmartPostReturns:
+                    retObject.Service = ServiceType.SmartPostReturns;
                     break;
                 default:
                     retObject.Service = s.Service;
@@ -1226,8 +1229,8 @@ namespace PriraVik.Shipping.LormeVik
             addField(ref lstFSMSFields, 542, deleteShipment.OpenShipID);
             // These SmartPost services also need the open-ship ID in field 1355. When unconfirmed,
             // they also need any master tracking number.
-            if (deleteShipment.Service == ServiceType.SMARTPOST_PRESORTED_STANDARD || deleteShipment.Service == ServiceType.SMARTPOST_BOUND_PRINTED_MATTER
-                || deleteShipment.Service == ServiceType.SMARTPOST_MEDIA_MAIL)
+            if (deleteShipment.Service == ServiceType.SmartPostParcelSelect || deleteShipment.Service == ServiceType.SmartPostBoundPrintedMatter
+                || deleteShipment.Service == ServiceType.SmartPostMedia)
             {
                 addField(ref lstFSMSFields, 1355, deleteShipment.OpenShipID);
                 if (!Confirmed && deleteShipment.MasterTrackingNumber != "")
@@ -1251,7 +1254,7 @@ namespace PriraVik.Shipping.LormeVik
             {
                 DeleteReply replyObject = new DeleteReply();
                 replyObject.Error = true;
-                replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                 return replyObject;
             }
             object FSMSOrReply = reply.FSMSTransacation;
@@ -1454,7 +1457,7 @@ namespace PriraVik.Shipping.LormeVik
                 {
                     ShipmentReply replyObject = new ShipmentReply();
                     replyObject.Error = true;
-                    replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                    replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                     return replyObject;
                 }
                 object FSMSOrOpenshipReply = reply.FSMSTransacation;
@@ -1497,7 +1500,7 @@ namespace PriraVik.Shipping.LormeVik
             catch (Exception ex)
             {
                 retObject.Error = true;
-                retObject.Messages.Add(new Message(MessageType.E, ex.Message.ToString(), "", -42));
+                retObject.Messages.Add(new Message(MessageType.Error, ex.Message.ToString(), "", -42));
                 Debug.Print("ShipID: " + ex.Message);
             }
             retObject.TransactionPlatform = "FSMS";
@@ -1563,7 +1566,7 @@ namespace PriraVik.Shipping.LormeVik
                     {
                         ShipmentReply replyObject = new ShipmentReply();
                         replyObject.Error = true;
-                        replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                        replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                         return replyObject;
                     }
                     object FSMSOrOpenshipReply = reply.FSMSTransacation;
@@ -1617,7 +1620,7 @@ namespace PriraVik.Shipping.LormeVik
             catch (Exception ex)
             {
                 retObject.Error = true;
-                retObject.Messages.Add(new Message(MessageType.E, ex.Message.ToString(), "", -42));
+                retObject.Messages.Add(new Message(MessageType.Error, ex.Message.ToString(), "", -42));
                 Debug.Print("ShipID: " + ex.Message);
             }
             retObject.Service = s.Service;
@@ -1642,7 +1645,7 @@ namespace PriraVik.Shipping.LormeVik
             List<FSMSField> fields = new List<FSMSField>();
             addField(ref fields, 1, "Create IPD Shipment");
             OpenShippingFlags flags = new OpenShippingFlags();
-            if (ipd.RequestedAction == IPDRequestType.CONFIRM)
+            if (ipd.RequestedAction == IPDRequestType.Confirm)
             {
                 flags.Confirm = true;
                 flags.EditShipment = true;
@@ -1665,7 +1668,7 @@ namespace PriraVik.Shipping.LormeVik
             {
                 IPDReply replyObject = new IPDReply();
                 replyObject.Error = true;
-                replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                 return replyObject;
             }
             object FSMSOrReply = reply.FSMSTransacation;
@@ -1681,7 +1684,7 @@ namespace PriraVik.Shipping.LormeVik
                     // An error in field 2 supplies the code, and the text is read from field 3.
                     case 2:
                         Message m = new Message();
-                        m.Type = MessageType.E;
+                        m.Type = MessageType.Error;
                         m.Code = f.Value;
                         m.Text = reply.getField(3, 0).Value;
                         retObject.Messages.Add(m);
@@ -1736,7 +1739,7 @@ namespace PriraVik.Shipping.LormeVik
                 {
                     IPDReply replyObject = new IPDReply();
                     replyObject.Error = true;
-                    replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                    replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                     return replyObject;
                 }
                 object FSMSOrOpenshipReply = reply.FSMSTransacation;
@@ -1751,7 +1754,7 @@ namespace PriraVik.Shipping.LormeVik
                 {
                     string code = reply.getField(3, 0).Value;
                     Message m = new Message();
-                    m.Type = MessageType.E;
+                    m.Type = MessageType.Error;
                     m.Code = code;
                     m.Text = sDiag;
                     retObject.Messages.Add(m);
@@ -1803,7 +1806,7 @@ namespace PriraVik.Shipping.LormeVik
             {
                 LabelReprintReply replyObject = new LabelReprintReply();
                 replyObject.Error = true;
-                replyObject.Messages.Add(new Message(MessageType.E, "Failed to communicate with the FSMS", "", 1));
+                replyObject.Messages.Add(new Message(MessageType.Error, "Failed to communicate with the FSMS", "", 1));
                 return replyObject;
             }
             object FSMSOrOpenshipReply = reply.FSMSTransacation;

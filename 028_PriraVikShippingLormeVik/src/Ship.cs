@@ -14,7 +14,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Transaction;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -23,6 +23,7 @@ using System.Linq;
 using System.Threading;
 using PriraVik.Client.Infrastructure.Settings;
 using Message = PriraVik.Client.Infrastructure.Message;
+using ShipmentStatus = PriraVik.BusinessObjects.Shipping.ShipmentStatus;
 
 #endregion
 
@@ -235,78 +236,78 @@ namespace PriraVik.Shipping.LormeVik
             {
                 if (destinationCountryCode == "US")
                 {
-                    list.Add(ServiceType.Standard_Overnight);
-                    list.Add(ServiceType.Priority_Overnight);
-                    list.Add(ServiceType.First_Overnight);
-                    list.Add(ServiceType.Standard_2_Day_AM);
-                    list.Add(ServiceType.Standard_2_Day);
-                    list.Add(ServiceType.Express_Saver);
-                    list.Add(ServiceType.Home_Delivery);
+                    list.Add(ServiceType.StandardOvernight);
+                    list.Add(ServiceType.PriorityOvernight);
+                    list.Add(ServiceType.FirstOvernight);
+                    list.Add(ServiceType.TwoDayAM);
+                    list.Add(ServiceType.TwoDay);
+                    list.Add(ServiceType.ExpressSaver);
+                    list.Add(ServiceType.HomeDelivery);
                     list.Add(ServiceType.Ground);
 
-                    list.Add(ServiceType.First_Overnight_Freight);
-                    list.Add(ServiceType.Express_1_Day_Freight);
-                    list.Add(ServiceType.Express_2_Day_Freight);
-                    list.Add(ServiceType.Express_3_Day_Freigh);
+                    list.Add(ServiceType.FirstOvernightFreight);
+                    list.Add(ServiceType.OneDayFreight);
+                    list.Add(ServiceType.TwoDayFreight);
+                    list.Add(ServiceType.ThreeDayFreight);
 
-                    list.Add(ServiceType.SmartPost_Business);
-                    list.Add(ServiceType.SmartPost_Consumer);
-                    list.Add(ServiceType.SmartPost_Hybrid);
-                    list.Add(ServiceType.SmartPost_Retail);
+                    list.Add(ServiceType.SmartPostParcelSelect);
+                    list.Add(ServiceType.SmartPostParcelPost);
+                    list.Add(ServiceType.SmartPostMedia);
+                    list.Add(ServiceType.SmartPostBoundPrintedMatter);
 
                 }
                 else
                 {
-                    list.Add(ServiceType.International_Priority);
-                    list.Add(ServiceType.International_Economy);
-                    list.Add(ServiceType.International_First);
-                    list.Add(ServiceType.International_Priority_Freight);
-                    list.Add(ServiceType.International_Ecomomy_Freight);
+                    list.Add(ServiceType.InternationalPriority);
+                    list.Add(ServiceType.InternationalEconomy);
+                    list.Add(ServiceType.InternationalFirst);
+                    list.Add(ServiceType.InternationalPriorityFreight);
+                    list.Add(ServiceType.InternationalEconomyFreight);
 
                     // International services were already added above, so these branches only add
                     // the ground and SmartPost services that cross the border. Every US-to-abroad
                     // route also ends with Priority_Express and Priority_Plus.
                     if (destinationCountryCode == "CA")
                     {
-                        list.Add(ServiceType.Home_Delivery);
+                        list.Add(ServiceType.HomeDelivery);
                         list.Add(ServiceType.Ground);
 
-                        list.Add(ServiceType.SmartPost_Business);
-                        list.Add(ServiceType.SmartPost_Consumer);
-                        list.Add(ServiceType.SmartPost_Hybrid);
-                        list.Add(ServiceType.SmartPost_Retail);
+                        list.Add(ServiceType.SmartPostParcelSelect);
+                        list.Add(ServiceType.SmartPostParcelPost);
+                        list.Add(ServiceType.SmartPostMedia);
+                        list.Add(ServiceType.SmartPostBoundPrintedMatter);
                     }
                     else if (destinationCountryCode == "MX")
                     {
-                        list.Add(ServiceType.Home_Delivery);
+                        list.Add(ServiceType.HomeDelivery);
                         list.Add(ServiceType.Ground);
 
-                        list.Add(ServiceType.SmartPost_Business);
-                        list.Add(ServiceType.SmartPost_Consumer);
-                        list.Add(ServiceType.SmartPost_Hybrid);
-                        list.Add(ServiceType.SmartPost_Retail);
+                        list.Add(ServiceType.SmartPostParcelSelect);
+                        list.Add(ServiceType.SmartPostParcelPost);
+                        list.Add(ServiceType.SmartPostMedia);
+                        list.Add(ServiceType.SmartPostBoundPrintedMatter);
                     }
                     else if (destinationCountryCode == "PR")
                     {
-                        list.Add(ServiceType.Home_Delivery);
+                        list.Add(ServiceType.HomeDelivery);
                         list.Add(ServiceType.Ground);
 
 
-                        list.Add(ServiceType.SmartPost_Business);
-                        list.Add(ServiceType.SmartPost_Consumer);
-                        list.Add(ServiceType.SmartPost_Hybrid);
-                        list.Add(ServiceType.SmartPost_Retail);
+                        list.Add(ServiceType.SmartPostParcelSelect);
+                        list.Add(ServiceType.SmartPostParcelPost);
+                        list.Add(ServiceType.SmartPostMedia);
+                        list.Add(ServiceType.SmartPostBoundPrintedMatter);
                     }
                     else if (destinationCountryCode == "GU" || destinationCountryCode == "VI")
                     {
-                        list.Add(ServiceType.SmartPost_Business);
-                        list.Add(ServiceType.SmartPost_Consumer);
-                        list.Add(ServiceType.SmartPost_Hybrid);
-                        list.Add(ServiceType.SmartPost_Retail);
+                        list.Add(ServiceType.SmartPostParcelSelect);
+                        list.Add(ServiceType.SmartPostParcelPost);
+                        list.Add(ServiceType.SmartPostMedia);
+                        list.Add(ServiceType.SmartPostBoundPrintedMatter);
                     }
 
-                    list.Add(ServiceType.International_Priority_Express);
-                    list.Add(ServiceType.International_Priority_Plus);
+                    list.Add(ServiceType.InternationalPriorityExpress);
+                    list.Add(ServiceType.PriraVikInternationalPriorityPlus);
                 }
             }
             else if (originCountryCode == "CA")
@@ -315,44 +316,44 @@ namespace PriraVik.Shipping.LormeVik
 
                 if (destinationCountryCode == "CA")
                 {
-                    list.Add(ServiceType.Standard_Overnight);
-                    list.Add(ServiceType.First_Overnight);
-                    list.Add(ServiceType.Express_1_Day_Freight);
+                    list.Add(ServiceType.StandardOvernight);
+                    list.Add(ServiceType.FirstOvernight);
+                    list.Add(ServiceType.OneDayFreight);
                     list.Add(ServiceType.Ground);
-                    list.Add(ServiceType.Standard_Ground);
+                    list.Add(ServiceType.Ground);
                 }
                 else
                 {
                     if (destinationCountryCode == "US")
                     {
-                        list.Add(ServiceType.International_Priority);
-                        list.Add(ServiceType.International_Economy);
-                        list.Add(ServiceType.International_First);
-                        list.Add(ServiceType.International_Priority_Freight);
+                        list.Add(ServiceType.InternationalPriority);
+                        list.Add(ServiceType.InternationalEconomy);
+                        list.Add(ServiceType.InternationalFirst);
+                        list.Add(ServiceType.InternationalPriorityFreight);
 
                         list.Add(ServiceType.Ground);
                     }
                     else
                     {
-                        list.Add(ServiceType.International_Priority);
-                        list.Add(ServiceType.International_Economy);
-                        list.Add(ServiceType.International_First);
-                        list.Add(ServiceType.International_Priority_Freight);
+                        list.Add(ServiceType.InternationalPriority);
+                        list.Add(ServiceType.InternationalEconomy);
+                        list.Add(ServiceType.InternationalFirst);
+                        list.Add(ServiceType.InternationalPriorityFreight);
 
 
-                        list.Add(ServiceType.International_Priority_Express);
-                        list.Add(ServiceType.International_Priority_Plus);
+                        list.Add(ServiceType.InternationalPriorityExpress);
+                        list.Add(ServiceType.PriraVikInternationalPriorityPlus);
                     }
                 }
             }
             else
             {
-                list.Add(ServiceType.International_Priority);
-                list.Add(ServiceType.International_Economy);
-                list.Add(ServiceType.International_Priority_Freight);
-                list.Add(ServiceType.International_Ecomomy_Freight);
-                list.Add(ServiceType.International_Priority_Express);
-                list.Add(ServiceType.International_Priority_Plus);
+                list.Add(ServiceType.InternationalPriority);
+                list.Add(ServiceType.InternationalEconomy);
+                list.Add(ServiceType.InternationalPriorityFreight);
+                list.Add(ServiceType.InternationalEconomyFreight);
+                list.Add(ServiceType.InternationalPriorityExpress);
+                list.Add(ServiceType.PriraVikInternationalPriorityPlus);
             }
             return list;
         }
@@ -367,45 +368,44 @@ namespace PriraVik.Shipping.LormeVik
             var packages = new List<PackageTypes>();
             switch (service)
             {
-                case ServiceType.Home_Delivery:
+                case ServiceType.HomeDelivery:
                 case ServiceType.Ground:
-                case ServiceType.Standard_Ground:
                     {
-                        packages.Add(PackageTypes.Your_Packaging);
+                        packages.Add(PackageTypes.YourPackaging);
                         break;
                     }
-                case ServiceType.International_First:
-                case ServiceType.International_Priority_DirectDistribution:
-                case ServiceType.International_Economy:
-                case ServiceType.International_Priority_Plus:
-                case ServiceType.International_Priority_Express:
-                case ServiceType.International_Priority:
+                case ServiceType.InternationalFirst:
+                case ServiceType.InternationalPriorityDirectDistribution:
+                case ServiceType.InternationalEconomy:
+                case ServiceType.PriraVikInternationalPriorityPlus:
+                case ServiceType.InternationalPriorityExpress:
+                case ServiceType.InternationalPriority:
                     {
-                        packages.Add(PackageTypes.PRIRAVIK_ENVELOPE);
-                        packages.Add(PackageTypes.PRIRAVIK_PAK);
-                        packages.Add(PackageTypes.PRIRAVIK_TUBE);
+                        packages.Add(PackageTypes.Envelope);
+                        packages.Add(PackageTypes.Pak);
+                        packages.Add(PackageTypes.Tube);
                         packages.Add(PackageTypes.PRIRAVIK_10KG_BOX);
-                        packages.Add(PackageTypes.PRIRAVIK_25KG_BOX);
-                        packages.Add(PackageTypes.Your_Packaging);
+                        packages.Add(PackageTypes.TwentyFiveKgBox);
+                        packages.Add(PackageTypes.YourPackaging);
 
                         break;
                     }
-                case ServiceType.Express_1_Day_Freight:
-                case ServiceType.Express_2_Day_Freight:
-                case ServiceType.Express_3_Day_Freigh:
-                case ServiceType.International_Priority_Freight:
-                case ServiceType.International_Ecomomy_Freight:
-                case ServiceType.International_Distribution_Freight:
+                case ServiceType.OneDayFreight:
+                case ServiceType.TwoDayFreight:
+                case ServiceType.ThreeDayFreight:
+                case ServiceType.InternationalPriorityFreight:
+                case ServiceType.InternationalEconomyFreight:
+                case ServiceType.InternationalPriorityDirectDistributionFreight:
                     {
-                        packages.Add(PackageTypes.Your_Packaging);
+                        packages.Add(PackageTypes.YourPackaging);
                         break;
                     }
                 default:
                     {
-                        packages.Add(PackageTypes.PRIRAVIK_ENVELOPE);
-                        packages.Add(PackageTypes.PRIRAVIK_PAK);
-                        packages.Add(PackageTypes.PRIRAVIK_TUBE);
-                        packages.Add(PackageTypes.Your_Packaging);
+                        packages.Add(PackageTypes.Envelope);
+                        packages.Add(PackageTypes.Pak);
+                        packages.Add(PackageTypes.Tube);
+                        packages.Add(PackageTypes.YourPackaging);
                         break;
                     }
             }
@@ -418,29 +418,29 @@ namespace PriraVik.Shipping.LormeVik
 
             switch (service)
             {
-                case ServiceType.None:
+                case ServiceType.NONE:
                     {
                         break;
                     }
-                case ServiceType.SmartPost_Consumer:
-                case ServiceType.SmartPost_Hybrid:
-                case ServiceType.SmartPost_Retail:
-                case ServiceType.SmartPost_Business:
+                case ServiceType.SmartPostParcelPost:
+                case ServiceType.SmartPostMedia:
+                case ServiceType.SmartPostBoundPrintedMatter:
+                case ServiceType.SmartPostParcelSelect:
                     {
                         ss.Add(SpecialServiceTypes.SaturdayDelivery);
-                        ss.Add(SpecialServiceTypes.ItemReturn);
+                        ss.Add(SpecialServiceTypes.Returns);
 
                         return ss;
                     }
-                case ServiceType.Home_Delivery:
+                case ServiceType.HomeDelivery:
                     {
                         ss.Add(SpecialServiceTypes.COD);
-                        ss.Add(SpecialServiceTypes.AppointmentDelivery);
-                        ss.Add(SpecialServiceTypes.EveningDelivery);
+                        ss.Add(SpecialServiceTypes.APPOINTMENT);
+                        ss.Add(SpecialServiceTypes.HomeDeliveryOptions);
                         ss.Add(SpecialServiceTypes.SaturdayDelivery);
-                        ss.Add(SpecialServiceTypes.ReturnShipment);
-                        ss.Add(SpecialServiceTypes.SignatureOption);
-                        ss.Add(SpecialServiceTypes.LiftgateDelivery);
+                        ss.Add(SpecialServiceTypes.Returns);
+                        ss.Add(SpecialServiceTypes.SignatureOptions);
+                        ss.Add(SpecialServiceTypes.LiftgateAtDelivery);
 
                         return ss;
                     }
@@ -451,32 +451,32 @@ namespace PriraVik.Shipping.LormeVik
                         if (orignCountry.ToUpper() == "US" && destinationCountry.ToUpper() == "US")
                         {
                             ss.Add(SpecialServiceTypes.COD);
-                            ss.Add(SpecialServiceTypes.Dry_Ice);
-                            ss.Add(SpecialServiceTypes.HazardousMaterials);
-                            ss.Add(SpecialServiceTypes.AppointmentDelivery);
+                            ss.Add(SpecialServiceTypes.DryIce);
+                            ss.Add(SpecialServiceTypes.HazMat);
+                            ss.Add(SpecialServiceTypes.APPOINTMENT);
                             ss.Add(SpecialServiceTypes.SaturdayDelivery);
-                            ss.Add(SpecialServiceTypes.ReturnShipment);
-                            ss.Add(SpecialServiceTypes.SignatureOption);
-                            ss.Add(SpecialServiceTypes.LiftgateDelivery);
-                            ss.Add(SpecialServiceTypes.AdditionalHandling);
-                            ss.Add(SpecialServiceTypes.EmailNotification);
-                            ss.Add(SpecialServiceTypes.NonStandardContainer);
+                            ss.Add(SpecialServiceTypes.Returns);
+                            ss.Add(SpecialServiceTypes.SignatureOptions);
+                            ss.Add(SpecialServiceTypes.LiftgateAtDelivery);
+                            ss.Add(SpecialServiceTypes.NonStandardPackage);
+                            ss.Add(SpecialServiceTypes.EmailAlerts);
+                            ss.Add(SpecialServiceTypes.NonStandardPackage);
                             return ss;
                         }
                         if (orignCountry.ToUpper() == "CA" && destinationCountry.ToUpper() == "CA")
                         {
-                            ss.Add(SpecialServiceTypes.Dry_Ice);
-                            ss.Add(SpecialServiceTypes.AppointmentDelivery);
-                            ss.Add(SpecialServiceTypes.ReturnShipment);
-                            ss.Add(SpecialServiceTypes.SignatureOption);
+                            ss.Add(SpecialServiceTypes.DryIce);
+                            ss.Add(SpecialServiceTypes.APPOINTMENT);
+                            ss.Add(SpecialServiceTypes.Returns);
+                            ss.Add(SpecialServiceTypes.SignatureOptions);
                             return ss;
                         }
                         ss.Add(SpecialServiceTypes.COD);
-                        ss.Add(SpecialServiceTypes.Dry_Ice);
-                        ss.Add(SpecialServiceTypes.HazardousMaterials);
-                        ss.Add(SpecialServiceTypes.AppointmentDelivery);
-                        ss.Add(SpecialServiceTypes.ReturnShipment);
-                        ss.Add(SpecialServiceTypes.SignatureOption);
+                        ss.Add(SpecialServiceTypes.DryIce);
+                        ss.Add(SpecialServiceTypes.HazMat);
+                        ss.Add(SpecialServiceTypes.APPOINTMENT);
+                        ss.Add(SpecialServiceTypes.Returns);
+                        ss.Add(SpecialServiceTypes.SignatureOptions);
                         ss.Add(SpecialServiceTypes.InsideDelivery);
                         ss.Add(SpecialServiceTypes.BrokerSelect);
                         return ss;
@@ -486,36 +486,36 @@ namespace PriraVik.Shipping.LormeVik
                         if (orignCountry.ToUpper() == "US" && destinationCountry.ToUpper() == "US")
                         {
                             ss.Add(SpecialServiceTypes.COD);
-                            ss.Add(SpecialServiceTypes.Dry_Ice);
-                            ss.Add(SpecialServiceTypes.Dangerous_Goods);
-                            ss.Add(SpecialServiceTypes.DateCertain);
-                            ss.Add(SpecialServiceTypes.LiftgateDelivery);
-                            ss.Add(SpecialServiceTypes.HoldAtLocation);
+                            ss.Add(SpecialServiceTypes.DryIce);
+                            ss.Add(SpecialServiceTypes.DangerousGoods);
+                            ss.Add(SpecialServiceTypes.HomeDeliveryOptions);
+                            ss.Add(SpecialServiceTypes.LiftgateAtDelivery);
+                            ss.Add(SpecialServiceTypes.HoldAtPriraVikLocation);
                             ss.Add(SpecialServiceTypes.SaturdayDelivery);
-                            ss.Add(SpecialServiceTypes.Pickup);
-                            ss.Add(SpecialServiceTypes.ReturnShipment);
+                            ss.Add(SpecialServiceTypes.InsidePickup);
+                            ss.Add(SpecialServiceTypes.Returns);
                             return ss;
                         }
                         if (orignCountry.ToUpper() == "CA" && destinationCountry.ToUpper() == "CA")
                         {
-                            ss.Add(SpecialServiceTypes.Dry_Ice);
-                            ss.Add(SpecialServiceTypes.Dangerous_Goods);
-                            ss.Add(SpecialServiceTypes.DateCertain);
-                            ss.Add(SpecialServiceTypes.LiftgateDelivery);
-                            ss.Add(SpecialServiceTypes.HoldAtLocation);
+                            ss.Add(SpecialServiceTypes.DryIce);
+                            ss.Add(SpecialServiceTypes.DangerousGoods);
+                            ss.Add(SpecialServiceTypes.HomeDeliveryOptions);
+                            ss.Add(SpecialServiceTypes.LiftgateAtDelivery);
+                            ss.Add(SpecialServiceTypes.HoldAtPriraVikLocation);
                             ss.Add(SpecialServiceTypes.SaturdayDelivery);
-                            ss.Add(SpecialServiceTypes.Pickup);
+                            ss.Add(SpecialServiceTypes.InsidePickup);
                             ss.Add(SpecialServiceTypes.InsideDelivery);
-                            ss.Add(SpecialServiceTypes.ReturnShipment);
+                            ss.Add(SpecialServiceTypes.Returns);
                             return ss;
                         }
                         ss.Add(SpecialServiceTypes.COD);
-                        ss.Add(SpecialServiceTypes.Dangerous_Goods);
-                        ss.Add(SpecialServiceTypes.DateCertain);
-                        ss.Add(SpecialServiceTypes.LiftgateDelivery);
-                        ss.Add(SpecialServiceTypes.HoldAtLocation);
-                        ss.Add(SpecialServiceTypes.Pickup);
-                        ss.Add(SpecialServiceTypes.ReturnShipment);
+                        ss.Add(SpecialServiceTypes.DangerousGoods);
+                        ss.Add(SpecialServiceTypes.HomeDeliveryOptions);
+                        ss.Add(SpecialServiceTypes.LiftgateAtDelivery);
+                        ss.Add(SpecialServiceTypes.HoldAtPriraVikLocation);
+                        ss.Add(SpecialServiceTypes.InsidePickup);
+                        ss.Add(SpecialServiceTypes.Returns);
                         ss.Add(SpecialServiceTypes.InsideDelivery);
                         ss.Add(SpecialServiceTypes.BrokerSelect);
                         return ss;
@@ -553,7 +553,7 @@ namespace PriraVik.Shipping.LormeVik
             string trackingNumber = "";
             string id = "";
 
-            if (confirmData.ConfirmationMethod == ConfirmationMethod.ByOpenShipmentID)
+            if (confirmData.ConfirmationMethod == ConfirmationMethod.Shipment)
             {
                 id = confirmData.ShipmentID;
                 confirmType = ShipmentConfirmationType.ByOpenShipment;
@@ -589,7 +589,7 @@ namespace PriraVik.Shipping.LormeVik
 
             // When confirming by open shipment ID, a single event is published, carrying the COD
             // return tracking number when one is present, or an empty tracking number otherwise.
-            if (confirmData.ConfirmationMethod == ConfirmationMethod.ByOpenShipmentID && !reply.Error && confirmData.EditConfirmType != EditConfirmType.NoEdit)
+            if (confirmData.ConfirmationMethod == ConfirmationMethod.Shipment && !reply.Error && confirmData.EditConfirmType != EditConfirmType.Confirm)
             {
                 if (reply.COD.ReturnTrackingNumber.Number != "")
                 {
@@ -607,7 +607,7 @@ namespace PriraVik.Shipping.LormeVik
             }
             else
             {
-                if (!reply.Error && confirmData.EditConfirmType != EditConfirmType.NoEdit)
+                if (!reply.Error && confirmData.EditConfirmType != EditConfirmType.Confirm)
                 {
                     // When the reply has no packages, the events fall back to the reply's tracking
                     // numbers, and then to the tracking number in the request.
@@ -671,7 +671,7 @@ namespace PriraVik.Shipping.LormeVik
                         // open shipment come from the stored shipment records. Otherwise only the
                         // COD return label is added here, and the package labels already queued in
                         // the LANNEVEL list are printed.
-                        if (!confirmData.ConfirmAfterShip && confirmData.EditConfirmType != EditConfirmType.NoEdit)
+                        if (!confirmData.ConfirmAfterShip && confirmData.EditConfirmType != EditConfirmType.Confirm)
                         {
                             options.Filenames = GetLANNEVELFilenames(confirmData.ShipmentID, confirmData.ShipDate);
                         }
@@ -680,7 +680,7 @@ namespace PriraVik.Shipping.LormeVik
                             string filename = "";
                             //print COD label file here if available
                             if (reply.COD.ReturnTrackingNumber.Number != "" &&
-                                confirmData.EditConfirmType != EditConfirmType.NoEdit)
+                                confirmData.EditConfirmType != EditConfirmType.Confirm)
                             {
                                 filename = shipment.ShipDate.ToString("MMddyy") +
                                            reply.COD.ReturnTrackingNumber.Number;
@@ -721,7 +721,7 @@ namespace PriraVik.Shipping.LormeVik
 
             var searchCriteria = new List<ShipmentSearchCriteria>();
             var sc1 = new ShipmentSearchCriteria();
-            sc1.searchField = SearchType.OpenShipment;
+            sc1.searchField = SearchType.OpenShipIndex;
             sc1.value1 = ID;
             searchCriteria.Add(sc1);
 
@@ -750,11 +750,11 @@ namespace PriraVik.Shipping.LormeVik
             bool closeShipmentWithTrackingNumber = false;
             // FullCloseShipment sets both flags, OpenShipment sets only closeShipment, and
             // TrackingNumber sets only closeShipmentWithTrackingNumber.
-            if (delete.DeleteMethod == DeleteType.FullCloseShipment || delete.DeleteMethod == DeleteType.OpenShipment)
+            if (delete.DeleteMethod == DeleteType.ShipmentConfirmed || delete.DeleteMethod == DeleteType.OpenShipment)
             {
                 closeShipment = true;
             }
-            if (delete.DeleteMethod == DeleteType.FullCloseShipment || delete.DeleteMethod == DeleteType.TrackingNumber)
+            if (delete.DeleteMethod == DeleteType.ShipmentConfirmed || delete.DeleteMethod == DeleteType.TrackingNumber)
             {
                 closeShipmentWithTrackingNumber = true;
             }
@@ -986,7 +986,7 @@ namespace PriraVik.Shipping.LormeVik
             {
                 // NoConfirmOnShip shipments are marked Confirmed at once; no separate confirm step
                 // follows for them.
-                if (s.BatchConfirmOnShip == BatchConfirmationFlag.NoConfirmOnShip)
+                if (s.BatchConfirmOnShip == BatchConfirmationFlag.No)
                 {
                     reply.Status = ShipmentStatus.Confirmed;
                 }
@@ -1045,16 +1045,16 @@ namespace PriraVik.Shipping.LormeVik
             // the services.
             foreach (ServiceType service in services)
             {
-                bool isSmartPostService = service == ServiceType.SmartPost_Business ||
-                                          service == ServiceType.SmartPost_Consumer ||
-                                          service == ServiceType.SmartPost_Hybrid ||
-                                          service == ServiceType.SmartPost_Retail;
+                bool isSmartPostService = service == ServiceType.SmartPostParcelSelect ||
+                                          service == ServiceType.SmartPostParcelPost ||
+                                          service == ServiceType.SmartPostMedia ||
+                                          service == ServiceType.SmartPostBoundPrintedMatter;
 
                 if (isSmartPostService)
                 {
-                    s.Service = ServiceType.None;
+                    s.Service = ServiceType.NONE;
                     s.SmartPost.IsEnabled = true;
-                    s.SmartPost.ServiceType = service;
+                    s.SmartPost.ServiceType = (PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes)Enum.Parse(typeof(PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes), service.ToString());
 
                 }
                 else
@@ -1095,7 +1095,7 @@ namespace PriraVik.Shipping.LormeVik
             // path also returns None; the RateAll results are not used for the return value.
             if (s.DeliverDate == s.ShipDate) // we do not run if deliver date == ship date
             {
-                return ServiceType.None;
+                return ServiceType.NONE;
             }
             var m = new List<ShipmentReply>();
 
@@ -1110,14 +1110,14 @@ namespace PriraVik.Shipping.LormeVik
                 message.Title = "Transaction Store Missing";
                 message.MessageContents = "The Transaction Store is missing, please verify the module is in the framework.";
                 _eventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
-                return ServiceType.None;
+                return ServiceType.NONE;
             }
 
             provider = (IRate)store.ResolveTransacationProvider(typeof(IRate));
 
             m = provider.RateAll(s);
 
-            var serviceType = ServiceType.None;
+            var serviceType = ServiceType.NONE;
             return serviceType;
         }
 
@@ -1207,21 +1207,21 @@ namespace PriraVik.Shipping.LormeVik
             }
             if (isInternational && isFreight)
             {
-                m.Add(ServiceType.Freight_Priority);
-                m.Add(ServiceType.Freight_Economy);
-                m.Add(ServiceType.National_Freight);
-                m.Add(ServiceType.First_Overnight_Freight);
-                m.Add(ServiceType.Express_1_Day_Freight);
-                m.Add(ServiceType.Express_2_Day_Freight);
-                m.Add(ServiceType.Express_3_Day_Freigh);
+                m.Add(ServiceType.PriraVikFreightPriority);
+                m.Add(ServiceType.PriraVikFreightEconomy);
+                m.Add(ServiceType.PriraVikFreight);
+                m.Add(ServiceType.FirstOvernightFreight);
+                m.Add(ServiceType.OneDayFreight);
+                m.Add(ServiceType.TwoDayFreight);
+                m.Add(ServiceType.ThreeDayFreight);
             }
             else if (isInternational && !isFreight)
             {
-                m.Add(ServiceType.Standard_2_Day);
-                m.Add(ServiceType.Priority_Overnight);
-                m.Add(ServiceType.Standard_2_Day_AM);
-                m.Add(ServiceType.First_Overnight);
-                m.Add(ServiceType.Express_Saver);
+                m.Add(ServiceType.TwoDay);
+                m.Add(ServiceType.PriorityOvernight);
+                m.Add(ServiceType.TwoDayAM);
+                m.Add(ServiceType.FirstOvernight);
+                m.Add(ServiceType.ExpressSaver);
                 // Ground is left out only for a residential recipient with no COD whose heaviest
                 // package is 70 or less. Example: residential with a 50 package and no COD gives
                 // Home_Delivery but no Ground, while a 71 package gives Ground and no
@@ -1232,30 +1232,30 @@ namespace PriraVik.Shipping.LormeVik
                 }
                 if (!s.SpecialService.COD.IsEnabled && largestPackageWeight <= 70)
                 {
-                    m.Add(ServiceType.Home_Delivery);
+                    m.Add(ServiceType.HomeDelivery);
                 }
                 if (packageLessThanOnePound == true)
-                    m.Add(ServiceType.SmartPost_Business);
+                    m.Add(ServiceType.SmartPostParcelSelect);
                 else
-                    m.Add(ServiceType.SmartPost_Consumer);
+                    m.Add(ServiceType.SmartPostParcelPost);
             }
             else if (!isInternational && isFreight)
             {
-                m.Add(ServiceType.International_Ecomomy_Freight);
-                m.Add(ServiceType.International_Priority_Freight);
+                m.Add(ServiceType.InternationalEconomyFreight);
+                m.Add(ServiceType.InternationalPriorityFreight);
             }
             else if (!isInternational && !isFreight)
             {
-                m.Add(ServiceType.International_Priority_DirectDistribution);
-                m.Add(ServiceType.International_First);
-                m.Add(ServiceType.International_Priority);
-                m.Add(ServiceType.International_Economy);
+                m.Add(ServiceType.InternationalPriorityDirectDistribution);
+                m.Add(ServiceType.InternationalFirst);
+                m.Add(ServiceType.InternationalPriority);
+                m.Add(ServiceType.InternationalEconomy);
                 // Ground and Home_Delivery are offered outside the "US" only for these three
                 // recipient countries, and only when no package is freight weight.
                 if (s.Recipient.Country == "CA" || s.Recipient.Country == "MX" || s.Recipient.Country == "PR")
                 {
                     m.Add(ServiceType.Ground);
-                    m.Add(ServiceType.Home_Delivery);
+                    m.Add(ServiceType.HomeDelivery);
                 }
             }
             return m;
@@ -1394,7 +1394,7 @@ namespace PriraVik.Shipping.LormeVik
         /// </summary>
         FilePrintStatus IFilePrinting.PrintLabelFile(FilePrintOptions options)
         {
-            var status = new FilePrintStatus(true, "", "");
+            var status = new FilePrintStatus { Status = true, Title = "", Message = "" };
 
             IMPSLabelFiles mpstracking = _container.Resolve<IMPSLabelFiles>();
             Printer printer = options.Shipment.PrinterSettings;
@@ -1489,7 +1489,7 @@ namespace PriraVik.Shipping.LormeVik
             Printer printer = shipment.PrinterSettings;
             string backupPath = printer.LabelPrinter.LocalSaveFilePath;
             string filePath = printer.LabelPrinter.FSMSSaveFilePath;
-            var status = new FilePrintStatus(true, "", "");
+            var status = new FilePrintStatus { Status = true, Title = "", Message = "" };
             
             // The network folder is created only on a first print. A reprint reads files that
             // already exist and may come from the local backup folder.
@@ -1678,73 +1678,73 @@ namespace PriraVik.Shipping.LormeVik
             string extension = "";
             switch (labelType)
             {
-                case LabelTypes.Bitmap_energyStar:
+                case LabelTypes.DIB:
                     extension = ".DIB";
                     break;
-                case LabelTypes.EltronOrZebra_4x6_Doc_Tab:
+                case LabelTypes.DIB3_5x5:
                     extension = ".4QD";
                     break;
-                case LabelTypes.EltronOrZebra_4x6_Doc_Tab_Comprssed:
+                case LabelTypes.DIB4x6:
                     extension = ".46D";
                     break;
-                case LabelTypes.EltronOrZebra_4x8_Doc_Tab:
+                case LabelTypes.DIB4x8:
                     extension = ".48D";
                     break;
-                case LabelTypes.EltronOrZebra_4x9_Doc_Tab:
+                case LabelTypes.DIB4x9:
                     extension = ".49D";
                     break;
-                case LabelTypes.Eltron_2x2:
+                case LabelTypes.Eltron199:
                     extension = ".199";
                     break;
-                case LabelTypes.Eltron_3x4_CutLabel:
+                case LabelTypes.Eltron299:
                     extension = ".299";
                     break;
-                case LabelTypes.Eltron_4x6_CutLabel:
+                case LabelTypes.Eltron399:
                     extension = ".399";
                     break;
-                case LabelTypes.Eltron_4x8_CutLabel:
+                case LabelTypes.Eltron499:
                     extension = ".499";
                     break;
-                case LabelTypes.Pdf:
+                case LabelTypes.PDF:
                     extension = ".PDF";
                     break;
-                case LabelTypes.Pdf_4x6_Doc_Tab:
+                case LabelTypes.PDF3_5x5:
                     extension = ".4QP";
                     break;
-                case LabelTypes.Pdf_4x6_Doc_Tab_Compressed:
+                case LabelTypes.PDF4x6:
                     extension = ".46P";
                     break;
-                case LabelTypes.Pdf_4x8_Doc_Tab:
+                case LabelTypes.PDF4x8:
                     extension = ".48P";
                     break;
-                case LabelTypes.Pdf_4x9_Doc_Tab:
+                case LabelTypes.PDF4x9:
                     extension = ".49P";
                     break;
-                case LabelTypes.Png:
+                case LabelTypes.PNG:
                     extension = ".PNG";
                     break;
-                case LabelTypes.Png_4x6_Doc_Tab:
+                case LabelTypes.PNG3_5x5:
                     extension = ".4QL";
                     break;
-                case LabelTypes.Png_4x6_Doc_Tab_Compressed:
+                case LabelTypes.PNG4x6:
                     extension = ".46L";
                     break;
-                case LabelTypes.Png_4x8_Doc_Tab:
+                case LabelTypes.PNG4x8:
                     extension = ".48L";
                     break;
-                case LabelTypes.Png_4x9_Doc_Tab:
+                case LabelTypes.PNG4x9:
                     extension = ".49L";
                     break;
-                case LabelTypes.Thermal_2x2:
+                case LabelTypes.Zebra188:
                     extension = ".188";
                     break;
-                case LabelTypes.Thermal_3x4_CutLabel:
+                case LabelTypes.Zebra288:
                     extension = ".288";
                     break;
-                case LabelTypes.Thermal_4x6_CutLabel:
+                case LabelTypes.Zebra388:
                     extension = ".388";
                     break;
-                case LabelTypes.Thermal_4x8_CutLabel:
+                case LabelTypes.Zebra488:
                     extension = ".488";
                     break;
                 default:
@@ -1762,37 +1762,37 @@ namespace PriraVik.Shipping.LormeVik
             PrintDocumentType type = PrintDocumentType.NotSet;
             switch (labelType)
             {
-                case LabelTypes.Bitmap_energyStar:
-                case LabelTypes.EltronOrZebra_4x6_Doc_Tab:
-                case LabelTypes.EltronOrZebra_4x6_Doc_Tab_Comprssed:
-                case LabelTypes.EltronOrZebra_4x8_Doc_Tab:
-                case LabelTypes.EltronOrZebra_4x9_Doc_Tab:
+                case LabelTypes.DIB:
+                case LabelTypes.DIB3_5x5:
+                case LabelTypes.DIB4x6:
+                case LabelTypes.DIB4x8:
+                case LabelTypes.DIB4x9:
                     type = PrintDocumentType.DibFile;
                     break;
-                case LabelTypes.Eltron_2x2:
-                case LabelTypes.Eltron_3x4_CutLabel:
-                case LabelTypes.Eltron_4x6_CutLabel:
-                case LabelTypes.Eltron_4x8_CutLabel:
+                case LabelTypes.Eltron199:
+                case LabelTypes.Eltron299:
+                case LabelTypes.Eltron399:
+                case LabelTypes.Eltron499:
                     type = PrintDocumentType.Label299;
                     break;
-                case LabelTypes.Pdf:
-                case LabelTypes.Pdf_4x6_Doc_Tab:
-                case LabelTypes.Pdf_4x6_Doc_Tab_Compressed:
-                case LabelTypes.Pdf_4x8_Doc_Tab:
-                case LabelTypes.Pdf_4x9_Doc_Tab:
+                case LabelTypes.PDF:
+                case LabelTypes.PDF3_5x5:
+                case LabelTypes.PDF4x6:
+                case LabelTypes.PDF4x8:
+                case LabelTypes.PDF4x9:
                     type = PrintDocumentType.PdfFile;
                     break;
-                case LabelTypes.Png:
-                case LabelTypes.Png_4x6_Doc_Tab:
-                case LabelTypes.Png_4x6_Doc_Tab_Compressed:
-                case LabelTypes.Png_4x8_Doc_Tab:
-                case LabelTypes.Png_4x9_Doc_Tab:
+                case LabelTypes.PNG:
+                case LabelTypes.PNG3_5x5:
+                case LabelTypes.PNG4x6:
+                case LabelTypes.PNG4x8:
+                case LabelTypes.PNG4x9:
                     type = PrintDocumentType.PngFile;
                     break;
-                case LabelTypes.Thermal_2x2:
-                case LabelTypes.Thermal_3x4_CutLabel:
-                case LabelTypes.Thermal_4x6_CutLabel:
-                case LabelTypes.Thermal_4x8_CutLabel:
+                case LabelTypes.Zebra188:
+                case LabelTypes.Zebra288:
+                case LabelTypes.Zebra388:
+                case LabelTypes.Zebra488:
                     type = PrintDocumentType.Zpl;
                     break;
                 default:

@@ -63,5 +63,7 @@ namespace PriraVik.Client.Infrastructure.Transaction
         public string MeterNumber { get; set; }
         public string Message { get; set; }
         public List<string> Messages { get; set; }
+        public PriraVik.BusinessObjects.Sender Sender { get; set; }
+        public PriraVik.BusinessObjects.FSMSServer Server { get; set; }
     }
 }
