@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System;
 using PriraVik.Client.Infrastructure.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Import.ODBCDatabase.Data;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ using PriraVik.Desktop.Import.SQLCompact.ViewModels;
 using PriraVik.Desktop.Import.SQLCompact.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Reflection;

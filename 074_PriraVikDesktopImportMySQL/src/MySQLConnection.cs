@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using PriraVik.Client.Infrastructure.DataSource;
 using PriraVik.Desktop.Import.MySQL.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.BusinessObjects;

@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -259,7 +259,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.SEEDS
         }
 
 
-        public Microsoft.Practices.Unity.IUnityContainer Container
+        public IUnityContainer Container
         {
             get
             { return this._Container; }

@@ -3,7 +3,8 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Desktop.Import.ODBCDatabase.Data;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 
 namespace PriraVik.Desktop.Import.ODBCDatabase.SEEDS

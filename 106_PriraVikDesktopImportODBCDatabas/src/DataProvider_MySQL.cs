@@ -3,7 +3,7 @@ using PriraVik.Desktop.Import.ODBCDatabase.Data;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 
 namespace PriraVik.Desktop.Import.ODBCDatabase.SEEDS

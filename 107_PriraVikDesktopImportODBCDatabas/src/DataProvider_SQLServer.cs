@@ -1,7 +1,7 @@
 using System;
 using PriraVik.Desktop.Import.ODBCDatabase.Data;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure;

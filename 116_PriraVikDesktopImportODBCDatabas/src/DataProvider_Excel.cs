@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;

@@ -4,7 +4,7 @@ using PriraVik.Desktop.Import.ODBCDatabase.Data;
 using PriraVik.Desktop.Import.ODBCDatabase.Data.Sqlite;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace PriraVik.Desktop.Import.ODBCDatabase.SEEDS

@@ -13,7 +13,7 @@ using PriraVik.Client.Infrastructure.DataSource;
 using PriraVik.Desktop.Import.ODBCDatabase.Data;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data;
 using PriraVik.Client.Infrastructure;
 
@@ -884,7 +884,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
             }
         }
 
-        public void SetDSNConnection(ODBCDSNConnection c)
+        public void SetDSNConnection(Models.ODBCDSNConnection c)
         {
             if (c == null)
             {

@@ -4,7 +4,7 @@ using System.Data;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataSource;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Constants;

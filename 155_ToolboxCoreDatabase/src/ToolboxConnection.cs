@@ -3,7 +3,7 @@ using System;
 using System.Data.OleDb;
 using System.Data;
 using System.Data.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Settings;

@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Desktop.Import.SQLCompact.Models;
 using PriraVik.Desktop.Import.SQLCompact.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;

@@ -276,7 +276,7 @@ namespace PriraVik.Desktop.Import.MySQL.Models
             MySQLBuilder.CheckParameters = CheckParameters;
             MySQLBuilder.ConvertZeroDateTime = ConvertZeroDateTime;
             MySQLBuilder.FunctionsReturnString = FunctionsReturnString;
-            MySQLBuilder.IgnorePrepare = IgnorePrepare;
+            // IgnorePrepare is kept in the settings, but the served MySql.Data (8.0.31) has no such option: statements are always prepared.
             MySQLBuilder.IncludeSecurityAsserts = IncludeSecurityAssets;
             MySQLBuilder.InteractiveSession = InteractiveSession;
             MySQLBuilder.IntegratedSecurity = IntegratedSecurity;

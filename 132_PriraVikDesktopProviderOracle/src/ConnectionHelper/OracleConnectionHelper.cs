@@ -9,7 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 
-namespace ConnectionHelper
+namespace PriraVik.Desktop.Provider.Oracle.ConnectionHelper
 {
     /// <summary>
     /// Static helpers that open connections, run SQL and cache column details. Every step is logged

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.DataSource;
 using PriraVik.Desktop.Provider.Oracle.Container;
 using PriraVik.Desktop.Provider.Oracle.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Oracle.ManagedDataAccess.Client;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ using PriraVik.Desktop.Provider.Oracle.Models;
 using PriraVik.Desktop.Provider.Oracle.Providers;
 using PriraVik.Desktop.Provider.Oracle.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using System;
 using System.Collections.Generic;
@@ -18,7 +18,7 @@ using System.Text;
 
 using System.Windows.Input;
 using System.Xml.Serialization;
-using ConnectionHelper;
+using PriraVik.Desktop.Provider.Oracle.ConnectionHelper;
 
 namespace PriraVik.Desktop.Provider.Oracle.ViewModels
 {

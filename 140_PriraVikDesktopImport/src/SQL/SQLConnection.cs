@@ -7,7 +7,7 @@ using System;
 using PriraVik.Client.Infrastructure.DataSource;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.DataProviders;
 using System.Xml;
 using System.Xml.Serialization;

@@ -7,7 +7,7 @@ using PriraVik.Desktop.Import.SQL.ViewModels;
 using PriraVik.Desktop.Import.SQL.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using PriraVik.Client.Infrastructure.Adapters.Database;
 using PriraVik.Client.Infrastructure.Adapters.Database.Daos;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 namespace PriraVik.Desktop.Import.ODBCDatabase.Data
 {
@@ -14,10 +14,10 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.Data
     {
         void Delete();
         void Delete(int ID);
-        List<DataProviderType> Get();
-        DataProviderType Get(int ID);
-        DataProviderType Get(string ProviderID);
-        int Insert(DataProviderType YourObject);
-        void Update(DataProviderType itemToUpdate);
+        List<Models.DataProviderType> Get();
+        Models.DataProviderType Get(int ID);
+        Models.DataProviderType Get(string ProviderID);
+        int Insert(Models.DataProviderType YourObject);
+        void Update(Models.DataProviderType itemToUpdate);
     }
 }

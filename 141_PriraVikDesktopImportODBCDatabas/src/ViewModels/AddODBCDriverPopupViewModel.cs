@@ -9,7 +9,7 @@ using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Constants;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects;
 using System.Windows.Threading;
 using System.Windows;

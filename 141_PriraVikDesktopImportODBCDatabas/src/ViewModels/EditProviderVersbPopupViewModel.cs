@@ -7,7 +7,7 @@ using PriraVik.Desktop.Import.ODBCDatabase.Events;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;
 using PriraVik.Desktop.Import.ODBCDatabase.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

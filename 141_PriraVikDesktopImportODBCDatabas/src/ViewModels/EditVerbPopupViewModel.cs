@@ -1,7 +1,7 @@
 using System.Windows.Input;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Desktop.Import.ODBCDatabase.Views;

@@ -12,8 +12,9 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
     using PriraVik.Desktop.Import.ODBCDatabase.Models;
     using PriraVik.Desktop.Import.ODBCDatabase.Server.Interfaces;
     using PriraVik.Desktop.Import.ODBCDatabase.Views;
+    using DataProviderType = PriraVik.Desktop.Import.ODBCDatabase.Models.DataProviderType;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Win32;
     using ODBCMngr;
     using System;

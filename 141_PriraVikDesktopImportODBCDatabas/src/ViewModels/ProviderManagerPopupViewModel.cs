@@ -12,7 +12,7 @@ using PriraVik.Desktop.Import.ODBCDatabase.Models;
 using PriraVik.Desktop.Import.ODBCDatabase.Views;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels

@@ -6,7 +6,7 @@ using Microsoft.Practices.Prism.Events;
 using System.Windows.Input;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel;
 using System.Data.Entity.Infrastructure;
 using System.Data.Entity;
@@ -91,7 +91,7 @@ namespace ToolboxCoreDatabase.ViewModels
 
         }
 
-        private ToolboxConnection Connection { get; set; }
+        private Models.ToolboxConnection Connection { get; set; }
         #endregion
 
         #region Commands
@@ -168,7 +168,7 @@ namespace ToolboxCoreDatabase.ViewModels
                                 // received.
                                 source.GroupID = null;
                                 source.Name = "Toolbox Database";
-                                source.ProviderType = typeof(ToolboxCoreDatabase.Models.ToolboxConnection).FullName;
+                                source.ProviderType = typeof(ToolboxCoreDatabase.ToolboxConnection).FullName;
                                 source.UserID = null;
                                 // The stored XML is the serialized connection text as a char
                                 // array.

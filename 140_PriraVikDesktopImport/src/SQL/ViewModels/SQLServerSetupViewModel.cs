@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.XmlConverter;
 using PriraVik.Desktop.Import.SQL.Models;
 using PriraVik.Desktop.Import.SQL.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

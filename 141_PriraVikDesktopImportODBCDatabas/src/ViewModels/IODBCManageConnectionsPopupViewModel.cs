@@ -1,0 +1,11 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
+{
+    /// <summary>
+    /// The view model the module registers for the ODBCManageConnections popup.
+    /// </summary>
+    public interface IODBCManageConnectionsPopupViewModel : IViewModel
+    {
+    }
+}
