@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Rating.Utilities;
 using PriraVik.Desktop.Rating.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +26,7 @@ namespace PriraVik.Desktop.Rating.AsyncOperations
         /// C'tor
         /// </summary>
         /// <param name="container"></param>
-        public AsyncLoadBoxes(Microsoft.Practices.Unity.IUnityContainer container)
+        public AsyncLoadBoxes(Unity.IUnityContainer container)
         {
             _Container = container;
         }

@@ -5,10 +5,11 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Rating.Utilities;
 using PriraVik.Desktop.Rating.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
 
 namespace PriraVik.Desktop.Rating.AsyncOperations
 {
@@ -26,7 +27,7 @@ namespace PriraVik.Desktop.Rating.AsyncOperations
         /// C'tor
         /// </summary>
         /// <param name="container"></param>
-        public AsyncRebindAddressBook(Microsoft.Practices.Unity.IUnityContainer container)
+        public AsyncRebindAddressBook(Unity.IUnityContainer container)
         {
             _Container = container;
         }

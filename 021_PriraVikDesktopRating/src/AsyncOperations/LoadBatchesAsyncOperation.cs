@@ -1,7 +1,7 @@
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Utilities;
 using PriraVik.Desktop.Rating.Batches;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

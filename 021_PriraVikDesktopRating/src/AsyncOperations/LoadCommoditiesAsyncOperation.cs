@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.DataProviders;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

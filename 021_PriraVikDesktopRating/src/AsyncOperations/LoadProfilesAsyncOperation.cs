@@ -3,7 +3,7 @@ using PriraVik.BusinessObjects.UserProfile;
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Settings;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using PriraVik.Client.Infrastructure.DataProviders;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Rating.Utilities;
 using PriraVik.BusinessObjects;
 

@@ -4,7 +4,7 @@ using System.Windows;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Util;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Threading.Tasks;
 
 namespace PriraVik.Desktop.Rating.AsyncOperations

@@ -7,7 +7,7 @@ using PriraVik.Rating.BusinessObjects.Models;
 using PriraVik.Rating.BusinessObjects.Profiles;
 using PriraVik.Client.Infrastructure.DataProviders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -311,7 +311,7 @@ namespace PriraVik.Desktop.Rating.Batches
                 _Message += "Please map Recipient Country within Batch Profile" + Environment.NewLine;
                 _ErrorCount++;
             }
-            if (s.Service == ServiceType.NotSelected)
+            if (s.Service == ServiceType.NONE)
             {
                 replyObject.Status = Status.Not_Rated;
                 _Message += "Please map Service Type within Batch Profile" + Environment.NewLine;
@@ -566,16 +566,16 @@ namespace PriraVik.Desktop.Rating.Batches
                     s.LTL.BillingAddress.Zip = sender.CurrentSender.PostalCode;
                     s.LTL.BillingAddress.Country = sender.CurrentSender.Country;
 
-                    s.LTL.PayorRoleType = FreightPayorRoleType.Sender;
+                    s.LTL.PayorRoleType = FreightPayorRoleType.Shipper;
                     s.LTL.ShipmentTerms = PaymentTypesLTL.CollectAccount;
                     PriraVik.BusinessObjects.Shipping.LTLLineItem _LTLLineItem = new PriraVik.BusinessObjects.Shipping.LTLLineItem();
-                    _LTLLineItem.Packaging = PriraVik.BusinessObjects.Shipping.LTLPackaging.Pallet;
-                    _LTLLineItem.NMFCClass = PriraVik.BusinessObjects.Shipping.LTLNMFCClassType.Class50;
+                    _LTLLineItem.Packaging = PriraVik.BusinessObjects.Shipping.LTLPackaging.PAL;
+                    _LTLLineItem.NMFCClass = PriraVik.BusinessObjects.Shipping.LTLNMFCClassType.CLASS_050;
                     // The LTL pass rates a fixed 250 Kg class 50 pallet rather than the row's own
                     // freight, and it is appended to whatever line items the Shipment already
                     // holds.
                     _LTLLineItem.Weight = 250;
-                    _LTLLineItem.WeightType = PriraVik.BusinessObjects.Shipping.WeightType.Kg;
+                    _LTLLineItem.WeightType = PriraVik.BusinessObjects.Shipping.WeightType.KGS;
                     s.LTL.LineItems.Add(_LTLLineItem);
                     List<PriraVik.BusinessObjects.Shipping.ShipmentReply> _FreightReply = rateService.RateAll(s);
                     _Replies.AddRange(_FreightReply);
@@ -745,7 +745,7 @@ namespace PriraVik.Desktop.Rating.Batches
         /// sender when none is passed. The first additional account wins over the sender itself,
         /// and in each field its billing address is preferred over its shipping address.
         /// </summary>
-        private LTLBillingAddressLite LTLBillingAddress(Microsoft.Practices.Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Services.ICurrentSender senderz = null)
+        private LTLBillingAddressLite LTLBillingAddress(Unity.IUnityContainer container, PriraVik.Client.Infrastructure.Services.ICurrentSender senderz = null)
         {
             PriraVik.BusinessObjects.Sender s = null;
             if (senderz != null)
@@ -927,13 +927,13 @@ namespace PriraVik.Desktop.Rating.Batches
             if (input.LTLFreight.LTLLineItems.Count > 0)
             {
                 input.LTLFreight.BillingAddress = PriraVik.Desktop.Rating.Models.MapLTLBillingAddress.LTLBillingAddress(sender);
-                if (input.LTLFreight.LTLPaymentType == PriraVik.BusinessObjects.Shipping.PaymentTypesLTL.NotSelected)
+                if (input.LTLFreight.LTLPaymentType == PriraVik.BusinessObjects.Shipping.PaymentTypesLTL.NONE)
                 {
                     input.LTLFreight.LTLPaymentType = PriraVik.BusinessObjects.Shipping.PaymentTypesLTL.CollectAccount;
                 }
-                if (input.LTLFreight.LTLFreightPayorRoleType == PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.NotSet)
+                if (input.LTLFreight.LTLFreightPayorRoleType == PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.NONE)
                 {
-                    input.LTLFreight.LTLFreightPayorRoleType = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.Sender;
+                    input.LTLFreight.LTLFreightPayorRoleType = PriraVik.BusinessObjects.Shipping.FreightPayorRoleType.Shipper;
                 }
                 // A single LTL line item with N packages is expanded into N line items, each
                 // copied from the first. For example, 3 packages add 2 copies. Later line items

@@ -166,7 +166,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIORITYOVERNIGHT);
+                return this.GetCharge(ServiceType.PriorityOvernight);
             }
         }
         [Description("PriraVik Ground®")]
@@ -182,7 +182,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.STANDARDOVERNIGHT);
+                return this.GetCharge(ServiceType.StandardOvernight);
             }
         }
         [Description("PriraVik First Overnight Freight®")]
@@ -190,7 +190,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FIRSTOVERNIGHTFREIGHT);
+                return this.GetCharge(ServiceType.FirstOvernightFreight);
             }
         }
         [Description("PriraVik 2Day® A.M.")]
@@ -198,7 +198,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK2DAYAM);
+                return this.GetCharge(ServiceType.TwoDayAM);
             }
         }
         [Description("PriraVik First Overnight®")]
@@ -206,7 +206,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FIRSTOVERNIGHT);
+                return this.GetCharge(ServiceType.FirstOvernight);
             }
         }
         [Description("PriraVik 2Day®")]
@@ -214,7 +214,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK2DAY);
+                return this.GetCharge(ServiceType.TwoDay);
             }
         }
         [Description("PriraVik Express Saver®")]
@@ -230,7 +230,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK1DAYFREIGHT);
+                return this.GetCharge(ServiceType.OneDayFreight);
             }
         }
 
@@ -239,7 +239,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK2DAYFREIGHT);
+                return this.GetCharge(ServiceType.TwoDayFreight);
             }
         }
 
@@ -248,7 +248,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK3DAYFREIGHT);
+                return this.GetCharge(ServiceType.ThreeDayFreight);
             }
         }
         [Description("PriraVik Home Delivery®")]
@@ -256,7 +256,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.GROUNDHOMEDELIVERY);
+                return this.GetCharge(ServiceType.HomeDelivery);
             }
         }
         [Description("PriraVik SmartPost®")]
@@ -267,7 +267,7 @@ namespace PriraVik.Desktop.Rating.Batches
 
                 // SmartPost can come back under any of five service types. They are tried in this
                 // fixed order, and the first one with a reply wins.
-                var v = this.GetCharge(ServiceType.SMARTPOST);
+                var v = this.GetCharge(ServiceType.SmartPostParcelSelect);
 
                 if (v != null) return v;
 
@@ -311,7 +311,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALFIRST);
+                return this.GetCharge(ServiceType.InternationalFirst);
             }
         }
         [Description("PriraVik International Europe First®")]
@@ -319,7 +319,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.EUROPEFIRSTINTERNATIONALPRIORITY);
+                return this.GetCharge(ServiceType.InternationalEuropeFirst);
             }
         }
         [Description("PriraVik International Priority®")]
@@ -327,7 +327,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALPRIORITY);
+                return this.GetCharge(ServiceType.PriraVikInternationalPriority);
             }
         }
         [Description("PriraVik International Economy®")]
@@ -335,7 +335,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALECONOMY);
+                return this.GetCharge(ServiceType.InternationalEconomy);
             }
         }
         [Description("PriraVik International Priority® Freight")]
@@ -343,7 +343,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALPRIORITYFREIGHT);
+                return this.GetCharge(ServiceType.InternationalPriorityFreight);
             }
         }
         [Description("PriraVik International Economy® Freight")]
@@ -351,7 +351,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALECONOMYFREIGHT);
+                return this.GetCharge(ServiceType.InternationalEconomyFreight);
             }
         }
         [Description("PriraVik International Connect Plus")]
@@ -367,7 +367,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALPRIORITYEXPRESS);
+                return this.GetCharge(ServiceType.InternationalPriorityExpress);
             }
         }
         [Description("PriraVik International Priority Plus")]

@@ -5,6 +5,7 @@ using PriraVik.Desktop.Rating.Utilities;
 
 using System.ComponentModel;
 
+using BaseModel = PriraVik.Rating.BusinessObjects.Models.BaseModel;
 namespace PriraVik.Desktop.Rating.Batches
 {
     /// <summary>

@@ -74,7 +74,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIORITYOVERNIGHT);
+                return this.GetCharge(ServiceType.PriorityOvernight);
             }
         }
 
@@ -91,7 +91,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.STANDARDOVERNIGHT);
+                return this.GetCharge(ServiceType.StandardOvernight);
             }
         }
         [Description("PriraVik First Overnight Freight®")]
@@ -99,7 +99,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FIRSTOVERNIGHTFREIGHT);
+                return this.GetCharge(ServiceType.FirstOvernightFreight);
             }
         }
         [Description("PriraVik 2Day® A.M.")]
@@ -107,7 +107,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK2DAYAM);
+                return this.GetCharge(ServiceType.TwoDayAM);
             }
         }
         [Description("PriraVik First Overnight®")]
@@ -115,7 +115,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FIRSTOVERNIGHT);
+                return this.GetCharge(ServiceType.FirstOvernight);
             }
         }
         [Description("PriraVik 2Day®")]
@@ -123,7 +123,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK2DAY);
+                return this.GetCharge(ServiceType.TwoDay);
             }
         }
         [Description("PriraVik Express Saver®")]
@@ -139,7 +139,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK1DAYFREIGHT);
+                return this.GetCharge(ServiceType.OneDayFreight);
             }
         }
 
@@ -148,7 +148,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK2DAYFREIGHT);
+                return this.GetCharge(ServiceType.TwoDayFreight);
             }
         }
 
@@ -157,7 +157,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.PRIRAVIK3DAYFREIGHT);
+                return this.GetCharge(ServiceType.ThreeDayFreight);
             }
         }
         [Description("PriraVik Home Delivery®")]
@@ -165,7 +165,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.GROUNDHOMEDELIVERY);
+                return this.GetCharge(ServiceType.HomeDelivery);
             }
         }
         /// <summary>
@@ -177,9 +177,9 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                if (Charges.Count(k => k.ServiceType == ServiceType.SMARTPOST) > 0)
+                if (Charges.Count(k => k.ServiceType == ServiceType.SmartPostParcelSelect) > 0)
                 {
-                    return this.GetCharge(ServiceType.SMARTPOST);
+                    return this.GetCharge(ServiceType.SmartPostParcelSelect);
 
                 }
 
@@ -230,7 +230,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALFIRST);
+                return this.GetCharge(ServiceType.InternationalFirst);
             }
         }
         [Description("PriraVik International Europe First®")]
@@ -238,7 +238,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.EUROPEFIRSTINTERNATIONALPRIORITY);
+                return this.GetCharge(ServiceType.InternationalEuropeFirst);
             }
         }
         [Description("PriraVik International Priority®")]
@@ -246,7 +246,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALPRIORITY);
+                return this.GetCharge(ServiceType.PriraVikInternationalPriority);
             }
         }
 
@@ -255,7 +255,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALECONOMY);
+                return this.GetCharge(ServiceType.InternationalEconomy);
             }
         }
 
@@ -267,9 +267,9 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                if (Charges.Count(k => k.ServiceType == ServiceType.INTERNATIONALPRIORITYFREIGHT) > 0)
+                if (Charges.Count(k => k.ServiceType == ServiceType.InternationalPriorityFreight) > 0)
                 {
-                    return Charges.FirstOrDefault(k => k.ServiceType == ServiceType.INTERNATIONALPRIORITYFREIGHT);
+                    return Charges.FirstOrDefault(k => k.ServiceType == ServiceType.InternationalPriorityFreight);
                 }
 
                 return new ExportCustomCharge();
@@ -280,7 +280,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALECONOMYFREIGHT);
+                return this.GetCharge(ServiceType.InternationalEconomyFreight);
             }
         }
         [Description("PriraVik International Connect Plus")]
@@ -296,7 +296,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.INTERNATIONALPRIORITYEXPRESS);
+                return this.GetCharge(ServiceType.InternationalPriorityExpress);
             }
         }
         [Description("PriraVik International Priority Plus")]

@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Rating.BusinessObjects.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace PriraVik.Desktop.Rating.Batches

@@ -1,5 +1,4 @@
 using PriraVik.Client.Infrastructure.Utilities;
-using PriraVik.Desktop.Controls.Utilities;
 using System.Resources;
 
 namespace PriraVik.Desktop.Rating.Batches

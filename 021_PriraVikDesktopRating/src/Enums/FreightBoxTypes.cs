@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using PriraVik.Desktop.Controls.Utilities;
 using PriraVik.Client.Infrastructure.Utilities;
 
 namespace PriraVik.Desktop.Rating.Enums

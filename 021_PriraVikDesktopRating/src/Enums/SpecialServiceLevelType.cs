@@ -1,5 +1,4 @@
 using PriraVik.Client.Infrastructure.Utilities;
-using PriraVik.Desktop.Controls.Utilities;
 
 namespace PriraVik.Desktop.Rating.Enums
 {

@@ -1,4 +1,3 @@
-using PriraVik.Desktop.Controls.Utilities;
 using PriraVik.Client.Infrastructure.Utilities;
 
 namespace PriraVik.Desktop.Rating.Enums

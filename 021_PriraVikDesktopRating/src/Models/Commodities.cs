@@ -7,7 +7,7 @@ namespace PriraVik.Desktop.Rating.Models
 {
 	public class Commodities : BaseModel
 	{
-		private ObservableCollection<Commodity> _CommoditiesInRequest;
+		private ObservableCollection<BusinessObjects.Shipping.Commodity> _CommoditiesInRequest;
 		private decimal _TotalShipmentWeight;
 		private int _CommodityCount;
 		private decimal? _TotalCustomsValue;
@@ -18,13 +18,13 @@ namespace PriraVik.Desktop.Rating.Models
 		/// </summary>
 		public Commodities()
 		{
-			CommoditiesInRequest = new ObservableCollection<Commodity>();
+			CommoditiesInRequest = new ObservableCollection<BusinessObjects.Shipping.Commodity>();
 			TotalShipmentWeight = 0.0M;
 			TotalCustomsValue = default(decimal);
 			CommodityCount = 0;
 		}
 
-		public ObservableCollection<Commodity> CommoditiesInRequest
+		public ObservableCollection<BusinessObjects.Shipping.Commodity> CommoditiesInRequest
 		{
 			get
 			{
@@ -112,7 +112,7 @@ namespace PriraVik.Desktop.Rating.Models
 
 			decimal netWeight = 0.0M;
 			decimal customsValue = 0.0M;
-			foreach (Commodity item in _CommoditiesInRequest)
+			foreach (BusinessObjects.Shipping.Commodity item in _CommoditiesInRequest)
 			{
 				try
 				{

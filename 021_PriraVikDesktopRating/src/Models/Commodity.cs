@@ -274,7 +274,7 @@ namespace PriraVik.Desktop.Rating.Models
             this.PartNumber = "";
             this.HarmonizedCode = "";
             this.MarksAndNumbers = "";
-            this.UnitOfMeasure = UnitOfMeasure.NOT_APPLICABLE;
+            this.UnitOfMeasure = UnitOfMeasure.NONE;
             this.ExportLicenseDate = null;
             this.ExportLicenseNumber = "";
         }
@@ -302,7 +302,7 @@ namespace PriraVik.Desktop.Rating.Models
 
             SetCountry(c.CountryOfManufacture, _Countries);
 
-            UnitOfMeasure unitOfMeasure = UnitOfMeasure.NOT_APPLICABLE;
+            UnitOfMeasure unitOfMeasure = UnitOfMeasure.NONE;
             // If the parse fails, the value ends up as the enum default, not the NOT_APPLICABLE
             // set above, because TryParse overwrites its out argument.
             Enum.TryParse(c.UnitsOfMeasure.ToString(), out unitOfMeasure);
@@ -382,7 +382,7 @@ namespace PriraVik.Desktop.Rating.Models
 
             SetCountry(c.CountryOfManufacture, _Countries);
 
-            UnitOfMeasure unitOfMeasure = UnitOfMeasure.NOT_APPLICABLE;
+            UnitOfMeasure unitOfMeasure = UnitOfMeasure.NONE;
             Enum.TryParse(c.UnitsOfMeasure.ToString(), out unitOfMeasure);
             UnitOfMeasure = unitOfMeasure;
 
@@ -494,7 +494,7 @@ namespace PriraVik.Desktop.Rating.Models
             if (this.Description == null || this.Description.Trim() == "")
                 result += "Description is a required entry.\n";
 
-            if (this.UnitOfMeasure == PriraVik.BusinessObjects.Shipping.UnitOfMeasure.NOT_APPLICABLE)
+            if (this.UnitOfMeasure == PriraVik.BusinessObjects.Shipping.UnitOfMeasure.NONE)
                 result += "Unit of measure must be selected.\n";
 
             // Anything below 0.000001, including the 0 stored for null, counts as missing.

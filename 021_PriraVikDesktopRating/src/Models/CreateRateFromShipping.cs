@@ -11,8 +11,9 @@ using PriraVik.Desktop.Rating.Events;
 using PriraVik.Desktop.Rating.Utilities;
 using PriraVik.Desktop.Rating.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Message = PriraVik.Client.Infrastructure.Message;
+using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
 
 namespace PriraVik.Desktop.Rating.Models
 {
@@ -182,31 +183,31 @@ namespace PriraVik.Desktop.Rating.Models
 					{
 						// An undefined service is filled from the SmartPost service type; any
 						// value without a mapping stays Undefined and is rated as such.
-						if (shipment.Service == ServiceType.Undefined)
+						if (shipment.Service == ServiceType.NONE)
 						{
-							ServiceType linearService = ServiceType.Undefined;
+							ServiceType linearService = ServiceType.NONE;
 							switch (shipment.SmartPost.ServiceType)
 							{
-								case SmartPostServiceTypes.Undefined:
-									linearService = ServiceType.Undefined;
+								case SmartPostServiceTypes.NONE:
+									linearService = ServiceType.NONE;
 									break;
-								case SmartPostServiceTypes.BOUNDPRINTEDMATTER:
+								case SmartPostServiceTypes.SmartPostBoundPrintedMatter:
 									linearService = ServiceType.SmartPostBoundPrintedMatter;
 									break;
 								case SmartPostServiceTypes.STANDARD:
 									linearService = ServiceType.SmartPostStandard;
 									break;
-								case SmartPostServiceTypes.MEDIA:
+								case SmartPostServiceTypes.SmartPostMedia:
 									linearService = ServiceType.SmartPostMedia;
 									break;
-								case SmartPostServiceTypes.PARCELSELECT:
+								case SmartPostServiceTypes.SmartPostParcelSelect:
 									linearService = ServiceType.SmartPostParcelSelect;
 									break;
 								case SmartPostServiceTypes.LIGHTWEIGHT_PARCELSELECT:
 									linearService = ServiceType.SmartPostParcelSelectLightWeight;
 									break;
 								default:
-									linearService = ServiceType.Undefined;
+									linearService = ServiceType.NONE;
 									break;
 							}
 							shipment.Service = linearService;
@@ -254,7 +255,7 @@ namespace PriraVik.Desktop.Rating.Models
 						_EventAggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
 						//change service type to undefined
 						ChangeServicePayload cs = new ChangeServicePayload();
-						cs.ServiceType = ServiceType.Undefined;
+						cs.ServiceType = ServiceType.NONE;
 						cs.SaturdayDelivery = false;
 						cs.ErrorMessage = errMessages;
 
@@ -291,7 +292,7 @@ namespace PriraVik.Desktop.Rating.Models
 		private void RatesNotReturned()
 		{
 			ChangeServicePayload cs = new ChangeServicePayload();
-			cs.ServiceType = ServiceType.Undefined;
+			cs.ServiceType = ServiceType.NONE;
 			cs.SaturdayDelivery = false;
 			cs.ErrorMessage = "LTL Freight Capacity Message";
 

@@ -10,6 +10,8 @@ namespace PriraVik.Desktop.Rating.Models
     using BusinessObjects.Enums;
     using BusinessObjects.Shipping;
     using PriraVik.Rating.BusinessObjects.Controls;
+    using WeightType = PriraVik.BusinessObjects.Shipping.WeightType;
+    using DimensionMeasurementType = PriraVik.BusinessObjects.Shipping.DimensionMeasurementType;
 
     public class RatingPackage : BaseModel
     {
@@ -83,7 +85,7 @@ namespace PriraVik.Desktop.Rating.Models
             // Dimensions, so Dimensions has to be created before this line.
             this.SelectedBoxItem = new RatingPackageBoxItem();
             this.FreightClasses = new SortedObservableCollection<LTLNMFCClassType>();
-            this.SelectedFreightClass = LTLNMFCClassType.Undefined;            
+            this.SelectedFreightClass = LTLNMFCClassType.NONE;            
             this.DeclaredValueAmount = 0.0M;
             this.Currencies = new ObservableCollection<PriraVik.BusinessObjects.Shipping.CurrencyOptions>();
             this.SelectedCurrency = PriraVik.BusinessObjects.Enums.CurrencyOptions.USD;            
@@ -592,9 +594,9 @@ namespace PriraVik.Desktop.Rating.Models
                     // other enum value is offered.
                     switch (packdType)
                     {
-                        case LTLPackaging.Box:
+                        case LTLPackaging.BOX:
                         case LTLPackaging.Rack:
-                        case LTLPackaging.Skid:
+                        case LTLPackaging.SKD:
                             break;
 
                         default:

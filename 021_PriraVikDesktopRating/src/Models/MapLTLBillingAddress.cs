@@ -2,7 +2,7 @@ using System;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Rating.BusinessObjects.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Rating.Models
 {

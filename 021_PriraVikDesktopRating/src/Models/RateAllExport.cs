@@ -26,7 +26,7 @@ namespace PriraVik.Desktop.Rating.Models
             : base()
         {
             // Charges start at zero and texts at empty, so export rows never begin with null text.
-            ServiceType = ServiceType.Undefined;
+            ServiceType = ServiceType.NONE;
             TimeInTransit = String.Empty;
             NetCharge = 0.00M;
             ListCharge = 0.00M;

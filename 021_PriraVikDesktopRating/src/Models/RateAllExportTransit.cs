@@ -15,7 +15,7 @@ namespace PriraVik.Desktop.Rating.Models
         public RateAllExportTransit()
             : base()
         {
-            ServiceType = ServiceType.Undefined;
+            ServiceType = ServiceType.NONE;
             TimeInTransit = String.Empty;
             Messages = String.Empty;
             RateZone = String.Empty;

@@ -6,6 +6,7 @@ using PriraVik.Rating.BusinessObjects.Enums;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
 namespace PriraVik.Desktop.Rating.Models
 {
     /// <summary>

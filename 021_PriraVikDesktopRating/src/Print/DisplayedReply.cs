@@ -118,7 +118,7 @@ namespace PriraVik.Desktop.Rating.Print
 						case WeightType.LB:
 							value += "lbs";
 							break;
-						case WeightType.KG:
+						case WeightType.KGS:
 							value += "kg";
 							break;
 						}
@@ -148,8 +148,8 @@ namespace PriraVik.Desktop.Rating.Print
 				if (reply.TransitTime == null) return "Not returned";
 				switch (reply.Service)
 					{
-					case ServiceType.GROUND_HOME_DELIVERY:
-					case ServiceType.PRIRAVIK_GROUND:
+					case ServiceType.HomeDelivery:
+					case ServiceType.Ground:
 						// A delivery date containing 01/01/3001 is treated as having no real date,
 						// so the ground transit day count is shown instead.
 						if (reply.TransitTime.DeliveryDate.ToString().Contains("01/01/3001")) return "End of " + reply.TransitTime.GroundTimeInTransit.ToString() + " business day(s)";

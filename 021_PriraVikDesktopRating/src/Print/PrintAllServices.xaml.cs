@@ -8,7 +8,6 @@ namespace PriraVik.Desktop.Rating.Print
     using System.Windows.Controls;
     using System.Windows.Media;
     using PriraVik.BusinessObjects.Shipping;
-    using PriraVik.Client.Infrastructure.EnumHelpers;
     using PriraVik.Rating.BusinessObjects.Enums;
     using PriraVik.Rating.BusinessObjects.Models;
 
@@ -293,58 +292,58 @@ namespace PriraVik.Desktop.Rating.Print
                 case LTLNMFCClassType.NONE:
                     result = "NONE";
                     break;
-                case LTLNMFCClassType.FIFTY:
+                case LTLNMFCClassType.CLASS_050:
                     result = "50.0";
                     break;
-                case LTLNMFCClassType.FIFTY_FIVE:
+                case LTLNMFCClassType.CLASS_055:
                     result = "55.0";
                     break;
-                case LTLNMFCClassType.SIXTY:
+                case LTLNMFCClassType.CLASS_060:
                     result = "60.0";
                     break;
-                case LTLNMFCClassType.SIXTY_FIVE:
+                case LTLNMFCClassType.CLASS_065:
                     result = "65.0";
                     break;
-                case LTLNMFCClassType.SEVENTY:
+                case LTLNMFCClassType.CLASS_070:
                     result = "70.0";
                     break;
-                case LTLNMFCClassType.SEVENTY_SEVEN_POINT_ONE:
+                case LTLNMFCClassType.CLASS_077_5:
                     result = "77.5";
                     break;
-                case LTLNMFCClassType.EIGHTY_FIVE:
+                case LTLNMFCClassType.CLASS_085:
                     result = "85.0";
                     break;
-                case LTLNMFCClassType.NINENTY_TWO_POINT_FIVE:
+                case LTLNMFCClassType.CLASS_092_5:
                     result = "92.5";
                     break;
-                case LTLNMFCClassType.ONE_HUNDRED:
+                case LTLNMFCClassType.CLASS_100:
                     result = "100.0";
                     break;
-                case LTLNMFCClassType.ONE_HUNDRED_TEN:
+                case LTLNMFCClassType.CLASS_110:
                     result = "110.0";
                     break;
-                case LTLNMFCClassType.ONE_HUNDRED_TWENTY_FIVE:
+                case LTLNMFCClassType.CLASS_125:
                     result = "125.0";
                     break;
-                case LTLNMFCClassType.ONE_HUNDRED_FIFTY:
+                case LTLNMFCClassType.CLASS_150:
                     result = "150.0";
                     break;
-                case LTLNMFCClassType.ONE_HUNDRED_SEVENTY_FIVE:
+                case LTLNMFCClassType.CLASS_175:
                     result = "175.0";
                     break;
-                case LTLNMFCClassType.TWO_HUNDRED:
+                case LTLNMFCClassType.CLASS_200:
                     result = "200.0";
                     break;
-                case LTLNMFCClassType.TWO_HUNDRED_FIFTY:
+                case LTLNMFCClassType.CLASS_250:
                     result = "250.0";
                     break;
-                case LTLNMFCClassType.THREE_HUNDRED:
+                case LTLNMFCClassType.CLASS_300:
                     result = "300.0";
                     break;
-                case LTLNMFCClassType.FOUR_HUNDRED:
+                case LTLNMFCClassType.CLASS_400:
                     result = "400.0";
                     break;
-                case LTLNMFCClassType.FIVE_HUNDRED:
+                case LTLNMFCClassType.CLASS_500:
                     result = "500.0";
                     break;
                 default:

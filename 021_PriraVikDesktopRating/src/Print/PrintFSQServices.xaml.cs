@@ -2,6 +2,7 @@ namespace PriraVik.Desktop.Rating.Print
 {
     using PriraVik.Desktop.Rating.Models;
     using PriraVik.Rating.BusinessObjects.Models;
+    using BaseModel = PriraVik.Desktop.Rating.Models.BaseModel;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -264,11 +265,11 @@ namespace PriraVik.Desktop.Rating.Print
                             buf += "Hazmat";
                             break;
 
-                        case PriraVik.Rating.BusinessObjects.Enums.LORLEBEXOptionalServiceTypes.LimitedAccessDelivery:
+                        case PriraVik.Rating.BusinessObjects.Enums.LORLEBEXOptionalServiceTypes.LimitedAccess_Delivery:
                             buf += "Limited Access Delivery";
                             break;
 
-                        case PriraVik.Rating.BusinessObjects.Enums.LORLEBEXOptionalServiceTypes.LimitedAccessPickup:
+                        case PriraVik.Rating.BusinessObjects.Enums.LORLEBEXOptionalServiceTypes.LimitedAccess_Pickup:
                             buf += "Limited Access Pickup";
                             break;
 

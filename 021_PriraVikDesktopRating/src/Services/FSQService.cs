@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.Rating.Events;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace PriraVik.Desktop.Rating.Services

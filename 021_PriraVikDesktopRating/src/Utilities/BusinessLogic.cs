@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Desktop.Rating.Enums;
 
+using SpecialServiceTypes = PriraVik.Desktop.Rating.Enums.SpecialServiceTypes;
 namespace PriraVik.Desktop.Rating.Utilities
 {
     /// <summary>
@@ -30,14 +31,14 @@ namespace PriraVik.Desktop.Rating.Utilities
             switch (s)
             {
 
-                case ServiceType.PRIRAVIK_1_DAY_FREIGHT:
+                case ServiceType.OneDayFreight:
                     requestedServices.Add(SpecialServiceTypes.Alcohol);
                     requestedServices.Add(SpecialServiceTypes.DryIce);
                     requestedServices.Add(SpecialServiceTypes.NonStandardPackage);
                     requestedServices.Add(SpecialServiceTypes.HomeDeliveryOptions);
                     requestedServices.Add(SpecialServiceTypes.SignatureOptions);
                     break;
-                case ServiceType.PRIRAVIK_2_DAY_FREIGHT:
+                case ServiceType.TwoDayFreight:
                     if (recipientCountry == "US" && senderCountry == "US")
                     {
                         requestedServices.Add(SpecialServiceTypes.Alcohol);
@@ -79,9 +80,9 @@ namespace PriraVik.Desktop.Rating.Utilities
                     break;
                 // Routes other than US-to-US and CA-to-CA get no extra services, so they return an
                 // empty list.
-                case ServiceType.PRIRAVIK_2_DAY:
-                case ServiceType.PRIRAVIK_2_DAY_AM:
-                case ServiceType.PRIRAVIK_EXPRESS_SAVER:
+                case ServiceType.TwoDay:
+                case ServiceType.TwoDayAM:
+                case ServiceType.ExpressSaver:
                     if (recipientCountry == "US" && senderCountry == "US")
                     {
                         requestedServices.Add(SpecialServiceTypes.Alcohol);
@@ -108,7 +109,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                     }
                     break;
                 // Routes other than domestic US or domestic CA get an empty list.
-                case ServiceType.STANDARD_OVERNIGHT:
+                case ServiceType.StandardOvernight:
                     if (recipientCountry == "US" && senderCountry == "US")
                     {
                         requestedServices.Add(SpecialServiceTypes.Alcohol);
@@ -129,9 +130,9 @@ namespace PriraVik.Desktop.Rating.Utilities
                         requestedServices.Add(SpecialServiceTypes.HoldAtLocation);
                     }
                     break;
-                case ServiceType.PRIORITY_OVERNIGHT:
-                case ServiceType.FIRST_OVERNIGHT:
-                case ServiceType.PRIRAVIK_FIRST_FREIGHT:
+                case ServiceType.PriorityOvernight:
+                case ServiceType.FirstOvernight:
+                case ServiceType.FirstOvernightFreight:
                     // The && pairs bind before ||, so this means a destination of CA with an
                     // origin of US or CA.
                     if (recipientCountry == "CA" && senderCountry == "US" || recipientCountry == "CA" && senderCountry == "CA")
@@ -186,10 +187,10 @@ namespace PriraVik.Desktop.Rating.Utilities
                     requestedServices.Add(SpecialServiceTypes.FreightDirectOptions);
                     break;
                 // These services offer no special services beyond Returns on US-to-US routes.
-                case ServiceType.GROUND_HOME_DELIVERY:
+                case ServiceType.HomeDelivery:
                 case ServiceType.GROUND_HOME_DELIVERY_STANDARD:
                 case ServiceType.SMART_POST:
-                case ServiceType.PRIRAVIK_INTERNATIONAL_ECONOMY:
+                case ServiceType.InternationalEconomy:
                 case ServiceType.INTERNATIONAL_ECONOMY_PLUS:
                     break;
                 default:

@@ -78,67 +78,67 @@ namespace PriraVik.Desktop.Rating.Utilities
             this.ResetHandlingChargeSettings();
             switch (serviceType)
             {
-                case ServiceType.PRIRAVIK_GROUND:
+                case ServiceType.Ground:
                     this.SetHandlingChargeAmount("Hnd-Adv-GroundHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-GroundHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-GroundHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-GroundHandlingChargeType2-20151016");
                     return;
-                case ServiceType.GROUND_HOME_DELIVERY:
+                case ServiceType.HomeDelivery:
                     this.SetHandlingChargeAmount("Hnd-Adv-HomeDelHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-HomeDelHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-HomeDelHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-HomeDelHandlingChargeType2-20151016");
                     return;
-                case ServiceType.FIRST_OVERNIGHT:
+                case ServiceType.FirstOvernight:
                     this.SetHandlingChargeAmount("Hnd-Adv-FOHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-FOHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-FOHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-FOHandlingChargeType2-20151016");
                     return;
-                case ServiceType.PRIORITY_OVERNIGHT:
+                case ServiceType.PriorityOvernight:
                     this.SetHandlingChargeAmount("Hnd-Adv-POHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-POHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-POHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-POHandlingChargeType2-20151016");
                     return;
-                case ServiceType.STANDARD_OVERNIGHT:
+                case ServiceType.StandardOvernight:
                     this.SetHandlingChargeAmount("Hnd-Adv-SOHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-SOHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-SOHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-SOHandlingChargeType2-20151016");
                     return;
-                case ServiceType.PRIRAVIK_2_DAY:
+                case ServiceType.TwoDay:
                     this.SetHandlingChargeAmount("Hnd-Adv-2DayHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-2DayHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-2DayHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-2DayHandlingChargeType2-20151016");
                     return;
-                case ServiceType.PRIRAVIK_2_DAY_AM:
+                case ServiceType.TwoDayAM:
                     this.SetHandlingChargeAmount("Hnd-Adv-2DayAMHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-2DayAMHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-2DayAMHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-2DayAMHandlingChargeType2-20151016");
                     return;
-                case ServiceType.PRIRAVIK_EXPRESS_SAVER:
+                case ServiceType.ExpressSaver:
                     this.SetHandlingChargeAmount("Hnd-Adv-ExpSavHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-ExpSavHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-ExpSavHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-ExpSavHandlingChargeType2-20151016");
                     return;
-                case ServiceType.INTERNATIONAL_ECONOMY:
+                case ServiceType.InternationalEconomy:
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlEconHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-IntlEconHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlEconHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-IntlEconHandlingChargeType2-20151016");
                     return;
-                case ServiceType.INTERNATIONAL_FIRST:
+                case ServiceType.InternationalFirst:
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlFirstHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-IntlFirstHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlFirstHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-IntlFirstHandlingChargeType2-20151016");
                     return;
-                case ServiceType.INTERNATIONAL_PRIORITY:
+                case ServiceType.PriraVikInternationalPriority:
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlPriorityHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-IntlPriorityHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlPriorityHandlingChargeAmount2-20151016");
@@ -146,52 +146,52 @@ namespace PriraVik.Desktop.Rating.Utilities
                     return;
                 // All SmartPost variants share one group of keys.
                 case ServiceType.SMART_POST:
-                case ServiceType.SmartPost_BoundPrintedMatter:
+                case ServiceType.SmartPostBoundPrintedMatter:
                 case ServiceType.SmartPost_MediaMail:
-                case ServiceType.SmartPost_ParcelSelect:
+                case ServiceType.SmartPostParcelSelect:
                 case ServiceType.SmartPost_StandardParcel:
                     this.SetHandlingChargeAmount("Hnd-Adv-SmartPostHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-SmartPostHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-SmartPostHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-SmartPostHandlingChargeType2-20151016");
                     return;
-                case ServiceType.PRIRAVIK_FIRST_FREIGHT:
+                case ServiceType.FirstOvernightFreight:
                     this.SetHandlingChargeAmount("Hnd-Adv-FOFreightHandlingChargeAmount1-20151026");
                     this.SetHandlingChargeType("Hnd-Adv-FOFreightHandlingChargeType1-20151026");
                     this.SetHandlingChargeAmount("Hnd-Adv-FOFreightHandlingChargeAmount2-20151026");
                     this.SetHandlingChargeType("Hnd-Adv-FOFreightHandlingChargeType2-20151026");
                     return;
-                case ServiceType.PRIRAVIK_1_DAY_FREIGHT:
+                case ServiceType.OneDayFreight:
                     this.SetHandlingChargeAmount("Hnd-Adv-1DayFreightHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-1DayFreightHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-1DayFreightHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-1DayFreightHandlingChargeType2-20151016");
                     return;
-                case ServiceType.PRIRAVIK_2_DAY_FREIGHT:
+                case ServiceType.TwoDayFreight:
                     this.SetHandlingChargeAmount("Hnd-Adv-2DayFreightHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-2DayFreightHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-2DayFreightHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-2DayFreightHandlingChargeType2-20151016");
                     return;
-                case ServiceType.PRIRAVIK_3_DAY_FREIGHT:
+                case ServiceType.ThreeDayFreight:
                     this.SetHandlingChargeAmount("Hnd-Adv-3DayFreightHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-3DayFreightHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-3DayFreightHandlingChargeAmount2-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-3DayFreightHandlingChargeType2-20151016");
                     return;
-                case ServiceType.INTERNATIONAL_ECONOMY_FREIGHT:
+                case ServiceType.InternationalEconomyFreight:
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlEconFrtHandlingChargeAmount1-20151027");
                     this.SetHandlingChargeType("Hnd-Adv-IntlEconFrtHandlingChargeType1-20151027");
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlEconFrtHandlingChargeAmount2-20151027");
                     this.SetHandlingChargeType("Hnd-Adv-IntlEconFrtHandlingChargeType2-20151027");
                     return;
-                case ServiceType.INTERNATIONAL_PRIORITY_FREIGHT:
+                case ServiceType.InternationalPriorityFreight:
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlPOFrtHandlingChargeAmount1-20151027");
                     this.SetHandlingChargeType("Hnd-Adv-IntlPOFrtHandlingChargeType1-20151027");
                     this.SetHandlingChargeAmount("Hnd-Adv-IntlPOFrtHandlingChargeAmount2-20151027");
                     this.SetHandlingChargeType("Hnd-Adv-IntlPOFrtHandlingChargeType2-20151027");
                     return;
-                case ServiceType.EUROPE_FIRST_INTERNATIONAL_PRIORITY:
+                case ServiceType.InternationalEuropeFirst:
                     this.SetHandlingChargeAmount("Hnd-Adv-EuropeFirstHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-EuropeFirstHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-EuropeFirstHandlingChargeAmount2-20151016");
@@ -206,7 +206,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                     // enabled keys replace the LTL values and its disabled keys keep them. Only
                     // Basic and By Appointment have keys for this service, so any other option
                     // keeps the plain LTL settings.
-                    if (this._Shipment.LTLFreight.SpecialServices.FreightDirectOptions != FreightDirectType.NONE)
+                    if (this._Shipment.LTLFreight.SpecialServices.FreightDirectOptions != FreightDirectType.None)
                     {
                         switch (this._Shipment.LTLFreight.SpecialServices.FreightDirectOptions)
                         {
@@ -238,7 +238,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                     // LTL priority also accepts the Standard and Premium Freight Direct options.
                     // Later, replies for LTL_FREIGHT_SERVICE with Standard or Premium are returned
                     // unchanged by both calculators.
-                    if (this._Shipment.LTLFreight.SpecialServices.FreightDirectOptions != FreightDirectType.NONE)
+                    if (this._Shipment.LTLFreight.SpecialServices.FreightDirectOptions != FreightDirectType.None)
                     {
                         switch (this._Shipment.LTLFreight.SpecialServices.FreightDirectOptions)
                         {
@@ -293,31 +293,31 @@ namespace PriraVik.Desktop.Rating.Utilities
                 switch (serviceType)
                 {
                     case ServiceType.SMART_POST:
-                    case ServiceType.SmartPost_BoundPrintedMatter:
+                    case ServiceType.SmartPostBoundPrintedMatter:
                     case ServiceType.SmartPost_MediaMail:
-                    case ServiceType.SmartPost_ParcelSelect:
+                    case ServiceType.SmartPostParcelSelect:
                     case ServiceType.SmartPost_StandardParcel:
                         this.SetHandlingChargeAmount("Hnd-Basic-SmartPostHandlingChargeAmount1-20150914");
                         this.SetHandlingChargeType("Hnd-Basic-SmartPostHandlingChargeType1-20150914");
                         this.SetHandlingChargeAmount("Hnd-Basic-SmartPostHandlingChargeAmount2-20150914");
                         this.SetHandlingChargeType("Hnd-Basic-SmartPostHandlingChargeType2-20150914");
                         return;
-                    case ServiceType.GROUND_HOME_DELIVERY:
-                    case ServiceType.PRIRAVIK_GROUND:
+                    case ServiceType.HomeDelivery:
+                    case ServiceType.Ground:
                         this.SetHandlingChargeAmount("Hnd-Basic-GroundHandlingChargeAmount1-20150914");
                         this.SetHandlingChargeType("Hnd-Basic-GroundHandlingChargeType1-20150914");
                         this.SetHandlingChargeAmount("Hnd-Basic-GroundHandlingChargeAmount2-20150914");
                         this.SetHandlingChargeType("Hnd-Basic-GroundHandlingChargeType2-20150914");
                         return;
-                    case ServiceType.PRIRAVIK_2_DAY_AM:
-                    case ServiceType.FIRST_OVERNIGHT:
-                    case ServiceType.PRIORITY_OVERNIGHT:
-                    case ServiceType.STANDARD_OVERNIGHT:
-                    case ServiceType.PRIRAVIK_2_DAY:
-                    case ServiceType.PRIRAVIK_EXPRESS_SAVER:
-                    case ServiceType.INTERNATIONAL_FIRST:
-                    case ServiceType.INTERNATIONAL_ECONOMY:
-                    case ServiceType.INTERNATIONAL_PRIORITY:
+                    case ServiceType.TwoDayAM:
+                    case ServiceType.FirstOvernight:
+                    case ServiceType.PriorityOvernight:
+                    case ServiceType.StandardOvernight:
+                    case ServiceType.TwoDay:
+                    case ServiceType.ExpressSaver:
+                    case ServiceType.InternationalFirst:
+                    case ServiceType.InternationalEconomy:
+                    case ServiceType.PriraVikInternationalPriority:
                         this.SetHandlingChargeAmount("Hnd-Basic-ExpressHandlingChargeAmount1-20150914");
                         this.SetHandlingChargeType("Hnd-Basic-ExpressHandlingChargeType1-20150914");
                         this.SetHandlingChargeAmount("Hnd-Basic-ExpressHandlingChargeAmount2-20150914");
@@ -379,9 +379,9 @@ namespace PriraVik.Desktop.Rating.Utilities
                 // Only FlatAmountShipment goes straight to the shipment calculator. Every other
                 // type goes through the package calculator, which handles per-package flat amounts
                 // and percentages.
-                if (this._Shipment.HandlingCharge.HandlingChargeType1 != global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.None)
+                if (this._Shipment.HandlingCharge.HandlingChargeType1 != global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.NONE)
                 {
-                    if (this._Shipment.HandlingCharge.HandlingChargeType1 == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.FlatAmountShipment)
+                    if (this._Shipment.HandlingCharge.HandlingChargeType1 == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.Fixed_Amount_Per_Shipment)
                     {
                         ShipmentReply shipmentReply = this.CalculateShipmentHandlingCharge(replies[index], this._Shipment.HandlingCharge.HandlingChargeAmount1, this._Shipment.HandlingCharge.HandlingChargeType1, false);
                         replies[index] = shipmentReply;
@@ -393,9 +393,9 @@ namespace PriraVik.Desktop.Rating.Utilities
                     }
                 }
 
-                if (this._Shipment.HandlingCharge.HandlingChargeType2 != global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.None)
+                if (this._Shipment.HandlingCharge.HandlingChargeType2 != global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.NONE)
                 {
-                    if (this._Shipment.HandlingCharge.HandlingChargeType2 == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.FlatAmountShipment)
+                    if (this._Shipment.HandlingCharge.HandlingChargeType2 == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.Fixed_Amount_Per_Shipment)
                     {
                         ShipmentReply shipmentReply = this.CalculateShipmentHandlingCharge(replies[index], this._Shipment.HandlingCharge.HandlingChargeAmount2, this._Shipment.HandlingCharge.HandlingChargeType2, false);
                         replies[index] = shipmentReply;
@@ -410,11 +410,11 @@ namespace PriraVik.Desktop.Rating.Utilities
                 // The Ground multi-weight charge is skipped in the first pass, which only touches
                 // MultiWeightCharge for other services. It receives its handling charge only here,
                 // in a second pass that writes to MultiWeightCharge alone.
-                if (IsHandlingChargeModified && replies[index].Service == ServiceType.PRIRAVIK_GROUND && replies[index].Charges.MultiWeightCharge != null && replies[index].Charges.MultiWeightCharge.BaseCharge > 0m)
+                if (IsHandlingChargeModified && replies[index].Service == ServiceType.Ground && replies[index].Charges.MultiWeightCharge != null && replies[index].Charges.MultiWeightCharge.BaseCharge > 0m)
                 {
                     this.DetermineMWTHandlingCharges(replies, index);
                 }
-                else if (!IsHandlingChargeModified && replies[index].Service == ServiceType.PRIRAVIK_GROUND && replies[index].Charges.MultiWeightCharge != null && replies[index].Charges.MultiWeightCharge.BaseCharge > 0m)
+                else if (!IsHandlingChargeModified && replies[index].Service == ServiceType.Ground && replies[index].Charges.MultiWeightCharge != null && replies[index].Charges.MultiWeightCharge.BaseCharge > 0m)
                 {
                     // Without a user change, the Ground multi-weight keys are loaded over the
                     // slots just used. Only the enabled keys replace values, and the result stays
@@ -434,9 +434,9 @@ namespace PriraVik.Desktop.Rating.Utilities
         /// </summary>
         private void DetermineMWTHandlingCharges(List<ShipmentReply> replies, int i)
         {
-            if (this._Shipment.HandlingCharge.HandlingChargeType1 != global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.None)
+            if (this._Shipment.HandlingCharge.HandlingChargeType1 != global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.NONE)
             {
-                if (this._Shipment.HandlingCharge.HandlingChargeType1 == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.FlatAmountShipment)
+                if (this._Shipment.HandlingCharge.HandlingChargeType1 == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.Fixed_Amount_Per_Shipment)
                 {
                     ShipmentReply shipmentReply = this.CalculateShipmentHandlingCharge(replies[i], this._Shipment.HandlingCharge.HandlingChargeAmount1, this._Shipment.HandlingCharge.HandlingChargeType1, true);
                     replies[i] = shipmentReply;
@@ -447,9 +447,9 @@ namespace PriraVik.Desktop.Rating.Utilities
                     replies[i] = shipmentReply;
                 }
             }
-            if (this._Shipment.HandlingCharge.HandlingChargeType2 != global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.None)
+            if (this._Shipment.HandlingCharge.HandlingChargeType2 != global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.NONE)
             {
-                if (this._Shipment.HandlingCharge.HandlingChargeType2 == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.FlatAmountShipment)
+                if (this._Shipment.HandlingCharge.HandlingChargeType2 == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.Fixed_Amount_Per_Shipment)
                 {
                     ShipmentReply shipmentReply = this.CalculateShipmentHandlingCharge(replies[i], this._Shipment.HandlingCharge.HandlingChargeAmount2, this._Shipment.HandlingCharge.HandlingChargeType2, true);
                     replies[i] = shipmentReply;
@@ -470,8 +470,8 @@ namespace PriraVik.Desktop.Rating.Utilities
         {
             this._Shipment.HandlingCharge.HandlingChargeAmount1 = 0m;
             this._Shipment.HandlingCharge.HandlingChargeAmount2 = 0m;
-            this._Shipment.HandlingCharge.HandlingChargeType1 = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.None;
-            this._Shipment.HandlingCharge.HandlingChargeType2 = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.None;
+            this._Shipment.HandlingCharge.HandlingChargeType1 = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.NONE;
+            this._Shipment.HandlingCharge.HandlingChargeType2 = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.NONE;
         }
 
         /// <summary>
@@ -495,7 +495,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                 }
             }
             ShipmentReply shipmentReply = new ShipmentReply();
-            if (type == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.FlatAmountPackage)
+            if (type == global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.Fixed_Amount_Per_Package)
             {
                 // Each call adds to the same reply object and returns it, so the totals add up
                 // across packages. Example: an amount of 2 with package lines of 3 and 1 packages
@@ -550,8 +550,8 @@ namespace PriraVik.Desktop.Rating.Utilities
             // rounding below still runs.
             switch (type)
             {
-                case global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.FlatAmountShipment:
-                case global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.FlatAmountPackage:
+                case global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.Fixed_Amount_Per_Shipment:
+                case global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.Fixed_Amount_Per_Package:
                     if (!isGroundMWT)
                     {
                         reply.Charges.ListCharge.TotalCustomerHandlingCharge = reply.Charges.ListCharge.TotalCustomerHandlingCharge + amount;
@@ -559,7 +559,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                         reply.Charges.OneRateCharge.TotalCustomerHandlingCharge = reply.Charges.OneRateCharge.TotalCustomerHandlingCharge + amount;
                         // Ground multi-weight is left out here because the separate isGroundMWT
                         // pass charges it. Without this check it would be charged twice.
-                        if (reply.Service != ServiceType.PRIRAVIK_GROUND && reply.Charges.MultiWeightCharge != null && reply.Charges.MultiWeightCharge.BaseCharge > 0m)
+                        if (reply.Service != ServiceType.Ground && reply.Charges.MultiWeightCharge != null && reply.Charges.MultiWeightCharge.BaseCharge > 0m)
                         {
                             reply.Charges.MultiWeightCharge.TotalCustomerHandlingCharge = reply.Charges.MultiWeightCharge.TotalCustomerHandlingCharge + amount;
                         }
@@ -580,7 +580,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                         reply.Charges.ListCharge.TotalCustomerHandlingCharge = reply.Charges.ListCharge.TotalCustomerHandlingCharge + reply.Charges.ListCharge.TotalNetChargeWithHandling * d;
                         reply.Charges.NetCharge.TotalCustomerHandlingCharge = reply.Charges.NetCharge.TotalCustomerHandlingCharge + reply.Charges.NetCharge.TotalNetChargeWithHandling * d;
                         reply.Charges.OneRateCharge.TotalCustomerHandlingCharge = reply.Charges.OneRateCharge.TotalCustomerHandlingCharge + reply.Charges.OneRateCharge.TotalNetChargeWithHandling * d;
-                        if (reply.Service != ServiceType.PRIRAVIK_GROUND && reply.Charges.MultiWeightCharge != null && reply.Charges.MultiWeightCharge.BaseCharge > 0m)
+                        if (reply.Service != ServiceType.Ground && reply.Charges.MultiWeightCharge != null && reply.Charges.MultiWeightCharge.BaseCharge > 0m)
                         {
                             reply.Charges.MultiWeightCharge.TotalCustomerHandlingCharge = reply.Charges.MultiWeightCharge.TotalCustomerHandlingCharge + reply.Charges.MultiWeightCharge.TotalNetChargeWithHandling * d;
                         }
@@ -599,7 +599,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                         reply.Charges.ListCharge.TotalCustomerHandlingCharge = reply.Charges.ListCharge.TotalCustomerHandlingCharge + reply.Charges.ListCharge.NetFreightCharge * d;
                         reply.Charges.NetCharge.TotalCustomerHandlingCharge = reply.Charges.NetCharge.TotalCustomerHandlingCharge + reply.Charges.NetCharge.NetFreightCharge * d;
                         reply.Charges.OneRateCharge.TotalCustomerHandlingCharge = reply.Charges.OneRateCharge.TotalCustomerHandlingCharge + reply.Charges.OneRateCharge.NetFreightCharge * d;
-                        if (reply.Service != ServiceType.PRIRAVIK_GROUND && reply.Charges.MultiWeightCharge != null && reply.Charges.MultiWeightCharge.BaseCharge > 0m)
+                        if (reply.Service != ServiceType.Ground && reply.Charges.MultiWeightCharge != null && reply.Charges.MultiWeightCharge.BaseCharge > 0m)
                         {
                             reply.Charges.MultiWeightCharge.TotalCustomerHandlingCharge = reply.Charges.MultiWeightCharge.TotalCustomerHandlingCharge + reply.Charges.MultiWeightCharge.NetFreightCharge * d;
                         }
@@ -659,7 +659,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                 // Every type key name contains "HandlingChargeType1" or "...Type2", so this test
                 // tells which slot the key fills.
                 bool chargeType = profileSettingsKey.Contains("ChargeType1");
-                global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType value = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.None;
+                global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType value = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.NONE;
                 string valueDescription = this._Parser.ProfileGetString(this._ProfileItems, profileSettingsKey);
                 string enumValueFromDescription = GetEnumValue.GetEnumValueFromDescription<global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType>(valueDescription).ToString();
                 // The description is mapped to an enum value and then parsed again by name. Only a
@@ -678,11 +678,11 @@ namespace PriraVik.Desktop.Rating.Utilities
                     }
                     else if (chargeType)
                     {
-                        this._Shipment.HandlingCharge.HandlingChargeType1 = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.None;
+                        this._Shipment.HandlingCharge.HandlingChargeType1 = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.NONE;
                     }
                     else
                     {
-                        this._Shipment.HandlingCharge.HandlingChargeType2 = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.None;
+                        this._Shipment.HandlingCharge.HandlingChargeType2 = global::PriraVik.Rating.BusinessObjects.Enums.HandlingChargeType.NONE;
                     }
                 }
             }

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Controls;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.BusinessObjects.UserProfile;
@@ -16,6 +16,7 @@ using PriraVik.Desktop.Rating.Models;
 using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Models;
 using PriraVik.Rating.BusinessObjects.Profiles;
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
 
 namespace PriraVik.Desktop.Rating.Utilities
 {
@@ -75,7 +76,7 @@ namespace PriraVik.Desktop.Rating.Utilities
             // text does not parse leaves the previous value in place.
             if (_Parser.ProfileItemEnabled(_ProfileItems, "Hnd-HandlingChargeApplicationType-20151016"))
             {
-                HandlingChargeApplicationType eHandlingChargeApplicationType = HandlingChargeApplicationType.NONE;
+                HandlingChargeApplicationType eHandlingChargeApplicationType = HandlingChargeApplicationType.None;
                 if (Enum.TryParse<HandlingChargeApplicationType>(_Parser.ProfileGetString(_ProfileItems, "Hnd-HandlingChargeApplicationType-20151016"), out eHandlingChargeApplicationType))
                 {
                     _Screen.HandlingChargeApplicationType = eHandlingChargeApplicationType;
@@ -83,7 +84,7 @@ namespace PriraVik.Desktop.Rating.Utilities
             }
             else
             {
-                _Screen.HandlingChargeApplicationType = HandlingChargeApplicationType.NONE;
+                _Screen.HandlingChargeApplicationType = HandlingChargeApplicationType.None;
             }
         }
         
@@ -95,10 +96,10 @@ namespace PriraVik.Desktop.Rating.Utilities
         private void ApplySpecialServiceSettings()
         {
             SignatureTypes eSignatureType = SignatureTypes.NONE;
-            HomeDeliveryType eHomeDeliveryType = HomeDeliveryType.NONE;
-            ReturnType eReturnType = ReturnType.NONE;
-            DropOffTypes eDropOffType = DropOffTypes.NONE;
-            PriorityAlertType ePriorityAlertType = PriorityAlertType.NONE;
+            HomeDeliveryType eHomeDeliveryType = HomeDeliveryType.None;
+            ReturnType eReturnType = ReturnType.None;
+            DropOffTypes eDropOffType = DropOffTypes.None;
+            PriorityAlertType ePriorityAlertType = PriorityAlertType.None;
 
             if (_Parser.ProfileItemEnabled(_ProfileItems, "SpecSvc-SignatureType-20170718"))
             {
@@ -163,7 +164,7 @@ namespace PriraVik.Desktop.Rating.Utilities
             }
             else
             {
-                _Shipment.DropOffType = DropOffTypes.NONE;
+                _Shipment.DropOffType = DropOffTypes.None;
             }
 
             // The priority alert type is written to both the shipment's special services and the
@@ -178,8 +179,8 @@ namespace PriraVik.Desktop.Rating.Utilities
             }
             else
             {
-                _Shipment.ShipmentSpecialServices.PAType = PriorityAlertType.NONE;
-                _Screen.PriorityAlertType = PriorityAlertType.NONE;
+                _Shipment.ShipmentSpecialServices.PAType = PriorityAlertType.None;
+                _Screen.PriorityAlertType = PriorityAlertType.None;
             }
         }
 
@@ -232,7 +233,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                 }
             }
 
-            FreightDirectType eFreightDirectType = FreightDirectType.NONE;
+            FreightDirectType eFreightDirectType = FreightDirectType.None;
             if (_Parser.ProfileItemEnabled(_ProfileItems, "LTLFreight-FreightDirectType-20210914"))
             {
                 // The stored text is a description. It is mapped to an enum member and then parsed
@@ -324,12 +325,12 @@ namespace PriraVik.Desktop.Rating.Utilities
             }
             if (_Parser.ProfileItemEnabled(_ProfileItems, "Pkg-SelectBrokerType-20160426"))
             {
-                BrokerType eBrokerClearanceBrokerage = BrokerType.NONE;
+                BrokerType eBrokerClearanceBrokerage = BrokerType.None;
                 if (Enum.TryParse<BrokerType>(GetEnumValue.GetEnumValueFromDescription<BrokerType>(_Parser.ProfileGetString(_ProfileItems, "Pkg-SelectBrokerType-20160426")).ToString(), out eBrokerClearanceBrokerage))
                 {
                     // Choosing a broker also turns on BrokerSelect. A NONE value changes nothing
                     // here, and a disabled item clears only the screen type, not BrokerSelect.
-                    if (eBrokerClearanceBrokerage != BrokerType.NONE)
+                    if (eBrokerClearanceBrokerage != BrokerType.None)
                     {
                         _Shipment.ShipmentSpecialServices.BrokerSelect = true;
                         _Screen.BrokerClearanceBrokerageType = eBrokerClearanceBrokerage;
@@ -338,7 +339,7 @@ namespace PriraVik.Desktop.Rating.Utilities
             }
             else
             {
-                _Screen.BrokerClearanceBrokerageType = BrokerType.NONE;
+                _Screen.BrokerClearanceBrokerageType = BrokerType.None;
             }
 
             if (_Parser.ProfileItemEnabled(_ProfileItems, "Commodities-ShowTab-20230503"))
@@ -453,10 +454,10 @@ namespace PriraVik.Desktop.Rating.Utilities
                     // default package type skips the add entirely.
                     if (_Screen.IsOneRateEnabled == true)
                     {
-                        _Collections.PackageTypes.Add(PackageTypes.PRIRAVIK_SMALL_BOX);
-                        _Collections.PackageTypes.Add(PackageTypes.PRIRAVIK_MEDIUM_BOX);
-                        _Collections.PackageTypes.Add(PackageTypes.PRIRAVIK_LARGE_BOX);
-                        _Collections.PackageTypes.Add(PackageTypes.PRIRAVIK_EXTRA_LARGE_BOX);
+                        _Collections.PackageTypes.Add(PackageTypes.SmallBox);
+                        _Collections.PackageTypes.Add(PackageTypes.MediumBox);
+                        _Collections.PackageTypes.Add(PackageTypes.LargeBox);
+                        _Collections.PackageTypes.Add(PackageTypes.ExtraLargeBox);
                     }
                     if (_Collections.PackageTypes.Contains(ePackageType))
                     {
@@ -466,7 +467,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                     {
                         // A package type that is not offered falls back to YOUR_PACKAGING rather
                         // than NONE.
-                        _Screen.SelectedPackageType = PackageTypes.YOUR_PACKAGING;
+                        _Screen.SelectedPackageType = PackageTypes.YourPackaging;
                     }
                 }
             }
@@ -519,7 +520,7 @@ namespace PriraVik.Desktop.Rating.Utilities
             }
             if (_Parser.ProfileItemEnabled(_ProfileItems, "General-DefaultCurrency-20150911"))
             {
-                CurrencyOptions eDefaultCurrency = CurrencyOptions.US_Dollars;
+                CurrencyOptions eDefaultCurrency = CurrencyOptions.USD;
                 if (Enum.TryParse<CurrencyOptions>(_Parser.ProfileGetString(_ProfileItems, "General-DefaultCurrency-20150911"), out eDefaultCurrency))
                 {
                     // The declared and customs currencies are always set together. An unsupported
@@ -531,8 +532,8 @@ namespace PriraVik.Desktop.Rating.Utilities
                     }
                     else
                     {
-                        _Shipment.DeclaredValueCurrency = CurrencyOptions.US_Dollars;
-                        _Shipment.CustomsValueCurrency = CurrencyOptions.US_Dollars;
+                        _Shipment.DeclaredValueCurrency = CurrencyOptions.USD;
+                        _Shipment.CustomsValueCurrency = CurrencyOptions.USD;
                     }
                 }
             }
@@ -626,7 +627,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                         case ShipmentTypeVisibilityType.FREIGHT:
                             _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightGroup);
                             break;
-                        case ShipmentTypeVisibilityType.EXPRESSFREIGHT:
+                        case ShipmentTypeVisibilityType.Express_Freight_Only:
                             _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightExpGroup);
                             break;
                         case ShipmentTypeVisibilityType.PACKAGEANDHIERARCHY:

@@ -5,11 +5,16 @@ using PriraVik.Desktop.Rating.Models;
 using PriraVik.Rating.BusinessObjects.Controls;
 using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
+using SignatureTypes = PriraVik.BusinessObjects.Shipping.SignatureTypes;
+using ReturnType = PriraVik.BusinessObjects.Shipping.ReturnType;
+using HomeDeliveryType = PriraVik.BusinessObjects.Shipping.HomeDeliveryType;
+using InternationalCommodityType = PriraVik.BusinessObjects.Shipping.InternationalCommodityType;
 
 namespace PriraVik.Desktop.Rating.Utilities
 {
@@ -80,11 +85,11 @@ namespace PriraVik.Desktop.Rating.Utilities
 
             if (screen.InternationalCommodities)
             {
-                lite.CommodityType = InternationalCommodityType.Merchandise;
+                lite.CommodityType = InternationalCommodityType.Commodities;
             }
             else if (screen.InternationalDocuments)
             {
-                lite.CommodityType = InternationalCommodityType.Documents;
+                lite.CommodityType = InternationalCommodityType.Document;
             }
             // LTL and Multiple shipments fill the LTL freight block and its special services.
             // Every other type fills the shipment-level services and the OneRate flag instead.
@@ -358,7 +363,7 @@ namespace PriraVik.Desktop.Rating.Utilities
             {
                 // A new list replaces any earlier packages. Only rows with a count above zero and
                 // a weight above zero are sent.
-                lite.Packages = new List<PackageLite>();
+                lite.Packages = new ObservableCollection<PackageLite>();
                 if (packages != null && packages.Count > 0)
                 {
                     //populate each package and add to the collection                    
@@ -468,10 +473,10 @@ namespace PriraVik.Desktop.Rating.Utilities
                         package.SpecialServices.DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Material;
                         break;
                     case "INACCESSIBLE DANGEROUS GOODS":
-                        package.SpecialServices.DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.InaccessibleDangerousGoods;
+                        package.SpecialServices.DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Inaccessible_Dangerous_Goods;
                         break;
                     case "ACCESSIBLE DANGEROUS GOODS":
-                        package.SpecialServices.DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.AccessibleDangerousGoods;
+                        package.SpecialServices.DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Accessible_Dangerous_Goods;
                         break;
                     default:
                         break;

@@ -46,7 +46,7 @@ namespace PriraVik.Desktop.Rating.Utilities
 			// An alternate payor changes the shipment payment type to REG_LTL. The
 			// Payment.PaymentType set in ConvertShipment is overwritten here because ConvertLTL
 			// runs later.
-			if (s.LTL.PayorRoleType == FreightPayorRoleType.ALTERNATE)
+			if (s.LTL.PayorRoleType == FreightPayorRoleType.ThirdParty)
 			{
 				s.Payment.PaymentType = PaymentTypes.REG_LTL;
 			}
@@ -225,31 +225,31 @@ namespace PriraVik.Desktop.Rating.Utilities
 
 		private SmartPostServiceTypes ConvertSmartPostServiceToFSMS(BusinessObjects.Shipping.ServiceType serviceType, double wgt)
 		{
-			SmartPostServiceTypes servType = SmartPostServiceTypes.BOUND_PRINTED_MATTER;
+			SmartPostServiceTypes servType = SmartPostServiceTypes.SmartPostBoundPrintedMatter;
 
 
 			switch (serviceType)
 			{
-				case ServiceType.PRIRAVIK_1DAY_FREIGHT:
+				case ServiceType.OneDayFreight:
 					servType = SmartPostServiceTypes.PARCEL_SELECT_LIGHTWEIGHT;
 					break;
-				case ServiceType.PRIRAVIK_2DAY_FREIGHT:
-					servType = SmartPostServiceTypes.MEDIA_MAIL;
+				case ServiceType.TwoDayFreight:
+					servType = SmartPostServiceTypes.SmartPostMedia;
 					break;
-				case ServiceType.PRIRAVIK_3DAY_FREIGHT:
-					servType = SmartPostServiceTypes.BOUND_PRINTED_MATTER;
+				case ServiceType.ThreeDayFreight:
+					servType = SmartPostServiceTypes.SmartPostBoundPrintedMatter;
 					break;
-				case ServiceType.PRIRAVIK_EXPRESS_SAVER:
-					servType = SmartPostServiceTypes.PARCEL_SELECT;
+				case ServiceType.ExpressSaver:
+					servType = SmartPostServiceTypes.SmartPostParcelSelect;
 					break;
-				case ServiceType.PRIRAVIK_GROUND:
+				case ServiceType.Ground:
 					servType = SmartPostServiceTypes.FIRST_CLASS;
 					break;
 				case (ServiceType)999:
-					servType = SmartPostServiceTypes.PARCEL_SELECT;
+					servType = SmartPostServiceTypes.SmartPostParcelSelect;
 					break;
 				default:
-					servType = SmartPostServiceTypes.PARCEL_SELECT;
+					servType = SmartPostServiceTypes.SmartPostParcelSelect;
 					break;
 			}
 
@@ -258,9 +258,9 @@ namespace PriraVik.Desktop.Rating.Utilities
 			// PARCEL_SELECT_LIGHTWEIGHT into PARCEL_SELECT.
 			if (servType == SmartPostServiceTypes.PARCEL_SELECT_LIGHTWEIGHT && wgt >= 1.0)
 			{
-				servType = SmartPostServiceTypes.PARCEL_SELECT;
+				servType = SmartPostServiceTypes.SmartPostParcelSelect;
 			}
-			else if (servType == SmartPostServiceTypes.PARCEL_SELECT && wgt < 1.0)
+			else if (servType == SmartPostServiceTypes.SmartPostParcelSelect && wgt < 1.0)
 			{
 				servType = SmartPostServiceTypes.PARCEL_SELECT_LIGHTWEIGHT;
 			}
@@ -300,9 +300,9 @@ namespace PriraVik.Desktop.Rating.Utilities
 
 				switch (special.HomeDeliveryOptions)
 				{
-					case HomeDeliveryType.APPOINTMENT: s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.APPOINTMENT; break;
-					case HomeDeliveryType.EVENING: s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.EVENING; break;
-					case HomeDeliveryType.DATE_CERTAIN: s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.DATE_CERTAIN; break;
+					case HomeDeliveryType.Appointment: s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.Appointment; break;
+					case HomeDeliveryType.Evening: s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.Evening; break;
+					case HomeDeliveryType.DateCertain: s.SpecialService.HomeDeliveryOptions.DeliveryType = HomeDeliveryType.DateCertain; break;
 				}
 			}
 
@@ -454,11 +454,11 @@ namespace PriraVik.Desktop.Rating.Utilities
 				switch (shipment.Packages[i].SpecialServices.DangerousGoodsType)
 				{
 					case DangerousGoodsType.BATTERIES_ACCESSIBLE:
-						s.SpecialService.DangerousGoods.DGType = BusinessObjects.Shipping.DangerousGoodsType.ACCESSIBLE;
+						s.SpecialService.DangerousGoods.DGType = BusinessObjects.Shipping.DangerousGoodsType.Accessible;
 						s.SpecialService.DangerousGoods.IsEnabled = true;
 						break;
 					case DangerousGoodsType.BATTERIES_CONTAINED:
-						s.SpecialService.DangerousGoods.DGType = BusinessObjects.Shipping.DangerousGoodsType.INACCESSIBLE;
+						s.SpecialService.DangerousGoods.DGType = BusinessObjects.Shipping.DangerousGoodsType.Inaccessible;
 						s.SpecialService.DangerousGoods.IsEnabled = true;
 						break;
 					case DangerousGoodsType.DANGEROUSGOODSTYPE:

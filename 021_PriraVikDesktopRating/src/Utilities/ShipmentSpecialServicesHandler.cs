@@ -8,6 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using SpecialServiceTypes = PriraVik.Desktop.Rating.Enums.SpecialServiceTypes;
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
 namespace PriraVik.Desktop.Rating.Utilities
 {
     /// <summary>
@@ -34,7 +36,7 @@ namespace PriraVik.Desktop.Rating.Utilities
             _screen = screen;
 
             // if LTL shipment, setting special services with LTL list and codes
-            if (screen.SelectedShipmentType == ShipmentType.LessThanTruckload
+            if (screen.SelectedShipmentType == ShipmentType.LTL_Freight
                 || screen.SelectedShipmentType == ShipmentType.GroundLTLPlus)
             {
                 // The LTL path never changes smartPostRateVisible, so the caller gets back the
@@ -163,7 +165,7 @@ namespace PriraVik.Desktop.Rating.Utilities
 
                     //To the U.S. only 
 
-                    if (_screen.SelectedShipmentType == ShipmentType.LessThanTruckload
+                    if (_screen.SelectedShipmentType == ShipmentType.LTL_Freight
                                   || _screen.SelectedShipmentType == ShipmentType.GroundLTLPlus)
                     {
                         ratingSpecialService.IsTextBox = true;
@@ -280,10 +282,10 @@ namespace PriraVik.Desktop.Rating.Utilities
             }
 
             // check if special case for Smart Post
-            if (_screen.SelectedServiceType == ServiceType.SMARTPOST
-                  || _screen.SelectedServiceType == ServiceType.SMARTPOSTPARCELSELECT
+            if (_screen.SelectedServiceType == ServiceType.SmartPostParcelSelect
+                  || _screen.SelectedServiceType == ServiceType.SmartPostParcelSelect
                   || _screen.SelectedServiceType == ServiceType.SMARTPOSTSTANDARDMAIL
-                  || _screen.SelectedServiceType == ServiceType.SMARTPOSTBOUNDPRINTEDMATTER
+                  || _screen.SelectedServiceType == ServiceType.SmartPostBoundPrintedMatter
                   || _screen.SelectedServiceType == ServiceType.SMARTPOSTMEDIAMAIL
                   || _screen.SelectedServiceType == ServiceType.NONE)
             {
@@ -346,7 +348,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                     }
 
                     //To the U.S. only 
-                    if (_screen.SelectedShipmentType == ShipmentType.LessThanTruckload
+                    if (_screen.SelectedShipmentType == ShipmentType.LTL_Freight
                                || _screen.SelectedShipmentType == ShipmentType.GroundLTLPlus)
                     {
                         // Display label replaces the enum name for LTL shipments only.
@@ -548,7 +550,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                 case SpecialServiceTypes.COD:
 
                     //To the U.S. only 
-                    if (_screen.SelectedShipmentType == ShipmentType.LessThanTruckload
+                    if (_screen.SelectedShipmentType == ShipmentType.LTL_Freight
                                || _screen.SelectedShipmentType == ShipmentType.GroundLTLPlus)
                     {
                         ratingSpecialService.IsTextBox = true;

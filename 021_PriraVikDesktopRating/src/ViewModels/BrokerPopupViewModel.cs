@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Rating.Events;
 using PriraVik.Desktop.Rating.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.ObjectModel;
 using System;
 using PriraVik.Rating.BusinessObjects;

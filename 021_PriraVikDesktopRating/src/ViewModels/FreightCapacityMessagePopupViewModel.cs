@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Rating.Events;
 using PriraVik.Desktop.Rating.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Windows.Input;
 using System.Diagnostics;

@@ -7,13 +7,15 @@ using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Models;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Input;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
+using Message = PriraVik.Client.Infrastructure.Message;
+using PriraVik.Client.Infrastructure.Events;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {

@@ -3,7 +3,8 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Rating.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;
@@ -17,6 +18,7 @@ using System.Windows.Controls;
 using System.Printing;
 using System.Windows.Xps;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {

@@ -6,7 +6,7 @@ using PriraVik.Desktop.Rating.Print;
 using PriraVik.Desktop.Rating.Views;
 using PriraVik.Rating.BusinessObjects.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -4,10 +4,11 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Input;
 using PriraVik.Desktop.Rating.Views;
 using PriraVik.Desktop.Rating.Events;
+using PrintEvent = PriraVik.Desktop.Rating.Events.PrintEvent;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {

@@ -8,12 +8,11 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.EnumHelpers;
 using PriraVik.Desktop.Rating.Batches;
 using PriraVik.Desktop.Rating.Events;
 using PriraVik.Desktop.Rating.Models;
@@ -27,6 +26,10 @@ using PriraVik.Rating.BusinessObjects.Models;
 using Message = PriraVik.Client.Infrastructure.Message;
 using ShippingMessage = PriraVik.BusinessObjects.Shipping.Message;
 
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
+using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
+using Commodity = PriraVik.BusinessObjects.Shipping.Commodity;
+using PrintEvent = PriraVik.Desktop.Rating.Events.PrintEvent;
 namespace PriraVik.Desktop.Rating.ViewModels
 {
     /// <summary>
@@ -135,7 +138,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
             this.IsNotTransitTime = true;
             this.IsBatchReply = false;
             this.ShipmentType = ShipmentType.Basic;
-            this.DisplayChargeType = DisplayChargeType.All;
+            this.DisplayChargeType = DisplayChargeType.Net_And_List;
             this.FreightClassesToolTip = new List<string>();
             this.ToolTipDisabled = false;
             this.IsPromptForReferenceEnabled = false;
@@ -159,7 +162,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
             {
                 //We are closing the popup without changing services, so we need to reset the ChangeServicePayload when the window is closed
                 ChangeServicePayload changeServicePayload = new ChangeServicePayload();
-                changeServicePayload.ServiceType = ServiceType.Unspecified;   ////Nothing was selected, pass no service type and the ShipmentModule should take no action.
+                changeServicePayload.ServiceType = ServiceType.NONE;   ////Nothing was selected, pass no service type and the ShipmentModule should take no action.
                 _EventAggregator.GetEvent<ChangeServiceEvent>().Publish(changeServicePayload);
 
                 // Unsubscribing here means a later PrintEvent no longer reaches this instance
@@ -736,14 +739,14 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 }
 
                 //Determine if we should show one, net, list or mwt; also determine if QuoteNumbers are visible.
-                if (DisplayChargeType == DisplayChargeType.Net || DisplayChargeType == DisplayChargeType.OneRate)
+                if (DisplayChargeType == DisplayChargeType.Net_Only || DisplayChargeType == DisplayChargeType.Net_And_OneRate)
                 {
                     NetRateVisible = true;
                     ListRateVisible = false;
                     OneRateVisible = false;
                     MWTVisible = false;
                 }
-                else if (DisplayChargeType == DisplayChargeType.List || DisplayChargeType == DisplayChargeType.ListWithOneRate)
+                else if (DisplayChargeType == DisplayChargeType.List_Only || DisplayChargeType == DisplayChargeType.List_And_OneRate)
                 {
                     NetRateVisible = false;
                     ListRateVisible = true;
@@ -765,7 +768,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     DisplayedRateInformation defaultsItem = new DisplayedRateInformation();
                     if (ShipmentType == ShipmentType.Basic && Shipment.Sender.Country == "US" && Shipment.Recipient.Country == "US")
                     {
-                        defaultsItem.Service = ServiceType.PRIRAVIK_1_DAY_FREIGHT;
+                        defaultsItem.Service = ServiceType.OneDayFreight;
                         defaultsItem.TransitTimePretty = "Call 1.800.555.0101 for availability\n and rates.";
                     }
                     // An international first reply replaces the domestic freight row. A Freight
@@ -785,7 +788,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         Items.Add(intlItem);
                         Items.Add(specialItem);
                     }
-                    else if (defaultsItem.Service != ServiceType.Unspecified)
+                    else if (defaultsItem.Service != ServiceType.NONE)
                     {
                         Items.Add(defaultsItem);
                     }
@@ -804,7 +807,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     {
                         if (message.Code != "819" && message.Code != "820" && message.Code != "886" && !message.Text.Contains("Request was successfully processed"))
                         {
-                            if (item.Service != ServiceType.Unspecified)
+                            if (item.Service != ServiceType.NONE)
                             {
                                 if (message.Text.Contains("The harmonized code for the commodity at array index"))
                                 {
@@ -906,9 +909,9 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         // The MWT and One Rate columns appear only when at least one reply has a
                         // positive value and the display type allows it. Once set on, they stay on
                         // for later rows.
-                        if (DisplayChargeType == DisplayChargeType.All
-                            || DisplayChargeType == DisplayChargeType.ListWithOneRate
-                            || DisplayChargeType == DisplayChargeType.OneRate)
+                        if (DisplayChargeType == DisplayChargeType.Net_And_List
+                            || DisplayChargeType == DisplayChargeType.List_And_OneRate
+                            || DisplayChargeType == DisplayChargeType.Net_And_OneRate)
                         {
                             MWTVisible = true;
                         }
@@ -924,9 +927,9 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     }
                     if (details.Charges.OneRateCharge.NetCharge > 0) //Check to make sure the OneRate Charges are availabel before we add them to the response.
                     {
-                        if (DisplayChargeType == DisplayChargeType.All
-                            || DisplayChargeType == DisplayChargeType.ListWithOneRate
-                            || DisplayChargeType == DisplayChargeType.OneRate)
+                        if (DisplayChargeType == DisplayChargeType.Net_And_List
+                            || DisplayChargeType == DisplayChargeType.List_And_OneRate
+                            || DisplayChargeType == DisplayChargeType.Net_And_OneRate)
                         {
                             OneRateVisible = true;
                         }
@@ -942,11 +945,11 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     }
                     // Both branches add the same rows, so IsFSMSRate has no effect here. Replies
                     // with an Unspecified service are left out of the grid either way.
-                    if (IsFSMSRate == false && item.Service != ServiceType.Unspecified)
+                    if (IsFSMSRate == false && item.Service != ServiceType.NONE)
                     {
                         freightItems.Add(details);
                     }
-                    if (IsFSMSRate == true && item.Service != ServiceType.Unspecified)
+                    if (IsFSMSRate == true && item.Service != ServiceType.NONE)
                     {
                         freightItems.Add(details);
                     }
@@ -1094,7 +1097,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             {
                                 //We are closing the popup without changing services, so we need to reset the ChangeServicePayload when the window is closed
                                 ChangeServicePayload changeServicePayload = new ChangeServicePayload();
-                                changeServicePayload.ServiceType = ServiceType.Unspecified;   ////Nothing was selected, pass no service type and the ShipmentModule should take no action.
+                                changeServicePayload.ServiceType = ServiceType.NONE;   ////Nothing was selected, pass no service type and the ShipmentModule should take no action.
                                 changeServicePayload.OneRate = false;
                                 _EventAggregator.GetEvent<ChangeServiceEvent>().Publish(changeServicePayload);
                                 _changeServiceAlreadySent = true;
@@ -1271,7 +1274,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         else
                         {
                             clipboardText += ",";
-                            if (DisplayChargeType == DisplayChargeType.Net)
+                            if (DisplayChargeType == DisplayChargeType.Net_Only)
                             {
                                 if (!string.IsNullOrEmpty(Charges.FormattedNetQuoteNbr))
                                 {
@@ -1282,7 +1285,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                     clipboardText = clipboardText + "My Rate" + Environment.NewLine;
                                 }
                             }
-                            else if (DisplayChargeType == DisplayChargeType.List)
+                            else if (DisplayChargeType == DisplayChargeType.List_Only)
                             {
                                 if (!string.IsNullOrEmpty(Charges.FormattedListQuoteNbr))
                                 {
@@ -1293,7 +1296,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                     clipboardText = clipboardText + "List Rate" + Environment.NewLine;
                                 }
                             }
-                            else if (DisplayChargeType == DisplayChargeType.OneRate)
+                            else if (DisplayChargeType == DisplayChargeType.Net_And_OneRate)
                             {
                                 if (!string.IsNullOrEmpty(Charges.FormattedNetQuoteNbr))
                                 {
@@ -1304,7 +1307,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                     clipboardText = clipboardText + "My Rate, One Rate," + Environment.NewLine;
                                 }
                             }
-                            else if (DisplayChargeType == DisplayChargeType.ListWithOneRate)
+                            else if (DisplayChargeType == DisplayChargeType.List_And_OneRate)
                             {
                                 if (!string.IsNullOrEmpty(Charges.FormattedListQuoteNbr) && Charges.FormattedNetQuoteNbr != null)
                                 {
@@ -1336,9 +1339,9 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                 clipboardText = clipboardText + item.RateZone + ",";
                                 // The call-for-availability freight row gets no charge values.
                                 // Other informational rows still go through the charge branches.
-                                if (item.Service != ServiceType.PRIRAVIK_1_DAY_FREIGHT)  //Dont add disclaimer text to Call for availability lines
+                                if (item.Service != ServiceType.OneDayFreight)  //Dont add disclaimer text to Call for availability lines
                                 {
-                                    if (DisplayChargeType == DisplayChargeType.Net)
+                                    if (DisplayChargeType == DisplayChargeType.Net_Only)
                                     {
                                         if (!string.IsNullOrWhiteSpace(Charges.NetRateBreakDown))
                                         {
@@ -1362,7 +1365,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                             clipboardText += Environment.NewLine;
                                         }
                                     }
-                                    else if (DisplayChargeType == DisplayChargeType.List)
+                                    else if (DisplayChargeType == DisplayChargeType.List_Only)
                                     {
                                         if (!string.IsNullOrWhiteSpace(Charges.ListRateBreakDown))
                                         {
@@ -1383,7 +1386,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                             clipboardText += Environment.NewLine;
                                         }
                                     }
-                                    else if (DisplayChargeType == DisplayChargeType.OneRate)
+                                    else if (DisplayChargeType == DisplayChargeType.Net_And_OneRate)
                                     {
                                         if (!string.IsNullOrWhiteSpace(Charges.NetRateBreakDown))
                                         {
@@ -1406,7 +1409,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                             clipboardText += Environment.NewLine;
                                         }
                                     }
-                                    else if (DisplayChargeType == DisplayChargeType.ListWithOneRate)
+                                    else if (DisplayChargeType == DisplayChargeType.List_And_OneRate)
                                     {
                                         if (!string.IsNullOrWhiteSpace(Charges.ListRateBreakDown))
                                         {

@@ -3,7 +3,7 @@ using PriraVik.Desktop.Rating.Views;
 using PriraVik.Client.Infrastructure;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;

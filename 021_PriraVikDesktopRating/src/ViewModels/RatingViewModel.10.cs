@@ -8,7 +8,6 @@ using PriraVik.Client.Infrastructure.Enums;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Interfaces;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Desktop.Controls.Converters;
 using PriraVik.Desktop.Integration.Wizard.RatingInteraction;
 using PriraVik.Desktop.Rating.Events;
 using PriraVik.Desktop.Rating.Models;
@@ -18,7 +17,7 @@ using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Interfaces;
 using PriraVik.Rating.BusinessObjects.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,6 +26,9 @@ using System.Reflection;
 using System.Windows.Input;
 using Message = PriraVik.Client.Infrastructure.Message;
 
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
+using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
+using Weights = PriraVik.BusinessObjects.Weights;
 namespace PriraVik.Desktop.Rating.ViewModels;
 public partial class RatingViewModel : ViewModelBase, IRatingViewModel
 {
@@ -239,7 +241,7 @@ public partial class RatingViewModel : ViewModelBase, IRatingViewModel
         // The screen totals go into one pallet line item with the actual weight.
         LTLLineItem lineItem = new LTLLineItem()
         {
-            Packaging = LTLPackaging.PALLET,
+            Packaging = LTLPackaging.PAL,
             NumberOfHandlingUnits = ScreenInformation.TotalNumberOfPackages,
             NMFCClass = ScreenInformation.SelectedLTLQuickQuoteFreightClass,
             Weight = Convert.ToDouble(ScreenInformation.TotalActualWeight),

@@ -21,13 +21,15 @@ using PriraVik.Desktop.Rating.Utilities;
 using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Models;
 using PriraVik.Rating.BusinessObjects.BusinessRules;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using xmlns.priravik.com.track.v16;
 using PriraVik.Services.Quote;
 using PriraVik.Rating.BusinessObjects.RatingService;
 using PriraVik.BusinessObjects;
 
+using ViewModelBase = PriraVik.Client.Infrastructure.ViewModelBase;
+using Message = PriraVik.Client.Infrastructure.Message;
 namespace PriraVik.Desktop.Rating.ViewModels
 {
     public partial class RatingViewModel : ViewModelBase, IRatingViewModel
@@ -462,7 +464,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 shipmentLiteBuilder.AddPackages(ref shipmentLite, this.ScreenInformation, this.Packages);
                 Shipment = shipmentLite;
 
-                if (this.ScreenInformation.SelectedRatingType == RatingType.TimeInTransit)
+                if (this.ScreenInformation.SelectedRatingType == RatingType.Time_In_Transit)
                 {
                     await this.TimeInTransitPackage();
                 }

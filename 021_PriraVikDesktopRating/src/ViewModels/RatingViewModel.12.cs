@@ -15,7 +15,7 @@ using PriraVik.Rating.BusinessObjects;
 using PriraVik.Rating.BusinessObjects.DocTabs;
 using PriraVik.Rating.BusinessObjects.Enums;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -28,6 +28,9 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
+using Message = PriraVik.Client.Infrastructure.Message;
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
+using SpecialServiceTypes = PriraVik.Desktop.Rating.Enums.SpecialServiceTypes;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {

@@ -25,11 +25,6 @@ using PriraVik.Client.Infrastructure.Grid;
 using PriraVik.Client.Infrastructure.SecurityService;
 using PriraVik.Client.Infrastructure.Utility;
 using PriraVik.Desktop.Controls;
-using PriraVik.Desktop.Controls.Converters;
-using PriraVik.Desktop.Controls.Elements;
-using PriraVik.Desktop.Controls.ExtensionMethods;
-using PriraVik.Desktop.Controls.Models;
-using PriraVik.Desktop.Controls.Views;
 using PriraVik.Desktop.Integration.Configuration;
 using PriraVik.Desktop.Integration.Wizard.RatingInteraction;
 using PriraVik.Desktop.Rating.Batches;
@@ -40,13 +35,15 @@ using PriraVik.Rating.BusinessObjects;
 using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Commodity = PriraVik.BusinessObjects.Commodity;
-using Package = PriraVik.Client.Infrastructure.BatchService.Package;
+using Package = PriraVik.BusinessObjects.Shipping.Package;
 using ProfileItem = PriraVik.BusinessObjects.UserProfile.ProfileItem;
 
 
 
+using ViewModelBase = PriraVik.Client.Infrastructure.ViewModelBase;
+using Message = PriraVik.Client.Infrastructure.Message;
 namespace PriraVik.Desktop.Rating.ViewModels
 {
 	public partial class RatingViewModel : ViewModelBase, IRatingViewModel

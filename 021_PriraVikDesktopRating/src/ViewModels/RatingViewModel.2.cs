@@ -11,8 +11,6 @@ namespace PriraVik.Desktop.Rating.ViewModels
     using PriraVik.Client.Infrastructure.Integration;
     using PriraVik.Client.Infrastructure.Integration.Imaging;
     using PriraVik.Client.Infrastructure.Modularity;
-    using PriraVik.Desktop.Controls.BusyIndicator;
-    using PriraVik.Desktop.Controls.Services;
     using PriraVik.Desktop.Rating.AsyncOperations;
     using PriraVik.Desktop.Rating.Batches;
     using PriraVik.Desktop.Rating.Events;
@@ -25,7 +23,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
     using PriraVik.Rating.BusinessObjects.Requests;
     using PriraVik.Rating.BusinessObjects.Responses;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

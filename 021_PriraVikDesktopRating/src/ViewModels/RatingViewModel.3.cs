@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {
@@ -33,6 +33,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
     using Models;
     using Batches;
     using PriraVik.Client.Infrastructure.Integration;
+    using Message = PriraVik.Client.Infrastructure.Message;
 
     public partial class RatingViewModel : ViewModelBase, IRatingViewModel
     {

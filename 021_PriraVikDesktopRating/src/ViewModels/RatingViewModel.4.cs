@@ -16,7 +16,7 @@ using PriraVik.Rating.BusinessObjects.Controls;
 using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -25,6 +25,11 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using Message = PriraVik.Client.Infrastructure.Message;
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
+using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
+using BusinessLogic = PriraVik.BusinessObjects.Shipping.BusinessLogic;
+using Commodity = PriraVik.BusinessObjects.Shipping.Commodity;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {
@@ -76,7 +81,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
         {
             ObservableCollection<RatingPackage> SetPackages = new ObservableCollection<RatingPackage>();
             SetPackages = Packages;
-            if ((ScreenInformation.SelectedPackageType == PackageTypes.YOUR_PACKAGING) &&
+            if ((ScreenInformation.SelectedPackageType == PackageTypes.YourPackaging) &&
                 (ScreenInformation.SelectedShipmentType != ShipmentType.INTERNATIONAL_POUND))
             {
 
@@ -148,11 +153,11 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 {
                     services.Clear();
                     services.Add(ServiceType.NONE);
-                    services.Add(ServiceType.INTERNATIONAL_ECONOMY);
-                    services.Add(ServiceType.INTERNATIONAL_PRIORITY);
-                    services.Add(ServiceType.INTERNATIONAL_FIRST);
-                    services.Add(ServiceType.PRIRAVIK_FIRST_FREIGHT);
-                    services.Add(ServiceType.PRIRAVIK_1_DAY_FREIGHT);
+                    services.Add(ServiceType.InternationalEconomy);
+                    services.Add(ServiceType.PriraVikInternationalPriority);
+                    services.Add(ServiceType.InternationalFirst);
+                    services.Add(ServiceType.FirstOvernightFreight);
+                    services.Add(ServiceType.OneDayFreight);
 
 
                 }
@@ -163,21 +168,21 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 {
                     services.Clear();
                     services.Add(ServiceType.NONE);
-                    services.Add(ServiceType.PRIRAVIK_NEXT_DAY_EARLY_MORNING);
+                    services.Add(ServiceType.NextDayEarlyMorning);
                     services.Add(ServiceType.PRIRAVIK_NEXT_DAY_MORNING);
-                    services.Add(ServiceType.PRIRAVIK_NEXT_DAY_AFTERNOON);
-                    services.Add(ServiceType.PRIRAVIK_NEXT_DAY_MID_MORNING);
-                    services.Add(ServiceType.PRIRAVIK_NEXT_DAY_END_OF_DAY);
-                    services.Add(ServiceType.PRIRAVIK_NEXT_DAY_FREIGHT);
+                    services.Add(ServiceType.NextDayAfternoon);
+                    services.Add(ServiceType.NextDayMidMorning);
+                    services.Add(ServiceType.NextDayEndOfDay);
+                    services.Add(ServiceType.PriraVikNextDayFreight);
 
 
                 }
                 // PRIRAVIK_2_DAY_AM is kept only when both countries are US.
                 if (!(SenderCountry == "US" && RecipientCountry == "US"))
                 {
-                    if (services.Contains(ServiceType.PRIRAVIK_2_DAY_AM))
+                    if (services.Contains(ServiceType.TwoDayAM))
                     {
-                        services.Remove(ServiceType.PRIRAVIK_2_DAY_AM);
+                        services.Remove(ServiceType.TwoDayAM);
                     }
                 }
 
@@ -212,8 +217,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 {
                     ScreenCollections.ServiceTypes.Clear();
                     ScreenCollections.ServiceTypes.Add(ServiceType.NONE);
-                    ScreenCollections.ServiceTypes.Add(ServiceType.PRIRAVIK_FREIGHT_PRIORITY);
-                    ScreenCollections.ServiceTypes.Add(ServiceType.PRIRAVIK_FREIGHT_ECONOMY);
+                    ScreenCollections.ServiceTypes.Add(ServiceType.PriraVikFreightPriority);
+                    ScreenCollections.ServiceTypes.Add(ServiceType.PriraVikFreightEconomy);
                 }
                
                 // The earlier choice is selected again only if the new list still has it.
@@ -840,7 +845,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                      (ScreenInformation.SelectedShipmentType == ShipmentType.DOMESTIC_WEIGHT) &&
                      (Packages[0].SelectedDangerousGoods != null) && (Packages[0].SelectedDangerousGoods.ToUpper() == "HAZMAT"))
                 {
-                    ScreenInformation.SelectedServiceType = ServiceType.PRIRAVIK_GROUND;
+                    ScreenInformation.SelectedServiceType = ServiceType.Ground;
                 }
             }
         }

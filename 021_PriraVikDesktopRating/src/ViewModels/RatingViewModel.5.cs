@@ -14,12 +14,16 @@ using PriraVik.Rating.BusinessObjects.Dictionaries;
 using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 
+using HandlingCharge = PriraVik.Rating.BusinessObjects.Models.HandlingCharge;
+using Message = PriraVik.Client.Infrastructure.Message;
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
+using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
 namespace PriraVik.Desktop.Rating.ViewModels
 {
     public partial class RatingViewModel : ViewModelBase, IRatingViewModel, IViewModel, IDisposable
@@ -252,7 +256,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     // Multiple rating builds exactly one RatingPackage. Each pass of the loops
                     // below overwrites it, so the last mapped line wins.
                     RatingPackage package = new RatingPackage();
-                    if (ScreenInformation.SelectedShipmentType == ShipmentType.LessThanTruckload)
+                    if (ScreenInformation.SelectedShipmentType == ShipmentType.LTL_Freight)
                     {
                         package = new RatingPackage(true);
                         // LTLLineItems is read before the LTLFreight null check further down, so a
@@ -370,7 +374,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
 
                         // The COD amount is copied only for LTL shipments and only when it is
                         // positive.
-                        if (ScreenInformation.SelectedShipmentType == ShipmentType.LessThanTruckload && value.ShipmentSpecialServices.CODAmount > 0)
+                        if (ScreenInformation.SelectedShipmentType == ShipmentType.LTL_Freight && value.ShipmentSpecialServices.CODAmount > 0)
                         {
                             ScreenInformation.CODAmount = value.ShipmentSpecialServices.CODAmount;
                         }
@@ -400,7 +404,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         specialServicesEnabled += 1;
                     }
 
-                    if (value.ShipmentSpecialServices.PriorityAlert && value.ShipmentSpecialServices.PAType != PriorityAlertType.NONE)
+                    if (value.ShipmentSpecialServices.PriorityAlert && value.ShipmentSpecialServices.PAType != PriorityAlertType.None)
                     {
                         ScreenInformation.PriorityAlertType = value.ShipmentSpecialServices.PAType;
                         specialServicesEnabled += 1;

@@ -23,13 +23,15 @@ namespace PriraVik.Desktop.Rating.ViewModels
     using PriraVik.Rating.BusinessObjects.Profiles;
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Linq;
     using System.Reflection;
     using System.Threading.Tasks;
+    using Message = PriraVik.Client.Infrastructure.Message;
+    using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
 
     /// <summary>
     /// This is the view model for the rating screen
@@ -561,9 +563,9 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 ScreenCollections.RecipientCityState.Clear();
                 ScreenInformation.RecipientZip = string.Empty;
                 ScreenInformation.RecipientLTLCityState = string.Empty;
-                ScreenInformation.SelectedLTLQuickQuoteFreightClass = LTLNMFCClassType.ZERO;
-                ScreenInformation.SelectedLTLPaymentType = PaymentTypesLTL.COLLECT;
-                ScreenInformation.SelectedFreightPayorRoleType = FreightPayorRoleType.SHIPPER;
+                ScreenInformation.SelectedLTLQuickQuoteFreightClass = LTLNMFCClassType.NONE;
+                ScreenInformation.SelectedLTLPaymentType = PaymentTypesLTL.Collect;
+                ScreenInformation.SelectedFreightPayorRoleType = FreightPayorRoleType.Shipper;
                 SelectedAddressCode = string.Empty;
                 IntlSenderCityVisible = false;
             }

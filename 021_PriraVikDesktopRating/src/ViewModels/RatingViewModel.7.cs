@@ -15,7 +15,7 @@ using PriraVik.Desktop.Rating.Utilities;
 using PriraVik.Rating.BusinessObjects.Controls;
 using PriraVik.Rating.BusinessObjects.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -23,6 +23,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using RatingEnums = PriraVik.Rating.BusinessObjects.Enums;
+using Message = PriraVik.Client.Infrastructure.Message;
+using BusinessLogic = PriraVik.BusinessObjects.Shipping.BusinessLogic;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {
@@ -61,10 +63,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
             else if (recipient_country == "CA" || ((sender_country == "CA" || sender_country == "MX") && (recipient_country == "US" || recipient_country == "PR")))
             {
                 _packages.Add(PackageTypes.YourPackaging);
-                _packages.Add(PackageTypes.PriraVikTube);
-                _packages.Add(PackageTypes.PriraVikPak);
-                _packages.Add(PackageTypes.PriraVikBox);
-                _packages.Add(PackageTypes.PriraVikEnvelope);
+                _packages.Add(PackageTypes.Tube);
+                _packages.Add(PackageTypes.Pak);
+                _packages.Add(PackageTypes.Box);
+                _packages.Add(PackageTypes.Envelope);
             }
             else if (ScreenInformation.SelectedShipmentType == RatingEnums.ShipmentType.FreightRatingRequest || ScreenInformation.SelectedShipmentType == RatingEnums.ShipmentType.FreightUnspecifiedRequest)
             {
@@ -87,10 +89,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     {
                         _packages.Clear();
                         _packages.Add(PackageTypes.YourPackaging);
-                        _packages.Add(PackageTypes.PriraVikTube);
-                        _packages.Add(PackageTypes.PriraVikPak);
-                        _packages.Add(PackageTypes.PriraVikBox);
-                        _packages.Add(PackageTypes.PriraVikEnvelope);
+                        _packages.Add(PackageTypes.Tube);
+                        _packages.Add(PackageTypes.Pak);
+                        _packages.Add(PackageTypes.Box);
+                        _packages.Add(PackageTypes.Envelope);
                         _packages.Add(PackageTypes.Unspecified);
                         _packages.Add(PackageTypes.OutsidePackaging);
                     }
@@ -99,14 +101,14 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 {
                     // On a US-to-US lane, a list that has the Pak but not the Box is widened to
                     // the full five-type list.
-                    if (!_packages.Contains(PackageTypes.PriraVikBox) && _packages.Contains(PackageTypes.PriraVikPak))
+                    if (!_packages.Contains(PackageTypes.Box) && _packages.Contains(PackageTypes.Pak))
                     {
                         _packages.Clear();
                         _packages.Add(PackageTypes.YourPackaging);
-                        _packages.Add(PackageTypes.PriraVikTube);
-                        _packages.Add(PackageTypes.PriraVikPak);
-                        _packages.Add(PackageTypes.PriraVikBox);
-                        _packages.Add(PackageTypes.PriraVikEnvelope);
+                        _packages.Add(PackageTypes.Tube);
+                        _packages.Add(PackageTypes.Pak);
+                        _packages.Add(PackageTypes.Box);
+                        _packages.Add(PackageTypes.Envelope);
                     }
                 }
             }
@@ -156,10 +158,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         (ScreenInformation.SelectedServiceType == ServiceType.IATAFreightRatingRequest &&
                             ScreenInformation.SelectedShipmentType == RatingEnums.ShipmentType.ExpressRatingRequest))
                 {
-                    this.ScreenCollections.PackageTypes.Add(PackageTypes.PriraVikSmallBox);
-                    this.ScreenCollections.PackageTypes.Add(PackageTypes.PriraVikMediumBox);
-                    this.ScreenCollections.PackageTypes.Add(PackageTypes.PriraVikLargeBox);
-                    this.ScreenCollections.PackageTypes.Add(PackageTypes.PriraVikExtraLargeBox);
+                    this.ScreenCollections.PackageTypes.Add(PackageTypes.SmallBox);
+                    this.ScreenCollections.PackageTypes.Add(PackageTypes.MediumBox);
+                    this.ScreenCollections.PackageTypes.Add(PackageTypes.LargeBox);
+                    this.ScreenCollections.PackageTypes.Add(PackageTypes.ExtraLargeBox);
 
                 }
             }
@@ -206,7 +208,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 // recalculated last, so each step sees the updated service and package choices.
                 this.SetAllowedPackageTypes();
                 this.SetAllowedSpecialServices();
-                if (ScreenInformation.SelectedServiceType == ServiceType.PriraVikHomeDelivery)
+                if (ScreenInformation.SelectedServiceType == ServiceType.HomeDelivery)
                 {
                     // Home Delivery forces the recipient to residential, which ValidateShipment
                     // also requires.
@@ -441,7 +443,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 }
                 else
                 {
-                    if (Shipment.ServiceType == ServiceType.PriraVikHomeDelivery && Shipment.Recipient.IsResidential == false)
+                    if (Shipment.ServiceType == ServiceType.HomeDelivery && Shipment.Recipient.IsResidential == false)
                     {
                         validation_errors += "Residential must be selected when PriraVik Home Delivery is selected.\n";
                     }
@@ -456,7 +458,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             validation_errors += "Total weight must be greater than 0\n";
                         }
                     }
-                    if (Shipment.ServiceType == ServiceType.Unspecified)
+                    if (Shipment.ServiceType == ServiceType.NONE)
                     {
                         validation_errors += "Please select a Service Type. \n";
                     }
@@ -470,7 +472,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         {
                             foreach (var p in Packages)
                             {
-                                if (p.SelectedFreightClass == LTLNMFCClassType.Unspecified)
+                                if (p.SelectedFreightClass == LTLNMFCClassType.NONE)
                                 {
                                     validation_errors += "Please select a LTL Freight Class." + Environment.NewLine;
                                 }
@@ -526,8 +528,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             // height depends on the pallet type.
                             foreach (var freight in Packages)
                             {
-                                freight.SelectedFreightClass = LTLNMFCClassType.Class125;
-                                freight.SelectedLTLFreightPackageType = LTLPackaging.Pallet;
+                                freight.SelectedFreightClass = LTLNMFCClassType.CLASS_125;
+                                freight.SelectedLTLFreightPackageType = LTLPackaging.PAL;
                                 freight.NumberOfHandlingUnits = 1;
                                 if (ScreenInformation.SelectedFBPackageType == FreightBoxTypes.IntegratedPallet)
                                 {
@@ -550,7 +552,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             }
                             // Pallet rates are always requested with the sender as payor and
                             // collect payment, whatever was selected before.
-                            ScreenInformation.SelectedFreightPayorRoleType = FreightPayorRoleType.Sender;
+                            ScreenInformation.SelectedFreightPayorRoleType = FreightPayorRoleType.Shipper;
                             ScreenInformation.SelectedLTLPaymentType = PaymentTypesLTL.Collect;
                         }
                     }

@@ -7,12 +7,14 @@ using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Models;
 using PriraVik.Rating.BusinessObjects.Profiles;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using Message = PriraVik.Client.Infrastructure.Message;
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {
@@ -174,7 +176,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                 if (RatingPackageList != null && RatingPackageList.Count > 0)
                                 {
                                     item.SelectedBoxItem = RatingPackageList[0];
-                                    item.SelectedFreightClass = LTLNMFCClassType.FreightClass50;
+                                    item.SelectedFreightClass = LTLNMFCClassType.CLASS_050;
                                     item.SelectedLTLFreightPackageType = LTLPackaging.YOUR_PACKAGING;
                                 }
                             }
@@ -217,7 +219,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     }
                     else
                     {
-                        ScreenInformation.SelectedServiceType = ServiceType.PRIRAVIK_NEXT_DAY_EARLY_MORNING;
+                        ScreenInformation.SelectedServiceType = ServiceType.NextDayEarlyMorning;
                     }
                 }
 
@@ -276,7 +278,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     // the selection only if it parses as a ServiceType; on a parse failure the
                     // current selection is kept.
                     ScreenInformation.SelectedShipmentType = ShipmentType.Priority;
-                    ServiceType defaultService = ServiceType.INTERNATIONAL_PRIORITY;
+                    ServiceType defaultService = ServiceType.PriraVikInternationalPriority;
                     if (Enum.TryParse<ServiceType>(_Parser.ProfileGetString(_RatingProfileItems, "General-DefaultServiceType-20150910"), out defaultService))
                     {
                         ScreenInformation.SelectedServiceType = defaultService;
@@ -362,7 +364,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 RecipientChanged((Shipment.Sender as AddressLite).LTLCityState);
             }
 
-            if (ScreenInformation.SelectedFreightPayorRoleType == FreightPayorRoleType.Recipient)
+            if (ScreenInformation.SelectedFreightPayorRoleType == FreightPayorRoleType.Consignee)
             {
                 // Leaving BILL_CONSIGNOR for a recipient payer resets the sender and clears the
                 // recipient fields.
@@ -400,13 +402,13 @@ namespace PriraVik.Desktop.Rating.ViewModels
 
             switch (ScreenInformation.SelectedFreightPayorRoleType)
             {
-                case FreightPayorRoleType.Recipient:
+                case FreightPayorRoleType.Consignee:
                     ScreenCollections.LTLPaymentTypes.Clear();
                     // A recipient payer can choose any payment type except the NULL_TYPE
                     // placeholder.
                     foreach (PaymentTypesLTL type in Enum.GetValues(typeof(PaymentTypesLTL)))
                     {
-                        if (type != PaymentTypesLTL.NULL_TYPE)
+                        if (type != PaymentTypesLTL.NONE)
                             ScreenCollections.LTLPaymentTypes.Add(type);
                     }
                     ScreenInformation.SelectedLTLPaymentType = PaymentTypesLTL.BILL_RECIPIENT;

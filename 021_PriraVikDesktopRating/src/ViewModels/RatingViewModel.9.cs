@@ -12,7 +12,7 @@ using PriraVik.Rating.BusinessObjects.Data;
 using PriraVik.Rating.BusinessObjects.Enums;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -23,6 +23,9 @@ using System.Windows;
 using System.Windows.Documents;
 using Message = PriraVik.Client.Infrastructure.Message;
 
+using ViewModelBase = PriraVik.Client.Infrastructure.ViewModelBase;
+using ShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
+using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
 namespace PriraVik.Desktop.Rating.ViewModels
 {
 	public partial class RatingViewModel : ViewModelBase, IRatingViewModel, IDisposable
@@ -96,7 +99,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
 								// Service is set to UnKnown only for this RateAll call. The
 								// selected service is put back straight afterwards, so later steps
 								// still see the user's choice.
-								ship.Service = ServiceType.UnKnown;
+								ship.Service = ServiceType.NONE;
 								workReplies = rateService.RateAll(ship);
 								ship.Service = serviceType;
 								replies.AddRange(workReplies);
@@ -225,7 +228,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
 
                         bool isReplyPopulated = false;
 
-						if (this.ScreenInformation.SelectedShipmentType == ShipmentType.FreightBox)
+						if (this.ScreenInformation.SelectedShipmentType == ShipmentType.Freight_Box)
 						{
                             List<ShipmentReply> workReplies = new List<ShipmentReply>();
                             foreach (ShipmentReply reply1 in replies)
@@ -413,7 +416,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
 			{
 				//force weight to be greater than 150 this is a requirement for express freight
 				this.Shipment.Packages[0].Weight = 300.00;
-				this.RateTimeInTransit(replies, ShipmentType.ExpressFreight);
+				this.RateTimeInTransit(replies, ShipmentType.Express_Freight);
 			}
 			else
 			{
@@ -468,8 +471,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
 					// A fixed line item of class 50, 250 lb, packed in a box, is added so the LTL
 					// time-in-transit request has freight to rate. It is added on each call.
 					LTLLineItem lineItem = new LTLLineItem();
-					lineItem.Packaging = LTLPackaging.Box;
-					lineItem.NMFCClass = LTLNMFCClassType.Item50;
+					lineItem.Packaging = LTLPackaging.BOX;
+					lineItem.NMFCClass = LTLNMFCClassType.CLASS_050;
 					lineItem.Weight = 250;
 					lineItem.WeightType = WeightType.LB;
 
@@ -518,7 +521,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 vm.RateFromShipping = false;
 				vm.RateZoneVisible = this.ScreenInformation.IsDisplayRateZoneEnabled;
 
-                if (this.ScreenInformation.SelectedShipmentType == ShipmentType.FreightBox)
+                if (this.ScreenInformation.SelectedShipmentType == ShipmentType.Freight_Box)
                 {
                     vm.lblRateAllGroupHeader = "Freight Box Rate";
                     vm.ListRateVisible = false;
@@ -555,7 +558,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
 
 				}else if (this.ScreenInformation.SelectedShipmentType == ShipmentType.Package)
                 {
-					if (this.ScreenInformation.SelectedLTLQuickQuoteFreightClass != LTLNMFCClassType.None)
+					if (this.ScreenInformation.SelectedLTLQuickQuoteFreightClass != LTLNMFCClassType.NONE)
 					{
 						//standard rate request - show freight class
 						var qqFreightClasses = new List<string>();
@@ -582,61 +585,61 @@ namespace PriraVik.Desktop.Rating.ViewModels
 			switch (selectedFreightClass)
 			{
 
-				case LTLNMFCClassType.None:
+				case LTLNMFCClassType.NONE:
 					userFriendly = "NONE";
 					break;
-				case LTLNMFCClassType.Item50:
+				case LTLNMFCClassType.CLASS_050:
 					userFriendly = "50.0";
 					break;
-				case LTLNMFCClassType.Item55:
+				case LTLNMFCClassType.CLASS_055:
 					userFriendly = "55.0";
 					break;
-				case LTLNMFCClassType.Item60:
+				case LTLNMFCClassType.CLASS_060:
 					userFriendly = "60.0";
 					break;
-				case LTLNMFCClassType.Item65:
+				case LTLNMFCClassType.CLASS_065:
 					userFriendly = "65.0";
 					break;
-				case LTLNMFCClassType.Item70:
+				case LTLNMFCClassType.CLASS_070:
 					userFriendly = "70.0";
 					break;
-				case LTLNMFCClassType.Item775:
+				case LTLNMFCClassType.CLASS_077_5:
 					userFriendly = "77.5";
 					break;
-				case LTLNMFCClassType.Item85:
+				case LTLNMFCClassType.CLASS_085:
 					userFriendly = "85.0";
 					break;
-				case LTLNMFCClassType.Item925:
+				case LTLNMFCClassType.CLASS_092_5:
 					userFriendly = "92.5";
 					break;
-				case LTLNMFCClassType.Item100:
+				case LTLNMFCClassType.CLASS_100:
 					userFriendly = "100.0";
 					break;
-				case LTLNMFCClassType.Item110:
+				case LTLNMFCClassType.CLASS_110:
 					userFriendly = "110.0";
 					break;
-				case LTLNMFCClassType.Item125:
+				case LTLNMFCClassType.CLASS_125:
 					userFriendly = "125.0";
 					break;
-				case LTLNMFCClassType.Item150:
+				case LTLNMFCClassType.CLASS_150:
 					userFriendly = "150.0";
 					break;
-				case LTLNMFCClassType.Item175:
+				case LTLNMFCClassType.CLASS_175:
 					userFriendly = "175.0";
 					break;
-				case LTLNMFCClassType.Item200:
+				case LTLNMFCClassType.CLASS_200:
 					userFriendly = "200.0";
 					break;
-				case LTLNMFCClassType.Item250:
+				case LTLNMFCClassType.CLASS_250:
 					userFriendly = "250.0";
 					break;
-				case LTLNMFCClassType.Item300:
+				case LTLNMFCClassType.CLASS_300:
 					userFriendly = "300.0";
 					break;
-				case LTLNMFCClassType.Item400:
+				case LTLNMFCClassType.CLASS_400:
 					userFriendly = "400.0";
 					break;
-				case LTLNMFCClassType.Item500:
+				case LTLNMFCClassType.CLASS_500:
 					userFriendly = "500.0";
 					break;
 				default:
@@ -729,7 +732,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
 						case ShipmentType.Package:
 							this.TimeInTransitExpressFreight(replies);
 							break;
-						case ShipmentType.ExpressFreight:
+						case ShipmentType.Express_Freight:
 							this.TimeInTransitLTLFreight(replies);
 							break;
 						case ShipmentType.Freight:

@@ -25,7 +25,7 @@ using PriraVik.Rating.BusinessObjects.FSSF;
 using PriraVik.Rating.BusinessObjects.Models;
 using PriraVik.Rating.BusinessObjects.Profiles;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -42,6 +42,7 @@ using System.Printing;
 using PriraVik.BusinessObjects.Commodities;
 using PriraVik.Rating.ControlsHelpers;
 
+using Message = PriraVik.Client.Infrastructure.Message;
 namespace PriraVik.Desktop.Rating.ViewModels
 {
     public partial class RatingViewModel : PriraVik.Client.Infrastructure.ViewModelBase, IRatingViewModel, PriraVik.Client.Infrastructure.IViewModel, System.IDisposable

@@ -2,7 +2,6 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.EnumHelpers;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Rating.Print;
@@ -11,13 +10,15 @@ using PriraVik.Desktop.Rating.Views;
 using PriraVik.Rating.BusinessObjects.Enums;
 using PriraVik.Rating.BusinessObjects.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {
@@ -84,7 +85,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
             PackageType = PackageTypes.YourPackaging;
             Shipment = new ShipmentLite();
             ShipmentBO = new Shipment();
-            DisplayChargeType = DisplayChargeType.All;
+            DisplayChargeType = DisplayChargeType.Net_And_List;
             Sender = String.Empty;
             Recipient = String.Empty;
             Packages = new ObservableCollection<PackageLite>();
@@ -274,8 +275,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     return false;
                 }
 
-                if (this.DisplayChargeType == DisplayChargeType.Net ||
-                    this.DisplayChargeType == DisplayChargeType.All ||
+                if (this.DisplayChargeType == DisplayChargeType.Net_Only ||
+                    this.DisplayChargeType == DisplayChargeType.Net_And_List ||
                     this.DisplayChargeType == DisplayChargeType.MaxNet)
                 {
                     return true;
@@ -301,8 +302,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     return false;
                 }
 
-                if (this.DisplayChargeType == DisplayChargeType.List ||
-                    this.DisplayChargeType == DisplayChargeType.All ||
+                if (this.DisplayChargeType == DisplayChargeType.List_Only ||
+                    this.DisplayChargeType == DisplayChargeType.Net_And_List ||
                     this.DisplayChargeType == DisplayChargeType.MaxList)
                 {
                     return true;
@@ -332,7 +333,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     return false;
                 }
 
-                if (this.DisplayChargeType == DisplayChargeType.All ||
+                if (this.DisplayChargeType == DisplayChargeType.Net_And_List ||
                     this.DisplayChargeType == DisplayChargeType.MaxNet ||
                     this.DisplayChargeType == DisplayChargeType.MaxList)
                 {
@@ -359,7 +360,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     return false;
                 }
 
-                if (this.DisplayChargeType == DisplayChargeType.All ||
+                if (this.DisplayChargeType == DisplayChargeType.Net_And_List ||
                     this.DisplayChargeType == DisplayChargeType.MaxNet ||
                     this.DisplayChargeType == DisplayChargeType.MaxList)
                 {
@@ -707,12 +708,12 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             // Net and List copy one block each. Every other display type,
                             // including All, MaxNet and MaxList, falls through to the combined
                             // text below.
-                            if (DisplayChargeType == DisplayChargeType.Net)
+                            if (DisplayChargeType == DisplayChargeType.Net_Only)
                             {
                                 copy += "Rate Type: Net" + Environment.NewLine;
                                 net = true;
                             }
-                            else if (DisplayChargeType == DisplayChargeType.List)
+                            else if (DisplayChargeType == DisplayChargeType.List_Only)
                             {
                                 copy += "Rate Type: Standard List" + Environment.NewLine;
                                 list = true;

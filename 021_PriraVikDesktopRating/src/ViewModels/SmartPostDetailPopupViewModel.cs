@@ -16,7 +16,8 @@ using PriraVik.Desktop.Rating.Events;
 using PriraVik.Desktop.Rating.Views;
 using PriraVik.Rating.BusinessObjects.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {

@@ -10,7 +10,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Rating.Events;
 using PriraVik.Desktop.Rating.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Rating.ViewModels
 {

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Desktop.UIObjects.Rating;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.DataHelper;
 using PriraVik.Desktop.Integration;

@@ -157,6 +157,11 @@ namespace PriraVik.Rating.BusinessObjects.Models
         {
             return new T { HubID = HubID, EndorsementType = EndorsementType };
         }
+
+        public SmartPostLite CloneObject()
+        {
+            return CloneObject<SmartPostLite>();
+        }
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Composition;
 using PriraVik.Client.Infrastructure;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PriraVik.Desktop.Client;
 
 namespace PELVAVIO.Shipping.GUI.ConfigurationItems
 {

@@ -1,5 +1,4 @@
 using System;
-using PriraVik.Desktop.Client;
 using PriraVik.Client.Infrastructure;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
 using PriraVik.Client.Infrastructure;
-using PriraVik.Desktop.Client;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Languages.Resources;

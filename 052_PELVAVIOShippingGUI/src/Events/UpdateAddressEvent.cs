@@ -27,7 +27,7 @@ namespace PELVAVIO.Shipping.GUI.Events
         public UpdateAddressPayload()
         {
             this.Address = new Address();
-            AddressType  = PELVAVIOAddressTypes.SENDER; // default
+            AddressType  = PELVAVIOAddressTypes.Sender; // default
         }
 
         public Address       Address    { get; set; }

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using PELVAVIO.Shipping.BusinessObjects;

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Authentication;
 using System.Collections.ObjectModel;
+using BaseModel = PELVAVIO.Shipping.BusinessObjects.BaseModel;
+using SecuredItem = PriraVik.Client.Infrastructure.Security.SecuredItem;
 namespace PELVAVIO.Shipping.GUI.Models
 {
     public static class DatabaseSecurity

@@ -1,5 +1,6 @@
 using System;
 
+using BaseModel = PELVAVIO.Shipping.BusinessObjects.BaseModel;
 namespace PELVAVIO.Shipping.GUI.Models
 {
     public class Rates : BaseModel, ICloneable

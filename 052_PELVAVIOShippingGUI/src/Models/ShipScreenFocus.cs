@@ -1,3 +1,4 @@
+using BaseModel = PELVAVIO.Shipping.BusinessObjects.BaseModel;
 namespace PELVAVIO.Shipping.GUI.Models
 {
     /// <summary>

@@ -13,6 +13,7 @@ using PELVAVIO.Shipping.ServiceAvailability.Models;
 using PELVAVIO.Shipping.GUI.TypeConverters;
 using System.Windows.Media;
 
+using BaseModel = PELVAVIO.Shipping.BusinessObjects.BaseModel;
 namespace PELVAVIO.Shipping.GUI.Models
 {
     [Serializable()]
@@ -31,7 +32,7 @@ namespace PELVAVIO.Shipping.GUI.Models
         public const string RecipientName = "SA_Recipient";
         public const string ShipmentName = "Shipment";
 
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private Unity.IUnityContainer _Container;
 
 
 
@@ -212,7 +213,7 @@ namespace PELVAVIO.Shipping.GUI.Models
             ClonedShipment.CustomsControlled = this.CustomsControlled;
             ClonedShipment.Delivery = (this.Delivery ?? new PELVAVIO.Shipping.BusinessObjects.Address(PELVAVIOAddressTypes.Delivery)).CloneObject();
             ClonedShipment.Pickup = (this.Pickup ?? new PELVAVIO.Shipping.BusinessObjects.Address(PELVAVIOAddressTypes.Pickup)).CloneObject();
-            ClonedShipment.Recipient = (this.Recipient ?? new PELVAVIO.Shipping.BusinessObjects.Address(PELVAVIOAddressTypes.Recipient)).CloneObject();
+            ClonedShipment.Recipient = (this.Recipient ?? new PELVAVIO.Shipping.BusinessObjects.Address(PELVAVIOAddressTypes.Receiver)).CloneObject();
             ClonedShipment.Sender = (this.Sender ?? new PELVAVIO.Shipping.BusinessObjects.Address(PELVAVIOAddressTypes.Sender)).CloneObject();
             ClonedShipment.DeliveryInstructions = this.DeliveryInstructions;
             ClonedShipment.ExWarehouse = this.ExWarehouse;
@@ -388,11 +389,11 @@ namespace PELVAVIO.Shipping.GUI.Models
                 {
                     case PaymentTypes.ThirdParty:
                         return "";
-                    case PaymentTypes.Receiver:
+                    case PaymentTypes.RECIEVER:
                         if (this.Recipient != null && this.Recipient.AccountNumber != null)
                             return this.Recipient.AccountNumber;
                         break;
-                    case PaymentTypes.Sender:
+                    case PaymentTypes.SENDER:
                         if (this.Sender != null && this.Sender.AccountNumber != null)
                             return this.Sender.AccountNumber;
                         break;
@@ -403,15 +404,15 @@ namespace PELVAVIO.Shipping.GUI.Models
             {
                 switch (this.PaymentType)
                 {
-                    case PaymentTypes.Receiver:
+                    case PaymentTypes.RECIEVER:
                         // A missing address is created so the number has somewhere to be stored.
                         // Assigning it through the property also subscribes to it and raises
                         // RebindAccounts.
                         if (this.Recipient == null)
-                            this.Recipient = new Address(PELVAVIOAddressTypes.Recipient);
+                            this.Recipient = new Address(PELVAVIOAddressTypes.Receiver);
                         this.Recipient.AccountNumber = value;
                         break;
-                    case PaymentTypes.Sender:
+                    case PaymentTypes.SENDER:
                         if (this.Sender == null)
                             this.Sender = new Address(PELVAVIOAddressTypes.Sender);
                         this.Sender.AccountNumber = value;
@@ -653,7 +654,7 @@ namespace PELVAVIO.Shipping.GUI.Models
         public Shipment()
         {
             FullServiceTypeList = new List<PELVAVIOServiceType>();
-            Recipient = new Address(PELVAVIOAddressTypes.Recipient);
+            Recipient = new Address(PELVAVIOAddressTypes.Receiver);
             Sender = new Address(PELVAVIOAddressTypes.Sender);
             Pickup = new Address(PELVAVIOAddressTypes.Pickup);
             Delivery = new Address(PELVAVIOAddressTypes.Delivery);
@@ -683,7 +684,7 @@ namespace PELVAVIO.Shipping.GUI.Models
             DatabaseID = null;
             ConsignmentNumber = "";
             Status = ShipmentStatus.NotSent;
-            PaymentType = PaymentTypes.Sender;
+            PaymentType = PaymentTypes.SENDER;
             PropertyChanged += new PropertyChangedEventHandler(propertyChanged);
             Returns = new Returns();
             Rating = new PELVAVIO.Shipping.BusinessObjects.Rating();

@@ -1,11 +1,10 @@
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Authentication;
-using PriraVik.Client.Infrastructure.Extensions;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,16 +13,13 @@ using System.Linq;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PELVAVIO.Shipping.BusinessObjects.Shipment;
-using PELVAVIO.Shipping.DataProvider.Database;
-using PELVAVIO.Shipping.DataProvider.Database.Models.HistoryDataModels;
+using static PELVAVIO.Shipping.BusinessObjects.Shipment;
 using PELVAVIO.Shipping.GUI.Events;
-using PELVAVIO.Shipping.GUI.Helper;
-using PELVAVIO.Shipping.GUI.Providers;
 using PELVAVIO.Shipping.ServiceAvailability.Models;
 using PELVAVIO.Shipping.ServiceAvailability.Services;
 using SearchQualifier = PELVAVIO.Shipping.BusinessObjects.SearchQualifier;
 
+using BaseModel = PELVAVIO.Shipping.BusinessObjects.BaseModel;
 namespace PELVAVIO.Shipping.GUI.Models
 {
   [Serializable]
@@ -165,8 +161,8 @@ namespace PELVAVIO.Shipping.GUI.Models
             shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.HistoryStatus, SearchQualifier.Equals, (object) this.ShipmentStatus, (object) null));
           else
           {
-            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.HistoryStatus, SearchQualifier.NotEquals, (object) ShipmentStatus.Incomplete, (object) null));
-            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.HistoryStatus, SearchQualifier.NotEquals, (object) ShipmentStatus.AllStatus, (object) null));
+            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.HistoryStatus, SearchQualifier.NotEqual, (object) ShipmentStatus.Incomplete, (object) null));
+            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.HistoryStatus, SearchQualifier.NotEqual, (object) ShipmentStatus.AllStatus, (object) null));
           }
         }
         // SenderID only narrows the search when AllLocations is off.
@@ -188,8 +184,8 @@ namespace PELVAVIO.Shipping.GUI.Models
               case SearchQualifier.BeginsWith:
                 shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ServiceType, SearchQualifier.Equals, (object) this.ServiceType, (object) null));
                 break;
-              case SearchQualifier.NotEquals:
-                shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ServiceType, SearchQualifier.NotEquals, (object) this.ServiceType, (object) null));
+              case SearchQualifier.NotEqual:
+                shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ServiceType, SearchQualifier.NotEqual, (object) this.ServiceType, (object) null));
                 break;
             }
             break;

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.GUI.ViewModels;
 using PriraVik.Client.Infrastructure;

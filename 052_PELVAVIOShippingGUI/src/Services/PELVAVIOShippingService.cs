@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Languages;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +21,15 @@ using PELVAVIO.Shipping.BusinessObjects.Services;
 using IUser = PriraVik.Client.Infrastructure.Authentication.IUser;
 using Resources = PriraVik.Languages.Resources.Resources;
 
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using Printer = PELVAVIO.Shipping.BusinessObjects.Printer;
+using Shipment = PELVAVIO.Shipping.BusinessObjects.Shipment;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using MessageType = PELVAVIO.Shipping.BusinessObjects.MessageType;
+using Package = PELVAVIO.Shipping.BusinessObjects.Package;
+using PaymentTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes;
+using ShipmentReply = PELVAVIO.Shipping.BusinessObjects.ShipmentReply;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
 namespace PELVAVIO.Shipping.GUI.Services
 {
     public class PELVAVIOShippingService : ITNTShippingService
@@ -737,7 +746,7 @@ namespace PELVAVIO.Shipping.GUI.Services
             //check if all packages in shipment where printed, if one failed the shipment is principed with warning
             foreach (var package in shipment.Packages)
             {
-                if (package.PrintStatus != PrintStatus.Printed)
+                if (package.PrintStatus != PrintStatus.PRINTED)
                     printed = false;
             }
             if (printed)

@@ -9,22 +9,18 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.ModuleCore.Services.Printing;
 using PriraVik.Languages.Resources;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
-using PriraVik.BusinessObjects.Shipping.Spec_PackageLineItem;
-using PriraVik.BusinessObjects.Shipping.SpecialService;
-using AtomicDataProvider;
-using PELVAVIO.Shipping.BusinessObjects.Exceptions;
 using System.Threading.Tasks;
 using System.Windows.Threading;
 
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
 namespace PELVAVIO.Shipping.GUI.Services
 {
 	public class PELVAVIOShippingServiceAsync : ITNTShippingServiceAsync
@@ -427,7 +423,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 			shipment.Receiver = new Address(addresses[index]);
 			// When the receiver pays, the account number comes from that receiver's address, not
 			// from the template shipment.
-			if (shipment.PaymentType.PaymentType == PaymentTypes.Receiver)
+			if (shipment.PaymentType.PaymentType == PaymentTypes.RECIEVER)
 			{
 			  shipment.PaymentType.AccountNumber = addresses[index].AccountNumber;
 			}

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using PELVAVIO.Shipping.GUI.Events;
 using PELVAVIO.Shipping.GUI.ViewModels;

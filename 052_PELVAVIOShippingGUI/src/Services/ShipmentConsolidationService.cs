@@ -16,15 +16,16 @@ using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PELVAVIO.Shipping.BusinessObjects.Utilities;
 using PELVAVIO.Shipping.GUI.ViewModels;
-using PELVAVIO.Shipping.GUI.Views.MyShipRequest;
-using PELVAVIO.Shipping.GUI.Views.Shared;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using Shipment = PELVAVIO.Shipping.BusinessObjects.Shipment;
+using Package = PELVAVIO.Shipping.BusinessObjects.Package;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
 namespace PELVAVIO.Shipping.GUI.Services
 {
     public class ShipmentConsolidationService: IShipmentConsolidationService

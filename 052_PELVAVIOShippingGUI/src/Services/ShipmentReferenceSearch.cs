@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,6 +15,7 @@ using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.GUI.Events;
 using Enums = PELVAVIO.Shipping.BusinessObjects.Enums;
 
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
 namespace PELVAVIO.Shipping.GUI.Services
 {
     /// <summary>
@@ -75,11 +76,11 @@ namespace PELVAVIO.Shipping.GUI.Services
             criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentEndDateTime, SearchQualifier.Equals, DateTime.Now.AddDays(60), null));
 
             //Exclude shipped, open and errored shipments
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEquals, BusinessObjects.ShipmentStatus.Shipped));
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEquals, BusinessObjects.ShipmentStatus.Open));
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEquals, BusinessObjects.ShipmentStatus.LogicError));
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEquals, BusinessObjects.ShipmentStatus.ServiceError));
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEquals, BusinessObjects.ShipmentStatus.LabelError));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.Shipped));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.Open));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.LogicError));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.ServiceError));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.LabelError));
 
             // Shipment references must match exactly. Any other type, such as a package reference,
             // matches as a substring. The reference is trimmed either way, so " AB1 " with
@@ -139,7 +140,7 @@ namespace PELVAVIO.Shipping.GUI.Services
             {
                 // The comparison ignores case through ToUpper, and packages already printed never
                 // match.
-                var matches = payload.shipment.Packages.Where(k => k.Reference.ToUpper() == reference.ToUpper() && k.PrintStatus != Enums.PrintStatus.Printed);
+                var matches = payload.shipment.Packages.Where(k => k.Reference.ToUpper() == reference.ToUpper() && k.PrintStatus != Enums.PrintStatus.PRINTED);
                 // A deferred query. ToList and both Count calls each re-run it against the
                 // packages.
                 var unprinted = matches.Select(k => k.UniqueID);
@@ -148,7 +149,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                 // Example: 5 packages, 2 printed, 2 matching gives 4, not 5, so the invoice and
                 // consignment note are suppressed. With 3 matching it gives 5, so this print
                 // completes the shipment.
-                var printedPackages = payload.shipment.Packages.Count(k => k.PrintStatus == Enums.PrintStatus.Printed);
+                var printedPackages = payload.shipment.Packages.Count(k => k.PrintStatus == Enums.PrintStatus.PRINTED);
                 printedPackages += unprinted.Count();
 
                 if (printedPackages != payload.shipment.Packages.Count)
@@ -180,7 +181,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                 }
                 else
                 {
-                    var unprintedPackages = payload.shipment.Packages.Where(k => k.PrintStatus != Enums.PrintStatus.Printed);
+                    var unprintedPackages = payload.shipment.Packages.Where(k => k.PrintStatus != Enums.PrintStatus.PRINTED);
                     var unprintedIDs = unprintedPackages.Select(k=>k.UniqueID);
                     payload.PackageIDsToPrint = unprintedIDs.ToList();
                 }

@@ -7,10 +7,9 @@ using PriraVik.Client.Infrastructure.BatchService;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Settings.DataObjects;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -29,6 +28,11 @@ using PELVAVIO.Shipping.BusinessObjects.Integration;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.GUI.Views;
 
+using BatchErrorItem = PELVAVIO.Shipping.BusinessObjects.BatchErrorItem;
+using Batches = PELVAVIO.Shipping.BusinessObjects.Batches;
+using TemplateItem = PELVAVIO.Shipping.BusinessObjects.TemplateItem;
+using Message = PriraVik.Client.Infrastructure.Message;
+using ShipmentReply = PELVAVIO.Shipping.BusinessObjects.ShipmentReply;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public class BatchPopupViewModel : PopupViewModelBase, IBatchPopupViewModel

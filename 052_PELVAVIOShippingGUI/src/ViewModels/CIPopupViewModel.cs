@@ -7,10 +7,9 @@ using System.Windows;
 using System.Collections.ObjectModel;
 using PriraVik.BusinessObjects.UserProfile;
 using PriraVik.Client.Infrastructure.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.BusinessObjects.Shipment;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
@@ -25,9 +24,10 @@ using System.Reflection;
 using PriraVik.BusinessObjects.PELVAVIO;
 using PriraVik.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PriraVik.BusinessObjects.Print;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     /// <summary>

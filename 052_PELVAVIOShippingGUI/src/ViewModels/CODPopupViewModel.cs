@@ -10,7 +10,7 @@ using PriraVik.BusinessObjects.PELVAVIO;
 using PELVAVIO.Shipping.GUI.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PELVAVIO.Shipping.GUI.Views;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PELVAVIO.Shipping.BusinessObjects;
 

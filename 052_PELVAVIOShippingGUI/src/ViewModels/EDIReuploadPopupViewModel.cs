@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -22,6 +22,11 @@ using PELVAVIO.Shipping.GUI.Views;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
+using CloseReply = PELVAVIO.Shipping.BusinessObjects.CloseReply;
+using CloseRequest = PELVAVIO.Shipping.BusinessObjects.CloseRequest;
+using Message = PriraVik.Client.Infrastructure.Message;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public class EDIReuploadPopupViewModel : PopupViewModelBase, IEDIReuploadPopupViewModel

@@ -11,7 +11,7 @@ using System.Windows.Input;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -33,6 +33,9 @@ using Logging = PriraVik.Client.Infrastructure.Adapters.Logging;
 using Languages = PriraVik.Languages;
 using Enums = PELVAVIO.Shipping.BusinessObjects.Enums;
 
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
+using ILocationProvider = PriraVik.Client.Infrastructure.Services.PELVAVIO.ILocationProvider;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     /// <summary>
@@ -610,11 +613,11 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         /// </summary>
         private void SetAccountNumberVisibility()
         {
-            if (_Address != null && !StateEditable && (_Address.AddressType == Enums.PELVAVIOAddressTypes.Sender || _Address.AddressType == Enums.PELVAVIOAddressTypes.Recipient))
+            if (_Address != null && !StateEditable && (_Address.AddressType == Enums.PELVAVIOAddressTypes.Sender || _Address.AddressType == Enums.PELVAVIOAddressTypes.Receiver))
                 AccountNumberAllowed = true;
             else
                 AccountNumberAllowed = false;
-            if (_Address != null && StateEditable && (_Address.AddressType == Enums.PELVAVIOAddressTypes.Sender || _Address.AddressType == Enums.PELVAVIOAddressTypes.Recipient))
+            if (_Address != null && StateEditable && (_Address.AddressType == Enums.PELVAVIOAddressTypes.Sender || _Address.AddressType == Enums.PELVAVIOAddressTypes.Receiver))
                 AccountNumberAllowed2 = true;
             else
                 AccountNumberAllowed2 = false;
@@ -626,11 +629,11 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         /// </summary>
         private void SetMobilePhoneVisibility()
         {
-            if (_Address != null && !StateEditable && (_Address.AddressType == Enums.PELVAVIOAddressTypes.AlternateDelivery || _Address.AddressType == Enums.PELVAVIOAddressTypes.Recipient))
+            if (_Address != null && !StateEditable && (_Address.AddressType == Enums.PELVAVIOAddressTypes.AlternateDelivery || _Address.AddressType == Enums.PELVAVIOAddressTypes.Receiver))
                 ShowMobilePhone = true;
             else
                 ShowMobilePhone = false;
-            if (_Address != null && StateEditable && (_Address.AddressType == Enums.PELVAVIOAddressTypes.AlternateDelivery || _Address.AddressType == Enums.PELVAVIOAddressTypes.Recipient))
+            if (_Address != null && StateEditable && (_Address.AddressType == Enums.PELVAVIOAddressTypes.AlternateDelivery || _Address.AddressType == Enums.PELVAVIOAddressTypes.Receiver))
                 ShowMobilePhone2 = true;
             else
                 ShowMobilePhone2 = false;
@@ -1129,7 +1132,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         Caption += Languages.Resources.Resources.AddressType_AlternatePickup;
                         break;
 
-                    case Enums.PELVAVIOAddressTypes.Recipient:
+                    case Enums.PELVAVIOAddressTypes.Receiver:
                         Caption += Languages.Resources.Resources.AddressType_Recipient;
                         break;
 

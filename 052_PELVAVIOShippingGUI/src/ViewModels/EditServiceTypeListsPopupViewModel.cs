@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

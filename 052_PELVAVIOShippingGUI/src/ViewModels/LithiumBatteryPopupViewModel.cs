@@ -1,14 +1,9 @@
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.UX;
-using PriraVik.Client.Infrastructure.UX.Services;
-using PriraVik.Client.PlatformInfrastructure;
-using PriraVik.Client.PlatformInfrastructure.Services;
 using PriraVik.Languages.Resources;
-using PriraVik.Library.Utility.FXDevBaseAppCfg;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using System.Windows.Input;
 using PELVAVIO.Shipping.BusinessObjects;

@@ -6,26 +6,24 @@ using System.Reflection;
 using System.Windows.Documents;
 using System.Windows.Input;
 using PriraVik.BusinessObjects;
-using PriraVik.BusinessObjects.Objects;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Desktop.Client.Interop.Core.Services;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Events;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PELVAVIO.Shipping.BusinessObjects.Validation;
 using PELVAVIO.Shipping.GUI.Events;
 using PELVAVIO.Shipping.GUI.Models;
 using System.Threading.Tasks;
 
+using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
 	public partial class MainViewModel : ViewModelBase, IDisposable, IMainViewModel, IBatchHelper
@@ -217,11 +215,11 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 					case PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.Pickup:
 						Shipment.Pickup = payload.Address.CloneObject();
 						break;
-					case PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.Recipient:
+					case PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.Receiver:
 						if (Shipment.GroupShipment.Enabled) {
 							if (Shipment.GroupShipment.RalriNia.Enabled) {
 								//default
-							} else if (Shipment.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.Receiver) {
+							} else if (Shipment.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.RECIEVER) {
 								// Only an empty string is treated as missing here; a null account
 								// number passes this check.
 								if (payload.Address.AccountNumber == "") {
@@ -350,7 +348,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 					// The delivery country is forced to the recipient's and the pickup country to
 					// the sender's, so the popup opens with the same country as that party.
 					address.Address.Country = Shipment.Recipient.Country;
-					viewModel.IsSenderUKNational = Shipment.Sender.AccountType == PELVAVIOAccountType.UkNational ? true : false;
+					viewModel.IsSenderUKNational = Shipment.Sender.AccountType == PELVAVIOAccountType.UK_National ? true : false;
 					viewModel.CanEdit = true;
 					viewModel.EmailNotify = Shipment.SpecialServices.EmailAlerts.Delivery;
 					break;
@@ -378,7 +376,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 						else if (Company != "") address.Address.Company = Company;
 						else if (Contact != "") address.Address.Contact = Contact;
 					}
-					viewModel.IsSenderUKNational = Shipment.Sender.AccountType == PELVAVIOAccountType.UkNational ? true : false;
+					viewModel.IsSenderUKNational = Shipment.Sender.AccountType == PELVAVIOAccountType.UK_National ? true : false;
 					viewModel.CanEdit = true;
 					viewModel.EmailNotify = Shipment.SpecialServices.EmailAlerts.Recipient;
 					break;

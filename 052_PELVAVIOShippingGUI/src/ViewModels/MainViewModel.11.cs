@@ -5,12 +5,11 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Languages.Resources;
 using PriraVik.BusinessObjects;
-using PriraVik.BusinessObjects.Shipping.ShipService.v9.ShipService;
 using PriraVik.BusinessObjects.PELVAVIO;
 using PriraVik.BusinessObjects.UserProfile;
 using PriraVik.BusinessObjects.Enums;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -34,8 +33,8 @@ using PELVAVIO.Shipping.GUI.Services;
 using PELVAVIO.Shipping.GUI.Views;
 using System.Threading;
 using System.Windows.Interop;
-using PELVAVIO.Shipping.GUI.ReportingService;
 
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
 	public partial class MainViewModel : ViewModelBase, IMainViewModel, IBatchHelper

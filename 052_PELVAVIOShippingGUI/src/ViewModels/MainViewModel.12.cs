@@ -14,17 +14,13 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Constants;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Enums;
-using PELVAVIO.Client.Shipping;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Events;
 using PELVAVIO.Shipping.GUI.Events;
-using PELVAVIO.Shipping.GUI.Popups;
 using PELVAVIO.Shipping.GUI.Services;
 using PELVAVIO.Shipping.GUI.Views;
-using PriraVik.BusinessObjects.Linking;
 using PriraVik.Languages.Resources;
 using IBatchHelper = PELVAVIO.Shipping.BusinessObjects.Services.IBatchHelper;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
@@ -33,24 +29,17 @@ using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using System.Threading.Tasks;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
-using ClearancePaperlessScreen;
-using PriraVik.BusinessObjects.Printing;
-using PriraVik.Client.Common.Services;
 using PriraVik.BusinessObjects.Shipping;
-using PELVAVIO.Shipping.GUI.AddPackagePromptPopup;
 using System.Windows.Threading;
 using PELVAVIO.Shipping.BusinessObjects.Print;
 using Microsoft.Practices.Prism.Regions;
 using System.Threading;
-using AddressDialogAndSearchScreen;
-using FLShipping;
 
-using SAP.ApprovedManifest.BusinessObjects;
-using SAP.ApprovedManifest.BusinessObjects.Enums;
-using SAP.ApprovedManifest.BusinessObjects.StaticObjects;
-using PELVAVIO.Shipping.BusinessObjects.StaticObjects;
 
 #endregion
+using Shipment = PELVAVIO.Shipping.BusinessObjects.Shipment;
+using Message = PriraVik.Client.Infrastructure.Message;
+using Printer = PELVAVIO.Shipping.BusinessObjects.Printer;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public partial class MainViewModel : ViewModelBase, IMainViewModel, IBatchHelper
@@ -341,7 +330,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     else
                     {
                         this.Shipment.Recipient = address;
-                        this.Shipment.Recipient.AddressType = PELVAVIOAddressTypes.Recipient;
+                        this.Shipment.Recipient.AddressType = PELVAVIOAddressTypes.Receiver;
                         if (this.Shipment.PaymentType == PaymentTypes.Recipient)
                         {
                             this.Shipment.AccountNumber = t.Address.AccountNumber;

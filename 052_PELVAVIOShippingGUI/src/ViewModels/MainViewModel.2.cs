@@ -1,30 +1,24 @@
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
-    using DataProvider.DataFuntions;
     using PriraVik.BusinessObjects;
     using PriraVik.BusinessObjects.Enums;
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
     using PriraVik.Client.Infrastructure.Configuration;
     using PriraVik.Client.Infrastructure.Events;
-    using PriraVik.Client.Infrastructure.Extensions;
     using PriraVik.Client.Infrastructure.Services.PELVAVIO;
     using GUI.Models;
     using GUI.Views;
     using Microsoft.Practices.Prism.Events;
-    using Person = BusinessObjects.Person;
     using Resources = PriraVik.Languages.Resources.Resources;
-    using PELVAVIOPostcodeCheck = PriraVik.Client.Infrastructure.Services.PELVAVIO.PostcodeCheck;
     using PELVAVIOAddressTypes = PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes;
     using BusinessObjects;
-    using BusinessObjects.DangerousGoods;
     using BusinessObjects.Enums;
     using BusinessObjects.Events;
-    using BusinessObjects.Interfaces;
     using BusinessObjects.Models;
     using BusinessObjects.Providers;
     using BusinessObjects.Services;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Models;
     using System;
     using System.Collections.Generic;
@@ -36,11 +30,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
     using System.Timers;
     using ServiceAvailability.Models;
     using DataProvider;
-    using BusinessObjects.Files;
     using System.Reflection;
-    using PriraVik.Desktop.Client.Framework.Notification;
-    using GUI.Extensions;
     using System.Drawing.Imaging;
+    using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
+    using EnumListItem = PELVAVIO.Shipping.GUI.Models.EnumListItem;
 
     public partial class MainViewModel : ViewModelBase, IMainViewModel
     {
@@ -650,7 +643,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     // Missing recipient, sender and special services are created up front, because
                     // the code below and the bindings dereference them without null checks.
-                    if (value.Recipient == null) value.Recipient = new PELVAVIO.Shipping.BusinessObjects.Address(PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.Recipient);
+                    if (value.Recipient == null) value.Recipient = new PELVAVIO.Shipping.BusinessObjects.Address(PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.Receiver);
                     if (value.Sender == null) value.Sender = new PELVAVIO.Shipping.BusinessObjects.Address(PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes.Sender);
                     if (value.SpecialServices == null) value.SpecialServices = new Models.SpecialServices();
                     // Domestic accounts always ship to GB, so the recipient country is forced
@@ -725,7 +718,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     if (k.ID == a.ID)
                     {
                         Shipment.GroupShipment.ReceiverList.RemoveAt(indx);
-                        if (Shipment.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.Receiver)
+                        if (Shipment.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.RECIEVER)
 						{
 							// For receiver-paid group shipments the payment list runs parallel to
 							// the receiver list by index. The entry at the same index is removed
@@ -780,7 +773,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 case "SA_PaymentType":
                     // Receiver payment only counts as such outside RalriNia. RalriNia forces receiver
                     // payment in ProcessingMethod, and this flag then stays false.
-                    if (Shipment.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.Receiver && !Shipment.GroupShipment.RalriNia.Enabled) IsRecieverPaymentType = true;
+                    if (Shipment.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.RECIEVER && !Shipment.GroupShipment.RalriNia.Enabled) IsRecieverPaymentType = true;
 					else IsRecieverPaymentType = false;
                     break;
                 case "SA_ServiceType":
@@ -891,7 +884,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     if (_ProcessingMethod == ProcessingMethod.RalriNia)
                     {
                         Shipment.GroupShipment.RalriNia.Enabled = true;
-                        Shipment.PaymentType = PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.Receiver;
+                        Shipment.PaymentType = PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.RECIEVER;
                         Shipment.AccountNumber = "";
                         EnablePaymentType = false;
                         DeliveryInstructionsMaxLength = 200;

@@ -9,7 +9,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events; 
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -29,6 +29,8 @@ using System.ComponentModel;
 using System.Windows.Input;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 
+using PELVAVIOAddressTypes = PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes;
+using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public partial class MainViewModel : ViewModelBase, IMainViewModel, IBatchHelper

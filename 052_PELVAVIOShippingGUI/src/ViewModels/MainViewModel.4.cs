@@ -4,15 +4,11 @@ using PriraVik.BusinessObjects.PELVAVIO;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
-using PriraVik.Client.Infrastructure.Enums;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Exceptions;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Shipment.BusinessObjects.Rating;
-using PriraVik.Client.Infrastructure.Tasks;
-using PriraVik.Client.Infrastructure.Utils;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -29,18 +25,13 @@ using PELVAVIO.Shipping.BusinessObjects.Events;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
-using PELVAVIO.Shipping.BusinessObjects.Rating;
-using PELVAVIO.Shipping.BusinessObjects.Rating.RateV4;
-using PELVAVIO.Shipping.BusinessObjects.ServiceAvailability;
-using PELVAVIO.Shipping.BusinessObjects.ServiceAvailability.Facades;
+using static PELVAVIO.Shipping.BusinessObjects.Rating;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PELVAVIO.Shipping.BusinessObjects.Tracking.Tracking_V7;
 using PELVAVIO.Shipping.DataProvider;
-using PELVAVIO.Shipping.GUI.Enums;
 using PELVAVIO.Shipping.GUI.Events;
 using PELVAVIO.Shipping.GUI.Models;
 using PELVAVIO.Shipping.GUI.Services;
-using PELVAVIO.Shipping.GUI.ViewModels.SettingsValidation;
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public partial class MainViewModel : ViewModelBase, IMainViewModel, IBatchHelper

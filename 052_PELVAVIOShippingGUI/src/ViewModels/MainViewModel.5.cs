@@ -1,12 +1,11 @@
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.Attributes;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Resources = PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -57,7 +56,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 // Only ERROR messages stop the shipment; warnings and information pass. When
                 // validation returns null, shipping goes ahead.
                 if (shipmentValidation != null &&
-                    shipmentValidation.Messages.Count(k => k.Type == BusinessObjects.MessageType.ERROR) > 0)
+                    shipmentValidation.Messages.Count(k => k.Type == BusinessObjects.MessageType.Error) > 0)
                 {
                     _Commands.DisplayMessage(Resources.Resources.Error, shipmentValidation.FormattedMessages);
                     // The ship buttons are disabled by the command before this method runs, so
@@ -390,7 +389,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     BusinessObjects.ValidationResponse shipmentValidation = _ShipmentValidation.Validate(PELVAVIOShipment);
 
                     if (shipmentValidation != null &&
-                        shipmentValidation.Messages.Count(k => k.Type == BusinessObjects.MessageType.ERROR) > 0)
+                        shipmentValidation.Messages.Count(k => k.Type == BusinessObjects.MessageType.Error) > 0)
                     {
                         var errorMsg = MethodBase.GetCurrentMethod().Name;
                         _Commands.DisplayMessage(Resources.Resources.Error, shipmentValidation.FormattedMessages);

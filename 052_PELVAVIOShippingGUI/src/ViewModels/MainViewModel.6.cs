@@ -4,10 +4,9 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
-using PriraVik.Desktop.Client;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +26,9 @@ using PELVAVIO.Shipping.GUI.Models;
 using PELVAVIO.Shipping.ServiceAvailability.Models;
 using PELVAVIO.Shipping.ServiceAvailability.Services;
 
+using SpecialServiceTypes = PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes;
+using PaymentTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes;
+using RequestedDocuments = PELVAVIO.Shipping.BusinessObjects.RequestedDocuments;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public partial class MainViewModel : ViewModelBase, IMainViewModel, IBatchHelper

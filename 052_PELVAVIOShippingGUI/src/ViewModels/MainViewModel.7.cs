@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
@@ -20,15 +20,14 @@ using PELVAVIO.Shipping.GUI.Models;
 using PELVAVIO.Shipping.GUI.Events;
 using System.Diagnostics;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.ComponentModel.Attributes;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using System.Windows.Markup;
-using PriraVik.Client.Infrastructure.Scaling;
 using PriraVik.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 
+using AddressBookItem = PELVAVIO.Shipping.BusinessObjects.AddressBookItem;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     /// <summary>

@@ -14,7 +14,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Languages.Resources;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
@@ -25,6 +25,7 @@ using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
    public partial class MainViewModel : ViewModelBase, IMainViewModel, IBatchHelper
@@ -35,7 +36,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
          // A UK national account may only ship to GB. The check is skipped when the receiver is
          // empty.
-         if (payload.Shipment.Sender.AccountType == PELVAVIOAccountType.NationalUK && !payload.Shipment.Receiver.IsEmpty)
+         if (payload.Shipment.Sender.AccountType == PELVAVIOAccountType.UK_National && !payload.Shipment.Receiver.IsEmpty)
          {
             if (payload.Shipment.Receiver.Country != "GB")
             {
@@ -88,7 +89,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
       private void UpdateShipment(BusinessObjects.Shipment s)
       {
-         if (s.Sender.AccountType == PELVAVIOAccountType.NationalUK && !s.Receiver.IsEmpty)
+         if (s.Sender.AccountType == PELVAVIOAccountType.UK_National && !s.Receiver.IsEmpty)
          {
             if (s.Receiver.Country != "GB")
             {
@@ -723,37 +724,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             this.Shipment = new Models.Shipment();
          // A UK national sender makes the address book use the account-number rules for that
          // account type.
-         bool UseCorrectAccountNumber = this.Shipment.Sender.AccountType == PELVAVIOAccountType.NationalUK ? true : false;
+         bool UseCorrectAccountNumber = this.Shipment.Sender.AccountType == PELVAVIOAccountType.UK_National ? true : false;
          ITNTAddressBookLookup _Lookup = _Container.Resolve<ITNTAddressBookLookup>();
          _Lookup.DisplaySearchForm(t.ConvertPELVAVIOAddressType(), this.Current_Screen_ID, this.Shipment.Sender.Country, UseCorrectAccountNumber, false, this.Shipment.GroupShipment.Enabled);
-      }
-
-      private void SetAddress(PELVAVIOAddressesSearchSendToScreenPayload t)
-      {
-         // Address book results go to every screen. Only payloads for this screen's ID are used,
-         // compared after ToUpper.
-         if (t.ScreenID.ToUpper() == Current_Screen_ID)
-         {
-            var address = new Address(t.Address);
-            // The address is copied before it is marshalled to the UI thread. Types other than
-            // Receiver and Sender are ignored.
-            _Dispatcher.BeginInvoke(new Action(() =>
-            {
-               switch (t.AddressType)
-               {
-                  case PELVAVIOAddressTypes.Receiver:
-                     UpdateMainShipment(PELVAVIOAddressTypes.Receiver, address);
-
-                     break;
-                  case PELVAVIOAddressTypes.Sender:
-                     UpdateMainShipment(PELVAVIOAddressTypes.Sender, address);
-                     break;
-               }
-            }), null);
-
-            // Runs before the queued update has run on the UI thread.
-            _LoadingShipment = false;
-         }
       }
 
       private void SetGroupAddresses(PELVAVIOAddressesSendAllAddressesToScreenPayload t)

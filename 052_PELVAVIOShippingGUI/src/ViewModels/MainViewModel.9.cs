@@ -1,7 +1,6 @@
 #region Directives
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
-using PriraVik.BusinessObjects.PriraVikTaxes;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.PELVAVIO;
 using PriraVik.Client.Infrastructure;
@@ -11,22 +10,17 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
-using PELVAVIO.Shipping.BusinessObjects.Exceptions;
 using PELVAVIO.Shipping.BusinessObjects.Events;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Rate;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PELVAVIO.Shipping.DataProvider.Services.Adapters;
-using PELVAVIO.Shipping.GUI.Enums;
-using PELVAVIO.Shipping.GUI.EventPayloads;
 using PELVAVIO.Shipping.GUI.Models;
-using PELVAVIO.Shipping.GUI.ViewModels.TNTPOD;
 using PELVAVIO.Shipping.ServiceAvailability.Services;
 using System;
 using System.Collections.Generic;
@@ -42,6 +36,11 @@ using System.Drawing;
 using System.Windows.Media;
 #endregion
 
+using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
+using SpecialServiceTypes = PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes;
+using ILocationProvider = PriraVik.Client.Infrastructure.Services.PELVAVIO.ILocationProvider;
+using IProfileSettingsService = PELVAVIO.Shipping.BusinessObjects.IProfileSettingsService;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     /// <summary>main view</summary>
@@ -136,7 +135,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         returnsPopupViewModel.PaymentType = Shipment.Returns.PaymentType;
                         // For recipient-paid returns the billing account is the sender's own,
                         // because the original sender receives the return.
-                        if (Shipment.Returns.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.Recipient)
+                        if (Shipment.Returns.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.RECIEVER)
                             returnsPopupViewModel.BillingAccountNumber = Shipment.Sender.AccountNumber;
                         else
                             returnsPopupViewModel.BillingAccountNumber = Shipment.Returns.SenderAccountNumber;
@@ -180,7 +179,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         }
 
                         // New returns start as recipient-paid, billed to the sender's account.
-                        returnsPopupViewModel.PaymentType = PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.Recipient;
+                        returnsPopupViewModel.PaymentType = PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.RECIEVER;
                         returnsPopupViewModel.BillingAccountNumber = Shipment.Sender.AccountNumber;
                         returnsPopupViewModel.InvoiceValue = Shipment.InvoiceValue.CloneObject();
                         // Copies default to the total package quantity, e.g. quantities 2 and 3

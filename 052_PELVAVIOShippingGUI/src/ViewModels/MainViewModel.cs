@@ -20,30 +20,30 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Services.Rating;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
-using PriraVik.Client.Infrastructure.UserSecurity;
-using PriraVik.Desktop.Client;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.BusinessObjects;
-using PELVAVIO.Shipping.BusinessObjects.Connect;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
-using PELVAVIO.Shipping.BusinessObjects.Exceptions;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
-using PELVAVIO.Shipping.BusinessObjects.Lookup;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Rate;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PELVAVIO.Shipping.BusinessObjects.Utils;
-using PELVAVIO.Shipping.GUI.Commands;
 using PELVAVIO.Shipping.GUI.Models;
 using PELVAVIO.Shipping.ServiceAvailability.Services;
 
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
+using EnumListItem = PELVAVIO.Shipping.GUI.Models.EnumListItem;
+using ILocationProvider = PriraVik.Client.Infrastructure.Services.PELVAVIO.ILocationProvider;
+using IProfileSettingsService = PELVAVIO.Shipping.BusinessObjects.IProfileSettingsService;
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using SpecialServiceTypes = PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes;
+using Message = PriraVik.Client.Infrastructure.Message;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public partial class MainViewModel : ViewModelBase, IMainViewModel, IBatchHelper
@@ -831,125 +831,28 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
 
         private List<LithiumBatteryCategories> _LithiumBatteryTypes;
-        public List<LithiumBatteryCategories> LithiumBatteryTypes
-        {
-            get { return _LithiumBatteryTypes; }
-            set
-            {
-                _LithiumBatteryTypes = value;
-                OnPropertyChanged("LithiumBatteryTypes");
-
-            }
-        }
 
         private List<EnumListItem> _CustomsControlled;
-        public List<EnumListItem> CustomsControlled
-        {
-            get { return _CustomsControlled; }
-            set
-            {
-                _CustomsControlled = value;
-                OnPropertyChanged("CustomsControlled");
-
-            }
-        }
 
 
         private string _RecipientCompany;
 
-        public string RecipientCompany
-        {
-            get { return _RecipientCompany; }
-            set
-            {
-                _RecipientCompany = value;
-                OnPropertyChanged("RecipientCompany");
-            }
-        }
 
         private string _RecipientCompany2;
 
-        public string RecipientCompany2
-        {
-            get { return _RecipientCompany2; }
-            set
-            {
-                _RecipientCompany2 = value;
-                OnPropertyChanged("RecipientCompany2");
-            }
-        }
 
         private string _RecipientContact;
 
-        public string RecipientContact
-        {
-            get { return _RecipientContact; }
-            set
-            {
-                _RecipientContact = value;
-                OnPropertyChanged("RecipientContact");
-
-            }
-        }
 
         private string _RecipientContact2;
-        public string RecipientContact2
-        {
-            get { return _RecipientContact2; }
-            set
-            {
-                _RecipientContact2 = value;
-                OnPropertyChanged("RecipientContact2");
-
-            }
-        }
 
         private string _RecipientID2;
-        public string RecipientID2
-        {
-            get
-            {
-                return _RecipientID2;
-            }
-            set
-            {
-                _RecipientID2 = value;
-                OnPropertyChanged("RecipientID2");
-            }
-        }
 
         private string _SenderCompany;
-        public string SenderCompany
-        {
-            get { return _SenderCompany; }
-            set
-            {
-                _SenderCompany = value;
-                OnPropertyChanged("SenderCompany");
-            }
-        }
 
         private string _SenderContact;
-        public string SenderContact
-        {
-            get { return _SenderContact; }
-            set
-            {
-                _SenderContact = value;
-                OnPropertyChanged("SenderContact");
-            }
-        }
 
         private ShipScreenFocus _ShipScreenFocusManager;
-        public ShipScreenFocus ShipScreenFocusManager
-        {
-            get { return _ShipScreenFocusManager; }
-            set
-            {
-                _ShipScreenFocusManager = value;
-                OnPropertyChanged("ShipScreenFocusManager");
-            }
-        }
         private ObservableCollection<PELVAVIOBoxItem> _BoxList;
 
 
@@ -960,15 +863,6 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
 
         private ObservableCollection<string> _SenderContacts;
-        public ObservableCollection<string> SenderContacts
-        {
-            get { return _SenderContacts; }
-            set
-            {
-                _SenderContacts = value;
-                OnPropertyChanged("SenderContacts");
-            }
-        }
 
 
         private string _DeliveryInstructionsCaption;
@@ -1055,19 +949,13 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
         List<string> _ArticleDescriptions;
 
-        private RelayCommand _DeletePackageCommand;
 
-        private RelayCommand _SaveCommand;
 
         private bool _UseNewShippingService;
 
-        private RelayCommand _ShipAllCommand;
 
-        private RelayCommand _ShipSomeCommand;
 
-        private RelayCommand _ShipCommand;
 
-        private RelayCommand _RateCommand;
 
         private RelayCommand _AddPackageCommand;
 
@@ -1093,7 +981,6 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
         private List<SpecialServiceTypes> _AllowedSpecialServices;
 
-        private bool _HazMatVisible;
 
         private bool _DoClear;
 

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PriraVik.Client.Infrastructure;
-using PriraVik.ClientServices.Infrastructure.Constants;
-using PriraVik.Client.Infrastructure.Utility;
 using DTOs = PriraVik.BusinessObjects.PELVAVIO;
 using BOs = PriraVik.BusinessObjects;
 using System.Xml.Serialization;
 using PELVAVIO.Shipping.GUI.Models;
-using PELVAVIO.Shipping.GUI.Utility;
 using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.GUI.Events;
-using PriraVik.Client.Infrastructure.Adapters.TraceLogger;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
@@ -31,7 +27,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             s = ((o[0] as BusinessObjects.Shipment)).CloneObject();
             // An address that carries data is enabled as given. An empty address with an ID is
             // replaced by a lookup of that ID under its role.
-            if (s.Receiver != null && !s.Receiver.IsEmpty) s.Receiver.Enabled = true; else if (s.Receiver != null && !String.IsNullOrEmpty(s.Receiver.ID)) s.Receiver = new Address(GetAddress(s.Receiver.ID, BOs.Enums.PELVAVIOAddressTypes.CONSIGNEE));
+            if (s.Receiver != null && !s.Receiver.IsEmpty) s.Receiver.Enabled = true; else if (s.Receiver != null && !String.IsNullOrEmpty(s.Receiver.ID)) s.Receiver = new Address(GetAddress(s.Receiver.ID, BOs.Enums.PELVAVIOAddressTypes.Receiver));
             if (s.Sender != null && !s.Sender.IsEmpty) s.Sender.Enabled = true; else if (s.Sender != null && !String.IsNullOrEmpty(s.Sender.ID))
             {
                 // BatchSender caches the last sender that was looked up, so a batch with one
@@ -42,19 +38,19 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 }
                 else
                 {
-                    s.Sender = new Address(GetAddress(s.Sender.ID, BOs.Enums.PELVAVIOAddressTypes.SHIPPER));
+                    s.Sender = new Address(GetAddress(s.Sender.ID, BOs.Enums.PELVAVIOAddressTypes.Sender));
                     // The cache is refreshed with each newly looked-up sender.
                     BatchSender = s.Sender;
                 }
             }
-            if (s.Delivery != null && !s.Delivery.IsEmpty) s.Delivery.Enabled = true; else if (s.Delivery != null && !String.IsNullOrEmpty(s.Delivery.ID)) s.Delivery = new Address(GetAddress(s.Delivery.ID, BOs.Enums.PELVAVIOAddressTypes.DELIVERY));
-            if (s.Pickup != null && !s.Pickup.IsEmpty) s.Pickup.Enabled = true; else if (s.Pickup != null && !String.IsNullOrEmpty(s.Pickup.ID)) s.Pickup = new Address(GetAddress(s.Pickup.ID, BOs.Enums.PELVAVIOAddressTypes.COLLECTION));
+            if (s.Delivery != null && !s.Delivery.IsEmpty) s.Delivery.Enabled = true; else if (s.Delivery != null && !String.IsNullOrEmpty(s.Delivery.ID)) s.Delivery = new Address(GetAddress(s.Delivery.ID, BOs.Enums.PELVAVIOAddressTypes.Delivery));
+            if (s.Pickup != null && !s.Pickup.IsEmpty) s.Pickup.Enabled = true; else if (s.Pickup != null && !String.IsNullOrEmpty(s.Pickup.ID)) s.Pickup = new Address(GetAddress(s.Pickup.ID, BOs.Enums.PELVAVIOAddressTypes.Pickup));
             // Roles are set after any lookup, so each address gets the type of the slot it sits
             // in, whatever the source said.
-            if (s.Pickup != null) s.Pickup.AddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.COLLECTION;
-            if (s.Delivery != null) s.Delivery.AddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.DELIVERY;
-            if (s.Sender != null) s.Sender.AddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.SHIPPER;
-            if (s.Receiver != null) s.Receiver.AddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.CONSIGNEE;
+            if (s.Pickup != null) s.Pickup.AddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.Pickup;
+            if (s.Delivery != null) s.Delivery.AddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.Delivery;
+            if (s.Sender != null) s.Sender.AddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.Sender;
+            if (s.Receiver != null) s.Receiver.AddressType = BusinessObjects.Enums.PELVAVIOAddressTypes.Receiver;
 
             // CheckCIUserProfileItems runs on the commercial invoice before the addresses are
             // adjusted any further.

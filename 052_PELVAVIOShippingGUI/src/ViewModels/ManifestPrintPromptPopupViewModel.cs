@@ -3,7 +3,7 @@
 using PriraVik.Client.Infrastructure;
 using PELVAVIO.Shipping.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using System.Windows.Input;

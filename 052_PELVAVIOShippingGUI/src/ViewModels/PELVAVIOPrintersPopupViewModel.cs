@@ -21,9 +21,10 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Languages.Resources;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PELVAVIO.Shipping.GUI.Views;
 
+using PrinterSettings = PriraVik.Client.Infrastructure.Settings.PrinterSettings;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public class PELVAVIOPrintersPopupViewModel : PopupViewModelBase, ITNTPrintersPopupViewModel

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Settings;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using System.Reflection;
 using System.Windows.Input;

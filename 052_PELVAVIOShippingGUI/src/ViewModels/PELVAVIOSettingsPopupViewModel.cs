@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Settings;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using System.ComponentModel;
 using System.Reflection;
@@ -227,7 +227,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 // Configure
                 SettingItem item = new SettingItem();
                 item.Name = GetName(setting.LocalizedNameKey, setting.Name);
-                item.EncryptedItem = setting.Encrypted;
+                item.Encrypted = setting.Encrypted;
                 // Settings are keyed by Key; the shown name comes from resources when the
                 // LocalizedNameKey entry exists, otherwise from Name.
                 item.Value = _Config.GetValue(setting.Key).ToString();

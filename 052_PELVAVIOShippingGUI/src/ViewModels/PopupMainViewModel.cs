@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Reflection;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -153,7 +153,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
         #region Constructor and Destructor
 
-        public PopupMainViewModel(IMainView view, IEventAggregator eventaggregator, Microsoft.Practices.Unity.IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry, IApplicationCommands commands, IDispatcher dispatcher)
+        public PopupMainViewModel(IMainView view, IEventAggregator eventaggregator, Unity.IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry, IApplicationCommands commands, IDispatcher dispatcher)
             : base(view, eventaggregator, container, logger, securityRegistry, commands, dispatcher)
         {
             Current_Screen_ID = "PELVAVIO_SHIPPING_TEMPLATE";
@@ -368,7 +368,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             // insert or update.
             if (Clone)
             {
-                unique = await TemplateProvider.UniqueName(ts.Name);
+                unique = await TemplateProvider.UniqueNameAsync(ts.Name);
                 if (!unique.Status) throw new Exception(unique.Message);
                 if (!unique.Result) throw new Exception(Languages.Resources.Resources.TemplateErrorUniqueTemplateName);
             }

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using System.ComponentModel;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PELVAVIO.Shipping.BusinessObjects;
@@ -18,6 +18,7 @@ using PELVAVIO.Shipping.GUI.Models;
 using PELVAVIO.Shipping.GUI.Events;
 using Languages = PriraVik.Languages;
 
+using Shipment = PELVAVIO.Shipping.BusinessObjects.Shipment;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     /// <summary>
@@ -27,7 +28,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
     public class PrintDocumentPopupViewModel : PopupViewModelBase, IPrintDocumentPopupViewModel
     {
         private IEventAggregator _EventAggregator;
-        private Microsoft.Practices.Unity.IUnityContainer _Container;
+        private Unity.IUnityContainer _Container;
         ILogger _Logger;
         IUserSecurityPermissions _SecurityRegistry;
 
@@ -240,7 +241,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         }
         #endregion
 
-        public PrintDocumentPopupViewModel(IPrintDocumentPopupView view, IEventAggregator eventaggregator, Microsoft.Practices.Unity.IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
+        public PrintDocumentPopupViewModel(IPrintDocumentPopupView view, IEventAggregator eventaggregator, Unity.IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
             : base(view, container, "SCREEN Title!", "PELVAVIO Shipping", "PrintDocumentsAndLabels", PriraVik.Client.Infrastructure.PopupWindowState.Closed)
         {
             _EventAggregator = eventaggregator;

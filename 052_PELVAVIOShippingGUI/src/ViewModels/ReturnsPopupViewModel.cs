@@ -14,14 +14,13 @@ using PELVAVIO.Shipping.BusinessObjects.Integration;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.DataProvider;
-using PELVAVIO.Shipping.DataProvider.DataContexts;
 using PELVAVIO.Shipping.GUI.Events;
 using PELVAVIO.Shipping.GUI.Models;
 using PELVAVIO.Shipping.GUI.Views;
 using PELVAVIO.Shipping.ServiceAvailability.Models;
 using PELVAVIO.Shipping.ServiceAvailability.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -33,6 +32,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 
 
+using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
+using Shipment = PELVAVIO.Shipping.GUI.Models.Shipment;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public class ReturnsPopupViewModel : PopupViewModelBase, IReturnsPopupViewModel

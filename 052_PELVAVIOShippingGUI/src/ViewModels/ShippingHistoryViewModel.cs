@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using System.Data;
 using System.Windows;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PELVAVIO.Shipping.GUI.Views;
@@ -32,11 +32,19 @@ using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Services;
-using PriraVik.Client.Infrastructure.Banding;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PriraVik.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 
+using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
+using Package = PELVAVIO.Shipping.BusinessObjects.Package;
+using RequestedDocuments = PELVAVIO.Shipping.BusinessObjects.RequestedDocuments;
+using ShipmentWriteBackInformation = PELVAVIO.Shipping.BusinessObjects.ShipmentWriteBackInformation;
+using CloseReply = PELVAVIO.Shipping.BusinessObjects.CloseReply;
+using CloseRequest = PELVAVIO.Shipping.BusinessObjects.CloseRequest;
+using Message = PriraVik.Client.Infrastructure.Message;
+using ShipmentSearchCriteria = PELVAVIO.Shipping.BusinessObjects.ShipmentSearchCriteria;
+using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     /// <summary>
@@ -1189,17 +1197,17 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 if (configurationItems != null && configurationItems.Count() > 0)
                 {
                     ITNTConfigurationItem configurationItem = configurationItems.FirstOrDefault(k => k.Key == "PELVAVIO_20190723_SummaryManifestPrintOption");
-                    ManifestPrintOptionType summaryManifestPrintOptionType = ManifestPrintOptionType.NeverPrint;
+                    ManifestPrintOptionType summaryManifestPrintOptionType = ManifestPrintOptionType.None;
                     // If parsing fails, Enum.TryParse overwrites the NeverPrint default with the
                     // enum's zero value.
                     Enum.TryParse<ManifestPrintOptionType>(ConfigurationItems.GetValue(configurationItem.Key).ToString(), out summaryManifestPrintOptionType);
 
                     configurationItem = configurationItems.FirstOrDefault(k => k.Key == "PELVAVIO_20190723_DetailedManifestPrintOption");
-                    ManifestPrintOptionType detailedManifestPrintOptionType = ManifestPrintOptionType.NeverPrint;
+                    ManifestPrintOptionType detailedManifestPrintOptionType = ManifestPrintOptionType.None;
                     Enum.TryParse<ManifestPrintOptionType>(ConfigurationItems.GetValue(configurationItem.Key).ToString(), out detailedManifestPrintOptionType);
 
                     configurationItem = configurationItems.FirstOrDefault(k => k.Key == "PELVAVIO_20190723_PDF417ManifestPrintOption");
-                    ManifestPrintOptionType pdf417ManifestPrintOptionType = ManifestPrintOptionType.NeverPrint;
+                    ManifestPrintOptionType pdf417ManifestPrintOptionType = ManifestPrintOptionType.None;
                     Enum.TryParse<ManifestPrintOptionType>(ConfigurationItems.GetValue(configurationItem.Key).ToString(), out pdf417ManifestPrintOptionType);
 
                     if ((detailedManifestPrintOptionType == ManifestPrintOptionType.Optional) ||
@@ -1215,16 +1223,16 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         // For the detailed and PDF417 manifests, an Optional setting leaves the
                         // popup's own default unchanged. Only NeverPrint and AlwaysPrint preset
                         // the tick.
-                        if (detailedManifestPrintOptionType == ManifestPrintOptionType.NeverPrint) popup.PrintDetailManifest = false;
-                        else if (detailedManifestPrintOptionType == ManifestPrintOptionType.AlwaysPrint) popup.PrintDetailManifest = true;
+                        if (detailedManifestPrintOptionType == ManifestPrintOptionType.None) popup.PrintDetailManifest = false;
+                        else if (detailedManifestPrintOptionType == ManifestPrintOptionType.Mandatory) popup.PrintDetailManifest = true;
 
                         // For the summary manifest, every setting other than NeverPrint presets
                         // the tick, including Optional.
-                        if (summaryManifestPrintOptionType == ManifestPrintOptionType.NeverPrint) popup.PrintSummaryManifest = false;
+                        if (summaryManifestPrintOptionType == ManifestPrintOptionType.None) popup.PrintSummaryManifest = false;
                         else popup.PrintSummaryManifest = true;
 
-                        if (pdf417ManifestPrintOptionType == ManifestPrintOptionType.NeverPrint) popup.PrintPDF417Manifest = false;
-                        else if (pdf417ManifestPrintOptionType == ManifestPrintOptionType.AlwaysPrint) popup.PrintPDF417Manifest = true;
+                        if (pdf417ManifestPrintOptionType == ManifestPrintOptionType.None) popup.PrintPDF417Manifest = false;
+                        else if (pdf417ManifestPrintOptionType == ManifestPrintOptionType.Mandatory) popup.PrintPDF417Manifest = true;
 
                         _EventAggregator.GetEvent<OpenPopupWindow>().Publish(popup);
                     }
@@ -1235,9 +1243,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         Events.ManifestOptionalPrintSelectionEventPayload payload = new Events.ManifestOptionalPrintSelectionEventPayload();
                         // No option is Optional on this path, so only AlwaysPrint turns a manifest
                         // on. The payload's other flags keep their defaults.
-                        if (detailedManifestPrintOptionType == ManifestPrintOptionType.AlwaysPrint) payload.PrintDetailManifest = true;
-                        if (summaryManifestPrintOptionType == ManifestPrintOptionType.AlwaysPrint) payload.PrintSummaryManifest = true;
-                        if (pdf417ManifestPrintOptionType == ManifestPrintOptionType.AlwaysPrint) payload.PrintPDF417Manifest = true;
+                        if (detailedManifestPrintOptionType == ManifestPrintOptionType.Mandatory) payload.PrintDetailManifest = true;
+                        if (summaryManifestPrintOptionType == ManifestPrintOptionType.Mandatory) payload.PrintSummaryManifest = true;
+                        if (pdf417ManifestPrintOptionType == ManifestPrintOptionType.Mandatory) payload.PrintPDF417Manifest = true;
 
                         ContinueClose(payload);
                     }

@@ -5,7 +5,7 @@ using System.Windows.Input;
 using System.Windows;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -14,7 +14,6 @@ using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
-using PriraVik.Client.Infrastructure.Shipping.Services.Integration;
 using System.Data;
 using System.Reflection;
 using System.Globalization;
@@ -28,7 +27,6 @@ using PELVAVIO.Shipping.GUI.Events;
 using System.Threading.Tasks;
 using PriraVik.BusinessObjects.Shipping.DataProviders;
 using PriraVik.BusinessObjects.Shipping;
-using PriraVik.Client.Infrastructure.Shipping.Services;
 
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {

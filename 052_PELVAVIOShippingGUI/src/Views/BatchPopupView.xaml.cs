@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using PriraVik.Client.Infrastructure;
-using PELVAVIO.Shipping.BusinessObjects.Commands;
-using PELVAVIO.Shipping.Services;
 
 
 namespace PELVAVIO.Shipping.GUI.Views

@@ -1,6 +1,5 @@
 using PriraVik.Client.Infrastructure;
 using System.Windows.Controls;
-using PELVAVIO.Shipping.BusinessObjects.Commands;
 
 namespace PELVAVIO.Shipping.GUI.Views
 {

@@ -1,8 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
 using PriraVik.Client.Infrastructure;
-using PELVAVIO.Shipping.BusinessObjects.EDI;
-using PELVAVIO.Shipping.BusinessObjects.Commands;
 
 namespace PELVAVIO.Shipping.GUI.Views
 {

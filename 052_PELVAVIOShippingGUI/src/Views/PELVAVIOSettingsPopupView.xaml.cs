@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Events;
 using PELVAVIO.Shipping.GUI.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel;
 using System.Threading;
 

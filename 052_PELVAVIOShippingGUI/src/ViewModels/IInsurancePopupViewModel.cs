@@ -1,0 +1,11 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PELVAVIO.Shipping.GUI.ViewModels
+{
+    /// <summary>
+    /// The insurance popup's view model, as the module registers it.
+    /// </summary>
+    public interface IInsurancePopupViewModel : IViewModel
+    {
+    }
+}

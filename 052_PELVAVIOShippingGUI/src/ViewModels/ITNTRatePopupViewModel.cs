@@ -1,0 +1,11 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PELVAVIO.Shipping.GUI.ViewModels
+{
+    /// <summary>
+    /// The rate popup's view model, as the module registers it.
+    /// </summary>
+    public interface ITNTRatePopupViewModel : IViewModel
+    {
+    }
+}
