@@ -3,7 +3,8 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Desktop.Shipping.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Commodity = PriraVik.BusinessObjects.Shipping.Commodity;
 
 namespace PriraVik.Desktop.Shipping
 {
@@ -48,7 +49,7 @@ namespace PriraVik.Desktop.Shipping
                     IntegrationGroupingID = "1396783D-EED2-49D9-B02C-D298A293847A",
                     IntegrationGUID = "7F4764B2-A00D-4166-B52-HazMat",
                     IntegrationProvider = new ShippingIntegrationService(),
-                    ObjectType = typeof(HazardousItem),
+                    ObjectType = typeof(PriraVik.BusinessObjects.Shipping.HazardousItem),
                     IntegrationMappingType = IntegrationImportExportType.Import,
                     ProcessType = IntegrationProcessType.Integration,
                     ListeningFieldEventName = ""

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure.Integration;
 namespace PriraVik.Desktop.Shipping
 {
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Lookup provider shared by the non-batch entries above. A new instance is created for each

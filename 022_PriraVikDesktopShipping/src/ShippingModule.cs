@@ -1,7 +1,8 @@
 using System;
 using System.Linq;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using PriraVik.Desktop.Shipping.Utilities;
 using PriraVik.Desktop.Shipping.ViewModels;
 using PriraVik.Desktop.Shipping.Views;
@@ -11,6 +12,7 @@ using PriraVik.BusinessObjects.UserProfile;
 using PriraVik.Desktop.Shipping.Models;
 using PriraVik.Shipping.Integration;
 using PriraVik.Client.Infrastructure.Security;
+using IDispatcher = PriraVik.Desktop.Shipping.Utilities.IDispatcher;
 
 namespace PriraVik.Desktop.Shipping
 {

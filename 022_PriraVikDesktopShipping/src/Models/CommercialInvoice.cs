@@ -234,15 +234,15 @@ namespace PriraVik.Desktop.Shipping.Models
         /// </summary>
         public CommercialInvoice()
         {
-            this.TermsOfSale = PriraVik.BusinessObjects.Shipping.TermsOfSale.EXW;
+            this.TermsOfSale = PriraVik.BusinessObjects.Shipping.TermsOfSale.EXWorks;
             this.FreightCharge = 0.0m;
             this.InsuranceCharge = 0.0m;
             this.MiscellaneousCharge = 0.0m;
-            this.MiscellaneousChargeType = PriraVik.BusinessObjects.Shipping.CIMiscellaneousCharges.ADD;
+            this.MiscellaneousChargeType = PriraVik.BusinessObjects.Shipping.CIMiscellaneousCharges.NONE;
             this.Comment1 = "";
             this.Comment2 = "";
             this.Comment3 = "";
-            this.PurposeOfShipment = PriraVik.BusinessObjects.Shipping.CIPurposeOfShipment.NOT_SOLD;
+            this.PurposeOfShipment = PriraVik.BusinessObjects.Shipping.CIPurposeOfShipment.NotSold;
         }
     }
 }

@@ -135,17 +135,17 @@ namespace PriraVik.Desktop.Shipping.Models {
 			e.Sender = Sender.ConvertAlert();
 			// Must come after ConvertAlert, which sets every party to OTHER. Reversing the two
 			// lines would lose the sender role.
-			e.Sender.PersonType = NotificationRecipientType.SENDER;
+			e.Sender.PersonType = NotificationRecipientType.Sender;
 			e.Recipient = Recipient.ConvertAlert();
-			e.Recipient.PersonType = NotificationRecipientType.RECIPIENT;
+			e.Recipient.PersonType = NotificationRecipientType.Recipient;
 			e.Broker = Broker.ConvertAlert();
-			e.Broker.PersonType = NotificationRecipientType.BROKER;
+			e.Broker.PersonType = NotificationRecipientType.Broker;
 			e.Other1 = Other1.ConvertAlert();
-			e.Other1.PersonType = NotificationRecipientType.OTHER;
+			e.Other1.PersonType = NotificationRecipientType.Other;
 			e.Other2 = Other2.ConvertAlert();
-			e.Other2.PersonType = NotificationRecipientType.OTHER;
+			e.Other2.PersonType = NotificationRecipientType.Other;
 			e.Other3 = Other3.ConvertAlert();
-			e.Other3.PersonType = NotificationRecipientType.OTHER;
+			e.Other3.PersonType = NotificationRecipientType.Other;
 			return e;
 		}
 

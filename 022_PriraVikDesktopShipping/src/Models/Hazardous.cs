@@ -17,13 +17,13 @@ namespace PriraVik.Desktop.Shipping.Models
         private bool _PrintOP900;
         private bool _IsEnabled;
         private string _PackageQuantityAndType;
-        private ObservableCollection<HazardousItem> _Items;
+        private ObservableCollection<PriraVik.BusinessObjects.Shipping.HazardousItem> _Items;
 
         public Hazardous()
         {
             // Strings start as "" rather than null so bindings and callers see an empty value;
             // Items starts empty so a new declaration has no hazardous items.
-            Items = new ObservableCollection<HazardousItem>();
+            Items = new ObservableCollection<PriraVik.BusinessObjects.Shipping.HazardousItem>();
             Telephone = "";
             OfferorName = "";
             SignatoryName = "";
@@ -111,7 +111,7 @@ namespace PriraVik.Desktop.Shipping.Models
         }
 
 
-        public ObservableCollection<HazardousItem> Items
+        public ObservableCollection<PriraVik.BusinessObjects.Shipping.HazardousItem> Items
         {
             get
             {

@@ -166,8 +166,8 @@ namespace PriraVik.Desktop.Shipping.Models
             State = new State();
             Zip = "";
             EIN = "";
-            // Neither is the starting producer status, not an unset value.
-            Producer = NAFTAProducer.Neither;
+            // A new certificate starts with no producer status chosen.
+            Producer = NAFTAProducer.NONE;
             SignatoryCompany = "";
             SignatoryContact = "";
             SignatoryTitle = "";

@@ -136,7 +136,7 @@ namespace PriraVik.Desktop.Shipping.Models {
 			sa.ExceptionNotification = this.ExceptionNotification;
 			sa.Format = this.Format;
 			sa.Language = this.Language;
-			sa.PersonType = NotificationRecipientType.OTHER;
+			sa.PersonType = NotificationRecipientType.Other;
 			sa.ShipmentNotification = this.ShipmentNotification;
 			sa.TenderNotification = this.TenderNotification;
 			return sa;

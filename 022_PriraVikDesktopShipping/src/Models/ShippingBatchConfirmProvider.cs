@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects.Shipping.DataProviders;
 using PriraVik.BusinessObjects;
@@ -14,6 +14,10 @@ using PriraVik.Shipping.Integration;
 using System.Threading;
 using System.Windows;
 using System.ComponentModel;
+using Message = PriraVik.BusinessObjects.Shipping.Message;
+using Package = PriraVik.BusinessObjects.Shipping.Package;
+using References = PriraVik.BusinessObjects.Shipping.References;
+using SearchQualifier = PriraVik.BusinessObjects.Shipping.SearchQualifier;
 
 namespace PriraVik.Desktop.Shipping.Models
 {
@@ -192,7 +196,7 @@ namespace PriraVik.Desktop.Shipping.Models
 
                     Sender sender = information.Container.Resolve<ICurrentSender>().CurrentSender;
                     ShipmentSearchCriteria SearchCriteria = new ShipmentSearchCriteria();
-                    SearchCriteria.searchField = PriraVik.BusinessObjects.Shipping.SearchType.Tracking_No;
+                    SearchCriteria.searchField = PriraVik.BusinessObjects.Shipping.SearchType.TrackingNumber;
                     SearchCriteria.searchType = SearchQualifier.Equals;
                     SearchCriteria.value1 = trackingNumber;
 
@@ -265,7 +269,7 @@ namespace PriraVik.Desktop.Shipping.Models
                         }
 
                         //convert ship request to confirmshipment
-                        csr.ConfirmationMethod = PriraVik.BusinessObjects.Shipping.ConfirmationMethod.Open_ship_confirmation_number_with_new_prefix;
+                        csr.ConfirmationMethod = PriraVik.BusinessObjects.Shipping.ConfirmationMethod.Shipment;
                         csr.EditConfirmType = boshipment.EditConfirmType;
                         // COD or international shipments request LANNEVEL labels.
                         csr.LANNEVELLabels = shipment.SpecialServices.COD || shipment.SpecialServices.International;
@@ -365,21 +369,21 @@ namespace PriraVik.Desktop.Shipping.Models
             {
                 switch (ds.DeleteMethod)
                 {
-                    // Single and selected deletes look up one shipment by tracking number.
-                    case DeleteType.SingleShipment:
-                    case DeleteType.SelectedShipments:
+                    // Package deletes and voids look up one shipment by tracking number.
+                    case DeleteType.PieceUnconfirmed:
+                    case DeleteType.PieceConfirmed:
                         {
                             var shipment = database.Get(ds.TrackingNumber);
                             integration.SaveObject(shipment, "Delete-01B4-4359-8B4A-9FB7A210C19");
                             _eventaggregator.GetEvent<PriraVik.BusinessObjects.Shipping.Events.ShippingStatusUpdateEvent>().Publish("Intg Delete Package: " + shipment.TrackingNumber);
                         }
                         break;
-                    // Shipment and date-range deletes select every saved shipment whose open-ship
+                    // Shipment deletes and voids select every saved shipment whose open-ship
                     // confirmation number and ship date both equal the request's values.
-                    case DeleteType.Shipment:
-                    case DeleteType.DateRange:
+                    case DeleteType.ShipmentUnconfirmed:
+                    case DeleteType.ShipmentConfirmed:
                         List<ShipmentSearchCriteria> criteria = new List<ShipmentSearchCriteria>();
-                        criteria.Add(new ShipmentSearchCriteria() { searchField = SearchType.OpenShipConfirmationNumber20, value1 = ds.OpenShipID, searchType = SearchQualifier.Equals });
+                        criteria.Add(new ShipmentSearchCriteria() { searchField = SearchType.OpenShipIndex, value1 = ds.OpenShipID, searchType = SearchQualifier.Equals });
                         criteria.Add(new ShipmentSearchCriteria() { searchField = SearchType.ShipDate, value1 = ds.ShipDate, searchType = SearchQualifier.Equals });
                         List<ShipmentWriteBackInformation> deleteList = database.Get(criteria);
                         foreach (ShipmentWriteBackInformation shipment in deleteList)

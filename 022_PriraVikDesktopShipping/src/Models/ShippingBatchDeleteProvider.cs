@@ -12,13 +12,15 @@ using PriraVik.Desktop.Shipping.Event;
 using PriraVik.Desktop.Shipping.Wizard;
 using PriraVik.Shipping.Integration;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using System.Windows;
+using Message = PriraVik.BusinessObjects.Shipping.Message;
+using SearchQualifier = PriraVik.BusinessObjects.Shipping.SearchQualifier;
 
 namespace PriraVik.Desktop.Shipping.Models
 {
@@ -228,13 +230,13 @@ namespace PriraVik.Desktop.Shipping.Models
 
                     // The search defaults to tracking number. The switch below only changes the
                     // field for the known identifier types.
-                    ShipmentSearchCriteria crit = new ShipmentSearchCriteria() { searchField = SearchType.TrackingNumber, searchType = SearchQualifier.Equal, value1 = deleteItem.Identifier };
+                    ShipmentSearchCriteria crit = new ShipmentSearchCriteria() { searchField = SearchType.TrackingNumber, searchType = SearchQualifier.Equals, value1 = deleteItem.Identifier };
 
                     switch (deleteItem.DeleteIdentifierType)
                     {
-                        case BatchDeletePackageType.MasterTrack: crit.searchField = SearchType.MasterTrackingNumber; break;
-                        case BatchDeletePackageType.OpenShipmentId: crit.searchField = SearchType.OpenShipmentID; break;
-                        case BatchDeletePackageType.Package: crit.searchField = SearchType.TrackingNumber; break;
+                        case BatchDeletePackageType.MasterTrackingNumber: crit.searchField = SearchType.MasterTrackingNumber; break;
+                        case BatchDeletePackageType.OpenShipID: crit.searchField = SearchType.OpenShipIndex; break;
+                        case BatchDeletePackageType.TrackingNumber: crit.searchField = SearchType.TrackingNumber; break;
                     }
 
                     List<ShipmentSearchCriteria> searches = new List<ShipmentSearchCriteria>();
@@ -245,7 +247,7 @@ namespace PriraVik.Desktop.Shipping.Models
                     // because a package tracking number only finds that one package.
                     if (deleteItem.DeleteType == BatchDeleteShipmentType.Shipment)
                     {
-                        if (deleteItem.DeleteIdentifierType == BatchDeletePackageType.Package)
+                        if (deleteItem.DeleteIdentifierType == BatchDeletePackageType.TrackingNumber)
                         {
                             throw new Exception("Please supply a master tracking number or open ship index when deleting a shipment.  A tracking number can be supplied when deleting at the package level."); 
                         }
@@ -311,11 +313,11 @@ namespace PriraVik.Desktop.Shipping.Models
                         {
                             if (shipment.Status == ShipmentStatus.Open)
                             {
-                                ds.DeleteMethod = DeleteType.Package;
+                                ds.DeleteMethod = DeleteType.PieceUnconfirmed;
                             }
                             else
                             {
-                                ds.DeleteMethod = DeleteType.PackageVoid;
+                                ds.DeleteMethod = DeleteType.PieceConfirmed;
                                 isVoid          = true;
                             }
                         }
@@ -323,11 +325,11 @@ namespace PriraVik.Desktop.Shipping.Models
                         {
                             if (shipment.Status == ShipmentStatus.Open)
                             {
-                                ds.DeleteMethod = DeleteType.Master;
+                                ds.DeleteMethod = DeleteType.ShipmentUnconfirmed;
                             }
                             else
                             {
-                                ds.DeleteMethod = DeleteType.MasterVoid;
+                                ds.DeleteMethod = DeleteType.ShipmentConfirmed;
                                 isVoid          = true;
                             }
                         }
@@ -342,7 +344,7 @@ namespace PriraVik.Desktop.Shipping.Models
                                 throw new Exception("The email label service is missing, please verify the module is in the framework.");
                             }
 
-                            if ((ds.DeleteMethod == DeleteType.MasterVoid)  || (ds.DeleteMethod == DeleteType.Master))
+                            if ((ds.DeleteMethod == DeleteType.ShipmentConfirmed)  || (ds.DeleteMethod == DeleteType.ShipmentUnconfirmed))
                             {
                                 ds.TrackingNumber = shipment.TrackingNumber;
                                 reply = el.DeleteEmailLabel(ds);
@@ -417,7 +419,7 @@ namespace PriraVik.Desktop.Shipping.Models
             {
                 reply.Error                       = true;
                 reply.TrackingNumber              = new TrackingNumbers()         { FormID = "ERROR",              Number             = identifier };
-                reply.Messages.Add(new Message()  { PackageNumber = 0,            Text   = "Error deleting shipment: " + t.Message, Type = MessageType.UniversalRecord });
+                reply.Messages.Add(new Message()  { PackageNumber = 0,            Text   = "Error deleting shipment: " + t.Message, Type = MessageType.Error });
 
                 reply_batch.Error                 = true;
                 reply_batch.BatchJobID            = information.UniqueJobID;
@@ -498,8 +500,8 @@ namespace PriraVik.Desktop.Shipping.Models
             {
                 switch (ds.DeleteMethod)
                 {
-                    case DeleteType.Package:
-                    case DeleteType.PackageVoid:
+                    case DeleteType.PieceUnconfirmed:
+                    case DeleteType.PieceConfirmed:
                     {
                         // A package delete sends only the record found by its tracking number.
                         ShipmentWriteBackInformation   shipment = database.Get(ds.TrackingNumber);
@@ -508,24 +510,24 @@ namespace PriraVik.Desktop.Shipping.Models
                     }
                     break;
 
-                    case DeleteType.Master:
-                    case DeleteType.MasterVoid:
+                    case DeleteType.ShipmentUnconfirmed:
+                    case DeleteType.ShipmentConfirmed:
                     {
                         // A shipment delete sends every record with the same open shipment ID and
                         // ship date. Both criteria are passed in one search.
                         List<ShipmentSearchCriteria> searches = new List<ShipmentSearchCriteria>();
                         searches.Add(new ShipmentSearchCriteria()
                         {
-                            searchField                       = SearchType.OpenShipmentID,
+                            searchField                       = SearchType.OpenShipIndex,
                             value1                            = ds.OpenShipID,
-                            searchType                        = SearchQualifier.Equal
+                            searchType                        = SearchQualifier.Equals
                         });
 
                         searches.Add(new ShipmentSearchCriteria()
                         {
                             searchField                       = SearchType.ShipDate,
                             value1                            = ds.ShipDate,
-                            searchType                        = SearchQualifier.Equal
+                            searchType                        = SearchQualifier.Equals
                         });
 
                         List<ShipmentWriteBackInformation> ss = database.Get(searches);

@@ -7,12 +7,14 @@ using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Shipping.Integration;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows;
+using Package = PriraVik.BusinessObjects.Shipping.Package;
+using Enums = PriraVik.BusinessObjects.Shipping.Enums;
 
 namespace PriraVik.Desktop.Shipping.Models
 {
@@ -339,8 +341,8 @@ namespace PriraVik.Desktop.Shipping.Models
                     // The TransactionID ties engine output back to the batch row. For example, row
                     // 7 becomes "Batch Row 7".
                     if (information.RowIndex.HasValue) ship.TransactionID = "Batch Row " + information.RowIndex.Value.ToString();
-                    if (ship.Payment.PaymentType == PaymentTypes.NotSet) ship.Payment.PaymentType = PaymentTypes.Sender;
-                    if (ship.PackageType == PackageTypes.NotSet) ship.PackageType = PackageTypes.YourPackaging;
+                    if (ship.Payment.PaymentType == PaymentTypes.NONE) ship.Payment.PaymentType = PaymentTypes.Sender;
+                    if (ship.PackageType == PackageTypes.NONE) ship.PackageType = PackageTypes.YourPackaging;
                     if (ship.Payment == null) ship.Payment = new Payment();
                     // Sender-paid shipments with no account are billed to the current sender's
                     // account.
@@ -349,40 +351,38 @@ namespace PriraVik.Desktop.Shipping.Models
                     //Smart Post options are present, replace the service type setting
                     switch (ship.Service)
                     {
-                        case ServiceType.SP_Bound_Printed_Matter:
-                            ship.SmartPost.ServiceType = SmartPostServiceTypes.BoundPrintedMatter;
+                        case ServiceType.SmartPostBoundPrintedMatter:
+                            ship.SmartPost.ServiceType = SmartPostServiceTypes.SmartPostBoundPrintedMatter;
                             break;
-                        case ServiceType.SP_First_Class_Mail:
-                            ship.SmartPost.ServiceType = SmartPostServiceTypes.MediaMail;
+                        case ServiceType.SmartPostMedia:
+                            ship.SmartPost.ServiceType = SmartPostServiceTypes.SmartPostMedia;
                             break;
-                        case ServiceType.SP_Parcel_Select:
-                            ship.SmartPost.ServiceType = SmartPostServiceTypes.ParcelSelect;
+                        // SmartPostParcelPost is the Parcel Select service and SmartPostParcelSelect
+                        // its lightweight variant. There is no SmartPost priority mail service type.
+                        case ServiceType.SmartPostParcelPost:
+                            ship.SmartPost.ServiceType = SmartPostServiceTypes.SmartPostParcelPost;
                             break;
-                        case ServiceType.SP_Parcel_Select_LightWeight:
-                            ship.SmartPost.ServiceType = SmartPostServiceTypes.ParcelSelectLightWeight;
-                            break;
-                        case ServiceType.SP_Priority_Mail:
-                            ship.SmartPost.ServiceType = SmartPostServiceTypes.PriorityMail;
+                        case ServiceType.SmartPostParcelSelect:
+                            ship.SmartPost.ServiceType = SmartPostServiceTypes.SmartPostParcelSelect;
                             break;
                     }
 
                     //set Smart Post enable                   
-                    if (ship.SmartPost.ServiceType != SmartPostServiceTypes.NotSet)
+                    if (ship.SmartPost.ServiceType != SmartPostServiceTypes.NONE)
                     {
                         ship.SmartPost.IsEnabled = true;
-                        ship.Service = ServiceType.NotSet;
+                        ship.Service = ServiceType.NONE;
 
                         // The lightweight variant is chosen from the first package's weight, with
-                        // 1.0 as the boundary. For example, 0.5 selected as ParcelSelect becomes
-                        // ParcelSelectLightWeight, and 1.0 selected as lightweight becomes
-                        // ParcelSelect.
-                        if (ship.SmartPost.ServiceType == SmartPostServiceTypes.ParcelSelectLightWeight && ship.Packages[0].Weight >= 1.0)
+                        // 1.0 as the boundary. For example, 0.5 selected as Parcel Select becomes the
+                        // lightweight variant, and 1.0 selected as lightweight becomes Parcel Select.
+                        if (ship.SmartPost.ServiceType == SmartPostServiceTypes.SmartPostParcelSelect && ship.Packages[0].Weight >= 1.0)
                         {
-                            ship.SmartPost.ServiceType = SmartPostServiceTypes.ParcelSelect;
+                            ship.SmartPost.ServiceType = SmartPostServiceTypes.SmartPostParcelPost;
                         }
-                        else if (ship.SmartPost.ServiceType == SmartPostServiceTypes.ParcelSelect && ship.Packages[0].Weight < 1.0)
+                        else if (ship.SmartPost.ServiceType == SmartPostServiceTypes.SmartPostParcelPost && ship.Packages[0].Weight < 1.0)
                         {
-                            ship.SmartPost.ServiceType = SmartPostServiceTypes.ParcelSelectLightWeight;
+                            ship.SmartPost.ServiceType = SmartPostServiceTypes.SmartPostParcelSelect;
                         }
                         // An empty hub ID falls back to the current sender's SmartPost hub.
                         if (ship.SmartPost.HubID == "") ship.SmartPost.HubID = CurrentSender.SmartPostHubID;
@@ -560,8 +560,8 @@ namespace PriraVik.Desktop.Shipping.Models
                     ship.ID = GetNextOpenShipIndex(information.Container, information.EventAggregator);
                     ship.ConfirmShipmentAfterProcess = false;
 
-                    // A confirmation flag of Back is replaced with Auto for batch processing.
-                    if (ship.BatchConfirmOnShip == Enums.BatchConfirmationFlag.Back) ship.BatchConfirmOnShip = Enums.BatchConfirmationFlag.Auto;
+                    // An unset confirmation flag is replaced with Yes for batch processing.
+                    if (ship.BatchConfirmOnShip == Enums.BatchConfirmationFlag.NotSet) ship.BatchConfirmOnShip = Enums.BatchConfirmationFlag.Yes;
                     // More than one package marks the row as a batch multi-package shipment.
                     if (ship.Packages.Count() > 1)
                     {
@@ -668,35 +668,35 @@ namespace PriraVik.Desktop.Shipping.Models
                         information.EventAggregator.GetEvent<BatchItemProcessedError>().Publish("Error");
 
                         string fileExp = "";
-                        // Only EPL and ZPL label types produce an error label. PNG and TII types
+                        // Only Eltron (EPL) and Zebra (ZPL) label types produce an error label. PNG types
                         // leave fileExp empty, so nothing is printed for them.
                         switch (payload.Shipment.PrinterSettings.LabelPrinter.LabelType)
                         {
-                            case LabelTypes.EPL_PDF:
-                            case LabelTypes.EPL_2_LP2844:
-                            case LabelTypes.EPL_2_LP2844_3X:
-                            case LabelTypes.EPL_2_TP8600:
+                            case LabelTypes.Eltron199:
+                            case LabelTypes.Eltron299:
+                            case LabelTypes.Eltron399:
+                            case LabelTypes.Eltron499:
                                 fileExp = BuildEPLErrorLabel(payload);
                                 break;
-                            case LabelTypes.ZPL_6X_LP2844:
-                            case LabelTypes.ZPL_6X_LP2844_3X:
-                            case LabelTypes.ZPL_6X_LP2844_SingleSided:
-                            case LabelTypes.ZPL_6X_LP2844_9X:
+                            case LabelTypes.Zebra188:
+                            case LabelTypes.Zebra288:
+                            case LabelTypes.Zebra388:
+                            case LabelTypes.Zebra488:
 
                                 fileExp = BuildZPLErrorLabel(payload);
                                 break;
-                            case LabelTypes.PNG_TP4456T_4x8:
-                            case LabelTypes.PNG_TP4456T_4x8_3x:
-                            case LabelTypes.PNG_TP4456T_4x8_SingleSided:
-                            case LabelTypes.PNG_TP4456T_4x8_9x:
+                            case LabelTypes.PNG4x675:
+                            case LabelTypes.PNG4x6:
+                            case LabelTypes.PNG4x8:
+                            case LabelTypes.PNG4x9:
                                 
                                 break;
-                            case LabelTypes.TII_PDF:
+                            case LabelTypes.PNG:
                                 
                                 break;
 
                         }
-                        if (fileExp != "" && payload.Shipment.PrinterSettings.LabelPrinter.PrinterType != LabelPrinter.PrinterTypes.NotSet)
+                        if (fileExp != "" && payload.Shipment.PrinterSettings.LabelPrinter.PrinterType != PrinterTypes.NoLabel)
                         {
                             // create a error label here for the shipment (so we can see at least what was processed)
                             String path;
@@ -785,7 +785,7 @@ namespace PriraVik.Desktop.Shipping.Models
                         if (rt.IsEnabled)
                         {
                             Sender cs = information.Container.Resolve<ICurrentSender>().CurrentSender;
-                            if (ship.Returns.BatchConfirmOnShip != Enums.BatchConfirmationFlag.Back) ship.BatchConfirmOnShip = ship.Returns.BatchConfirmOnShip;
+                            if (ship.Returns.BatchConfirmOnShip != Enums.BatchConfirmationFlag.NotSet) ship.BatchConfirmOnShip = ship.Returns.BatchConfirmOnShip;
                             //Verify that a recipient is set
                             if (rt.Recipient == null || rt.Recipient.IsEmpty())
                                 if (ship.AlternateReturnAddress.IsEnabled)
@@ -1032,26 +1032,26 @@ namespace PriraVik.Desktop.Shipping.Models
                 setPrinter(ref ship, ba.Printers);
             }
 
-            // SmartPost returns are billed on Ground and default to SmartPost payment. All other
-            // returns use Express and default to sender payment.
-            if (ship.Returns.ServiceType == Returns.ReturnTypes.PriraVikSmartPost)
+            // SmartPost returns are billed on Ground, all other returns on Express. Both default
+            // to sender payment.
+            if (ship.Returns.ServiceType == ServiceType.SmartPostReturns)
             {
                 ship.Returns.PaymentType.Carrier = CarrierType.Ground;
-                if (ship.Returns.PaymentType.PaymentType == PaymentTypes.NotSet)
+                if (ship.Returns.PaymentType.PaymentType == PaymentTypes.NONE)
                 {
-                    ship.Returns.PaymentType.PaymentType = PaymentTypes.SmartPost;
+                    ship.Returns.PaymentType.PaymentType = PaymentTypes.Sender;
                 }
             }
             else
             {
                 ship.Returns.PaymentType.Carrier = CarrierType.Express;
-                if (ship.Returns.PaymentType.PaymentType == PaymentTypes.NotSet)
+                if (ship.Returns.PaymentType.PaymentType == PaymentTypes.NONE)
                 {
                     ship.Returns.PaymentType.PaymentType = PaymentTypes.Sender;
                 }
             }
 
-            if (ship.Returns.PackageType == PackageTypes.NotSet) ship.Returns.PackageType = PackageTypes.YourPackaging;
+            if (ship.Returns.PackageType == PackageTypes.NONE) ship.Returns.PackageType = PackageTypes.YourPackaging;
 
             // An empty return recipient is filled from the current sender, since a return goes
             // back to the shipper.
@@ -1079,7 +1079,7 @@ namespace PriraVik.Desktop.Shipping.Models
             ship.ConfirmShipmentAfterProcess = false;
             ship.ShipmentType = ShipmentType.Return;
             ship.BatchConfirmOnShip = ship.Returns.BatchConfirmOnShip;
-            if (ship.BatchConfirmOnShip == Enums.BatchConfirmationFlag.Back) ship.BatchConfirmOnShip = Enums.BatchConfirmationFlag.Auto;
+            if (ship.BatchConfirmOnShip == Enums.BatchConfirmationFlag.NotSet) ship.BatchConfirmOnShip = Enums.BatchConfirmationFlag.Yes;
 
 
 
@@ -1098,7 +1098,7 @@ namespace PriraVik.Desktop.Shipping.Models
 
 
             //Resolve smartpost Hub id
-            if (ship.SmartPost.ServiceType != SmartPostServiceTypes.NotSet && ship.SmartPost.HubID == "")
+            if (ship.SmartPost.ServiceType != SmartPostServiceTypes.NONE && ship.SmartPost.HubID == "")
             {
                 ship.SmartPost.HubID = CurrentSender.SmartPostHubID;
             }
@@ -1592,7 +1592,7 @@ namespace PriraVik.Desktop.Shipping.Models
             recipient.State = s.CurrentSender.State;
             recipient.TaxID = new TaxID();
             recipient.TaxID.Number = s.CurrentSender.TaxID;
-            recipient.TaxID.Type = TaxIDType.Assigned;
+            recipient.TaxID.Type = TaxIDType.EmployerIdentificationNumber;
             recipient.Zip = s.CurrentSender.PostalCode;
             if (s.CurrentSender.Email != null) recipient.Email = s.CurrentSender.Email.Address;
             return recipient;
@@ -1811,77 +1811,77 @@ namespace PriraVik.Desktop.Shipping.Models
             string ext = "";
             switch (labelType)
             {
-                case LabelTypes.PNG_TY4450T_4x8:
+                case LabelTypes.DIB:
                     ext = ".DIB";
                     break;
-                case LabelTypes.TII_E310_4x8:
+                case LabelTypes.DIB4x675:
                     ext = ".4QD";
                     break;
-                case LabelTypes.TII_E310_4x8_3x:
+                case LabelTypes.DIB4x6:
                     ext = ".46D";
                     break;
-                case LabelTypes.TII_E310_4x8_SingleSided:
+                case LabelTypes.DIB4x8:
                     ext = ".48D";
                     break;
-                case LabelTypes.TII_E310_4x8_9x:
+                case LabelTypes.DIB4x9:
                     ext = ".49D";
                     break;
 
-                case LabelTypes.EPL_PDF:
+                case LabelTypes.Eltron199:
                     ext = ".199";
                     break;
-                case LabelTypes.EPL_2_LP2844:
+                case LabelTypes.Eltron299:
                     ext = ".299";
                     break;
-                case LabelTypes.EPL_2_LP2844_3X:
+                case LabelTypes.Eltron399:
                     ext = ".399";
                     break;
-                case LabelTypes.EPL_2_TP8600:
+                case LabelTypes.Eltron499:
                     ext = ".499";
                     break;
 
-                case LabelTypes.ZPL_PDF:
+                case LabelTypes.PDF:
                     ext = ".PDF";
                     break;
-                case LabelTypes.ZPL_6X_TP4455T:
+                case LabelTypes.PDF4x675:
                     ext = ".4QP";
                     break;
-                case LabelTypes.ZPL_6X_TP4455T_3X:
+                case LabelTypes.PDF4x6:
                     ext = ".46P";
                     break;
-                case LabelTypes.ZPL_6X_TP4455T_SingleSided:
+                case LabelTypes.PDF4x8:
                     ext = ".48P";
                     break;
-                case LabelTypes.ZPL_6X_TP4455T_9X:
+                case LabelTypes.PDF4x9:
                     ext = ".49P";
                     break;
 
-                case LabelTypes.TII_PDF:
+                case LabelTypes.PNG:
                     ext = ".PNG";
                     break;
-                case LabelTypes.PNG_TP4456T_4x8:
+                case LabelTypes.PNG4x675:
                     ext = ".4QL";
                     break;
-                case LabelTypes.PNG_TP4456T_4x8_3x:
+                case LabelTypes.PNG4x6:
                     ext = ".46L";
                     break;
-                case LabelTypes.PNG_TP4456T_4x8_SingleSided:
+                case LabelTypes.PNG4x8:
                     ext = ".48L";
                     break;
-                case LabelTypes.PNG_TP4456T_4x8_9x:
+                case LabelTypes.PNG4x9:
                     ext = ".49L";
                     break;
 
-                case LabelTypes.ZPL_6X_LP2844:
+                case LabelTypes.Zebra188:
                     ext = ".188";
                     break;
-                case LabelTypes.ZPL_6X_LP2844_3X:
+                case LabelTypes.Zebra288:
                     ext = ".288";
                     break;
-                case LabelTypes.ZPL_6X_LP2844_SingleSided:
+                case LabelTypes.Zebra388:
                     ext = ".388";
                     break;
-                case LabelTypes.ZPL_6X_LP2844_9X:
+                case LabelTypes.Zebra488:
                     ext = ".488";
                     break;
 

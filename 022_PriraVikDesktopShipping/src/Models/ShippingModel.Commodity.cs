@@ -241,7 +241,7 @@ namespace PriraVik.Desktop.Shipping.Models
             ID = "";
             Description = "";
             NumberOfUnits = null;
-            Currency = BusinessObjects.Shipping.CurrencyOptions.UnitedStatesDollar;
+            Currency = BusinessObjects.Shipping.CurrencyOptions.USD;
             UnitValue = null;
             TotalValue = null;
             ItemWeight = null;
@@ -250,7 +250,7 @@ namespace PriraVik.Desktop.Shipping.Models
             PartNumber = "";
             HarmonizedCode = "";
             MarksAndNumbers = "";
-            UnitOfMeasure = PriraVik.BusinessObjects.Shipping.UnitOfMeasure.None;
+            UnitOfMeasure = PriraVik.BusinessObjects.Shipping.UnitOfMeasure.NONE;
             ExportLicenseDate = null;
             SmartPostURL = "";
             ExportLicenseNumber = "";
@@ -283,7 +283,7 @@ namespace PriraVik.Desktop.Shipping.Models
             // a null Country.
             SetCountry( c.CountryOfManufacture, _Countries);
 
-            PriraVik.BusinessObjects.Shipping.UnitOfMeasure uom = PriraVik.BusinessObjects.Shipping.UnitOfMeasure.None;
+            PriraVik.BusinessObjects.Shipping.UnitOfMeasure uom = PriraVik.BusinessObjects.Shipping.UnitOfMeasure.NONE;
             // The enum is mapped by name; if the name is not defined in the shipping enum,
             // TryParse sets uom to its default value.
             Enum.TryParse(c.UnitsOfMeasure.ToString(), out uom);
@@ -360,7 +360,7 @@ namespace PriraVik.Desktop.Shipping.Models
 
             SetCountry(c.CountryOfManufacture, _Countries);
 
-            PriraVik.BusinessObjects.Shipping.UnitOfMeasure uom = PriraVik.BusinessObjects.Shipping.UnitOfMeasure.None;
+            PriraVik.BusinessObjects.Shipping.UnitOfMeasure uom = PriraVik.BusinessObjects.Shipping.UnitOfMeasure.NONE;
             Enum.TryParse(c.UnitsOfMeasure.ToString(), out uom);
             this.UnitOfMeasure = uom; 
             this.NumberOfUnits = Convert.ToDecimal(c.NumberOfUnits);
@@ -457,7 +457,7 @@ namespace PriraVik.Desktop.Shipping.Models
             // field here.
             s.SmartPostDescriptiveURL = SmartPostURL;
 
-            PriraVik.BusinessObjects.Enums.UnitOfMeasure uom = PriraVik.BusinessObjects.Enums.UnitOfMeasure.None;
+            PriraVik.BusinessObjects.Enums.UnitOfMeasure uom = PriraVik.BusinessObjects.Enums.UnitOfMeasure.NONE;
             // Converts between the two UnitOfMeasure enums by name; a name missing from the
             // database enum leaves uom at its default value.
             Enum.TryParse(UnitOfMeasure.ToString(), out uom);            
@@ -484,7 +484,7 @@ namespace PriraVik.Desktop.Shipping.Models
             string msg = "";
             if ( Description == null || Description.Trim() == "")
                 msg += "Description\n";
-            if ( UnitOfMeasure == BusinessObjects.Shipping.UnitOfMeasure.None)
+            if ( UnitOfMeasure == BusinessObjects.Shipping.UnitOfMeasure.NONE)
                 msg += "Unit Of Measure\n";
             // Treats any unit value below 0.000001, including zero and negatives, as missing, so a
             // line cannot be declared at no value.

@@ -1,3 +1,4 @@
+using PriraVik.BusinessObjects.Shipping;
 namespace PriraVik.Desktop.Shipping.Models
 {
     using BusinessObjects.Shipping;
@@ -66,7 +67,7 @@ namespace PriraVik.Desktop.Shipping.Models
             HubID = null;
             // The name resets to an empty string, not null, while the ID resets to null.
             HubName = "";
-            EndorsementType = SmartPostEndorsementTypes.None;
+            EndorsementType = SmartPostEndorsementTypes.NONE;
         }
     }
 }

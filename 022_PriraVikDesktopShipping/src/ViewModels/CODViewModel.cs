@@ -17,7 +17,7 @@ using PriraVik.Desktop.Shipping.Views;
 using PriraVik.Desktop.Shipping.Events;
 using PriraVik.Desktop.Shipping.BusinessServices;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Desktop.Shipping.Models;
 using COD = PriraVik.Desktop.Shipping.Models.COD;

@@ -12,7 +12,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Shipping.Events;
 using PriraVik.Desktop.Shipping.Models;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Shipping.Views;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
@@ -119,13 +119,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             ObservableCollection<BarcodeType> barcodes = new ObservableCollection<BarcodeType>();
             barcodes.Add(BarcodeType.UCC128);
             barcodes.Add(BarcodeType.CODABAR);
-            barcodes.Add(BarcodeType.CODE128);
-            barcodes.Add(BarcodeType.CODE39);
-            barcodes.Add(BarcodeType.CODE93);
+            barcodes.Add(BarcodeType.Code128);
+            barcodes.Add(BarcodeType.Code39);
+            barcodes.Add(BarcodeType.Code93);
             barcodes.Add(BarcodeType.EAN128);
             barcodes.Add(BarcodeType.EXTENDED39);
             barcodes.Add(BarcodeType.EXTENDED93);
-            barcodes.Add(BarcodeType.INTERLEAVE25);
+            barcodes.Add(BarcodeType.Interleaved2of5);
             barcodes.Add(BarcodeType.MATRIX25);
             barcodes.Add(BarcodeType.PDF417);
             barcodes.Add(BarcodeType.UPC12);
@@ -137,14 +137,14 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             this.RelativePositions.Clear();
             this.RelativePositions.Add(CustomLabelRelativePosition.BottomLeft);
             this.RelativePositions.Add(CustomLabelRelativePosition.TopLeft);
-            this.RelativePositions.Add(CustomLabelRelativePosition.TopRighttRotated);
+            this.RelativePositions.Add(CustomLabelRelativePosition.TopRightRotated);
 
             this.CustomLabelTypes.Clear();
             this.CustomLabelTypes.Add(CustomLabelTypeIndicator.Box);
-            this.CustomLabelTypes.Add(CustomLabelTypeIndicator.TextAndBarcode);
+            this.CustomLabelTypes.Add(CustomLabelTypeIndicator.Barcode);
             this.CustomLabelTypes.Add(CustomLabelTypeIndicator.Graphic);
             this.CustomLabelTypes.Add(CustomLabelTypeIndicator.Line);
-            this.CustomLabelTypes.Add(CustomLabelTypeIndicator.PlainText);
+            this.CustomLabelTypes.Add(CustomLabelTypeIndicator.TextEntry);
             this.CustomLabelTypes.Add(CustomLabelTypeIndicator.TextBox);
         }
 
@@ -229,13 +229,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     break;
                 // TextBox has no case, so choosing it leaves the visibility of the previous type
                 // in place. After ClearItem, which selects Box, everything is collapsed.
-                case CustomLabelTypeIndicator.PlainText:
+                case CustomLabelTypeIndicator.TextEntry:
                     this.LinesEnabled = "Collapsed";
                     this.BarCodesEnabled = "Collapsed";
                     this.TextOrBarcodeEnabled = "Visible";
                     this.GraphicsEnabled = "Collapsed";
                     break;
-                case CustomLabelTypeIndicator.TextAndBarcode:
+                case CustomLabelTypeIndicator.Barcode:
                     this.LinesEnabled = "Collapsed";
                     this.BarCodesEnabled = "Visible";
                     this.TextOrBarcodeEnabled = "Visible";

@@ -16,7 +16,8 @@ using PriraVik.Desktop.Shipping.Events;
 using PriraVik.Desktop.Shipping.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {
@@ -189,29 +190,29 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 			List<ShipmentSearchCriteria> criteriaList = new List<ShipmentSearchCriteria>();
 			// Every search carries this Status criterion, stamped with the current time, as its
 			// first entry. The criterion for the selected type is added after it.
-			criteriaList.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.Exact, DateTime.Now, null));
+			criteriaList.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.Equals, DateTime.Now, null));
 			// Matching is exact, so the ID is upper-cased and trimmed before use. For example, "
 			// 1z99 " is searched as "1Z99".
 			string newId = ID.ToUpper().Trim();
 			switch (SelectedShipmentType)
 			{
 				case DeleteShipmentType.InvoiceNumber:
-					criteriaList.Add(new ShipmentSearchCriteria(SearchType.InvoiceNumber, SearchQualifier.Exact, newId, null));
+					criteriaList.Add(new ShipmentSearchCriteria(SearchType.Inv, SearchQualifier.Equals, newId, null));
 					break;
 				case DeleteShipmentType.MasterTrackingNo:
-					criteriaList.Add(new ShipmentSearchCriteria(SearchType.RelatedTrackingNo, SearchQualifier.Exact, newId, null));
+					criteriaList.Add(new ShipmentSearchCriteria(SearchType.MasterTrackingNumber, SearchQualifier.Equals, newId, null));
 					break;
 				case DeleteShipmentType.OpenShipID:
-					criteriaList.Add(new ShipmentSearchCriteria(SearchType.OpenShipmentID, SearchQualifier.Exact, newId, null));
+					criteriaList.Add(new ShipmentSearchCriteria(SearchType.OpenShipIndex, SearchQualifier.Equals, newId, null));
 					break;
 				case DeleteShipmentType.PONumber:
-					criteriaList.Add(new ShipmentSearchCriteria(SearchType.PONumber, SearchQualifier.Exact, newId, null));
+					criteriaList.Add(new ShipmentSearchCriteria(SearchType.PO, SearchQualifier.Equals, newId, null));
 					break;
 				case DeleteShipmentType.ReferenceNumber:
-					criteriaList.Add(new ShipmentSearchCriteria(SearchType.ClientReferenceNumber, SearchQualifier.Exact, newId, null));
+					criteriaList.Add(new ShipmentSearchCriteria(SearchType.Ref, SearchQualifier.Equals, newId, null));
 					break;
 				case DeleteShipmentType.TrackingNo:
-					criteriaList.Add(new ShipmentSearchCriteria(SearchType.TrackingNumber, SearchQualifier.Exact, newId, null));
+					criteriaList.Add(new ShipmentSearchCriteria(SearchType.TrackingNumber, SearchQualifier.Equals, newId, null));
 					break;
 			}
 
@@ -270,7 +271,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 					bool isFreightShipmentId = false;
 					foreach (ShipmentWriteBackInformation shipment in shipments)
 					{
-						if (shipment.ServiceType == Contracts.Shipping.Enums.ServiceType.FEDEXFIRSTFREIGHT || shipment.ServiceType == Contracts.Shipping.Enums.ServiceType.FEDEXNATIONALFREIGHT)
+						if (shipment.ServiceType == ServiceType.PriraVikFreightPriority || shipment.ServiceType == ServiceType.PriraVikFreightEconomy)
 						{
 							//Set variable to display error message if needed.
 							if (isFreightShipmentId == false)
@@ -523,17 +524,17 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 						foreach (DeleteShipment shipment in this.Shipments)
 						{
 							DeleteShipmentOrPackagePayload.DeleteType dType = DeleteShipmentOrPackagePayload.DeleteType.Package;
-							// CloseShipment is sent as a package delete, and MasterTracking as a
+							// Piece deletes are sent as a package delete, and shipment deletes as a
 							// shipment delete. An unlisted DeleteType keeps the Package default
 							// set above.
 							switch (shipment.DeleteMethod)
 							{
-								case DeleteType.Package:
-								case DeleteType.CloseShipment:
+								case DeleteType.PieceUnconfirmed:
+								case DeleteType.PieceConfirmed:
 									dType = DeleteShipmentOrPackagePayload.DeleteType.Package;
 									break;
-								case DeleteType.Shipment:
-								case DeleteType.MasterTracking:
+								case DeleteType.ShipmentUnconfirmed:
+								case DeleteType.ShipmentConfirmed:
 									dType = DeleteShipmentOrPackagePayload.DeleteType.Shipment;
 									break;
 							}
@@ -618,7 +619,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 		}
 
 		private Microsoft.Practices.Prism.Events.IEventAggregator _eventaggregator;
-		private Microsoft.Practices.Unity.IUnityContainer _container;
+		private Unity.IUnityContainer _container;
 		private PriraVik.Client.Infrastructure.Adapters.Logging.ILogger _logger;
 		private PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions _securityRegistry;
 

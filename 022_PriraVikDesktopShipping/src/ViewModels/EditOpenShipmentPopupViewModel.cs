@@ -3,6 +3,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
     #region using directives
 
     using PriraVik.BusinessObjects.Shipping;
+    using Recipient = PriraVik.Shipping.Integration.Recipient;
     using PriraVik.BusinessObjects.Shipping.Common;
     using PriraVik.BusinessObjects.Shipping.DataProviders;
     using PriraVik.BusinessObjects.Shipping.Enums;
@@ -17,12 +18,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
     using PriraVik.Desktop.Shipping.Validation;
     using PriraVik.Desktop.Shipping.Views;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.ObjectModel;
     using System.Linq;
     using System.Windows.Input;
     using System.Windows.Threading;
+    using ScaleReadEvent = PriraVik.Client.Infrastructure.Events.ScaleReadEvent;
 
     #endregion	// using directives
 
@@ -127,7 +129,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             this.Dimensions.Height = r.Dimensions.Height;
                             this.Dimensions.Width = r.Dimensions.Width;
                             this.Dimensions.Length = r.Dimensions.Length;
-                            this.Dimensions.Units = r.Dimensions.Units;
+                            this.Dimensions.MeasurementType = r.Dimensions.Units.ToShipping();
                         }
                     }
                 }
@@ -229,7 +231,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             Recipient.ContactName = info.Contact;
             Recipient.Address1 = info.Address1;
             Recipient.City = info.City;
-            Recipient.State.Code = info.State;
+            Recipient.State = info.State;
             Recipient.PostalCode = info.Zip;
             Status = info.Status;
         }
@@ -327,9 +329,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
                 // A preset is copied into Dimensions only when all three sizes are set. Partial
                 // entries only change the selection.
-                if (value.Height.HasValue 
-                    && value.Width.HasValue 
-                    && value.Length.HasValue)
+                if (value.Height > 0 
+                    && value.Width > 0 
+                    && value.Length > 0)
                 {
                     // The preset is cloned, so later edits to Dimensions do not alter the list
                     // entry.
@@ -464,7 +466,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             this.Weight = 0;
             this.Dimensions = new Dimensions();
             this.Recipient = new Recipient();
-            this.Status = ShipmentStatus.Invalid;
+            this.Status = ShipmentStatus.Unknown;
             ShipScreenFocusManager.ConfirmEdit_TrackingNumber = true;
         }
 
@@ -533,22 +535,22 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             options.Weight = this.Weight;
                             // Dimensions go into options only when all three are present.
                             // Otherwise options keeps its own defaults.
-                            if (this.Dimensions.Height.HasValue
-                                && this.Dimensions.Width.HasValue
-                                && this.Dimensions.Length.HasValue)
+                            if (this.Dimensions.Height > 0
+                                && this.Dimensions.Width > 0
+                                && this.Dimensions.Length > 0)
                             {
-                                options.Dimensions.Height = this.Dimensions.Height.Value;
-                                options.Dimensions.Width = this.Dimensions.Width.Value;
-                                options.Dimensions.Length = this.Dimensions.Length.Value;
+                                options.Dimensions.Height = this.Dimensions.Height;
+                                options.Dimensions.Width = this.Dimensions.Width;
+                                options.Dimensions.Length = this.Dimensions.Length;
                             }
                             options.TrackingNumber.Number = this.TrackingNumber;
                             if (ConfirmShipmentChecked)
                             {
-                                options.EditConfirmType = EditConfirmType.ConfirmAndEdit;
+                                options.EditConfirmType = EditConfirmType.EditAndConfirm;
                             }
                             else
                             {
-                                options.EditConfirmType = EditConfirmType.EditOnly;
+                                options.EditConfirmType = EditConfirmType.Edit;
                             }
                             _EventAggregator.GetEvent<ConfirmOpenShipmentEditEvent>().Publish(options);
                         }

@@ -12,7 +12,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
     using PriraVik.Desktop.Shipping.Util;
     using PriraVik.Desktop.Shipping.Views;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -117,7 +117,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             GenerationType = GenerationTypes[0];
             DocumentID = "";
             WaitForConfirmationUpload = false;
-            DocumentType = ElectronicTradeDocumentType.LASTE;
+            DocumentType = ElectronicTradeDocumentType.None;
             base.FocusStart = true;
         }
 
@@ -224,9 +224,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             set
             {
                 _GenerationType = value;
-                // The upload controls show only for the UPLOAD generation type. Every assignment
+                // The upload controls show only for the customer-generated type. Every assignment
                 // path, including clearDocument, keeps this in sync.
-                UploadVisible = value == ElectronicTradeDocumentsGenerationTypes.UPLOAD;
+                UploadVisible = value == ElectronicTradeDocumentsGenerationTypes.CustomerGenerated;
                 OnPropertyChanged("GenerationType");
             }
         }
@@ -338,7 +338,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     (
                         param =>
                         {
-                            if (Document.DocumentType == ElectronicTradeDocumentType.LASTE)
+                            if (Document.DocumentType == ElectronicTradeDocumentType.None)
                                 return;
 
                             if (Documents == null)
@@ -346,7 +346,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
                             // Every type except OTHER is limited to one entry, so adding replaces
                             // any existing document of that type. OTHER entries can repeat.
-                            if (Document.DocumentType != ElectronicTradeDocumentType.OTHER)
+                            if (Document.DocumentType != ElectronicTradeDocumentType.Other)
                             {
                                 if (Documents.Count(k => k.DocumentType == Document.DocumentType) > 0)
                                 {

@@ -14,7 +14,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
     using PriraVik.Desktop.Shipping.Util;
     using PriraVik.Desktop.Shipping.Views;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Windows.Input;
 
     #endregion	// using directives

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
@@ -59,8 +59,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             // Only the two variable types are offered for selection. The fixed type is chosen
             // through FixedEnabled, not from this list.
             List<HandlingChargeTypes> chargetypes = new List<HandlingChargeTypes>();
-            chargetypes.Add(HandlingChargeTypes.HANDLING_CHARGE_SHIPPER_SPECIFIED);
-            chargetypes.Add(HandlingChargeTypes.HANDLING_CHARGE_RECIPIENT_SPECIFIED);
+            chargetypes.Add(HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfGrossTransportationCharge);
+            chargetypes.Add(HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfNetCharge);
 
             ChargeTypes = chargetypes;
         }
@@ -143,17 +143,17 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 // ShipmentEnabled alone decides the application point. Any other state, including
                 // neither flag set, counts as PACKAGE.
                 if(ShipmentEnabled)
-                    h.ApplicationPoint = HandlingChargeApplicationPoint.SHIPMENT;
+                    h.ApplicationPoint = HandlingChargeApplicationPoint.Shipment;
                 else
-                    h.ApplicationPoint = HandlingChargeApplicationPoint.PACKAGE;
+                    h.ApplicationPoint = HandlingChargeApplicationPoint.Package;
 
                 h.IsEnabled = true;
 
-                // A fixed amount is always sent as HANDLING_CHARGE_FIXED_PERCENTAGE.
+                // A fixed amount is always sent as FixedHandlingCharge.
                 if (FixedEnabled && FixedAmount.HasValue)
                 {
                     h.Amount = FixedAmount.Value;
-                    h.ChargeType = HandlingChargeTypes.HANDLING_CHARGE_FIXED_PERCENTAGE; 
+                    h.ChargeType = HandlingChargeTypes.FixedHandlingCharge; 
                 }
                 // This runs after the fixed branch, so when both are enabled with values, the
                 // variable type and amount win. When neither has a value, ChargeType and Amount
@@ -174,7 +174,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 if (value == null)
                     return;
 
-                if (value.ApplicationPoint == HandlingChargeApplicationPoint.PACKAGE)
+                if (value.ApplicationPoint == HandlingChargeApplicationPoint.Package)
                     PackageEnabled = true;
                 else
                     ShipmentEnabled = true;
@@ -183,12 +183,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 // variable sections disabled.
                 switch (value.ChargeType)
                 {
-                    case HandlingChargeTypes.HANDLING_CHARGE_FIXED_PERCENTAGE:
+                    case HandlingChargeTypes.FixedHandlingCharge:
                         FixedEnabled = true;
                         FixedAmount = value.Amount;
                         break;
-                    case HandlingChargeTypes.HANDLING_CHARGE_SHIPPER_SPECIFIED:
-                    case HandlingChargeTypes.HANDLING_CHARGE_RECIPIENT_SPECIFIED:
+                    case HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfGrossTransportationCharge:
+                    case HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfNetCharge:
                         {
                             VariableEnabled = true;
                             VariableAmount = value.Amount;
@@ -213,9 +213,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             FixedEnabled = false;
             VariableEnabled = false; 
             VariableAmount = null;
-            // Reset to shipper-specified so the type selector always holds one of the ChargeTypes
+            // Reset to the first variable type so the type selector always holds one of the ChargeTypes
             // entries.
-            VariableType = HandlingChargeTypes.HANDLING_CHARGE_SHIPPER_SPECIFIED; 
+            VariableType = HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfGrossTransportationCharge; 
             FocusStart = true;
         }
 

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -19,6 +19,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Desktop.Shipping.Events;
 using Hazardous = PriraVik.Desktop.Shipping.Models.Hazardous;
 using HazardousItem = PriraVik.Desktop.Shipping.Models.HazardousItem;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {
@@ -234,7 +235,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.GRAM;
                             break;
                         case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.Kilogram:
-                            HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.KG;
+                            HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.KILOGRAM;
                             break;
                         case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.Liter:
                             HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.LITER;
@@ -243,7 +244,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.POUND;
                             break;
                         case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.US_Quart:
-                            HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.US_QUART;
+                            HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.QUART;
                             break;
                         case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.Kg:
                             HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.KILOGRAM;

@@ -8,7 +8,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Shipping.Events;
 using PriraVik.Desktop.Shipping.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -76,8 +76,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 }
                 else
                 {
-                    LocationTypes = new List<HoldAtLocationType>() { HoldAtLocationType.PriraVikWorldShipServicePoint, HoldAtLocationType.PriraVikOffice };
-                    if (HoldAtLocation != null) HoldAtLocation.LocationType = HoldAtLocationType.PriraVikWorldShipServicePoint;
+                    LocationTypes = new List<HoldAtLocationType>() { HoldAtLocationType.PriraVikExpress, HoldAtLocationType.PriraVikOffice };
+                    if (HoldAtLocation != null) HoldAtLocation.LocationType = HoldAtLocationType.PriraVikExpress;
                 }
             }
         }
@@ -343,7 +343,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             // The type is taken from the name: any name containing "PRIRAVIK OFFICE", in any case,
             // counts as an office. A null Name throws here.
             if (l.Name.ToUpper().Contains("PRIRAVIK OFFICE")) HoldAtLocation.LocationType = HoldAtLocationType.PriraVikOffice;
-            else HoldAtLocation.LocationType = HoldAtLocationType.PriraVikWorldShipServicePoint;
+            else HoldAtLocation.LocationType = HoldAtLocationType.PriraVikExpress;
             HoldAtLocation.Name = l.Name;
             HoldAtLocation.State = l.State;
             HoldAtLocation.Zip = l.Zip;

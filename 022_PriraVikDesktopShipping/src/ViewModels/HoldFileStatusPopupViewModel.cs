@@ -8,12 +8,13 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Shipping.Events;
 using PriraVik.Desktop.Shipping.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Input;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {
@@ -93,16 +94,16 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             _Logger = logger;
             _SecurityRegistry = securityRegistry;
             var l = new List<HoldFileStatus>();
-            // Standby is never offered as a choice, but a shipment already in Standby still shows
+            // All is a search filter and never offered as a status, but a record holding All still shows
             // that value through Status.
             foreach (var o in Enum.GetValues(typeof(HoldFileStatus)))
             {
-                if ((HoldFileStatus)o != HoldFileStatus.Standby) { 
+                if ((HoldFileStatus)o != HoldFileStatus.All) { 
                     l.Add((HoldFileStatus)o);
                 }
             }
             StatusTypes = l;
-            Status = HoldFileStatus.ReadyToAccept;
+            Status = HoldFileStatus.Pending;
             this.PropertyChanged += HoldFileStatusPopupViewModel_PropertyChanged;
 
         }
@@ -134,8 +135,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         {
             FocusStart = false;
             Comment = "";
-            // Clear resets to Verified, while the constructor starts at ReadyToAccept.
-            Status = HoldFileStatus.Verified;
+            // Clear resets to Approved, while the constructor starts at Pending.
+            Status = HoldFileStatus.Approved;
             FocusStart = true;
         }
         #region Command ClearCommand

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Shipping.Events;
 using PriraVik.Desktop.Shipping.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
@@ -71,7 +71,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         public HomeDeliveryViewModel(IHomeDeliveryView view, IEventAggregator eventAggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry) : base(view, container, "Home Delivery Options", "Shipping", "HomeDeliveryOptions", PopupWindowState.Closed)
         {
             // The order given here is the order shown in the type list.
-            DeliveryTypes = new ObservableCollection<HomeDeliveryType> { HomeDeliveryType.None, HomeDeliveryType.Appointment, HomeDeliveryType.Date, HomeDeliveryType.Evening };
+            DeliveryTypes = new ObservableCollection<HomeDeliveryType> { HomeDeliveryType.None, HomeDeliveryType.Appointment, HomeDeliveryType.DateCertain, HomeDeliveryType.Evening };
             _eventaggregator = eventAggregator;
             _container = container;
             _logger = logger;
@@ -204,7 +204,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         PhoneRequired = true;
                         DateRequired = false;
                         break;
-                    case HomeDeliveryType.Date:
+                    case HomeDeliveryType.DateCertain:
                         PhoneRequired = true;
                         DateRequired = true;
                         break;

@@ -1,3 +1,8 @@
+using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
+using Money = PriraVik.BusinessObjects.Shipping.Money;
+using WeightType = PriraVik.BusinessObjects.Shipping.WeightType;
+using DimensionMeasurementType = PriraVik.BusinessObjects.Shipping.DimensionMeasurementType;
+using SignatureTypes = PriraVik.BusinessObjects.Shipping.SignatureTypes;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;

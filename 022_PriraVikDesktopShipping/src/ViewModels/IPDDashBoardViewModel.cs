@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Input;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -19,6 +19,7 @@ using PriraVik.Desktop.Shipping.Models;
 using PriraVik.BusinessObjects.Shipping.Events;
 using PriraVik.Desktop.Shipping.Views;
 using PriraVik.Shipping.Integration;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {
@@ -279,7 +280,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         }
                         else
                         {
-                            vm.PackageType = AdmissibilityPackageType.Custom;
+                            vm.PackageType = AdmissibilityPackageType.Other;
                         }
                         vm.References = IPDData.Reference;
                         vm.InvoiceNumber = IPDData.InvoiceNumber;
@@ -288,15 +289,15 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         vm.CustomsCurrencyType = IPDData.CustomsCurrency;
                         vm.RateCurrencyType = IPDData.RateCurrency;
                         vm.WeightType = IPDData.WeightType;
-                        // Only IPF, IE and IE_G are kept from the defaults. Any other service type
-                        // is replaced by IE.
-                        if ((IPDData.ServiceType == ServiceType.IPF || IPDData.ServiceType == ServiceType.IE) || IPDData.ServiceType == ServiceType.IE_G)
+                        // Only the three DirectDistribution services that the IPD form offers are kept. Any other service type
+                        // is replaced by InternationalPriorityDirectDistribution.
+                        if ((IPDData.ServiceType == ServiceType.InternationalPriorityDirectDistributionFreight || IPDData.ServiceType == ServiceType.InternationalPriorityDirectDistribution) || IPDData.ServiceType == ServiceType.InternationalEconomyDirectDistribution)
                         {
                             vm.ServiceType = IPDData.ServiceType;
                         }
                         else
                         {
-                            vm.ServiceType = ServiceType.IE;
+                            vm.ServiceType = ServiceType.InternationalPriorityDirectDistribution;
                         }
                         vm.ShipDate = ShipDate;
                         vm.Integration = _Integration;
@@ -305,8 +306,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         vm.DutyTaxPaymentType = IPDData.DutyTaxPaymentType;
                         // NONE for duty/tax payment or for transport payment is replaced by
                         // SENDER.
-                        if( IPDData.DutyTaxPaymentType == DutyTaxPaymentTypes.NONE) vm.DutyTaxPaymentType = DutyTaxPaymentTypes.SENDER;
-                        if (vm.PaymentType == PaymentTypes.NONE) vm.PaymentType = PaymentTypes.SENDER;
+                        if( IPDData.DutyTaxPaymentType == DutyTaxPaymentTypes.NONE) vm.DutyTaxPaymentType = DutyTaxPaymentTypes.BillSender;
+                        if (vm.PaymentType == PaymentTypes.NONE) vm.PaymentType = PaymentTypes.Sender;
                         vm.PortRouting = IPDData.UseIPDPortRouting;
 
                         vm.DutyTaxAccountNumber = IPDData.DutyTaxAccountNumber;
@@ -446,7 +447,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             // later marked Deleted.
                             bool proceed = true;
 
-                            GeneralReply reply = new GeneralReply();
+                            IPDReply reply = new IPDReply();
                             bgWorker.DoWork += (sitem, args) =>
                             {
                                 // Both integration hooks are guarded only by _IntegrationEnabled,
@@ -463,9 +464,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                     // A cancel by the integration is turned into an error reply,
                                     // so the completion handler reports it like any engine failure
                                     // and leaves the shipment's status unchanged.
-                                    reply = new GeneralReply();
+                                    reply = new IPDReply();
                                     reply.Error = true;
-                                    reply.Messages.Add(new Message(MessageType.Error, "Canceled by integration", "IN", 1));
+                                    reply.Messages.Add(new PriraVik.BusinessObjects.Shipping.Message(MessageType.Error, "Canceled by integration", "IN", 1));
 
                                 }
                             };
@@ -474,7 +475,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                 if (reply.Error)
                                 {
                                     String errs = "";
-                                    foreach (Message m in reply.Messages)
+                                    foreach (PriraVik.BusinessObjects.Shipping.Message m in reply.Messages)
                                     {
                                         errs = errs + m.ToStringWithoutPackagNo + "\n";
                                     }

@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,6 +16,7 @@ using PriraVik.Desktop.Shipping.Models;
 using PriraVik.Desktop.Shipping.Views;
 using PriraVik.Shipping.Integration;
 using Message = PriraVik.Client.Infrastructure.Message;
+using Money = PriraVik.BusinessObjects.Shipping.Money;
 namespace PriraVik.Desktop.Shipping.ViewModels
 {
     /// <summary>
@@ -311,10 +312,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             // Only these services are offered. None is kept in the list so Validate can reject a
             // missing choice.
             List<ServiceType> service4 = new List<ServiceType>();
-            service4.Add(ServiceType.None);
-            service4.Add(ServiceType.IdealPriorityOvernight);
-            service4.Add(ServiceType.IdealPriorityOvernightFreight);       
-            service4.Add(ServiceType.IdealEconomy );
+            service4.Add(ServiceType.NONE);
+            service4.Add(ServiceType.InternationalPriorityDirectDistribution);
+            service4.Add(ServiceType.InternationalPriorityDirectDistributionFreight);       
+            service4.Add(ServiceType.InternationalEconomyDirectDistribution );
             ServiceTypes = service4;
 
             Countries = new List<Country>();
@@ -342,7 +343,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
             List<PaymentTypes> paymenttypes = new List<PaymentTypes>();
             // Payment choices are limited to these three.
-            paymenttypes.Add(PriraVik.BusinessObjects.Shipping.PaymentTypes.None);
+            paymenttypes.Add(PriraVik.BusinessObjects.Shipping.PaymentTypes.NONE);
             paymenttypes.Add(PriraVik.BusinessObjects.Shipping.PaymentTypes.Sender);
             paymenttypes.Add(PriraVik.BusinessObjects.Shipping.PaymentTypes.ThirdParty);
             PaymentTypes = paymenttypes;
@@ -363,9 +364,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             PurposeTypes = poftypes;
 
             List<DutyTaxPaymentTypes> dtpo = new List<DutyTaxPaymentTypes>();
-            dtpo.Add(PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.None);
-            dtpo.Add(PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.Sender);
-            dtpo.Add(PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.ThirdParty);
+            dtpo.Add(PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.NONE);
+            dtpo.Add(PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.BillSender);
+            dtpo.Add(PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.BillThirdParty);
             DutyTaxPaymentTypes = dtpo;
         }
 
@@ -373,7 +374,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         {
             IORCode = "";
             ShipDate = DateTime.Now;
-            ServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.IdealPriorityOvernight;
+            ServiceType = PriraVik.BusinessObjects.Shipping.ServiceType.InternationalPriorityDirectDistribution;
             InvoiceNumber = "";
             // Country is set before TotalCustomsValueUsed below because that setter reads the IPD
             // getter, which dereferences Country.
@@ -382,11 +383,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             // This also sets the customs currency to CAD through the rate currency setter.
             RateCurrencyType = PriraVik.BusinessObjects.Shipping.CurrencyOptions.CAD;
             
-            DutyTaxPaymentType = PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.Sender;
+            DutyTaxPaymentType = PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.BillSender;
             DutyTaxAccountNumber = "";
 
 
-            TermsOfSaleType = PriraVik.BusinessObjects.Shipping.TermsOfSale.CFR;
+            TermsOfSaleType = PriraVik.BusinessObjects.Shipping.TermsOfSale.CostsAndFreight_CostsPaidTo;
             PurposeOfShipment = PriraVik.BusinessObjects.Shipping.CIPurposeOfShipment.Sold;
             References = "";
             WeightType = PriraVik.BusinessObjects.Shipping.WeightType.LB;
@@ -423,12 +424,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 message += "Ship date must be greater or equal to today.\n";
             }
 
-            if (ServiceType == PriraVik.BusinessObjects.Shipping.ServiceType.None)
+            if (ServiceType == PriraVik.BusinessObjects.Shipping.ServiceType.NONE)
             {
                 message += "Service Type must be selected.\n";
             }
 
-            if (PackageType == PriraVik.BusinessObjects.Shipping.AdmissibilityPackageType.None)
+            if (PackageType == PriraVik.BusinessObjects.Shipping.AdmissibilityPackageType.NONE)
                 message += "Package Type must be selected.\n";
 
             if (Country == null || Country.Code == "")
@@ -436,7 +437,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 message += "Country must be selected.\n";
             }
 
-            if (PaymentType == PriraVik.BusinessObjects.Shipping.PaymentTypes.None)
+            if (PaymentType == PriraVik.BusinessObjects.Shipping.PaymentTypes.NONE)
                 message += "Payment type must be selected.\n";
 
             // Collect, like Sender, needs no account number. Collect is not offered in
@@ -445,12 +446,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 if (AccountNumber == null || AccountNumber.Trim() == "")
                     message += "Account number must be selected\n";
 
-            if (DutyTaxPaymentType == PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.None)
+            if (DutyTaxPaymentType == PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.NONE)
                 message += "Duty/Tax payment type must be selected.\n";
 
             // Any duty/tax payer other than Sender needs an account, including None, which already
             // gets its own message.
-            if (DutyTaxPaymentType != PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.Sender)
+            if (DutyTaxPaymentType != PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.BillSender)
                 if (DutyTaxAccountNumber == null || DutyTaxAccountNumber.Trim() == "")
                     message += "Duty/Tax account number me be entered.\n";
 
@@ -669,7 +670,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 OnPropertyChanged("DutyTaxPaymentType");
                 // The account field is shown for any duty/tax payer other than Sender, matching
                 // the account rule in Validate.
-                if (value == PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.Sender)
+                if (value == PriraVik.BusinessObjects.Shipping.DutyTaxPaymentTypes.BillSender)
                     DutyTaxAccountNumberVisible = false;
                 else
                     DutyTaxAccountNumberVisible = true;
@@ -869,7 +870,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     CustomsSummary = latest.CommoditySummary;
                     // Any filing type other than the AES option is recalled as an FTR exemption
                     // with its recorded exemption type.
-                    if (latest.EEI.EEIFilingType == SEDEEIFilingType.AESOption)
+                    if (latest.EEI.EEIFilingType == SEDEEIFilingType.AESCitation)
                     {
                         AESCitationUsed = true;
                     }
@@ -1107,8 +1108,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             {
                 _eventaggregator.GetEvent<StatusDialogCanceled>().Publish(JobCancel);
 
-                Message message = new Message() { Title = "Error", MessageContents = Err.Message.ToString() };
-                _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(message);
+                Message errMessage = new Message() { Title = "Error", MessageContents = Err.Message.ToString() };
+                _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(errMessage);
             }
         }
 
@@ -1238,9 +1239,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     else
                     {
                         ipd.TrackingNumber = reply.IPD.TrackingNumber;
-                        // A confirmed shipment is stored with status ShipmentOpen through Update,
+                        // A confirmed shipment is stored with status Open through Update,
                         // because the record was inserted when the shipment was created.
-                        ipd.Status = ShipmentStatus.ShipmentOpen;
+                        ipd.Status = ShipmentStatus.Open;
                         ipdProvider.Update(ipd);
 
                         if (_IntegrationEnabled)
@@ -1337,7 +1338,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     ipd.EEI.EEIFilingType = SEDEEIFilingType.FTRExemption;
                 else
                     if (AESCitationUsed)
-                    ipd.EEI.EEIFilingType = SEDEEIFilingType.AESOption;
+                    ipd.EEI.EEIFilingType = SEDEEIFilingType.AESCitation;
 
                 ipd.InvoiceNumber = InvoiceNumber;
                 ipd.IORFacilityCode = IORCode;
@@ -1417,7 +1418,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         DutyTaxAccountNumber = value.DutyTaxPaymentType.AccountNumber;
                 }
 
-                if (value.EEI.EEIFilingType == SEDEEIFilingType.AESOption)
+                if (value.EEI.EEIFilingType == SEDEEIFilingType.AESCitation)
                 {
                     AESCitationUsed = true;
                     FTRExemptionUsed = false;

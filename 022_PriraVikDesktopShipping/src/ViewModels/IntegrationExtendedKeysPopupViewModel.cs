@@ -11,7 +11,7 @@ using PriraVik.Desktop.Shipping.Events;
 using PriraVik.Desktop.Shipping.Models;
 using PriraVik.Desktop.Shipping.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {

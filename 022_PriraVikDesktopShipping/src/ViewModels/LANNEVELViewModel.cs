@@ -1,3 +1,9 @@
+using Hazardous = PriraVik.Desktop.Shipping.Models.Hazardous;
+using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
+using Money = PriraVik.BusinessObjects.Shipping.Money;
+using WeightType = PriraVik.BusinessObjects.Shipping.WeightType;
+using DimensionMeasurementType = PriraVik.BusinessObjects.Shipping.DimensionMeasurementType;
+using SignatureTypes = PriraVik.BusinessObjects.Shipping.SignatureTypes;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Data;
@@ -10,7 +16,7 @@ using PriraVik.Desktop.Shipping.Models;
 using PriraVik.Desktop.Shipping.Services;
 using PriraVik.Desktop.Shipping.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.DataProviders;
 using PriraVik.BusinessObjects.Shipping.Events;
@@ -31,7 +37,8 @@ using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Shipping.Integration;
 using Package = PriraVik.BusinessObjects.Shipping.Package;
 using References = PriraVik.BusinessObjects.Shipping.References;
-using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
+using ReferenceType = PriraVik.BusinessObjects.Enums.ReferenceType;
+using ScaleReadEvent = PriraVik.Client.Infrastructure.Events.ScaleReadEvent;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {
@@ -343,7 +350,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     else if (r.Weight > 0)
                     {
                         if (this.CurrentLANNEVELPackage != null) this.CurrentLANNEVELPackage.Weight = r.Weight;
-                        this.CurrentLANNEVELPackage.WeightType = r.Units;
+                        this.CurrentLANNEVELPackage.WeightType = r.Units.ToShipping();
                         // Dimensions are copied only when the scale reports that it measured them,
                         // and the units always come with them.
                         if (r.DimensionsRead)
@@ -351,7 +358,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             this.CurrentLANNEVELPackage.Dimensions.Height = r.Dimensions.Height;
                             this.CurrentLANNEVELPackage.Dimensions.Width = r.Dimensions.Width;
                             this.CurrentLANNEVELPackage.Dimensions.Length = r.Dimensions.Length;
-                            this.CurrentLANNEVELPackage.Dimensions.Units = r.Dimensions.Units;
+                            this.CurrentLANNEVELPackage.Dimensions.MeasurementType = r.Dimensions.Units.ToShipping();
                         }
                     }
                 }
@@ -492,7 +499,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         Package fp = (Package)payload.ObjectToSend;
                         LANNEVELPackage p = new LANNEVELPackage();
                         if (fp.Dimensions != null) {
-                            p.Dimensions = new Models.Dimensions();
+                            p.Dimensions = new PriraVik.BusinessObjects.Shipping.Dimensions();
                             // Sides that are zero or negative are left unset. Convert.ToInt16
                             // rounds to the nearest even value, so 10.5 becomes 10 and 11.5
                             // becomes 12, and it throws above 32767. Any exception is swallowed by
@@ -500,7 +507,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             if (fp.Dimensions.Height > 0) p.Dimensions.Height = Convert.ToInt16(fp.Dimensions.Height);
                             if (fp.Dimensions.Length > 0) p.Dimensions.Length = Convert.ToInt16(fp.Dimensions.Length);
                             if (fp.Dimensions.Width > 0) p.Dimensions.Width = Convert.ToInt16(fp.Dimensions.Width);
-                            p.Dimensions.Units = fp.Dimensions.MeasurementType;
+                            p.Dimensions.MeasurementType = fp.Dimensions.MeasurementType;
                         }
                         p.Weight = Convert.ToDecimal(fp.Weight);
                         p.NumberOfPackages = 1;
@@ -554,7 +561,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             }
                             if (fp.SpecialServices.PreassignedTrackingNumber != null && fp.SpecialServices.PreassignedTrackingNumber.IsEnabled)
                             {
-                                p.SpecialServices.TrackingNumber = fp.SpecialServices.PreassignedTrackingNumber.Clone();
+                                p.SpecialServices.TrackingNumber = (PriraVik.BusinessObjects.Shipping.PreAssignedTrackingNumber)fp.SpecialServices.PreassignedTrackingNumber.Clone();
                             }
                             if (fp.SpecialServices.SignatureOptions != null && fp.SpecialServices.SignatureOptions.IsEnabled)
                                 p.SpecialServices.SignatureType = fp.SpecialServices.SignatureOptions.SignatureType;
@@ -598,12 +605,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     }
                     else if (payload.ObjectToSend is PriraVik.Shipping.Integration.Dimensions)
                     {
-                        CurrentLANNEVELPackage.Dimensions = new Models.Dimensions();
+                        CurrentLANNEVELPackage.Dimensions = new PriraVik.BusinessObjects.Shipping.Dimensions();
                         CurrentLANNEVELPackage.Dimensions.Integration = (PriraVik.Shipping.Integration.Dimensions)payload.ObjectToSend;                      
                     }
                     else if (payload.ObjectToSend is Dimensions)
                     {
-                        CurrentLANNEVELPackage.Dimensions = new Models.Dimensions();
+                        CurrentLANNEVELPackage.Dimensions = new PriraVik.BusinessObjects.Shipping.Dimensions();
                         int height = Convert.ToInt16(((Dimensions)payload.ObjectToSend).Height);
                         int width = Convert.ToInt16(((Dimensions)payload.ObjectToSend).Width);
                         int length = Convert.ToInt16(((Dimensions)payload.ObjectToSend).Length);
@@ -792,7 +799,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     // The stored name is compared in upper case against the trimmed, upper-cased
                     // typed value. The first matching entry's value replaces the typed text; when
                     // nothing matches, the text stays as typed.
-                    List<ReferenceItem> ri_cr = ReferenceDatabase.Where(k => k.Type == ReferenceType.CustomerReference && k.ReferenceName.ToUpper() == _CurrentLANNEVELPackage.References.Reference.ToUpper().Trim()).ToList();
+                    List<ReferenceItem> ri_cr = ReferenceDatabase.Where(k => k.Type == ReferenceType.Reference && k.ReferenceName.ToUpper() == _CurrentLANNEVELPackage.References.Reference.ToUpper().Trim()).ToList();
                     if (ri_cr != null && ri_cr.Count > 0)
                     {
                         _CurrentLANNEVELPackage.References.Reference = ri_cr[0].Value;
@@ -809,7 +816,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 }
                 if (_CurrentLANNEVELPackage.References.PONumber != null)
                 {
-                    List<ReferenceItem> ri_p = ReferenceDatabase.Where(k => k.Type == ReferenceType.PurchaseOrderNumber && k.ReferenceName.ToUpper() == _CurrentLANNEVELPackage.References.PONumber.ToUpper().Trim()).ToList();
+                    List<ReferenceItem> ri_p = ReferenceDatabase.Where(k => k.Type == ReferenceType.PONumber && k.ReferenceName.ToUpper() == _CurrentLANNEVELPackage.References.PONumber.ToUpper().Trim()).ToList();
                     if (ri_p != null && ri_p.Count > 0)
                     {
                         _CurrentLANNEVELPackage.References.PONumber = ri_p[0].Value;
@@ -935,7 +942,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         Service = ship.ServiceType,
                         TrackingNumber = ship.TrackingNumber,
                         TransactionProvider = "Unknown",
-                        DeleteMethod = DeleteType.InvalidShipment
+                        DeleteMethod = DeleteType.TrackingNumber
                     };
                     
                     reply = shipService.DeleteShipment(deleteRequest);
@@ -1057,10 +1064,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         if (CurrentLANNEVELPackage.Dimensions.ToString() != "")
                         {
                             if (
-                                (CurrentLANNEVELPackage.WeightType == WeightType.Pounds && CurrentLANNEVELPackage.Dimensions.Units ==
-                                DimensionMeasurementType.Centimeters) || (CurrentLANNEVELPackage.WeightType == WeightType.Kilograms
-                                && CurrentLANNEVELPackage.Dimensions.Units
-                                == DimensionMeasurementType.Inches))
+                                (CurrentLANNEVELPackage.WeightType == WeightType.LBS && CurrentLANNEVELPackage.Dimensions.MeasurementType ==
+                                DimensionMeasurementType.CM) || (CurrentLANNEVELPackage.WeightType == WeightType.KGS
+                                && CurrentLANNEVELPackage.Dimensions.MeasurementType
+                                == DimensionMeasurementType.IN))
                             {
                                 PriraVik.Client.Infrastructure.Message m = new PriraVik.Client.Infrastructure.Message()
                                 {
@@ -1096,7 +1103,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                 {
                                     package.References.RMANumber = ri_r[0].Value;
                                 }
-                                List<ReferenceItem> ri_p = ReferenceDatabase.Where(k => k.Type == ReferenceType.PurchaseOrderNumber && k.ReferenceName.ToUpper() == package.References.PONumber.ToUpper()).ToList();
+                                List<ReferenceItem> ri_p = ReferenceDatabase.Where(k => k.Type == ReferenceType.PONumber && k.ReferenceName.ToUpper() == package.References.PONumber.ToUpper()).ToList();
                                 if (ri_p != null && ri_p.Count > 0)
                                 {
                                     package.References.PONumber = ri_p[0].Value;
@@ -1106,7 +1113,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                 {
                                     package.References.InvoiceNumber = ri_in[0].Value;
                                 }
-                                List<ReferenceItem> ri_cr = ReferenceDatabase.Where(k => k.Type == ReferenceType.CustomerReference && k.ReferenceName.ToUpper() == package.References.Reference.ToUpper()).ToList();
+                                List<ReferenceItem> ri_cr = ReferenceDatabase.Where(k => k.Type == ReferenceType.Reference && k.ReferenceName.ToUpper() == package.References.Reference.ToUpper()).ToList();
                                 if (ri_cr != null && ri_cr.Count > 0)
                                 {
                                     package.References.Reference = ri_cr[0].Value;
@@ -1142,7 +1149,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                 LANNEVELPackage newPackage = new LANNEVELPackage();
                                 newPackage.References = CurrentLANNEVELPackage.References.Clone();
                                 newPackage.WeightType = CurrentLANNEVELPackage.WeightType;
-                                newPackage.Dimensions.Units = CurrentLANNEVELPackage.Dimensions.Units;
+                                newPackage.Dimensions.MeasurementType = CurrentLANNEVELPackage.Dimensions.MeasurementType;
                                 newPackage.SpecialServices.SignatureType = CurrentLANNEVELPackage.SpecialServices.SignatureType;
                                 CurrentLANNEVELPackage = newPackage;
                                 base.OnPropertyChanged("CurrentLANNEVELPackage");
@@ -1491,9 +1498,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             // Pounds must pair with inches and kilograms with centimetres. Any
                             // other pairing is rejected before validation, and the form is left as
                             // it was.
-                            if ((CurrentLANNEVELPackage.WeightType == WeightType.Pounds && CurrentLANNEVELPackage.Dimensions.Units ==
-                                DimensionMeasurementType.Centimeters) || (CurrentLANNEVELPackage.WeightType == WeightType.Kilograms &&
-                                CurrentLANNEVELPackage.Dimensions.Units == DimensionMeasurementType.Inches))
+                            if ((CurrentLANNEVELPackage.WeightType == WeightType.LBS && CurrentLANNEVELPackage.Dimensions.MeasurementType ==
+                                DimensionMeasurementType.CM) || (CurrentLANNEVELPackage.WeightType == WeightType.KGS &&
+                                CurrentLANNEVELPackage.Dimensions.MeasurementType == DimensionMeasurementType.IN))
                             {
                                  PriraVik.Client.Infrastructure.Message m = new PriraVik.Client.Infrastructure.Message() { 
                                      Title = "Inconsistent Measurement Types",
@@ -1530,7 +1537,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                 {
                                     package.References.RMANumber = ri_r[0].Value;
                                 }
-                                List<ReferenceItem> ri_p = ReferenceDatabase.Where(k => k.Type == ReferenceType.PurchaseOrderNumber && k.ReferenceName.ToUpper() == package.References.PONumber.ToUpper()).ToList();
+                                List<ReferenceItem> ri_p = ReferenceDatabase.Where(k => k.Type == ReferenceType.PONumber && k.ReferenceName.ToUpper() == package.References.PONumber.ToUpper()).ToList();
                                 if (ri_p != null && ri_p.Count > 0)
                                 {
                                     package.References.PONumber = ri_p[0].Value;
@@ -1540,7 +1547,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                 {
                                     package.References.InvoiceNumber = ri_in[0].Value;
                                 }
-                                List<ReferenceItem> ri_cr = ReferenceDatabase.Where(k => k.Type == ReferenceType.CustomerReference && k.ReferenceName.ToUpper() == package.References.Reference.ToUpper()).ToList();
+                                List<ReferenceItem> ri_cr = ReferenceDatabase.Where(k => k.Type == ReferenceType.Reference && k.ReferenceName.ToUpper() == package.References.Reference.ToUpper()).ToList();
                                 if (ri_cr != null && ri_cr.Count > 0)
                                 {
                                     package.References.Reference = ri_cr[0].Value;
@@ -1629,7 +1636,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             // Only the unit of measure carries over, not the measurements. This
                             // keeps every piece on the same English or Metric system, which the
                             // consistency check above enforces.
-                            newPackage.Dimensions.Units = CurrentLANNEVELPackage.Dimensions.Units;
+                            newPackage.Dimensions.MeasurementType = CurrentLANNEVELPackage.Dimensions.MeasurementType;
                             CurrentLANNEVELPackage = newPackage;
                             // Selecting the first box goes through the SelectedLANNEVELBoxItem setter,
                             // which writes box dimensions, weight and declared value into the new
@@ -1807,7 +1814,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// <param name="p"></param>
         private void UpdateTrackingNumber(PreAssignedTrackingNumber p)
         {
-           CurrentLANNEVELPackage.SpecialServices.TrackingNumber = p.Clone();
+           CurrentLANNEVELPackage.SpecialServices.TrackingNumber = (PriraVik.BusinessObjects.Shipping.PreAssignedTrackingNumber)p.Clone();
             base.OnPropertyChanged("CurrentLANNEVELPackage");
         }
         /// <summary>
@@ -1827,7 +1834,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             
                             switch ((PriraVik.BusinessObjects.Shipping.SpecialServiceTypes)param)
                             {
-                                case SpecialServiceTypes.HazardousMaterials:
+                                case SpecialServiceTypes.HazMat:
                                     HazMatViewModel hvm = _container.Resolve<HazMatViewModel>();                                    
                                     // The HazMat popup is handed the live object, so edits made
                                     // there apply to the current package directly. Handling
@@ -1855,11 +1862,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                         _eventaggregator.GetEvent<OpenPopupWindow>().Publish(hv);
                                     }
                                     break;
-                                case SpecialServiceTypes.PreassignedPackageBarcode:
+                                case SpecialServiceTypes.PreassignedTrackingNumbers:
                                     PreassignedTrackingNumberPopupViewModel p = _container.Resolve<PreassignedTrackingNumberPopupViewModel>();
                                     if (p != null)
                                     {                                      
-                                        p.TrackingNumberData = CurrentLANNEVELPackage.SpecialServices.TrackingNumber.Clone();
+                                        p.TrackingNumberData = (PriraVik.BusinessObjects.Shipping.PreAssignedTrackingNumber)CurrentLANNEVELPackage.SpecialServices.TrackingNumber.Clone();
                                         p.LANNEVELForm = true;
                                         _eventaggregator.GetEvent<OpenPopupWindow>().Publish(p);
                                     }
@@ -2000,8 +2007,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// <summary>
         /// Represents a collection of all the Dimension types.
         /// </summary>
-        ObservableCollection<Models.Dimensions> _DimensionList;
-        public ObservableCollection<Models.Dimensions> DimensionList
+        ObservableCollection<PriraVik.BusinessObjects.Shipping.Dimensions> _DimensionList;
+        public ObservableCollection<PriraVik.BusinessObjects.Shipping.Dimensions> DimensionList
         {
             get { return _DimensionList; }
             set { _DimensionList = value; base.OnPropertyChanged("DimensionList"); }
@@ -2021,8 +2028,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// <summary>
         /// Represents a value indicating the SmallBoxItem selected in the list
         /// </summary>
-        Models.Dimensions _SelectedLANNEVELDimensionItem;
-        public Models.Dimensions SelectedLANNEVELDimensionItem
+        PriraVik.BusinessObjects.Shipping.Dimensions _SelectedLANNEVELDimensionItem;
+        public PriraVik.BusinessObjects.Shipping.Dimensions SelectedLANNEVELDimensionItem
         {
             get { return _SelectedLANNEVELDimensionItem; }
             set
@@ -2032,9 +2039,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 if (value == null)
                 {
                 }
-                else if (value.Height.HasValue && value.Width.HasValue && value.Length.HasValue)
+                else if (value.Height > 0 && value.Width > 0 && value.Length > 0)
                 {
-                    CurrentLANNEVELPackage.Dimensions = (Models.Dimensions)value.Clone();
+                    CurrentLANNEVELPackage.Dimensions = (PriraVik.BusinessObjects.Shipping.Dimensions)value.Clone();
                     if (DimensionList.Count > 0)
                         if (DimensionList[0].Length == null)
                         {
@@ -2063,15 +2070,15 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 {
                     if (value.Height.HasValue && value.Width.HasValue && value.Length.HasValue)
                     {
-                        CurrentLANNEVELPackage.Dimensions.Length = value.Length;
-                        CurrentLANNEVELPackage.Dimensions.Height = value.Height;
-                        CurrentLANNEVELPackage.Dimensions.Width = value.Width;
+                        CurrentLANNEVELPackage.Dimensions.Length = value.Length.Value;
+                        CurrentLANNEVELPackage.Dimensions.Height = value.Height.Value;
+                        CurrentLANNEVELPackage.Dimensions.Width = value.Width.Value;
                         // The box's units are taken only for the first piece. After that the units
                         // are locked so that all pieces use one system, matching how EnableUOM is
                         // handled for the grid.
                         if (Packages.Count == 0)
                         {
-                            CurrentLANNEVELPackage.Dimensions.Units = value.Units;
+                            CurrentLANNEVELPackage.Dimensions.MeasurementType = value.Units;
                         }
 
                     }

@@ -16,9 +16,10 @@ using PriraVik.Desktop.Shipping.Services;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Desktop.Shipping.Views;
 using PriraVik.BusinessObjects.Shipping;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {
@@ -285,7 +286,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             Countries = new List<Country>();
             ThirdPartyAccounts = new List<BusinessObjects.ThirdPartyAccount>();
             ContactName = "";
-            PayorRoleType = FreightPayorRoleType.NotSelected;
+            PayorRoleType = FreightPayorRoleType.NONE;
             SaveNewBillingAddress = false;
 
             //hasValue types should be instatiated here

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Shipping.Events;
 using PriraVik.Desktop.Shipping.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
@@ -68,7 +68,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 // type needing other fields must get its own case.
                 switch (value)
                 {
-                    case LTLCustomDeliveryIndicator.APPOINTMENT:
+                    case LTLCustomDeliveryIndicator.Between:
                         OnBeforeAfterDateRequired = false;
                         StartEndDateRequired = true;
                         break;
@@ -125,10 +125,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             // default.
             CustomDeliveryTypes = new ObservableCollection<LTLCustomDeliveryIndicator>();
             CustomDeliveryTypes.Add(LTLCustomDeliveryIndicator.NONE);
-            CustomDeliveryTypes.Add(LTLCustomDeliveryIndicator.DATE_CERTAIN);
-            CustomDeliveryTypes.Add(LTLCustomDeliveryIndicator.BY_DATE);
-            CustomDeliveryTypes.Add(LTLCustomDeliveryIndicator.AFTER_DATE);
-            CustomDeliveryTypes.Add(LTLCustomDeliveryIndicator.APPOINTMENT);
+            CustomDeliveryTypes.Add(LTLCustomDeliveryIndicator.On);
+            CustomDeliveryTypes.Add(LTLCustomDeliveryIndicator.Before);
+            CustomDeliveryTypes.Add(LTLCustomDeliveryIndicator.After);
+            CustomDeliveryTypes.Add(LTLCustomDeliveryIndicator.Between);
             // Runs after the list is filled so a new popup opens with the defaults.
             Clear();
         }

@@ -14,7 +14,8 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Views;
 using PriraVik.Desktop.Shipping.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 
 namespace PriraVik.Desktop.Shipping.ViewModels

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;
@@ -491,8 +491,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     if (this.Country != null)
                         naftaCertificateOfOrigin.Producer.Country = this.Country.Code;
                     naftaCertificateOfOrigin.Producer.EIN = new TaxID();
-                    // The tax ID type is always BUSINESS_UNION, whatever the user typed.
-                    naftaCertificateOfOrigin.Producer.EIN.Type = TaxIDType.BUSINESS_UNION;
+                    // The producer's tax ID is always sent as an employer identification number.
+                    naftaCertificateOfOrigin.Producer.EIN.Type = TaxIDType.EmployerIdentificationNumber;
                     naftaCertificateOfOrigin.Producer.EIN.Number = this.EIN;
                     if (this.State != null)
                         naftaCertificateOfOrigin.Producer.State = this.State.Code;
@@ -647,7 +647,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             SignatoryTitle = "";
 
             //Producer
-            Producer = NAFTAProducer.NONE_OF_THE_ABOVE;
+            Producer = NAFTAProducer.NONE;
             Address1 = "";
             Address2 = "";
             City = "";
@@ -1023,41 +1023,41 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             // These lists give the order the choices appear in the combo boxes. Every default
             // value set below must be one of the entries.
             Producers = new ObservableCollection<NAFTAProducer>();
-            Producers.Add(NAFTAProducer.NONE_OF_THE_ABOVE);
-            Producers.Add(NAFTAProducer.YOURSELF);
-            Producers.Add(NAFTAProducer.UPON_REQUEST);
-            Producers.Add(NAFTAProducer.ACCOUNT_SELLER);
-            Producers.Add(NAFTAProducer.RECEIVER);
-            Producers.Add(NAFTAProducer.SHIPPER);
+            Producers.Add(NAFTAProducer.NONE);
+            Producers.Add(NAFTAProducer.Same);
+            Producers.Add(NAFTAProducer.Unknown);
+            Producers.Add(NAFTAProducer.AvailableToCustomsOnRequest);
+            Producers.Add(NAFTAProducer.AttachedProducersList);
+            Producers.Add(NAFTAProducer.Other);
             #endregion
 
             #region CommodityProducers
             CommodityProducers = new ObservableCollection<NAFTACommodityProducer>();
-            CommodityProducers.Add(NAFTACommodityProducer.NONE_OF_THE_ABOVE);
-            CommodityProducers.Add(NAFTACommodityProducer.REQUEST_BY_RECEIVER);
-            CommodityProducers.Add(NAFTACommodityProducer.REQUEST_BY_SHIPPER);
-            CommodityProducers.Add(NAFTACommodityProducer.UP_ON_REQUEST);
-            CommodityProducers.Add(NAFTACommodityProducer.YOURSELF);
+            CommodityProducers.Add(NAFTACommodityProducer.NONE);
+            CommodityProducers.Add(NAFTACommodityProducer.Yes);
+            CommodityProducers.Add(NAFTACommodityProducer.No1);
+            CommodityProducers.Add(NAFTACommodityProducer.No2);
+            CommodityProducers.Add(NAFTACommodityProducer.No3);
             #endregion
 
             #region PreferenceCriterions
             PreferenceCriterions = new ObservableCollection<NAFTAPreferenceCriterion>();
-            PreferenceCriterions.Add(NAFTAPreferenceCriterion.NONE_OF_THE_ABOVE);
+            PreferenceCriterions.Add(NAFTAPreferenceCriterion.NONE);
             PreferenceCriterions.Add(NAFTAPreferenceCriterion.C);
-            PreferenceCriterions.Add(NAFTAPreferenceCriterion.D);
+            PreferenceCriterions.Add(NAFTAPreferenceCriterion.D1);
+            PreferenceCriterions.Add(NAFTAPreferenceCriterion.D2);
             PreferenceCriterions.Add(NAFTAPreferenceCriterion.E);
             PreferenceCriterions.Add(NAFTAPreferenceCriterion.B);
             PreferenceCriterions.Add(NAFTAPreferenceCriterion.F);
-            PreferenceCriterions.Add(NAFTAPreferenceCriterion.G);
             PreferenceCriterions.Add(NAFTAPreferenceCriterion.A);
             #endregion
 
             #region NetCosts
             NetCosts = new ObservableCollection<NAFTANetCost>();
-            NetCosts.Add(NAFTANetCost.NONE_OF_THE_ABOVE);
-            NetCosts.Add(NAFTANetCost.Y);
-            NetCosts.Add(NAFTANetCost.Z);
-            NetCosts.Add(NAFTANetCost.X);
+            NetCosts.Add(NAFTANetCost.NONE);
+            NetCosts.Add(NAFTANetCost.No);
+            NetCosts.Add(NAFTANetCost.NC);
+            NetCosts.Add(NAFTANetCost.NCPlusDateRange);
             #endregion
 
             //States
@@ -1077,7 +1077,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             State = new State();
             Zip = "";
             EIN = "";
-            Producer = PriraVik.BusinessObjects.Shipping.NAFTAProducer.NONE_OF_THE_ABOVE;
+            Producer = PriraVik.BusinessObjects.Shipping.NAFTAProducer.NONE;
 
             //Authority
             SignatoryCompany = "";
@@ -1087,9 +1087,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             SignatoryFax = "";
 
             //NetCost
-            CommodityProducer = NAFTACommodityProducer.NONE_OF_THE_ABOVE;
-            PreferenceCriterion = NAFTAPreferenceCriterion.NONE_OF_THE_ABOVE;
-            NetCost = NAFTANetCost.NONE_OF_THE_ABOVE;
+            CommodityProducer = NAFTACommodityProducer.NONE;
+            PreferenceCriterion = NAFTAPreferenceCriterion.NONE;
+            NetCost = NAFTANetCost.NONE;
             NetCostCountryOfOrigin = new Country();
             // Both dates start at the current local date and time. Nothing here checks that the
             // begin date is not after the end date.

@@ -7,13 +7,14 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Threading;
 using PriraVik.BusinessObjects.Shipping.DataProviders;
 using PriraVik.Desktop.Shipping.Views;
+using Message = PriraVik.Client.Infrastructure.Message;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {
@@ -230,7 +231,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// </summary>
         void Purge()
         {
-            IImportableProvider database = _container.Resolve<IPortMappingProvider>();
+            IImportableProvider database = (IImportableProvider)_container.Resolve<IPortMappingProvider>();
             ImportInProgress = true;
             ImportMessage = "Purging Database";
             // The purge worker does not support cancellation, so the cancel button is hidden until
@@ -600,7 +601,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                 ie.ImportableDatabase = "Port Mappings";
                                 ie.WaitForExitBlockingMessage = false;
                                 ie.GroupUserGlobal = ImportSecuirtyLevel.Global;
-                                ie.StorageProvider = _container.Resolve<IPortMappingProvider>();
+                                ie.StorageProvider = (IImportableProvider)_container.Resolve<IPortMappingProvider>();
                                 _ImportGUID = ie.ImportGUID;
                                 _eventaggregator.GetEvent<ImportRequested>().Publish(ie);
                             }

@@ -1,6 +1,6 @@
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Modularity.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -23,7 +23,6 @@ using PriraVik.BusinessObjects.Shipping.ViewValidation;
 using PriraVik.Desktop.Shipping.Objects;
 using PriraVik.BusinessObjects.Printing.Ship;
 using PriraVik.Client.Infrastructure.CrossCutting.LogMessage;
-using LogLevel = PriraVik.Client.Infrastructure.Adapters.Logging.LoggingEnumerations.LogLevel;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {

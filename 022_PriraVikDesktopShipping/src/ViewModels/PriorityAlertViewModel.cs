@@ -1,6 +1,6 @@
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Modularity.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.ComponentModel;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Modularity.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -178,8 +178,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             get
             {
                 if (this.Charges == null) return "";
-                // ServiceType.None is shown as an empty service name.
-                if (this.Charges.Service == ServiceType.None) return "";
+                // ServiceType.NONE is shown as an empty service name.
+                if (this.Charges.Service == ServiceType.NONE) return "";
                 // Uses the DescriptionAttribute text of the enum member when there is one,
                 // otherwise the member name.
                 var attr = ((Enum)this.Charges.Service).GetType().GetField(this.Charges.Service.ToString()).GetCustomAttributes(

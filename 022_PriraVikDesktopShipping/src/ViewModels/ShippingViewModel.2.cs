@@ -31,7 +31,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 	using PriraVik.Shipping.ServiceAvailability;
 	using Microsoft.Practices.Prism;
 	using Microsoft.Practices.Prism.Events;
-	using Microsoft.Practices.Unity;
+	using Unity;
+	using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
+	using References = PriraVik.BusinessObjects.Shipping.References;
+	using ScaleReadEvent = PriraVik.Client.Infrastructure.Events.ScaleReadEvent;
+	using WebServiceSettings = PriraVik.Client.Infrastructure.Settings.WebServiceSettings;
 
 	/// <summary>
 	/// Main screen controller for the shipping screen and integrationbase class
@@ -171,11 +175,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             LTLLineItems = new ObservableCollection<LTLLineItem>();
             LTLLineItem = new LTLLineItem();
             LTLItemsList = new ObservableCollection<LTLLineItem>();
-            LTLVolumeType = LTLVolumeType.EMAIL_SELECTE_LOWER_LTL_VOLUME;
+            LTLVolumeType = LTLVolumeType.CubicFeet;
             LTLServiceTypes = new ObservableCollection<ServiceType>();
 
-            LTLPayorRoleType = FreightPayorRoleType.FREIGHT_SENDER;
-            LTLPaymentType = PaymentTypesLTL.SENDER;
+            LTLPayorRoleType = FreightPayorRoleType.Shipper;
+            LTLPaymentType = PaymentTypesLTL.Prepaid;
             LTLBOLType = LTLBOLFormat.NONE;
             LTLExcessLiabilityAmount = default(decimal);
             LTLDeclaredValueUnits = "";

@@ -4,9 +4,9 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 
-using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Composite.Presentation.Commands;
-using Microsoft.Practices.Unity;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Commands;
+using Unity;
 
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Infrastructure;
@@ -26,7 +26,7 @@ using PriraVik.Desktop.Shipping.Interfaces;
 using System.IO;
 using PriraVik.Desktop.Shipping.Models;
 using PriraVik.Client.Infrastructure.UserProfiles;
-using PriraVik.BusinessObjects.Shipping.SpecialServices;
+using static PriraVik.BusinessObjects.Shipping.SpecialServices;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.Enums;
@@ -34,8 +34,6 @@ using System.Xml.Serialization;
 using PriraVik.BusinessObjects.Shipping.PackageAndShipmentCharacteristics;
 using System.Printing;
 using System.Windows;
-using fdxStyles = PriraVik.ResourceSets.Stylesheets.PriraVik;
-using static PriraVik.Client.Infrastructure.Enums;
 using PriraVik.BusinessObjects.Imaging;
 
 
@@ -127,7 +125,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 BusinessObjectsShipping.DimensionMeasurementType dimUnit = (BusinessObjectsShipping.DimensionMeasurementType)0;
                 if (System.Enum.TryParse<BusinessObjectsShipping.DimensionMeasurementType>(_ProfileService.ProfileGetString("DIMUnt-511-A779-07A51F4"), out dimUnit))
                 {
-                    Dimensions.Units = dimUnit;
+                    Dimensions.MeasurementType = dimUnit;
                 }
             }
 
@@ -209,10 +207,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             // Documents and commodities are kept mutually exclusive. Any parsed value other than
             // Commodity selects documents, and both the model flags and the screen flags are set
             // so they stay in step. A parse failure leaves all four flags unchanged.
-            BusinessObjectsShipping.InternationalCommodityType comOrDoc = InternationalCommodityType.Commodity;
+            BusinessObjectsShipping.InternationalCommodityType comOrDoc = InternationalCommodityType.Commodities;
             if (System.Enum.TryParse<BusinessObjectsShipping.InternationalCommodityType>(_ProfileService.ProfileGetString("IntlDocCom-RTY-4HG-1EF"), out comOrDoc))
             {
-                if (comOrDoc == InternationalCommodityType.Commodity)
+                if (comOrDoc == InternationalCommodityType.Commodities)
                 {
                     International.Commodities = true;
                     InternationalCommodities = true;
@@ -305,7 +303,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 }
                 if (_ProfileService.ProfileItemEnabled("ETDUpProInv-3F4D1529C-8E64-7F8C"))
                 {
-                    AddETDDocument(ElectronicTradeDocumentType.ProformaInvoice);
+                    AddETDDocument(ElectronicTradeDocumentType.ProFormaInvoice);
                 }
 
 
@@ -380,12 +378,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         {
             if (_ProfileService.ProfileItemEnabled("SelectedTab-22F3-4511-A779-07A51F4FB6E8"))
             {
-                BusinessObjectsShipping.ShippingTabs selectedTab = global::PriraVik.BusinessObjects.Shipping.ShippingTabs.Shipping;
+                BusinessObjectsShipping.ShippingTabs selectedTab = global::PriraVik.BusinessObjects.Shipping.ShippingTabs.Ship;
                 if (System.Enum.TryParse<BusinessObjectsShipping.ShippingTabs>(_ProfileService.ProfileGetString("SelectedTab-22F3-4511-A779-07A51F4FB6E8"), out selectedTab))
                 {
                     switch (selectedTab)
                     {
-                        case global::PriraVik.BusinessObjects.Shipping.ShippingTabs.Shipping:
+                        case global::PriraVik.BusinessObjects.Shipping.ShippingTabs.Ship:
                             TabShippingSelected = true;
                             break;
                         case global::PriraVik.BusinessObjects.Shipping.ShippingTabs.Batch:
@@ -396,7 +394,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             TabLTLSelected = true;
 
                             break;
-                        case global::PriraVik.BusinessObjects.Shipping.ShippingTabs.Return:
+                        case global::PriraVik.BusinessObjects.Shipping.ShippingTabs.Returns:
                             TabReturnsSelected = true;
 
                             break;
@@ -427,7 +425,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             {
                 cli.CustomLabelType = clti;
             }
-            if (clti != BusinessObjects.Shipping.Enums.CustomLabelTypeIndicator.None)
+            if (clti != BusinessObjects.Shipping.Enums.CustomLabelTypeIndicator.NONE)
             {
                 cli.Arguments = _ProfileService.ProfileGetString("CLArgs-22F3-4511-A779-07A51F4FB6E8");
                 cli.BarcodeHeight = _ProfileService.ProfileGetString("CLBcodeHeight-22F3-4511-A779-07A51F4FB6E8");
@@ -484,8 +482,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             ElectronicTradeDocument vm = new ElectronicTradeDocument();
 
             vm.DocumentType = documentType;
-            // Documents added from the profile are marked as acquired rather than generated.
-            vm.GenerationType = global::PriraVik.BusinessObjects.Shipping.ElectronicTradeDocumentsGenerationTypes.acquire;
+            // Documents added from the profile are marked as customer generated.
+            vm.GenerationType = global::PriraVik.BusinessObjects.Shipping.ElectronicTradeDocumentsGenerationTypes.CustomerGenerated;
 
             #endregion
 
@@ -507,7 +505,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 _HistoryShipmentStatus = value;
             }
         }
-        public BusinessObjectsShipping.DatabaseType HistoryDatabaseType
+        public BusinessObjectsShipping.DatabasesType HistoryDatabaseType
         {
             get
             {
@@ -569,7 +567,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     if (code.ToUpper() == s.Name.ToUpper())
                     {
                         code = s.Code;
-                        Recipient.State.Code = code.ToUpper();
+                        Recipient.State = code.ToUpper();
                         break;
                     }
                 }
@@ -584,9 +582,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 // upper-cased code. Otherwise it falls back to the first return state, and when
                 // ReturnStates is empty the sender's state is left as it was.
                 if (ReturnStates.Count(k => k.Code == code.ToUpper()) == 1)
-                    ReturnItem.Sender.State = ReturnStates.Single(k => k.Code == code.ToUpper());
+                    ReturnItem.Sender.State = ReturnStates.Single(k => k.Code == code.ToUpper()).Code;
                 else if (ReturnStates.Count > 0)
-                    ReturnItem.Sender.State = ReturnStates[0];
+                    ReturnItem.Sender.State = ReturnStates[0].Code;
             }
             else
             {
@@ -596,15 +594,15 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 if (States.Count(k => k.Code == code.ToUpper()) == 1)
                 {
                     if (Recipient != null)
-                        Recipient.State = States.Single(k => k.Code == code.ToUpper());
+                        Recipient.State = States.Single(k => k.Code == code.ToUpper()).Code;
                 }
                 else if (Recipient != null && States.Count > 0)
-                    Recipient.State = States[0];
+                    Recipient.State = States[0].Code;
                 else if (States.Count == 0)
                 {
                     PriraVik.BusinessObjects.State newst = new BusinessObjects.State(code, "", "");
                     States.Add(newst);
-                    Recipient.State = States[0];
+                    Recipient.State = States[0].Code;
                 }
             }
         }
@@ -622,7 +620,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     if (code.ToUpper() == c.Name.ToUpper())
                     {
                         code = c.Code;
-                        Recipient.Country.Code = code.ToUpper();
+                        Recipient.Country = code.ToUpper();
                         break;
                     }
                 }
@@ -637,10 +635,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 // If "US" is not in the list either, the sender's country stays unchanged.
                 if (_Countries.Count(k => k.Code == code) == 1)
                 {
-                    ReturnItem.Sender.Country = _Countries.Single(k => k.Code == code);
+                    ReturnItem.Sender.Country = _Countries.Single(k => k.Code == code).Code;
                 }
                 else if (_Countries.Count(k => k.Code == "US") == 1)
-                    ReturnItem.Sender.Country = _Countries.Single(k => k.Code == "US");
+                    ReturnItem.Sender.Country = _Countries.Single(k => k.Code == "US").Code;
             }
             else
             {
@@ -649,11 +647,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 if (_Countries.Count(k => k.Code == code) == 1)
                 {
                     if (Recipient != null)
-                        Recipient.Country = _Countries.Single(k => k.Code == code);
+                        Recipient.Country = _Countries.Single(k => k.Code == code).Code;
                 }
                 else if (_Countries.Count(k => k.Code == "US") == 1)
                     if (Recipient != null)
-                        Recipient.Country = _Countries.Single(k => k.Code == "US");
+                        Recipient.Country = _Countries.Single(k => k.Code == "US").Code;
             }
 
 
@@ -845,5 +843,24 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
         }
 
+    
+        /// <summary>
+        /// Stops the scale poll and the status timer, so a closed screen no longer reads the scale.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_scaleTimer != null)
+            {
+                _scaleTimer.Stop();
+                _scaleTimer.Tick -= _scaleTimer_Tick;
+                _scaleTimer = null;
+            }
+            if (_timer != null)
+            {
+                _timer.Stop();
+                _timer.Dispose();
+                _timer = null;
+            }
+        }
     }
 }

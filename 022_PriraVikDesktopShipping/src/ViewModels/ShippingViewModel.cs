@@ -1,5 +1,10 @@
+using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
+using Money = PriraVik.BusinessObjects.Shipping.Money;
+using WeightType = PriraVik.BusinessObjects.Shipping.WeightType;
+using DimensionMeasurementType = PriraVik.BusinessObjects.Shipping.DimensionMeasurementType;
+using SignatureTypes = PriraVik.BusinessObjects.Shipping.SignatureTypes;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -509,7 +514,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// </summary>
         private DateTime _HistoryShipDate;
         private SearchType _HistorySearchType;
-        private DatabaseType _HistoryDatabaseType;
+        private DatabasesType _HistoryDatabaseType;
         private HistoryShipmentStatusTypes _HistoryShipmentStatus;
         private bool _ScaleEnabled;
         /// <summary>

@@ -1,6 +1,6 @@
 using PriraVik.Client.Infrastructure;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using PriraVik.Client.Infrastructure.Events;
 using System.Windows.Input;
 using PriraVik.Desktop.Shipping.Views;

@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Logging;
 using PriraVik.Client.Infrastructure.Util;
 using PriraVik.Desktop.Shipping.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PriraVik.Desktop.Shipping.Views
 {

@@ -1,0 +1,7 @@
+using PriraVik.BusinessObjects.Shipping;
+namespace PriraVik.Desktop.Shipping.Models
+{
+    public class LTL : BaseModel
+    {
+    }
+}

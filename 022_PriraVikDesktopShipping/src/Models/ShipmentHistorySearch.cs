@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Microsoft.Practices.Prism.Events;
+using PriraVik.BusinessObjects;
+using Unity;
+using BaseModel = PriraVik.BusinessObjects.Shipping.BaseModel;
+namespace PriraVik.Desktop.Shipping.Models
+{
+    /// <summary>
+    /// The criteria of the shipment history search on the shipping screen, with the countries it
+    /// offers and the one chosen.
+    /// </summary>
+    public class ShipmentHistorySearch : BaseModel
+    {
+        private readonly IUnityContainer _container;
+        private readonly IEventAggregator _eventaggregator;
+        private List<Country> _Countries = new List<Country>();
+        private Country _Country;
+
+        public ShipmentHistorySearch(IUnityContainer container, IEventAggregator eventaggregator)
+        {
+            _container = container;
+            _eventaggregator = eventaggregator;
+        }
+
+        public List<Country> Countries { get { return _Countries; } set { _Countries = value; OnPropertyChanged("Countries"); } }
+        public Country Country { get { return _Country; } set { _Country = value; OnPropertyChanged("Country"); } }
+    }
+}

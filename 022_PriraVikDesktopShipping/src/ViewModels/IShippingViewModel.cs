@@ -1,0 +1,8 @@
+using PriraVik.Client.Infrastructure;
+
+namespace PriraVik.Desktop.Shipping.ViewModels
+{
+    public interface IShippingViewModel : IViewModel
+    {
+    }
+}
