@@ -105,6 +105,9 @@ namespace PriraVik.BusinessObjects.Shipping
         /// </summary>
         [FSMSEnumValue("BOX")]
         [Description("Other Packaging")]
-        Other
+        Other,
+        [FSMSEnumValue("DOC")]
+        [Description("Documents")]
+        DOC
     }
 }

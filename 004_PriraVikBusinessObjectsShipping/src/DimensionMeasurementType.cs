@@ -15,6 +15,8 @@ namespace PriraVik.BusinessObjects.Shipping
         [FSMSEnumValue("C")]
         [DropDownDisplay("CM")]
         [Description("Centimeters")]
-        CM = 1
+        CM = 1,
+        // Names that the rates screen (021) uses.
+        USE_INCHES = 2
     }
 }

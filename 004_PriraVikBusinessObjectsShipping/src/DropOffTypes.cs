@@ -29,6 +29,8 @@ namespace PriraVik.BusinessObjects.Shipping
         STATION,
 
         // Names that the Basic User Profile screen (060) uses.
-        REGULAR_PICKUP
+        REGULAR_PICKUP,
+        // Names that the rates screen (021) uses.
+        ScheduleOnNextTransaction
     }
 }

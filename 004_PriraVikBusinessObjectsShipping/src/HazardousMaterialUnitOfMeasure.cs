@@ -54,6 +54,12 @@ namespace PriraVik.BusinessObjects.Shipping
         [FSMSEnumValue("ml")]
         [DropDownDisplay("M - Milliliter")]
         [Description("Milliliter")]
-        MILLILITER = 9
+        MILLILITER = 9,
+        [Description("Cubic Feet")]
+        CU_FT = 10,
+        [Description("Cubic Meters")]
+        CU_M = 11,
+        [Description("Cubic Yards")]
+        CU_YD = 12
     }
 }

@@ -167,6 +167,12 @@ namespace PriraVik.BusinessObjects.Shipping
         /// Represent Value for CAN.
         /// </summary>
         [FSMSEnumValue("26")][Description("Can")]
-        CAN=26
+        CAN=26,
+        // Names that the rates screen (021) uses.
+        PRIRAVIK_FREIGHT_BOX = 27,
+        PackageLabel = 28,
+        Rack = 29,
+        Unspecified = 30,
+        YOUR_PACKAGING = 31
     }
 }

@@ -115,6 +115,10 @@ namespace PriraVik.BusinessObjects.Shipping
 
         // The stand-in package mode optimization (045) rates with when the shipment has none.
         [Description("Virtual Package")]
-        VirtualPackage = 32
+        VirtualPackage = 32,
+        // Names that the rates screen (021) uses.
+        NotSelected = 33,
+        OutsidePackaging = 34,
+        Unspecified = 35
     }
 }

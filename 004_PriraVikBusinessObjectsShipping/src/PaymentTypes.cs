@@ -61,5 +61,7 @@ namespace PriraVik.BusinessObjects.Shipping
         // Added for the service availability configuration (031), whose default payment rules offer it.
         [Description("Credit Card")]
         CreditCard = 11,
+        // Names that the rates screen (021) uses.
+        REG_LTL = 12
     }
 }

@@ -27,7 +27,12 @@ namespace PriraVik.BusinessObjects.Shipping
         /// 3 - Collect Section 7
         /// </summary>
         [FSMSEnumValue("3")][Description("Collect Section 7 signed")][DropDownDisplay("3 - Collect Section 7 signed")]
-        CollectSection7=3
+        CollectSection7=3,
+        // Names that the rates screen (021) uses.
+        BILL_CONSIGNOR = 4,
+        BILL_CONSIGNOR_NO_MILEAGE = 5,
+        BILL_RECIPIENT = 6,
+        CollectAccount = 7
     }
     
 }

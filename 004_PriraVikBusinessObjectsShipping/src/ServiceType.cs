@@ -848,5 +848,27 @@ namespace PriraVik.BusinessObjects.Shipping
         // Names that the Basic User Profile screen (060) uses.
         RateAvailableServicesFast = 60600,
         ServiceN_A_OR_UNKNOWN = 60601,
+        // Names that the rates screen (021) uses.
+        DOMESTICLTL = 60602,
+        GROUND_HOME_DELIVERY_STANDARD = 60603,
+        GroundHoldAtLocationRatingRequest = 60604,
+        IATAFreightRatingRequest = 60605,
+        INDETERMINATE = 60606,
+        INTERNATIONAL_ECONOMY_PLUS = 60607,
+        LTL_FREIGHT_PRIORITY_SERVICE = 60608,
+        LTL_FREIGHT_SERVICE = 60609,
+        PRIRAVIK_1_DAY_FREIGHT_LP = 60610,
+        PRIRAVIK_2_DAY_FREIGHT_LP = 60611,
+        PRIRAVIK_3_DAY_FREIGHT_LP = 60612,
+        PRIRAVIK_GROUND = 60613,
+        PRIRAVIK_INTERNATIONAL_FREIGHT = 60614,
+        PRIRAVIK_INTERNATIONAL_RELAY = 60615,
+        PRIRAVIK_NEXT_DAY_MORNING = 60616,
+        PRIRAVIK_SPECIAL_COMMODITY = 60617,
+        TIME_IN_TRANSIT_LTL = 60618,
+        SMARTPOSTTEST = 60619,
+        SMARTPOSTTESTEXT = 60620,
+        SMARTPOSTTESTLTL = 60621,
+        SMARTPOSTTESTTESTXCM = 60622
     }
 }

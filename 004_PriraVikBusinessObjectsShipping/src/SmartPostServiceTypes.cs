@@ -34,6 +34,12 @@ namespace PriraVik.BusinessObjects.Shipping
     [Description("PriraVik SmartPost® Returns")]
     [DropDownDisplay("R - PriraVik SmartPost® Returns")]
     [FSMSEnumValue("07")]
-    SmartPostReturns = 5
+    SmartPostReturns = 5,
+    // Names that the rates screen (021) uses.
+    ANY = 6,
+    STANDARD = 7,
+    PARCEL_SELECT_LIGHTWEIGHT = 8,
+    LIGHTWEIGHT_PARCELSELECT = 9,
+    FIRST_CLASS = 10
   }
 }

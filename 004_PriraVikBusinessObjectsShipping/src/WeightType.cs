@@ -16,6 +16,11 @@ namespace PriraVik.BusinessObjects.Shipping
 
         // Names that the Basic User Profile screen (060) uses.
         LB,
-        Total
+        Total,
+        // Names that the rates screen (021) uses.
+        NONE,
+        USE_POUNDS,
+        Undefined,
+        ACTUAL
     }
 }

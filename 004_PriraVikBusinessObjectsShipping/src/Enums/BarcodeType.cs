@@ -90,6 +90,21 @@ namespace PriraVik.BusinessObjects.Shipping.Enums
         [FSMSEnumValue( "12" )]
         [DropDownDisplay("Code 93")]
         [Description("Code 93")]
-        Code93 = 12
+        Code93 = 12,
+        [DropDownDisplay("EAN 128")]
+        [Description("EAN 128")]
+        EAN128 = 13,
+        [DropDownDisplay("Extended 39")]
+        [Description("Extended 39")]
+        EXTENDED39 = 14,
+        [DropDownDisplay("Extended 93")]
+        [Description("Extended 93")]
+        EXTENDED93 = 15,
+        [DropDownDisplay("Matrix 2 of 5")]
+        [Description("Matrix 2 of 5")]
+        MATRIX25 = 16,
+        [DropDownDisplay("UPC 12")]
+        [Description("UPC 12")]
+        UPC12 = 17
     }
 }

@@ -24,6 +24,15 @@ namespace PriraVik.BusinessObjects.Shipping.Enums
         /// </summary>
         [FSMSEnumValue("2")]        [DropDownDisplay("Below")]
         [Description("Below")]
-        Below = 2
+        Below = 2,
+        [DropDownDisplay("Bottom Left")]
+        [Description("Bottom Left")]
+        BottomLeft = 3,
+        [DropDownDisplay("Top Left")]
+        [Description("Top Left")]
+        TopLeft = 4,
+        [DropDownDisplay("Top Right Rotated")]
+        [Description("Top Right Rotated")]
+        TopRightRotated = 5
     }
 }

@@ -43,6 +43,12 @@ namespace PriraVik.BusinessObjects.Shipping.Enums
         [FSMSEnumValue("05")]
         [DropDownDisplay("Message")]
         [Description("Message")]
-        Message = 5
+        Message = 5,
+        [DropDownDisplay("Box")]
+        [Description("Box")]
+        Box = 6,
+        [DropDownDisplay("Text Box")]
+        [Description("Text Box")]
+        TextBox = 7
     }
 }

@@ -65,7 +65,8 @@ namespace PriraVik.Client.Infrastructure.Events
             Objects = ObjectList,
             List = ObjectList,
             ExportObjectList = ObjectList,
-            ListSelectedOrAll = ObjectList
+            ListSelectedOrAll = ObjectList,
+            LIST = ObjectList
         }
         #endregion
         #region ExportSubType

@@ -60,7 +60,9 @@ namespace PriraVik.Client.Infrastructure.Events
             Objects = ObjectList,
             List = ObjectList,
             PrintObjectList = ObjectList,
-            ListOf = ObjectList
+            ListOf = ObjectList,
+            OBJECTLIST = ObjectList,
+            pdf = ObjectList
         }
         #endregion
 

@@ -10,6 +10,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
+using AddressBookItem = PELVAVIO.Shipping.BusinessObjects.AddressBookItem;
 
 namespace PriraVik.Desktop.Rating.AsyncOperations
 {

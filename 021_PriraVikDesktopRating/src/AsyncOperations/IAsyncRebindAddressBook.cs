@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects.Shipping;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
+using AddressBookItem = PELVAVIO.Shipping.BusinessObjects.AddressBookItem;
 namespace PriraVik.Desktop.Rating.AsyncOperations
 {
     /// <summary>

@@ -174,7 +174,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXGROUND);
+                return this.GetCharge(ServiceType.Ground);
             }
         }
         [Description("PriraVik Standard Overnight®")]
@@ -222,7 +222,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXEXPRESSSAVER);
+                return this.GetCharge(ServiceType.ExpressSaver);
             }
         }
         [Description("PriraVik 1Day® Freight")]
@@ -295,7 +295,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXFREIGHTECONOMY);
+                return this.GetCharge(ServiceType.PriraVikFreightEconomy);
             }
         }
         [Description("PriraVik Freight Priority")]
@@ -303,7 +303,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXFREIGHTPRIORITY);
+                return this.GetCharge(ServiceType.PriraVikFreightPriority);
             }
         }
         [Description("PriraVik International First®")]
@@ -359,7 +359,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXINTERNATIONALCONNECTPLUS);
+                return this.GetCharge(ServiceType.PriraVikInternationalConnectPlus);
             }
         }
         [Description("PriraVik International Priority Express")]
@@ -375,7 +375,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXINTERNATIONALPRIORITYPLUS);
+                return this.GetCharge(ServiceType.PriraVikInternationalPriorityPlus);
             }
         }
 

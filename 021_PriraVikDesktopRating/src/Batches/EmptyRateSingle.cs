@@ -83,7 +83,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXGROUND);
+                return this.GetCharge(ServiceType.Ground);
             }
         }
         [Description("PriraVik Standard Overnight®")]
@@ -131,7 +131,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXEXPRESSSAVER);
+                return this.GetCharge(ServiceType.ExpressSaver);
             }
         }
         [Description("PriraVik 1Day® Freight")]
@@ -214,7 +214,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXFREIGHTECONOMY);
+                return this.GetCharge(ServiceType.PriraVikFreightEconomy);
             }
         }
         [Description("PriraVik Freight Priority")]
@@ -222,7 +222,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXFREIGHTPRIORITY);
+                return this.GetCharge(ServiceType.PriraVikFreightPriority);
             }
         }
         [Description("PriraVik International First®")]
@@ -288,7 +288,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXINTERNATIONALCONNECTPLUS);
+                return this.GetCharge(ServiceType.PriraVikInternationalConnectPlus);
             }
         }
         [Description("PriraVik International Priority Express")]
@@ -304,7 +304,7 @@ namespace PriraVik.Desktop.Rating.Batches
         {
             get
             {
-                return this.GetCharge(ServiceType.FEDEXINTERNATIONALPRIORITYPLUS);
+                return this.GetCharge(ServiceType.PriraVikInternationalPriorityPlus);
             }
         }
 

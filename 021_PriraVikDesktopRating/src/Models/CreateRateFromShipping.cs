@@ -175,8 +175,8 @@ namespace PriraVik.Desktop.Rating.Models
 					if (rateAll)
 					{
 						// The shipment passed in is changed in place, so the caller's shipment
-						// carries RateAll afterwards.
-						shipment.Service = ServiceType.RateAll;
+						// carries AllServices afterwards.
+						shipment.Service = ServiceType.AllServices;
 						replies = rateProvider.RateAll(shipment);
 					}
 					else
@@ -195,7 +195,7 @@ namespace PriraVik.Desktop.Rating.Models
 									linearService = ServiceType.SmartPostBoundPrintedMatter;
 									break;
 								case SmartPostServiceTypes.STANDARD:
-									linearService = ServiceType.SmartPostStandard;
+									linearService = ServiceType.SmartPostParcelPost;
 									break;
 								case SmartPostServiceTypes.SmartPostMedia:
 									linearService = ServiceType.SmartPostMedia;
@@ -204,7 +204,7 @@ namespace PriraVik.Desktop.Rating.Models
 									linearService = ServiceType.SmartPostParcelSelect;
 									break;
 								case SmartPostServiceTypes.LIGHTWEIGHT_PARCELSELECT:
-									linearService = ServiceType.SmartPostParcelSelectLightWeight;
+									linearService = ServiceType.SmartPostParcelSelect;
 									break;
 								default:
 									linearService = ServiceType.NONE;

@@ -12,6 +12,7 @@ namespace PriraVik.Desktop.Rating.Models
     using PriraVik.Rating.BusinessObjects.Controls;
     using WeightType = PriraVik.BusinessObjects.Shipping.WeightType;
     using DimensionMeasurementType = PriraVik.BusinessObjects.Shipping.DimensionMeasurementType;
+    using DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType;
 
     public class RatingPackage : BaseModel
     {
@@ -259,7 +260,7 @@ namespace PriraVik.Desktop.Rating.Models
                     _Dimensions.Length = Convert.ToDecimal(value.Length);
                     _Dimensions.Width = Convert.ToDecimal(value.Width);
                     _Dimensions.Height = Convert.ToDecimal(value.Height);
-                    _Dimensions.MeasurementType = value.Units;
+                    _Dimensions.MeasurementType = (DimensionMeasurementType)value.Units;
                     // A preset with no weight keeps whatever weight the user already typed, while
                     // the declared value is always overwritten, even with zero.
                     if (value.Weight.Weight > 0)
@@ -268,7 +269,7 @@ namespace PriraVik.Desktop.Rating.Models
                     }
 
                     _DeclaredValueAmount = value.DeclaredValue.Amount;
-                    _SelectedWeightType = value.Weight.Units;
+                    _SelectedWeightType = (WeightType)value.Weight.Units;
                     _SelectedCurrency = value.DeclaredValue.Currency;
                     OnPropertyChanged("SelectedBoxItem");
                     OnPropertyChanged("Dimensions");

@@ -10,6 +10,7 @@ namespace PriraVik.Desktop.Rating.Print
     using PriraVik.BusinessObjects.Shipping;
     using PriraVik.Rating.BusinessObjects.Enums;
     using PriraVik.Rating.BusinessObjects.Models;
+    using DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType;
 
     /// <summary>
     /// Interaction logic for PrintAllServices.xaml    
@@ -161,7 +162,7 @@ namespace PriraVik.Desktop.Rating.Print
                         case DangerousGoodsType.AccessibleDryIce:
                             ss = "Acc. DG";
                             break;
-                        case DangerousGoodsType.Regulated:
+                        case DangerousGoodsType.Hazmat:
                             ss = "Hazmat";
                             break;
                         case DangerousGoodsType.InAccessibleDryIce:

@@ -261,7 +261,7 @@ namespace PriraVik.Desktop.Rating.Print
                             buf += "Blind Shipment";
                             break;
 
-                        case PriraVik.Rating.BusinessObjects.Enums.LORLEBEXOptionalServiceTypes.Hazmat:
+                        case PriraVik.Rating.BusinessObjects.Enums.LORLEBEXOptionalServiceTypes.HazardousMaterials:
                             buf += "Hazmat";
                             break;
 
@@ -277,7 +277,7 @@ namespace PriraVik.Desktop.Rating.Print
                             buf += "Notify Prior To Delivery";
                             break;
 
-                        case PriraVik.Rating.BusinessObjects.Enums.LORLEBEXOptionalServiceTypes.USCanCrossBorder:
+                        case PriraVik.Rating.BusinessObjects.Enums.LORLEBEXOptionalServiceTypes.US_Canada_CrossBorder:
                             buf += "US/CA Cross Border";
                             break;
                     }

@@ -147,9 +147,9 @@ namespace PriraVik.Desktop.Rating.Utilities
                 // All SmartPost variants share one group of keys.
                 case ServiceType.SMART_POST:
                 case ServiceType.SmartPostBoundPrintedMatter:
-                case ServiceType.SmartPost_MediaMail:
+                case ServiceType.SmartPostMedia:
                 case ServiceType.SmartPostParcelSelect:
-                case ServiceType.SmartPost_StandardParcel:
+                case ServiceType.SmartPostParcelPost:
                     this.SetHandlingChargeAmount("Hnd-Adv-SmartPostHandlingChargeAmount1-20151016");
                     this.SetHandlingChargeType("Hnd-Adv-SmartPostHandlingChargeType1-20151016");
                     this.SetHandlingChargeAmount("Hnd-Adv-SmartPostHandlingChargeAmount2-20151016");
@@ -210,13 +210,13 @@ namespace PriraVik.Desktop.Rating.Utilities
                     {
                         switch (this._Shipment.LTLFreight.SpecialServices.FreightDirectOptions)
                         {
-                            case FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_BASIC:
+                            case FreightDirectType.Basic:
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDBasicHandlingChargeAmount1-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDBasicHandlingChargeType1-20210909");
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDBasicHandlingChargeAmount2-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDBasicHandlingChargeType2-20210909");
                                 return;
-                            case FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_APPT:
+                            case FreightDirectType.BasicByAppt:
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDByApptHandlingChargeAmount1-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDByApptHandlingChargeType1-20210909");
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDByApptHandlingChargeAmount2-20210909");
@@ -242,25 +242,25 @@ namespace PriraVik.Desktop.Rating.Utilities
                     {
                         switch (this._Shipment.LTLFreight.SpecialServices.FreightDirectOptions)
                         {
-                            case FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_BASIC:
+                            case FreightDirectType.Basic:
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDBasicHandlingChargeAmount1-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDBasicHandlingChargeType1-20210909");
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDBasicHandlingChargeAmount2-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDBasicHandlingChargeType2-20210909");
                                 return;
-                            case FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_APPT:
+                            case FreightDirectType.BasicByAppt:
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDByApptHandlingChargeAmount1-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDByApptHandlingChargeType1-20210909");
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDByApptHandlingChargeAmount2-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDByApptHandlingChargeType2-20210909");
                                 return;
-                            case FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_STANDARD:
+                            case FreightDirectType.Standard:
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDStandardHandlingChargeAmount1-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDStandardHandlingChargeType1-20210909");
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDStandardHandlingChargeAmount2-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDStandardHandlingChargeType2-20210909");
                                 return;
-                            case FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_PREMIUM:
+                            case FreightDirectType.Premium:
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDPremiumHandlingChargeAmount1-20210909");
                                 this.SetHandlingChargeType("Hnd-Adv-FDPremiumHandlingChargeType1-20210909");
                                 this.SetHandlingChargeAmount("Hnd-Adv-FDPremiumHandlingChargeAmount2-20210909");
@@ -294,9 +294,9 @@ namespace PriraVik.Desktop.Rating.Utilities
                 {
                     case ServiceType.SMART_POST:
                     case ServiceType.SmartPostBoundPrintedMatter:
-                    case ServiceType.SmartPost_MediaMail:
+                    case ServiceType.SmartPostMedia:
                     case ServiceType.SmartPostParcelSelect:
-                    case ServiceType.SmartPost_StandardParcel:
+                    case ServiceType.SmartPostParcelPost:
                         this.SetHandlingChargeAmount("Hnd-Basic-SmartPostHandlingChargeAmount1-20150914");
                         this.SetHandlingChargeType("Hnd-Basic-SmartPostHandlingChargeType1-20150914");
                         this.SetHandlingChargeAmount("Hnd-Basic-SmartPostHandlingChargeAmount2-20150914");
@@ -486,8 +486,8 @@ namespace PriraVik.Desktop.Rating.Utilities
             {
                 switch (this._Shipment.LTLFreight.SpecialServices.FreightDirectOptions)
                 {
-                    case global::PriraVik.Rating.BusinessObjects.Enums.FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_STANDARD:
-                    case global::PriraVik.Rating.BusinessObjects.Enums.FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_PREMIUM:
+                    case global::PriraVik.Rating.BusinessObjects.Enums.FreightDirectType.Standard:
+                    case global::PriraVik.Rating.BusinessObjects.Enums.FreightDirectType.Premium:
                         {
                             // Do not apply the seting to Rate Reply
                             return reply;
@@ -538,8 +538,8 @@ namespace PriraVik.Desktop.Rating.Utilities
             {
                 switch (_Shipment.LTLFreight.SpecialServices.FreightDirectOptions)
                 {
-                    case global::PriraVik.Rating.BusinessObjects.Enums.FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_STANDARD:
-                    case global::PriraVik.Rating.BusinessObjects.Enums.FreightDirectType.PRIRAVIK_FREIGHT_DIRECT_PREMIUM:
+                    case global::PriraVik.Rating.BusinessObjects.Enums.FreightDirectType.Standard:
+                    case global::PriraVik.Rating.BusinessObjects.Enums.FreightDirectType.Premium:
                         {
                             // Do not apply the seting to Rate Reply
                             return reply;

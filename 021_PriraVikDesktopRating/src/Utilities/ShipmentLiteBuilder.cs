@@ -470,7 +470,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                 switch (pk.SelectedDangerousGoods.ToUpper())
                 {
                     case "HAZMAT":
-                        package.SpecialServices.DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Material;
+                        package.SpecialServices.DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Hazmat;
                         break;
                     case "INACCESSIBLE DANGEROUS GOODS":
                         package.SpecialServices.DangerousGoodsType = PriraVik.Rating.BusinessObjects.Enums.DangerousGoodsType.Inaccessible_Dangerous_Goods;

@@ -294,7 +294,7 @@ namespace PriraVik.Desktop.Rating.Utilities
 			}
 
 			//Home Delivery
-			if (special.HomeDeliveryOptions != HomeDeliveryType.NA)
+			if (special.HomeDeliveryOptions != HomeDeliveryType.None)
 			{
 				s.SpecialService.HomeDeliveryOptions.IsEnabled = true;
 
@@ -307,7 +307,7 @@ namespace PriraVik.Desktop.Rating.Utilities
 			}
 
 			//Returns
-			if (special.Returns != ReturnType.NA)
+			if (special.Returns != ReturnType.None)
 			{
 				s.SpecialService.Returns.IsEnabled = true;
 
@@ -315,9 +315,9 @@ namespace PriraVik.Desktop.Rating.Utilities
 				// s.SpecialService.Returns.
 				switch (special.Returns)
 				{
-					case ReturnType.EMAIL: s.Returns.EmailLabels.IsEnabled = true; break;
-					case ReturnType.PRINT_RETURN_LABEL: s.Returns.PrintedLabel.IsEnabled = true; break;
-					case ReturnType.RETURN_TAGS: s.Returns.ReturnTags.IsEnabled = true; break;
+					case ReturnType.EmailLabel: s.Returns.EmailLabels.IsEnabled = true; break;
+					case ReturnType.Print: s.Returns.PrintedLabel.IsEnabled = true; break;
+					case ReturnType.ReturnTag: s.Returns.ReturnTags.IsEnabled = true; break;
 				}
 			}
 
@@ -449,7 +449,7 @@ namespace PriraVik.Desktop.Rating.Utilities
 
 			// The dangerous goods settings are shipment-level, so with several packages they
 			// accumulate, and the last package with battery goods decides DGType.
-			if (shipment.Packages[i].SpecialServices.DangerousGoodsType != DangerousGoodsType.NONE)
+			if (shipment.Packages[i].SpecialServices.DangerousGoodsType != DangerousGoodsType.None)
 			{
 				switch (shipment.Packages[i].SpecialServices.DangerousGoodsType)
 				{
@@ -465,7 +465,7 @@ namespace PriraVik.Desktop.Rating.Utilities
 						s.SpecialService.HazardousMaterials.IsEnabled = true;
 						// This hazmat item uses fixed "Test" values and is added for each package
 						// of this type.
-						BusinessObjects.Shipping.HazardousItem item = new HazardousItem();
+						BusinessObjects.HazardousItem item = new BusinessObjects.HazardousItem();
 						item.HazardousClass = "Test";
 						item.ID = "Test";
 						p.SpecialServices.HazardousMaterials.HazmatItems.Add(item);

@@ -284,9 +284,9 @@ namespace PriraVik.Desktop.Rating.Utilities
             // check if special case for Smart Post
             if (_screen.SelectedServiceType == ServiceType.SmartPostParcelSelect
                   || _screen.SelectedServiceType == ServiceType.SmartPostParcelSelect
-                  || _screen.SelectedServiceType == ServiceType.SMARTPOSTSTANDARDMAIL
+                  || _screen.SelectedServiceType == ServiceType.SmartPostParcelPost
                   || _screen.SelectedServiceType == ServiceType.SmartPostBoundPrintedMatter
-                  || _screen.SelectedServiceType == ServiceType.SMARTPOSTMEDIAMAIL
+                  || _screen.SelectedServiceType == ServiceType.SmartPostMedia
                   || _screen.SelectedServiceType == ServiceType.NONE)
             {
                 // The SmartPost rate is visible only for US to US with no service or a SmartPost

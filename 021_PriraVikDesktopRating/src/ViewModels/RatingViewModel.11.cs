@@ -472,7 +472,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 {
                     await this.QuickQuote();
                 }
-                else if (Shipment.ServiceType == ServiceTypeCode.ZZZ)
+                else if (Shipment.ServiceType == ServiceType.AllServices)
                 {
                     await this.RateShipment(true); // FSUS      
                 }

@@ -447,7 +447,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             // Only Rating batches with a SingleCharge feed the totals. Each total
                             // is charge plus total taxes plus customer handling charge; for
                             // example 10.00 + 0.80 + 1.20 adds 12.00 to the net total.
-                            if (rl.BatchType == FileTypes.Rating)
+                            if (rl.BatchType == BatchType.Rate)
                             {
                                 if (rl.SingleCharge != null)
                                 {

@@ -18,6 +18,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
     using DataHelper.ImportTemplate;
     using PriraVik.BusinessObjects.ShipProcess;
     using Interaction.Wizard.RatingInteraction.Views;
+    using PriraVik.Desktop.Rating.Views;
     using PriraVik.Rating.BusinessObjects;
     using PriraVik.Rating.BusinessObjects.Converters;
     using PriraVik.Rating.BusinessObjects.Enums;

@@ -489,7 +489,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                 // until the shipment is replaced.
                                 if (!(ScreenInformation.SelectedSenderCountry.Code == "MX" && ScreenInformation.SelectedRecipientCountry.Code == "MX"))
                                 {
-                                    if (p.Dimensions.MeasurementType == DimensionMeasurementType.Inches)
+                                    if (p.Dimensions.MeasurementType == DimensionMeasurementType.IN)
                                     {
                                         // In inches, a side from 96 up to but not including 144
                                         // sets OverLength; the else branch only runs when no side
@@ -504,7 +504,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                             Shipment.LTLFreight.SpecialServices.OversizeExtremeLength = true;
                                         }
                                     }
-                                    else if (p.Dimensions.MeasurementType == DimensionMeasurementType.Centimeters)
+                                    else if (p.Dimensions.MeasurementType == DimensionMeasurementType.CM)
                                     {
                                         // The centimetre limits track the inch ones: 96 in is
                                         // about 243.8 cm and 144 in is about 365.8 cm, so 243 and

@@ -43,6 +43,7 @@ using PriraVik.BusinessObjects.Commodities;
 using PriraVik.Rating.ControlsHelpers;
 
 using Message = PriraVik.Client.Infrastructure.Message;
+using AddressBookItem = PELVAVIO.Shipping.BusinessObjects.AddressBookItem;
 namespace PriraVik.Desktop.Rating.ViewModels
 {
     public partial class RatingViewModel : PriraVik.Client.Infrastructure.ViewModelBase, IRatingViewModel, PriraVik.Client.Infrastructure.IViewModel, System.IDisposable

@@ -13,6 +13,12 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Rate All")] RateAll,
         [Description("Transit Time")] Transit,
         [Description("Rate Small And LTL")] RateSmallAndLTL,
-        [Description("Rate LANNEVEL Import")] RateLANNEVELImport
+        [Description("Rate LANNEVEL Import")] RateLANNEVELImport,
+        // Names that the rates screen (021) uses.
+        UniqueServiceID,
+        UniqueServiceIDBroker,
+        UniqueServiceIDMPSImport,
+        UniqueServiceIDPackAndLTL,
+        UniqueServiceIDTransitTime
     }
 }

@@ -17,6 +17,8 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Broker Inclusive Non Resident Importer")] Broker_Inclusive_Non_Resident_Importer = 3,
         [Description("Broker Select")] Broker_Select = 4,
         [Description("Broker Select Non Resident Importer")] Broker_Select_Non_Resident_Importer = 5,
-
+        // Names that the rates screen (021) uses.
+        Origin = 6,
+        USE_SHIPPERS_BROKER = 7
     }
 }

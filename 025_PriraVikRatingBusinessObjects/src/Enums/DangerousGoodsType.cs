@@ -13,7 +13,13 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("None")] None = 1,
         [Description("Hazmat")] Hazmat = 2,
         [Description("Inaccessible Dangerous Goods")] Inaccessible_Dangerous_Goods = 3,
-        [Description("Accessible Dangerous Goods")] Accessible_Dangerous_Goods = 4
-        
+        [Description("Accessible Dangerous Goods")] Accessible_Dangerous_Goods = 4,
+        // Names that the rates screen (021) uses.
+        BATTERIES_ACCESSIBLE = 5,
+        BATTERIES_CONTAINED = 6,
+        DANGEROUSGOODSTYPE = 7,
+        AccessibleDryIce = 8,
+        InAccessibleDryIce = 9,
+        UnKnown = 10
     }
 }

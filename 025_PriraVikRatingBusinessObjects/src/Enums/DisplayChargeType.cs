@@ -16,7 +16,10 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Display Net Rates")] Net_Only = 2,
         [Description("Display List Rates")] List_Only = 3,
         [Description("Display Net and OneRate Rates")] Net_And_OneRate = 4,
-        [Description("Display List and OneRate Rates")] List_And_OneRate = 5
-        
+        [Description("Display List and OneRate Rates")] List_And_OneRate = 5,
+        // Names that the rates screen (021) uses.
+        MaxList = 6,
+        MaxNet = 7,
+        NONE = 8
     }
 }

@@ -17,6 +17,10 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Percentage Of Total Charge")]
         Percentage_Of_Total_Charge = 4,
         [Description("Percentage Of Freight Charge")]
-        Percentage_Of_Freight_Charge = 5
+        Percentage_Of_Freight_Charge = 5,
+        // Names that the rates screen (021) uses.
+        Percentage = 6,
+        PercentageListRatePackage = 7,
+        PercentageNetFreightPackage = 8
     }
 }

@@ -14,6 +14,25 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Detailed Rate Quote")]
         Detailed_Rate = 2,
         [Description("Time in Transit")]
-        Time_In_Transit = 4
+        Time_In_Transit = 4,
+        // The rates screen (021) names these types. They are separate codes, not bits: they start at 8 so none equals a mix of the three bits above.
+        ACCOUNT = 8,
+        Detailed = 9,
+        FREIGHT = 10,
+        FreightRating = 11,
+        FreightUnspecified = 12,
+        LTLFreightGroup = 13,
+        Multiple = 14,
+        NONE = 15,
+        Package = 16,
+        PackageGroup = 17,
+        PackageRating = 18,
+        PayorList = 19,
+        QuickQuote = 20,
+        Rating = 21,
+        S1 = 22,
+        Single = 23,
+        Totals = 24,
+        SmartPost = 25
     }
 }

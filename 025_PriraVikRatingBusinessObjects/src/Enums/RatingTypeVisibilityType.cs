@@ -21,6 +21,13 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Simple and Time in Transit")]
         Simple_And_TimeInTransit = 6,
         [Description("Detailed and Time in Tranist")]
-        Detailed_And_TimeInTransit = 7
+        Detailed_And_TimeInTransit = 7,
+        // The codes the rates screen (021) reads, continuing the sequence.
+        FREIGHT = 8,
+        PACKAGE = 9,
+        PACKAGEANDFREIGHT = 10,
+        PACKAGEANDPACKAGEGROUP = 11,
+        PACKAGEGROUP = 12,
+        PACKAGEGROUPANDFREIGHT = 13
     }
 }

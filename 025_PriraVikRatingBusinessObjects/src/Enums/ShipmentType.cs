@@ -16,6 +16,37 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("LTL Freight")]
         LTL_Freight = 4,
         [Description("Freight Box Quote*")]
-        Freight_Box = 8        
+        Freight_Box = 8,
+        // The rates screen (021) names these kinds. They are separate codes, not bits: they start at 16 so none equals a mix of the four bits above.
+        Basic = 16,
+        CarRentalReturn = 17,
+        DOMESTIC_POUND = 18,
+        DOMESTIC_WEIGHT = 19,
+        Dimensional = 20,
+        Express = 21,
+        ExpressRatingRequest = 22,
+        Freight = 23,
+        FreightRatingRequest = 24,
+        FreightUnspecifiedRequest = 25,
+        GroundFreight = 26,
+        GroundLTLPlus = 27,
+        GroundPallet = 28,
+        Ground_Home = 29,
+        INTERNATIONAL_POUND = 30,
+        LTL = 31,
+        LTLFreightDomestic = 32,
+        LTLFreightExpGroup = 33,
+        LTLFreightGround = 34,
+        LTLFreightGroup = 35,
+        MULTI_WEIGHT = 36,
+        Multiple = 37,
+        NONE = 38,
+        None = 39,
+        PalletRatingRequest = 40,
+        Priority = 41,
+        SLPackage = 42,
+        SLPackageHierarchy = 43,
+        USFREIGHT = 44,
+        Unknown = 45
     }
 }

@@ -39,5 +39,19 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         Express_Freight_LTL_Freight_And_Freight_Box = 14,
         [Description("LTL Freight and Freight Box")]
         LTL_Freight_And_Freight_Box = 15,
+        // The codes the rates screen (021) reads, continuing the sequence.
+        FREIGHT = 16,
+        FREIGHTANDEXPRESS = 17,
+        HIERARCHYANDEXPRESSFREIGHT = 18,
+        HIERARCHYANDFREIGHT = 19,
+        HIERARCHYANDFREIGHTANDEXPRESS = 20,
+        PACKAGE = 21,
+        PACKAGEANDEXPRESSFREIGHT = 22,
+        PACKAGEANDFREIGHT = 23,
+        PACKAGEANDFREIGHTANDEXPRESS = 24,
+        PACKAGEANDHIERARCHY = 25,
+        PACKAGEANDHIERARCHYANDEXPRESSFREIGHT = 26,
+        PACKAGEANDHIERARCHYANDFREIGHT = 27,
+        PACKAGEHIERARCHY = 28
     }
 }

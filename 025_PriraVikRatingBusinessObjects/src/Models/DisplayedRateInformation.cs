@@ -1,4 +1,5 @@
 using PriraVik.BusinessObjects.Shipping;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -6,7 +7,7 @@ namespace PriraVik.Rating.BusinessObjects.Models
 {
     /// <summary>
     /// One rate line of the rating screens, made from a web service reply: the service, its
-    /// transit time and each charge kind as formatted text and as a breakdown.
+    /// transit (delivery) date and each charge kind as formatted text and as a breakdown.
     /// </summary>
     public class DisplayedRateInformation : BaseModel
     {
@@ -35,7 +36,7 @@ namespace PriraVik.Rating.BusinessObjects.Models
             Charges = reply.Charges;
             if (reply.TransitTime != null)
             {
-                TransitTime = reply.TransitTime.GroundTimeInTransit;
+                TransitTime = reply.TransitTime.DeliveryDate;
                 if (showTransitTime)
                 {
                     TransitTimePretty = reply.TransitTime.FormattedString;
@@ -78,7 +79,7 @@ namespace PriraVik.Rating.BusinessObjects.Models
         public ShipmentReply Reply { get; set; }
         public ServiceType Service { get; set; }
         public Charges Charges { get; set; }
-        public int TransitTime { get; set; }
+        public DateTime TransitTime { get; set; }
         public string TransitTimePretty { get; set; }
         public string FreightClassesToolTip { get; set; }
         public string FormattedNet { get; set; }

@@ -1,0 +1,22 @@
+// Missing from the first commit; written like the other screens' lookup providers
+// (ShippingIntegrationService in 022, PickupIntegrationService in 019).
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Integration;
+using Microsoft.Practices.Prism.Events;
+using Unity;
+
+namespace PriraVik.Desktop.Rating
+{
+    /// <summary>
+    /// Lookup provider of the "Rating Import" entry (RegisterBatch). Like the shipping and pickup
+    /// providers, it reads none of its arguments and returns an empty reply.
+    /// </summary>
+    public class RatingIntegrationService : IIntegrateable
+    {
+        public IntegrationReply Lookup(object o, string GUID, IUnityContainer _container, IEventAggregator eventaggregator, ILogger logger, object additionalInformation = null)
+        {
+            var results = new IntegrationReply();
+            return results;
+        }
+    }
+}
