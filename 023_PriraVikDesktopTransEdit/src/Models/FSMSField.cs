@@ -1,5 +1,3 @@
-// Missing from the first commit: an FSMS field (number, recurrence, value) and the stored
-// field description, as the TransEdit seed (040) holds them in its own namespace.
 namespace PriraVik.Desktop.TransEdit.Models
 {
     using System;
