@@ -504,7 +504,8 @@ namespace PriraVik.Desktop.Client.ViewModels
         }
 
         /// <summary>
-        /// Every popup view model published with OpenPopupWindow is shown in the popup region.
+        /// Every popup view model published with OpenPopupWindow is shown in the popup region. A
+        /// closed or hidden one opens Maximized, the state on which popups load their data.
         /// </summary>
         private void OpenPopupWindow(PopupViewModelBase vm)
         {
@@ -512,7 +513,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (vm.WindowState == PopupWindowState.Closed || vm.WindowState == PopupWindowState.Hidden)
-                    vm.WindowState = PopupWindowState.Visible;
+                    vm.WindowState = PopupWindowState.Maximized;
                 _container.Resolve<IApplicationCommands>().OpenPopupView(vm.Caption, vm);
             }));
         }
