@@ -245,8 +245,8 @@ namespace PriraVik.Beacon.DataProvider.Providers
                 ///Convert the item to the interface
                 foreach (Entities.BeaconAirbillTypeCode item in allValues)
                 {
-                    // FormatItem copies only Code and Description. The ID and InsertDate are not
-                    // carried into the model.
+                    // FormatItem copies Code, Description and the ID. InsertDate is not carried
+                    // into the model.
                     items.Add(FormatItem(item));
                 }
             }
@@ -307,7 +307,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
             {
                 try
                 {
-                    var data = context.AirBillTypes.Single(k => k.ID == 1);
+                    var data = context.AirBillTypes.Single(k => k.ID == code.DatabaseID);
 
                     // Updating resets InsertDate to the current local time, so the column records
                     // the last change rather than the first insert.
@@ -348,6 +348,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
                 {                    
                     Description=a.Description,
                     Code=a.Code,
+                    DatabaseID=a.ID,
                 };
 
                 return record;

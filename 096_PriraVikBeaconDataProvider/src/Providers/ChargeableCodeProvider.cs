@@ -210,7 +210,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
                 {
                     // Single throws when there is no match, and that error reaches the caller
                     // wrapped.
-                    BeaconChargeableCode toEdit = context.ChargeableCodes.Single(k => k.ID == 1);
+                    BeaconChargeableCode toEdit = context.ChargeableCodes.Single(k => k.ID == code.DatabaseID);
                     // InsertDate is overwritten with the time of the update.
                     toEdit.InsertDate = DateTime.Now;
                     toEdit.Code = code.Number;
@@ -229,7 +229,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
         }
 
         /// <summary>
-        /// Only Description and Number are copied; ID and InsertDate are not carried to the
+        /// Description, Number and the row ID are copied; InsertDate is not carried to the
         /// business object.
         /// </summary>
         private ChargeableCode FormatItem(BeaconChargeableCode item)
@@ -239,6 +239,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
             ChargeableCode returnMe = new ChargeableCode();
             returnMe.Description = item.Description;
             returnMe.Number = item.Code;
+            returnMe.DatabaseID = item.ID;
             return returnMe;
         }
 
