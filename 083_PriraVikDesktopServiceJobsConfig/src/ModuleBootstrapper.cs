@@ -6,6 +6,8 @@ using Microsoft.Practices.Prism.Modularity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Client.Infrastructure.ServiceJobs;
+using PriraVik.Client.Infrastructure.ServiceJobs.Services;
 using PriraVik.Desktop.ServiceJobs.Configuration.Models;
 using PriraVik.Desktop.ServiceJobs.Configuration.ViewModels;
 using PriraVik.Desktop.ServiceJobs.Configuration.Views;
@@ -63,6 +65,9 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration
       _container.RegisterType<IConfigurationPopupViewModel, ConfigurationPopupViewModel>();
       _container.RegisterType<IEditJobItemPopupViewModel, EditJobItemPopupViewModel>();
       _container.RegisterType<IExecutePopupViewModel, ExecutePopupViewModel>();
+      // The job list and the run log the screens resolve; the console service (156) registers the same.
+      _container.RegisterType<IServiceJobProvider, ServiceJobList>();
+      _container.RegisterType<IServiceLogger, ServiceLoggerz>();
 
       _menus.RegisterMenuItem(ModuleName.Name, ModuleName.Name, typeof(MainViewModel), Security.Menu.Key, MenuType.AutomationSettings, MenuDisplayImage);
       RegisterModuleSecurity();

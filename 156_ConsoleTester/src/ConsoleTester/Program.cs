@@ -252,21 +252,4 @@ namespace ConsoleTester
             Console.WriteLine(s);
         }
     }
-
-    [Serializable]
-    public class ServiceConfig
-    {
-        public bool ShowAssemblyLog { get; set; }
-        public bool OutputConsoleLogToFile { get; set; }
-        public bool AlwaysPrintJobList { get; set; }
-        /// <summary>
-        /// Defaults used when the settings file is absent or cannot be read.
-        /// </summary>
-        public ServiceConfig()
-        {
-            ShowAssemblyLog = true;
-            OutputConsoleLogToFile = false;
-            AlwaysPrintJobList = true;
-        }
-    }
 }
