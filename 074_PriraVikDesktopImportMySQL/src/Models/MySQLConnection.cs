@@ -279,7 +279,8 @@ namespace PriraVik.Desktop.Import.MySQL.Models
             // IgnorePrepare is kept in the settings, but the served MySql.Data (8.0.31) has no such option: statements are always prepared.
             MySQLBuilder.IncludeSecurityAsserts = IncludeSecurityAssets;
             MySQLBuilder.InteractiveSession = InteractiveSession;
-            MySQLBuilder.IntegratedSecurity = IntegratedSecurity;
+            // The served MySql.Data refuses this option off Windows whatever its value; false is its default.
+            if (IntegratedSecurity) { MySQLBuilder.IntegratedSecurity = true; }
             MySQLBuilder.Logging = Logging;
             MySQLBuilder.OldGuids = OldGuids;
             MySQLBuilder.PersistSecurityInfo = PersistSecurityInformation;
