@@ -29,6 +29,8 @@ namespace PriraVik.BusinessObjects
 
         public PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes PELVAVIOAddressType { get; set; }
 
+        public PriraVik.BusinessObjects.Enums.PELVAVIOAccountType PELVAVIOAccountType { get; set; }
+
         public AdressBookLookupItem()
         {
             Code = "";
@@ -48,6 +50,7 @@ namespace PriraVik.BusinessObjects
             ID = item.DatabaseID;
             Code = item.ID ?? "";
             PELVAVIOAddressType = item.PELVAVIOAddressType;
+            PELVAVIOAccountType = item.PELVAVIOAccountType;
             if (item.Address != null)
             {
                 Company = item.Address.Company ?? "";

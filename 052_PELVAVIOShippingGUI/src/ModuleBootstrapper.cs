@@ -180,7 +180,7 @@ namespace PELVAVIO.Shipping.GUI
             _container.RegisterType<IChangeShipDateViewModel, ChangeShipDateViewModel>();
             _container.RegisterType<IChangeShipDateView, ChangeShipDateView>();
             // binding shipment to pelvavio interface
-            _container.RegisterType<IShipmentObject, Shipment>();
+            _container.RegisterType<IShipmentObject, Models.Shipment>();
 
             // NEW INSTALL
             _container.RegisterType<INewInstallGUIModules, NewInstallViews>();
@@ -226,6 +226,7 @@ namespace PELVAVIO.Shipping.GUI
             _container.RegisterType<ITNTConfigurationItem, GroupShipmentTransactionDelay>("GroupShippingDelay");
             _container.RegisterType<IShipmentConsolidationService, ShipmentConsolidationService>();
             _container.RegisterType<ITNTShippingService, PELVAVIOShippingService>();
+            _container.RegisterType<IShipper, Shipper>();
 
             _container.RegisterType<IStartupService, StartupService>(new ContainerControlledLifetimeManager());
             // Resolving the singleton right after registering it builds the StartupService now,
@@ -241,7 +242,7 @@ namespace PELVAVIO.Shipping.GUI
             _menus.RegisterMenuItem(pelvavioMenu, pelvavioMenu, typeof(MainViewModel), PELVAVIO.Shipping.GUI.Models.Security.Menu.Key,  MenuType.Shipping, MenuDisplayImage);
 
             // test
-            if (InDebug.ToolboxInDevelopment)
+            if (PELVAVIO.Shipping.BusinessObjects.Services.InDebug.ToolboxInDevelopment)
             {
                 // Development-only admin entries keep the label on one line as "<menu> <suffix>",
                 // unlike the wrapped shipping menu entry.
@@ -249,25 +250,25 @@ namespace PELVAVIO.Shipping.GUI
                 _menus.RegisterMenuItem(tmpText, tmpText, typeof(TestingViewModel), PELVAVIO.Shipping.GUI.Models.Security.Menu.Key, MenuType.Admin, MenuDisplayImage);
             }
 
-            if (InDebug.ToolboxInDevelopment)
+            if (PELVAVIO.Shipping.BusinessObjects.Services.InDebug.ToolboxInDevelopment)
             {
                 string tmpText = Resources.MenuPELVAVIO + " " + Resources.EDIUploadConfiguration;
                 _menus.RegisterMenuItem(tmpText, tmpText, typeof(EDIDropConfigurationPopupViewModel), PELVAVIO.Shipping.GUI.Models.Security.Menu.Key, MenuType.Admin, MenuDisplayImage);
             }
 
-            if (InDebug.ToolboxInDevelopment)
+            if (PELVAVIO.Shipping.BusinessObjects.Services.InDebug.ToolboxInDevelopment)
             {
                 string tmpText = Resources.MenuPELVAVIO + " History";
                 _menus.RegisterMenuItem(tmpText, tmpText, typeof(ShippingHistoryViewModel), PELVAVIO.Shipping.GUI.Models.Security.Menu.Key, MenuType.Admin, MenuDisplayImage);
             }
 
-            if (InDebug.ToolboxInDevelopment)
+            if (PELVAVIO.Shipping.BusinessObjects.Services.InDebug.ToolboxInDevelopment)
             {
                 string tmpUpdateText = Resources.MenuPELVAVIO + " Templates";
                 _menus.RegisterMenuItem(tmpUpdateText, tmpUpdateText, typeof(ShippingTemplatesPopupViewModel), PELVAVIO.Shipping.GUI.Models.Security.Menu.Key, MenuType.Admin, MenuDisplayImage);
             }
 
-            if (InDebug.ToolboxInDevelopment)
+            if (PELVAVIO.Shipping.BusinessObjects.Services.InDebug.ToolboxInDevelopment)
             {
                 string tmpText = Resources.MenuPELVAVIO + " Settings";
                 _menus.RegisterMenuItem(tmpText, tmpText, typeof(PELVAVIOSettingsPopupViewModel), PELVAVIO.Shipping.GUI.Models.Security.Menu.Key, MenuType.Admin, MenuDisplayImage);

@@ -27,6 +27,14 @@ namespace PELVAVIO.Shipping.BusinessObjects
         RalriNia = 30,
         [Description("Please Select")]
         NONE = 0,
+        // Names 052's screens use.
+        Hospital = 31,
+        ACS = 32,
+        RalriNia_CS = 33,
+        ECS = 34,
+        PDI = 35,
+        Mass = 36,
+        MassRalriNia = 37
     }
 
     /// <summary>
@@ -57,7 +65,54 @@ namespace PELVAVIO.Shipping.BusinessObjects
         [Description("Created")]
         Created = 85,
         [Description("ERROR")]
-        ERROR = 90
+        ERROR = 90,
+        // Names 052's screens use.
+        [Description("Returns Label Processed")]
+        Processed_ReturnsLabel = 91,
+        [Description("Auto Archive Accepted")]
+        AutoArchiveAccepted = 92,
+        [Description("Auto Archive Warning")]
+        AutoArchiveWarning = 93,
+        [Description("Delivery Notification")]
+        DeliveryNotification = 94,
+        [Description("Print Error")]
+        PrintError = 95,
+        [Description("Logic Error")]
+        LogicError = 96,
+        [Description("Service Error")]
+        ServiceError = 97,
+        [Description("Label Error")]
+        LabelError = 98,
+        [Description("Printed")]
+        Printed = 99,
+        [Description("Label Printed")]
+        Label_Printed = 100,
+        [Description("Manifested")]
+        Manifest = 101,
+        [Description("Unprinted On Hold")]
+        UnprintedOnHold = 102,
+        [Description("Saved")]
+        Saved = 103,
+        [Description("Exported")]
+        Exported = 104,
+        [Description("Manually Exported")]
+        ManuallyExported = 105,
+        [Description("Validation Failed")]
+        ValidationFailed = 106,
+        [Description("In Process")]
+        InProcess = 107,
+        [Description("Pending Document Upload")]
+        PendingDocumentUpload = 108,
+        [Description("Pending Deletion")]
+        PendingDeletion = 109,
+        [Description("Open")]
+        Open = 110,
+        [Description("Incomplete")]
+        Incomplete = 111,
+        [Description("Other")]
+        Other = 112,
+        [Description("History")]
+        HistoryStatuses = 113
     }
 
     /// <summary>
@@ -196,7 +251,12 @@ namespace PELVAVIO.Shipping.BusinessObjects
         ShipmentServiceTypeGrouping = 190,
         [DropDownDisplay("Sender ID")]
         [Description("SenderID")]
-        SenderID = 200
+        SenderID = 200,
+        // Names 052's screens use.
+        [Description("Package Reference")]
+        PackageReference = 221,
+        [Description("Last Thirty Days")]
+        ShowHistoryThirtyDays = 222
     }
 
     /// <summary>
@@ -299,7 +359,10 @@ namespace PELVAVIO.Shipping.BusinessObjects
         [Description("Ends With")]
         EndsWith = 3,
         [Description("Contains")]
-        Contains = 4
+        Contains = 4,
+        // Names 052's screens use.
+        [Description("Does Not Contain")]
+        NotContains = 5
     }
 
     public enum CertificateOfOrigin
@@ -333,7 +396,14 @@ namespace PELVAVIO.Shipping.BusinessObjects
         INV = 70,
         [PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOConversion("N")]
         [Description("NAFTA")]
-        N = 80
+        N = 80,
+        // Names 052's screens use.
+        Form_B = 81,
+        Form_P = 82,
+        Form_T = 83,
+        Generalised_System_of_Preference = 84,
+        MSA = 85,
+        Other_Country_Specific_Declaration = 86
     }
 
     public enum CloseMethodType
@@ -426,6 +496,10 @@ namespace PELVAVIO.Shipping.BusinessObjects
         [Description("EX")]
         [PELVAVIOConversion("EX")]
         EX = 3,
+        // Names 052's screens use.
+        T1 = 4,
+        T2 = 5,
+        T3 = 6
     }
 
     public enum MRN
@@ -445,7 +519,11 @@ namespace PELVAVIO.Shipping.BusinessObjects
         T2 = 2,
         [Description("T2LF Clearance")]
         [PELVAVIOConversion("T2LF")]
-        T2LF = 3
+        T2LF = 3,
+        // Names 052's screens use.
+        MRN = 4,
+        TRN = 5,
+        ITN = 6
     }
 
     public enum EDIUploadType

@@ -17,6 +17,8 @@ namespace PriraVik.BusinessObjects.Enums
         ExpressInternationalGL = 15,
         // Further names that callers use.
         None = 16,
-        Unknown = 17
+        Unknown = 17,
+        // An account cleared to change the ship date (052's shipping history).
+        Approved = 18
     }
 }

@@ -33,6 +33,10 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Depot")]
         Depot = 51,
         [Description("Hub Airport")]
-        HubAirport = 52
+        HubAirport = 52,
+        // The address lookup of 052's commercial invoice: by contact name, without a postcode.
+        ContactNameAndNoPostcode = 53,
+        // Sender and receiver (052's shipping history lists these as senders).
+        Both = 54
     }
 }

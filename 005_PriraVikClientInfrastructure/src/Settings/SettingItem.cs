@@ -35,6 +35,9 @@ namespace PriraVik.Client.Infrastructure.Settings
         public string[] AllowedValues { get; set; }
         public bool ResolveInterfaceTypes { get; set; }
         public bool ResolveENUM { get; set; }
+        /// <summary>Shown masked on a settings screen (its item's TextVisible is HiddenField).</summary>
+        [XmlIgnore]
+        public bool HiddenField { get; set; }
 
         [XmlIgnore]
         public Type ItemType { get; set; }

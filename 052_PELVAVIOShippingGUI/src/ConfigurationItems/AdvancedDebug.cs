@@ -31,7 +31,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
         public string LocalizedNameKey
         { get { return "ADVANCED_DEBUG_CAPTURE"; } }
 
-        public HiddenValue TextVisible => HiddenValue.No;
+        public HiddenValue TextVisible => HiddenValue.ClearText;
 
         public string TabName => Resources.Settings_TabName_Testing;
     }

@@ -43,7 +43,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
         public HiddenValue TextVisible
         {
             // Shown as a ComboBox; only the two password items use PasswordBox.
-            get { return HiddenValue.ComboBox; }
+            get { return HiddenValue.ClearText; }
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
         }
         public HiddenValue TextVisible
         {
-            get { return HiddenValue.ComboBox; }
+            get { return HiddenValue.ClearText; }
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
         /// </summary>
         public HiddenValue TextVisible
         {
-            get { return HiddenValue.ComboBox; }
+            get { return HiddenValue.ClearText; }
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
         }
         public HiddenValue TextVisible
         {
-            get { return HiddenValue.ComboBox; }
+            get { return HiddenValue.ClearText; }
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
 
         public string LocalizedNameKey => "PELVAVIO_Setting_DO_NOT_PRINT_RALRINIA_CI";
 
-        public PELVAVIO.Shipping.BusinessObjects.Services.HiddenValue TextVisible => PELVAVIO.Shipping.BusinessObjects.Services.HiddenValue.No;
+        public PELVAVIO.Shipping.BusinessObjects.Services.HiddenValue TextVisible => PELVAVIO.Shipping.BusinessObjects.Services.HiddenValue.ClearText;
 
         public string TabName
         {

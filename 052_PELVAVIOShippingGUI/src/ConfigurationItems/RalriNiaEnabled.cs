@@ -29,7 +29,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
 
         public string LocalizedNameKey => "PELVAVIO_Setting_RALRINIA_ENABLED";
 
-        public PELVAVIO.Shipping.BusinessObjects.Services.HiddenValue TextVisible => PELVAVIO.Shipping.BusinessObjects.Services.HiddenValue.No;
+        public PELVAVIO.Shipping.BusinessObjects.Services.HiddenValue TextVisible => PELVAVIO.Shipping.BusinessObjects.Services.HiddenValue.ClearText;
 
         public string TabName
         {

@@ -48,7 +48,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
         }
         public HiddenValue TextVisible
         {
-            get { return HiddenValue.ComboBox; }
+            get { return HiddenValue.ClearText; }
         }
 
         /// <summary>

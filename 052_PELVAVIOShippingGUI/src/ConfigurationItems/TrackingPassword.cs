@@ -48,7 +48,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
         }
         public HiddenValue TextVisible
         {
-            get { return HiddenValue.PasswordBox; }
+            get { return HiddenValue.HiddenField; }
         }
 
         /// <summary>

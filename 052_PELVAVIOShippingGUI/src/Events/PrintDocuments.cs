@@ -23,5 +23,15 @@ namespace PELVAVIO.Shipping.GUI.Events
             get { return _PrintAll; }
             set { _PrintAll = value; }
         }
+
+        /// <summary>
+        /// The unique IDs of the packages to print; null prints every package.
+        /// </summary>
+        public System.Collections.Generic.List<string> PackageIDsToPrint { get; set; }
+
+        /// <summary>
+        /// Set when the request comes from a Link reference search rather than the screen.
+        /// </summary>
+        public bool FromLink { get; set; }
     }
 }

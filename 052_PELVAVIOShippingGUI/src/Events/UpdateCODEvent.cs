@@ -20,7 +20,7 @@ namespace PELVAVIO.Shipping.GUI.Events
         {
             this.Amount = 0.0M;
             this.CurrencyType = new CountryCurrency();
-            this.CollectionType = CODCollectionType.Cash; //default
+            this.CollectionType = CODCollectionType.CASH; //default
         }
 
         public decimal Amount { get; set; }

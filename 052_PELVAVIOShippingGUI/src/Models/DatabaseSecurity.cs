@@ -46,7 +46,7 @@ namespace PELVAVIO.Shipping.GUI.Models
                 }
                 if (user.Groups != null)
                 {
-                    foreach (Group g in user.Groups)
+                    foreach (PriraVik.Client.Infrastructure.Authentication.Group g in user.Groups)
                     {
                         // Groups without an id are skipped, so they never appear as selectable
                         // books.

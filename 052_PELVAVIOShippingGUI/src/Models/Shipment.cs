@@ -115,7 +115,7 @@ namespace PELVAVIO.Shipping.GUI.Models
             get
             {
                 bool IsHazmat = this.SpecialServices != null && this.SpecialServices.HazMat != null && this.SpecialServices.HazMat.Enabled;
-                bool IsCargo = this.Service != null && this.Service.ContentType == CommodityDocuments.Commodity;
+                bool IsCargo = this.Service != null && this.Service.ContentType == CommodityDocuments.Commodities;
                 bool IsDryIce = this.SpecialServices != null && this.SpecialServices.HazMat != null && this.SpecialServices.HazMat.DryIce != null && (this.SpecialServices.HazMat.DryIce).Enabled;
                 // This is true when CustomsControlled is false, whatever the variable name
                 // suggests.
@@ -157,7 +157,7 @@ namespace PELVAVIO.Shipping.GUI.Models
                 if (this.Service == null)
                 {
                     request.ServiceType = new PELVAVIOServiceType();
-                    request.DocumentOrCommodity = CommodityDocuments.Commodity;
+                    request.DocumentOrCommodity = CommodityDocuments.Commodities;
                 }
                 else
                 {
@@ -667,7 +667,7 @@ namespace PELVAVIO.Shipping.GUI.Models
             SpecialServices = new SpecialServices();
             ShipmentDate = System.DateTime.Now;
             // PaymentType is set again to Sender below. Both sets rebind the account list.
-            PaymentType = PaymentTypes.NotSet;
+            PaymentType = PaymentTypes.NONE;
             Packages = new ObservableCollection<GUIPackage>();
             DeliveryInstructions = "";
             Reference = "";
@@ -683,7 +683,7 @@ namespace PELVAVIO.Shipping.GUI.Models
             UserName = "";
             DatabaseID = null;
             ConsignmentNumber = "";
-            Status = ShipmentStatus.NotSent;
+            Status = ShipmentStatus.Created;
             PaymentType = PaymentTypes.SENDER;
             PropertyChanged += new PropertyChangedEventHandler(propertyChanged);
             Returns = new Returns();

@@ -142,57 +142,57 @@ namespace PELVAVIO.Shipping.GUI.Models
         List<ShipmentSearchCriteria> shipmentSearchCriteriaList = new List<ShipmentSearchCriteria>();
         if (!this.AllDates)
         {
-          shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ShipDateGreaterThanOrEquals, SearchQualifier.Equals, (object) this.ShipDate, (object) null));
+          shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ShipDate, SearchQualifier.Equal, (object) this.ShipDate, (object) null));
           // When CloseView is set, both date bounds use ShipDate, so the range is that single day
           // and ShipDateEnd is ignored.
           if (this.CloseView)
-            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ShipDateLessThanOrEquals, SearchQualifier.Equals, (object) this.ShipDate, (object) null));
+            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ShipDateEnd, SearchQualifier.Equal, (object) this.ShipDate, (object) null));
           else
-            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ShipDateLessThanOrEquals, SearchQualifier.Equals, (object) this.ShipDateEnd, (object) null));
+            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ShipDateEnd, SearchQualifier.Equal, (object) this.ShipDateEnd, (object) null));
         }
         // The service grouping is always sent, even for AllShipments.
-        shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ServiceGrouping, SearchQualifier.Equals, (object) this.ShipmentType, (object) null));
-        if (this.ShipmentStatus != ShipmentStatus.AllStatus)
+        shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ShipmentServiceTypeGrouping, SearchQualifier.Equal, (object) this.ShipmentType, (object) null));
+        if (this.ShipmentStatus != ShipmentStatus.None)
         {
           // HistoryStatuses turns into two NotEquals criteria, one excluding Incomplete and one
           // excluding AllStatus. Any other status besides AllStatus becomes a single Equals
           // criterion.
           if (this.ShipmentStatus != ShipmentStatus.HistoryStatuses)
-            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.HistoryStatus, SearchQualifier.Equals, (object) this.ShipmentStatus, (object) null));
+            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.Equal, (object) this.ShipmentStatus, (object) null));
           else
           {
-            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.HistoryStatus, SearchQualifier.NotEqual, (object) ShipmentStatus.Incomplete, (object) null));
-            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.HistoryStatus, SearchQualifier.NotEqual, (object) ShipmentStatus.AllStatus, (object) null));
+            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.NotEqual, (object) ShipmentStatus.Incomplete, (object) null));
+            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.NotEqual, (object) ShipmentStatus.None, (object) null));
           }
         }
         // SenderID only narrows the search when AllLocations is off.
         if (!this.AllLocations)
-          shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.CompanyAccNo, SearchQualifier.Equals, (object) this.SenderID, (object) null));
+          shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.SenderID, SearchQualifier.Equal, (object) this.SenderID, (object) null));
         switch (this.SearchType)
         {
           case SearchType.None:
             break;
-          case SearchType.ServiceType:
+          case SearchType.Service:
             // Contains, NotContains and BeginsWith all produce an Equals criterion on the service
             // type. Only NotEquals is passed through as it is. Any other operator adds no service
             // type criterion.
             switch (this.SearchOperator)
             {
-              case SearchQualifier.Equals:
+              case SearchQualifier.Equal:
               case SearchQualifier.Contains:
               case SearchQualifier.NotContains:
-              case SearchQualifier.BeginsWith:
-                shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ServiceType, SearchQualifier.Equals, (object) this.ServiceType, (object) null));
+              case SearchQualifier.StartsWith:
+                shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.Service, SearchQualifier.Equal, (object) this.ServiceType, (object) null));
                 break;
               case SearchQualifier.NotEqual:
-                shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.ServiceType, SearchQualifier.NotEqual, (object) this.ServiceType, (object) null));
+                shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.Service, SearchQualifier.NotEqual, (object) this.ServiceType, (object) null));
                 break;
             }
             break;
-          case SearchType.CountryCode:
+          case SearchType.Country:
             // Uses the chosen Country's code rather than SearchText, because the text box is
             // hidden for this search type.
-            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.CountryCode, this.SearchOperator, (object) this.Country.Code, (object) null));
+            shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(SearchType.Country, this.SearchOperator, (object) this.Country.Code, (object) null));
             break;
           default:
             shipmentSearchCriteriaList.Add(new ShipmentSearchCriteria(this.SearchType, this.SearchOperator, (object) this.SearchText, (object) null));
@@ -301,9 +301,9 @@ namespace PELVAVIO.Shipping.GUI.Models
       this.ShipDateEnd = DateTime.Now.Date;
       this.AllDates = false;
       this.AllLocations = true;
-      this.ShipmentType = SearchServiceGroupingType.AllShipments;
-      this.ShipmentStatus = ShipmentStatus.AllStatus;
-      this.SearchOperator = SearchQualifier.Equals;
+      this.ShipmentType = SearchServiceGroupingType.All;
+      this.ShipmentStatus = ShipmentStatus.None;
+      this.SearchOperator = SearchQualifier.Equal;
       this.SearchType = SearchType.None;
       this.SearchText = "";
       this._SettingValues = false;
@@ -452,12 +452,12 @@ namespace PELVAVIO.Shipping.GUI.Models
       this.SearchTypes.Clear();
       foreach (object obj in System.Enum.GetValues(typeof (SearchType)))
         this.SearchTypes.Add((SearchType) obj);
-      this.SearchTypes.Remove(SearchType.HistoryStatus);
-      this.SearchTypes.Remove(SearchType.ShipDateGreaterThanOrEquals);
-      this.SearchTypes.Remove(SearchType.ShipDateLessThanOrEquals);
+      this.SearchTypes.Remove(SearchType.Status);
+      this.SearchTypes.Remove(SearchType.ShipDate);
+      this.SearchTypes.Remove(SearchType.ShipDateEnd);
       this.SearchTypes.Remove(SearchType.ShipDate);
       this.SearchTypes.Remove(SearchType.ShowHistoryThirtyDays);
-      this.SearchTypes.Remove(SearchType.CompanyAccNo);
+      this.SearchTypes.Remove(SearchType.SenderID);
     }
 
     /// <summary>
@@ -668,10 +668,10 @@ namespace PELVAVIO.Shipping.GUI.Models
         this.TextVisible = false;
         switch (value)
         {
-          case SearchType.ServiceType:
+          case SearchType.Service:
             this.ServiceTypeVisible = true;
             break;
-          case SearchType.CountryCode:
+          case SearchType.Country:
             this.CountryVisible = true;
             break;
           default:

@@ -230,7 +230,7 @@ namespace PELVAVIO.Shipping.GUI.Services
             #region check for invoice
             // The invoice prompt applies only to customs-controlled commercial-invoice shipments
             // whose invoice amount differs from the total customs value.
-            if (i.Shipment.DocumentCommodityType == CommodityDocuments.CommercialInvoice &&
+            if (i.Shipment.DocumentCommodityType == CommodityDocuments.Commodities &&
                 i.Shipment.CustomsControlled &&
                 i.Shipment.InvoiceValue.Amount != i.Shipment.TotalCustomsValue)
             {
@@ -419,16 +419,16 @@ namespace PELVAVIO.Shipping.GUI.Services
             // other values keep the list order.
             switch (i.GroupSortOptions)
             {
-                case GroupShipSortType.ByCompanyName:
+                case GroupShipSortType.Company:
                     lstAddressBooks = lstAddressBooks.OrderBy(k => k.CompanyName).ToList();
                     break;
-                case GroupShipSortType.ByCity:
+                case GroupShipSortType.City:
                     lstAddressBooks = lstAddressBooks.OrderBy(k => k.City).ToList();
                     break;
-                case GroupShipSortType.ByPostCode:
+                case GroupShipSortType.PostalCode:
                     lstAddressBooks = lstAddressBooks.OrderBy(k => k.PostalCode).ToList();
                     break;
-                case GroupShipSortType.ByCountry:
+                case GroupShipSortType.Country:
                     lstAddressBooks = lstAddressBooks.OrderBy(k => k.Country).ToList();
                     break;
                 default:
@@ -514,7 +514,7 @@ namespace PELVAVIO.Shipping.GUI.Services
             Shipment shipment = i.Shipment;
 
             // Map printers
-            Printer p = _Container.Resolve<IPrinters>().GetPrinter();
+            Printer p = _Container.Resolve<PELVAVIO.Shipping.BusinessObjects.Services.IPrinters>().GetPrinter();
             MapPrintersClass.MapPrinters(ref shipment, p);
 
             if (i.PrintAll)
@@ -664,13 +664,13 @@ namespace PELVAVIO.Shipping.GUI.Services
                     // items with a database ID are reset to New so they can be retried.
                     if (i.GroupShipment)
                     {
-                        i.Shipment.Status = ShipmentStatus.Error;
+                        i.Shipment.Status = ShipmentStatus.ERROR;
                         databaseStatus = _PELVAVIOShippingDatabaseProvider.InsertAsync(i.Shipment, UserID, GroupID, false).GetAwaiter().GetResult();
                     }
                     else if (i.ProcessType == ProcessingInformation.ProcessingMethod.BatchFromHold && iDatabaseID != null)
                     {
-                        i.Shipment.Status = ShipmentStatus.New;
-                        databaseStatus = _PELVAVIOShippingDatabaseProvider.UpdateAsync((int)iDatabaseID, i.Shipment, backedupHoldOnly: false).GetAwaiter().GetResult();
+                        i.Shipment.Status = ShipmentStatus.Created;
+                        databaseStatus = _PELVAVIOShippingDatabaseProvider.UpdateAsync((int)iDatabaseID, i.Shipment).GetAwaiter().GetResult();
                         // A failed database update here throws, not just a reply message.
                         if (!databaseStatus.Status)
                             throw new Exception(databaseStatus.DetailedError);
@@ -713,7 +713,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                     // any other is inserted as a new TTR record.
                     if (iDatabaseID != null && i.Shipment.DatabaseID == iDatabaseID)
                     {
-                        databaseStatus = _PELVAVIOShippingDatabaseProvider.UpdateAsync((int)iDatabaseID, i.Shipment, backedupHoldOnly: false).GetAwaiter().GetResult();
+                        databaseStatus = _PELVAVIOShippingDatabaseProvider.UpdateAsync((int)iDatabaseID, i.Shipment).GetAwaiter().GetResult();
                     }
                     else
                     {
@@ -808,7 +808,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                     if (i.ProcessType == ProcessingInformation.ProcessingMethod.BatchFromHold || i.GroupShipment)
                     {
                         //set shipment to an error status
-                        shipment.Status = ShipmentStatus.Error;
+                        shipment.Status = ShipmentStatus.ERROR;
                         databaseStatus = _PELVAVIOShippingDatabaseProvider.InsertAsync(shipment, UserID, GroupID, false).GetAwaiter().GetResult();
                     }
                 }
@@ -835,7 +835,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                         // message.
                         if (iDatabaseID != null)
                         {
-                            databaseStatus = _PELVAVIOShippingDatabaseProvider.UpdateAsync((int)iDatabaseID, shipment, backedupHoldOnly: false).GetAwaiter().GetResult();
+                            databaseStatus = _PELVAVIOShippingDatabaseProvider.UpdateAsync((int)iDatabaseID, shipment).GetAwaiter().GetResult();
                             if (!databaseStatus.Status)
                                 throw new Exception(databaseStatus.DetailedError);
                         }
@@ -843,7 +843,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                         {
                             if (shipment.DatabaseID != null)
                             {
-                                databaseStatus = _PELVAVIOShippingDatabaseProvider.UpdateAsync((int)shipment.DatabaseID, shipment, backedupHoldOnly: false).GetAwaiter().GetResult();
+                                databaseStatus = _PELVAVIOShippingDatabaseProvider.UpdateAsync((int)shipment.DatabaseID, shipment).GetAwaiter().GetResult();
                             }
                             else
                             {
@@ -911,7 +911,7 @@ namespace PELVAVIO.Shipping.GUI.Services
         {
             get
             {
-                return _Container.Resolve<IPrinters>().GetPrinter();
+                return _Container.Resolve<PELVAVIO.Shipping.BusinessObjects.Services.IPrinters>().GetPrinter();
             }
         }
         private void Log(string message, Priority priority = Priority.High, TraceEventType trace = TraceEventType.Information, int logNumber = 0)

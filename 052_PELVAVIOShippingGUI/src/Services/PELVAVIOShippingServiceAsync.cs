@@ -390,7 +390,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 		  // list.
 		  switch (i.GroupSortOptions)
 		  {
-			case GroupShipSortType.CompanyName:
+			case GroupShipSortType.Company:
 			  addresses = addresses.OrderBy(k => k.CompanyName).ToList();
 			  break;
 			case GroupShipSortType.City:
@@ -471,7 +471,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 		  Shipment shipment = i.Shipment;
 		  // Printers are mapped again here because batch and group callers do not map them before
 		  // this call.
-		  Printer printer = _Container.Resolve<IPrinters>().GetPrinter();
+		  Printer printer = _Container.Resolve<PELVAVIO.Shipping.BusinessObjects.Services.IPrinters>().GetPrinter();
 		  MapPrintersClass.MapPrinters(ref shipment, printer);
 
 		  if (i.PrintAll)
@@ -610,12 +610,12 @@ namespace PELVAVIO.Shipping.GUI.Services
 			  // existing ID, and a database failure there aborts with an exception.
 			  if (i.GroupShipment)
 			  {
-				i.Shipment.Status = ShipmentStatus.Error;
+				i.Shipment.Status = ShipmentStatus.ERROR;
 				result = await _PELVAVIOShippingDatabaseProvider.InsertAsync(i.Shipment, UserID, GroupID, false);
 			  }
 			  else if ((i.ProcessType == ProcessingInformation.ProcessingMethod.BatchFromHold) && databaseId != null)
 			  {
-				i.Shipment.Status = ShipmentStatus.OnHold;
+				i.Shipment.Status = ShipmentStatus.Hold;
 				result = await _PELVAVIOShippingDatabaseProvider.UpdateAsync(databaseId.Value, i.Shipment, false);
 				if (!result.Status)
 				  throw new Exception(result.DetailedError);
@@ -666,7 +666,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 			else
 			{
 			  i.Shipment.Returns.Enabled = false;
-			  i.Shipment.ShipmentType = ShimentType.OutBoundShipment;
+			  i.Shipment.ShipmentType = ShimentType.SHIPMENT;
 			  result = await _PELVAVIOShippingDatabaseProvider.InsertAsync(i.Shipment, UserID, GroupID, false);
 			}
 
@@ -749,7 +749,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 			  results.ErrorMesssage = reply.ReturnReply.FormattedReplyMessage();
 			  if ((i.ProcessType == ProcessingInformation.ProcessingMethod.BatchFromHold || i.GroupShipment) )
 			  {
-				returnShipment.Status = ShipmentStatus.Error;
+				returnShipment.Status = ShipmentStatus.ERROR;
 				result = await _PELVAVIOShippingDatabaseProvider.InsertAsync(returnShipment, UserID, GroupID, false);
 			  }
 			}

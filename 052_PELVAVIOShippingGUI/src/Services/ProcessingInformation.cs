@@ -16,7 +16,8 @@ namespace PELVAVIO.Shipping.GUI.Services
             Screen,
             BatchFromHold,
             BatchFromBatchProvider,
-            Reprint
+            Reprint,
+            BatchToFile
         }
 
         /// <summary>

@@ -124,7 +124,7 @@ namespace PELVAVIO.Shipping.GUI.Services
             foreach (Shipment s in getResult.Result ?? new List<Shipment>())
             {
 
-                consolidate = this.ValidateConsolidation(pelvavio.CloneObject(), s.CloneObject());
+                consolidate = ValidateConsolidation(pelvavio.CloneObject(), s.CloneObject());
                 
                 if (consolidate)
                 {
@@ -262,7 +262,7 @@ namespace PELVAVIO.Shipping.GUI.Services
         /// <param name="currentShipment"></param>
         /// <param name="existingShipment"></param>
         /// <returns></returns>
-        private Boolean ValidateConsolidation(Shipment currentShipment, Shipment existingShipment)
+        internal static Boolean ValidateConsolidation(Shipment currentShipment, Shipment existingShipment)
         {
             // Only shipments in PendingDocumentUpload, Other or Printed status are still open to
             // receive more packages.

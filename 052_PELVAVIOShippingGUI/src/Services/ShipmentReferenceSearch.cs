@@ -70,23 +70,23 @@ namespace PELVAVIO.Shipping.GUI.Services
             List<ShipmentSearchCriteria> criteria = new List<ShipmentSearchCriteria>();
 
             //Get recent orders
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStartDateTime, SearchQualifier.Equals, DateTime.Now.AddDays(-1), null));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipDate, SearchQualifier.Equal, DateTime.Now.AddDays(-1), null));
             // The window runs from one day before now to 60 days after now, both taken from the
             // local clock at call time.
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentEndDateTime, SearchQualifier.Equals, DateTime.Now.AddDays(60), null));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipDateEnd, SearchQualifier.Equal, DateTime.Now.AddDays(60), null));
 
             //Exclude shipped, open and errored shipments
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.Shipped));
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.Open));
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.LogicError));
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.ServiceError));
-            criteria.Add(new ShipmentSearchCriteria(SearchType.ShipmentStatus, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.LabelError));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.Shipped));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.Open));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.LogicError));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.ServiceError));
+            criteria.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.NotEqual, BusinessObjects.ShipmentStatus.LabelError));
 
             // Shipment references must match exactly. Any other type, such as a package reference,
             // matches as a substring. The reference is trimmed either way, so " AB1 " with
             // Contains also finds "XAB12".
-            if (type == SearchType.ShipmentReference)
-                criteria.Add(new ShipmentSearchCriteria(type, SearchQualifier.Equals, reference.Trim()));
+            if (type == SearchType.Reference)
+                criteria.Add(new ShipmentSearchCriteria(type, SearchQualifier.Equal, reference.Trim()));
             else
                 criteria.Add(new ShipmentSearchCriteria(type, SearchQualifier.Contains, reference.Trim()));
 
@@ -173,7 +173,7 @@ namespace PELVAVIO.Shipping.GUI.Services
             else
             {
                 // Completed is treated as every package printed.
-                if (payload.shipment.Status == BusinessObjects.ShipmentStatus.Completed)
+                if (payload.shipment.Status == BusinessObjects.ShipmentStatus.Shipped)
                 {
                     UpdateNotificationArea("No Packages to Print", "All packages in this shipment have already been printed.");
                     _EventAggregator.GetEvent<ClearMainFormEvent>().Publish(true);
@@ -196,7 +196,7 @@ namespace PELVAVIO.Shipping.GUI.Services
         /// <param name="reference"></param>
         public void LookupByShipmentReference(string reference)
         {
-            LookupShipment(reference, SearchType.ShipmentReference, false);
+            LookupShipment(reference, SearchType.Reference, false);
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace PELVAVIO.Shipping.GUI.Services
         /// </summary>
         public void LookupByShipmentReference(string reference, bool edit)
         {
-            LookupShipment(reference, SearchType.ShipmentReference, edit);
+            LookupShipment(reference, SearchType.Reference, edit);
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace PELVAVIO.Shipping.GUI.TypeConverters
 					gui_shipment.AccountNumber = shipmentCopy.PaymentType.AccountNumber;
 					// The payment account type is kept on the party that pays: Sender for Collect,
 					// Recipient for ThirdParty; other types leave both unchanged.
-					if (gui_shipment.PaymentType == PaymentTypes.Collect) { gui_shipment.Sender.AccountType = shipmentCopy.PaymentType.AccountType; }
+					if (gui_shipment.PaymentType == PaymentTypes.RECIEVER) { gui_shipment.Sender.AccountType = shipmentCopy.PaymentType.AccountType; }
 					else if (gui_shipment.PaymentType == PaymentTypes.ThirdParty) { gui_shipment.Recipient.AccountType = shipmentCopy.PaymentType.AccountType; }
 					gui_shipment.ConsignmentNumber = shipmentCopy.ConsignmentNumber;
 					gui_shipment.Consolidated = shipmentCopy.Consolidated;
@@ -176,7 +176,7 @@ namespace PELVAVIO.Shipping.GUI.TypeConverters
 						case PaymentTypes.ThirdParty:
 							shipment.PaymentType.AccountType = guiShipmentCopy.Recipient.AccountType;
 							break;
-						case PaymentTypes.Collect:
+						case PaymentTypes.RECIEVER:
 							shipment.PaymentType.AccountType = guiShipmentCopy.Sender.AccountType;
 							break;
 					}
@@ -198,9 +198,9 @@ namespace PELVAVIO.Shipping.GUI.TypeConverters
 					// RalriNia takes precedence over Return; a return type also needs Returns itself
 					// enabled, not only the special service.
 					if (guiShipmentCopy.GroupShipment.RalriNia.Enabled)
-						shipment.ShipmentType = ShimentType.k_RalriNia;
+						shipment.ShipmentType = ShimentType.RALRINIA;
 					else if (guiShipmentCopy.SpecialServices.ReturnShipment.Enabled && guiShipmentCopy.Returns.Enabled)
-						shipment.ShipmentType = ShimentType.k_Return;
+						shipment.ShipmentType = ShimentType.RETURN;
 					else
 						shipment.ShipmentType = ShimentType.o_ServiceNotPresent;
 					shipment.Printers = guiShipmentCopy.Printers.CloneObject();

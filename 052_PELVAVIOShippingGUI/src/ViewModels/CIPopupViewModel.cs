@@ -28,6 +28,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 
 using Address = PELVAVIO.Shipping.BusinessObjects.Address;
 using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
+using Resources = PriraVik.Languages.Resources;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     /// <summary>
@@ -886,7 +887,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         // and the address stays set.
                         if (NonEUCountries)
                         {
-                            if (!shipTo.IsEmpty && shipTo.Country != CCIDestinationCountry)
+                            bool chOrLi = AllCHandLIShipments && (shipTo.Country == "CH" || shipTo.Country == "LI");
+                            if (!shipTo.IsEmpty && shipTo.Country != CCIDestinationCountry && !chOrLi)
                             {
                                 string message = Resources.Resources.CCICountryCodeMismatch.Replace("<recipCountry>", CCIDestinationCountry).Replace("<shipToCountry>", shipTo.Country);
                                 _Commands.DisplayMessage(Resources.Resources.Error, message);
@@ -920,17 +922,17 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             // The address is looked up by GUID and only the first match is used. When none is
             // found or the lookup throws, the user is told and an empty Address is returned, not
             // null.
-            List<AddressSearchCriteria> lstadrSrch = new List<AddressSearchCriteria>();
-            AddressSearchCriteria adrSrch = new AddressSearchCriteria();
+            List<PriraVik.BusinessObjects.AddressSearchCriteria> lstadrSrch = new List<PriraVik.BusinessObjects.AddressSearchCriteria>();
+            PriraVik.BusinessObjects.AddressSearchCriteria adrSrch = new PriraVik.BusinessObjects.AddressSearchCriteria();
             Address address = new Address();
             try
             {
-                adrSrch.searchField = AddressSearchType.GUID;
-                adrSrch.searchType = SearchQualifier.Equals;
+                adrSrch.searchField = PriraVik.BusinessObjects.AddressSearchType.GUID;
+                adrSrch.searchType = PriraVik.BusinessObjects.SearchQualifier.Equals;
                 adrSrch.value = id;
                 lstadrSrch.Add(adrSrch);
 
-                List<AddressBookItem> adrData = _AddressProvider.Get(lstadrSrch, AddressType.All, null, null, true, PELVAVIOAddressTypes.ContactNameAndNoPostcode);
+                List<AddressBookItem> adrData = _AddressProvider.Get(lstadrSrch, AddressType.All, null, null, true, PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes.ContactNameAndNoPostcode);
                 if (adrData.Count > 0) address = new Address(adrData[0]);
                 else
                 {
@@ -971,6 +973,12 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 OnPropertyChanged("NonEUCountries");
             }
         }
+
+        /// <summary>
+        /// Set by the shipping history when every shipment goes to Switzerland or Liechtenstein,
+        /// which share one customs territory: a ship-to in either country then matches.
+        /// </summary>
+        public bool AllCHandLIShipments { get; set; }
 
         /// <summary>Gets or sets the SenderAddress.</summary>
         /// <returns>No value is returned.</returns>
@@ -1416,7 +1424,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             try
             {
                 List<string> printers = new List<string>();
-                Printer printer = _Container.Resolve<IPrinters>().GetPrinter();
+                Printer printer = _Container.Resolve<PELVAVIO.Shipping.BusinessObjects.Services.IPrinters>().GetPrinter();
                 CCIShipment.Printers = printer;
                 // These flags, together with CCI = true on the invoice, make the ship call produce
                 // only the standalone customs invoice for CCIShipment. The printer list passed is

@@ -850,7 +850,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             CertificateOfOriginTypes = new List<CertificateOfOrigin>();
             CertificateOfOriginTypes.Add(CertificateOfOrigin.NONE);
             CertificateOfOriginTypes.Add(CertificateOfOrigin.EUR1);
-            CertificateOfOriginTypes.Add(CertificateOfOrigin.Form_A);
+            CertificateOfOriginTypes.Add(CertificateOfOrigin.A);
             CertificateOfOriginTypes.Add(CertificateOfOrigin.Form_B);
             CertificateOfOriginTypes.Add(CertificateOfOrigin.Form_P);
             CertificateOfOriginTypes.Add(CertificateOfOrigin.Form_T);

@@ -16,6 +16,7 @@ using PELVAVIO.Shipping.GUI.Models;
 using System.Xml.Serialization;
 using System.IO;
 using System.Text;
+using Shipment = PELVAVIO.Shipping.BusinessObjects.Shipment;
 
 
 

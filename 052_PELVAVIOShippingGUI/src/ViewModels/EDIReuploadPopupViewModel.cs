@@ -110,9 +110,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             _Commands = commands;
 
             StatusTypesList = new List<ShipmentStatus>();
-            StatusTypesList.Add(ShipmentStatus.All);
+            StatusTypesList.Add(ShipmentStatus.None);
             StatusTypesList.Add(ShipmentStatus.Closed);
-            StatusTypesList.Add(ShipmentStatus.EDITransferred);
+            StatusTypesList.Add(ShipmentStatus.EDIXFer);
 
             // The start folder for the picker. The user's choice replaces it.
             SaveEDIFolder = @"C:\";
@@ -392,7 +392,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             // these to dates.
             ShipDateStart = DateTime.Now.AddDays(-1);
             ShipDateEnd = DateTime.Now;
-            Status = ShipmentStatus.All;
+            Status = ShipmentStatus.None;
             ReUploadEDI = false;
             RePrintDetailManifest = false;
             RePrintSummaryManifest = false;
@@ -404,7 +404,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             EnableContinueButton = true;
             // Loads every status for the default range as soon as the popup opens or is cleared.
             // This does not depend on Status, which was reset to All just above.
-            ManifestIDs = GetManifestIDs(ShipmentStatus.All);
+            ManifestIDs = GetManifestIDs(ShipmentStatus.None);
         }
 
         private void CloseShipping(string manifestID)
@@ -448,7 +448,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                             // request is built, not when Continue was clicked.
                             OpenStatus(PriraVik.Languages.Resources.Resources.ReProcessingManifest, PriraVik.Languages.Resources.Resources.EndOfDayClose, processID);
                             cons = results.Result;
-                            request.CloseMethod = CloseMethodType.EOD;
+                            request.CloseMethod = CloseMethodType.ManfiestID;
                             request.ConsignmentNumbers = cons;
                             request.ManifestID = manifestID;
                             request.UploadEDI = ReUploadEDI;

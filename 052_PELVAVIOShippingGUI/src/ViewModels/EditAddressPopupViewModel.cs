@@ -552,7 +552,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     _SearchAddressCommand = new RelayCommand(param =>
                     {
                         if (FromReturns)
-                            SearchAddress(Enums.PELVAVIOAddressTypes.None);
+                            SearchAddress(Enums.PELVAVIOAddressTypes.NONE);
                         else
                             SearchAddress(Address.AddressType);
                     },
@@ -1251,7 +1251,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                             if (olditem != null)
                                 _dataprovideraddressbook.Delete(olditem.DatabaseID.Value);
                         }
-                        q.DatabaseID = _dataprovideraddressbook.Insert(q);
+                        q.DatabaseID = _dataprovideraddressbook.Insert(q, null, null);
                         _LinkIntegration.FireAfterEvent(d, "pelvavio_AFTER_ADDRESS_BOOK_UPDATE");
                     }
                 }

@@ -207,7 +207,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             // EntityTypes holds only Consignme and Delivery, so this lookup for Unknown yields the
             // enum default rather than an entry from the list.
-            CurrentService.EntityType = EntityTypes.FirstOrDefault(k => k == PELVAVIOAccountType.Unknown);
+            CurrentService.EntityType = EntityTypes.FirstOrDefault(k => k == PELVAVIOAccountType.NONE);
 
             // The services are resolved here, but the stored lists are read only when the window
             // opens, through the PropertyChanged handler attached below.
@@ -226,7 +226,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             {
                 var desc = PELVAVIO.Shipping.GUI.Models.EnumHelper.GetEnumDescription(s);
 
-                if (s != SpecialServiceTypes.Unknown)
+                if (s != SpecialServiceTypes.NONE)
                 {
                     L.Add(new CheckedSpecialService(s, desc));
                     LBlo.Add(new CheckedSpecialService(s, desc));
@@ -593,15 +593,15 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             // than being reported.
             if (string.IsNullOrEmpty(s.ServiceType.Description))
                 Message += Resources.Description + Environment.NewLine;
-            if (s.ServiceType.EntityType == PELVAVIOAccountType.Unknown)
+            if (s.ServiceType.EntityType == PELVAVIOAccountType.NONE)
                 Message += Resources.ServiceEntity + Environment.NewLine;
             if (string.IsNullOrEmpty(s.ServiceType.ProductCode))
                 Message += Resources.ServiceProductCode + Environment.NewLine;
             if (string.IsNullOrEmpty(s.ServiceType.Division))
                 Message += Resources.ServiceDivision + Environment.NewLine;
-            if (s.ServiceType.ContentType == CommodityDocuments.Unknown)
+            if (s.ServiceType.ContentType == CommodityDocuments.NONE)
                 Message += Resources.ServiceContentType + Environment.NewLine;
-            if (s.ServiceType.DestinationType == DestinationType.Unknown)
+            if (s.ServiceType.DestinationType == DestinationType.None)
                 Message += Resources.ServiceDestination + Environment.NewLine;
             if (string.IsNullOrEmpty(s.ServiceType.LineOfBusiness))
                 Message += Resources.ServiceLineOfBusiness + Environment.NewLine;

@@ -159,7 +159,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 				if (Shipment.SpecialServices.HazMat == null) Shipment.SpecialServices.HazMat = new PELVAVIO.Shipping.BusinessObjects.HazardousMaterials();
 
 				//this will always be the type for this special service
-				Shipment.SpecialServices.HazMat.HazardousType = PELVAVIO.Shipping.BusinessObjects.Enums.HazardousSpecialServiceTypes.LithiumBattery;
+				Shipment.SpecialServices.HazMat.HazardousType = PELVAVIO.Shipping.BusinessObjects.Enums.HazardousSpecialServiceTypes.PELVAVIO_LITHIUM_BATTERY;
 				Shipment.SpecialServices.HazMat.LithiumBatteryType = p.Category;
 			}
 		}
@@ -494,7 +494,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 			foreach (var s in getResult.Result) {
 				// Both shipments are cloned before validation, so the check cannot alter the
 				// caller's shipment or the stored one.
-				consolidate = ValidateConsolidation(pelvavio.CloneObject(), s.CloneObject());
+				consolidate = Services.ShipmentConsolidationService.ValidateConsolidation(pelvavio.CloneObject(), s.CloneObject());
 				if (consolidate) {
 					//must also check consignment number
 					if (pelvavio.ConsignmentNumber != "") {

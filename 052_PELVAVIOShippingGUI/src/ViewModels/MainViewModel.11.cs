@@ -339,6 +339,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         #endregion
 
         #region Process Shipment
+#if OTHER_VERSION_NOT_BUILT
+        // Another version of NewShipmentProcess (MainViewModel.5.cs), written against a shipping API that
+        // no folder of this program has (connote provider, DPD validation, SubmitShipment, e-labels); the
+        // ship commands call NewShipmentProcess. Kept, not built.
         private async Task<bool> NewShipmentProcessAsync(bool printAll = true, GUI.Services.ProcessingInformation.ProcessingMethod processType = GUI.Services.ProcessingInformation.ProcessingMethod.Screen, BusinessObjects.Shipment existingShipment = null)
         {
             try
@@ -351,7 +355,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 // For commodity shipments under customs control, the invoice value must equal the
                 // total customs value. If the user chooses to edit it, focus moves to the invoice
                 // value field and the shipment is not processed.
-                if (pelvavio.DocumentCommodityType == BusinessObjects.Enums.CommodityDocuments.Commodity && this.Shipment.CustomsControlled && pelvavio.InvoiceValue.Amount != pelvavio.TotalCustomsValue)
+                if (pelvavio.DocumentCommodityType == BusinessObjects.Enums.CommodityDocuments.Commodities && this.Shipment.CustomsControlled && pelvavio.InvoiceValue.Amount != pelvavio.TotalCustomsValue)
                 {
                     if (await ContinueInvoiceValueEdit())
                     {
@@ -709,6 +713,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             LogPerformance("END Create shipment TASK");
             return true;
         }
+#endif
 
         private void ShippingStatusUpdate(String msg, string title, string processID = "", bool notificationArea = true, ShippingStatusUpdatePayload.Status status = ShippingStatusUpdatePayload.Status.Open)
         {
@@ -801,6 +806,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
         #region Address Book Migration
 
+#if OTHER_VERSION_NOT_BUILT
+        // An address book migration from a data set that nothing calls, written against members that no
+        // folder has (address families, country details, UpdateAddressAsync). Kept, not built.
         private BackgroundWorker _adBookMigrationTask;
         private async Task MigrateDbAsync(DataSet ds)
         {
@@ -965,6 +973,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 			}
 			while (consoleCount < count);
 		}
+#endif
         #endregion
     }
 }

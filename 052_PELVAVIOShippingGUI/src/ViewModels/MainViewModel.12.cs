@@ -81,7 +81,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             }
 
             // MapPrinters
-            Printer p = _Container.Resolve<IPrinters>().GetPrinter();
+            Printer p = _Container.Resolve<PELVAVIO.Shipping.BusinessObjects.Services.IPrinters>().GetPrinter();
             // Passed by ref, so the mapping may replace the shipment reference itself;
             // processingParameters is filled only after this so it holds the mapped instance.
             MapPrintersClass.MapPrinters(ref pelvavio, p);
@@ -129,7 +129,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             {
                 // Reads CustomsControlled from this.Shipment but the amounts from pelvavio, which
                 // may be a different object when an existing shipment was passed in.
-                if (pelvavio.DocumentCommodityType == Shipping.BusinessObjects.Enums.CommodityDocuments.NDX
+                if (pelvavio.DocumentCommodityType == Shipping.BusinessObjects.Enums.CommodityDocuments.Commodities
                     && this.Shipment.CustomsControlled
                     && pelvavio.InvoiceValue.Amount != pelvavio.TotalCustomsValue)
                 {
@@ -196,7 +196,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             IPrintShipmentSelect printSelect = _Container.Resolve<IPrintShipmentSelect>();
             var pelvavio = this.PELVAVIOShipment;
 
-            Printer p = _Container.Resolve<IPrinters>().GetPrinter();
+            Printer p = _Container.Resolve<PELVAVIO.Shipping.BusinessObjects.Services.IPrinters>().GetPrinter();
             pelvavio.Printers = p;
             // UserSelectedPrintedDocuments is the inverse of PrintAll.
             documentsetToPrint.shipment.Documents.UserSelectedPrintedDocuments = documentsetToPrint.PrintAll ? false : true;
@@ -211,8 +211,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             Address address;
             // Looks for a receiver already on the shipment with the same ID; it is reused only
             // when the ID converts to a positive number.
-            var duplicates = _Shipment.Receivers.Where(x => x.ID == t.Address.ID);
-            if (IId.ConvertTo(t.Address.ID) > 0 && duplicates.Any())
+            var duplicates = _Shipment.GroupShipment.ReceiverList.Where(x => x.ID == t.Address.ID);
+            int idNumber;
+            if (int.TryParse(t.Address.ID, out idNumber) && idNumber > 0 && duplicates.Any())
                 address = new Address(duplicates.First());
             else
                 address = new Address(t.Address);
@@ -258,7 +259,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                             // send out message to the user if the payment type is Recipient and the
                             // account number is empty.  We will kill the "add receiver" action and we won't be
                             // able to add more to the "pile"
-                            if (this.Shipment.PaymentType == PaymentTypes.Recipient)
+                            if (this.Shipment.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.RECIEVER)
                             {
                                 if (address.AccountNumber == "")
                                 {
@@ -331,7 +332,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     {
                         this.Shipment.Recipient = address;
                         this.Shipment.Recipient.AddressType = PELVAVIOAddressTypes.Receiver;
-                        if (this.Shipment.PaymentType == PaymentTypes.Recipient)
+                        if (this.Shipment.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.RECIEVER)
                         {
                             this.Shipment.AccountNumber = t.Address.AccountNumber;
                         }
@@ -353,7 +354,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     this._SenderCompany = t.Address.Address.Company;
                     this._SenderContact = t.Address.Address.Contact;
 
-                    if (this.Shipment.PaymentType == PaymentTypes.Sender)
+                    if (this.Shipment.PaymentType == PELVAVIO.Shipping.BusinessObjects.Enums.PaymentTypes.SENDER)
                     {
                         this.Shipment.AccountNumber = t.Address.PELVAVIOAccountNumber;
                     }

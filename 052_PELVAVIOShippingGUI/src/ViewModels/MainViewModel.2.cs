@@ -648,7 +648,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     if (value.SpecialServices == null) value.SpecialServices = new Models.SpecialServices();
                     // Domestic accounts always ship to GB, so the recipient country is forced
                     // before services are looked up.
-                    if (value.Sender.AccountType == PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType.Domestic)
+                    if (value.Sender.AccountType == PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAccountType.ExpressDomesticGL)
                     {
                         value.Recipient.Country = "GB";
                     }
@@ -848,7 +848,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             {
                 foreach(GUIPackage p in packages)
                 {
-                    foreach(PELVAVIOArticle pp in p.Articles)
+                    foreach(PELVAVIO.Shipping.BusinessObjects.PELVAVIOArticle pp in p.Articles)
                     {
                         nivalue += (pp.ItemValue.Amount * pp.Quantity);
                     }

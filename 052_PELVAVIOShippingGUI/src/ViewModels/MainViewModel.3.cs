@@ -288,7 +288,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                 LoadTranslatedEnums(); //languages pelvavio resx
 
-                this.Shipment = new Shipment();
+                this.Shipment = new Models.Shipment();
 
                 if (!IsPopup)
                 {
@@ -451,7 +451,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                 StartupConsignmentNumberCheck();
 
+#if OTHER_VERSION_NOT_BUILT
                 MigratePELVAVIOAddressBook();
+#endif
 
                 _EventAggregator
                     .GetEvent<PELVAVIOTemplateAddedEvent>()
@@ -465,6 +467,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             }
         }
 
+#if OTHER_VERSION_NOT_BUILT
+        // Another version's start-up migration of a tenant session's SQL address book (TennantProvider,
+        // session ID, GetPELVAVIOAddressBook): that store and its members exist in no folder of this
+        // program, where PELVAVIO addresses come from 044's migration into 048. Kept, not built.
         private void MigratePELVAVIOAddressBook()
         {
             Exception ex = null;
@@ -560,7 +566,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         if (MessageBox.Show(ResourceManager.GetString("Address_Book_Migration_Prompt_1") + errorItems.Count.ToString() + ResourceManager.GetString("Address_Book_Migration_Prompt_2") + errors.Count.ToString() + ResourceManager.GetString("Address_Book_Migration_Prompt_3"),
                             ResourceManager.GetString("Address_Book_Migration_Title"),
                             MessageBoxButton.YesNo,
-                            MessageBoxImage.Question) == MessageBoxResult.Yes)
+                            MessageBoxImage.Question) == System.Windows.MessageBoxResult.Yes)
                         {
                             System.Threading.Tasks.Task.Run(() =>
                         {
@@ -609,6 +615,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             while (wait)
                 System.Threading.Thread.Sleep(20);
         }
+#endif
 
         private string WriteErrorLog(List<PELVAVIOAddressItem> items, List<string> errors, string fileName)
         {

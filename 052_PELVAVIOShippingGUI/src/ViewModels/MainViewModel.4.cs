@@ -106,7 +106,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                             }
                         }
                         BusinessObjects.Shipment shipment = result.Result.Shipment;
-                        if(shipment.SpecialServices == null) shipment.SpecialServices = new SpecialServices();
+                        if(shipment.SpecialServices == null) shipment.SpecialServices = new BusinessObjects.SpecialServices();
                         //preserve scheduled ship date after clear
                         if (Shipment.ShipmentDate > DateTime.Now)
                         {
@@ -134,10 +134,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         SenderContact = shipment.Sender.ContactName;
                         if (shipment.GroupShipment.Enabled)
                         {
-                            if (shipment.GroupShipment.RalriNia.Enabled) ProcessingMethod = BusinessObjects.ProcessingMethod.GroupRalriNia;
-                            else ProcessingMethod = BusinessObjects.ProcessingMethod.GroupStandard;
+                            if (shipment.GroupShipment.RalriNia.Enabled) ProcessingMethod = BusinessObjects.ProcessingMethod.RalriNia;
+                            else ProcessingMethod = BusinessObjects.ProcessingMethod.Group;
                         }
-                        else ProcessingMethod = BusinessObjects.ProcessingMethod.StandardShipment;
+                        else ProcessingMethod = BusinessObjects.ProcessingMethod.Single;
                         CalcShipmentTotals("ALL");
                         // The currency is matched by abbreviation to an entry in CurrencyTypes, so
                         // the form's selector holds the list instance. With no match it becomes
@@ -256,7 +256,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 DoClear = true;
                 PrintFromShipForm = false;
                 TotalGroupReceivers = 0;
-                ProcessingMethod = BusinessObjects.ProcessingMethod.StandardShipment;
+                ProcessingMethod = BusinessObjects.ProcessingMethod.Single;
                 EnablePackageTemplate = true;
                 NewPackage = new GUIPackage();
                 NewPackage.NewPackage = true;
@@ -532,7 +532,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         }
                         else
                         {
-                            updatedToDBOutput = _PELVAVIOShippingProvider.InsertAsync(savingShipment).GetAwaiter().GetResult();
+                            updatedToDBOutput = _PELVAVIOShippingProvider.InsertAsync(savingShipment, this.UserID, this.GroupID).GetAwaiter().GetResult();
                         }
                         if (!updatedToDBOutput.Status) throw new Exception(updatedToDBOutput.DetailedError);
                         _LinkIntegration.FireAfterEvent(savingShipment, "PELVAVIO_AFTER_SAVE_SHIPMENT");

@@ -94,16 +94,16 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     // Sort types not listed here keep the entered order.
                     switch (GroupSortType)
                     {
-                        case BusinessObjects.GroupShipSortType.COMPANY:
+                        case BusinessObjects.GroupShipSortType.Company:
                             receivers = shipment.GroupShipment.ReceiverList.OrderBy(k => k.CompanyName).ToList();
                             break;
-                        case BusinessObjects.GroupShipSortType.CITY:
+                        case BusinessObjects.GroupShipSortType.City:
                             receivers = shipment.GroupShipment.ReceiverList.OrderBy(k => k.City).ToList();
                             break;
-                        case BusinessObjects.GroupShipSortType.POSTALCODE:
+                        case BusinessObjects.GroupShipSortType.PostalCode:
                             receivers = shipment.GroupShipment.ReceiverList.OrderBy(k => k.PostalCode).ToList();
                             break;
-                        case BusinessObjects.GroupShipSortType.COUNTRY:
+                        case BusinessObjects.GroupShipSortType.Country:
                             receivers = shipment.GroupShipment.ReceiverList.OrderBy(k => k.Country).ToList();
                             break;
                         default:
@@ -121,7 +121,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                         // With recipient payment, each receiver's own account number is billed.
                         // Otherwise the account number stays as cloned from the screen.
-                        if (shipment.PaymentType == BusinessObjects.Enums.PaymentTypes.RECIPIENT)
+                        if (shipment.PaymentType == BusinessObjects.Enums.PaymentTypes.RECIEVER)
                         {
                             shipment.AccountNumber = receivers[i].AccountNumber;
                         }
@@ -211,7 +211,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             var shipment = new BusinessObjects.Shipment();
             Exception asyncex = null;
-            System.Collections.ObjectModel.ObservableCollection<PELVAVIO.Shipping.BusinessObjects.PELVAVIOMessage> returnMessages = null;
+            ShipperMessages returnMessages = null;
             var canContinue = true;
 
             AddNewPackage(false);
@@ -271,7 +271,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     // Any ERROR in the reply is shown with the error title; otherwise, non-empty
                     // replies are shown as plain messages.
-                    if (returnMessages.Count(k => k.Type == BusinessObjects.MessageType.ERROR) > 0)
+                    if (returnMessages.Count(k => k.Type == BusinessObjects.MessageType.Error) > 0)
                     {
                         _Commands.DisplayMessage(Resources.Resources.Error, returnMessages.FormattedMessages);
 
@@ -396,7 +396,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         return;
                     }
 
-                    PELVAVIO.Shipping.ShippingProvider.Services.Rate Rate = new PELVAVIO.Shipping.ShippingProvider.Services.Rate(_EventAggregator, base.Container, base._Logger);
+                    PELVAVIO.Shipping.ShippingProvider.Services.Rate Rate = new PELVAVIO.Shipping.ShippingProvider.Services.Rate(_EventAggregator, base.Container, this._Logger);
                     rates = Rate.RateShipment(PELVAVIOShipment);
 
 
@@ -709,7 +709,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             // Commercial invoices under customs control must have an invoice value equal to the
             // customs total; otherwise the user is asked before shipping.
-            if (pelvavio.DocumentCommodityType == BusinessObjects.Enums.CommodityDocuments.COMMERCIAL_INVOICE &&
+            if (pelvavio.DocumentCommodityType == BusinessObjects.Enums.CommodityDocuments.Commodities &&
                 Shipment.CustomsControlled && pelvavio.InvoiceValue.Amount != pelvavio.TotalCustomsValue)
             {
                 //show popup and tie to user response
@@ -833,7 +833,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                             _shipAllWorker.DoWork += (s, args) =>
                             {
-                                NewShipmentProcessAsync(true).GetAwaiter().GetResult();
+                                NewShipmentProcess(true);
                             };
 
                             _shipAllWorker.RunWorkerAsync();
@@ -864,7 +864,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                             _shipSomeWorker.DoWork += (s, args) =>
                             {
-                                NewShipmentProcessAsync(false).GetAwaiter().GetResult();
+                                NewShipmentProcess(false);
                             };
 
                             _shipSomeWorker.RunWorkerAsync();

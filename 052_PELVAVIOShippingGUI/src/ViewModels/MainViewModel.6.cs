@@ -310,7 +310,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                                 // generation always has one.
                                 t.ConsignmentNumber = "123456785";
                             }
-                            if (t.LabelType == PELVAVIOLabelType.None)
+                            if (t.LabelType == PELVAVIOLabelType.NONE)
                             {
                                 if (t.Service.EntityType == PELVAVIOAccountType.DHL)
                                     t.LabelType = PELVAVIOLabelType.RegularBarcode;
@@ -357,7 +357,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         {
             string filePath = string.Empty;
             string path = Path.Combine(PriraVik.Client.Infrastructure.Paths.SettingsPath, "TNTEDILogging");
-            string fn = _ShippingProvider.GetTNTEDIFileName(pelvavio.Sender.Country, pelvavio.Sender.AccountNumber, pelvavio.Sender.AccountType.ConvertPELVAVIOAccountType());
+            string fn = _ShippingProvider.GetTNTEDIFileName(pelvavio.Sender.Country, pelvavio.Sender.AccountNumber, EnumHelpers.ConvertPELVAVIOAccountType(pelvavio.Sender.AccountType));
             try
             {
                 // CreateDirectory does nothing when the folder already exists.

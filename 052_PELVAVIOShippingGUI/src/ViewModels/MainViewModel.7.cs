@@ -27,7 +27,7 @@ using PriraVik.BusinessObjects.Enums;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 
-using AddressBookItem = PELVAVIO.Shipping.BusinessObjects.AddressBookItem;
+using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     /// <summary>
@@ -437,6 +437,15 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             result.PELVAVIOAddressType = t;
 
             return result;
+        }
+
+        /// <summary>
+        /// The batch helper's form of GetAddress: the entry's database ID and code.
+        /// </summary>
+        PELVAVIO.Shipping.BusinessObjects.AddressBookItem IBatchHelper.GetAddress(string ID, PELVAVIOAddressTypes t)
+        {
+            AddressBookItem found = GetAddress(ID, t);
+            return new PELVAVIO.Shipping.BusinessObjects.AddressBookItem { ID = found.DatabaseID, Code = found.ID };
         }
 
         /// <summary>

@@ -182,7 +182,14 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                {
                   try
                   {
-                     if (p.PrintAll)
+                     // A Link reference search names the packages to print itself.
+                     if (p.PackageIDsToPrint != null)
+                     {
+                        results.Cancel = false;
+                        results.PackagesToPrint = p.PackageIDsToPrint;
+                        results.Shipment = shipment;
+                     }
+                     else if (p.PrintAll)
                      {
                         results.Cancel = false;
                         // For consolidated shipments, Print All prints only the packages marked
@@ -488,7 +495,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                // shipped.
                if (st.GroupShipment.RalriNia.Enabled)
                {
-                  st.Status = ShipmentStatus.Completed;
+                  st.Status = ShipmentStatus.Shipped;
                   st.GroupShipment.ReceiverList.Clear();
                   st.GroupShipment.ReceiverList.Add(st.Receiver);
                }
@@ -642,7 +649,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                   foreach (var con in reply.ReturnReply.ConsignmentNumbers)
                   {
                      returnShipment.ConsignmentNumber = con;
-                     returnShipment.Status = ShipmentStatus.Completed;
+                     returnShipment.Status = ShipmentStatus.Shipped;
                      if (returnShipment.DatabaseID != this.PELVAVIOShipment.DatabaseID)
                      {
                         result = _PELVAVIOShippingProvider.UpdateAsync(returnShipment.DatabaseID.Value, returnShipment, false).GetAwaiter().GetResult();
@@ -726,7 +733,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
          // account type.
          bool UseCorrectAccountNumber = this.Shipment.Sender.AccountType == PELVAVIOAccountType.UK_National ? true : false;
          ITNTAddressBookLookup _Lookup = _Container.Resolve<ITNTAddressBookLookup>();
-         _Lookup.DisplaySearchForm(t.ConvertPELVAVIOAddressType(), this.Current_Screen_ID, this.Shipment.Sender.Country, UseCorrectAccountNumber, false, this.Shipment.GroupShipment.Enabled);
+         _Lookup.DisplaySearchForm(EnumHelpers.ConvertPELVAVIOAddressType(t), this.Current_Screen_ID, this.Shipment.Sender.Country, UseCorrectAccountNumber, false, this.Shipment.GroupShipment.Enabled);
       }
 
       private void SetGroupAddresses(PELVAVIOAddressesSendAllAddressesToScreenPayload t)
@@ -735,7 +742,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
          {
             // All addresses sent for this screen are appended to the group receiver list. Existing
             // entries are kept.
-            Shipment.GroupShipment.ReceiverList.AddRange(t.Addresses);
+            foreach (var a in t.Addresses) Shipment.GroupShipment.ReceiverList.Add(a);
          }
       }
 

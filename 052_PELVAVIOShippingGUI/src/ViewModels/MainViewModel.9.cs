@@ -55,7 +55,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             switch (type)
             {
 
-                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.DryIce:
+                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.PELVAVIO_DRY_ICE:
                     if (Shipment.SpecialServices.HazMat.DryIce.Enabled)
                     {
 
@@ -66,7 +66,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         DisplayDryIce = false;
                     }
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.COD:
+                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.PELVAVIO_COD:
                     var codPopupViewModel = _Container.Resolve<CODPopupViewModel>();
                     codPopupViewModel.CurrencyTypes.AddRange(CurrencyTypes);
                     if (Shipment.SpecialServices.COD != null)
@@ -86,7 +86,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     popupViewModel = codPopupViewModel;
                     break;
 
-                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.Insurance:
+                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.PELVAVIO_INSURANCE:
                     if (Shipment.SpecialServices.Insurance.Enabled
                         && Shipment.SpecialServices.Insurance.Amount > 0)
                     {
@@ -95,14 +95,14 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     else
                         DisplayInsurance = false;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.LithiumBattery:
+                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.PELVAVIO_LITHIUM_BATTERY:
                     var lithiumBatteryPopupViewModel = _Container.Resolve<LithiumBatteryPopupViewModel>();
                     lithiumBatteryPopupViewModel.ShipScreenUniqueID = UniqueShippingID;
                     if (Shipment.SpecialServices.HazMat != null)
                         lithiumBatteryPopupViewModel.Category = Shipment.SpecialServices.HazMat.LithiumBatteryType;
                     popupViewModel = lithiumBatteryPopupViewModel;
                     break;
-                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.ReturnShipment:
+                case PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes.PELVAVIO_RETURN_SHIPMENT:
                     // Runs before the enabled check, so toggling returns on or off both add a
                     // package.
                     AddNewPackage(false);
@@ -152,7 +152,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         returnsPopupViewModel.Shipment.Reference = Shipment.Returns.Reference;
                         // A new SpecialServices built from the stored return services, so edits in
                         // the popup do not write through to Shipment.Returns.
-                        returnsPopupViewModel.Shipment.SpecialServices = new SpecialServices(Shipment.Returns.SpecialServices);
+                        returnsPopupViewModel.Shipment.SpecialServices = new Models.SpecialServices(Shipment.Returns.SpecialServices);
                         returnsPopupViewModel.Shipment.Service = Shipment.Returns.Service.CloneObject();
                         returnsPopupViewModel.InvoiceValue = Shipment.Returns.InvoiceValue.CloneObject();
                         returnsPopupViewModel.NumberOfCopies = Shipment.Returns.Copies;
@@ -580,7 +580,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 ObservableCollection<string> descriptions = new ObservableCollection<string>();
                 foreach (PELVAVIOArticle article in articles)
                 {
-                    ids.Add(article.ID);
+                    ids.Add(article.Code);
                     descriptions.Add(article.Description);
                 }
                 _Dispatcher.BeginInvoke(new Action(() =>

@@ -145,16 +145,16 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                             // wins.
                             switch (firstShipment.MappingStrategy)
                             {
-                                case IntegrationPackageMappingApproach.AsPackage:
+                                case IntegrationPackageMappingApproach.All:
                                     newiList.Add(myPackage);
                                     break;
-                                case IntegrationPackageMappingApproach.ByIntegrationSequenceNumber:
+                                case IntegrationPackageMappingApproach.SequenceNumber:
                                     if (newiList.Count(k => k.IntegrationPackageSequenceNumber == myPackage.IntegrationPackageSequenceNumber) < 1) newiList.Add(myPackage);
                                     break;
-                                case IntegrationPackageMappingApproach.ByReference:
+                                case IntegrationPackageMappingApproach.UniqueReference:
                                     if (newiList.Count(k => k.Reference == myPackage.Reference) < 1) newiList.Add(myPackage);
                                     break;
-                                case IntegrationPackageMappingApproach.ByAttributes:
+                                case IntegrationPackageMappingApproach.UniqueTraits:
                                     // References are compared without regard to case, and a null
                                     // Reference here would throw.
                                     if (newiList.Count(k => k.Weight == myPackage.Weight && k.Reference.ToUpper() == myPackage.Reference.ToUpper() && k.Dimensions.Length == myPackage.Dimensions.Length && k.Dimensions.Width == myPackage.Dimensions.Width && k.Dimensions.Height == myPackage.Dimensions.Height && k.Weight == myPackage.Weight && k.Quantity == myPackage.Quantity) < 1) newiList.Add(myPackage);
@@ -240,7 +240,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 s.PaymentType.AccountNumber = s.Sender.AccountNumber;
                 s.PaymentType.AccountType = s.Sender.AccountType;
             }
-            else if (s.PaymentType.PaymentType == BusinessObjects.Enums.PaymentTypes.COLLECT)
+            else if (s.PaymentType.PaymentType == BusinessObjects.Enums.PaymentTypes.RECIEVER)
             {
                 s.PaymentType.AccountNumber = s.Receiver.AccountNumber;
                 s.PaymentType.AccountType = s.Receiver.AccountType;
@@ -515,7 +515,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     if (s.GroupShipment != null)
                     {
                         if (s.GroupShipment.RalriNia != null && s.GroupShipment.RalriNia.Enabled)
-                            ProcessingMethod = BusinessObjects.ProcessingMethod.RALRINIA;
+                            ProcessingMethod = BusinessObjects.ProcessingMethod.RalriNia;
                         else if (s.GroupShipment.Enabled)
                             ProcessingMethod = BusinessObjects.ProcessingMethod.PDI;
                         else ProcessingMethod = BusinessObjects.ProcessingMethod.NONE;

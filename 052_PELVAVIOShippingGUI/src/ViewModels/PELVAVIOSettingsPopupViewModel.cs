@@ -256,7 +256,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         item.Value = PriraVik.Languages.Resources.Resources.No;
                     item.AllowedValues = new[] { PriraVik.Languages.Resources.Resources.Yes, PriraVik.Languages.Resources.Resources.No };
                 }
-                else if (setting.TextVisible == HiddenValue.Hidden)
+                else if (setting.TextVisible == HiddenValue.HiddenField)
                 {
                     item.HiddenField = true;
                 }

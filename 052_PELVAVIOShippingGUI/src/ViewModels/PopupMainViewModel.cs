@@ -22,6 +22,7 @@ using System.ComponentModel;
 using System.Windows.Controls;
 using PriraVik.Client.Infrastructure.Services;
 using Languages = PriraVik.Languages;
+using Shipment = PELVAVIO.Shipping.BusinessObjects.Shipment;
 
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {

@@ -35,6 +35,7 @@ using System.Windows.Media;
 using Address = PELVAVIO.Shipping.BusinessObjects.Address;
 using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
 using Shipment = PELVAVIO.Shipping.GUI.Models.Shipment;
+using ILocationProvider = PriraVik.Client.Infrastructure.Services.PELVAVIO.ILocationProvider;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     public class ReturnsPopupViewModel : PopupViewModelBase, IReturnsPopupViewModel
@@ -230,7 +231,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                 // Both branches copy the recipient's account into BillingAccountNumber. Only
                 // IsSenderPaymentType differs, and that flag is used for visibility.
-                if (_PaymentType == BusinessObjects.Enums.PaymentTypes.SenderPaysByAccount)
+                if (_PaymentType == BusinessObjects.Enums.PaymentTypes.SENDER)
                 {
                     IsSenderPaymentType = true;
                     if (Shipment != null && Shipment.Recipient != null)
@@ -839,7 +840,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             returnObject.DeliveryInstructions = Shipment.DeliveryInstructions;
             returnObject.Enabled = true;
             returnObject.InvoiceValue = InvoiceValue.CloneObject();
-            returnObject.OptionType = BusinessObjects.Enums.SpecialServiceTypes.Return;
+            returnObject.OptionType = BusinessObjects.Enums.SpecialServiceTypes.PELVAVIO_RETURN_SHIPMENT;
             returnObject.Receiver = ReturnAddress.CloneObject();
             returnObject.Reference = Shipment.Reference;
             returnObject.Service = Shipment.Service.CloneObject();
@@ -849,7 +850,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             
             // A sender account number is sent only for sender-pays-by-account. Otherwise it stays
             // unset.
-            if (PaymentType == BusinessObjects.Enums.PaymentTypes.SenderPaysByAccount)
+            if (PaymentType == BusinessObjects.Enums.PaymentTypes.SENDER)
             {
                 returnObject.SenderAccountNumber = BillingAccountNumber; 
             }
@@ -892,7 +893,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             switch (type)
             {
-                case SpecialServiceTypes.HazMat:
+                case SpecialServiceTypes.PELVAVIO_HAZARDOUS_MATERIALS:
                     // HazMat opens no popup; it only toggles the dry-ice section to match the
                     // shipment.
                     if (Shipment.SpecialServices.HazMat.DryIce.Enabled)
@@ -904,7 +905,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         DisplayDryIce = false;
                     }
                     break;
-                case SpecialServiceTypes.COD:
+                case SpecialServiceTypes.PELVAVIO_COD:
                     CODPopupViewModel cod = _Container.Resolve<CODPopupViewModel>();
                     cod.CurrencyTypes.AddRange(CurrencyTypes);
 
@@ -933,7 +934,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                     viewmodel = cod;
                     break;
-                case SpecialServiceTypes.Insurance:
+                case SpecialServiceTypes.PELVAVIO_INSURANCE:
                     // Insurance shows only when it is enabled and has a positive amount.
                     if (Shipment.SpecialServices.Insurance.Enabled && Shipment.SpecialServices.Insurance.Amount > 0)
                     {
@@ -942,7 +943,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     else
                         DisplayInsurance = false;
                     break;
-                case SpecialServiceTypes.LithiumBattery:
+                case SpecialServiceTypes.PELVAVIO_LITHIUM_BATTERY:
                     LithiumBatteryPopupViewModel li = this._Container.Resolve<LithiumBatteryPopupViewModel>();
                     li.ShipScreenUniqueID = UniqueShippingID;
                     if (Shipment.SpecialServices.HazMat != null)
@@ -1143,10 +1144,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 // If hazmat is no longer allowed, dry ice is switched off and the hazmat handler
                 // runs to hide the dry-ice section.
                 if (Shipment != null && Shipment.SpecialServices != null && Shipment.SpecialServices.HazMat != null &&
-                    !specialSrvcs.Contains(SpecialServiceTypes.HazMat))
+                    !specialSrvcs.Contains(SpecialServiceTypes.PELVAVIO_HAZARDOUS_MATERIALS))
                 {                    
                     Shipment.SpecialServices.HazMat.DryIce.Enabled = false;
-                    EditSpecialServiceCommand.Execute(SpecialServiceTypes.HazMat);
+                    EditSpecialServiceCommand.Execute(SpecialServiceTypes.PELVAVIO_HAZARDOUS_MATERIALS);
                 }
 
                 if (Shipment != null && Shipment.SpecialServices != null && Shipment.SpecialServices.DeliveryTime != null && 
@@ -1197,7 +1198,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             foreach (Object o in Enum.GetValues(typeof(HazardousSpecialServiceTypes)))
             {
                 string s = o.ToString();
-                SpecialServiceTypes ty = SpecialServiceTypes.COD;
+                SpecialServiceTypes ty = SpecialServiceTypes.PELVAVIO_COD;
                 if (Enum.TryParse(o.ToString(), out ty))
                 {
                     if (l.Contains(ty))
@@ -1270,7 +1271,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             Shipment.DeliveryInstructions = "";
             Shipment.InvoiceValue = new PELVAVIOMoney();
             Shipment.Service = new PELVAVIOServiceType();
-            Shipment.PaymentType = BusinessObjects.Enums.PaymentTypes.None;
+            Shipment.PaymentType = BusinessObjects.Enums.PaymentTypes.NONE;
             Shipment.AccountNumber = "";
             Shipment.Returns.MultipleReturns = false;
             Shipment.Returns.ReturnsOnly = false;
@@ -1293,7 +1294,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             foreach (Object o in Enum.GetValues(typeof(DeliverBySpecialServiceOptions)))
             {
                 string s = o.ToString();
-                SpecialServiceTypes ty = SpecialServiceTypes.COD;
+                SpecialServiceTypes ty = SpecialServiceTypes.PELVAVIO_COD;
                 if (Enum.TryParse(o.ToString(), out ty))
                 {
                     if (l.Contains(ty))

@@ -45,6 +45,7 @@ using CloseRequest = PELVAVIO.Shipping.BusinessObjects.CloseRequest;
 using Message = PriraVik.Client.Infrastructure.Message;
 using ShipmentSearchCriteria = PELVAVIO.Shipping.BusinessObjects.ShipmentSearchCriteria;
 using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
+using Shipment = PELVAVIO.Shipping.BusinessObjects.Shipment;
 namespace PELVAVIO.Shipping.GUI.ViewModels
 {
     /// <summary>
@@ -376,7 +377,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     PELVAVIO.Shipping.BusinessObjects.AddressBookItem address = new PELVAVIO.Shipping.BusinessObjects.AddressBookItem();
                     address.Code = item.Code;
                     address.ID = item.ID;
-                    if (item.PELVAVIOAddressType == PELVAVIOAddressTypes.Both) senders.Add(address.Code);
+                    if (item.PELVAVIOAddressType == PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes.Both) senders.Add(address.Code);
                 }
             }
 
@@ -403,7 +404,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             if (senderID == null || SharedAddressBook == null) return;
 
             AdressBookLookupItem add = SharedAddressBook.Addresses.FirstOrDefault(k => k.Code == senderID);
-            if (add != null && add.PELVAVIOAccountType == PELVAVIOAccountType.Approved && AllowShipDateEnabled)
+            if (add != null && add.PELVAVIOAccountType == PriraVik.BusinessObjects.Enums.PELVAVIOAccountType.Approved && AllowShipDateEnabled)
                 UpdateShipDateEnabled = true;
             else UpdateShipDateEnabled = false;
         }
@@ -657,7 +658,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     {
                         foreach (ShipmentWriteBackInformation item in ShippingHistory)
                         {
-                            if (item.ShipmentStatus == ShipmentStatus.Complete ||
+                            if (item.ShipmentStatus == ShipmentStatus.Shipped ||
                                 item.ShipmentStatus == ShipmentStatus.Hold)
                             {
                                 try
@@ -781,7 +782,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     if (user.IsAuthenticated)
                     {
                         UserId = user.UserId;
-                        foreach (Group g in user.Groups) if (g.GroupId.HasValue) groups.Add(g.GroupId.Value);
+                        foreach (PriraVik.Client.Infrastructure.Authentication.Group g in user.Groups) if (g.GroupId.HasValue) groups.Add(g.GroupId.Value);
                     }
                 }
 
@@ -877,7 +878,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                                         item.CanPrint = false;
                                         item.CanShip = false;
 
-                                        if (item.ShipmentType != ShippingServiceTypes.Return && item.ShipmentType != ShippingServiceTypes.FreightWeb) ShippingHistory.Add(item);
+                                        if (item.ShipmentType != ShimentType.RETURN && item.ShipmentType != ShimentType.FreightWeb) ShippingHistory.Add(item);
                                     }
                                     else ShippingHistory.Add(item);
                                 }
@@ -1174,7 +1175,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             ShippingHistorySearchCriteria.Clear();
             _EventAggregator.GetEvent<ApplyUserProfile>().Publish("Clear");
-            if (CloseView) ShippingHistorySearchCriteria.ShipmentStatus = ShipmentStatus.Complete;
+            if (CloseView) ShippingHistorySearchCriteria.ShipmentStatus = ShipmentStatus.Shipped;
 
             if (!LoadingShipmentHistory) SearchHistory();
         }
@@ -1327,7 +1328,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     {
                         cons.Add(i.ConsignmentNumber);
                     }
-                    request.CloseMethod = CloseMethodType.Consignment;
+                    request.CloseMethod = CloseMethodType.ConsignmentNumbers;
                     request.ConsignmentNumbers = cons;
                     reply = ship.Close(request);
 
@@ -1434,7 +1435,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                                                 {
                                                     ExportEvent exportEvent = new ExportEvent();
                                                     exportEvent.DataTableToExport = null;                                                    
-                                                    exportEvent.ExportObjectType = ExportEvent.ExportTypes.SimpleObject;
+                                                    exportEvent.ExportObjectType = ExportEvent.ExportTypes.ObjectList;
                                                     exportEvent.ExportType = typeof(Shipment);
                                                     exportEvent.ItemsToExport = objects;
                                                     exportEvent.ItemToExport = null;
@@ -1760,7 +1761,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 List<ShipmentWriteBackInformation> euShipments = new List<ShipmentWriteBackInformation>();
                 // Only ExpressWW rows are used to pick the reference country and to run the EU
                 // test.
-                euShipments = ShippingHistory.Where(k => k.ShipmentType == ShippingServiceTypes.ExpressWW).Select(j => j).ToList();
+                euShipments = ShippingHistory.Where(k => k.ShipmentType == ShimentType.SHIPMENT).Select(j => j).ToList();
                 if (euShipments != null && euShipments.Count() > 0)
                 {
                     string country = euShipments[0].Country;
@@ -1827,7 +1828,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         {
                             // Only Complete shipments go into the invoice. The country check above
                             // also looked at rows with other statuses.
-                            if (i.ShipmentStatus == ShipmentStatus.Complete)
+                            if (i.ShipmentStatus == ShipmentStatus.Shipped)
                             {
                                 try
                                 {
@@ -1954,7 +1955,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         ShipFromHistoryEventPayload payload = new ShipFromHistoryEventPayload();
                         payload.Shipment = shipment;
                         payload.RePrint = true;
-                        if (shipment.ShipmentType == ShippingServiceTypes.Return)
+                        if (shipment.ShipmentType == ShimentType.RETURN)
                         {
                             shipment.Returns.Copies = 1;
                         }
@@ -1963,7 +1964,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         {
                             foreach (Package package in shipment.Packages)
                             {
-                                if (package.PrintStatus == PrintStatus.New)
+                                if (package.PrintStatus == PrintStatus.NOT_PRINTED)
                                 {
                                     payload.RePrint = false;
                                     break;
@@ -2150,7 +2151,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         {
                             // Every package is reset to New, so the reshipped copy prints all of
                             // its labels again.
-                            shipment.Packages[i].PrintStatus = PrintStatus.New;
+                            shipment.Packages[i].PrintStatus = PrintStatus.NOT_PRINTED;
                         }
                         _EventAggregator.GetEvent<UpdateShipmentEvent>().Publish(shipment);
                     }
@@ -2207,7 +2208,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     ShipDateWaterMarkText = Resources.ShipDate;
                     if (ShippingHistorySearchCriteria != null)
                     {
-                        ShippingHistorySearchCriteria.ShipmentStatus = ShipmentStatus.Complete;
+                        ShippingHistorySearchCriteria.ShipmentStatus = ShipmentStatus.Shipped;
                         // Setting the end date to the start date limits the close to a single ship
                         // date.
                         ShippingHistorySearchCriteria.ShipDateEnd = ShippingHistorySearchCriteria.ShipDate;

@@ -488,7 +488,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 else if (TemplateSearchField == Languages.Resources.Resources.ContactName)
                     searchField = TemplateFieldSearchNames.Contact;
                 else if (TemplateSearchField == Languages.Resources.Resources.Address1)
-                    searchField = TemplateFieldSearchNames.AddressLine1;
+                    searchField = TemplateFieldSearchNames.Address1;
                 else if (TemplateSearchField == Languages.Resources.Resources.City)
                     searchField = TemplateFieldSearchNames.City;
                 else if (TemplateSearchField == Languages.Resources.Resources.Country)

@@ -21,7 +21,7 @@ namespace PELVAVIO.Shipping.GUI.Views
                 string returnAddress = "";
 
                 // The company line appears only for sender and recipient addresses.
-                if (address.AddressType == PELVAVIOAddressTypes.Sender || address.AddressType == PELVAVIOAddressTypes.RECIPIENT)
+                if (address.AddressType == PELVAVIOAddressTypes.Sender || address.AddressType == PELVAVIOAddressTypes.Receiver)
                     if (!string.IsNullOrEmpty(address.CompanyName))
                         returnAddress += address.CompanyName.Trim() + Environment.NewLine;
                 if (!string.IsNullOrEmpty(address.Address1))

@@ -16,6 +16,8 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
         Document = 15,
         [PELVAVIOConversion("N")]
         [Description("Commodity Shipment")]
-        Commodities = 30
+        Commodities = 30,
+        // Names 052's screens use.
+        TruckTransportDocument = 31
     }
 }

@@ -23,5 +23,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
         UN3091_Packed=60,
         [Description("UN3091 Lithium Metal Batteries, in compliance with section II of PI970")]
         UN3091_Contained=70,
+        // Names 052's screens use.
+        Category1 = 71
     }
 }

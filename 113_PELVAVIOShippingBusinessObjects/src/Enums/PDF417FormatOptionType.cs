@@ -13,6 +13,8 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
             [Description("PL05")]
             PL05 = 1,
             [Description("PL07")]
-            PL07 = 2
+            PL07 = 2,
+            // Names 052's screens use.
+            Vertical = 3
     }
 }

@@ -30,6 +30,11 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 
 			// Offered by the address editor (082).
 			[Description("PELVAVIO Click Account")]
-			PELVAVIOClickAccount = 25
+			PELVAVIOClickAccount = 25,
+			// Names 052's screens use.
+			DHL = 26,
+			Import = 27,
+			Consignme = 28,
+			Delivery = 29
 		}
 }

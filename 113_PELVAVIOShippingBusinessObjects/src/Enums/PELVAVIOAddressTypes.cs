@@ -22,6 +22,9 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			[Description("Sender Pickup Contact")]
 			SenderPickupContact = 50,
 			[Description("Third Party")]
-			ThirdParty = 60
+			ThirdParty = 60,
+			// Names 052's screens use.
+			AlternateDelivery = 61,
+			AlternatePickup = 62
 		}
 }

@@ -13,7 +13,10 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			ExpressLabel,
 			[PELVAVIOConversion("ED")]
 			[TNTEDIConversion("I5")]
-			AddressLabel
+			AddressLabel,
+			// Names 052's screens use.
+			RegularBarcode = 100,
+			PELVAVIODocument = 101
 		}
 
 }

@@ -15,6 +15,9 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
         SENDER = 15,
         [PELVAVIOConversion("R")]
         [Description("Receiver")]
-        RECIEVER = 20
+        RECIEVER = 20,
+        // Names 052's screens use.
+        ThirdParty = 21,
+        Other = 22
     }
 }

@@ -7,6 +7,12 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
     {
         PRINTED = 10,
         NOT_PRINTED = 20,
-        ERROR = 30
+        ERROR = 30,
+        // Names 052's screens use.
+        PrintAfterCreation = 31,
+        PrintDocument = 32,
+        DoNotPrint = 33,
+        Reprint = 34,
+        Dispatched = 35
     }
 }

@@ -25,6 +25,8 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
         [Description("PELVAVIO Economy Express")]
         PELVAVIO_Economy_Express = 50041,
         [Description("PELVAVIO Economy Freight")]
-        PELVAVIO_Economy_Freight = 50051
+        PELVAVIO_Economy_Freight = 50051,
+        // The default of 052's Default Service Type setting.
+        TCT_Standard = 50052
     }
 }

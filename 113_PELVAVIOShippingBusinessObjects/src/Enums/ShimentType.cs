@@ -12,6 +12,13 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
         [Description("Inbound Shipment")]
         RETURN = 1000,
         [Description("RalriNia Shipment")]
-        RALRINIA = 1500
+        RALRINIA = 1500,
+        // Names 052's screens use.
+        TTR = 1501,
+        o_ServiceNotPresent = 1502,
+        OutboundWithReturn = 1503,
+        ExpressDocuments = 1504,
+        // Freight booked on the web, which the shipping history leaves out.
+        FreightWeb = 1505
     }
 }

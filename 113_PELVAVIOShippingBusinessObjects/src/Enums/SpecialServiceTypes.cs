@@ -264,7 +264,12 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			PELVAVIO_DTA = 60585,
 			[PELVAVIOConversion("CGN")]
 			[Description("CGN")]
-			PELVAVIO_CGN = 60595
+			PELVAVIO_CGN = 60595,
+			// Names 052's screens use.
+			DryIceHazardous = 700024,
+			RalriNia = 700025,
+			TransShipment = 700026,
+			PayPalExpressCheckout = 700027
 		}
 
 }

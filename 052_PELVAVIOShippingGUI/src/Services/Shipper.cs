@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using PELVAVIO.Shipping.BusinessObjects;
+using PELVAVIO.Shipping.BusinessObjects.Integration;
+using PELVAVIO.Shipping.GUI.Services;
+using PELVAVIO.Shipping.GUI.TypeConverters;
+
+namespace PELVAVIO.Shipping.GUI
+{
+    /// <summary>
+    /// Ships what the shipping screen hands over as method parameters: the shipment (or the screen's
+    /// form shipment as the parameter) and the printers to print on.
+    /// </summary>
+    public interface IShipper
+    {
+        ShipperMessages Ship(List<MethodParameter> parameters);
+    }
+
+    /// <summary>
+    /// One argument of a shipper call: a shipment, a free parameter (the screen's form shipment)
+    /// or the printers.
+    /// </summary>
+    public class MethodParameter
+    {
+        public Shipment Shipment { get; set; }
+        public object Parameter { get; set; }
+        public Printer Printer { get; set; }
+    }
+
+    /// <summary>
+    /// The messages a shipper call returns, with their text joined line by line.
+    /// </summary>
+    public class ShipperMessages : ObservableCollection<PELVAVIOMessage>
+    {
+        public string FormattedMessages
+        {
+            get { return string.Join(System.Environment.NewLine, this.Where(m => !string.IsNullOrEmpty(m.Message)).Select(m => m.Message)); }
+        }
+    }
+
+    /// <summary>
+    /// Whether a shipment may go without ledger control. No ledger control is configured for the
+    /// screen, so a new result lets the shipment go with no errors.
+    /// </summary>
+    public class LedgerControlResult
+    {
+        public bool NoLedgerControlRequired { get; set; }
+        public List<string> Errors { get; set; }
+
+        public LedgerControlResult()
+        {
+            NoLedgerControlRequired = true;
+            Errors = new List<string>();
+        }
+    }
+
+    /// <summary>
+    /// Ships through the module's shipping service: the form shipment given as a parameter is
+    /// converted to a business shipment (else the given shipment is used), the printers are mapped
+    /// onto it, and the service's reply and errors come back as messages.
+    /// </summary>
+    public class Shipper : IShipper
+    {
+        private readonly ITNTShippingService _Service;
+
+        public Shipper(ITNTShippingService service)
+        {
+            _Service = service;
+        }
+
+        public ShipperMessages Ship(List<MethodParameter> parameters)
+        {
+            var messages = new ShipperMessages();
+            Shipment shipment = parameters.Select(p => p.Shipment).FirstOrDefault(s => s != null);
+            Models.Shipment form = parameters.Select(p => p.Parameter).OfType<Models.Shipment>().FirstOrDefault();
+            if (form != null)
+                shipment = (Shipment)new ShipmentTypeConverter().ConvertTo(form, typeof(Shipment));
+            if (shipment == null)
+            {
+                messages.Add(new PELVAVIOMessage("No shipment to ship.", MessageType.Error));
+                return messages;
+            }
+            Printer printer = parameters.Select(p => p.Printer).FirstOrDefault(p => p != null);
+            if (printer != null) MapPrintersClass.MapPrinters(ref shipment, printer);
+
+            ProcessingResults result = _Service.ProcessShipmentItem(new ProcessingInformation { Shipment = shipment, PrintAll = true });
+            if (result.Reply != null && result.Reply.ReplyMessages != null)
+                foreach (PELVAVIOMessage m in result.Reply.ReplyMessages) messages.Add(m);
+            if (result.Error || result.ValidationFailed)
+                messages.Add(new PELVAVIOMessage(result.ErrorMesssage, MessageType.Error));
+            return messages;
+        }
+    }
+}
