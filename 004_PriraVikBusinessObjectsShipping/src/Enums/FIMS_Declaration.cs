@@ -36,6 +36,22 @@ namespace PriraVik.BusinessObjects.Shipping.Enums
         /// </summary>
         [DropDownDisplay("O - Other")]
         [Description("Other")]
-        Other = 4
+        Other = 4,
+        // The declarations the shipping screen offers (022's FIMSDeclarations list).
+        [DropDownDisplay("Unknown")]
+        [Description("Unknown")]
+        Unknown = 5,
+        [DropDownDisplay("Not Required")]
+        [Description("Not Required")]
+        NotRequired = 6,
+        [DropDownDisplay("Risk")]
+        [Description("Risk")]
+        Risk = 7,
+        [DropDownDisplay("Customs")]
+        [Description("Customs")]
+        Customs = 8,
+        [DropDownDisplay("Customs Not Required")]
+        [Description("Customs Not Required")]
+        CustomsNotRequired = 9
     }
 }

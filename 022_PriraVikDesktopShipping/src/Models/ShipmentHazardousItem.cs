@@ -38,6 +38,29 @@ namespace PriraVik.BusinessObjects.Shipping
             return (HazardousItem)this.MemberwiseClone();
         }
 
+        /// <summary>
+        /// A hazardous item of the hazmat list (as packages and the hazmat database hold it) declared
+        /// on a package; the enum values carry over by name.
+        /// </summary>
+        public static explicit operator HazardousItem(PriraVik.BusinessObjects.HazardousItem item)
+        {
+            if (item == null) return null;
+            var h = new HazardousItem();
+            h.ID = item.ID ?? "";
+            h.UNIdentificationNumber = item.UNIdentificationNumber ?? "";
+            h.UNNAType = item.IdentificationType.ToString();
+            h.TechnicalName = item.TechnicalName ?? "";
+            h.ShippingNameOfMaterial = item.ShippingNameOfMaterial ?? "";
+            h.HazardousClass = item.HazardousClass ?? "";
+            h.ExemptionNumber = item.ExemptionNumber ?? "";
+            h.Quantity = item.Quantity;
+            HazardousMaterialUnitOfMeasure uom;
+            if (Enum.TryParse(item.UnitOfMeasure.ToString(), out uom)) h.UnitOfMeasure = uom;
+            HazMatPackingGroup pg;
+            if (Enum.TryParse(item.PackingGroup.ToString(), out pg)) h.PackingGroup = pg;
+            return h;
+        }
+
         public object Clone()
         {
             return CloneObject();

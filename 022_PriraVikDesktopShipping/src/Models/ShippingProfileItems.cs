@@ -79,6 +79,7 @@ namespace PriraVik.Desktop.Shipping.Models
             AddBool("Search-22F3-4511-A779-07A51F4FB6E8", "Search", User);
             AddString("SelectedTab-22F3-4511-A779-07A51F4FB6E8", "Selected Tab", User);
             AddBool("SpSupported-M13TY-R1R-H15", "Sp Supported", User);
+            AddString("ShipFKey-22F3-4511-A779-07A51F4FB6E8", "Ship Function Key", User);
             AddBool("StandardSvc-22F3-4511-A779-07A51F4FB6E8", "Standard Svc", User);
             AddString("WgtUnt-40F7-B348-62E7E9", "Wgt Unt", User);
         }

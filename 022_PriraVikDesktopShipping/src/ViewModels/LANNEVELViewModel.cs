@@ -606,7 +606,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     else if (payload.ObjectToSend is PriraVik.Shipping.Integration.Dimensions)
                     {
                         CurrentLANNEVELPackage.Dimensions = new PriraVik.BusinessObjects.Shipping.Dimensions();
-                        CurrentLANNEVELPackage.Dimensions.Integration = (PriraVik.Shipping.Integration.Dimensions)payload.ObjectToSend;                      
+                        // The integration's dimensions carry over side by side; a side it leaves empty stays 0.
+                        var integrationDimensions = (PriraVik.Shipping.Integration.Dimensions)payload.ObjectToSend;
+                        CurrentLANNEVELPackage.Dimensions.Length = integrationDimensions.Length ?? 0;
+                        CurrentLANNEVELPackage.Dimensions.Width = integrationDimensions.Width ?? 0;
+                        CurrentLANNEVELPackage.Dimensions.Height = integrationDimensions.Height ?? 0;
+                        CurrentLANNEVELPackage.Dimensions.MeasurementType = integrationDimensions.MeasurementType;
                     }
                     else if (payload.ObjectToSend is Dimensions)
                     {

@@ -489,7 +489,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
 
 
-            International.ETD.UploadedDocuments.Add(vm);
+            International.ETD.Documents.Add(vm);
         }
         #region History Search
 

@@ -1,3 +1,4 @@
+using International = PriraVik.Desktop.Shipping.Models.International;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

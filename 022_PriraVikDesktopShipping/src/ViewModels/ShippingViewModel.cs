@@ -1,3 +1,4 @@
+using International = PriraVik.Desktop.Shipping.Models.International;
 using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
 using Money = PriraVik.BusinessObjects.Shipping.Money;
 using WeightType = PriraVik.BusinessObjects.Shipping.WeightType;

@@ -1,0 +1,66 @@
+using PriraVik.BusinessObjects.Shipping;
+using Microsoft.Practices.Prism.Events;
+using Unity;
+
+namespace PriraVik.Desktop.Shipping.ViewModels
+{
+    /// <summary>
+    /// The returns form of the shipping screen (built here: the screen names it beside the
+    /// shipment's own Returns, which the batch providers use): whether a return is made, the party the return
+    /// comes from and the one it goes back to, and its service and package type.
+    /// </summary>
+    public class Returns : PriraVik.BusinessObjects.Shipping.BaseModel
+    {
+        private readonly IUnityContainer _container;
+        private readonly IEventAggregator _eventAggregator;
+        private bool _IsEnabled;
+        private ReturnSenderAddress _Sender;
+        private RecipientAddress _Recipient;
+        private ServiceType _ServiceType;
+        private PackageTypes _PackageType;
+        private ReturnType _ReturnType;
+        private bool _International;
+
+        public Returns(IUnityContainer container, IEventAggregator eventAggregator)
+        {
+            _container = container;
+            _eventAggregator = eventAggregator;
+            Clear();
+        }
+
+        public bool IsEnabled { get { return _IsEnabled; } set { _IsEnabled = value; OnPropertyChanged("IsEnabled"); } }
+        public ReturnSenderAddress Sender { get { return _Sender; } set { _Sender = value; OnPropertyChanged("Sender"); } }
+        public RecipientAddress Recipient { get { return _Recipient; } set { _Recipient = value; OnPropertyChanged("Recipient"); } }
+        public ServiceType ServiceType { get { return _ServiceType; } set { _ServiceType = value; OnPropertyChanged("ServiceType"); } }
+        public PackageTypes PackageType { get { return _PackageType; } set { _PackageType = value; OnPropertyChanged("PackageType"); } }
+        public ReturnType ReturnType { get { return _ReturnType; } set { _ReturnType = value; OnPropertyChanged("ReturnType"); } }
+        public bool International { get { return _International; } set { _International = value; OnPropertyChanged("International"); } }
+
+        /// <summary>
+        /// Empties the form: a new sender and recipient, no service.
+        /// </summary>
+        public void Clear()
+        {
+            IsEnabled = false;
+            Sender = new ReturnSenderAddress();
+            Recipient = new RecipientAddress();
+            ServiceType = ServiceType.NONE;
+            International = false;
+        }
+
+        /// <summary>
+        /// The return as the engines take it.
+        /// </summary>
+        public PriraVik.BusinessObjects.Shipping.Returns GetReturnsObject()
+        {
+            var r = new PriraVik.BusinessObjects.Shipping.Returns();
+            r.IsEnabled = IsEnabled;
+            r.Sender = Sender.CloneObject();
+            r.Recipient = Recipient.CloneObject();
+            r.ServiceType = ServiceType;
+            r.PackageType = PackageType;
+            r.International.IsEnabled = International;
+            return r;
+        }
+    }
+}

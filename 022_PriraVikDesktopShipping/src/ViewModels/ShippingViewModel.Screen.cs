@@ -1,0 +1,1434 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using PriraVik.BusinessObjects;
+using PriraVik.BusinessObjects.Shipping;
+using PriraVik.BusinessObjects.Enums;
+using PriraVik.BusinessObjects.Shipping.DataProviders;
+using PriraVik.BusinessObjects.Shipping.Enums;
+using PriraVik.BusinessObjects.Shipping.Events;
+using PriraVik.Client.Infrastructure.Settings;
+using PriraVik.BusinessObjects.UserProfile;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Authentication;
+using PriraVik.Client.Infrastructure.BatchService;
+using PriraVik.Client.Infrastructure.DataProviders;
+using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Desktop.Shipping.Events;
+using PriraVik.Desktop.Shipping.Models;
+using Unity;
+using COD = PriraVik.BusinessObjects.Shipping.COD;
+using Hazardous = PriraVik.Desktop.Shipping.Models.Hazardous;
+using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
+using SearchQualifier = PriraVik.BusinessObjects.Shipping.SearchQualifier;
+using ReturnType = PriraVik.BusinessObjects.Shipping.ReturnType;
+using ReferenceType = PriraVik.BusinessObjects.Enums.ReferenceType;
+using ScaleReadEvent = PriraVik.Client.Infrastructure.Events.ScaleReadEvent;
+
+namespace PriraVik.Desktop.Shipping.ViewModels
+{
+    /// <summary>
+    /// The shipping screen's handlers of the events it subscribes to, and the loading, clearing
+    /// and profile steps its constructor and ApplyProfile call.
+    /// </summary>
+    public partial class ShippingViewModel
+    {
+        #region Screen state read by the handlers
+
+        public double? Weight
+        {
+            get { return _Weight; }
+            set { _Weight = value; OnPropertyChanged("Weight"); }
+        }
+
+        /// <summary>The last weight the scale gave the returns form.</summary>
+        public string ReadWeightReturns
+        {
+            get { return _ReadWeightReturns; }
+            set { _ReadWeightReturns = value; OnPropertyChanged("ReadWeightReturns"); }
+        }
+
+        public string DisplayedSenderAddress
+        {
+            get { return _DisplayedSenderAddress; }
+            set { _DisplayedSenderAddress = value; OnPropertyChanged("DisplayedSenderAddress"); }
+        }
+
+        public string DisplayedLTLBillingAddress
+        {
+            get { return _DisplayedLTLBillingAddress; }
+            set { _DisplayedLTLBillingAddress = value; OnPropertyChanged("DisplayedLTLBillingAddress"); }
+        }
+
+        public string DisplayedLTLSenderAddress
+        {
+            get { return _DisplayedLTLSenderAddress; }
+            set { _DisplayedLTLSenderAddress = value; OnPropertyChanged("DisplayedLTLSenderAddress"); }
+        }
+
+        public bool AddressCheckerVisible
+        {
+            get { return _AddressCheckerVisible; }
+            set { _AddressCheckerVisible = value; OnPropertyChanged("AddressCheckerVisible"); }
+        }
+
+        public bool BatchProgressBarVisible
+        {
+            get { return _BatchProgressBarVisible; }
+            set { _BatchProgressBarVisible = value; OnPropertyChanged("BatchProgressBarVisible"); }
+        }
+
+        public string BatchProgressBarMessage
+        {
+            get { return _BatchProgressBarMessage; }
+            set { _BatchProgressBarMessage = value; OnPropertyChanged("BatchProgressBarMessage"); }
+        }
+
+        public string DisplayedTrackingNumber
+        {
+            get { return _DisplayedTrackingNumber; }
+            set { _DisplayedTrackingNumber = value; OnPropertyChanged("DisplayedTrackingNumber"); }
+        }
+
+        public ObservableCollection<Profile> ShippingProfiles
+        {
+            get { return _ShippingProfiles; }
+            set { _ShippingProfiles = value; OnPropertyChanged("ShippingProfiles"); }
+        }
+
+        public ObservableCollection<ShipmentWriteBackInformation> ShippingHistory
+        {
+            get { return _ShippingHistory; }
+            set { _ShippingHistory = value; OnPropertyChanged("ShippingHistory"); }
+        }
+
+        public int TotalRecords
+        {
+            get { return _TotalRecords; }
+            set { _TotalRecords = value; OnPropertyChanged("TotalRecords"); }
+        }
+
+        public int HoldFileTotalRecords
+        {
+            get { return _HoldFileTotalRecords; }
+            set { _HoldFileTotalRecords = value; OnPropertyChanged("HoldFileTotalRecords"); }
+        }
+
+        public ObservableCollection<string> Hours
+        {
+            get { return _Hours; }
+            set { _Hours = value; OnPropertyChanged("Hours"); }
+        }
+
+        public ObservableCollection<string> Minutes
+        {
+            get { return _Minutes; }
+            set { _Minutes = value; OnPropertyChanged("Minutes"); }
+        }
+
+        public string PickupStatusMessage
+        {
+            get { return _PickupStatusMessage; }
+            set { _PickupStatusMessage = value; OnPropertyChanged("PickupStatusMessage"); }
+        }
+
+        public string PickupStatusMessageColor
+        {
+            get { return _PickupStatusMessageColor; }
+            set { _PickupStatusMessageColor = value; OnPropertyChanged("PickupStatusMessageColor"); }
+        }
+
+        /// <summary>Labels are written to a file instead of the printer.</summary>
+        public bool LabelFilePrinting
+        {
+            get { return _LabelDriveFilePrinting; }
+            set { _LabelDriveFilePrinting = value; OnPropertyChanged("LabelFilePrinting"); }
+        }
+
+        public ObservableCollection<ReturnType> ReturnTypes
+        {
+            get { return _ReturnTypes; }
+            set { _ReturnTypes = value; OnPropertyChanged("ReturnTypes"); }
+        }
+
+        public ObservableCollection<ServiceType> Services
+        {
+            get { return _Services; }
+            set { _Services = value; OnPropertyChanged("Services"); }
+        }
+
+        public bool PrintAsYouGoLANNEVEL
+        {
+            get { return _PrintAsYouGoLANNEVEL; }
+            set { _PrintAsYouGoLANNEVEL = value; OnPropertyChanged("PrintAsYouGoLANNEVEL"); }
+        }
+
+        public bool InternationalVisible
+        {
+            get { return _InternationalVisible; }
+            set { _InternationalVisible = value; OnPropertyChanged("InternationalVisible"); }
+        }
+
+        public string IORCode
+        {
+            get { return _IORCode; }
+            set { _IORCode = value; OnPropertyChanged("IORCode"); }
+        }
+
+        public Sender LTLShippingAddress
+        {
+            get { return _LTLShippingAddress; }
+            set { _LTLShippingAddress = value; OnPropertyChanged("LTLShippingAddress"); }
+        }
+
+        public bool ReturnInternational
+        {
+            get { return ReturnItem != null && ReturnItem.International; }
+        }
+
+        /// <summary>The shipment on screen has been shipped and waits to be cleared.</summary>
+        public string CurrentShipmentID
+        {
+            get { return _CurrentShipmentID; }
+            set { _CurrentShipmentID = value; OnPropertyChanged("CurrentShipmentID"); }
+        }
+
+        #endregion
+
+        #region Start, clear and load
+
+        /// <summary>
+        /// Keeps the ship date current: once a minute, a ship date left on an earlier day moves to
+        /// now, so a screen left open overnight does not ship with yesterday's date.
+        /// </summary>
+        private void StartTimer()
+        {
+            _timer = new System.Timers.Timer(60000);
+            _timer.AutoReset = true;
+            _timer.Elapsed += (s, e) => KeepShipDateCurrent(DateTime.Now);
+            _timer.Start();
+        }
+
+        private void KeepShipDateCurrent(DateTime now)
+        {
+            if (ShipDate.Date < now.Date)
+                ShipDate = now;
+        }
+
+        /// <summary>
+        /// The function key that ships (profile item "ShipFKey"); F12 where the profile names
+        /// none. The ship button shows it.
+        /// </summary>
+        private void SetShipFKey()
+        {
+            string key = _ProfileService == null ? null : _ProfileService.ProfileGetString(ShipFKeyProfileID);
+            _ShipFKey = string.IsNullOrWhiteSpace(key) ? "F12" : key.Trim().ToUpper();
+            _ShipButtonText = "Ship (" + _ShipFKey + ")";
+            OnPropertyChanged("ShipButtonText");
+        }
+
+        internal const string ShipFKeyProfileID = "ShipFKey-22F3-4511-A779-07A51F4FB6E8";
+
+        public string ShipButtonText
+        {
+            get { return _ShipButtonText; }
+        }
+
+        /// <summary>The freight pickup's ready and close time lists: hours 1-12, minutes in quarters.</summary>
+        private void LoadHoursMinutes()
+        {
+            Hours = new ObservableCollection<string>(Enumerable.Range(1, 12).Select(h => h.ToString("00")));
+            Minutes = new ObservableCollection<string>(new[] { "00", "15", "30", "45" });
+            _AmPms = Enum.GetValues(typeof(AmPm)).Cast<AmPm>().ToList();
+        }
+
+        /// <summary>
+        /// Fills the screen's pick lists from the user's databases: references, P.O., invoice and
+        /// department notes, dimensions, boxes, third party accounts, letterhead and signature
+        /// images. A database that is not registered leaves its list empty.
+        /// </summary>
+        private void LoadDatabases()
+        {
+            int? user;
+            List<int> groups;
+            GetUserAndGroups(out user, out groups);
+
+            TryLoad<IReferenceProvider>(p =>
+            {
+                _referenceDatabase = p.Get(user, groups, true) ?? new List<ReferenceItem>();
+                FillReferenceList(References, ReferenceType.Reference);
+                FillReferenceList(PONumbers, ReferenceType.PONumber);
+                FillReferenceList(InvoiceNumbers, ReferenceType.InvoiceNumber);
+                FillReferenceList(Departments, ReferenceType.Department);
+                FillReferenceList(RMANumbers, ReferenceType.RMANumber);
+            });
+            TryLoad<IDimensionProvider>(p =>
+            {
+                DimensionList.Clear();
+                foreach (var d in p.Get(user, groups, true) ?? new List<DimensionItem>())
+                    DimensionList.Add(new Dimensions { Length = d.Length, Width = d.Width, Height = d.Height });
+            });
+            TryLoad<IThirdPartyAccountProvider>(p =>
+            {
+                Accounts.Clear();
+                foreach (var a in p.Get(user, groups, true) ?? new List<ThirdPartyAccount>())
+                    Accounts.Add(a);
+            });
+            TryLoad<IImageProvider>(p =>
+            {
+                LetterheadImages = new ObservableCollection<ImageItem> { _EmptyImage };
+                SignatureImages = new ObservableCollection<ImageItem> { _EmptyImage };
+                foreach (var i in p.Get(user, groups, true, ImageTypes.Image) ?? new List<ImageItem>())
+                    LetterheadImages.Add(i);
+                foreach (var i in p.Get(user, groups, true, ImageTypes.Signature) ?? new List<ImageItem>())
+                    SignatureImages.Add(i);
+            });
+            if (LetterheadImages == null) LetterheadImages = new ObservableCollection<ImageItem> { _EmptyImage };
+            if (SignatureImages == null) SignatureImages = new ObservableCollection<ImageItem> { _EmptyImage };
+        }
+
+        private void FillReferenceList(ObservableCollection<string> list, ReferenceType type)
+        {
+            list.Clear();
+            foreach (var r in _referenceDatabase.Where(k => k.Type == type))
+                list.Add(r.Value);
+        }
+
+        private void TryLoad<T>(Action<T> load) where T : class
+        {
+            try
+            {
+                var provider = _container.Resolve<T>();
+                if (provider != null) load(provider);
+            }
+            catch (Exception e)
+            {
+                UpdateShipmentStatusMessage(typeof(T).Name + ": " + e.Message);
+            }
+        }
+
+        private void GetUserAndGroups(out int? user, out List<int> groups)
+        {
+            user = null;
+            groups = new List<int>();
+            try
+            {
+                IUser u = _container.Resolve<IUser>();
+                if (u != null && u.IsAuthenticated)
+                {
+                    user = u.UserId;
+                    foreach (Group g in u.Groups)
+                        if (g.GroupId.HasValue) groups.Add(g.GroupId.Value);
+                }
+            }
+            catch (Exception)
+            {
+                // No signed-in user: the global entries only.
+            }
+        }
+
+        /// <summary>
+        /// The screen's fixed choices and starting values: the country list, the services, the
+        /// return types, the weight unit and the profiles.
+        /// </summary>
+        private void PopulateDefaults()
+        {
+            try
+            {
+                LoadCountryList();
+            }
+            catch (Exception e)
+            {
+                UpdateShipmentStatusMessage(e.Message);
+                if (Countries == null || Countries.Count == 0)
+                    Countries = new List<Country> { new Country { Code = "", Name = "Select Country", ZipCityLookup = false } };
+            }
+            LoadStates("US");
+            LoadStatesReturns("US");
+            Services = new ObservableCollection<ServiceType>(Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE));
+            LoadReturnTypes();
+            WeightType = PriraVik.BusinessObjects.Shipping.WeightType.LBS;
+            Dimensions = new Dimensions();
+            Recipient = new PriraVik.Shipping.Integration.Recipient();
+            CustomerReferenceLabelText = "References";
+            PurchaseOrderNumberLabelText = "P.O. Number";
+            InvoiceNumberLabelText = "Invoice Number";
+            DepartmentNotesLabelText = "Department";
+            RMANumberLabelText = "RMA Number";
+            ExtendedKeysLabelText = "Extended Keys";
+        }
+
+        /// <summary>
+        /// The open shipment index the next multi-piece shipment is filed under: one past the
+        /// highest open shipment ID the shipping database holds for this user.
+        /// </summary>
+        private void GetNextOpenShipIndex()
+        {
+            int next = 1;
+            TryLoad<IShipmentProvider>(p =>
+            {
+                int? user;
+                List<int> groups;
+                GetUserAndGroups(out user, out groups);
+                int n;
+                var ids = (p.Get(user, groups, true) ?? new List<ShipmentWriteBackInformation>())
+                    .Select(k => int.TryParse(k.OpenShipmentID, out n) ? n : 0);
+                if (ids.Any()) next = ids.Max() + 1;
+            });
+            _CurrentShipmentID = next.ToString();
+        }
+
+        /// <summary>
+        /// Reads the signed-in user's profiles, then applies the default profile (or the first one).
+        /// </summary>
+        private void LoadUserSettings()
+        {
+            LoadProfiles();
+            try
+            {
+                int? defaultProfile = _container.Resolve<DefaultUserProfileEnabledSettings>().DefaultUserProfileName;
+                Profile p = ShippingProfiles.FirstOrDefault(k => k.DatabaseID == defaultProfile) ?? ShippingProfiles.FirstOrDefault();
+                if (p != null) SelectProfile(p);
+            }
+            catch (Exception e)
+            {
+                UpdateShipmentStatusMessage("Profile: " + e.Message);
+            }
+        }
+
+        private void SelectProfile(Profile p)
+        {
+            _ShippingProfile = p;
+            OnPropertyChanged("ShippingProfile");
+            if (_ProfileService == null) return;
+            _ProfileService.SetProfileItems(_container, p, p.DatabaseID ?? -1);
+            ApplyProfile();
+            ApplyProfileDefaultTab();
+        }
+
+        /// <summary>The user's profiles (own, group and global).</summary>
+        private void LoadProfiles()
+        {
+            if (ShippingProfiles == null) ShippingProfiles = new ObservableCollection<Profile>();
+            _LoadingProfiles = true;
+            TryLoad<IProfileProvider>(p =>
+            {
+                int? user;
+                List<int> groups;
+                GetUserAndGroups(out user, out groups);
+                ShippingProfiles.Clear();
+                foreach (var profile in (p.Get(user, groups, true) ?? new List<Profile>()).OrderBy(k => k.Name))
+                    ShippingProfiles.Add(profile);
+            });
+            _LoadingProfiles = false;
+        }
+
+        /// <summary>One profile was saved again: re-apply it when it is the one on screen.</summary>
+        private void UpdateProfile(int profileID)
+        {
+            LoadProfiles();
+            if (_ShippingProfile != null && _ShippingProfile.DatabaseID == profileID)
+            {
+                var p = ShippingProfiles.FirstOrDefault(k => k.DatabaseID == profileID);
+                if (p != null) SelectProfile(p);
+            }
+        }
+
+        /// <summary>Saved settings may change the profiles and the databases: load both again.</summary>
+        private void ReloadSettings(string settingName)
+        {
+            LoadDatabases();
+            LoadUserSettings();
+        }
+
+        /// <summary>The return types the returns form offers.</summary>
+        private void LoadReturnTypes()
+        {
+            ReturnTypes = new ObservableCollection<ReturnType>(Enum.GetValues(typeof(ReturnType)).Cast<ReturnType>());
+        }
+
+        /// <summary>
+        /// The services offered: SmartPost services only where the profile supports SmartPost.
+        /// </summary>
+        private void SetAllowedServiceTypes()
+        {
+            var all = Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE);
+            if (!SmartPostSupported)
+                all = all.Where(k => !k.ToString().StartsWith("SmartPost", StringComparison.OrdinalIgnoreCase));
+            Services = new ObservableCollection<ServiceType>(all);
+        }
+
+        /// <summary>
+        /// Country-dependent parts of the profile: the international tabs show when the recipient's
+        /// country differs from the sender's.
+        /// </summary>
+        private void ApplyProfileCountryChanged()
+        {
+            string from = CurrentSender == null ? null : CurrentSender.Country;
+            string to = Recipient == null ? null : Recipient.Country;
+            bool international = !string.IsNullOrEmpty(from) && !string.IsNullOrEmpty(to) && from != to;
+            InternationalVisible = international;
+            _TabCommoditiesEnabled = international && InternationalCommodities;
+            _TabDocumentsEnabled = international;
+            _TabCustomsEnabled = international;
+            OnPropertyChanged("TabCommoditiesEnabled");
+            OnPropertyChanged("TabDocumentsEnabled");
+            OnPropertyChanged("TabCustomsEnabled");
+        }
+
+        /// <summary>The history search starts on today's shipments; with the profile's flag it runs at once.</summary>
+        private void ApplyProfileShippingHistory()
+        {
+            HistoryShipDate = DateTime.Today;
+            if (SearchHistoryOnTabSelected)
+                SearchHistory(null);
+        }
+
+        /// <summary>The freight tab's defaults from the profile and the current sender.</summary>
+        private void ApplyProfileLTL()
+        {
+            TabLTLEnabled = LTLTabVisible == "Visible";
+            if (CurrentSender != null && !string.IsNullOrEmpty(CurrentSender.LTLAccountNumber))
+                LTLAccountNumber = CurrentSender.LTLAccountNumber;
+        }
+
+        /// <summary>
+        /// Empties the shipping form for the next shipment. With resetAll, the special services,
+        /// the international part and the packages are dropped too.
+        /// </summary>
+        private void Clear(bool resetAll)
+        {
+            Recipient = new PriraVik.Shipping.Integration.Recipient();
+            SetCountry("US");
+            Weight = null;
+            Dimensions = new Dimensions();
+            _Reference = "";
+            _PONumber = "";
+            _InvoiceNumber = "";
+            _Department = "";
+            _IntegrationID = "";
+            _WeightManuallyTypedInIgnoreScaleRead = false;
+            DisplayedTrackingNumber = "";
+            _ShipmentBeingProcessed = false;
+            if (resetAll)
+            {
+                ShipmentSpecialServices.Clear();
+                International = new Models.International();
+                Packages.Clear();
+                TrackingNumbers.Clear();
+                LTLSpecialServices = new LTLSpecialServices();
+                LTL = new LTL();
+            }
+            ShipDate = DateTime.Now;
+            OnPropertyChanged("Reference");
+            OnPropertyChanged("PONumber");
+            OnPropertyChanged("InvoiceNumber");
+            OnPropertyChanged("Department");
+        }
+
+        /// <summary>Empties the returns form.</summary>
+        private void ClearReturns(bool resetAll)
+        {
+            ReturnItem.Clear();
+            _ReferenceReturn = "";
+            _PONumberReturn = "";
+            _InvoiceNumberReturn = "";
+            _DepartmentReturn = "";
+            _RMAReturn = "";
+            _IntegrationIDReturns = "";
+            _WeightManuallyTypedInIgnoreScaleReadReturns = false;
+            ReadWeightReturns = "";
+            if (resetAll)
+                ReturnItem.Sender.Country = "US";
+            OnPropertyChanged("ReturnItem");
+        }
+
+        /// <summary>Another screen asks this one to clear (payload: "Returns" clears the returns form).</summary>
+        private void ClearScreenEvent(string screen)
+        {
+            if (string.Equals(screen, "Returns", StringComparison.OrdinalIgnoreCase))
+                ClearReturns(true);
+            else
+                Clear(true);
+        }
+
+        #endregion
+
+        #region Addresses
+
+        /// <summary>The address book sends a recipient to the shipping form.</summary>
+        private void SendAddressToShipEvent(AddressBookItem item)
+        {
+            if (item == null) return;
+            SetRecipient(item);
+        }
+
+        /// <summary>
+        /// An address chosen in the address book search for this module: the returns screen's
+        /// search fills the return sender, the others the recipient.
+        /// </summary>
+        private void AddressSendToScreen(AddressBookSearchSendToScreenPayload payload)
+        {
+            if (payload == null || payload.Address == null) return;
+            if (!string.IsNullOrEmpty(payload.ModuleGUID) && payload.ModuleGUID != _ModuleGUID) return;
+            if (payload.ScreenID == _ReturnsScreenGUID)
+                SetReturnSender(payload.Address);
+            else
+                SetRecipient(payload.Address);
+        }
+
+        private void SetRecipient(AddressBookItem item)
+        {
+            var a = item.Address ?? new Address();
+            var r = new PriraVik.Shipping.Integration.Recipient();
+            r.ContactName = a.Contact;
+            r.CompanyName = a.Company;
+            r.Address1 = a.Address1;
+            r.Address2 = a.Address2;
+            r.City = a.City;
+            r.PostalCode = a.PostalCode;
+            r.Residential = a.Residential;
+            r.LocationNumber = a.LocationNumber;
+            r.PhoneNumber = item.PhoneNumber == null ? "" : item.PhoneNumber.PhoneNumber;
+            Recipient = r;
+            _AddressBookLookupID = item.ID;
+            SetCountry(string.IsNullOrEmpty(a.Country) ? "US" : a.Country);
+            LoadStates(Recipient.Country);
+            if (!string.IsNullOrEmpty(a.State)) SetState(a.State);
+            DutiesTaxesAccountNumber = item.DutiesAndTaxesAccountNumber ?? "";
+            ApplyProfileCountryChanged();
+            OnPropertyChanged("Recipient");
+        }
+
+        private void SetReturnSender(AddressBookItem item)
+        {
+            var a = item.Address ?? new Address();
+            var s = ReturnItem.Sender;
+            s.ContactName = a.Contact;
+            s.CompanyName = a.Company;
+            s.Address1 = a.Address1;
+            s.Address2 = a.Address2;
+            s.City = a.City;
+            s.Zip = a.PostalCode;
+            s.Residential = a.Residential;
+            _AddressBookReturnLookupID = item.ID;
+            SetCountry(string.IsNullOrEmpty(a.Country) ? "US" : a.Country, true);
+            if (!string.IsNullOrEmpty(a.State)) SetState(a.State, true);
+            OnPropertyChanged("ReturnItem");
+        }
+
+        /// <summary>The address book changed: its IDs are read again.</summary>
+        private void AddressBookChanged(AddressBookItem item)
+        {
+            RebindAddressBook(null);
+        }
+
+        /// <summary>Reads the recipient IDs of the address book again.</summary>
+        private void RebindAddressBook(string reason)
+        {
+            TryLoad<IAddressBookProvider>(p =>
+            {
+                int? user;
+                List<int> groups;
+                GetUserAndGroups(out user, out groups);
+                AddressBookIDs.Clear();
+                foreach (var a in (p.GetAddressList(AddressType.Address, user, groups, true) ?? new List<AdressBookLookupItem>()).OrderBy(k => k.Code))
+                    AddressBookIDs.Add(a.Code);
+            });
+        }
+
+        /// <summary>
+        /// The address checker of an address integration announces itself: the checker button
+        /// shows once one is there.
+        /// </summary>
+        private void AddressCheckFromIntegration(string checkerGUID)
+        {
+            _ShippingAddressCheckerGUID = checkerGUID ?? "";
+            DetermineIfAddressCheckerVisible();
+        }
+
+        private void DetermineIfAddressCheckerVisible()
+        {
+            AddressCheckerVisible = !string.IsNullOrEmpty(_ShippingAddressCheckerGUID);
+        }
+
+        /// <summary>
+        /// The global sender changed: the current sender service's sender becomes the shipping
+        /// sender, and the sender address is shown again.
+        /// </summary>
+        private void SenderChanged(int? senderID)
+        {
+            Sender s = null;
+            try
+            {
+                var service = _container.Resolve<ICurrentSender>();
+                if (service != null) s = service.CurrentSender;
+            }
+            catch (Exception)
+            {
+                // No sender service registered: the sender stays as it is.
+            }
+            if (s != null) CurrentSender = s;
+            DisplayedSenderAddress = FormatSender(CurrentSender);
+            DisplayedLTLSenderAddress = DisplayedSenderAddress;
+            if (CurrentSender != null && !string.IsNullOrEmpty(CurrentSender.LTLAccountNumber))
+                LTLAccountNumber = CurrentSender.LTLAccountNumber;
+            ApplyProfileCountryChanged();
+        }
+
+        private static string FormatSender(Sender s)
+        {
+            if (s == null) return "";
+            return string.Join(Environment.NewLine, new[] { s.Company, s.Contact, s.Address1, s.Address2,
+                string.Join(" ", new[] { s.City, s.State, s.PostalCode }.Where(k => !string.IsNullOrEmpty(k))), s.Country }
+                .Where(k => !string.IsNullOrEmpty(k)));
+        }
+
+        /// <summary>
+        /// After a shipment, the recipient (named by its address book ID) is written back to the
+        /// address book when the user asked for it.
+        /// </summary>
+        private void ShipmentCompletedUpdateAddressEvent(string addressBookID)
+        {
+            if (!_UpdateAddressBook || Recipient == null) return;
+            TryLoad<IAddressBookProvider>(p =>
+            {
+                int? user;
+                List<int> groups;
+                GetUserAndGroups(out user, out groups);
+                var item = new AddressBookItem();
+                item.ID = string.IsNullOrEmpty(addressBookID) ? (Recipient.CompanyName ?? Recipient.ContactName) : addressBookID;
+                item.AddressType = AddressType.Address;
+                item.Address.Contact = Recipient.ContactName;
+                item.Address.Company = Recipient.CompanyName;
+                item.Address.Address1 = Recipient.Address1;
+                item.Address.Address2 = Recipient.Address2;
+                item.Address.City = Recipient.City;
+                item.Address.State = Recipient.State;
+                item.Address.PostalCode = Recipient.PostalCode;
+                item.Address.Country = Recipient.Country;
+                item.Address.Residential = Recipient.Residential;
+                item.PhoneNumber = new Telephone(Recipient.PhoneNumber);
+                var existing = p.Get(new List<AddressSearchCriteria>(), AddressType.Address, user, groups, true)
+                    .FirstOrDefault(k => k.ID == item.ID);
+                if (existing != null)
+                {
+                    item.DatabaseID = existing.DatabaseID;
+                    p.Update(item);
+                }
+                else
+                    p.Insert(item, user, null);
+            });
+        }
+
+        /// <summary>The recipient's state list follows the recipient's country.</summary>
+        private void LoadStates(string countryCode)
+        {
+            States.Clear();
+            foreach (var st in (_Statez ?? new List<State>()).Where(k => k.CountryCode == countryCode))
+                States.Add(st);
+        }
+
+        /// <summary>The returns form's state list follows its country.</summary>
+        private void LoadStatesReturns(string countryCode)
+        {
+            ReturnStates = new ObservableCollection<State>((_Statez ?? new List<State>()).Where(k => k.CountryCode == countryCode));
+            _ReturnStatesEditable = ReturnStates.Count == 0;
+            OnPropertyChanged("ReturnStatesEditable");
+        }
+
+        /// <summary>Marks the return as international (its customs part is asked for).</summary>
+        private void SetInternationalReturns(bool international)
+        {
+            ReturnItem.International = international;
+            OnPropertyChanged("ReturnInternational");
+        }
+
+        /// <summary>
+        /// Makes a return of the shipment on screen: the recipient becomes the return sender,
+        /// and the current sender the party it goes back to.
+        /// </summary>
+        private void CopyShipmentToReturn(string shipmentID)
+        {
+            ClearReturns(false);
+            var s = ReturnItem.Sender;
+            s.ContactName = Recipient.ContactName;
+            s.CompanyName = Recipient.CompanyName;
+            s.Address1 = Recipient.Address1;
+            s.Address2 = Recipient.Address2;
+            s.City = Recipient.City;
+            s.State = Recipient.State;
+            s.Zip = Recipient.PostalCode;
+            s.Country = Recipient.Country;
+            s.Residential = Recipient.Residential;
+            if (CurrentSender != null)
+            {
+                var r = ReturnItem.Recipient;
+                r.ContactName = CurrentSender.Contact;
+                r.CompanyName = CurrentSender.Company;
+                r.Address1 = CurrentSender.Address1;
+                r.Address2 = CurrentSender.Address2;
+                r.City = CurrentSender.City;
+                r.State = CurrentSender.State;
+                r.Zip = CurrentSender.PostalCode;
+                r.Country = CurrentSender.Country;
+                r.AccountNumber = CurrentSender.AccountNumber;
+            }
+            ReturnItem.ServiceType = _ServiceType;
+            ReturnItem.IsEnabled = true;
+            TabReturnsSelected = true;
+            OnPropertyChanged("ReturnItem");
+        }
+
+        #endregion
+
+        #region Special services
+
+        private void UpdateBSO(BSO broker)
+        {
+            ShipmentSpecialServices.Services.BrokerSelect = broker;
+            ShipmentSpecialServices.Changed("BrokerSelect");
+        }
+
+        /// <summary>A broker chosen in the broker dialog is kept in the broker database.</summary>
+        private void AddBrokerToDatabase(BSO broker)
+        {
+            if (broker == null || string.IsNullOrEmpty(broker.BrokerID)) return;
+            TryLoad<IBrokerProvider>(p =>
+            {
+                int? user;
+                List<int> groups;
+                GetUserAndGroups(out user, out groups);
+                var b = new Broker();
+                b.Name = broker.BrokerID;
+                b.Contact = broker.BrokerName;
+                b.Company = broker.BrokerCompany;
+                b.Address1 = broker.Address1;
+                b.Address2 = broker.Address2;
+                b.City = broker.City;
+                b.State = broker.State;
+                b.PostalCode = broker.Zip;
+                b.Country = broker.Country;
+                b.AccountNumber = broker.AccountNumber;
+                b.PhoneNumber = new Telephone(broker.Phone == null ? "" : broker.Phone.Number);
+                b.Email = new EmailAddress { Address = broker.Email };
+                p.Insert(b, user, null);
+            });
+        }
+
+        private void UpdateBSOEmail(string email)
+        {
+            if (ShipmentSpecialServices.Services.BrokerSelect == null) return;
+            ShipmentSpecialServices.Services.BrokerSelect.Email = email;
+            ShipmentSpecialServices.Changed("BrokerSelect");
+        }
+
+        private void UpdateIOR(PriraVik.BusinessObjects.Shipping.ImporterOfRecord ior)
+        {
+            ShipmentSpecialServices.Services.ImporterOfRecord = ior;
+            ShipmentSpecialServices.Changed("ImporterOfRecord");
+        }
+
+        private void UpdateCOD(COD cod)
+        {
+            ShipmentSpecialServices.Services.COD = cod;
+            ShipmentSpecialServices.Changed("COD");
+        }
+
+        private void UpdateDryIce(DryIce dryIce)
+        {
+            ShipmentSpecialServices.Services.DryIce = dryIce;
+            ShipmentSpecialServices.Changed("DryIce");
+        }
+
+        private void UpdateHoldAtLocation(HoldAtPriraVikLocation hal)
+        {
+            ShipmentSpecialServices.Services.HoldAtLocation = hal;
+            ShipmentSpecialServices.Changed("HoldAtLocation");
+        }
+
+        private void UpdateHomeDelivery(HomeDeliveryOptions options)
+        {
+            ShipmentSpecialServices.Services.HomeDeliveryOptions = options;
+            ShipmentSpecialServices.Changed("HomeDeliveryOptions");
+        }
+
+        private void UpdatePriorityAlert(PriorityAlert alert)
+        {
+            ShipmentSpecialServices.Services.PriorityAlert = alert;
+            ShipmentSpecialServices.Changed("PriorityAlert");
+        }
+
+        private void AdditionalHandlingUpdate(HandlingCharge charge)
+        {
+            ShipmentSpecialServices.Services.HandlingCharges = charge;
+            ShipmentSpecialServices.Changed("HandlingCharges");
+        }
+
+        private void UpdatePreassignedTrackingNumber(PreAssignedTrackingNumber numbers)
+        {
+            ShipmentSpecialServices.PreassignedTrackingNumber = numbers;
+        }
+
+        private void UpdateHazMat(Hazardous hazmat)
+        {
+            ShipmentSpecialServices.HazMat = hazmat;
+        }
+
+        private void UpdateLTLCustomDelivery(LTLCustomDeliveryOptions options)
+        {
+            LTLSpecialServices.CustomDelivery = options;
+            OnPropertyChanged("LTLSpecialServices");
+        }
+
+        private void UpdateLTLAddressLabel(LTLAddressLabel label)
+        {
+            LTLSpecialServices.AddressLabel = label;
+            OnPropertyChanged("LTLSpecialServices");
+        }
+
+        private void UpdateLTLEmailDocuments(PriraVik.BusinessObjects.Shipping.LTLEmailDocuments documents)
+        {
+            LTLSpecialServices.EmailDocuments = documents;
+            OnPropertyChanged("LTLSpecialServices");
+        }
+
+        /// <summary>The freight billing address dialog hands back the address to bill.</summary>
+        private void UpdateLTLBillingAddress(object address)
+        {
+            var r = address as RecipientAddress;
+            if (r == null) return;
+            LTL.BillingAddress = r;
+            DisplayedLTLBillingAddress = string.Join(Environment.NewLine, new[] { r.CompanyName, r.ContactName, r.Address1, r.Address2,
+                string.Join(" ", new[] { r.City, r.State, r.Zip }.Where(k => !string.IsNullOrEmpty(k))), r.Country }
+                .Where(k => !string.IsNullOrEmpty(k)));
+        }
+
+        /// <summary>The freight shipping address dialog hands back the sender to ship from.</summary>
+        private void UpdateLTLShippingAddress(object address)
+        {
+            var s = address as Sender;
+            if (s == null) return;
+            LTL.ShippingAddress = s;
+            LTLShippingAddress = s;
+            DisplayedLTLSenderAddress = FormatSender(s);
+        }
+
+        private void HandleLTLPickupReply(CreateLTLPickupReplyPayload reply)
+        {
+            if (reply == null) return;
+            LTLPickup.Created = reply.Status;
+            LTLPickup.ReplyMessage = reply.Message;
+            PickupStatusMessage = reply.Message;
+            PickupStatusMessageColor = reply.Status ? "Green" : "Red";
+        }
+
+        private void UpdateExtendedSettings(ExtendedInformation information)
+        {
+            IntegrationExtendedInformation = information ?? new ExtendedInformation();
+        }
+
+        private void UpdateCustomLabel(CustomLabel label)
+        {
+            CustomLabel = label ?? new CustomLabel();
+        }
+
+        /// <summary>The electronic trade documents dialog hands back the documents to upload.</summary>
+        private void ElectronicTradeDocumentsUpdated(ElectronicTradeDocuments etd)
+        {
+            International.ETD = etd ?? new ElectronicTradeDocuments();
+            OnPropertyChanged("International");
+        }
+
+        /// <summary>The rate screen or an integration changes the service of the shipment.</summary>
+        private void ChangeService(ChangeServicePayload payload)
+        {
+            if (payload == null) return;
+            if (!string.IsNullOrEmpty(payload.ErrorMessage))
+            {
+                UpdateShipmentStatusMessage(payload.ErrorMessage);
+                return;
+            }
+            _ServiceType = payload.ServiceType;
+            OnPropertyChanged("ServiceType");
+            if (OneRateEnabled) OneRate = payload.OneRate;
+            if (ShipmentSpecialServices.Services.SaturdayDelivery != null)
+                ShipmentSpecialServices.Services.SaturdayDelivery.IsEnabled = payload.SaturdayDelivery;
+            ShipmentSpecialServices.Changed("SaturdayDelivery");
+        }
+
+        public bool OneRate
+        {
+            get { return _OneRate; }
+            set { _OneRate = value; _StandardRate = !value; OnPropertyChanged("OneRate"); OnPropertyChanged("StandardRate"); }
+        }
+
+        #endregion
+
+        #region Shipments, history and hold file
+
+        /// <summary>
+        /// A shipment was made: its tracking numbers join the list, the first is shown, and the
+        /// address is written back to the address book.
+        /// </summary>
+        private void CaptureShipmentTrackingNumber(AfterShipmentEventPayload payload)
+        {
+            if (payload == null || payload.Reply == null) return;
+            if (payload.Reply.Error)
+            {
+                var m = payload.Reply.Messages == null ? null : payload.Reply.Messages.FirstOrDefault();
+                UpdateShipmentStatusMessage(m == null ? "Shipment failed" : m.Text);
+                return;
+            }
+            foreach (var t in payload.Reply.TrackingNumber ?? new List<TrackingNumbers>())
+                TrackingNumbers.Add(new ShipmentTrackingNumbers { TrackingNumber = t.Number });
+            var first = TrackingNumbers.FirstOrDefault();
+            DisplayedTrackingNumber = first == null ? "" : first.TrackingNumber;
+            ShipmentCompletedUpdateAddressEvent(_AddressBookLookupID);
+        }
+
+        /// <summary>
+        /// Deletes shipments or packages through the shipping engine, then marks them deleted in
+        /// the shipping database.
+        /// </summary>
+        private void Delete(List<DeleteShipmentOrPackagePayload> items)
+        {
+            if (items == null || items.Count == 0) return;
+            IShippingEngine engine = ResolveShippingEngine();
+            if (engine == null) return;
+            IShipmentProvider database = null;
+            try { database = _container.Resolve<IShipmentProvider>(); } catch (Exception) { }
+            int deleted = 0;
+            foreach (var item in items)
+            {
+                var ds = new DeleteShipment();
+                ds.DeleteMethod = item.DeleteMethod == DeleteShipmentOrPackagePayload.DeleteType.Shipment ? DeleteType.ShipmentUnconfirmed : DeleteType.PieceUnconfirmed;
+                ds.OpenShipID = item.OpenShipID;
+                ds.MasterTrackingNumber = item.MasterTrackingNumber;
+                ds.TrackingNumber = item.TrackingNumber;
+                ds.AccountNumber = item.AccountNumber;
+                DeleteReply reply = engine.DeleteShipment(ds);
+                if (reply != null && reply.Error)
+                {
+                    var m = reply.Messages == null ? null : reply.Messages.FirstOrDefault();
+                    UpdateShipmentStatusMessage("Delete " + item.TrackingNumber + ": " + (m == null ? "failed" : m.Text));
+                    continue;
+                }
+                deleted++;
+                if (database != null)
+                {
+                    if (ds.DeleteMethod == DeleteType.ShipmentUnconfirmed && !string.IsNullOrEmpty(item.MasterTrackingNumber))
+                        database.UpdateByMaster(item.MasterTrackingNumber, PriraVik.BusinessObjects.Shipping.ShipmentStatus.Deleted);
+                    else
+                        database.Update(item.TrackingNumber, PriraVik.BusinessObjects.Shipping.ShipmentStatus.Deleted, null);
+                }
+            }
+            UpdateShipmentStatusMessage(deleted + " of " + items.Count + " deleted");
+        }
+
+        /// <summary>
+        /// Confirms an open shipment (from the history or the open shipment edit) through the
+        /// shipping engine, with the weight and dimensions the user gave.
+        /// </summary>
+        private void ConfirmHistoryItem(ConfirmOpenShipmentEditOptions options)
+        {
+            if (options == null || options.TrackingNumber == null) return;
+            IShippingEngine engine = ResolveShippingEngine();
+            if (engine == null) return;
+            var confirm = new ConfirmShipment();
+            confirm.TrackingNumber = options.TrackingNumber.Number;
+            confirm.Weight = options.Weight;
+            confirm.Dimensions = options.Dimensions;
+            confirm.EditConfirmType = options.EditConfirmType;
+            ShipmentReply reply = engine.ConfirmShipment(confirm);
+            if (reply == null || reply.Error)
+            {
+                var m = reply == null || reply.Messages == null ? null : reply.Messages.FirstOrDefault();
+                UpdateShipmentStatusMessage("Confirm failed: " + (m == null ? options.TrackingNumber.Number : m.Text));
+                return;
+            }
+            UpdateShipmentStatusMessage("Shipment " + options.TrackingNumber.Number + " confirmed");
+            SearchHistory(null);
+        }
+
+        private IShippingEngine ResolveShippingEngine()
+        {
+            try
+            {
+                ITransactionStore store = _container.Resolve<ITransactionStore>();
+                var engine = store == null ? null : (IShippingEngine)store.ResolveTransacationProvider(typeof(IShippingEngine));
+                if (engine == null) UpdateShipmentStatusMessage("The shipping service is missing, please verify the module is in the framework.");
+                else engine.WebServiceSettings = _webServiceSettings;
+                return engine;
+            }
+            catch (Exception e)
+            {
+                UpdateShipmentStatusMessage("Ship Service: " + e.Message);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// End of day close through the shipping engine: the chosen carrier, for one sender's
+        /// account or for all of them.
+        /// </summary>
+        private void Close(CloseShippingPayload payload)
+        {
+            if (payload == null) return;
+            IShippingEngine engine = ResolveShippingEngine();
+            if (engine == null) return;
+            var request = new CloseRequest();
+            request.Carrier = payload.Carrier;
+            request.CloseAllMetersFlag = payload.AllAccounts;
+            if (!payload.AllAccounts && payload.Sender != null)
+                request.AccountNumbers = payload.Sender.AccountNumber;
+            CloseReply reply = engine.Close(request);
+            if (reply == null || reply.Error)
+            {
+                var m = reply == null || reply.Messages == null ? null : reply.Messages.FirstOrDefault();
+                UpdateShipmentStatusMessage("Close failed: " + (m == null ? "" : m.Text));
+            }
+            else
+                UpdateShipmentStatusMessage("Close complete");
+        }
+
+        /// <summary>
+        /// Searches the shipping history with the history criteria: the ship date, and the text
+        /// given (a tracking number, reference ...) under the chosen search type.
+        /// </summary>
+        private void SearchHistory(string value)
+        {
+            if (_LoadingShipmentHistory) return;
+            _LoadingShipmentHistory = true;
+            try
+            {
+                TryLoad<IShipmentProvider>(p =>
+                {
+                    int? user;
+                    List<int> groups;
+                    GetUserAndGroups(out user, out groups);
+                    var criteria = new List<ShipmentSearchCriteria>();
+                    if (!string.IsNullOrEmpty(value))
+                        criteria.Add(new ShipmentSearchCriteria(HistorySearchType, SearchQualifier.Equals, value, null));
+                    else if (HistoryShipDate != DateTime.MinValue)
+                        criteria.Add(new ShipmentSearchCriteria(SearchType.ShipDate, SearchQualifier.Equals, HistoryShipDate.Date, null));
+                    var found = p.Get(criteria, user, groups, true) ?? new List<ShipmentWriteBackInformation>();
+                    ShippingHistory = new ObservableCollection<ShipmentWriteBackInformation>(found);
+                    TotalRecords = found.Count;
+                });
+            }
+            finally
+            {
+                _LoadingShipmentHistory = false;
+            }
+        }
+
+        /// <summary>Searches the hold file for the given text (an ID), or lists it all.</summary>
+        private void SearchHoldFile(string value)
+        {
+            if (_LoadingHoldFile) return;
+            _LoadingHoldFile = true;
+            try
+            {
+                TryLoad<IHoldFileProvider>(p =>
+                {
+                    int? user;
+                    List<int> groups;
+                    GetUserAndGroups(out user, out groups);
+                    List<HoldFileShipment> found = string.IsNullOrEmpty(value)
+                        ? p.Get(user, groups, true)
+                        : p.Get(new List<ShipmentSearchCriteria> { new ShipmentSearchCriteria(SearchType.ShipmentID, SearchQualifier.Equals, value, null) }, user, groups, true);
+                    found = found ?? new List<HoldFileShipment>();
+                    HoldFileGridList = new ObservableCollection<HoldFileShipment>(found);
+                    HoldFileTotalRecords = found.Count;
+                    HoldFileIDs.Clear();
+                    foreach (var h in found.Where(k => k.Shipment != null)) HoldFileIDs.Add(h.Shipment.ID);
+                });
+            }
+            finally
+            {
+                _LoadingHoldFile = false;
+            }
+        }
+
+        /// <summary>A hold file entry's status changed (shipped, error ...): the grid shows it.</summary>
+        private void UpdateHoldFileStatus(HoldFileShipment item)
+        {
+            if (item == null) return;
+            var old = HoldFileGridList.FirstOrDefault(k => k.DatabaseID == item.DatabaseID);
+            if (old != null)
+                HoldFileGridList[HoldFileGridList.IndexOf(old)] = item;
+            else
+                HoldFileGridList.Add(item);
+        }
+
+        /// <summary>
+        /// A database this screen reads changed: the list it feeds is loaded again.
+        /// </summary>
+        private void HandleDatabaseUpdate(DatabaseUpdatePayload payload)
+        {
+            if (payload == null) return;
+            string name = payload.DatabaseName ?? "";
+            if (name.IndexOf("Address", StringComparison.OrdinalIgnoreCase) >= 0)
+                RebindAddressBook(name);
+            else if (name.IndexOf("Profile", StringComparison.OrdinalIgnoreCase) >= 0)
+                LoadProfiles();
+            else if (name.IndexOf("Hold", StringComparison.OrdinalIgnoreCase) >= 0)
+                SearchHoldFile(null);
+            else
+                LoadDatabases();
+        }
+
+        /// <summary>A package of the shipment history is added to the open shipment on screen.</summary>
+        private void AddPackageToShipment(string openShipmentID)
+        {
+            _AddPackageFromShippingHistory = true;
+            CurrentShipmentID = openShipmentID;
+            _LoadingShipment = true;
+            Clear(false);
+            _LoadingShipment = false;
+            TabShippingSelected = true;
+        }
+
+        /// <summary>
+        /// The multi-piece form hands its packages over: kept for later (AddPackagesDontShip),
+        /// shipped together now (Ship), or shipped one by one as they are added (print as you go,
+        /// the first opening the shipment and the rest added to it). ShipmentComplete ends the
+        /// shipment, confirming a print-as-you-go one when asked, and clears the screen.
+        /// </summary>
+        private void HandleLANNEVELForm(LANNEVELFormEventArgs args)
+        {
+            if (args == null) return;
+            PrintAsYouGoLANNEVEL = args.PrintAsYouGo || args.LabelType == PrintType.PrintAsYouGo;
+            if (args.AddPackagesDontShip || args.Ship)
+            {
+                Packages.Clear();
+                foreach (var p in args.Packages) Packages.Add(p);
+            }
+            if (args.Ship)
+            {
+                ShipPackages(Packages.ToList(), null);
+            }
+            else if (args.AddPackage)
+            {
+                foreach (var p in args.Packages)
+                {
+                    Packages.Add(p);
+                    ShipPackages(new List<LANNEVELPackage> { p }, _LANNEVELMasterTrackingNumber);
+                }
+            }
+            if (args.ShipmentComplete)
+            {
+                if (args.ConfirmPAYG && !string.IsNullOrEmpty(_LANNEVELMasterTrackingNumber))
+                    ConfirmHistoryItem(new ConfirmOpenShipmentEditOptions { TrackingNumber = new TrackingNumbers { Number = _LANNEVELMasterTrackingNumber } });
+                _LANNEVELMasterTrackingNumber = null;
+                _LANNEVELPackageNumber = 0;
+                Clear(true);
+            }
+        }
+
+        private string _LANNEVELMasterTrackingNumber;
+        private int _LANNEVELPackageNumber;
+
+        /// <summary>
+        /// Ships packages of the multi-piece form with the screen's shipment: a new shipment, or,
+        /// with a master tracking number, packages added to the open one.
+        /// </summary>
+        private void ShipPackages(List<LANNEVELPackage> packages, string masterTrackingNumber)
+        {
+            if (packages.Count == 0) return;
+            Shipment s = BuildShipment();
+            s.Packages.Clear();
+            foreach (var lp in packages)
+            {
+                var p = new Package();
+                p.Weight = (double)(lp.Weight ?? 0);
+                p.WeightType = lp.WeightType;
+                p.NumberOfPackages = 1;
+                if (lp.Dimensions != null) p.Dimensions = lp.Dimensions.CloneObject();
+                if (lp.References != null)
+                {
+                    p.References.CustomerReference = lp.References.Reference;
+                    p.References.PONumber = lp.References.PONumber;
+                    p.References.InvoiceNumber = lp.References.InvoiceNumber;
+                    p.References.RMA = lp.References.RMANumber;
+                }
+                s.Packages.Add(p);
+            }
+            s.PackageCount = s.Packages.Count;
+            List<string> errors = ValidateShipment(s);
+            if (errors.Count > 0)
+            {
+                UpdateShipmentStatusMessage(string.Join(" ", errors));
+                return;
+            }
+            IShippingEngine engine = ResolveShippingEngine();
+            if (engine == null) return;
+            ShipmentReply reply = string.IsNullOrEmpty(masterTrackingNumber)
+                ? engine.CreateShipment(s)
+                : engine.AddPackage(s, CurrentShipmentID, ++_LANNEVELPackageNumber, masterTrackingNumber);
+            if (reply == null || reply.Error)
+            {
+                var m = reply == null || reply.Messages == null ? null : reply.Messages.FirstOrDefault();
+                UpdateShipmentStatusMessage("Ship failed: " + (m == null ? "" : m.Text));
+                return;
+            }
+            if (string.IsNullOrEmpty(masterTrackingNumber))
+            {
+                _LANNEVELPackageNumber = s.Packages.Count;
+                if (reply.MasterTrackingNumber != null && !string.IsNullOrEmpty(reply.MasterTrackingNumber.Number))
+                    _LANNEVELMasterTrackingNumber = reply.MasterTrackingNumber.Number;
+                else if (reply.TrackingNumber != null && reply.TrackingNumber.Count > 0)
+                    _LANNEVELMasterTrackingNumber = reply.TrackingNumber[0].Number;
+            }
+            foreach (var lp in packages) lp.Shipped = true;
+        }
+
+        private void HandlePrintAsYouGoSelectedEvent(bool printAsYouGo)
+        {
+            PrintAsYouGoLANNEVEL = printAsYouGo;
+        }
+
+        /// <summary>An IPD shipment was created: the next open shipment index is read again.</summary>
+        private void LoadIPD2(string ipdID)
+        {
+            GetNextOpenShipIndex();
+            UpdateShipmentStatusMessage("IPD shipment " + ipdID + " saved");
+        }
+
+        #endregion
+
+        #region Batches
+
+        private void BatchStatusUpdate(BatchStatusUpdateArgs args)
+        {
+            if (args == null) return;
+            BatchProgressBarVisible = true;
+            BatchProgressBarMessage = args.Message;
+        }
+
+        /// <summary>The batches the batch service offers.</summary>
+        private void ReloadBatches(string reason)
+        {
+            if (Batches == null) Batches = new ObservableCollection<BatchItem>();
+            string selected = SelectedBatch == null ? null : SelectedBatch.Description;
+            Batches.Clear();
+            TryLoad<IBatchService>(p =>
+            {
+                foreach (var b in p.BatchItems ?? new List<BatchServiceItem>())
+                    Batches.Add(new BatchItem { Description = b.Description });
+            });
+            SelectedBatch = Batches.FirstOrDefault(k => k.Description == selected);
+        }
+
+        private void ClearBatchCollections(string reason)
+        {
+            BatchSuccess.Clear();
+            if (_BatchErrors != null) _BatchErrors.Clear();
+            _batchProcessedCount = 0;
+            _batchErrorCount = 0;
+            ShowBatchCounts();
+            BatchProgressBarVisible = false;
+        }
+
+        #endregion
+
+        #region Integrations and keys
+
+        /// <summary>
+        /// An integration sends an object to a screen; the ones meant for this module update the
+        /// recipient, references or dimensions.
+        /// </summary>
+        private void PublishObjectEventHandler(PublishObjectPayload payload)
+        {
+            if (payload == null || payload.ObjectToSend == null) return;
+            if (!string.IsNullOrEmpty(payload.ModuleName) && payload.ModuleName != "Shipping") return;
+            object o = payload.ObjectToSend;
+            if (o is AddressBookItem) SetRecipient((AddressBookItem)o);
+            else if (o is PriraVik.Shipping.Integration.Recipient) { Recipient = (PriraVik.Shipping.Integration.Recipient)o; OnPropertyChanged("Recipient"); }
+            else if (o is Dimensions) Dimensions = (Dimensions)o;
+            else if (o is PriraVik.Shipping.Integration.References)
+            {
+                var r = (PriraVik.Shipping.Integration.References)o;
+                _Reference = r.CustomerReference;
+                _PONumber = r.PONumber;
+                _InvoiceNumber = r.InvoiceNumber;
+                OnPropertyChanged("Reference");
+                OnPropertyChanged("PONumber");
+                OnPropertyChanged("InvoiceNumber");
+            }
+        }
+
+        /// <summary>Shows the integration ID field of the named form (Shipping, Returns or LTL).</summary>
+        private void ActivateShippingIntegrationField(string screen)
+        {
+            if (string.Equals(screen, "Returns", StringComparison.OrdinalIgnoreCase))
+                ReturnIntegrationVisible = true;
+            else if (string.Equals(screen, "LTL", StringComparison.OrdinalIgnoreCase))
+                LTLIntegrationVisible = true;
+            else
+            {
+                IntegrationVisible = true;
+                AddressBookVisible = false;
+            }
+        }
+
+        /// <summary>The integration wizard loaded the objects it mapped: each goes to the screen.</summary>
+        private void LoadIntegrationWizardObject(IntegrationWizardObjectLoadedEventPayload payload)
+        {
+            if (payload == null || payload.MappedItems == null) return;
+            foreach (var o in payload.MappedItems)
+                PublishObjectEventHandler(new PublishObjectPayload { ModuleName = "Shipping", ObjectToSend = o });
+        }
+
+        /// <summary>An integration asks for one of the screen's objects.</summary>
+        private void integration_GetShippingObjects(PriraVik.Shipping.Integration.GetObjectEventArgs e)
+        {
+            switch (e.ObjectType)
+            {
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Recipient: e.ReturnedValue = Recipient; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.PaymentType: e.ReturnedValue = _PaymentType; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.DutyTaxesPaymentType: e.ReturnedValue = _InternationalPaymentType; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.ServiceType: e.ReturnedValue = _ServiceType; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.PackageType: e.ReturnedValue = _PackageType; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Commodites: e.ReturnedValue = _Commodities; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Packages: e.ReturnedValue = Packages.ToList(); break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Shipment: e.ReturnedValue = BuildShipment(); break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.CommercialInvoice: e.ReturnedValue = International.CommercialInvoice; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.InternationalDocument: e.ReturnedValue = International.Document; break;
+                default: e.ReturnedValue = null; break;
+            }
+        }
+
+        /// <summary>The function key set as ship key (F12 by default) ships the shipment on screen.</summary>
+        private void HotKeyPressed(FunctionKeyPayload payload)
+        {
+            if (payload == null || !IsSelected) return;
+            if (payload.Key.ToString().ToUpper() == _ShipFKey && !_ShipmentBeingProcessed)
+                Ship();
+        }
+
+        /// <summary>
+        /// A scale reading: it fills the weight of the form whose weight field has focus, unless
+        /// the user typed that weight in.
+        /// </summary>
+        private void HandleScaleRead(ScaleResults rc)
+        {
+            if (rc == null || rc.Error || !rc.Weight.HasValue) return;
+            if (ShipScreenFocusManager.Returns_PackageWeight)
+            {
+                if (!_WeightManuallyTypedInIgnoreScaleReadReturns)
+                    ReadWeightReturns = rc.Weight.Value.ToString();
+            }
+            else if (!_WeightManuallyTypedInIgnoreScaleRead)
+            {
+                Weight = (double)rc.Weight.Value;
+                _ReadWeight = rc.Weight.Value.ToString();
+            }
+        }
+
+        #endregion
+    }
+}
