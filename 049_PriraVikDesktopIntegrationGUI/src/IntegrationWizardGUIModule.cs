@@ -305,6 +305,7 @@ namespace PriraVik.Desktop.Integration.GUI
 
             _container.RegisterType<ISleepActionPopupViewModel, SleepActionPopupViewModel>();
             _container.RegisterType<ISleepActionPopupView, SleepActionPopupView>();
+            _container.RegisterType<IEODExportActionSettingsPopupView, EODExportActionSettingsPopupView>();
 
             _container.RegisterType<ICallIntegrationActionPopupViewModel, CallIntegrationActionPopupViewModel>();
             _container.RegisterType<ICallIntegrationActionPopupView, CallIntegrationActionPopupView>();

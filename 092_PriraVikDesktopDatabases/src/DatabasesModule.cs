@@ -279,6 +279,7 @@ namespace PriraVik.Desktop.Databases
 			_container.RegisterType<ICountriesViewModel, CountriesViewModel>();
 			_container.RegisterType<ICountriesView, CountriesView>();
 			_container.RegisterType<ICountryImport, Models.CountryImport>();
+			_container.RegisterType<PriraVik.Client.Infrastructure.Settings.ISettingsCollection, LookupSettings>(Models.SettingsName.LocationProvider);
 
 			_container.RegisterType<IBackupRestoreProvider, BackupProviders.DataSourcesBackupRestoreProvider>();
 

@@ -36,10 +36,10 @@ namespace PriraVik.Desktop.Link.CSharpActions.Shipping
         /// </summary>
         private object GetShippingObject(GetShippingObjectTypes objectType)
         {
-            IShippingIntegrationInteractions ss = _container.Resolve<IShippingIntegrationInteractions>();
+            PriraVik.Shipping.Integration.IShippingIntegrationInteractions ss = _container.Resolve<PriraVik.Shipping.Integration.IShippingIntegrationInteractions>();
             if (ss == null)
                 throw new Exception("Shipping Integration Interaction Service could not be resolved.");
-            return ss.GetShippingObject(objectType);
+            return ss.GetShippingObject((PriraVik.Shipping.Integration.GetShippingObjectTypes)Enum.Parse(typeof(PriraVik.Shipping.Integration.GetShippingObjectTypes), objectType.ToString()));
         }
 
         /// <summary>
