@@ -164,6 +164,12 @@ namespace PriraVik.Desktop.Client
             c.RegisterType<IPriraVikShipManagerCafes, PriraVikShipManagerCafes>(new ContainerControlledLifetimeManager());
             c.RegisterType<ISharedAddressBook, SharedAddressBook>(new ContainerControlledLifetimeManager());
             c.RegisterType<IProductCodeService, ProductCodeService>();
+            // Opening module views from other screens (021, 018, 085, 090) and the package install of start-up
+            // settings and the install wizards (008, 018, 085): 005's implementations, the only ones.
+            c.RegisterType<ICoreScreenModuleService, OpenModuleService>();
+#pragma warning disable 612, 618
+            c.RegisterType<IPackageInstall, PackageFileInstall>();
+#pragma warning restore 612, 618
             c.RegisterType<IPasswordDialogBoxService, PasswordDialogBoxService>();
             c.RegisterType<ICICPasswordBoxService, CICPasswordBoxService>();
             c.RegisterType<ITranslations, Translations>(new ContainerControlledLifetimeManager());
