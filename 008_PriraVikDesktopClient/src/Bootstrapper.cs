@@ -135,6 +135,7 @@ namespace PriraVik.Desktop.Client
             c.RegisterType<IUserSecurityPermissions, UserSecurityPermissions>(new ContainerControlledLifetimeManager());
             c.RegisterType<IConfigurationScreenService, ConfigurationScreenService>(new ContainerControlledLifetimeManager());
             c.RegisterType<IIntegrationService, IntegrationService>(new ContainerControlledLifetimeManager());
+            c.RegisterType<PriraVik.Client.Infrastructure.BatchService.IBatchService, PriraVik.Client.Infrastructure.BatchService.IntegrationBatchService>();
             c.RegisterType<IExtendedData, ExtendedData>(new ContainerControlledLifetimeManager());
             c.RegisterType<ISettingsContext, SettingsContext>(new ContainerControlledLifetimeManager());
             c.RegisterType<IBackupRestoreRegistry, BackupRegistry>(new ContainerControlledLifetimeManager());
