@@ -40,6 +40,7 @@ namespace PriraVik.Data.SQLProvider
                 // one object.
                 _container.RegisterType<ILocationProviderNonpostalAwareCityNames, LocationProvider>();
                 _container.RegisterType<ILocationProvider, LocationProvider>();
+                _container.RegisterType<ICityService, CityService>();
                 _container.RegisterType<IDataSourceSettingFileProvider, DataSourceSettingsFileProvider>();
 
                 _container.RegisterType<IIORProvider, IORProvider>();
