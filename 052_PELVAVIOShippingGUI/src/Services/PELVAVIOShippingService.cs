@@ -287,14 +287,13 @@ namespace PELVAVIO.Shipping.GUI.Services
                 {
                     GroupShipment = true,
                     GroupSortOptions = i.GroupSortOptions,
+                    GroupProcessingDelay = GroupShipmentDelay,
                     ProcessType = i.ProcessType,
                     Shipment = s,
                    UniquePackageIDsToPrint= packagesToPrintCheck
                 };
                 groupResult = ProcessGroup(iGroup);
-                // The group outcome in groupResult is not passed back; the caller gets the fresh
-                // result object.
-                return result;
+                return groupResult;
             }
             else
             {
@@ -386,6 +385,14 @@ namespace PELVAVIO.Shipping.GUI.Services
             }
         }
         /// <summary>
+        /// The pause in milliseconds between the receivers of a group shipment: the setting
+        /// registered as "GroupShippingDelay".
+        /// </summary>
+        private int GroupShipmentDelay
+        {
+            get { return _Configuration.GetValue<int>(_Container.Resolve<ITNTConfigurationItem>("GroupShippingDelay").Key); }
+        }
+        /// <summary>
         /// Ships one copy of the group shipment per receiver in the group list, after letting the
         /// integration veto the whole group.
         /// </summary>
@@ -449,6 +456,9 @@ namespace PELVAVIO.Shipping.GUI.Services
                     errorsMessage.Add("Address " + (x + 1) + " not processed due to timeout.");
                     continue;
                 }
+
+                if (x > 0 && i.GroupProcessingDelay > 0)
+                    System.Threading.Thread.Sleep(i.GroupProcessingDelay);
 
                 Shipment clonedShipment = i.Shipment.CloneObject();
                 clonedShipment.Receiver = new Address(lstAddressBooks[x]);
@@ -642,6 +652,7 @@ namespace PELVAVIO.Shipping.GUI.Services
             UpdateUIStatus(Resources.PrintingPackage, i.Shipment.UniqueID);
             LogPerformance("Start Ship Shipment - PrintApplyTrackingNumbers");
             shippingReply = _ShippingProvider.Ship(i.Shipment, i.UniquePackageIDsToPrint);
+            result.Reply = shippingReply;
             LogPerformance("End Ship Shipment - PrintApplyTrackingNumbers");
 
              // From here on i.Shipment is a clone of the carrier's reply shipment, not the object
@@ -655,7 +666,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                 if (shippingReply.FormattedReplyMessage().Contains("canceled by integration"))
                 {
                     result.CanceledByLinkIntegration = true;
-                    databaseStatus.DetailedError = shippingReply.FormattedReplyMessage();
+                    result.ErrorMesssage = shippingReply.FormattedReplyMessage();
                 }
                 else
                 {
@@ -680,6 +691,8 @@ namespace PELVAVIO.Shipping.GUI.Services
                         i.Shipment.DatabaseID = databaseStatus.RecordID;
                         shippingReply.ReplyMessages.Add(new PELVAVIOMessage(Resources.DatabaseError, MessageType.Error));
                     }
+                    result.Error = true;
+                    result.ErrorMesssage = shippingReply.FormattedReplyMessage();
                 }
             }
             else

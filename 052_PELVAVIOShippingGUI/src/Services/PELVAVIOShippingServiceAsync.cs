@@ -257,6 +257,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 			  {
 				GroupShipment = true,
 				GroupSortOptions = i.GroupSortOptions,
+				GroupProcessingDelay = GroupShipmentDelay,
 				ProcessType = i.ProcessType,
 				Shipment = originalShipment,
 				UniquePackageIDsToPrint = packageIDs
@@ -356,6 +357,14 @@ namespace PELVAVIO.Shipping.GUI.Services
 		  }
 		}
 		/// <summary>
+		/// The pause in milliseconds between the receivers of a group shipment: the setting
+		/// registered as "GroupShippingDelay".
+		/// </summary>
+		private int GroupShipmentDelay
+		{
+		  get { return _Configuration.GetValue<int>(_Container.Resolve<ITNTConfigurationItem>("GroupShippingDelay").Key); }
+		}
+		/// <summary>
 		/// Books one shipment per receiver in the group list. Throws if the list is null or empty.
 		/// Per-receiver errors are gathered by 1-based position in sorted order into one result
 		/// rather than stopping the group.
@@ -417,6 +426,8 @@ namespace PELVAVIO.Shipping.GUI.Services
 			  groupShipmentErrors.Add("Address " + (index + 1) + " not processed due to timeout.");
 			  continue;
 			}
+			if (index > 0 && i.GroupProcessingDelay > 0)
+			  await Task.Delay(i.GroupProcessingDelay);
 			// Each receiver gets its own clone of the template shipment, so changes made while
 			// booking one receiver do not carry over to the next.
 			Shipment shipment = i.Shipment.CloneObject();
