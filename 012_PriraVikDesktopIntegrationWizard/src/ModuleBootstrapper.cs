@@ -21,6 +21,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Media.Imaging;
 using Security = PriraVik.Client.Infrastructure.Security;
+using ObjectSetterGUI = PriraVik.Desktop.ObjectSetter.GUI;
 
 namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
 {
@@ -312,6 +313,11 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
 
                 _container.RegisterType<IAction, RateAction>("re-rate shipment");
                 _container.RegisterType<IAction, SetObjectAction>("set before object action");
+                // The object setter that SetObjectAction, SendToHoldAction and EditObjectResolver
+                // resolve, with its "Edit Object Mapping" popup (095).
+                _container.RegisterType<ISetObjectValues, ObjectSetterGUI.SetObjectValues>();
+                _container.RegisterType<ObjectSetterGUI.ViewModels.IEditMappingPopupViewModel, ObjectSetterGUI.ViewModels.EditMappingPopupViewModel>();
+                _container.RegisterType<ObjectSetterGUI.Views.IEditMappingPopupView, ObjectSetterGUI.Views.EditMappingPopupView>();
 
                 // The only ILogicItem registration here; its name is its lookup key.
                 _container.RegisterType<ILogicItem, BeforeLogicItem>("BeforeShipObject_20150316");

@@ -7,7 +7,7 @@ using PriraVik.DataHelper.Translation;
 using PriraVik.Desktop.ObjectSetter.GUI.Events;
 using PriraVik.Desktop.ObjectSetter.GUI.Views;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -325,7 +325,7 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
 
                             switch (mapping.Source.ColumnType)
                             {
-                                case TranslationMappingType.Add:
+                                case TranslationMappingType.Concatenation:
                                     EditDataConcatenationPayload concat = new EditDataConcatenationPayload();
                                     concat.Columns.AddRange(ImportSourceFields.ToArray());
 
@@ -352,7 +352,7 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
 
                                     this._EventAggregator.GetEvent<EditAutoIncrementEvent>().Publish(p);
                                     break;
-                                case TranslationMappingType.Conditional:
+                                case TranslationMappingType.Logic:
                                     EditLogicStatementPayload load = new EditLogicStatementPayload();
                                     foreach (System.Data.DataColumn col in SampleData.Columns)
                                     {
@@ -381,7 +381,7 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
 
                                     this._EventAggregator.GetEvent<EditDefaultValueEvent>().Publish(p1);
                                     break;
-                                case TranslationMappingType.MapNormal:
+                                case TranslationMappingType.Direct:
                                     Type type2 = typeof(string);
                                     if (_ImportFields.Count(k => k.FieldPath == mapping.DestinationPath) > 0)
                                     {
