@@ -8,7 +8,9 @@ using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Services;
+using PELVAVIO.Shipping.GUI;
 using PELVAVIO.Shipping.GUI.ConfigurationItems;
+using PELVAVIO.Shipping.GUI.Events;
 using PELVAVIO.Shipping.GUI.Services;
 using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure;
@@ -20,6 +22,7 @@ using IUser = PriraVik.Client.Infrastructure.Authentication.IUser;
 using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
 using IPrinters = PELVAVIO.Shipping.BusinessObjects.Services.IPrinters;
 using Address = PELVAVIO.Shipping.BusinessObjects.Address;
+using GUIShipment = PELVAVIO.Shipping.GUI.Models.Shipment;
 
 namespace PriraVik.Tests.PELVAVIO052
 {
@@ -93,6 +96,35 @@ namespace PriraVik.Tests.PELVAVIO052
             Assert.True(result.Error);
             Assert.Contains("Item 2", result.ErrorMesssage);
             Assert.Contains("Receiver refused", result.ErrorMesssage);
+        }
+
+        [Fact]
+        public void TheShipButtonsGroupLoopHandsTheScreenOnlyTheReceiverItIsGiven()
+        {
+            var events = new EventAggregator();
+            var toPrint = new List<PrintDocumentsPayload>();
+            events.GetEvent<PrintDocuments>().Subscribe(toPrint.Add, true);
+
+            // As MainViewModel.ShipGroupShipment hands each receiver to ShipShipment: the form's
+            // group shipment, with its whole receiver list, and this pass's receiver as recipient.
+            var form = new GUIShipment();
+            form.GroupShipment.Enabled = true;
+            form.GroupShipment.ReceiverList.Add(new Address { CompanyName = "A" });
+            form.GroupShipment.ReceiverList.Add(new Address { CompanyName = "B" });
+            form.Recipient = new Address(form.GroupShipment.ReceiverList[1]);
+
+            var shipper = new Shipper(events, Stand<ITNTShipmentValidation>.Of(m => new ValidationResponse()));
+            ShipperMessages messages = shipper.Ship(new List<MethodParameter>
+            {
+                new MethodParameter { Shipment = new Shipment(), Parameter = form },
+                new MethodParameter { Printer = new Printer() }
+            });
+
+            // The screen's PrintDocuments handler ships it and marks the receiver done.
+            Assert.Empty(messages);
+            PrintDocumentsPayload sent = Assert.Single(toPrint);
+            Assert.Equal("B", sent.shipment.Receiver.CompanyName);
+            Assert.True(sent.PrintAll);
         }
     }
 }

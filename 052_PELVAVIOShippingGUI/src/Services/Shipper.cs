@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using PELVAVIO.Shipping.BusinessObjects;
+using Microsoft.Practices.Prism.Events;
 using PELVAVIO.Shipping.BusinessObjects.Integration;
-using PELVAVIO.Shipping.GUI.Services;
+using PELVAVIO.Shipping.BusinessObjects.Providers;
+using PELVAVIO.Shipping.GUI.Events;
 using PELVAVIO.Shipping.GUI.TypeConverters;
 
 namespace PELVAVIO.Shipping.GUI
@@ -56,17 +58,22 @@ namespace PELVAVIO.Shipping.GUI
     }
 
     /// <summary>
-    /// Ships through the module's shipping service: the form shipment given as a parameter is
-    /// converted to a business shipment (else the given shipment is used), the printers are mapped
-    /// onto it, and the service's reply and errors come back as messages.
+    /// Hands a shipment from the screen to the screen's print-and-ship step: the form shipment given
+    /// as a parameter is converted to a business shipment (else the given shipment is used), the
+    /// printers are mapped onto it and, once it validates, it is published as PrintDocuments. The
+    /// shipping screen answers that event by shipping this one shipment to its receiver, storing
+    /// it and, for a group receiver, marking the receiver done for the group loop. Validation
+    /// errors come back as messages and nothing is published.
     /// </summary>
     public class Shipper : IShipper
     {
-        private readonly ITNTShippingService _Service;
+        private readonly IEventAggregator _EventAggregator;
+        private readonly ITNTShipmentValidation _ShipmentValidation;
 
-        public Shipper(ITNTShippingService service)
+        public Shipper(IEventAggregator eventAggregator, ITNTShipmentValidation shipmentValidation)
         {
-            _Service = service;
+            _EventAggregator = eventAggregator;
+            _ShipmentValidation = shipmentValidation;
         }
 
         public ShipperMessages Ship(List<MethodParameter> parameters)
@@ -84,11 +91,14 @@ namespace PELVAVIO.Shipping.GUI
             Printer printer = parameters.Select(p => p.Printer).FirstOrDefault(p => p != null);
             if (printer != null) MapPrintersClass.MapPrinters(ref shipment, printer);
 
-            ProcessingResults result = _Service.ProcessShipmentItem(new ProcessingInformation { Shipment = shipment, PrintAll = true });
-            if (result.Reply != null && result.Reply.ReplyMessages != null)
-                foreach (PELVAVIOMessage m in result.Reply.ReplyMessages) messages.Add(m);
-            if (result.Error || result.ValidationFailed)
-                messages.Add(new PELVAVIOMessage(result.ErrorMesssage, MessageType.Error));
+            ValidationResponse validation = _ShipmentValidation.Validate(shipment);
+            if (validation != null && validation.Messages.Any(m => m.Type == MessageType.Error))
+            {
+                messages.Add(new PELVAVIOMessage(validation.FormattedMessages, MessageType.Error));
+                return messages;
+            }
+            shipment.Documents.UserSelectedPrintedDocuments = false;
+            _EventAggregator.GetEvent<PrintDocuments>().Publish(new PrintDocumentsPayload { shipment = shipment, PrintAll = true });
             return messages;
         }
     }
