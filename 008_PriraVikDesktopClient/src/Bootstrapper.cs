@@ -156,6 +156,7 @@ namespace PriraVik.Desktop.Client
             c.RegisterType<ISettingsCollection, CICAutoLoginEnabledSettings>("PriraVik Auto Login Settings");
             c.RegisterType<ISettingsCollection, ConfigurationPasswordSettings>("Config User Password");
             c.RegisterType<ISettingsCollection, PriraVikFreightAccountsMigratedSettings>("LORLEBEX Acct Migration");
+            c.RegisterType<ISettingsCollection, ConfigurationDisplaySettings>("Configuration Menu Options");
 
             c.RegisterType<IOverrideCodeBox, OverrideCodeService>();
             c.RegisterType<IPriraVikFreightMigration, PriraVikFreightMigration>();
@@ -177,6 +178,9 @@ namespace PriraVik.Desktop.Client
             c.RegisterType<IRegisteredViews, RegisteredViews>(new ContainerControlledLifetimeManager());
             c.RegisterType<IPrintDocumentService, PrintDocumentService>(new ContainerControlledLifetimeManager());
             c.RegisterType<IModuleProfileItems, GeneralSettings>("GeneralSettings_20150622");
+            c.RegisterType<IHelpFile, Help.Toolbox>("Toolbox_01142014_FE7D67BA59FA4388");
+            c.RegisterType<IEvent, LinkEvents.SettingsSavedEvent>(LinkEvents.Constants.Event_Link_Settings_Saved);
+            c.RegisterType<ICSharpScriptActionItem, LinkEvents.AfterSettingsSavedCSharp>(LinkEvents.Constants.Event_Link_Settings_Saved);
             c.RegisterType<IGlobalDataStore, GlobalDataStore>(new ContainerControlledLifetimeManager());
             c.RegisterType<IProceedPopupService, ProceedDialog>();
             c.RegisterType<IModuleCleanUp, ModuleCleanUp>(new ContainerControlledLifetimeManager());

@@ -245,6 +245,10 @@ namespace PriraVik.Desktop.Integration.GUI
             _container.RegisterType<IEvent, TransactionBeforeSendEvent>("LinkTransactionBeforeSendEvent");
             _container.RegisterType<IEvent, TransactionAfterSendTransactionEvent>("TransactionAfterSendTransactionEvent");
             _container.RegisterType<IEvent, Events.TransactionBeforeTranslationOfObjectToTransaction>("TransactionBeforeTranslationOfObjectToTransaction");
+            _container.RegisterType<IEvent, TransactionBeforeSendFinalTransactionEvent>("TransactionBeforeSendFinalTransactionEvent");
+            _container.RegisterType<IEvent, TransactionAfterSendFinalEvent>("TransactionAfterSendFinalEvent");
+            _container.RegisterType<IEvent, IntegrationLoadCompleteEvent>("IntegrationLoadCompleteEvent");
+            _container.RegisterType<IEvent, UserAuthenticatedEvent>("UserAuthenticatedEvent");
 
             _container.RegisterType<ICSharpScriptActionItem, ToolboxLoaded>("ToolboxLoaded");
             _container.RegisterType<ICSharpScriptActionItem, ModuleOpened>("ModuleOpened");
@@ -256,6 +260,8 @@ namespace PriraVik.Desktop.Integration.GUI
             _container.RegisterType<ICSharpScriptActionItem, CSharp.TransactionBeforeTranslationOfObjectToTransaction>("TransactionBeforeTranslationOfObjectToTransaction");
             _container.RegisterType<ICSharpScriptActionItem, TransactionAfterSendTransaction>("TransactionAfterSendTransaction");
             _container.RegisterType<ICSharpScriptActionItem, TransactionAfterTransactionConvertedToObject>("TransactionAfterTransactionConvertedToObject");
+            _container.RegisterType<ICSharpScriptActionItem, TransactionBeforeSendFinalTransaction>("TransactionBeforeSendFinalTransaction");
+            _container.RegisterType<ICSharpScriptActionItem, TransactionAfterSendFinalTransaction>("TransactionAfterSendFinalTransaction");
 
             // Registered as a singleton and resolved at once, so the listener is created during
             // module load instead of waiting for a first consumer.

@@ -66,6 +66,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent
             _container.RegisterType<ILogicItem, FieldLogicItem>(typeof(FieldLogicItem).FullName);
             _container.RegisterType<ILogicItem, FileContainsValueLogicItem>(typeof(FileContainsValueLogicItem).FullName);
             _container.RegisterType<ILogicItem, PasswordBoxLogicItem>(typeof(PasswordBoxLogicItem).FullName);
+            _container.RegisterType<ILogicItem, DialogBoxLogicItem>(typeof(DialogBoxLogicItem).FullName);
 
             _container.RegisterType<ICSharpScriptActionItem, CSharpScript.AfterFieldEvent>(typeof(CSharpScript.AfterFieldEvent).FullName);
 
