@@ -143,7 +143,11 @@ namespace PriraVik.Desktop.Client.ViewModels
                 LoadTransactionStore("SENDER");
                 SetMeterOnTitle();
                 if (!ReloadingSenderSettingSender)
+                {
                     _eventAggregator.GetEvent<SelectedSenderChanged>().Publish(value);
+                    // The screens (rating, shipping, Link) listen for the sender's ID instead.
+                    _eventAggregator.GetEvent<SelectedSenderIDChanged>().Publish(value.DatabaseID);
+                }
             }
         }
 

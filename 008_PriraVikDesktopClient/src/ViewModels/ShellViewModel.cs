@@ -160,7 +160,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             _eventAggregator.GetEvent<WriteDatabaseMigrationFlags>().Subscribe(WriteMigrationFlags);
 
             _eventAggregator.GetEvent<PriraVik.Client.Infrastructure.Integration.Events.TimerShowIcon>().Subscribe(ShowTimerIcon);
-            _eventAggregator.GetEvent<PriraVik.Client.Infrastructure.Integration.Events.TimerSetStatus>().Subscribe(SetTimerStatus);
+            _eventAggregator.GetEvent<PriraVik.Client.Infrastructure.Integration.Events.TimerChangeStatus>().Subscribe(SetTimerStatus);
             _eventAggregator.GetEvent<OnlineCatalogListSavedEvent>().Subscribe(LoadAutoUpdateFlag);
             _eventAggregator.GetEvent<ExportRequested>().Subscribe(ExportRequested);
             _eventAggregator.GetEvent<PrintRequested>().Subscribe(PrintRequested);

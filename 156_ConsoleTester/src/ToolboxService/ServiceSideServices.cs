@@ -63,6 +63,7 @@ namespace ToolboxService
             var sender = Find(SenderName);
             _Current.SetSender(sender);
             _EventAggregator.GetEvent<SelectedSenderChanged>().Publish(sender);
+            _EventAggregator.GetEvent<SelectedSenderIDChanged>().Publish(sender.DatabaseID);
         }
 
         public void UpdateSender(string SenderName, SenderUpdatedAddress sa)
