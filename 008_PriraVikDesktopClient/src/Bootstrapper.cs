@@ -82,6 +82,8 @@ namespace PriraVik.Desktop.Client
             // popup region as the shell adds it.
             Container.Resolve<IDataSourceProviderService>();
             Container.Resolve<IApplicationCommands>();
+            // Opens the data-provider connection editor that other screens (090) ask for.
+            Container.Resolve<IListenForDataProviderEvents>();
 
             RegisterKnownTransactionTypes(Container);
             RegisterBackupItems(Container);
@@ -165,6 +167,7 @@ namespace PriraVik.Desktop.Client
             c.RegisterType<IFSMSServers, FSMSServers>(new ContainerControlledLifetimeManager());
             c.RegisterType<IPriraVikShipManagerCafes, PriraVikShipManagerCafes>(new ContainerControlledLifetimeManager());
             c.RegisterType<ISharedAddressBook, SharedAddressBook>(new ContainerControlledLifetimeManager());
+            c.RegisterType<IListenForDataProviderEvents, ListenForDataProviderEvents>(new ContainerControlledLifetimeManager());
             c.RegisterType<IProductCodeService, ProductCodeService>();
             // Opening module views from other screens (021, 018, 085, 090) and the package install of start-up
             // settings and the install wizards (008, 018, 085): 005's implementations, the only ones.

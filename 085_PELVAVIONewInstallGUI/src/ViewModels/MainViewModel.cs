@@ -198,9 +198,7 @@ namespace PELVAVIO.NewInstall.GUI.ViewModels
             {
                 _Dispatcher.BeginInvoke(new System.Action(() =>
                 {
-                    // GetEvent only fetches the event and publishes nothing, so this posted action
-                    // has no visible effect.
-                    _EventAggregator.GetEvent<NotificationAreaClear>();
+                    _EventAggregator.GetEvent<NotificationAreaClear>().Publish("");
                 }));
                 if (exOutput != null)
                 {

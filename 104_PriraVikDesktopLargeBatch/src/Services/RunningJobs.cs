@@ -106,6 +106,7 @@ namespace PriraVik.Desktop.LargeBatch.Services {
             PriraVik.Desktop.LargeBatch.Events.JobListChangePayload p= new JobListChangePayload();
             foreach(string s in this.ActiveDatabases)p.JobDatabases+=s + Environment.NewLine;
             p.NumberOfJobs = this.JobCount;
+            _EventAggregator.GetEvent<JobListChangeEvent>().Publish(p);
             // Both properties are derived from the job list, so both are raised on every change.
             this.OnPropertyChanged(nameof(JobCount));
             this.OnPropertyChanged(nameof(ActiveDatabases));
