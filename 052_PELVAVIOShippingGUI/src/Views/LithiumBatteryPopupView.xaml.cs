@@ -30,7 +30,7 @@ namespace PELVAVIO.Shipping.GUI.Views
             // The cast throws if DataContext was set directly to an object that is not an
             // IViewModel.
             get { return (IViewModel)DataContext; }
-            // The view has no elements to bind, so this setter only changes DataContext.
+            // The view's bindings read the view model through DataContext.
             set { DataContext = value; }
         }
 

@@ -30,8 +30,7 @@ namespace PELVAVIO.Shipping.GUI.Views
         public IViewModel ViewModel { get { return (IViewModel)this.DataContext; } set { this.DataContext = value; } }
 
         /// <summary>
-        /// Loads the XAML, which holds only an empty grid; all content comes from the bound view
-        /// model.
+        /// Loads the XAML; all content comes from the bound view model.
         /// </summary>
         public ManifestPrintPromptPopupView()
         {

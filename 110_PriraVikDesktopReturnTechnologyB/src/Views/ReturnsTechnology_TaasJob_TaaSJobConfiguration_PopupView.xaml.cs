@@ -20,7 +20,7 @@ namespace PriraVik.Desktop.ReturnTechnology.Batch.Views
     public partial class ReturnsTechnology_TaasJob_TaaSJobConfiguration_PopupView : UserControl, IReturnsTechnology_TaasJob_TaaSJobConfiguration_PopupView
     {
         /// <summary>
-        /// The XAML holds only an empty Grid, so this view displays nothing of its own.
+        /// Loads the XAML; its fields bind to the view model set as DataContext.
         /// </summary>
         public ReturnsTechnology_TaasJob_TaaSJobConfiguration_PopupView()
         {
