@@ -122,7 +122,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         private async Task<Tuple<bool, Exception>> SaveDate(string processID)
         {
             Exception exOutput = null;
-            bool cancel = false;
+            bool cancel = true;
             await Task.Run(() =>
             {
                 try
