@@ -26,5 +26,12 @@ namespace PriraVik.Desktop.Shipping.Views
             // model.
             set { DataContext = value; }
         }
+
+        /// <summary>A key typed in a weight field tells the view model the weight is typed in.</summary>
+        private void Weight_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            var vm = DataContext as PriraVik.Desktop.Shipping.ViewModels.ShippingViewModel;
+            if (vm != null && vm.WeightKeyPressedCommand.CanExecute(e.Key)) vm.WeightKeyPressedCommand.Execute(e.Key);
+        }
     }
 }
