@@ -68,6 +68,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             s.SpecialService = ShipmentSpecialServices.Services;
             if (IsInternational)
                 s.International = International.GetInternationalObject();
+            if (IsInternational && _Commodities != null) s.International.Commodities.Items.AddRange(_Commodities.Select(k => new PriraVik.Desktop.Shipping.Models.Commodity(k, _Countries).GetItem()));
             return s;
         }
 
