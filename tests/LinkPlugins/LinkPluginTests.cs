@@ -109,6 +109,12 @@ namespace PriraVik.Tests.LinkPlugins
                 ActionType = new Script.CSharpScript.GenericScript(),
                 Method = "Values[\"Total\"] = (int)GetObject(ref Values, \"A\", \"\", \"System.Int32\") + 2;"
             };
+            // In the program every module's assemblies are loaded; here only what earlier tests
+            // touched is. The script names the shipping integration's namespaces once the shipping
+            // screen is loaded, so the assemblies the loaded ones reference are loaded too.
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies().Where(k => !k.IsDynamic && k.FullName.StartsWith("PriraVik")).ToList())
+                foreach (var r in a.GetReferencedAssemblies().Where(k => k.Name.StartsWith("PriraVik")))
+                    try { System.Reflection.Assembly.Load(r); } catch (System.IO.IOException) { }
             string source = Script.Models.CreateClassMethod.CreateScript(options);
 
             // CompileScript hands this text to CSharpCodeProvider with the loaded assemblies as
