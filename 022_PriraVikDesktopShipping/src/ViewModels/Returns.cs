@@ -17,8 +17,6 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         private ReturnSenderAddress _Sender;
         private RecipientAddress _Recipient;
         private ServiceType _ServiceType;
-        private PackageTypes _PackageType;
-        private ReturnType _ReturnType;
         private bool _International;
 
         public Returns(IUnityContainer container, IEventAggregator eventAggregator)
@@ -32,8 +30,6 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         public ReturnSenderAddress Sender { get { return _Sender; } set { _Sender = value; OnPropertyChanged("Sender"); } }
         public RecipientAddress Recipient { get { return _Recipient; } set { _Recipient = value; OnPropertyChanged("Recipient"); } }
         public ServiceType ServiceType { get { return _ServiceType; } set { _ServiceType = value; OnPropertyChanged("ServiceType"); } }
-        public PackageTypes PackageType { get { return _PackageType; } set { _PackageType = value; OnPropertyChanged("PackageType"); } }
-        public ReturnType ReturnType { get { return _ReturnType; } set { _ReturnType = value; OnPropertyChanged("ReturnType"); } }
         public bool International { get { return _International; } set { _International = value; OnPropertyChanged("International"); } }
 
         /// <summary>
@@ -46,21 +42,6 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             Recipient = new RecipientAddress();
             ServiceType = ServiceType.NONE;
             International = false;
-        }
-
-        /// <summary>
-        /// The return as the engines take it.
-        /// </summary>
-        public PriraVik.BusinessObjects.Shipping.Returns GetReturnsObject()
-        {
-            var r = new PriraVik.BusinessObjects.Shipping.Returns();
-            r.IsEnabled = IsEnabled;
-            r.Sender = Sender.CloneObject();
-            r.Recipient = Recipient.CloneObject();
-            r.ServiceType = ServiceType;
-            r.PackageType = PackageType;
-            r.International.IsEnabled = International;
-            return r;
         }
     }
 }

@@ -11,9 +11,4 @@ namespace PriraVik.Client.Infrastructure.Integration.Events
     /// Shows (true) or hides (false) the shell's timer icon.
     /// </summary>
     public class TimerShowIcon : CompositePresentationEvent<bool> { }
-
-    /// <summary>
-    /// Tells the shell whether the integration timer is running.
-    /// </summary>
-    public class TimerSetStatus : CompositePresentationEvent<bool> { }
 }
