@@ -155,19 +155,19 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             string processID = Guid.NewGuid().ToString();
             try
             {
-                //reset the event data
-                if (_EventData == null) _EventData = new List<WizardEvent>();
-                _EventData.Clear();
-                //reset the mapping
-                if (_Mappings == null) _Mappings = new List<IntegrationChildMapping>();
-                _Mappings.Clear();
-
                 //if we are pointing to the same integration in the db
                 //we have nothing to do here
                 if (_Integration != null && _Integration.DatabaseID.HasValue && _Integration.DatabaseID.Value == ID)
                 {
                     return;
                 }
+
+                //reset the event data
+                if (_EventData == null) _EventData = new List<WizardEvent>();
+                _EventData.Clear();
+                //reset the mapping
+                if (_Mappings == null) _Mappings = new List<IntegrationChildMapping>();
+                _Mappings.Clear();
 
                 IIntegrationProvider database = _Container.Resolve<IIntegrationProvider>();
                 IIntegrationWizardEventProvider dbEvents = _Container.Resolve<IIntegrationWizardEventProvider>();

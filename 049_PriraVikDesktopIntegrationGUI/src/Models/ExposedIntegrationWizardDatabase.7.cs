@@ -80,9 +80,39 @@ namespace PriraVik.Desktop.Integration.GUI.Models
         /// Reads the batch file (fileName, or the one the user picks when it is empty or missing)
         /// through each import mapping of the loaded integration, maps every row to the mapping's
         /// object and hands it to the batch provider of its integration type. Each row's reply is
-        /// published (BatchItemProcessed); the Link batch events fire on the way.
+        /// published (BatchItemProcessed); the Link batch events fire on the way. BatchStarted and
+        /// BatchComplete (with the job ID and the counts of rows, successes and failures) frame
+        /// the run, also when it fails, so the screens and auto batches waiting on it finish.
         /// </summary>
         public void ProcessBatch(string jobID, object additionalSettings, string fileName)
+        {
+            _EventAggregator.GetEvent<BatchStarted>().Publish(jobID);
+            string message = "";
+            try
+            {
+                RunBatch(jobID, additionalSettings, fileName);
+                message = "Batch complete: " + _BatchSucessCount + " processed, " + _BatchFailureCount + " failed" + (_BatchCancel ? " (canceled)" : "");
+            }
+            catch (Exception ex)
+            {
+                message = ex.Message;
+                throw;
+            }
+            finally
+            {
+                _EventAggregator.GetEvent<BatchComplete>().Publish(new BatchCompleteEventArgs()
+                {
+                    JobID = jobID,
+                    RowCount = _BatchRowCount,
+                    Successes = _BatchSucessCount,
+                    Failures = _BatchFailureCount,
+                    Message = message,
+                    Messages = _BatchMessage == null ? new List<string>() : _BatchMessage.ToList()
+                });
+            }
+        }
+
+        private void RunBatch(string jobID, object additionalSettings, string fileName)
         {
             Log("[Integration Process Batch: " + jobID + "]");
             _BatchJobID = jobID;

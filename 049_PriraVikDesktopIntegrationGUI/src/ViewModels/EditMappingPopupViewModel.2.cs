@@ -188,8 +188,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         #region Import and Export Mapping
        
         /// <summary>
-        /// The command parameter must be an object array of file name, overwrite flag and status
-        /// job GUID, in that order; any other shape throws when the command runs.
+        /// The command parameter is an object array of file name, overwrite flag and status job
+        /// GUID, in that order; any other parameter (the view's "overwrite" or "append") lets the
+        /// user choose the files first (ImportMappingFiles).
         /// </summary>
         public ICommand ImportMappingsCommand
         {
@@ -198,7 +199,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 if (_ImportMappingsCommand == null)
                 {
                     _ImportMappingsCommand = new RelayCommand(
-                        (param) => this.ImportMappings((string)((object[])param)[0], (bool)((object[])param)[1], (string)((object[])param)[2]),
+                        (param) => { if (!(param is object[])) this.ImportMappingFiles(param); else
+                        this.ImportMappings((string)((object[])param)[0], (bool)((object[])param)[1], (string)((object[])param)[2]); },
                         param => true);
                 }
                 return _ImportMappingsCommand;

@@ -22,7 +22,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
     /// Popup view model that edits one "module active" logic rule for the integration wizard: the
     /// user picks a module and an and/or join, and Save writes the rule as a wizard sub item.
     /// </summary>
-    public class ModuleActiveLogicSettingsPopupViewModel : PopupViewModelBase, IModuleActiveLogicSettingsPopupViewModel
+    public class ModuleActiveLogicSettingsPopupViewModel : PopupViewModelBase, IModuleActiveLogicSettingsPopupViewModel, ISubItemControl
     {
         #region Variables
 

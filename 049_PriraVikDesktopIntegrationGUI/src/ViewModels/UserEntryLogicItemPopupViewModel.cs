@@ -25,7 +25,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
    /// <summary>
    /// This class implements the business logic for the UserEntryLogicItemPopupView
    /// </summary>
-   public class UserEntryLogicItemPopupViewModel : PopupViewModelBase, IUserEntryLogicItemPopupViewModel
+   public class UserEntryLogicItemPopupViewModel : PopupViewModelBase, IUserEntryLogicItemPopupViewModel, ISubItemControl
    {
       #region Constructor(s)
       /// <summary>

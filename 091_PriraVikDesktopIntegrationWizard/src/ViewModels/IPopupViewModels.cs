@@ -1,18 +1,20 @@
 using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
 
 namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
 {
-    // The popup view model contracts the module registers; each popup view model implements one.
-    public interface IChangeProceedStateViewModel : IViewModel { }
-    public interface IDialogBoxActionPopupViewModel : IViewModel { }
-    public interface IDialogSelectionMadeLogicPopupViewModel : IViewModel { }
-    public interface IFieldActionEventListenPopupViewModel : IViewModel { }
-    public interface IFieldLogicEventEditorPopupViewModel : IViewModel { }
-    public interface IMessageBoxActionPopupViewModel : IViewModel { }
-    public interface INotificationAreaActionSettingsPopupViewModel : IViewModel { }
-    public interface IPasswordBoxActionConfigurationPopupViewModel : IViewModel { }
-    public interface IPasswordBoxLogicItemPopupViewModel : IViewModel { }
-    public interface IReadScaleActionPopupViewModel : IViewModel { }
-    public interface ISetFieldsActionsPopupViewModel : IViewModel { }
-    public interface ITalkActionPopupViewModel : IViewModel { }
+    // The setup popup view model contracts the module registers; each popup view model implements one,
+    // and each is the ISubItemControl the Link editor opens.
+    public interface IChangeProceedStateViewModel : IViewModel, ISubItemControl { }
+    public interface IDialogBoxActionPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IDialogSelectionMadeLogicPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IFieldActionEventListenPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IFieldLogicEventEditorPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IMessageBoxActionPopupViewModel : IViewModel, ISubItemControl { }
+    public interface INotificationAreaActionSettingsPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IPasswordBoxActionConfigurationPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IPasswordBoxLogicItemPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IReadScaleActionPopupViewModel : IViewModel, ISubItemControl { }
+    public interface ISetFieldsActionsPopupViewModel : IViewModel, ISubItemControl { }
+    public interface ITalkActionPopupViewModel : IViewModel, ISubItemControl { }
 }

@@ -1,12 +1,14 @@
 using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
 
 namespace PriraVik.Desktop.Link.ActionEvents.IO.ViewModels
 {
-    // The popup view model contracts the module registers; each popup view model implements one.
-    public interface IMoveFileActionPopupViewModel : IViewModel { }
-    public interface IFileExistInFolderLogicItemPopupViewModel : IViewModel { }
-    public interface ICheckFileSizePopupViewModel : IViewModel { }
-    public interface ICheckLastUpdateLogicPopupViewModel : IViewModel { }
-    public interface IWatchFolderEventSettingsPopupViewModel : IViewModel { }
-    public interface IExecuteBATActionPopupViewModel : IViewModel { }
+    // The setup popup view model contracts the module registers; each popup view model implements one,
+    // and each is the ISubItemControl the Link editor opens.
+    public interface IMoveFileActionPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IFileExistInFolderLogicItemPopupViewModel : IViewModel, ISubItemControl { }
+    public interface ICheckFileSizePopupViewModel : IViewModel, ISubItemControl { }
+    public interface ICheckLastUpdateLogicPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IWatchFolderEventSettingsPopupViewModel : IViewModel, ISubItemControl { }
+    public interface IExecuteBATActionPopupViewModel : IViewModel, ISubItemControl { }
 }
