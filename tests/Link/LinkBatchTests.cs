@@ -92,12 +92,10 @@ namespace PriraVik.Tests.Link
             return mapping;
         }
 
-        [Fact]
-        public void BatchProfileMapsEachRowOfTheFileAndHandsItToTheBatchProvider()
+        /// <summary>Saves a batch profile with one import mapping of the Customers type.</summary>
+        private int SaveProfile(IUnityContainer c)
         {
             LocalDatabase.Create(_folder.Root, Integrations, Mappings);
-            var provider = new RecordingBatchProvider();
-            IUnityContainer c = Program(provider);
             int profile = c.Resolve<IIntegrationProvider>().Insert(new PriraVik.Integration.Business.Integration { Name = "Customer batch", IntegrationType = IntegrationTypes.Batch });
             var mapping = new IntegrationChildMapping
             {
@@ -112,6 +110,19 @@ namespace PriraVik.Tests.Link
             mapping.Mapping.ImportMappings.Add(Map("Name", "->Name", typeof(string)));
             mapping.Mapping.ImportMappings.Add(Map("Orders", "->Orders", typeof(int)));
             c.Resolve<IIntegrationMappingProvider>().Insert(mapping);
+            return profile;
+        }
+
+        [Fact]
+        public void BatchProfileMapsEachRowOfTheFileAndHandsItToTheBatchProvider()
+        {
+            var provider = new RecordingBatchProvider();
+            IUnityContainer c = Program(provider);
+            int profile = SaveProfile(c);
+            string started = null;
+            BatchCompleteEventArgs completed = null;
+            c.Resolve<IEventAggregator>().GetEvent<BatchStarted>().Subscribe(s => started = s, true);
+            c.Resolve<IEventAggregator>().GetEvent<BatchComplete>().Subscribe(e => completed = e, true);
             string file = Path.Combine(_folder.Root, "customers.txt");
             File.WriteAllText(file, "Name;Orders\r\nAnn;3\r\nBob;-1\r\n");
 
@@ -130,6 +141,20 @@ namespace PriraVik.Tests.Link
             Assert.All(provider.Items, i => Assert.Equal("job-1", i.UniqueJobID));
             Assert.Equal("settings", provider.Items[1].AdditionalSettings);
             Assert.Equal("Bob", provider.Items[1].DataSourceImportValues.First(v => v.Description == "Name").Value);
+            Assert.Equal("job-1", started);
+            Assert.Equal(new object[] { "job-1", 2, 1, 1 }, new object[] { completed.JobID, completed.RowCount, completed.Successes, completed.Failures });
+        }
+
+        [Fact]
+        public void ReselectingTheLoadedProfileKeepsItsMappings()
+        {
+            IUnityContainer c = Program(new RecordingBatchProvider());
+            int profile = SaveProfile(c);
+            var engine = c.Resolve<IIntegrationWizardEngine>().GetNewIntegrationInstance(profile);
+
+            engine.SetIntegration(profile);
+
+            Assert.Equal(CustomerGuid, engine.ImportMappingTypeGUID);
         }
     }
 }
