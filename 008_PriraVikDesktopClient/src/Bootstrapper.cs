@@ -84,6 +84,8 @@ namespace PriraVik.Desktop.Client
             Container.Resolve<IApplicationCommands>();
             // Opens the data-provider connection editor that other screens (090) ask for.
             Container.Resolve<IListenForDataProviderEvents>();
+            // Turns the screens' field events into the Link engine's field events.
+            Container.Resolve<IntegrationWizard.IntegrationWizardHandler>();
 
             RegisterKnownTransactionTypes(Container);
             RegisterBackupItems(Container);
@@ -197,6 +199,7 @@ namespace PriraVik.Desktop.Client
             c.RegisterType<INetworkPaths, NetworkDrives>();
             c.RegisterType<IIntegrationWizardSharedMemory, SharedMemory>(new ContainerControlledLifetimeManager());
             c.RegisterType<IIntegrationWizardEventCollection, IntegrationWizardEventCollection>(new ContainerControlledLifetimeManager());
+            c.RegisterType<IntegrationWizard.IntegrationWizardHandler>(new ContainerControlledLifetimeManager());
             c.RegisterType<IEditingEventType, EditingEventType>(new ContainerControlledLifetimeManager());
 
             // The module repositories a repository setting can name (ProviderName); ActiveModuleRepository
@@ -284,8 +287,9 @@ namespace PriraVik.Desktop.Client
             const string icon = "/PriraVik.Desktop.Client;component/Views/Images/SettingIcon.png";
             s.Add("Database Connection", icon, typeof(ClientDatabaseSetupPopupViewModel), "Shell_ClientDatabase", "Toolbox database: SQL Server, LocalDB, SQL Server Compact or SQLite");
             s.Add("Product Codes", icon, typeof(ProductCodePopupViewModel), "Shell_ProductCodes", "Product codes of the installed features");
-            s.Add("Toolbox Backup", icon, typeof(BackupToolboxFolderPopupViewModel), "Shell_ToolboxBackup", "Back up the Toolbox settings and database");
-            s.Add("Toolbox Restore", icon, typeof(BackupRestorePopupViewModel), "Shell_ToolboxRestore", "Restore a Toolbox backup");
+            s.Add("Toolbox Backup", icon, typeof(BackupRestorePopupViewModel), "Shell_ToolboxBackup", "Back up the modules' settings and data");
+            s.Add("Toolbox Restore", icon, typeof(RestoreViewModel), "Shell_ToolboxRestore", "Restore the modules' settings and data from a backup");
+            s.Add("Toolbox Folder Backup", icon, typeof(BackupToolboxFolderPopupViewModel), "Shell_ToolboxFolderBackup", "Back up the Toolbox settings folder and database");
             s.Add("Printers", icon, typeof(PrinterSetupPopupViewModel), "Shell_Printers", "Label and report printers");
             s.Add("FSMS Servers", icon, typeof(FSMSDefaultServersPopupViewModel), "Shell_FSMSServers", "Default FSMS servers");
             s.Add("Transaction Broker", icon, typeof(TransactionBrokerPopupViewModel), "Shell_TransactionBroker", "Which module handles each transaction");

@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using System.Security;
+using PriraVik.Networking;
 using Unity;
 
 namespace PriraVik.Client.Infrastructure.Authentication
 {
     /// <summary>
-    /// Stand-in for the maker's employee sign-in (the "PriraVik" login type and the employee
-    /// verification popups). The employee directory it checks against is a host that is not here,
-    /// and an employee sign-in opens restricted features, so this stand-in refuses every sign-in.
+    /// Signs in a PriraVik employee (the "PriraVik" login type and the employee verification
+    /// popups): the employee ID and password are checked against the directory of the domain the
+    /// machine belongs to (125's ActiveDirectory; the domain is the host).
     /// </summary>
     public class PriraVikAuthenticationProvider
     {
@@ -40,11 +41,13 @@ namespace PriraVik.Client.Infrastructure.Authentication
         }
 
         /// <summary>
-        /// Always false: no employee directory is reachable from here.
+        /// An empty password is refused: the directory would take it as an anonymous bind.
         /// </summary>
         public static bool ValidatePassword(string employeeID, SecureString password)
         {
-            return false;
+            if (string.IsNullOrEmpty(employeeID) || password == null || password.Length == 0)
+                return false;
+            return ActiveDirectory.Authenticate(employeeID, password, "");
         }
     }
 }
