@@ -746,7 +746,7 @@ namespace PriraVik.Desktop.Client.ViewModels
         private void HandleDatabaseUpdate(DatabaseUpdatePayload p)
         {
             if (p == null) return;
-            if (p.DatabaseName == "Senders" || p.DatabaseName == "FSMS Servers" || p.DatabaseName == "Web Service Accounts")
+            if (p.DatabaseName == DatabaseNames.SENDER || p.DatabaseName == DatabaseNames.FSMS_SERVER || p.DatabaseName == DatabaseNames.WEB_SERVICES_ACCOUNTS)
                 ReloadSendersServersWebServices();
         }
 
