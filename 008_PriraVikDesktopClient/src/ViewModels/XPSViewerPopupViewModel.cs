@@ -53,7 +53,15 @@ namespace PriraVik.Desktop.Client.ViewModels
 		public string FileName
 		{
 				get { return _fileName; }
-				set { _fileName = value; OnPropertyChanged("FileName"); }
+				set { _fileName = value; OnPropertyChanged("FileName"); OnPropertyChanged("Document"); }
+		}
+
+		/// <summary>
+		/// The pages of the XPS file the viewer shows; null while the file does not exist.
+		/// </summary>
+		public System.Windows.Documents.FixedDocumentSequence Document
+		{
+				get { return System.IO.File.Exists(_fileName) ? new XpsDocument(_fileName, System.IO.FileAccess.Read).GetFixedDocumentSequence() : null; }
 		}
 	}
 }
