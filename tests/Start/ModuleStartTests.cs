@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using PriraVik.Desktop.Client.Models;
@@ -32,6 +34,52 @@ namespace PriraVik.Tests.Start
             Assert.Equal(counts[0], counts[2]);
         }
 
+        private static string Root()
+        {
+            string root = Path.GetDirectoryName(typeof(ModuleStartTests).Assembly.Location);
+            while (!File.Exists(Path.Combine(root, "PriraVik.sln")))
+                root = Path.GetDirectoryName(root);
+            return root;
+        }
+
+        /// <summary>
+        /// Each image the program's laid-out assemblies name by pack path ("Asm;component/Views/Images/X.png",
+        /// or "Views/Images/X.png" for the naming assembly's own) is a resource of the assembly it names:
+        /// WPF throws on a missing one, and a module whose Initialize throws registers no menu.
+        /// </summary>
+        [Fact]
+        public void LaidOutAssembliesHoldTheImagesTheyName()
+        {
+            string root = Root();
+            // The program's own assemblies: one per numbered folder.
+            var own = new HashSet<string>(Directory.GetDirectories(root, "???_*").SelectMany(d => Directory.GetFiles(d, "*.csproj")).Select(p =>
+            {
+                Match m = Regex.Match(File.ReadAllText(p), "<AssemblyName>([^<]+)<");
+                return (m.Success ? m.Groups[1].Value : Path.GetFileNameWithoutExtension(p)).ToLowerInvariant();
+            }));
+            var text = new Dictionary<string, string>();
+            foreach (string f in Directory.GetFiles(Path.Combine(root, "008_PriraVikDesktopClient", "bin", "Release"), "*.*", SearchOption.AllDirectories))
+            {
+                string n = Path.GetFileNameWithoutExtension(f).ToLowerInvariant();
+                if ((f.EndsWith(".dll") || f.EndsWith(".exe")) && own.Contains(n) && !text.ContainsKey(n))
+                {
+                    // Strings and resource names are UTF-16, at either byte alignment.
+                    byte[] b = File.ReadAllBytes(f);
+                    text[n] = Encoding.Unicode.GetString(b) + "\n" + Encoding.Unicode.GetString(b, 1, b.Length - 1);
+                }
+            }
+            var named = new Regex(@"(?:([\w.]*);component)?/?((?:[\w .-]+/)+[\w .-]+\.(?:png|ico|jpg|gif|bmp))", RegexOptions.IgnoreCase | RegexOptions.ECMAScript);
+            var missing = new SortedSet<string>();
+            foreach (var a in text)
+                foreach (Match m in named.Matches(a.Value))
+                {
+                    string target = m.Groups[1].Value.Length > 0 ? m.Groups[1].Value.ToLowerInvariant() : a.Key, key = m.Groups[2].Value.ToLowerInvariant();
+                    if (text.ContainsKey(target) && !text[target].Contains(key) && !text[target].Contains(key.Replace(" ", "%20")))
+                        missing.Add(a.Key + " names " + target + ";component/" + key);
+                }
+            Assert.True(missing.Count == 0, string.Join("\n", missing));
+        }
+
         /// <summary>Laid-out entries, catalog modules, modules the manager started.</summary>
         public sealed class Start : MarshalByRefObject, IModuleInitializer, ILoggerFacade
         {
@@ -43,9 +91,7 @@ namespace PriraVik.Tests.Start
 
             public int[] Run()
             {
-                string root = Path.GetDirectoryName(typeof(ModuleStartTests).Assembly.Location);
-                while (!File.Exists(Path.Combine(root, "PriraVik.sln")))
-                    root = Path.GetDirectoryName(root);
+                string root = Root();
                 // The working directory is the process's, shared with the other domains.
                 string cwd = Environment.CurrentDirectory;
                 try
