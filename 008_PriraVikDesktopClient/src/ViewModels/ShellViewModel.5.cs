@@ -508,16 +508,16 @@ namespace PriraVik.Desktop.Client.ViewModels
         }
 
         /// <summary>
-        /// Every popup view model published with OpenPopupWindow is shown in the popup region. A
-        /// closed or hidden one opens Maximized, the state on which popups load their data.
+        /// Every popup view model published with OpenPopupWindow is shown in the popup region, set
+        /// to Open (under whichever of its names the popup loads its data on). One that is Open
+        /// already is set again, so that its loaders still see the change.
         /// </summary>
         private void OpenPopupWindow(PopupViewModelBase vm)
         {
             if (vm == null) return;
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
-                if (vm.WindowState == PopupWindowState.Closed || vm.WindowState == PopupWindowState.Hidden)
-                    vm.WindowState = PopupWindowState.Maximized;
+                vm.WindowState = PopupWindowState.Open;
                 _container.Resolve<IApplicationCommands>().OpenPopupView(vm.Caption, vm);
             }));
         }

@@ -106,11 +106,11 @@ namespace PriraVik.Desktop.EULA.GUI.ViewModels
 
         void AcceptEULAPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // A return to Normal without acceptance shows the reminder. Both Cancel and closing
-            // reach this path.
+            // Putting the popup away (Hidden) without acceptance shows the reminder. Both Cancel
+            // and closing reach this path.
             if (e.PropertyName == "WindowState")
             {
-                if (this.WindowState == PopupWindowState.Normal)
+                if (this.WindowState == PopupWindowState.Hidden)
                 {
                     // Save is only ever set to true, so after acceptance later closes show no
                     // reminder.
@@ -210,7 +210,7 @@ namespace PriraVik.Desktop.EULA.GUI.ViewModels
 
                             // The window state changes only after the insert, so a failing insert
                             // leaves the popup open.
-                            this.WindowState = PopupWindowState.Normal;
+                            this.WindowState = PopupWindowState.Hidden;
                             _EventAggregator.GetEvent<QuickLinksOpen>().Publish("Open");
                             // Listeners reload agreements only after the acceptance is stored.
                             _EventAggregator.GetEvent<ReloadEULAEvent>().Publish("Accepted");
@@ -233,7 +233,7 @@ namespace PriraVik.Desktop.EULA.GUI.ViewModels
                     _CancelCommand = new RelayCommand(
                         param =>
                         {
-                            this.WindowState = PopupWindowState.Normal;
+                            this.WindowState = PopupWindowState.Hidden;
                         },
                         param => true
                         );

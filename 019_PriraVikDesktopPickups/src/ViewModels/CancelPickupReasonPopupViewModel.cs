@@ -29,7 +29,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         {
             _onReason = onReason;
             Reason = "";
-            WindowState = PopupWindowState.Open;
+            Container.Resolve<Microsoft.Practices.Prism.Events.IEventAggregator>().GetEvent<PriraVik.Client.Infrastructure.Events.OpenPopupWindow>().Publish(this);
         }
 
         RelayCommand _OkCommand;

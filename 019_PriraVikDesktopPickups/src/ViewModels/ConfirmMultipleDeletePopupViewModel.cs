@@ -29,7 +29,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         {
             _onConfirm = onConfirm;
             Message = "Delete the " + count + " selected pickups?";
-            WindowState = PopupWindowState.Open;
+            Container.Resolve<Microsoft.Practices.Prism.Events.IEventAggregator>().GetEvent<PriraVik.Client.Infrastructure.Events.OpenPopupWindow>().Publish(this);
         }
 
         RelayCommand _YesCommand;

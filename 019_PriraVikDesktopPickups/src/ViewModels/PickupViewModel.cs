@@ -200,7 +200,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
                     var popup = Container.Resolve<IAvailablePickupsPopupPopupViewModel>();
                     popup.SetAvailableOptions(reply.Options);
                     popup.SetPickViewModelDelegate(this);
-                    popup.WindowState = PopupWindowState.Open;
+                    _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.OpenPopupWindow>().Publish((PopupViewModelBase)popup);
                 }
             }
             catch (Exception ex)

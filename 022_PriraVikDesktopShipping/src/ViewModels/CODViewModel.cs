@@ -409,14 +409,14 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         }
 
         /// <summary>
-        /// When the popup becomes Hidden, realign the State and Country selections with the codes
-        /// stored on the model.
+        /// When the popup opens, realign the State and Country selections with the codes stored on
+        /// the model.
         /// </summary>
         private void CODViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "WindowState")
             {
-                if (WindowState == PopupWindowState.Hidden)
+                if (WindowState == PopupWindowState.Open)
                 {
                     if (COD != null)
                     {

@@ -62,12 +62,12 @@ namespace PriraVik.Beacon.GUI.ViewModels
         }
 
         /// <summary>
-        /// Returning the window to Restored is how this popup signals that it is closing. Unless an
+        /// Putting the window away (Hidden) is how this popup signals that it is closing. Unless an
         /// upload was submitted, closing publishes CancelFileImportEvent.
         /// </summary>
         void ModifyImportRecordsPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "WindowState" && base.WindowState == PopupWindowState.Restored)
+            if (e.PropertyName == "WindowState" && base.WindowState == PopupWindowState.Hidden)
             {
                 if(!_Upload) _EventAggregator.GetEvent<CancelFileImportEvent>().Publish("Cancel");
             }
@@ -528,7 +528,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                     {
                         // The close handler runs during this assignment, while _Upload still holds
                         // its previous value.
-                        base.WindowState = PopupWindowState.Restored;
+                        base.WindowState = PopupWindowState.Hidden;
                         _Upload = false;
                     }, param => true);
                 }
@@ -552,7 +552,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                         // during that assignment, and with _Upload still false it would also
                         // publish a cancel.
                         _Upload = true;
-                        base.WindowState = PopupWindowState.Restored;
+                        base.WindowState = PopupWindowState.Hidden;
                     }, param => true);
                 }
                 return _UploadCommand;

@@ -903,11 +903,11 @@ namespace PriraVik.Desktop.ModuleManager.ViewModels
                 };
                 worker.RunWorkerAsync();
             }
-            else if (e.PropertyName == "WindowState" && this.WindowState == PopupWindowState.Maximized)
+            // Normal and Maximized both name the open state: each opening after at least one
+            // install or removal has finished in this instance also offers the restart.
+            if (e.PropertyName == "WindowState" && this.WindowState == PopupWindowState.Maximized)
             {
-                // The restart offer only appears when the window goes back to Maximized after at
-                // least one install or removal has finished in this instance. The core feature
-                // manager never offers it from here.
+                // The core feature manager never offers it from here.
                 if (CoreFeatures || !_Installed)
                     return;
 

@@ -284,7 +284,6 @@ namespace PriraVik.Desktop.Databases.ViewModels
             editor.Clone = clone;
             editor.AddAddress = id == null || clone;
             editor.AddressID = id;
-            editor.WindowState = PopupWindowState.Start;
             _eventaggregator.GetEvent<OpenPopupWindow>().Publish(editor);
         }
 

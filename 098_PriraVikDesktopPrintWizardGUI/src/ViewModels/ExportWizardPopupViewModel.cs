@@ -304,13 +304,13 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
 
 
         /// <summary>
-        /// Minimising the window, not opening it, reloads the user and group list. The 200 ms
+        /// Opening the window reloads the user and group list. The 200 ms
         /// background wait only keeps the "Loading Users" dialog up before PopulateUserGroupList
         /// runs on the completion thread.
         /// </summary>
         private void IntegrationMainPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "WindowState" && this.WindowState == PopupWindowState.Minimized)
+            if (e.PropertyName == "WindowState" && this.WindowState == PopupWindowState.Open)
             {
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.WorkerReportsProgress = true;

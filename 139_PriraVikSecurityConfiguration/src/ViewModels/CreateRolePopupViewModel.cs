@@ -51,13 +51,13 @@ namespace PriraVik.Security.Configuration.ViewModels
 
         }
         /// <summary>
-        /// Reacts when the window state becomes ClosedToRight. FocusStart is dropped, then raised
+        /// Reacts when the window opens. FocusStart is dropped, then raised
         /// again after a 50 ms wait on a pool thread. RunWorkerCompleted sets it back on the UI
         /// thread.
         /// </summary>
         private void CreateRolePopupViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if ((e.PropertyName == "WindowState") && this.WindowState == PopupWindowState.ClosedToRight)
+            if ((e.PropertyName == "WindowState") && this.WindowState == PopupWindowState.Opened)
             {
 
                 base.FocusStart = false;

@@ -122,7 +122,7 @@ namespace PriraVik.Desktop.Import.TextFile.ViewModels
                     if (columns == null || columns.Count == 0)
                         columns = new DelimitedFileImport() { FileSettings = _File, FileName = _File.FileName }.ColumnNames;
                     popup.Fields = columns;
-                    popup.WindowState = PopupWindowState.Open;
+                    _EventAggregator.GetEvent<OpenPopupWindow>().Publish(popup);
                 }, param => true));
             }
         }
