@@ -5,6 +5,7 @@ using System.ServiceModel;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
+using PriraVik.BusinessObjects.Shipping.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
@@ -20,8 +21,8 @@ namespace PriraVik.Shipping.WebServices.Labels
     /// <summary>
     /// The web services shipping engine (IShippingEngine, IPrintedReturn). ShipmentConversion builds
     /// the ship, delete, close and upload requests and reads their replies; this class sends them to
-    /// the carrier's services at the endpoint of the sender's web services account, and prints the
-    /// label and report files the conversion saves.
+    /// the carrier's services at the endpoint of the sender's web services account, prints the
+    /// label and report files the conversion saves, and announces a good ship (AfterShipmentEventEvent).
     /// </summary>
     public class Ship : IShippingEngine, IPrintedReturn
     {
@@ -310,7 +311,12 @@ namespace PriraVik.Shipping.WebServices.Labels
                 {
                     reply = client.processShipment(request);
                 }
-                return ShipmentConversion.MapToShippingReply(this, s, isChild, request, reply);
+                ShipmentReply shipped = ShipmentConversion.MapToShippingReply(this, s, isChild, request, reply);
+                // As the other engines do, a good ship is announced: the shipping screen takes the
+                // tracking numbers from it and the shipping database writes the history.
+                if (!shipped.Error)
+                    _eventAggregator.GetEvent<AfterShipmentEventEvent>().Publish(new AfterShipmentEventPayload { Shipment = s, Reply = shipped });
+                return shipped;
             }
             catch (Exception ex)
             {

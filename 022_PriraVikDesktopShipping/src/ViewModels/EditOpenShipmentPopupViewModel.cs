@@ -234,6 +234,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             Recipient.State = info.State;
             Recipient.PostalCode = info.Zip;
             Status = info.Status;
+            OnPropertyChanged("Recipient");
         }
         
         private Recipient _Recipient;

@@ -110,6 +110,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 OnPropertyChanged("AddButtonEnabled");
             }
         }
+        /// <summary>The choices of the item's unit of measure and packing group.</summary>
+        public Array UnitsOfMeasure { get { return Enum.GetValues(typeof(HazardousMaterialUnitOfMeasure)); } }
+        public Array PackingGroups { get { return Enum.GetValues(typeof(HazMatPackingGroup)); } }
         public ObservableCollection<BusinessObjects.HazardousItem> HazardousItems
         {
             get

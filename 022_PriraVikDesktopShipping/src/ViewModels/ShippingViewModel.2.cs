@@ -437,6 +437,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             this.HoldFileSearchCriteria = new HoldFileSearch(_container, _eventaggregator);
 
 
+            // The batches are read before the user settings, whose profile may name the batch to select.
+            ReloadBatches(null);
+
             // User settings are loaded after the defaults and the collections above are in place.
             LoadUserSettings();
 

@@ -446,7 +446,14 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             {
                 case SpecialServiceTypes.COD:
                     var cod = _container.Resolve<ICODViewModel>() as CODViewModel;
-                    if (cod != null) cod.CODItem = services.COD;
+                    if (cod != null)
+                    {
+                        cod.States = _Statez;
+                        cod.Countries = _Countries;
+                        cod.Senders = _Senders ?? new List<Sender>();
+                        cod.CollectionTypes = Enum.GetValues(typeof(CODCollectionType)).Cast<CODCollectionType>().ToList();
+                        cod.CODItem = services.COD;
+                    }
                     popup = cod;
                     break;
                 case SpecialServiceTypes.DryIce:
@@ -456,7 +463,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     break;
                 case SpecialServiceTypes.HoldAtPriraVikLocation:
                     var hal = _container.Resolve<IHoldAtLocationViewModel>() as HoldAtLocationViewModel;
-                    if (hal != null && services.HoldAtLocation != null) hal.HoldAtLocation = services.HoldAtLocation;
+                    if (hal != null)
+                    {
+                        if (services.HoldAtLocation != null) hal.HoldAtLocation = services.HoldAtLocation;
+                        hal.Ground = _ServiceType == ServiceType.Ground;
+                        hal.CountryCode = Recipient.Country;
+                        hal.PostalCode = Recipient.PostalCode;
+                    }
                     popup = hal;
                     break;
                 case SpecialServiceTypes.HomeDeliveryOptions:
@@ -476,7 +489,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     break;
                 case SpecialServiceTypes.BrokerSelect:
                     var broker = _container.Resolve<IBrokerViewModel>() as BrokerViewModel;
-                    if (broker != null && services.BrokerSelect != null) broker.BrokerSelect = services.BrokerSelect;
+                    if (broker != null)
+                    {
+                        broker.StateList = _Statez ?? new List<State>();
+                        broker.Countries = _Countries;
+                        if (services.BrokerSelect != null) broker.BrokerSelect = services.BrokerSelect;
+                    }
                     popup = broker;
                     break;
                 case SpecialServiceTypes.HandlingCharges:

@@ -54,7 +54,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
         public ICommand ClearCommand
         {
-            get { return _ClearCommand ?? (_ClearCommand = new RelayCommand(param => Clear(true), param => true)); }
+            get { return _ClearCommand ?? (_ClearCommand = new RelayCommand(param => ClearScreen("Shipping"), param => true)); }
         }
 
         /// <summary>Opens the label reprint dialog for the tracking number shown.</summary>

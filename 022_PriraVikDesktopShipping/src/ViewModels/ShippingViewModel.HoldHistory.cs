@@ -200,6 +200,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     var vm = _container.Resolve<IEditOpenShipmentPopupViewModel>() as EditOpenShipmentPopupViewModel;
                     if (vm == null) return;
                     vm.ShipScreenFocusManager = ShipScreenFocusManager;
+                    vm.DimensionList = DimensionList;
                     _EventAggregator.GetEvent<OpenPopupWindow>().Publish(vm);
                 }, param => true));
             }
@@ -387,20 +388,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// <summary>The recipient, service, weight, dimensions and references of a held shipment go to the screen.</summary>
         private void LoadHoldFileShipment(Shipment s)
         {
-            var a = s.Recipient ?? new RecipientAddress();
-            var r = new PriraVik.Shipping.Integration.Recipient();
-            r.ContactName = a.ContactName;
-            r.CompanyName = a.CompanyName;
-            r.Address1 = a.Address1;
-            r.Address2 = a.Address2;
-            r.City = a.City;
-            r.PostalCode = a.Zip;
-            r.Residential = a.Residential;
-            r.PhoneNumber = a.Phone == null ? "" : a.Phone.Number;
-            Recipient = r;
-            SetCountry(string.IsNullOrEmpty(a.Country) ? "US" : a.Country);
-            LoadStates(Recipient.Country);
-            if (!string.IsNullOrEmpty(a.State)) SetState(a.State);
+            SetRecipient(s.Recipient ?? new RecipientAddress());
             _ServiceType = s.Service;
             OnPropertyChanged("ServiceType");
             var p = s.Packages == null ? null : s.Packages.FirstOrDefault();
@@ -418,7 +406,6 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     OnPropertyChanged("InvoiceNumber");
                 }
             }
-            OnPropertyChanged("Recipient");
         }
 
         #endregion

@@ -630,5 +630,55 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             get { return _ReturnStatues; }
             set { _ReturnStatues = value; OnPropertyChanged("ReturnStates"); }
         }
-}
+
+        // The service, package type and payment the ship reads (BuildShipment), with their lists.
+        public ServiceType ServiceType
+        {
+            get { return _ServiceType; }
+            set { _ServiceType = value; OnPropertyChanged("ServiceType"); }
+        }
+
+        public Enum PackageType
+        {
+            get { return _PackageType; }
+            set { _PackageType = value; OnPropertyChanged("PackageType"); }
+        }
+
+        public ObservableCollection<Enum> PackageTypes
+        {
+            get { return _PackageTypes; }
+            set { _PackageTypes = value; OnPropertyChanged("PackageTypes"); }
+        }
+
+        public PaymentTypes PaymentType
+        {
+            get { return _PaymentType; }
+            set { _PaymentType = value; OnPropertyChanged("PaymentType"); }
+        }
+
+        public ObservableCollection<PaymentTypes> PaymentTypes
+        {
+            get { return _PaymentTypes; }
+            set { _PaymentTypes = value; OnPropertyChanged("PaymentTypes"); }
+        }
+
+        public string AccountNumber
+        {
+            get { return _AccountNumber; }
+            set { _AccountNumber = value; OnPropertyChanged("AccountNumber"); }
+        }
+
+        public ServiceType LTLServiceType
+        {
+            get { return _LTLServiceType; }
+            set { _LTLServiceType = value; OnPropertyChanged("LTLServiceType"); }
+        }
+
+        public List<PriraVik.BusinessObjects.Shipping.Enums.AmPm> AmPms { get { return _AmPms; } }
+
+        // The choices of the commodity and freight line item fields.
+        public Array UnitsOfMeasureTypes { get { return Enum.GetValues(typeof(UnitOfMeasure)); } }
+        public Array LTLPackagingTypes { get { return Enum.GetValues(typeof(LTLPackaging)); } }
+        public Array LTLNMFCClasses { get { return Enum.GetValues(typeof(LTLNMFCClassType)); } }
+    }
 }

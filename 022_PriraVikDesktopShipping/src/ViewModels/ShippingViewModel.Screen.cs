@@ -349,6 +349,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             LoadStatesReturns("US");
             Services = new ObservableCollection<ServiceType>(Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE));
             LoadReturnTypes();
+            PackageTypes = new ObservableCollection<Enum>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PackageTypes)).Cast<Enum>());
+            PaymentTypes = new ObservableCollection<PriraVik.BusinessObjects.Shipping.PaymentTypes>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PaymentTypes)).Cast<PriraVik.BusinessObjects.Shipping.PaymentTypes>());
+            PaymentType = PriraVik.BusinessObjects.Shipping.PaymentTypes.Sender;
+            LTLServiceTypes = new ObservableCollection<ServiceType> { ServiceType.PriraVikFreightPriority, ServiceType.PriraVikFreightEconomy };
             WeightType = PriraVik.BusinessObjects.Shipping.WeightType.LBS;
             Dimensions = new Dimensions();
             Recipient = new PriraVik.Shipping.Integration.Recipient();
@@ -512,6 +516,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             _WeightManuallyTypedInIgnoreScaleRead = false;
             DisplayedTrackingNumber = "";
             _ShipmentBeingProcessed = false;
+            _AddPackageFromShippingHistory = false;
             if (resetAll)
             {
                 ShipmentSpecialServices.Clear();
@@ -548,10 +553,19 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// <summary>Another screen asks this one to clear (payload: "Returns" clears the returns form).</summary>
         private void ClearScreenEvent(string screen)
         {
-            if (string.Equals(screen, "Returns", StringComparison.OrdinalIgnoreCase))
-                ClearReturns(true);
-            else
-                Clear(true);
+            ClearScreen(string.Equals(screen, "Returns", StringComparison.OrdinalIgnoreCase) ? "Returns" : "Shipping");
+        }
+
+        /// <summary>Clears the named form, unless the selected integration's hook keeps it.</summary>
+        private void ClearScreen(string screen)
+        {
+            bool clear = true;
+            var integration = _Integration;
+            if (integration != null) integration.BeforeClearScreen(screen, ref clear);
+            if (!clear) return;
+            if (screen == "Returns") ClearReturns(true);
+            else Clear(true);
+            if (integration != null) integration.AfterClearShipScreen(screen);
         }
 
         #endregion
@@ -562,7 +576,28 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         private void SendAddressToShipEvent(AddressBookItem item)
         {
             if (item == null) return;
-            SetRecipient(item);
+            SendAddressToScreen(item, false);
+        }
+
+        /// <summary>
+        /// An address book entry goes to the shipping form's recipient or the returns form's
+        /// sender, unless the selected integration's hook turns it away.
+        /// </summary>
+        private void SendAddressToScreen(AddressBookItem item, bool returns)
+        {
+            bool send = true;
+            var integration = _Integration;
+            if (integration != null)
+            {
+                if (returns) integration.BeforeAddressBookSendToReturnsScreen(ref item, ref send);
+                else integration.BeforeAddressBookSendToScreen(ref item, ref send);
+            }
+            if (!send || item == null) return;
+            if (returns) SetReturnSender(item);
+            else SetRecipient(item);
+            if (integration == null) return;
+            if (returns) integration.AfterAddressBookSendToReturnsScreen(ref item);
+            else integration.AfterAddressBookSendToScreen(ref item);
         }
 
         /// <summary>
@@ -573,10 +608,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         {
             if (payload == null || payload.Address == null) return;
             if (!string.IsNullOrEmpty(payload.ModuleGUID) && payload.ModuleGUID != _ModuleGUID) return;
-            if (payload.ScreenID == _ReturnsScreenGUID)
-                SetReturnSender(payload.Address);
-            else
-                SetRecipient(payload.Address);
+            SendAddressToScreen(payload.Address, payload.ScreenID == _ReturnsScreenGUID);
         }
 
         private void SetRecipient(AddressBookItem item)
@@ -599,6 +631,25 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             if (!string.IsNullOrEmpty(a.State)) SetState(a.State);
             DutiesTaxesAccountNumber = item.DutiesAndTaxesAccountNumber ?? "";
             ApplyProfileCountryChanged();
+            OnPropertyChanged("Recipient");
+        }
+
+        /// <summary>A recipient address (a held or integration shipment's) becomes the recipient.</summary>
+        private void SetRecipient(RecipientAddress a)
+        {
+            var r = new PriraVik.Shipping.Integration.Recipient();
+            r.ContactName = a.ContactName;
+            r.CompanyName = a.CompanyName;
+            r.Address1 = a.Address1;
+            r.Address2 = a.Address2;
+            r.City = a.City;
+            r.PostalCode = a.Zip;
+            r.Residential = a.Residential;
+            r.PhoneNumber = a.Phone == null ? "" : a.Phone.Number;
+            Recipient = r;
+            SetCountry(string.IsNullOrEmpty(a.Country) ? "US" : a.Country);
+            LoadStates(Recipient.Country);
+            if (!string.IsNullOrEmpty(a.State)) SetState(a.State);
             OnPropertyChanged("Recipient");
         }
 
@@ -1084,7 +1135,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             request.CloseAllMetersFlag = payload.AllAccounts;
             if (!payload.AllAccounts && payload.Sender != null)
                 request.AccountNumbers = payload.Sender.AccountNumber;
+            bool proceed = true;
+            var integration = _Integration;
+            if (integration != null) integration.BeforeClose(ref request, ref proceed);
+            if (!proceed) return;
             CloseReply reply = engine.Close(request);
+            if (integration != null) integration.AfterClose(request, reply);
             if (reply == null || reply.Error)
             {
                 var m = reply == null || reply.Messages == null ? null : reply.Messages.FirstOrDefault();
@@ -1181,14 +1237,27 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 LoadDatabases();
         }
 
-        /// <summary>A package of the shipment history is added to the open shipment on screen.</summary>
+        /// <summary>
+        /// A package is to be added to an open shipment of the shipment history: the screen shows
+        /// the shipment's recipient and service, and the next ship adds the package to it
+        /// (AddPackage with the shipment's master tracking number) instead of making a new one.
+        /// </summary>
         private void AddPackageToShipment(string openShipmentID)
         {
-            _AddPackageFromShippingHistory = true;
-            CurrentShipmentID = openShipmentID;
             _LoadingShipment = true;
             Clear(false);
             _LoadingShipment = false;
+            _AddPackageFromShippingHistory = true;
+            CurrentShipmentID = openShipmentID;
+            var rows = (ShippingHistory ?? new ObservableCollection<ShipmentWriteBackInformation>()).Where(k => k.OpenShipmentID == openShipmentID).ToList();
+            _LANNEVELPackageNumber = rows.Count;
+            var first = rows.FirstOrDefault();
+            if (first != null)
+            {
+                _LANNEVELMasterTrackingNumber = string.IsNullOrEmpty(first.MasterTrackingNumber) ? first.TrackingNumber : first.MasterTrackingNumber;
+                SetRecipient(new RecipientAddress { ContactName = first.Contact, CompanyName = first.Company, Address1 = first.Address1, City = first.City, State = first.State, Zip = first.Zip, Country = first.Country });
+                ServiceType = first.ServiceType;
+            }
             TabShippingSelected = true;
         }
 
@@ -1241,22 +1310,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             if (packages.Count == 0) return;
             Shipment s = BuildShipment();
             s.Packages.Clear();
-            foreach (var lp in packages)
-            {
-                var p = new Package();
-                p.Weight = (double)(lp.Weight ?? 0);
-                p.WeightType = lp.WeightType;
-                p.NumberOfPackages = 1;
-                if (lp.Dimensions != null) p.Dimensions = lp.Dimensions.CloneObject();
-                if (lp.References != null)
-                {
-                    p.References.CustomerReference = lp.References.Reference;
-                    p.References.PONumber = lp.References.PONumber;
-                    p.References.InvoiceNumber = lp.References.InvoiceNumber;
-                    p.References.RMA = lp.References.RMANumber;
-                }
-                s.Packages.Add(p);
-            }
+            s.Packages.AddRange(packages.Select(ToPackage));
             s.PackageCount = s.Packages.Count;
             List<string> errors = ValidateShipment(s);
             if (errors.Count > 0)
@@ -1284,6 +1338,24 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     _LANNEVELMasterTrackingNumber = reply.TrackingNumber[0].Number;
             }
             foreach (var lp in packages) lp.Shipped = true;
+        }
+
+        /// <summary>A package of the multi-piece form as the engines take it.</summary>
+        private static Package ToPackage(LANNEVELPackage lp)
+        {
+            var p = new Package();
+            p.Weight = (double)(lp.Weight ?? 0);
+            p.WeightType = lp.WeightType;
+            p.NumberOfPackages = 1;
+            if (lp.Dimensions != null) p.Dimensions = lp.Dimensions.CloneObject();
+            if (lp.References != null)
+            {
+                p.References.CustomerReference = lp.References.Reference;
+                p.References.PONumber = lp.References.PONumber;
+                p.References.InvoiceNumber = lp.References.InvoiceNumber;
+                p.References.RMA = lp.References.RMANumber;
+            }
+            return p;
         }
 
         private void HandlePrintAsYouGoSelectedEvent(bool printAsYouGo)
@@ -1338,27 +1410,54 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         #region Integrations and keys
 
         /// <summary>
-        /// An integration sends an object to a screen; the ones meant for this module update the
-        /// recipient, references or dimensions.
+        /// An integration sends an object to a screen (the Link facades' ..._Set); the ones meant
+        /// for this form update the shipment, recipient, service, package type, payment,
+        /// references or dimensions. The Link script facade (117) sends Recipient and References
+        /// classes of its own, with the same members as these.
         /// </summary>
         private void PublishObjectEventHandler(PublishObjectPayload payload)
         {
             if (payload == null || payload.ObjectToSend == null) return;
             if (!string.IsNullOrEmpty(payload.ModuleName) && payload.ModuleName != "Shipping") return;
+            if (!string.IsNullOrEmpty(payload.ModuleScreen) && payload.ModuleScreen != "Shipping") return;
             object o = payload.ObjectToSend;
+            if (o.GetType().Name == "Recipient" && !(o is PriraVik.Shipping.Integration.Recipient)) o = CopyMembers(o, new PriraVik.Shipping.Integration.Recipient());
+            if (o.GetType().Name == "References" && !(o is PriraVik.Shipping.Integration.References) && !(o is References)) o = CopyMembers(o, new PriraVik.Shipping.Integration.References());
             if (o is AddressBookItem) SetRecipient((AddressBookItem)o);
             else if (o is PriraVik.Shipping.Integration.Recipient) { Recipient = (PriraVik.Shipping.Integration.Recipient)o; OnPropertyChanged("Recipient"); }
+            else if (o is RecipientAddress) SetRecipient((RecipientAddress)o);
+            else if (o is Shipment) LoadHoldFileShipment((Shipment)o);
+            else if (o is ServiceType) ServiceType = (ServiceType)o;
+            else if (o is PriraVik.BusinessObjects.Shipping.PackageTypes || o is AdmissibilityPackageType) PackageType = (Enum)o;
+            else if (o is Payment) { PaymentType = ((Payment)o).PaymentType; AccountNumber = ((Payment)o).AccountNumber; }
             else if (o is Dimensions) Dimensions = (Dimensions)o;
+            else if (o is References) SetReferences(((References)o).CustomerReference, ((References)o).PONumber, ((References)o).InvoiceNumber);
             else if (o is PriraVik.Shipping.Integration.References)
             {
                 var r = (PriraVik.Shipping.Integration.References)o;
-                _Reference = r.CustomerReference;
-                _PONumber = r.PONumber;
-                _InvoiceNumber = r.InvoiceNumber;
-                OnPropertyChanged("Reference");
-                OnPropertyChanged("PONumber");
-                OnPropertyChanged("InvoiceNumber");
+                SetReferences(r.CustomerReference, r.PONumber, r.InvoiceNumber);
             }
+        }
+
+        private void SetReferences(string reference, string poNumber, string invoiceNumber)
+        {
+            _Reference = reference;
+            _PONumber = poNumber;
+            _InvoiceNumber = invoiceNumber;
+            OnPropertyChanged("Reference");
+            OnPropertyChanged("PONumber");
+            OnPropertyChanged("InvoiceNumber");
+        }
+
+        /// <summary>Copies the readable members of one object to the same-named members of another.</summary>
+        private static T CopyMembers<T>(object from, T to)
+        {
+            foreach (var p in typeof(T).GetProperties().Where(k => k.CanWrite))
+            {
+                var source = from.GetType().GetProperty(p.Name);
+                if (source != null && p.PropertyType.IsAssignableFrom(source.PropertyType)) p.SetValue(to, source.GetValue(from, null), null);
+            }
+            return to;
         }
 
         /// <summary>Shows the integration ID field of the named form (Shipping, Returns or LTL).</summary>
@@ -1383,21 +1482,40 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 PublishObjectEventHandler(new PublishObjectPayload { ModuleName = "Shipping", ObjectToSend = o });
         }
 
-        /// <summary>An integration asks for one of the screen's objects.</summary>
+        /// <summary>
+        /// An integration asks for one of the screen's objects, of the type the Link facades
+        /// (ShippingScreen's ..._Get) cast it to.
+        /// </summary>
         private void integration_GetShippingObjects(PriraVik.Shipping.Integration.GetObjectEventArgs e)
         {
+            Shipment s = BuildShipment();
             switch (e.ObjectType)
             {
-                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Recipient: e.ReturnedValue = Recipient; break;
-                case PriraVik.Shipping.Integration.GetShippingObjectTypes.PaymentType: e.ReturnedValue = _PaymentType; break;
-                case PriraVik.Shipping.Integration.GetShippingObjectTypes.DutyTaxesPaymentType: e.ReturnedValue = _InternationalPaymentType; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Recipient: e.ReturnedValue = s.Recipient; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.PaymentType: e.ReturnedValue = s.Payment; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.DutyTaxesPaymentType: e.ReturnedValue = new DutyTaxPayment { PaymentType = _InternationalPaymentType, AccountNumber = DutiesTaxesAccountNumber }; break;
                 case PriraVik.Shipping.Integration.GetShippingObjectTypes.ServiceType: e.ReturnedValue = _ServiceType; break;
                 case PriraVik.Shipping.Integration.GetShippingObjectTypes.PackageType: e.ReturnedValue = _PackageType; break;
-                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Commodites: e.ReturnedValue = _Commodities; break;
-                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Packages: e.ReturnedValue = Packages.ToList(); break;
-                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Shipment: e.ReturnedValue = BuildShipment(); break;
-                case PriraVik.Shipping.Integration.GetShippingObjectTypes.CommercialInvoice: e.ReturnedValue = International.CommercialInvoice; break;
-                case PriraVik.Shipping.Integration.GetShippingObjectTypes.InternationalDocument: e.ReturnedValue = International.Document; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Commodites:
+                    var c = new Commodities();
+                    c.Items.AddRange(Commodities.Select(k => new PriraVik.Desktop.Shipping.Models.Commodity(k, _Countries).GetItem()));
+                    e.ReturnedValue = c;
+                    break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Packages:
+                    var p = new Packages();
+                    p.AddRange(Packages.Count > 0 ? Packages.Select(ToPackage) : s.Packages);
+                    e.ReturnedValue = p;
+                    break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Shipment: e.ReturnedValue = s; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.CommercialInvoice: e.ReturnedValue = International.CommercialInvoice.GetCIObject(); break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.InternationalDocument: e.ReturnedValue = International.GetInternationalObject().Document; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.SpecialServicesShipmentLevel: e.ReturnedValue = s.SpecialService; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Package: e.ReturnedValue = s.Packages[0]; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.AlternateReturnAddress: e.ReturnedValue = s.AlternateReturnAddress; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.References: e.ReturnedValue = new References { CustomerReference = _Reference, PONumber = _PONumber, InvoiceNumber = _InvoiceNumber }; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.Dimensions: e.ReturnedValue = Dimensions; break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.International: e.ReturnedValue = International.GetInternationalObject(); break;
+                case PriraVik.Shipping.Integration.GetShippingObjectTypes.ETD: e.ReturnedValue = International.ETD; break;
                 default: e.ReturnedValue = null; break;
             }
         }

@@ -2,14 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PriraVik.BusinessObjects.Shipping;
+using PriraVik.BusinessObjects.Shipping.Events;
+using PriraVik.Client.Infrastructure.Integration;
+using IShippingIntegration = PriraVik.Shipping.Integration.IShippingIntegration;
+using Unity;
 using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
 
 namespace PriraVik.Desktop.Shipping.ViewModels
 {
     /// <summary>
     /// Shipping the shipment on screen: the shipment is built from the screen's values, checked,
-    /// and handed to the shipping engine the transaction store holds. The engine announces the
-    /// result (AfterShipmentEventEvent), which CaptureShipmentTrackingNumber takes up.
+    /// and handed to the shipping engine the transaction store holds, between the selected Link
+    /// integration's hooks. The engine announces the result (AfterShipmentEventEvent), which
+    /// CaptureShipmentTrackingNumber takes up.
     /// </summary>
     public partial class ShippingViewModel
     {
@@ -69,7 +74,34 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             if (IsInternational)
                 s.International = International.GetInternationalObject();
             if (IsInternational && _Commodities != null) s.International.Commodities.Items.AddRange(_Commodities.Select(k => new PriraVik.Desktop.Shipping.Models.Commodity(k, _Countries).GetItem()));
+            s.Payment.PaymentType = _PaymentType;
+            s.Payment.AccountNumber = _AccountNumber ?? "";
+            if (TabLTLSelected) BuildLTL(s);
             return s;
+        }
+
+        /// <summary>
+        /// The freight tab's shipment: its service, payor, billing address, line items, special
+        /// services and bill of lading.
+        /// </summary>
+        private void BuildLTL(Shipment s)
+        {
+            s.Service = _LTLServiceType;
+            LTLShipment l = s.LTL;
+            l.IsEnabled = true;
+            l.PayorRoleType = LTLPayorRoleType;
+            l.ShipmentTerms = LTLPaymentType;
+            if (LTL.BillingAddress != null) l.BillingAddress = LTL.BillingAddress;
+            l.LineItems = LTLLineItems.ToList();
+            l.SpecialServices = LTLSpecialServices;
+            l.BOLFormat = LTLBOLType;
+            l.BOLNumber = LTLBOLNumber;
+            l.BOLNumberOfCopies = LTLBOLNumberOfCopies;
+            l.ShipperNumber1 = LTLShipperNumber1;
+            l.ShipperNumber2 = LTLShipperNumber2;
+            l.ExcessLiabilityAmount = LTLExcessLiabilityAmount ?? 0;
+            l.GoodsType = _LTLGoodsType;
+            l.TotalHandlingUnits = LTLTotalHandlingUnits;
         }
 
         /// <summary>The recipient's country differs from the sender's.</summary>
@@ -95,20 +127,30 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             if (string.IsNullOrWhiteSpace(s.Recipient.Address1)) errors.Add("The recipient needs an address.");
             if (string.IsNullOrWhiteSpace(s.Recipient.City)) errors.Add("The recipient needs a city.");
             if (string.IsNullOrWhiteSpace(s.Recipient.Country)) errors.Add("The recipient needs a country.");
-            if (s.Packages.Count == 0 || s.Packages.Any(k => k.Weight <= 0)) errors.Add("Enter the package weight.");
+            if (s.LTL.IsEnabled)
+            {
+                if (s.LTL.LineItems.Count == 0) errors.Add("Add a line item.");
+            }
+            else if (s.Packages.Count == 0 || s.Packages.Any(k => k.Weight <= 0)) errors.Add("Enter the package weight.");
             if (string.IsNullOrWhiteSpace(s.Sender.ID) && string.IsNullOrWhiteSpace(s.Sender.AccountNumber))
                 errors.Add("Select a sender.");
             return errors;
         }
 
         /// <summary>
-        /// Ships the shipment on screen through the shipping engine; the reasons it cannot ship,
-        /// or the engine's error, go to the status bar.
+        /// Ships the shipment on screen through the shipping engine, or, after a package was asked
+        /// for from the shipping history, adds it to that open shipment. The reasons it cannot
+        /// ship, or the engine's error, go to the status bar; a freight shipment that ships asks
+        /// for its freight pickup.
         /// </summary>
         private void Ship()
         {
             if (_ShipmentBeingProcessed) return;
             Shipment s = BuildShipment();
+            bool proceed = true;
+            IShippingIntegration integration = _Integration;
+            if (integration != null) integration.BeforeShipmentTakenFromScreen(ref s, ref proceed);
+            if (!proceed) return;
             List<string> errors = ValidateShipment(s);
             if (errors.Count > 0)
             {
@@ -121,14 +163,32 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             try
             {
                 UpdateShipmentStatusMessage("Shipping");
-                ShipmentReply reply = engine.CreateShipment(s);
+                ShipmentReply reply;
+                if (_AddPackageFromShippingHistory)
+                {
+                    Package package = s.Packages[0];
+                    if (integration != null) integration.BeforeAddPackageToShipment(ref s, ref package, ref proceed);
+                    if (!proceed) return;
+                    reply = engine.AddPackage(s, CurrentShipmentID, ++_LANNEVELPackageNumber, _LANNEVELMasterTrackingNumber);
+                    if (integration != null) integration.AfterAddPackageToShipment(s, reply, _LANNEVELPackageNumber);
+                }
+                else
+                {
+                    if (integration != null) integration.BeforeCreateShipment(ref s, ref proceed);
+                    if (!proceed) return;
+                    reply = engine.CreateShipment(s);
+                    if (integration != null) integration.AfterCreateShipment(s, reply);
+                }
                 if (reply == null || reply.Error)
                 {
                     var m = reply == null || reply.Messages == null ? null : reply.Messages.FirstOrDefault();
                     UpdateShipmentStatusMessage("Ship failed: " + (m == null ? "" : m.Text));
                 }
                 else
+                {
                     UpdateShipmentStatusMessage("Shipment complete");
+                    if (s.LTL.IsEnabled && LTLPickup.IsEnabled) RequestLTLPickup(s);
+                }
             }
             catch (Exception e)
             {
@@ -137,6 +197,50 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             finally
             {
                 _ShipmentBeingProcessed = false;
+            }
+        }
+
+        /// <summary>
+        /// Asks for the freight pickup of the freight shipment just shipped (the pickups module
+        /// answers with CreateLTLPickupReplyEvent).
+        /// </summary>
+        private void RequestLTLPickup(Shipment s)
+        {
+            var p = new CreateLTLPickupEventPayload();
+            p.Shipment = s;
+            p.PickupDate = LTLPickup.PickupDate;
+            p.ReadyTime = LTLPickup.ReadyTime;
+            p.CloseTime = LTLPickup.CloseTime;
+            p.ContactName = LTLPickup.ContactName;
+            p.Email = LTLPickup.Email;
+            p.PhoneNumber = new Phone { Number = LTLPickup.Phone };
+            p.Remarks = LTLPickup.Remarks;
+            _EventAggregator.GetEvent<CreateLTLPickupEvent>().Publish(p);
+        }
+
+        /// <summary>
+        /// The selected Link integration whose hooks the screen calls: the wizard's when the
+        /// selected integration is a wizard (the base integration when the wizard cannot be
+        /// had), else an enabled shipping integration, else none.
+        /// </summary>
+        private IShippingIntegration _Integration
+        {
+            get
+            {
+                ISelectedIntegration integration = _container.Resolve<ISelectedIntegration>();
+                if (integration == null) return null;
+                if (integration.IsWizard)
+                {
+                    try
+                    {
+                        return _container.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.IShippingIntegrationWizard>() as IShippingIntegration;
+                    }
+                    catch (Exception)
+                    {
+                        return _baseIntegration;
+                    }
+                }
+                return integration.IsIntegrationEnabled ? integration.Integration as IShippingIntegration : null;
             }
         }
     }
