@@ -133,6 +133,7 @@ namespace PriraVik.Tests.Shipping022
             c.RegisterInstance<IHoldFileProvider>(hold);
             c.RegisterType<IProfileSettingsService, ProfileSettingsService>();
             c.RegisterType<IShippingIntegrationInteractions, ShippingIntegrationInteractions>();
+            c.RegisterType<PriraVik.Client.Infrastructure.Integration.ISelectedIntegration, PriraVik.Client.Infrastructure.Integration.SelectedIntegration>();
             c.RegisterInstance<IScaleGeneralSettings>(new ScaleGeneralSettings { ScalePollTimeInSeconds = 30 });
             var vm = new ShippingViewModel(null, events, c, null, null);
             vm.IsSelected = true;

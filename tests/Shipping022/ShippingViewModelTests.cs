@@ -1,14 +1,29 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Input;
+using System.Xml;
+using System.Xml.Serialization;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.BatchService;
+using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Transaction;
@@ -19,6 +34,7 @@ using PriraVik.Shipping.Integration;
 using Unity;
 using Xunit;
 using COD = PriraVik.BusinessObjects.Shipping.COD;
+using WebShip = PriraVik.Shipping.WebServices.Labels.WebShip;
 
 namespace PriraVik.Tests.Shipping022
 {
@@ -118,20 +134,23 @@ namespace PriraVik.Tests.Shipping022
         private sealed class Screen
         {
             public EventAggregator Events = new EventAggregator();
+            public UnityContainer Container = new UnityContainer();
             public Engine Engine = new Engine();
             public object Model;
             public ShippingViewModel ViewModel { get { return (ShippingViewModel)Model; } }
         }
 
-        private static Screen Open()
+        private static Screen Open(Action<UnityContainer> configure = null)
         {
             var s = new Screen();
-            var c = new UnityContainer();
+            var c = s.Container;
             c.RegisterInstance<IEventAggregator>(s.Events);
             c.RegisterInstance<ITransactionStore>(new Store(s.Engine));
             c.RegisterType<IProfileSettingsService, ProfileSettingsService>();
-            c.RegisterType<IShippingIntegrationInteractions, ShippingIntegrationInteractions>();
+            c.RegisterInstance<IShippingIntegrationInteractions>(new ShippingIntegrationInteractions());
+            c.RegisterInstance<ISelectedIntegration>(new SelectedIntegration());
             c.RegisterInstance<IScaleGeneralSettings>(new ScaleGeneralSettings { ScalePollTimeInSeconds = 30 });
+            if (configure != null) configure(c);
             s.Model = new ShippingViewModel(null, s.Events, c, null, null);
             s.ViewModel.CurrentSender = new Sender { Name = "Main", AccountNumber = "123456789", Country = "US" };
             s.ViewModel.IsSelected = true;
@@ -252,6 +271,255 @@ namespace PriraVik.Tests.Shipping022
             });
             Assert.Equal(new List<DeleteType> { DeleteType.ShipmentUnconfirmed, DeleteType.PieceUnconfirmed }, s.Engine.Deleted.Select(k => k.DeleteMethod).ToList());
             Assert.Equal("794600000022", s.Engine.Deleted[1].TrackingNumber);
+        }
+    
+        /// <summary>The selected Link integration, recording the hooks the screen calls.</summary>
+        private sealed class Hooks : ShippingIntegrationBase
+        {
+            public readonly List<string> Called = new List<string>();
+            public bool Veto;
+            public Hooks(IUnityContainer c) : base(null, c, null, null) { }
+            public override void BeforeAddressBookSendToScreen(ref AddressBookItem item, ref bool sendToScreen) { Called.Add("BeforeAddress " + item.ID); }
+            public override void BeforeCreateShipment(ref Shipment shipment, ref bool proceed) { Called.Add("BeforeCreate"); shipment.Recipient.Residential = true; proceed = !Veto; }
+            public override void AfterCreateShipment(Shipment shipment, ShipmentReply reply) { Called.Add("AfterCreate " + reply.MasterTrackingNumber.Number); }
+            public override void BeforeClearScreen(string screenName, ref bool clearScreen) { Called.Add("BeforeClear " + screenName); clearScreen = !Veto; }
+        }
+
+        [Fact]
+        public void ShipAddressAndClear_GoThroughTheSelectedIntegrationsHooks() { InOwnDomain("ShipAddressAndClear_GoThroughTheSelectedIntegrationsHooks"); }
+
+        public static void ShipAddressAndClear_GoThroughTheSelectedIntegrationsHooks_Run()
+        {
+            Hooks hooks = null;
+            var s = Open(c => { hooks = new Hooks(c); c.RegisterInstance<ISelectedIntegration>(new SelectedIntegration { Integration = hooks }); });
+            Recipient(s);
+            s.ViewModel.Weight = 2;
+            ShipKey(s);
+            Assert.Equal(new[] { "BeforeAddress ACME", "BeforeCreate", "AfterCreate M1" }, hooks.Called);
+            Assert.True(Assert.Single(s.Engine.Shipped).Recipient.Residential);
+
+            // A hook that says no stops the ship and keeps the screen.
+            hooks.Veto = true;
+            ShipKey(s);
+            s.ViewModel.ClearCommand.Execute(null);
+            Assert.Single(s.Engine.Shipped);
+            Assert.Equal("BeforeClear Shipping", hooks.Called.Last());
+            Assert.Equal("Acme", s.ViewModel.Recipient.CompanyName);
+        }
+
+        [Fact]
+        public void HistoryAddPackage_AddsThePackageToTheOpenShipment() { InOwnDomain("HistoryAddPackage_AddsThePackageToTheOpenShipment"); }
+
+        public static void HistoryAddPackage_AddsThePackageToTheOpenShipment_Run()
+        {
+            var s = Open();
+            var row = new ShipmentWriteBackInformation { OpenShipmentID = "12", TrackingNumber = "794600000022", MasterTrackingNumber = "794600000011", Company = "Acme", Address1 = "1 Main St", City = "Memphis", Zip = "38118", Country = "US", ServiceType = ServiceType.PriorityOvernight };
+            s.ViewModel.ShippingHistory = new ObservableCollection<ShipmentWriteBackInformation> { row };
+            s.ViewModel.AddHistoryItemCommand.Execute(row);
+            s.ViewModel.Weight = 2;
+            ShipKey(s);
+            Assert.Empty(s.Engine.Shipped);
+            Assert.Equal(new List<string> { "794600000011" }, s.Engine.AddedTo);
+            Assert.Equal("12", s.ViewModel.CurrentShipmentID);
+
+            // Once cleared, the screen ships new shipments again.
+            s.ViewModel.ClearCommand.Execute(null);
+            Recipient(s);
+            s.ViewModel.Weight = 2;
+            ShipKey(s);
+            Assert.Single(s.Engine.Shipped);
+        }
+
+        [Fact]
+        public void LinkFacades_GetAndSetTheScreensObjects() { InOwnDomain("LinkFacades_GetAndSetTheScreensObjects"); }
+
+        public static void LinkFacades_GetAndSetTheScreensObjects_Run()
+        {
+            var s = Open();
+            var facade = new ShippingScreen(s.Events, s.Container, null);
+            facade.Recipient_Set(new RecipientAddress { CompanyName = "Acme", Address1 = "1 Main St", City = "Memphis", Zip = "38118", Country = "US" });
+            facade.Service_Set(ServiceType.PriorityOvernight);
+            facade.References_Set(new PriraVik.BusinessObjects.Shipping.References { CustomerReference = "R1" });
+            s.ViewModel.Weight = 3;
+
+            Assert.Equal("Memphis", facade.Recipient_Get().City);
+            Assert.Equal(ServiceType.PriorityOvernight, facade.Service_Get());
+            Assert.Equal(PaymentTypes.Sender, facade.Payment_Get().PaymentType);
+            Assert.NotNull(facade.DutyTaxesPayment_Get());
+            Assert.Empty(facade.Commodities_Get().Items);
+            Assert.Equal(3, Assert.Single(facade.Packages_Get()).Weight);
+            Assert.Equal("R1", facade.Shipment_Get().Packages[0].References.CustomerReference);
+
+            // The Link script facade sends a recipient class of its own; a multi-piece screen's object is not this form's.
+            new PriraVik.Desktop.Link.CSharpActions.Shipping.ShippingScreen(s.Events, s.Container, null).Recipient_Set(new PriraVik.Desktop.Link.CSharpActions.Shipping.Recipient { CompanyName = "Beta" });
+            new LANNEVELShippingScreen(s.Events, s.Container, null).Dimensions_Set(new PriraVik.BusinessObjects.Shipping.Dimensions { Length = 9 });
+            Assert.Equal("Beta", s.ViewModel.Recipient.CompanyName);
+            Assert.NotEqual(9, s.ViewModel.Dimensions.Length);
+        }
+
+        [Fact]
+        public void LTLTab_ShipsTheFreightShipmentAndAsksForItsPickup() { InOwnDomain("LTLTab_ShipsTheFreightShipmentAndAsksForItsPickup"); }
+
+        public static void LTLTab_ShipsTheFreightShipmentAndAsksForItsPickup_Run()
+        {
+            var s = Open();
+            var asked = new List<CreateLTLPickupEventPayload>();
+            s.Events.GetEvent<CreateLTLPickupEvent>().Subscribe(asked.Add);
+            Recipient(s);
+            var vm = s.ViewModel;
+            vm.TabLTLSelected = true;
+            vm.LTLServiceType = ServiceType.PriraVikFreightEconomy;
+            ShipKey(s);
+            Assert.Empty(s.Engine.Shipped);
+
+            vm.LTLLineItem.Weight = 500;
+            vm.AddLTLLineItemCommand.Execute(null);
+            vm.LTLPickup.IsEnabled = true;
+            vm.LTLPickup.ContactName = "Dock";
+            ShipKey(s);
+
+            var shipped = Assert.Single(s.Engine.Shipped);
+            Assert.Equal(ServiceType.PriraVikFreightEconomy, shipped.Service);
+            Assert.Equal(500, Assert.Single(shipped.LTL.LineItems).Weight);
+            var pickup = Assert.Single(asked);
+            Assert.Same(shipped, pickup.Shipment);
+            Assert.Equal("Dock", pickup.ContactName);
+        }
+
+        private sealed class Batches : IBatchService
+        {
+            public List<BatchServiceItem> BatchItems { get; } = new List<BatchServiceItem> { new BatchServiceItem { Description = "Nightly" } };
+        }
+
+        private sealed class OneProfile : IProfileProvider
+        {
+            public void Delete() { }
+            public void Delete(int ID) { }
+            public List<PriraVik.BusinessObjects.UserProfile.Profile> Get() { return Get(null, null, true); }
+            public PriraVik.BusinessObjects.UserProfile.Profile Get(int ID) { return Get().Single(); }
+            public int Insert(PriraVik.BusinessObjects.UserProfile.Profile profile, int? userID = null, int? groupID = null) { return 1; }
+            public void Update(PriraVik.BusinessObjects.UserProfile.Profile itemToUpdate) { }
+            public List<PriraVik.BusinessObjects.UserProfile.Profile> Get(int? user, List<int> groups, bool returnGlobals) { return new List<PriraVik.BusinessObjects.UserProfile.Profile> { new PriraVik.BusinessObjects.UserProfile.Profile { DatabaseID = 1, Name = "Default" } }; }
+        }
+
+        /// <summary>A profile whose only enabled item names the batch to select.</summary>
+        private sealed class BatchProfile : IProfileSettingsService
+        {
+            private const string Key = "BatchProfile-22F3-4511-A779-07A51F4FB6E8";
+            public List<PriraVik.BusinessObjects.UserProfile.ProfileItem> ProfileItems { get; set; }
+            public void SetProfileItems(IUnityContainer container, PriraVik.BusinessObjects.UserProfile.Profile currentProfile, int id = -1) { }
+            public int ProfileGetInt(string ID) { return 0; }
+            public double ProfileGetDouble(string ID) { return 0; }
+            public bool ProfileItemSet(string ID) { return ID == Key; }
+            public string ProfileGetString(string ID) { return ID == Key ? "Nightly" : ""; }
+            public bool ProfileItemEnabled(string ID) { return ID == Key; }
+            public decimal ProfileGetDecimal(string ID) { return 0; }
+            public bool ProfileGetBool(string ID) { return false; }
+            public bool ProfileItemBehaviourEnabled(string ID) { return false; }
+        }
+
+        [Fact]
+        public void Open_ReadsTheBatchesSoTheProfilesBatchCanRun() { InOwnDomain("Open_ReadsTheBatchesSoTheProfilesBatchCanRun"); }
+
+        public static void Open_ReadsTheBatchesSoTheProfilesBatchCanRun_Run()
+        {
+            var s = Open(c =>
+            {
+                c.RegisterInstance<IBatchService>(new Batches());
+                c.RegisterInstance<IProfileProvider>(new OneProfile());
+                c.RegisterInstance<IProfileSettingsService>(new BatchProfile());
+            });
+            Assert.Equal("Nightly", s.ViewModel.SelectedBatch.Description);
+            Assert.True(s.ViewModel.RunBatchCommand.CanExecute(null));
+        }
+
+        /// <summary>
+        /// Answers one web services call over TLS on this machine with the given reply element,
+        /// as the carrier's ship service would.
+        /// </summary>
+        private static string ServeOnce(object reply, string elementName)
+        {
+            // A self-signed certificate for this machine, made with openssl (which Mono's certificates come with).
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string args in new[] { "req -x509 -newkey rsa:2048 -nodes -keyout k.pem -out c.pem -subj /CN=localhost -days 2",
+                "pkcs12 -export -in c.pem -inkey k.pem -out c.pfx -passout pass: -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1" })
+                using (Process p = Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true }))
+                {
+                    p.StandardError.ReadToEnd();
+                    p.WaitForExit();
+                }
+            var cert = new X509Certificate2(File.ReadAllBytes(Path.Combine(dir, "c.pfx")), "");
+            Directory.Delete(dir, true);
+            // The reply part in the form Mono's client writes and reads it: the part element
+            // unqualified, its content in the service's namespace.
+            var body = new StringBuilder();
+            using (XmlWriter w = XmlWriter.Create(body, new XmlWriterSettings { OmitXmlDeclaration = true }))
+                new XmlSerializer(reply.GetType(), new XmlRootAttribute(elementName)).Serialize(w, reply);
+            byte[] envelope = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" + body + "</s:Body></s:Envelope>");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (var tls = new SslStream(client.GetStream()))
+                {
+                    tls.AuthenticateAsServer(cert);
+                    var request = new StringBuilder();
+                    var buffer = new byte[65536];
+                    int length = -1, read;
+                    while ((length < 0 || request.Length < length) && (read = tls.Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        request.Append(Encoding.UTF8.GetString(buffer, 0, read));
+                        string text = request.ToString();
+                        int end = text.IndexOf("\r\n\r\n");
+                        var m = Regex.Match(text, "Content-Length: *(\\d+)", RegexOptions.IgnoreCase);
+                        if (end >= 0 && m.Success) length = end + 4 + int.Parse(m.Groups[1].Value);
+                    }
+                    byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: " + envelope.Length + "\r\nConnection: close\r\n\r\n");
+                    tls.Write(head, 0, head.Length);
+                    tls.Write(envelope, 0, envelope.Length);
+                }
+                listener.Stop();
+            }) { IsBackground = true }.Start();
+            ServicePointManager.ServerCertificateValidationCallback = (a, b, c, d) => true;
+            ServicePointManager.Expect100Continue = false;
+            return "https://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/ship";
+        }
+
+        [Fact]
+        public void WebServicesShip_AnnouncesTheShipmentWhoseTrackingNumberTheScreenShows() { InOwnDomain("WebServicesShip_AnnouncesTheShipmentWhoseTrackingNumberTheScreenShows"); }
+
+        public static void WebServicesShip_AnnouncesTheShipmentWhoseTrackingNumberTheScreenShows_Run()
+        {
+            var reply = new WebShip.ProcessShipmentReply
+            {
+                CompletedShipmentDetail = new WebShip.CompletedShipmentDetail
+                {
+                    OperationalDetail = new WebShip.ShipmentOperationalDetail(),
+                    CompletedPackageDetails = new[] { new WebShip.CompletedPackageDetail { TrackingIds = new[] { new WebShip.TrackingId { TrackingNumber = "794600000077" } }, OperationalDetail = new WebShip.PackageOperationalDetail() } }
+                }
+            };
+            var sender = new Sender { Name = "Main", AccountNumber = "123456789", Country = "US" };
+            sender.WebServicesMeter = new WebServicesUserCredentials { Account = "123456789", Meter = "998877", Server = ServerType.Custom, Gateway = ServeOnce(reply, "ProcessShipmentReply") };
+            var s = Open(c =>
+            {
+                c.RegisterInstance<ICurrentSender>(new CurrentSenderService());
+                c.Resolve<ICurrentSender>().SetSender(sender);
+                c.RegisterInstance<IWebServiceAccounts>(new WebServiceAccounts());
+                c.Resolve<IWebServiceAccounts>().Add(sender.WebServicesMeter);
+                c.RegisterInstance<ILocaleService>(new LocaleService());
+                c.RegisterInstance<ITransactionStore>(new Store(new PriraVik.Shipping.WebServices.Labels.Ship(c, null, c.Resolve<IEventAggregator>())));
+            });
+            var announced = new List<AfterShipmentEventPayload>();
+            s.Events.GetEvent<AfterShipmentEventEvent>().Subscribe(announced.Add);
+            Recipient(s);
+            s.ViewModel.Weight = 2;
+            ShipKey(s);
+
+            Assert.Equal("Shipment complete", s.ViewModel.ShipmentStatusMessage);
+            Assert.Equal("Acme", Assert.Single(announced).Shipment.Recipient.CompanyName);
+            Assert.Equal("794600000077", s.ViewModel.DisplayedTrackingNumber);
         }
     }
 }
