@@ -1,19 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Security;
-using System.Net.Sockets;
-using System.Security.Cryptography.X509Certificates;
-using System.Text;
-using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Input;
-using System.Xml;
-using System.Xml.Serialization;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
@@ -34,7 +23,6 @@ using PriraVik.Shipping.Integration;
 using Unity;
 using Xunit;
 using COD = PriraVik.BusinessObjects.Shipping.COD;
-using WebShip = PriraVik.Shipping.WebServices.Labels.WebShip;
 
 namespace PriraVik.Tests.Shipping022
 {
@@ -433,93 +421,40 @@ namespace PriraVik.Tests.Shipping022
             Assert.True(s.ViewModel.RunBatchCommand.CanExecute(null));
         }
 
-        /// <summary>
-        /// Answers one web services call over TLS on this machine with the given reply element,
-        /// as the carrier's ship service would.
-        /// </summary>
-        private static string ServeOnce(object reply, string elementName)
-        {
-            // A self-signed certificate for this machine, made with openssl (which Mono's certificates come with).
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            foreach (string args in new[] { "req -x509 -newkey rsa:2048 -nodes -keyout k.pem -out c.pem -subj /CN=localhost -days 2",
-                "pkcs12 -export -in c.pem -inkey k.pem -out c.pfx -passout pass: -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1" })
-                using (Process p = Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true }))
-                {
-                    p.StandardError.ReadToEnd();
-                    p.WaitForExit();
-                }
-            var cert = new X509Certificate2(File.ReadAllBytes(Path.Combine(dir, "c.pfx")), "");
-            Directory.Delete(dir, true);
-            // The reply part in the form Mono's client writes and reads it: the part element
-            // unqualified, its content in the service's namespace.
-            var body = new StringBuilder();
-            using (XmlWriter w = XmlWriter.Create(body, new XmlWriterSettings { OmitXmlDeclaration = true }))
-                new XmlSerializer(reply.GetType(), new XmlRootAttribute(elementName)).Serialize(w, reply);
-            byte[] envelope = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" + body + "</s:Body></s:Envelope>");
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            new Thread(() =>
-            {
-                using (TcpClient client = listener.AcceptTcpClient())
-                using (var tls = new SslStream(client.GetStream()))
-                {
-                    tls.AuthenticateAsServer(cert);
-                    var request = new StringBuilder();
-                    var buffer = new byte[65536];
-                    int length = -1, read;
-                    while ((length < 0 || request.Length < length) && (read = tls.Read(buffer, 0, buffer.Length)) > 0)
-                    {
-                        request.Append(Encoding.UTF8.GetString(buffer, 0, read));
-                        string text = request.ToString();
-                        int end = text.IndexOf("\r\n\r\n");
-                        var m = Regex.Match(text, "Content-Length: *(\\d+)", RegexOptions.IgnoreCase);
-                        if (end >= 0 && m.Success) length = end + 4 + int.Parse(m.Groups[1].Value);
-                    }
-                    byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: " + envelope.Length + "\r\nConnection: close\r\n\r\n");
-                    tls.Write(head, 0, head.Length);
-                    tls.Write(envelope, 0, envelope.Length);
-                }
-                listener.Stop();
-            }) { IsBackground = true }.Start();
-            ServicePointManager.ServerCertificateValidationCallback = (a, b, c, d) => true;
-            ServicePointManager.Expect100Continue = false;
-            return "https://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/ship";
-        }
-
         [Fact]
         public void WebServicesShip_AnnouncesTheShipmentWhoseTrackingNumberTheScreenShows() { InOwnDomain("WebServicesShip_AnnouncesTheShipmentWhoseTrackingNumberTheScreenShows"); }
 
         public static void WebServicesShip_AnnouncesTheShipmentWhoseTrackingNumberTheScreenShows_Run()
         {
-            var reply = new WebShip.ProcessShipmentReply
+            // The sender's web services gateway is a loopback host that answers the ship with one
+            // tracking number (the reply part unqualified, as Mono's client reads it).
+            const string soap = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ProcessShipmentReply>" +
+                "<CompletedShipmentDetail xmlns=\"http://priravik.com/ws/ship/v18\"><CompletedPackageDetails><CompletedPackageDetail><OperationalDetail />" +
+                "<TrackingIds><TrackingId><TrackingNumber>794600000077</TrackingNumber></TrackingId></TrackingIds></CompletedPackageDetail></CompletedPackageDetails>" +
+                "<OperationalDetail /></CompletedShipmentDetail></ProcessShipmentReply></s:Body></s:Envelope>";
+            using (var service = new PriraVik.Tests.Engines2.LoopbackHttps(r => new[] { "200 OK", "text/xml; charset=utf-8", soap }))
             {
-                CompletedShipmentDetail = new WebShip.CompletedShipmentDetail
+                var sender = new Sender { Name = "Main", AccountNumber = "123456789", Country = "US" };
+                sender.WebServicesMeter = new WebServicesUserCredentials { Account = "123456789", Meter = "998877", Server = ServerType.Custom, Gateway = "https://127.0.0.1:" + service.Port + "/ship" };
+                var s = Open(c =>
                 {
-                    OperationalDetail = new WebShip.ShipmentOperationalDetail(),
-                    CompletedPackageDetails = new[] { new WebShip.CompletedPackageDetail { TrackingIds = new[] { new WebShip.TrackingId { TrackingNumber = "794600000077" } }, OperationalDetail = new WebShip.PackageOperationalDetail() } }
-                }
-            };
-            var sender = new Sender { Name = "Main", AccountNumber = "123456789", Country = "US" };
-            sender.WebServicesMeter = new WebServicesUserCredentials { Account = "123456789", Meter = "998877", Server = ServerType.Custom, Gateway = ServeOnce(reply, "ProcessShipmentReply") };
-            var s = Open(c =>
-            {
-                c.RegisterInstance<ICurrentSender>(new CurrentSenderService());
-                c.Resolve<ICurrentSender>().SetSender(sender);
-                c.RegisterInstance<IWebServiceAccounts>(new WebServiceAccounts());
-                c.Resolve<IWebServiceAccounts>().Add(sender.WebServicesMeter);
-                c.RegisterInstance<ILocaleService>(new LocaleService());
-                c.RegisterInstance<ITransactionStore>(new Store(new PriraVik.Shipping.WebServices.Labels.Ship(c, null, c.Resolve<IEventAggregator>())));
-            });
-            var announced = new List<AfterShipmentEventPayload>();
-            s.Events.GetEvent<AfterShipmentEventEvent>().Subscribe(announced.Add);
-            Recipient(s);
-            s.ViewModel.Weight = 2;
-            ShipKey(s);
+                    c.RegisterInstance<ICurrentSender>(new CurrentSenderService());
+                    c.Resolve<ICurrentSender>().SetSender(sender);
+                    c.RegisterInstance<IWebServiceAccounts>(new WebServiceAccounts());
+                    c.Resolve<IWebServiceAccounts>().Add(sender.WebServicesMeter);
+                    c.RegisterInstance<ILocaleService>(new LocaleService());
+                    c.RegisterInstance<ITransactionStore>(new Store(new PriraVik.Shipping.WebServices.Labels.Ship(c, null, c.Resolve<IEventAggregator>())));
+                });
+                var announced = new List<AfterShipmentEventPayload>();
+                s.Events.GetEvent<AfterShipmentEventEvent>().Subscribe(announced.Add);
+                Recipient(s);
+                s.ViewModel.Weight = 2;
+                ShipKey(s);
 
-            Assert.Equal("Shipment complete", s.ViewModel.ShipmentStatusMessage);
-            Assert.Equal("Acme", Assert.Single(announced).Shipment.Recipient.CompanyName);
-            Assert.Equal("794600000077", s.ViewModel.DisplayedTrackingNumber);
+                Assert.Equal("Shipment complete", s.ViewModel.ShipmentStatusMessage);
+                Assert.Equal("Acme", Assert.Single(announced).Shipment.Recipient.CompanyName);
+                Assert.Equal("794600000077", s.ViewModel.DisplayedTrackingNumber);
+            }
         }
     }
 }
