@@ -79,7 +79,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             TemplateSearchField = Languages.Resources.Resources.Name;
 
             RegisterEvents();
-
+            LoadTemplateDatabase("");
 
         }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using PriraVik.Desktop.NewInstallWizard.Models;
 namespace PELVAVIO.NewInstall.GUI.Models
 {
@@ -19,8 +20,8 @@ namespace PELVAVIO.NewInstall.GUI.Models
             EULASelected = true;
         }
         /// <summary>
-        /// A step with its "Selected" flag set is the current one; nothing here keeps the flags
-        /// exclusive, so callers must clear the previous step's flag themselves.
+        /// A step with its "Selected" flag set is the current one; one step shows at a time, so
+        /// selecting one clears the others.
         /// </summary>
         private bool _PELVAVIOAccountsSelected;
 
@@ -33,6 +34,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
                 // The string passed must match the property name exactly, or bindings to this
                 // property will not update.
                 OnPropertyChanged("PELVAVIOAccountsSelected");
+                if (value) ClearOtherSteps("PELVAVIOAccountsSelected");
             }
         }
 
@@ -61,6 +63,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
             {
                 _BasicProfileSelected = value;
                 OnPropertyChanged("BasicProfileSelected");
+                if (value) ClearOtherSteps("BasicProfileSelected");
             }
         }
 
@@ -86,6 +89,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
             {
                 _MIBEVIOSelected = value;
                 OnPropertyChanged("MIBEVIOSelected");
+                if (value) ClearOtherSteps("MIBEVIOSelected");
             }
         }
 
@@ -98,6 +102,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
             {
                 _PrintersSelected = value;
                 OnPropertyChanged("PrintersSelected");
+                if (value) ClearOtherSteps("PrintersSelected");
             }
         }
 
@@ -134,6 +139,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
             {
                 _AccountsSelected = value;
                 OnPropertyChanged("AccountsSelected");
+                if (value) ClearOtherSteps("AccountsSelected");
             }
         }
 
@@ -158,6 +164,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
             {
                 _UpdateSelected = value;
                 OnPropertyChanged("UpdateSelected");
+                if (value) ClearOtherSteps("UpdateSelected");
             }
         }
 
@@ -207,6 +214,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
             {
                 _FeaturesSelected = value;
                 OnPropertyChanged("FeaturesSelected");
+                if (value) ClearOtherSteps("FeaturesSelected");
             }
         }
 
@@ -219,6 +227,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
             {
                 _EULASelected = value;
                 OnPropertyChanged("EULASelected");
+                if (value) ClearOtherSteps("EULASelected");
             }
         }
 
@@ -231,8 +240,15 @@ namespace PELVAVIO.NewInstall.GUI.Models
             {
                 _DatabaseSelected = value;
                 OnPropertyChanged("DatabaseSelected");
+                if (value) ClearOtherSteps("DatabaseSelected");
             }
         }
 
+
+        private void ClearOtherSteps(string selected)
+        {
+            foreach (var step in GetType().GetProperties().Where(k => k.Name.EndsWith("Selected") && k.Name != selected))
+                if ((bool)step.GetValue(this)) step.SetValue(this, false);
+        }
     }
 }

@@ -16,6 +16,8 @@ using PELVAVIO.Shipping.BusinessObjects.Integration;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Services;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
+using PELVAVIO.Shipping.BusinessObjects.Events;
+using Microsoft.Practices.Prism.Events;
 using TraceEventType = PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType;
 using InDebug = PriraVik.Client.Infrastructure.Services.InDebug;
 
@@ -892,6 +894,8 @@ namespace PELVAVIO.Shipping.EDI.Models
 				CreateASN(shipment);
 
 			#endregion
+			// The EDI viewer (052) lists each record made here.
+			_container.Resolve<IEventAggregator>().GetEvent<EDICreatedEvent>().Publish(new EDICreatedPayload { EDIRecord = pureEDIsb, Shipment = shipment });
 			// Calls the ConvertToANSI1251 extension from EDI.Extensions, not the private method
 			// below.
 			return pureEDIsb.ConvertToANSI1251();
