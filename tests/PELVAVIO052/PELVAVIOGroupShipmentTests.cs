@@ -33,7 +33,7 @@ namespace PriraVik.Tests.PELVAVIO052
     public class PELVAVIOGroupShipmentTests
     {
         /// <summary>Answers every call of T through the given function; false only where it says so.</summary>
-        private class Stand<T> : RealProxy
+        internal class Stand<T> : RealProxy
         {
             private readonly Func<IMethodCallMessage, object> _answer;
             public Stand(Func<IMethodCallMessage, object> answer) : base(typeof(T)) { _answer = answer; }

@@ -39,7 +39,7 @@ namespace PriraVik.Tests.PELVAVIO2
             _folder = folder;
         }
 
-        private static IUnityContainer Modules()
+        internal static IUnityContainer Modules()
         {
             IUnityContainer c = new UnityContainer();
             c.RegisterInstance<IEventAggregator>(new EventAggregator());
@@ -54,7 +54,7 @@ namespace PriraVik.Tests.PELVAVIO2
             return c;
         }
 
-        private static Shipment Shipment()
+        internal static Shipment Shipment()
         {
             // Shipment's constructor makes printer settings whose System.Printing types Mono lacks.
             Shipment s = (Shipment)FormatterServices.GetUninitializedObject(typeof(Shipment));
