@@ -43,12 +43,15 @@ namespace PriraVik.Tests.PELVAVIO052
         [Fact]
         public void AGeneratedEDIRecordReachesTheViewer()
         {
+            // The viewer takes records on the UI thread: a plain context stands for it here.
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
             IUnityContainer c = PELVAVIOEDITests.Modules();
             var viewer = new EDIConsoleViewModel(null, c.Resolve<IEventAggregator>(), c, c.Resolve<ILogger>(), null);
             var shipment = PELVAVIOEDITests.Shipment();
 
             string edi = c.Resolve<IEDIProvider>().GenerateEDI(shipment);
 
+            Assert.True(SpinWait.SpinUntil(() => viewer.ShippingHistory.Count > 0, 10000));
             EDICreatedPayload record = Assert.Single(viewer.ShippingHistory);
             Assert.Same(shipment, record.Shipment);
             Assert.Equal(edi, record.EDIRecord);

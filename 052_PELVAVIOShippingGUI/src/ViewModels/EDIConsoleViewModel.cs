@@ -51,8 +51,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             _ObjectViewer = _Container.Resolve<IObjectViewer>();
             _DisplayOnQuickLinks = EDIVMDisplay.IsVisible;
             // The subscription holds this view model for as long as it takes to receive records;
-            // only non-null payloads are added in AddShipment.
-            _EventAggregator.GetEvent<EDICreatedEvent>().Subscribe(AddShipment);
+            // only non-null payloads are added in AddShipment. Records made while shipments close
+            // off the UI thread are added to the bound list on the UI thread.
+            _EventAggregator.GetEvent<EDICreatedEvent>().Subscribe(AddShipment, ThreadOption.UIThread, false);
         }
         #endregion
      
