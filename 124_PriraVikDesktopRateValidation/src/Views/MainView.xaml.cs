@@ -10,7 +10,7 @@ namespace PriraVik.Desktop.RateValidation.Views
     {
         public MainView()
         {
-            // Loads the XAML. The grid binds to DataRateTable one way and generates its columns
+            // Loads the XAML. The grid binds to BatchInfo.Items one way and generates its columns
             // from that data.
             InitializeComponent();
         }
