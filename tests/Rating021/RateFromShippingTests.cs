@@ -31,7 +31,7 @@ namespace PriraVik.Tests.Rating021
     /// </summary>
     public class RateFromShippingTests
     {
-        private sealed class Engine : IRate
+        internal sealed class Engine : IRate
         {
             public readonly List<ShipmentReply> Replies = new List<ShipmentReply>();
             public Shipment Asked;
@@ -39,7 +39,7 @@ namespace PriraVik.Tests.Rating021
             public ShipmentReply Rate(Shipment s) { Asked = s; return Replies[0]; }
         }
 
-        private sealed class Store : ITransactionStore
+        internal sealed class Store : ITransactionStore
         {
             private readonly object _provider;
             public Store(object provider) { _provider = provider; }
@@ -52,7 +52,7 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>No WPF application runs in the tests: its dispatcher runs the work at once.</summary>
-        private sealed class NoUiThread : IDispatcher
+        internal sealed class NoUiThread : IDispatcher
         {
             public void Invoke(Action action) { action(); }
             public void BeginInvoke(Action action) { action(); }
@@ -81,7 +81,7 @@ namespace PriraVik.Tests.Rating021
             return events;
         }
 
-        private static ShipmentReply Reply(ServiceType service, decimal net, decimal list, DateTime delivery)
+        internal static ShipmentReply Reply(ServiceType service, decimal net, decimal list, DateTime delivery)
         {
             var reply = new ShipmentReply { Service = service };
             reply.Charges.NetCharge.NetCharge = net;
