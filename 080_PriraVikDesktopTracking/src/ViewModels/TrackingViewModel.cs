@@ -686,8 +686,9 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                 string batchFolderPath = "";
 
                 // Only the batch type that LoadBatches also lists with this identifier collects
-                // SPOD files for the viewer.
-                if (e.BatchTypeGUID == "TrackSPOD-A1EF57AE3892")
+                // SPOD files for the viewer. A completion that names no type (the Link engine's
+                // names only the job) is of the type this screen's run was started with.
+                if ((string.IsNullOrEmpty(e.BatchTypeGUID) ? _batchTypeGUID : e.BatchTypeGUID) == "TrackSPOD-A1EF57AE3892")
                 {
                     if (BatchDisplayMessage)
                     {
@@ -838,6 +839,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
         }
 
         private string _batchProcessingGUID;
+        private string _batchTypeGUID;
 
         private ICommand _RunBatchCommand;
         public ICommand RunBatchCommand
@@ -899,6 +901,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                                 payload.AdditionalSettings = settings;
                                 payload.BlockingStatusDialogBox = false;
                                 payload.BatchTypeGUID = payload.WizardMappings.ImportMappingTypeGUID;
+                                _batchTypeGUID = payload.BatchTypeGUID;
                                 payload.UniqueJOBId = _batchProcessingGUID;
                                 EventAggregator.GetEvent<BatchRunEvent>().Publish(payload);
                             }
