@@ -1,6 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects.Shipping;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Client.Infrastructure.Integration;
+using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.RateValidation.Models;
+using PriraVik.Desktop.RateValidation.Services;
+using PriraVik.Desktop.RateValidation.ViewModels;
 using PriraVik.Rating.BusinessObjects.Models;
+using PriraVik.Tests.ScreenJobs;
+using Unity;
+using Unity.Lifetime;
 using Xunit;
 
 namespace PriraVik.Tests.Rating
@@ -64,6 +78,56 @@ namespace PriraVik.Tests.Rating
 
             Assert.Equal(new[] { "FSMS Not Rated", "WS Not Rated" }, missing.Status);
             Assert.Single(failed.Status);
+        }
+    
+        /// <summary>
+        /// The Rate Health Check screen runs its chosen rating batch through the shell's batch run
+        /// (BatchRunEvent) and follows that run's start and end as the Link engine announces them.
+        /// </summary>
+        [Fact]
+        public void RunBatchStartsTheChosenBatchAndFollowsItsRunToTheEnd()
+        {
+            var events = new EventAggregator();
+            var c = new UnityContainer();
+            c.RegisterInstance<IEventAggregator>(events);
+            var notices = new List<string>();
+            c.RegisterInstance(Stand<IApplicationCommands>.Of(m => { if (m.MethodName == "NotificationAreaMessage") notices.Add((string)m.Args[0]); return null; }));
+            c.RegisterInstance(Stand<IDispatcher>.Of());
+            var saved = new List<object>();
+            c.RegisterInstance(Stand<IFSMSRateStatus>.Of(m => { if (m.MethodName == "SetAccountStatus") saved.Add(m.Args[0]); return null; }));
+            c.RegisterInstance(Stand<IFSMSDownloadStatus>.Of());
+            c.RegisterType<IFSMSCurrentBatchStatus, FSMSCurrentBatchStatus>(new ContainerControlledLifetimeManager());
+            c.RegisterInstance<IIntegrationService>(new IntegrationService());
+            var daily = new IntegrationWizardItem { DatabaseID = 5, Name = "Daily rates", BatchMappings = new Dictionary<int, string> { { 7, "RVA-type" } } };
+            var instance = Stand<IIntegrationWizardEngine>.Of(m => m.MethodName == "GetWizardBatches" ? new List<IntegrationWizardItem> { daily }
+                : m.MethodName == "get_ImportMappingTypeGUID" ? "RVA-type" : null);
+            var asked = new List<int>();
+            c.RegisterInstance(Stand<IIntegrationWizardEngine>.Of(m =>
+            {
+                if (m.MethodName == "GetNewIntegrationInstance") { asked.Add((int)m.Args[0]); return instance; }
+                return m.MethodName == "GetWizardBatches" ? new List<IntegrationWizardItem> { daily } : null;
+            }));
+            BatchRunEventArgs run = null;
+            events.GetEvent<BatchRunEvent>().Subscribe(p => run = p, true);
+            var screen = new MainViewModel(null, events, c, new EnterpriseLibraryLoggerAdapter(), new UserSecurityPermissions());
+            Assert.True(SpinWait.SpinUntil(() => screen.Batches.Count == 1, TimeSpan.FromSeconds(30)));
+
+            screen.SelectedBatch = screen.Batches[0];
+            screen.RunBatchCommand.Execute(null);
+
+            Assert.Equal(new[] { 5 }, asked);
+            Assert.Same(instance, run.WizardMappings);
+            Assert.Equal("RVA-type", run.BatchTypeGUID);
+            Assert.False(Assert.IsType<BatchDetails>(run.AdditionalSettings).UploadToFactor);
+            events.GetEvent<BatchStarted>().Publish("another job");
+            Assert.False(screen.BatchInfo.BatchProgressBarVisible);
+            events.GetEvent<BatchStarted>().Publish(run.UniqueJOBId);
+            Assert.True(screen.BatchInfo.BatchProgressBarVisible);
+            events.GetEvent<BatchComplete>().Publish(new BatchCompleteEventArgs { JobID = run.UniqueJOBId, RowCount = 1, Successes = 1 });
+            Assert.False(screen.BatchInfo.BatchProgressBarVisible);
+            Assert.Equal("Batch Complete", screen.BatchInfo.BatchProgressBarMessage);
+            Assert.Equal(new[] { "RVA Batch Complete" }, notices);
+            Assert.Single(saved);
         }
     }
 }
