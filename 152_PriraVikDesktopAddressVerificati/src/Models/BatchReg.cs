@@ -1,3 +1,6 @@
+using Microsoft.Practices.Prism.Events;
+using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Integration;
 using Unity;
 
@@ -5,7 +8,9 @@ namespace PriraVik.Desktop.AddressVerification.Batch.Models
 {
     /// <summary>
     /// Registers the address-check batch with the integration service, so the wizard can map files
-    /// onto BatchAddressItem rows and the batch engine runs them through BatchProvider.
+    /// onto BatchAddressItem rows and the batch engine runs them through BatchProvider. The Address
+    /// Checker's Batch button (007) asks for the batch options, which are this module's batch
+    /// screen: it lists the address-check batches and runs the chosen one.
     /// </summary>
     public static class BatchReg
     {
@@ -26,6 +31,8 @@ namespace PriraVik.Desktop.AddressVerification.Batch.Models
                 BatchThreadingAllowed = true,
                 IntegrationMappingType = IntegrationImportExportType.None
             });
+            container.Resolve<IEventAggregator>().GetEvent<ViewBatchOptionsRequested>().Subscribe(
+                p => container.Resolve<IApplicationCommands>().OpenView("Batch Address Checker", typeof(ViewModels.MainViewModel)), true);
         }
     }
 }
