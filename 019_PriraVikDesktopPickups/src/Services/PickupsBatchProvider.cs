@@ -4,19 +4,22 @@ using System.Linq;
 using Unity;
 using PriraVik.BusinessObjects.Pickup;
 using PriraVik.BusinessObjects.Pickup.Events;
+using PriraVik.BusinessObjects.Pickup.Integration;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Desktop.Pickups.Models;
 using PickupModel = PriraVik.BusinessObjects.Pickup.Models.Pickup;
+using IntegrationReply = PriraVik.BusinessObjects.Pickup.Models.IntegrationReply;
 
 namespace PriraVik.Desktop.Pickups.Services
 {
     /// <summary>
     /// The "Pickups Import Batch" provider: each imported row is a Pickup; it is sent as a create
     /// pickup request through IPickup, and the reply is handed to the database provider with
-    /// SaveBatchPickupEvent.
+    /// SaveBatchPickupEvent. The Link integration's BeforeBatch hook can stop a row; AfterBatch
+    /// gets its result.
     /// </summary>
     public class PickupsBatchProvider : IIntegrationBatchable
     {
@@ -42,6 +45,16 @@ namespace PriraVik.Desktop.Pickups.Services
                 return reply;
             }
 
+            IWizard wizard = ResolveWizard(information.Container);
+            bool proceed = true;
+            wizard?.BeforeBatch(ref pickup, ref proceed);
+            if (!proceed)
+            {
+                reply.Message = "Batch pickup was canceled by integration.";
+                reply.Error = true;
+                return reply;
+            }
+
             CreatePickupReply pickupReply;
             try
             {
@@ -62,6 +75,7 @@ namespace PriraVik.Desktop.Pickups.Services
 
             reply.Error = pickupReply.Error;
             reply.Message = ReplyMessage(pickupReply);
+            wizard?.AfterBatch(pickup, ToIntegrationReply(pickupReply, reply.Message));
             reply.OutputObjects = new List<object>
             {
                 new PickupComplete { Pickup = pickup, ConfirmationCode = pickupReply.PickupConfirmationNumber, Location = pickupReply.Location, Error = pickupReply.Error, Message = reply.Message }
@@ -93,6 +107,23 @@ namespace PriraVik.Desktop.Pickups.Services
                 parts.AddRange(reply.Notifications.Where(n => !string.IsNullOrEmpty(n.Message)).Select(n => n.Message));
             }
             return string.Join(Environment.NewLine, parts);
+        }
+
+        /// <summary>
+        /// The pickup hooks of the Link integration, which 011's module registers as IWizard; null
+        /// when that module is not loaded.
+        /// </summary>
+        public static IWizard ResolveWizard(IUnityContainer container)
+        {
+            return container.IsRegistered<IWizard>() ? container.Resolve<IWizard>() : null;
+        }
+
+        /// <summary>
+        /// What an After hook is told of a create pickup reply.
+        /// </summary>
+        public static IntegrationReply ToIntegrationReply(CreatePickupReply reply, string message)
+        {
+            return new IntegrationReply { Error = reply.Error, Message = message, Results = reply };
         }
 
         /// <summary>

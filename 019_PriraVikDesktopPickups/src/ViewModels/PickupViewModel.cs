@@ -8,6 +8,7 @@ using Microsoft.Practices.Prism.Events;
 using Unity;
 using PriraVik.BusinessObjects.Pickup;
 using PriraVik.BusinessObjects.Pickup.DataProviders;
+using PriraVik.BusinessObjects.Pickup.Integration;
 using PriraVik.BusinessObjects.Pickup.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
@@ -26,6 +27,8 @@ namespace PriraVik.Desktop.Pickups.ViewModels
     /// <summary>
     /// The "Pickups" screen: create, check availability and cancel pickups through IPickup, list
     /// and delete the stored ones through IPickupProvider, and show the results of pickup batches.
+    /// The Link integration's pickup hooks (IWizard) run around each IPickup call; a Before hook can
+    /// stop it.
     /// </summary>
     public class PickupViewModel : ViewModelBase, IPickupViewModel
     {
@@ -159,11 +162,20 @@ namespace PriraVik.Desktop.Pickups.ViewModels
 
         public ICommand ClearCommand
         {
-            get { return _ClearCommand ?? (_ClearCommand = new RelayCommand(param => NewPickup(), param => true)); }
+            get
+            {
+                return _ClearCommand ?? (_ClearCommand = new RelayCommand(param =>
+                {
+                    NewPickup();
+                    PickupsBatchProvider.ResolveWizard(Container)?.AfterClearScreen("Pickups");
+                }, param => true));
+            }
         }
         #endregion
 
         #region Jobs
+        private const string CanceledByIntegration = "The pickup was canceled by the integration.";
+
         public void NewPickup()
         {
             var pickup = new PickupModel();
@@ -192,8 +204,17 @@ namespace PriraVik.Desktop.Pickups.ViewModels
                 request.CustomerCloseTime = CurrentPickup.CompanyCloseTime;
                 request.CustomerCloseTimeSpecified = true;
 
+                IWizard wizard = PickupsBatchProvider.ResolveWizard(Container);
+                bool proceed = true;
+                wizard?.BeforePickupAvailability(ref request, ref proceed);
+                if (!proceed)
+                {
+                    Message = CanceledByIntegration;
+                    return;
+                }
                 PickupAvailabilityReply reply = PickupsBatchProvider.ResolvePickupEngine(Container)
                     .AvailabilityRequest(request, Container, _Logger, _EventAggregator, WebServiceSettings.GetSettings(Container));
+                wizard?.AfterPickupAvailability(request, reply);
                 Message = string.Join(Environment.NewLine, (reply.Notifications ?? new Notification[0]).Select(n => n.Message));
                 if (reply.Options != null && reply.Options.Length > 0)
                 {
@@ -224,16 +245,29 @@ namespace PriraVik.Desktop.Pickups.ViewModels
 
             try
             {
+                CreatePickupRequest request = PickupsBatchProvider.ToCreatePickupRequest(pickup);
+                IWizard wizard = PickupsBatchProvider.ResolveWizard(Container);
+                bool proceed = true;
+                wizard?.BeforeCreatePickup(ref request, ref proceed);
+                if (!proceed)
+                {
+                    Message = CanceledByIntegration;
+                    return;
+                }
                 CreatePickupReply reply = PickupsBatchProvider.ResolvePickupEngine(Container)
-                    .CreatePickup(PickupsBatchProvider.ToCreatePickupRequest(pickup), Container, _Logger, _EventAggregator, WebServiceSettings.GetSettings(Container));
+                    .CreatePickup(request, Container, _Logger, _EventAggregator, WebServiceSettings.GetSettings(Container));
                 Message = PickupsBatchProvider.ReplyMessage(reply);
+                if (!reply.Error)
+                {
+                    pickup.SetConfirmationCode(reply.PickupConfirmationNumber);
+                    pickup.SetLocation(reply.Location);
+                }
+                wizard?.AfterCreatePickup(pickup, PickupsBatchProvider.ToIntegrationReply(reply, Message));
                 if (reply.Error)
                 {
                     return;
                 }
 
-                pickup.SetConfirmationCode(reply.PickupConfirmationNumber);
-                pickup.SetLocation(reply.Location);
                 pickup.User = Container.Resolve<IUser>().UserName;
                 WebServicesAccount acct = WebServices.GetAccount(Container, Container.Resolve<ICurrentSender>().CurrentSender.AccountNumber);
                 pickup.AccountNumber = acct.AccountNumber;
@@ -266,8 +300,17 @@ namespace PriraVik.Desktop.Pickups.ViewModels
                 request.PhoneNumber = pickup.PhoneNumber;
                 request.Reason = reason;
 
+                IWizard wizard = PickupsBatchProvider.ResolveWizard(Container);
+                bool proceed = true;
+                wizard?.BeforeCancelPickup(ref request, ref proceed);
+                if (!proceed)
+                {
+                    Message = CanceledByIntegration;
+                    return;
+                }
                 CancelPickupReply reply = PickupsBatchProvider.ResolvePickupEngine(Container)
                     .CancelPickup(request, Container, _Logger, _EventAggregator, WebServiceSettings.GetSettings(Container), "");
+                wizard?.AfterCancelPickup(request, reply);
                 var notes = reply.Notifications ?? new Notification[0];
                 Message = string.Join(Environment.NewLine, new[] { reply.Message }.Concat(notes.Select(n => n.Message)).Where(m => !string.IsNullOrEmpty(m)));
                 if (reply.HighestSeverity == NotificationSeverityType.ERROR || reply.HighestSeverity == NotificationSeverityType.FAILURE)
