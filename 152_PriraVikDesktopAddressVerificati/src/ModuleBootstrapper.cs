@@ -131,6 +131,7 @@ namespace PriraVik.Desktop.AddressVerification.Batch
             RegisterProductCode();
             // Registering Product SolutionID Instance on Priravik Base Application
             PriraVik.Desktop.AddressVerification.Batch.Models.BatchReg.RegisterBatch(_container);
+            PriraVik.Desktop.AddressVerification.Batch.Models.BatchReg.RegisterBatchOptions(_container);
         }
 
         private void RegisterProductCode()

@@ -47,6 +47,7 @@ namespace PriraVik.Tests.ScreenJobs
             var opened = new List<Type>();
             c.RegisterInstance(Stand<IApplicationCommands>.Of(m => { if (m.MethodName == "OpenView") opened.Add((Type)m.Args[1]); return null; }));
             BatchReg.RegisterBatch(c);
+            BatchReg.RegisterBatchOptions(c);
             BatchRunEventArgs run = null;
             events.GetEvent<BatchRunEvent>().Subscribe(p => run = p, true);
             var checker = new AddressCheckerViewModel(null, events, c, new EnterpriseLibraryLoggerAdapter(), new UserSecurityPermissions());

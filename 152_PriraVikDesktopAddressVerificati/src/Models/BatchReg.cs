@@ -8,9 +8,9 @@ namespace PriraVik.Desktop.AddressVerification.Batch.Models
 {
     /// <summary>
     /// Registers the address-check batch with the integration service, so the wizard can map files
-    /// onto BatchAddressItem rows and the batch engine runs them through BatchProvider. The Address
-    /// Checker's Batch button (007) asks for the batch options, which are this module's batch
-    /// screen: it lists the address-check batches and runs the chosen one.
+    /// onto BatchAddressItem rows and the batch engine runs them through BatchProvider; and answers
+    /// the Address Checker's Batch button (007), which asks for the batch options, with this
+    /// module's batch screen: it lists the address-check batches and runs the chosen one.
     /// </summary>
     public static class BatchReg
     {
@@ -31,6 +31,10 @@ namespace PriraVik.Desktop.AddressVerification.Batch.Models
                 BatchThreadingAllowed = true,
                 IntegrationMappingType = IntegrationImportExportType.None
             });
+        }
+
+        public static void RegisterBatchOptions(IUnityContainer container)
+        {
             container.Resolve<IEventAggregator>().GetEvent<ViewBatchOptionsRequested>().Subscribe(
                 p => container.Resolve<IApplicationCommands>().OpenView("Batch Address Checker", typeof(ViewModels.MainViewModel)), true);
         }
