@@ -5,6 +5,7 @@ using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.TransEdit.DataProviders;
 using PriraVik.Desktop.TransEdit.Models;
+using PriraVik.Desktop.TransEdit.ViewModels;
 using PriraVik.Desktop.TransEdit.Views;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
@@ -122,7 +123,7 @@ namespace PriraVik.Desktop.TransEdit
             IConfigurationScreenService configService = _container.Resolve<IConfigurationScreenService>();
             string image = @"/PriraVik.Desktop.TransEdit;component/Views/Images/Server.png";
             string eventGuid = "";
-            ConfigurationScreenItem toAdd = new Client.Infrastructure.Services.ConfigurationScreenItem() { Testing = true, Name = "Trans Edit", ImagePackPath = image, ViewModelType = typeof(Views.TransEditViewModel), EventGUID = eventGuid, Enabled = true, PriraVikRestricted = false, SecurityKey = TransEdit.Models.Security.Menu.Key };
+            ConfigurationScreenItem toAdd = new Client.Infrastructure.Services.ConfigurationScreenItem() { Testing = true, Name = "Trans Edit", ImagePackPath = image, ViewModelType = typeof(ViewModels.TransEditViewModel), EventGUID = eventGuid, Enabled = true, PriraVikRestricted = false, SecurityKey = TransEdit.Models.Security.Menu.Key };
             configService.Add(toAdd);
         }
 

@@ -207,7 +207,7 @@ namespace PriraVik.Desktop.File.Translator
         }
         /// <summary>
         /// IDs of zero or less, or null, delete nothing. The type picks which setting store gets
-        /// the delete: Database goes to ISettingFileProvider, anything else to
+        /// the delete: a simple (basic) mapping goes to ISettingFileProvider, anything else to
         /// IDataSourceSettingFileProvider.
         /// </summary>
         private void DeleteImportExport(int? id, ExportType datasourceType)
@@ -218,7 +218,7 @@ namespace PriraVik.Desktop.File.Translator
             {
                 if (id > 0 && id != null)
                 {
-                    if (datasourceType == ExportType.Database)
+                    if (datasourceType == ExportType.Simple)
                     {
                         _SettingFileProvider.Delete(id.Value);
                     }

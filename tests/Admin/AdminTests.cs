@@ -18,7 +18,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.DataHelper.Translation;
 using PriraVik.DatabaseCopy.Business.Profiles;
 using PriraVik.Desktop.SQLControlPanel;
-using PriraVik.Desktop.TransEdit.Views;
+using PriraVik.Desktop.TransEdit.ViewModels;
 using PriraVik.Desktop.TranslationEditor.GUI.Services;
 using PriraVik.Tests.Data;
 using Unity;

@@ -8,6 +8,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Desktop.Databases.Events;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.Views;
 
@@ -115,12 +116,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     CurrentSender.UserID = user;
                     CurrentSender.GroupID = group;
                     _IsNew = false;
-                    _eventaggregator.GetEvent<AccountAdded>().Publish(CurrentSender);
                 }
                 else
                 {
                     provider.Update(CurrentSender);
                 }
+                // The Senders screen reloads its list on this event.
+                _eventaggregator.GetEvent<AddSenderEvent>().Publish(new DatabaseItem(CurrentSender, true));
                 ButtonText = "Update";
                 return "";
             }

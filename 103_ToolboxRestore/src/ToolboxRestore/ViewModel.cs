@@ -193,13 +193,13 @@ namespace ToolboxRestore {
   public ICommand RevertToBackupCommand {
    get {
     if (this._RevertToBackupCommand == null) {
-     // Starts the separate restore executable, then the launcher if one exists. Throws when the
-     // executable is missing.
+     // Starts the separate restore executable, then the launcher named in the launcher-path file if
+     // it exists. Throws when the executable is missing.
      _RevertToBackupCommand = new RelayCommand(param => {
       string restoreToolbox = Paths.CoreLibraryPath + @"\RestoreToolbox.exe";
       if (System.IO.File.Exists(restoreToolbox)) {
        Process.Start(restoreToolbox);
-       if (System.IO.File.Exists(Paths.ApplicationLauncherPath)) Process.Start(Paths.ApplicationLauncherPath);
+       if (System.IO.File.Exists(Paths.GetApplicationLauncherPath())) Process.Start(Paths.GetApplicationLauncherPath());
       } else {
        throw new Exception(restoreToolbox + " does not exist.  Please install the optional core library using the module manager.");
       }

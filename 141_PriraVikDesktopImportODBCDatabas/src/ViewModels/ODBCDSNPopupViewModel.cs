@@ -611,7 +611,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
                             source.DatabaseID = this._DatabaseID;
                             source.GroupID = this.GroupID;
                             source.Name = this.ConnectionName;
-                            source.ProviderType = typeof(ODBCDSNConnection).FullName;
+                            source.ProviderType = typeof(PriraVik.Desktop.Import.ODBCDatabase.ODBCDSNConnection).FullName;
                             source.UserID = this.UserID;
                             source.XML = sb.ToString().ToCharArray();
                             

@@ -14,9 +14,10 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Desktop.TransEdit.DataProviders;
 using PriraVik.Desktop.TransEdit.Models;
+using PriraVik.Desktop.TransEdit.Views;
 using Unity;
 
-namespace PriraVik.Desktop.TransEdit.Views
+namespace PriraVik.Desktop.TransEdit.ViewModels
 {
     public interface ITransEditViewModel : IViewModel
     {
