@@ -22,6 +22,21 @@ namespace PriraVik.Tests.DataSources2
     [Collection("Infrastructure settings folder")]
     public class DataSources2Tests
     {
+        private const string OdbcTables = @"CREATE TABLE [DataProviderTypes] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, [InsertDate] datetime NOT NULL,
+  [Name] nvarchar(40) NOT NULL, [ProviderUniqueID] nvarchar(50) NOT NULL, [DriverKeyWords] ntext NOT NULL, [Driver] nvarchar(50) NOT NULL,
+  [BoolFormat] nvarchar(20), [DateFormat] nvarchar(20), [DateEncloser] nvarchar(6), [NumericEncloser] nvarchar(6), [BoolEncloser] nvarchar(6),
+  [StringEncloser] nvarchar(6), [TableNameRequiredOnFields] bit NOT NULL, [AdditionalFlags] nvarchar(30), [UpdateAllowed] bit NOT NULL,
+  [InsertAllowed] bit NOT NULL, [StoredProcedureAllowed] bit NOT NULL, [TableEncloser] nvarchar(6));
+CREATE TABLE [DataProviderTypeVerbs] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, [Verb] nvarchar(50) NOT NULL, [Description] nvarchar(100),
+  [Encrypt] bit NOT NULL, [Required] bit NOT NULL, [ProviderID] int NOT NULL REFERENCES [DataProviderTypes]([ID]) ON DELETE CASCADE,
+  [AllowedValues] nvarchar(100), [File] bit NOT NULL, [Folder] bit NOT NULL);";
+
+        private class PlainView : PriraVik.Desktop.Import.ODBCDatabase.Views.IODBCDSNPopupView
+        {
+            public PriraVik.Client.Infrastructure.IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+        }
+
         private static string NewDatabase(string sql)
         {
             string file = Path.Combine(Path.GetTempPath(), "ds2_" + Guid.NewGuid().ToString("N") + ".sdf");
@@ -80,14 +95,7 @@ namespace PriraVik.Tests.DataSources2
         public void OdbcSeedWritesItsDriverAndVerbsOnce()
         {
             string file = LocalDatabase.Create();
-            Run(file, @"CREATE TABLE [DataProviderTypes] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, [InsertDate] datetime NOT NULL,
-  [Name] nvarchar(40) NOT NULL, [ProviderUniqueID] nvarchar(50) NOT NULL, [DriverKeyWords] ntext NOT NULL, [Driver] nvarchar(50) NOT NULL,
-  [BoolFormat] nvarchar(20), [DateFormat] nvarchar(20), [DateEncloser] nvarchar(6), [NumericEncloser] nvarchar(6), [BoolEncloser] nvarchar(6),
-  [StringEncloser] nvarchar(6), [TableNameRequiredOnFields] bit NOT NULL, [AdditionalFlags] nvarchar(30), [UpdateAllowed] bit NOT NULL,
-  [InsertAllowed] bit NOT NULL, [StoredProcedureAllowed] bit NOT NULL, [TableEncloser] nvarchar(6));
-CREATE TABLE [DataProviderTypeVerbs] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, [Verb] nvarchar(50) NOT NULL, [Description] nvarchar(100),
-  [Encrypt] bit NOT NULL, [Required] bit NOT NULL, [ProviderID] int NOT NULL REFERENCES [DataProviderTypes]([ID]) ON DELETE CASCADE,
-  [AllowedValues] nvarchar(100), [File] bit NOT NULL, [Folder] bit NOT NULL);");
+            Run(file, OdbcTables);
             var container = LocalDatabase.Container();
             container.RegisterType<IDatabaseUpdateSeedProvider, PriraVik.Data.SQLProvider.SeedProvider>();
             container.RegisterType<IDataProviderProvider, DataProviderProvider>();
@@ -105,6 +113,64 @@ CREATE TABLE [DataProviderTypeVerbs] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT
             var provider = container.Resolve<IDataProviderProvider>().Get().Single();
             Assert.Equal("IBM DB2", provider.Driver);
             Assert.Equal(9, container.Resolve<IDataProviderVerbProvider>().GetProvider(provider.DatabaseID.Value).Count);
+        }
+
+        [Fact]
+        public void OdbcDsnSourceSavedByItsPopupIsFoundByTheImport()
+        {
+            string file = LocalDatabase.Create();
+            Run(file, OdbcTables);
+            // 006's mapping store reads the connection saved under this association.
+            var connection = new PriraVik.Client.Infrastructure.Settings.DatabaseConnection();
+            connection.Load();
+            connection.Save(PriraVik.Client.Infrastructure.Settings.SettingsImplementationLevel.Global, "DatabaseConnection");
+            var c = LocalDatabase.Container();
+            c.RegisterType<IDataProviderProvider, DataProviderProvider>();
+            c.RegisterType<IProviderSourceProvider, PriraVik.Data.SQLProvider.ProviderSourceProvider>();
+            c.RegisterType<IDataSourceSettingFileProvider, PriraVik.Data.SQLProvider.DataSourceSettingsFileProvider>();
+            c.RegisterType<ISettingFileProvider, PriraVik.Data.SQLProvider.SettingsFileProvider>();
+            c.RegisterType<PriraVik.Client.Infrastructure.Services.ISettingsFileStore, PriraVik.Client.Infrastructure.Services.SettingsFileDatabaseStore>();
+            c.RegisterType<ISavedTranslations, PriraVik.Desktop.TranslationEditor.GUI.Services.LoadTranslations>();
+            var services = new PriraVik.Client.Infrastructure.Services.DataSourceProviderServices();
+            c.RegisterInstance<PriraVik.Client.Infrastructure.Services.IDataSourceProviderService>(services);
+            // What 141's module registers for its "ODBC DSN" source (ImportProviderODBCModule).
+            c.RegisterType<PriraVik.Desktop.Import.ODBCDatabase.Models.IConnectionContainer, PriraVik.Desktop.Import.ODBCDatabase.Models.ConnectionContainer>(new Unity.Lifetime.ContainerControlledLifetimeManager());
+            services.DataSourceProviders.Add(new DataSource { Name = "ODBC DSN", ProviderType = typeof(PriraVik.Desktop.Import.ODBCDatabase.ODBCDSNConnection), ConnectionManagerType = typeof(PriraVik.Desktop.Import.ODBCDatabase.ViewModels.ODBCDSNPopupViewModel) });
+
+            var popup = c.Resolve<PriraVik.Desktop.Import.ODBCDatabase.ViewModels.ODBCDSNPopupViewModel>(new Unity.Resolution.DependencyOverride<PriraVik.Desktop.Import.ODBCDatabase.Views.IODBCDSNPopupView>(new PlainView()));
+            popup.ConnectionName = "Orders";
+            popup.DSNName = "OrdersDsn";
+            popup.AddCommand.Execute(null);
+            ProviderSource saved = null;
+            for (int i = 0; i < 100 && saved == null; i++)
+            {
+                System.Threading.Thread.Sleep(50);
+                saved = c.Resolve<IProviderSourceProvider>().GetItemNames(null, new List<int>(), true).FirstOrDefault();
+            }
+            saved = c.Resolve<IProviderSourceProvider>().Get(saved.DatabaseID.Value);
+
+            var mapping = new PriraVik.Desktop.ImportWizard.GUI.Models.ImportMappingModel();
+            mapping.DataSourceRelationships = new DataSourceAndRelationships { Provider = saved, Type = LookupType.StoredProcedure, ParameterizedStrings = new ParamterizedString() };
+            mapping.DataSourceRelationships.ParameterizedStrings.ParamterizedItem = "SELECT * FROM Orders";
+            var xml = new StringWriter();
+            new XmlSerializer(mapping.GetType()).Serialize(xml, mapping);
+            using (var db = new SqlCeConnection("Data Source=" + file))
+            {
+                db.Open();
+                var insert = new SqlCeCommand("INSERT INTO DataSourceSettingsFiles (Name, SettingType, XML, InsertDate) VALUES ('Orders in', 't', @x, @d)", db);
+                insert.Parameters.AddWithValue("@x", xml.ToString());
+                insert.Parameters.AddWithValue("@d", DateTime.Now);
+                insert.ExecuteNonQuery();
+            }
+            int id = Convert.ToInt32(Scalar(file, "SELECT MAX(ID) FROM DataSourceSettingsFiles"));
+            var messages = new List<string>();
+            c.Resolve<IEventAggregator>().GetEvent<PriraVik.Client.Infrastructure.Events.ImportCompletedProgress>().Subscribe(p => messages.AddRange(p.Messages));
+
+            new PriraVik.Desktop.ImportWizard.GUI.ImportFromTemplate(c.Resolve<IEventAggregator>(), c, c.Resolve<ILogger>())
+                .ReturnTable(new PriraVik.Client.Infrastructure.Services.RunImport { DatabaseID = id, ImportMappingType = PriraVik.Client.Infrastructure.Services.ExportType.Advanced, StorageProvider = c.Resolve<IProviderSourceProvider>() as IImportableProvider });
+
+            // The import resolved the DSN source, which went to the ODBC driver manager (there is none here).
+            Assert.Contains(messages, m => m.Contains("ODBC") || m.Contains("Integration lookup error"));
         }
     }
 }
