@@ -168,5 +168,29 @@ namespace PriraVik.Tests.Translator078
             Assert.Single(provider.Get(""));
             Assert.Throws<Exception>(() => provider.Get(id + 1));
         }
+
+        [Fact]
+        public void DeletingASimpleTranslationDeletesItsMappingsFromTheSettingFiles()
+        {
+            string database = LocalDatabase.Create(_folder.Root, SettingsFiles, FileTranslations);
+            IUnityContainer c = Program();
+            c.RegisterType<IDataSourceSettingFileProvider, DataSourceSettingsFileProvider>();
+            string subType = typeof(PriraVik.Desktop.File.Translator.Models.ImportFileTranslator).FullName;
+            IDataSourceTranslationProvider provider = c.Resolve<IDataSourceTranslationProvider>();
+            int translation = provider.Insert(new TranslationItem
+            {
+                Name = "Contacts to towns",
+                Description = "d",
+                ImportID = Save(database, "Contacts in", new ImportMappingModel { SimpleImport = true }, subType),
+                ExportID = Save(database, "Towns out", new ExportTemplate { SimpleExport = true }, subType),
+                ImportDatasourceType = ExportType.Data_file,
+                ExportDatasourceType = ExportType.Data_file
+            });
+
+            provider.Delete(translation);
+
+            Assert.Equal(0L, Convert.ToInt64(LocalDatabase.Scalar(database, "SELECT COUNT(*) FROM SettingsFiles")));
+            Assert.Empty(provider.Get(""));
+        }
     }
 }
