@@ -24,7 +24,7 @@ namespace PriraVik.Tests.Databases
     [Collection("Infrastructure settings folder")]
     public class DatabasesScreenTests
     {
-        private class PlainView : IAddressBookView, IEditSenderPopupView
+        private class PlainView : IAddressBookView, IEditSenderPopupView, ISenderView
         {
             public IViewModel ViewModel { get; set; }
             public int DisplayIndex { get; set; }
@@ -135,6 +135,32 @@ namespace PriraVik.Tests.Databases
 
             commodities.Delete(id);
             Assert.Empty(commodities.Get(null, new List<int> { 5 }, true));
+        }
+
+        [Fact]
+        public void SendersListShowsASenderTheAddPopupSaves()
+        {
+            var container = Container();
+            container.RegisterType<IFSMSServerProvider, PriraVik.Data.SQLProvider.FSMSServerProvider>();
+            container.RegisterType<IWebServiceAccountProvider, PriraVik.Data.SQLProvider.WebServicesAccountProvider>();
+            var list = container.Resolve<SenderViewModel>(new Unity.Resolution.DependencyOverride<ISenderView>(new PlainView()));
+            for (int i = 0; i < 100 && list.LoadingDatabase; i++) System.Threading.Thread.Sleep(50);
+            Assert.Empty(list.Items);
+
+            var popup = container.Resolve<EditSenderPopupViewModel>(new Unity.Resolution.DependencyOverride<IEditSenderPopupView>(new PlainView()));
+            popup.SetSender(null, list.SelectedSecuredList, true);
+            popup.CurrentSender.Name = "Main Dock";
+            popup.CurrentSender.AccountNumber = "510087020";
+            popup.CurrentSender.Company = "Acme";
+            popup.CurrentSender.Address1 = "1 Main St";
+            popup.CurrentSender.City = "Memphis";
+            popup.CurrentSender.State = "TN";
+            popup.CurrentSender.PostalCode = "38116";
+            popup.CurrentSender.PhoneNumber.PhoneNumber = "9015550100";
+            popup.SaveCommand.Execute(null);
+
+            for (int i = 0; i < 100 && list.Items.Count == 0; i++) System.Threading.Thread.Sleep(50);
+            Assert.Equal("Main Dock", ((Sender)list.Items.Single().Item).Name);
         }
     }
 }
