@@ -88,5 +88,34 @@ namespace Tests.LargeBatch
                 Assert.Equal("794600000002", rows[2].Elements<Cell>().First().InnerText);
             }
         }
+
+        [Fact]
+        public void ResetClearsAJobsTrackedResults()
+        {
+            BasicDataLayer db = ImportTrackingFile();
+            string path = Path.Combine(_folder, "job.sdf");
+            db.Dispose();
+            using (var connection = new System.Data.SqlServerCe.SqlCeConnection("Data Source=" + path))
+            {
+                connection.Open();
+                new System.Data.SqlServerCe.SqlCeCommand("UPDATE [TrackingData] SET [Tracked]=1", connection).ExecuteNonQuery();
+            }
+            // What the module and the shell register for the job the Reset button resolves.
+            _container.RegisterInstance<IEventAggregator>(_events);
+            _container.RegisterInstance<ILogger>(_logger);
+            _container.RegisterInstance<PriraVik.Client.Infrastructure.IApplicationCommands>(null);
+            _container.RegisterInstance<PriraVik.Client.Infrastructure.Services.ICurrentSender>(null);
+            _container.RegisterInstance<IIntegrationWizardEngine>(null);
+            _container.RegisterType<PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions, PriraVik.Client.Infrastructure.Services.UserSecurityPermissions>();
+            _container.RegisterType<IDataLayer, BasicDataLayer>();
+            _container.RegisterType<IDatabaseService, LargeBatchService>();
+
+            new SelfContainedLargeJob(_container).Reset(path);
+
+            db = new BasicDataLayer(_events, _container, _logger);
+            db.OpenConnection(path);
+            Assert.Equal(2, db.RecordUntracked());
+            db.Dispose();
+        }
     }
 }
