@@ -4,6 +4,7 @@ using System.Threading;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
+using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.ServiceJobs;
 using PriraVik.Client.Infrastructure.ServiceJobs.Services;
 using PriraVik.Data.SQLProvider;
@@ -24,7 +25,7 @@ namespace PriraVik.Tests.ServiceJobs083
     /// </summary>
     public class ServiceJobsConfigurationTests
     {
-        class View : IMainView, IConfigurationPopupView, IExecutePopupView
+        class View : IMainView, IConfigurationPopupView, IExecutePopupView, IEditJobItemPopupView
         {
             public IViewModel ViewModel { get; set; }
             public int DisplayIndex { get; set; }
@@ -41,6 +42,7 @@ namespace PriraVik.Tests.ServiceJobs083
             c.RegisterInstance<IMainView>(new View());
             c.RegisterInstance<IConfigurationPopupView>(new View());
             c.RegisterInstance<IExecutePopupView>(new View());
+            c.RegisterInstance<IEditJobItemPopupView>(new View());
             // The screens load on worker threads; their continuations run on the pool here.
             SynchronizationContext.SetSynchronizationContext(null);
             return c;
@@ -96,6 +98,25 @@ namespace PriraVik.Tests.ServiceJobs083
             WaitFor(() => !string.IsNullOrEmpty(run.Error));
             Assert.Contains("unable to find job `Old task ~ No-Such-Job", run.Error);
             Assert.False(run.CanExecute);
+        }
+
+        [Fact]
+        public void EditAndDeleteActOnTheSelectedTask()
+        {
+            var c = Container();
+            var popup = c.Resolve<ConfigurationPopupViewModel>();
+            popup.WindowState = PopupWindowState.Maximized;
+            WaitFor(() => popup.JobSettings != null);
+            c.Resolve<IEventAggregator>().GetEvent<UpdateJobItem>().Publish(new JobSettings { JobID = LargeBatch_TaaSJob.JOB_ID, UniqueID = "TaaS-3", JobDescription = "Batch" });
+            PopupViewModelBase opened = null;
+            c.Resolve<IEventAggregator>().GetEvent<OpenPopupWindow>().Subscribe(p => opened = p);
+            // The Edit and Delete buttons pass the list's selected task.
+            popup.SelectedJob = popup.JobSettings[0];
+
+            popup.EditJobCommand.Execute(popup.SelectedJob);
+            Assert.IsType<EditJobItemPopupViewModel>(opened);
+            popup.DeleteCommand.Execute(popup.SelectedJob);
+            Assert.Empty(popup.JobSettings);
         }
     }
 }
