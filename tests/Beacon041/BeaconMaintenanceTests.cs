@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Beacon.BusinessObjects;
 using PriraVik.Beacon.BusinessObjects.DataProviders;
@@ -30,12 +31,23 @@ namespace PriraVik.Tests.Beacon041
 
         private T Provider<T>(string table)
         {
+            return Container(table).Resolve<T>();
+        }
+
+        private IUnityContainer Container(string table)
+        {
             LocalDatabase.Create(_folder.Root, table);
             var c = new UnityContainer();
             c.RegisterInstance<IEventAggregator>(new EventAggregator());
             c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
             new DataProviderModule(c).Initialize();
-            return c.Resolve<T>();
+            return c;
+        }
+
+        private class PlainView : PriraVik.Beacon.GUI.Views.IAirBillTypeDatabasePopupView
+        {
+            public PriraVik.Client.Infrastructure.IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
         }
 
         [Fact]
@@ -91,6 +103,26 @@ namespace PriraVik.Tests.Beacon041
             AirBillTypeCode row = Assert.Single(db.Get());
             Assert.Equal("2", row.Code);
             Assert.Equal("Ground home", row.Description);
+        }
+
+        [Fact]
+        public void AirbillTypesPopupEditsTheRowItsEditButtonPasses()
+        {
+            var c = Container(AirbillTypes);
+            c.RegisterType<PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions, PriraVik.Client.Infrastructure.Services.UserSecurityPermissions>();
+            c.RegisterInstance<PriraVik.Beacon.GUI.Views.IAirBillTypeDatabasePopupView>(new PlainView());
+            var db = c.Resolve<IAirBillTypeProvider>();
+            db.Insert(new AirBillTypeCode { Code = "1", Description = "Express" });
+            db.Insert(new AirBillTypeCode { Code = "2", Description = "Ground" });
+            var popup = c.Resolve<PriraVik.Beacon.GUI.ViewModels.AirBillTypeDatabasePopupViewModel>();
+            for (int i = 0; i < 100 && popup.Items.Count < 2; i++) System.Threading.Thread.Sleep(50);
+
+            // Edit gets the grid's selected row; saving then updates that row.
+            popup.EditCommand.Execute(popup.Items.Single(k => ((AirBillTypeCode)k.Item).Code == "2"));
+            popup.Description = "Ground home";
+            popup.AddCommand.Execute(null);
+
+            Assert.Equal(new[] { "Express", "Ground home" }, db.Get().OrderBy(k => k.Code).Select(k => k.Description));
         }
     }
 }
