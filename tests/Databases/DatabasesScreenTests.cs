@@ -4,6 +4,7 @@ using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
+using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Databases.Models;
 using PriraVik.Desktop.Databases.ViewModels;
 using PriraVik.Desktop.Databases.Views;
@@ -24,7 +25,7 @@ namespace PriraVik.Tests.Databases
     [Collection("Infrastructure settings folder")]
     public class DatabasesScreenTests
     {
-        private class PlainView : IAddressBookView, IEditSenderPopupView, ISenderView
+        private class PlainView : IAddressBookView, IEditSenderPopupView, ISenderView, ISelectGroupAddressesPopupView
         {
             public IViewModel ViewModel { get; set; }
             public int DisplayIndex { get; set; }
@@ -161,6 +162,24 @@ namespace PriraVik.Tests.Databases
 
             for (int i = 0; i < 100 && list.Items.Count == 0; i++) System.Threading.Thread.Sleep(50);
             Assert.Equal("Main Dock", ((Sender)list.Items.Single().Item).Name);
+        }
+
+        [Fact]
+        public void GroupPopupAddsTheFoundAddressAndRemovesTheGroupMember()
+        {
+            var container = Container();
+            container.RegisterType<ISharedAddressBook, SharedAddressBook>();
+            container.RegisterType<PriraVik.Client.Infrastructure.Services.IDispatcher, PriraVik.Client.Infrastructure.Services.ToolboxDispatcher>();
+            var popup = container.Resolve<SelectGroupAddressesPopupViewModel>(new Unity.Resolution.DependencyOverride<ISelectGroupAddressesPopupView>(new PlainView()));
+            AddressBookItem acme = Address("acme1", "Acme Tools"), bolt = Address("bolt1", "Bolt Supply");
+            acme.DatabaseID = 1;
+            bolt.DatabaseID = 2;
+
+            // Add gets the selected search result, Remove the selected group member.
+            foreach (var found in new[] { acme, bolt, acme }) popup.AddCommand.Execute(found);
+            popup.RemoveCommand.Execute(popup.GroupAddresses[0]);
+
+            Assert.Equal("bolt1", popup.GroupAddresses.Single().ID);
         }
     }
 }
