@@ -117,5 +117,34 @@ namespace Tests.LargeBatch
             Assert.Equal(2, db.RecordUntracked());
             db.Dispose();
         }
+
+        sealed class NoBatches : IGetBatches
+        {
+            public List<BatchItem> LoadBatches() { return new List<BatchItem>(); }
+            public BatchItem GetBatch(int id) { return null; }
+            public Type BatchInputObjectType(string batchUniqueID) { return null; }
+        }
+
+        sealed class PickFolder : PriraVik.Client.Infrastructure.Services.IOpenFolderDialogService, PriraVik.Desktop.LargeBatch.Views.ILargeBatch_TaaSJobConfiguration_PopupView
+        {
+            public string Folder;
+            public PriraVik.Client.Infrastructure.IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+            public void GetSelectedFolder(ref PriraVik.Client.Infrastructure.Services.OpenFolder ofd) { ofd.SelectedFolder = Folder; ofd.FolderSelected = true; }
+        }
+
+        [Fact]
+        public void TaaSJobSetupTakesTheExportFolderForTheSettingsItsButtonPasses()
+        {
+            Directory.CreateDirectory(_folder);
+            var dialog = new PickFolder { Folder = _folder };
+            _container.RegisterInstance<IGetBatches>(new NoBatches());
+            _container.RegisterInstance<PriraVik.Client.Infrastructure.Services.IOpenFolderDialogService>(dialog);
+            var popup = new PriraVik.Desktop.LargeBatch.ViewModels.LargeBatch_TaaSJobConfiguration_PopupViewModel(dialog, _events, _container, _logger, null);
+
+            popup.SelectDirectoryCommand.Execute(popup.ExportFile);
+
+            Assert.Equal(_folder, popup.ExportFile.Directory);
+        }
     }
 }
