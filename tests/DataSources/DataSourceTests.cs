@@ -144,5 +144,25 @@ namespace PriraVik.Tests.DataSources
             return string.Format("<Field><FieldName>{0}</FieldName><TextPosition>{1}</TextPosition><Length>{2}</Length><TableName>{3}</TableName><FileName>con.txt</FileName><RecID>{4}</RecID></Field>",
                 name, position, length, table, recId);
         }
+
+        private class ColumnsView : PriraVik.Desktop.Import.TextFile.Views.IEditColumnsPopupView
+        {
+            public IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+        }
+
+        [Fact]
+        public void CustomColumnLayoutDeletesTheSelectedColumn()
+        {
+            var popup = new PriraVik.Desktop.Import.TextFile.ViewModels.EditColumnsPopupViewModel(new ColumnsView(), _c.Resolve<IEventAggregator>(), _c, _c.Resolve<ILogger>(), null);
+            foreach (string name in new[] { "Id", "Name", "City" })
+                popup.CustomFields.Add(new PriraVik.Desktop.Import.TextFile.ViewModels.Field { Name = name });
+            popup.SelectedField = popup.CustomFields[1];
+
+            // Delete gets the grid's selected column.
+            popup.DeleteCommand.Execute(popup.SelectedField);
+
+            Assert.Equal(new[] { "Id", "City" }, popup.CustomFields.Select(k => k.Name));
+        }
     }
 }
