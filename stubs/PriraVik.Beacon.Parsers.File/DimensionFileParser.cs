@@ -10,7 +10,6 @@
 // stops the parse with its line number.
 using System;
 using System.Globalization;
-using System.IO;
 using PriraVik.Beacon.BusinessObjects;
 
 namespace PriraVik.Beacon.Parsers.File
