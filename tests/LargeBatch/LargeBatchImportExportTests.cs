@@ -88,5 +88,63 @@ namespace Tests.LargeBatch
                 Assert.Equal("794600000002", rows[2].Elements<Cell>().First().InnerText);
             }
         }
+
+        [Fact]
+        public void ResetClearsAJobsTrackedResults()
+        {
+            BasicDataLayer db = ImportTrackingFile();
+            string path = Path.Combine(_folder, "job.sdf");
+            db.Dispose();
+            using (var connection = new System.Data.SqlServerCe.SqlCeConnection("Data Source=" + path))
+            {
+                connection.Open();
+                new System.Data.SqlServerCe.SqlCeCommand("UPDATE [TrackingData] SET [Tracked]=1", connection).ExecuteNonQuery();
+            }
+            // What the module and the shell register for the job the Reset button resolves.
+            _container.RegisterInstance<IEventAggregator>(_events);
+            _container.RegisterInstance<ILogger>(_logger);
+            _container.RegisterInstance<PriraVik.Client.Infrastructure.IApplicationCommands>(null);
+            _container.RegisterInstance<PriraVik.Client.Infrastructure.Services.ICurrentSender>(null);
+            _container.RegisterInstance<IIntegrationWizardEngine>(null);
+            _container.RegisterType<PriraVik.Client.Infrastructure.Services.IUserSecurityPermissions, PriraVik.Client.Infrastructure.Services.UserSecurityPermissions>();
+            _container.RegisterType<IDataLayer, BasicDataLayer>();
+            _container.RegisterType<IDatabaseService, LargeBatchService>();
+
+            new SelfContainedLargeJob(_container).Reset(path);
+
+            db = new BasicDataLayer(_events, _container, _logger);
+            db.OpenConnection(path);
+            Assert.Equal(2, db.RecordUntracked());
+            db.Dispose();
+        }
+
+        sealed class NoBatches : IGetBatches
+        {
+            public List<BatchItem> LoadBatches() { return new List<BatchItem>(); }
+            public BatchItem GetBatch(int id) { return null; }
+            public Type BatchInputObjectType(string batchUniqueID) { return null; }
+        }
+
+        sealed class PickFolder : PriraVik.Client.Infrastructure.Services.IOpenFolderDialogService, PriraVik.Desktop.LargeBatch.Views.ILargeBatch_TaaSJobConfiguration_PopupView
+        {
+            public string Folder;
+            public PriraVik.Client.Infrastructure.IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+            public void GetSelectedFolder(ref PriraVik.Client.Infrastructure.Services.OpenFolder ofd) { ofd.SelectedFolder = Folder; ofd.FolderSelected = true; }
+        }
+
+        [Fact]
+        public void TaaSJobSetupTakesTheExportFolderForTheSettingsItsButtonPasses()
+        {
+            Directory.CreateDirectory(_folder);
+            var dialog = new PickFolder { Folder = _folder };
+            _container.RegisterInstance<IGetBatches>(new NoBatches());
+            _container.RegisterInstance<PriraVik.Client.Infrastructure.Services.IOpenFolderDialogService>(dialog);
+            var popup = new PriraVik.Desktop.LargeBatch.ViewModels.LargeBatch_TaaSJobConfiguration_PopupViewModel(dialog, _events, _container, _logger, null);
+
+            popup.SelectDirectoryCommand.Execute(popup.ExportFile);
+
+            Assert.Equal(_folder, popup.ExportFile.Directory);
+        }
     }
 }
