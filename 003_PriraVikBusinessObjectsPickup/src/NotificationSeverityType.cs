@@ -11,7 +11,7 @@ namespace PriraVik.BusinessObjects.Pickup
         SUCCESS,
         WARNING,
         // What the pickups engine (038) reports for a back end that timed out or asks to retry.
-        RETRY,
-        TIMEOUT
+        RETRY = FAILURE,
+        TIMEOUT = FAILURE,
     }
 }

@@ -29,8 +29,9 @@ namespace PriraVik.BusinessObjects.Shipping
         STATION,
 
         // Names that the Basic User Profile screen (060) uses.
-        REGULAR_PICKUP,
         // Names that the rates screen (021) uses.
-        ScheduleOnNextTransaction
+        ScheduleOnNextTransaction,
+        [DropDownDisplay("P - Regular Pickup" ), Description("Regular Pickup" ), WebServicesTranslation("REGULAR_PICKUP" )]
+        REGULAR_PICKUP = RegularPickup,
     }
 }

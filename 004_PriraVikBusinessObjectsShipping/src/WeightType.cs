@@ -15,12 +15,17 @@ namespace PriraVik.BusinessObjects.Shipping
         KGS,
 
         // Names that the Basic User Profile screen (060) uses.
-        LB,
         Total,
         // Names that the rates screen (021) uses.
         NONE,
-        USE_POUNDS,
         Undefined,
-        ACTUAL
+        ACTUAL,
+        // Pounds under the names 060 and 021 use for it.
+        [FSMSEnumValue("LBS")]
+        [Description("Pounds")]
+        LB = LBS,
+        [FSMSEnumValue("LBS")]
+        [Description("Pounds")]
+        USE_POUNDS = LBS,
     }
 }

@@ -6,8 +6,8 @@ namespace PriraVik.Client.Infrastructure
     /// modules register under. Each of them stands for the list it belongs in: settings and
     /// maintenance screens in Configure, screens in Modules, buttons (labels broken over lines,
     /// with an image) in the toolbar. A second registration of the same screen for another
-    /// place (RibbonfectedItem, Transit), the example module's About and the shell's own help
-    /// items keep values of their own and are placed by no list.
+    /// place (RibbonfectedItem, Transit) and the shell's own help items keep values of their own
+    /// and are placed by no list. About is a screen (081's Repository Builder registers under it).
     /// </summary>
     public enum MenuType
     {
@@ -15,7 +15,7 @@ namespace PriraVik.Client.Infrastructure
         Databases,
         Modules,
         Toolbar,
-        About,
+        About = Modules,
         Admin = Configuration,
         AdminPane = Configuration,
         AutomationSettings = Configuration,
@@ -24,7 +24,7 @@ namespace PriraVik.Client.Infrastructure
         Figure = Modules,
         General = Toolbar,
         HeaderComplex = Modules,
-        HelpFile = About + 1,
+        HelpFile = Toolbar + 1,
         LaunchPad = Toolbar,
         LogMenu = Modules,
         LogisticsTabMenu = Modules,

@@ -458,7 +458,7 @@ namespace PriraVik.Data.SQLProvider
                     dimentems.Length = item.Length;
                     // This overload writes only size and units; weight, value, volume and code on
                     // the stored row stay as they were.
-                    dimentems.Units = item.Units.ToString().ToUpper();
+                    dimentems.Units = item.Units.MemberName().ToUpper();
                     ctx.SaveChanges();
                     LogItem("Dimension  `" + dimentems.ID.ToString() + "` Updated.", Priority.Medium, TraceEventType.Information);
                     FireDatabaseEvent("DIMENSIONS", dimentems, PriraVik.Client.Infrastructure.DataProviders.DatabaseAction.Update);
@@ -661,7 +661,7 @@ namespace PriraVik.Data.SQLProvider
                         dims.Height = item.Height;
                         dims.Length = item.Length;
                         dims.Width = item.Width;
-                        dims.Units = item.Units.ToString().ToUpper();
+                        dims.Units = item.Units.MemberName().ToUpper();
                         // A null weight is stored as null with Kilograms as the unit, so
                         // FormatItem later reports 0 kg for it.
                         if (item.Weight == null)
@@ -763,7 +763,7 @@ namespace PriraVik.Data.SQLProvider
                     dimentems.Height = item.Height;
                     dimentems.Width = item.Width;
                     dimentems.Length = item.Length;
-                    dimentems.Units = item.Units.ToString().ToUpper();
+                    dimentems.Units = item.Units.MemberName().ToUpper();
                   
                     if (item.Weight == null)
                     {

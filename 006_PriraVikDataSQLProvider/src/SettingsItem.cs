@@ -33,7 +33,7 @@ namespace PriraVik.Data.SQLProvider
 
         public void SetImplementationLevel(SettingsImplementationLevel value)
         {
-            this.SettingsType = value.ToString();
+            this.SettingsType = value.StoredName();
         }
 
 

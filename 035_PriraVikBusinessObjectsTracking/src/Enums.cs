@@ -72,7 +72,8 @@ namespace PriraVik.BusinessObjects.Tracking
         [Description("Shipper")]
         SHIPPER = 3,
         // Further names that callers use.
-        SENDER
+        [Description("Shipper")]
+        SENDER = SHIPPER,
     }
     public enum EmailFormat
     {
@@ -84,9 +85,11 @@ namespace PriraVik.BusinessObjects.Tracking
         Wireless = 2,
         // Further names that callers use.
         Both,
-        Plain_Text,
-        Rich_Text,
-        Unknown
+        Unknown,
+        [Description("Text")]
+        Plain_Text = Text,
+        [Description("HTML")]
+        Rich_Text = HTML,
     }
     public enum EmailLanguage
     {
@@ -127,23 +130,36 @@ namespace PriraVik.BusinessObjects.Tracking
         [Description("Chinese (Hong Kong)")]
         ChineseHongKong = 15,
         // Further names that callers use.
-        Brazilian_Portuguese,
-        Chinese_Simplified,
-        Chinese_Traditional,
-        Dutch1,
-        French,
-        French1,
-        French_Canadian,
         Indonesian,
-        Italian1,
-        Italian2,
-        Japanese,
-        Japanese1,
         Net,
         Rhaeto_Romanic,
         Russian,
-        Spanish,
-        Spanish1
+        [Description("Chinese (Simplified)")]
+        Chinese_Simplified = ChineseSimplified,
+        [Description("Chinese (Taiwan)")]
+        Chinese_Traditional = ChineseTaiwan,
+        [Description("French (Canada)")]
+        French_Canadian = French_Canada,
+        [Description("French (Canada)")]
+        French1 = French_Canada,
+        [Description("French (Europe)")]
+        French = French_Eurpoe,
+        [Description("Spanish (Spain)")]
+        Spanish = Spanish_Spain,
+        [Description("Spanish (Latin America)")]
+        Spanish1 = Spanish_LatinAmerica,
+        [Description("Kanji (Japan)")]
+        Japanese = Japan,
+        [Description("Kanji (Japan)")]
+        Japanese1 = Japan,
+        [Description("Italian")]
+        Italian1 = Italian,
+        [Description("Italian")]
+        Italian2 = Italian,
+        [Description("Dutch")]
+        Dutch1 = Dutch,
+        [Description("Portuguese")]
+        Brazilian_Portuguese = Portuguese,
     }
 
     /// <summary>

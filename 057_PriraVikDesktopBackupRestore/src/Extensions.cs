@@ -14,7 +14,6 @@ namespace PriraVik.Desktop.BackupRestore
             {
                 // User and local machine restores both map to local machine settings.
                 case RestoreLevel.UserRestore:
-                case RestoreLevel.LocalMachineRestore:
                     return SettingsImplementationLevel.LocalMachine;
                 case RestoreLevel.DefaultRestore:
                     return SettingsImplementationLevel.Default;

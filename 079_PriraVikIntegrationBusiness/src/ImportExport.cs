@@ -8,10 +8,10 @@ namespace PriraVik.Integration.Business
         Import,
         Export,
         None,
-        // Further directions 049 (Link) sets and reads: a mapping that imports into the Link
-        // wizard, one that does both, and an end-of-day export task.
-        IMPORT_FROM_WIZARD,
+        // Further directions 049 (Link) sets and reads: a mapping that does both keeps a value of
+        // its own; one that imports into the Link wizard is Import, an end-of-day export task Export.
         Both,
-        ExportTask
+        IMPORT_FROM_WIZARD = Import,
+        ExportTask = Export,
     }
 }

@@ -163,7 +163,7 @@ namespace PriraVik.Transaction.WebServices.Tracking
                 notification.NotificationDetail.EmailDetail.EmailAddress = email.Address;
                 notification.NotificationDetail.Localization = localization;
                 notification.FormatSpecification = new WebServicesTracking.ShipmentNotificationFormatSpecification();
-                notification.FormatSpecification.Type = (WebServicesTracking.NotificationFormatType)Enum.Parse(typeof(WebServicesTracking.NotificationFormatType), email.Format.ToString().ToUpper());
+                notification.FormatSpecification.Type = (WebServicesTracking.NotificationFormatType)Enum.Parse(typeof(WebServicesTracking.NotificationFormatType), PriraVik.BusinessObjects.EnumNames.MemberName(email.Format).ToUpper());
                 notification.FormatSpecification.TypeSpecified = true;
                 notifications.Add(notification);
             }

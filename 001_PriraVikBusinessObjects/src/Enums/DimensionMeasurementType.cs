@@ -11,13 +11,21 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Centimeters")]
 		CM,
 		// Further names that callers use.
-		Inches,
-		Inch,
-		INCH,
-		INCHES,
-		English,
-		Centimeters,
-		Centimeter,
-		Metric
+		[Description("Inches")]
+		Inches = IN,
+		[Description("Inches")]
+		Inch = IN,
+		[Description("Inches")]
+		INCH = IN,
+		[Description("Inches")]
+		INCHES = IN,
+		[Description("Inches")]
+		English = IN,
+		[Description("Centimeters")]
+		Centimeters = CM,
+		[Description("Centimeters")]
+		Centimeter = CM,
+		[Description("Centimeters")]
+		Metric = CM,
 	}
 }

@@ -15,6 +15,7 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Shipper")]
 		SHIPPER,
 		// Further names that callers use.
-		SENDER
+		[Description("Shipper")]
+		SENDER = SHIPPER,
 	}
 }

@@ -15,11 +15,15 @@ namespace PriraVik.BusinessObjects.Enums
 		// Further names that callers use.
 		NONE,
 		Both,
-		ASCII,
-		text,
 		Unknown,
 		NoAttachement,
-		Plain_Text,
-		Rich_Text
+		[Description("Text")]
+		text = Text,
+		[Description("Text")]
+		ASCII = Text,
+		[Description("Text")]
+		Plain_Text = Text,
+		[Description("HTML")]
+		Rich_Text = HTML,
 	}
 }

@@ -40,26 +40,41 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Chinese (Hong Kong)")]
 		ChineseHongKong,
 		// Further names that callers use.
-		EN,
-		en,
 		default_Language,
 		UnSpecified,
-		Italian1,
-		Italian2,
 		Indonesian,
 		Net,
-		Dutch1,
-		French,
-		French1,
-		Spanish,
-		Spanish1,
-		Japanese,
-		Japanese1,
-		Brazilian_Portuguese,
-		Chinese_Simplified,
-		Chinese_Traditional,
-		French_Canadian,
 		Rhaeto_Romanic,
-		Russian
+		Russian,
+		[Description("English")]
+		EN = English,
+		[Description("English")]
+		en = English,
+		[Description("Chinese (Simplified)")]
+		Chinese_Simplified = ChineseSimplified,
+		[Description("Chinese (Taiwan)")]
+		Chinese_Traditional = ChineseTaiwan,
+		[Description("French (Canada)")]
+		French_Canadian = French_Canada,
+		[Description("French (Canada)")]
+		French1 = French_Canada,
+		[Description("French (Europe)")]
+		French = French_Eurpoe,
+		[Description("Spanish (Spain)")]
+		Spanish = Spanish_Spain,
+		[Description("Spanish (Latin America)")]
+		Spanish1 = Spanish_LatinAmerica,
+		[Description("Kanji (Japan)")]
+		Japanese = Japan,
+		[Description("Kanji (Japan)")]
+		Japanese1 = Japan,
+		[Description("Italian")]
+		Italian1 = Italian,
+		[Description("Italian")]
+		Italian2 = Italian,
+		[Description("Dutch")]
+		Dutch1 = Dutch,
+		[Description("Portuguese")]
+		Brazilian_Portuguese = Portuguese,
 	}
 }

@@ -15,6 +15,7 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("III")]
 		III,
 		// Further names that callers use.
-		None
+		[Description("None Selected")]
+		None = NONE,
 	}
 }

@@ -63,6 +63,7 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Can")]
 		CAN,
 		// Further names that callers use.
-		NON
+		[Description("Select")]
+		NON = NONE,
 	}
 }

@@ -9,7 +9,7 @@ namespace PriraVik.BusinessObjects.Enums
         PELVAVIO,
         All,
         // Further names that callers use.
-        PRIRAVIK,
-        ALL
+        PRIRAVIK = PriraVik,
+        ALL = All,
     }
 }

@@ -19,14 +19,14 @@ namespace PriraVik.Client.Infrastructure.Events
         /// </summary>
         Group,
         // Further names the modules use.
-        Core,
-        GLOBAL,
-        GROUP,
-        GlobalAccess,
-        GroupAccess,
-        None,
-        USER,
-        UserAccess,
-        global,
+        GLOBAL = Global,
+        GlobalAccess = Global,
+        global = Global,
+        Core = Global,
+        None = Global,
+        USER = User,
+        UserAccess = User,
+        GROUP = Group,
+        GroupAccess = Group,
     }
 }

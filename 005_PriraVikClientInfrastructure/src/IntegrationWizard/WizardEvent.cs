@@ -60,7 +60,8 @@ namespace PriraVik.Client.Infrastructure.IntegrationWizard
         public SubItemJoinType JoinType { get; set; }
         public object Item { get; set; }
         public int? SortIndex { get; set; }
-        public int DatabaseItemSubType { get; set; }
+        /// <summary>The kind as the database stores it: ItemType's value.</summary>
+        public int DatabaseItemSubType { get { return (int)ItemType; } set { ItemType = (SubItemType)value; } }
         public int SubType { get; set; }
         public string ObjectType { get; set; }
         public string ObjectXML { get; set; }
@@ -68,8 +69,8 @@ namespace PriraVik.Client.Infrastructure.IntegrationWizard
         public int? UserID { get; set; }
         public int? GroupID { get; set; }
         public string IntegrationUniqueID { get; set; }
-        /// <summary>The join type as the database stores it (SubItemJoinType's value).</summary>
-        public int DatabaseItemJoinType { get; set; }
+        /// <summary>The join type as the database stores it: JoinType's value.</summary>
+        public int DatabaseItemJoinType { get { return (int)JoinType; } set { JoinType = (SubItemJoinType)value; } }
         public DateTime? CreateDate { get; set; }
     }
 

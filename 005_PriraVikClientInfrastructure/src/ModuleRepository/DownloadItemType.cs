@@ -33,11 +33,16 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         [Description("Toolbox EULA")]
         Eula = 40,
         // Further names the modules use.
-        EULA,
-        Help,
-        InstallSeed,
-        ModuleShell,
         ShellZDX,
-        ShellZip,
+        [Description("Toolbox EULA")]
+        EULA = Eula,
+        [Description("Help File")]
+        Help = HelpFile,
+        [Description("Database Seed")]
+        InstallSeed = Seed,
+        [Description("Shell")]
+        ModuleShell = Shell,
+        [Description("Shell")]
+        ShellZip = Shell,
     }
 }

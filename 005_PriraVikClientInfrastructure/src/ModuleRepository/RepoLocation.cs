@@ -6,9 +6,9 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
     /// </summary>
     public enum RepoLocation { Production, Test, Production_HTTPS = 5, TEST_HTTPs = 10,
         // Further names the modules use.
-        BetaRepository,
-        BetaRepositoryHTTPS,
-        ProductionRepository,
-        ProductionRepositoryHTTPS,
+        BetaRepository = Test,
+        BetaRepositoryHTTPS = TEST_HTTPs,
+        ProductionRepository = Production,
+        ProductionRepositoryHTTPS = Production_HTTPS,
     }
 }

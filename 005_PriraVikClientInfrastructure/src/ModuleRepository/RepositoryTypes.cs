@@ -58,12 +58,12 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
                 string kind;
                 switch (FileType)
                 {
-                    case DownloadItemType.Shell: case DownloadItemType.ShellZip: case DownloadItemType.ShellZDX: kind = "Shells"; break;
+                    case DownloadItemType.Shell: case DownloadItemType.ShellZDX: kind = "Shells"; break;
                     case DownloadItemType.Image: kind = "Images"; break;
-                    case DownloadItemType.Seed: case DownloadItemType.InstallSeed: kind = "SEEDS"; break;
-                    case DownloadItemType.HelpFile: case DownloadItemType.Help: kind = "Help"; break;
+                    case DownloadItemType.Seed: kind = "SEEDS"; break;
+                    case DownloadItemType.HelpFile: kind = "Help"; break;
                     case DownloadItemType.CoreLibrary: kind = "CoreLibrary"; break;
-                    case DownloadItemType.Eula: case DownloadItemType.EULA: kind = "EULA"; break;
+                    case DownloadItemType.Eula: kind = "EULA"; break;
                     case DownloadItemType.DatabaseInstaller: kind = "DatabaseInstallers"; break;
                     default: kind = "Modules"; break;
                 }

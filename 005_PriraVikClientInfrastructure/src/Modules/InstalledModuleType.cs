@@ -8,6 +8,6 @@ namespace PriraVik.Client.Infrastructure.Modules
         Published, Development, Integration, None,
         // Further names the modules use.
         DevHybrid,
-        Error,
+        Error = None,
     }
 }

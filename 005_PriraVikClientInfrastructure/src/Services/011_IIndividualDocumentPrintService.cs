@@ -17,19 +17,21 @@ namespace PriraVik.Client.Infrastructure.Services
         DIB,
         DOCX,
         None,
-        // Further names the modules use.
-        DibFile,
-        ImagePDF,
-        LABEL_EPL,
-        LABEL_PDF,
-        LABEL_PNG,
-        Label299,
-        NotSet,
-        PNG,
-        PdfFile,
-        PngFile,
-        PriraVikInternationalLabel,
-        Zpl,
+        // The names the label writers (028, 029, 147) type their documents with stand for the
+        // format they are: Eltron labels (Label299) are EPL, PNG labels Image, and a document not
+        // yet typed None.
+        DibFile = DIB,
+        PdfFile = PDF,
+        ImagePDF = PDF,
+        LABEL_PDF = PDF,
+        LABEL_EPL = EPL,
+        Label299 = EPL,
+        PngFile = Image,
+        PNG = Image,
+        LABEL_PNG = Image,
+        Zpl = ZPL,
+        NotSet = None,
+        PriraVikInternationalLabel = None,
         // The print services' own names for the formats they print (100); the same values, so a
         // document of that type reaches them.
         PrintOXPS = OXPS,

@@ -18,16 +18,26 @@ namespace PriraVik.Client.Infrastructure.Services
         [System.ComponentModel.Description("Global")]
         Global = 3,
         // Further names the modules use.
-        Any,
-        Client,
-        DatabaseGlobal,
-        DatabaseGroup,
-        GlobalMachine,
-        Machine,
-        System,
-        xGlobal,
-        xGroup,
-        xUser,
+        [System.ComponentModel.Description("Global")]
+        Any = Global,
+        [System.ComponentModel.Description("Global")]
+        Client = Global,
+        [System.ComponentModel.Description("Global")]
+        DatabaseGlobal = Global,
+        [System.ComponentModel.Description("Global")]
+        GlobalMachine = Global,
+        [System.ComponentModel.Description("Global")]
+        System = Global,
+        [System.ComponentModel.Description("Global")]
+        xGlobal = Global,
+        [System.ComponentModel.Description("Local Machine")]
+        Machine = Local,
+        [System.ComponentModel.Description("Group")]
+        DatabaseGroup = Group,
+        [System.ComponentModel.Description("Group")]
+        xGroup = Group,
+        [System.ComponentModel.Description("User")]
+        xUser = User,
     }
 
     public interface ISettingsFileStore

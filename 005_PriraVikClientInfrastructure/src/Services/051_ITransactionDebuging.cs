@@ -9,13 +9,14 @@ namespace PriraVik.Client.Infrastructure.Services
     {
         Taged,
         Object,
-        // The kinds of transaction the sending modules report in TransactionSendingEventArgs.
-        DesktopClient,
-        OpenShipments,
-        Request,
-        Shipment,
-        Translation,
-        Validation
+        // The names the sending modules report in TransactionSendingEventArgs; each hands an
+        // object to be translated, so each is Object.
+        DesktopClient = Object,
+        OpenShipments = Object,
+        Request = Object,
+        Shipment = Object,
+        Translation = Object,
+        Validation = Object,
     }
     
     /// <summary>

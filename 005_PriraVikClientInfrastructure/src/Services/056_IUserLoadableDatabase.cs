@@ -12,19 +12,22 @@ namespace PriraVik.Client.Infrastructure.Services
         Group,
         Global,
         All,
-        // Further names the modules use.
+        // Further names the modules use. The providers read the unfiltered backup of every user's
+        // items (ALLUSERS in 090, Admin in 127, All in 062) and the backup of the user's own and
+        // group items with the rest (EVERYONE, GroupsManaged, All in 127) under names of their
+        // own, so these keep their values; the shell's SystemSetup (its Global list) is Global.
         ALLUSERS,
         Admin,
-        DefaultRestore,
         EVERYONE,
-        GROUP,
         GroupsManaged,
-        LocalMachineRestore,
         Minimal,
-        SystemSetup,
-        USER,
         UserGroup,
-        UserRestore,
+        USER = User,
+        UserRestore = User,
+        LocalMachineRestore = User,
+        GROUP = Group,
+        DefaultRestore = Global,
+        SystemSetup = Global,
     }
 
     /// <summary>
@@ -39,16 +42,25 @@ namespace PriraVik.Client.Infrastructure.Services
         [System.ComponentModel.Description("Overwrite Existing")]
         Overwrite = 2,
         // Further names the modules use.
-        APPEND,
         Copy,
-        OVERWRITE,
-        Purge,
-        REPLACE,
-        Replace,
-        ReplaceSame,
-        RestoreAppend,
-        RestoreOverwrite,
-        Select,
+        [System.ComponentModel.Description("Append Records")]
+        APPEND = Append,
+        [System.ComponentModel.Description("Append Records")]
+        RestoreAppend = Append,
+        [System.ComponentModel.Description("Append Records, Overwrite Duplicates (when applicable)")]
+        RestoreOverwrite = AppendOverwrite,
+        [System.ComponentModel.Description("Append Records, Overwrite Duplicates (when applicable)")]
+        ReplaceSame = AppendOverwrite,
+        [System.ComponentModel.Description("Append Records, Overwrite Duplicates (when applicable)")]
+        Select = AppendOverwrite,
+        [System.ComponentModel.Description("Overwrite Existing")]
+        OVERWRITE = Overwrite,
+        [System.ComponentModel.Description("Overwrite Existing")]
+        REPLACE = Overwrite,
+        [System.ComponentModel.Description("Overwrite Existing")]
+        Replace = Overwrite,
+        [System.ComponentModel.Description("Overwrite Existing")]
+        Purge = Overwrite,
     }
 
     public interface IUserLoadableDatabase

@@ -10,8 +10,8 @@ namespace PriraVik.Client.Infrastructure.Services
 
         public enum SecurityAllowed { User, Group, Groups, Global, All,
         // Further names the modules use.
-        Myself,
         SameAsUser,
+        Myself = User,
     };
 
         public AllowedSecuredSettingItems()

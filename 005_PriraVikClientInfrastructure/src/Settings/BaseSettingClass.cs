@@ -209,7 +209,7 @@ namespace PriraVik.Client.Infrastructure.Settings
         private string LocalFile(SettingsImplementationLevel level, string association)
         {
             if (!LocalFileForEachLevel) level = SettingsImplementationLevel.Global;
-            string name = Path.GetFileNameWithoutExtension(LocalFileName) + "_" + level +
+            string name = Path.GetFileNameWithoutExtension(LocalFileName) + "_" + level.StoredName() +
                 (string.IsNullOrEmpty(association) ? "" : "_" + association) + Path.GetExtension(LocalFileName);
             return Path.Combine(LocalPath, name);
         }

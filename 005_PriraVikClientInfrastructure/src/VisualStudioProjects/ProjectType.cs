@@ -8,8 +8,8 @@ namespace PriraVik.Client.Infrastructure.VisualStudioProjects
         Module = 0,
         Integration = 1,
         // Further names the modules use.
-        Library,
-        Managed,
-        Unmanaged,
+        Managed = Module,
+        Library = Module,
+        Unmanaged = Integration,
     }
 }

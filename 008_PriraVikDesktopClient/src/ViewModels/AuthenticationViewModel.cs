@@ -175,7 +175,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             // get the authentication provider from the settings
             ISettingsProvider settingsprovider = this._container.Resolve<ISettingsProvider>();
             AuthenticationSettings authSettings = new AuthenticationSettings(settingsprovider, this._container);
-			authSettings.Load(SettingsImplementationLevel.FederatedRegionForTerminator,"");
+			authSettings.Load(SettingsImplementationLevel.FederatedRegionForTerminator, Environment.MachineName);
             // The setting holds a full type name, compared with GetType().ToString(). If several
             // providers match, the last one wins; if none match, the provider stays null.
             string providerFullPath = authSettings.GetSettingItem("E79D3608-B105-47C3-8062-551734243B2E").Value; 

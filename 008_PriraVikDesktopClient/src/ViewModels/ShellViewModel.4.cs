@@ -451,7 +451,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                             AuthenticationSettings settings = new AuthenticationSettings(DataProvider, this._container);
 
                             // Load the Authenticaiton provider setting...
-                            settings.Load(SettingsImplementationLevel.Core);
+                            settings.Load(SettingsImplementationLevel.Core, Environment.MachineName);
 
                             // Check if authentication is required..
                             SettingItem sAuthUse = settings.GetSettingItem("BF9E7A0F-9DA8-4ED0-B1B6-E101EAB82931");

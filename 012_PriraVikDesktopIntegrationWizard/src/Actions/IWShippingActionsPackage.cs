@@ -195,7 +195,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
 				p.Dimensions.Height = b.Height;
 				p.Dimensions.Length = b.Length;
 				p.Dimensions.Width = b.Width;
-				p.Dimensions.MeasurementType = (PriraVik.BusinessObjects.Shipping.DimensionMeasurementType)Enum.Parse(typeof(PriraVik.BusinessObjects.Shipping.DimensionMeasurementType), b.Units.ToString());
+				p.Dimensions.MeasurementType = (PriraVik.BusinessObjects.Shipping.DimensionMeasurementType)Enum.Parse(typeof(PriraVik.BusinessObjects.Shipping.DimensionMeasurementType), b.Units.MemberName());
 				p.NumberOfPackages = 1;
 				p.SpecialServices = new PackageSpecialServices();
 				// A declared value is copied only when it is present and positive; otherwise the

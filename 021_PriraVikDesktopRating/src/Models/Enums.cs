@@ -519,7 +519,7 @@ namespace PriraVik.Desktop.Rating.Models
                 this.WeightTypes = new ObservableCollection<WeightType>();
                 foreach (WeightType weightType in Enum.GetValues(typeof(WeightType)))
                 {
-                    this.WeightTypes.Add(weightType);
+                    if (!this.WeightTypes.Contains(weightType)) this.WeightTypes.Add(weightType);
                 }
 
                 // Enum.GetValues returns at least one value for an enum that declares any member,

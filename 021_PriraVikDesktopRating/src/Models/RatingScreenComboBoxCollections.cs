@@ -239,7 +239,7 @@ namespace PriraVik.Desktop.Rating.Models
 
             foreach (WeightType type in Enum.GetValues(typeof(WeightType)))
             {
-                WeightTypes.Add(type);
+                if (!WeightTypes.Contains(type)) WeightTypes.Add(type);
             }
 
             foreach (CurrencyOptions type in Enum.GetValues(typeof(CurrencyOptions)))

@@ -30,9 +30,6 @@ namespace PriraVik.Desktop.Shipping.Models
             switch (units)
             {
                 case Enums.DimensionMeasurementType.CM:
-                case Enums.DimensionMeasurementType.Centimeters:
-                case Enums.DimensionMeasurementType.Centimeter:
-                case Enums.DimensionMeasurementType.Metric:
                     return DimensionMeasurementType.CM;
                 default:
                     return DimensionMeasurementType.IN;

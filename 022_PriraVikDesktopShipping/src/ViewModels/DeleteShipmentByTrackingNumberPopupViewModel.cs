@@ -633,7 +633,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 			this.WeightTypes = new ObservableCollection<WeightType>();
 			foreach (object obj in Enum.GetValues(typeof(WeightType)))
 			{
-				this.WeightTypes.Add((WeightType)obj);
+				if (!this.WeightTypes.Contains((WeightType)obj)) this.WeightTypes.Add((WeightType)obj);
 			}
 		}
 		public ObservableCollection<WeightType> WeightTypes

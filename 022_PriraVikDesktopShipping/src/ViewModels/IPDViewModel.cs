@@ -330,7 +330,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             List<WeightType> weights = new List<WeightType>();
             foreach (var item in Enum.GetValues(typeof(WeightType)))
             {
-                weights.Add((WeightType)item);
+                if (!weights.Contains((WeightType)item)) weights.Add((WeightType)item);
             }
             Weights = weights;
 

@@ -14,11 +14,11 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Transit Time")] Transit,
         [Description("Rate Small And LTL")] RateSmallAndLTL,
         [Description("Rate LANNEVEL Import")] RateLANNEVELImport,
-        // Names that the rates screen (021) uses.
-        UniqueServiceID,
-        UniqueServiceIDBroker,
-        UniqueServiceIDMPSImport,
-        UniqueServiceIDPackAndLTL,
-        UniqueServiceIDTransitTime
+        // Names that the rates screen (021) uses, one for each batch it rates.
+        [Description("Rate Single")] UniqueServiceID = RateSingle,
+        [Description("Rate LANNEVEL Import")] UniqueServiceIDMPSImport = RateLANNEVELImport,
+        [Description("Rate All")] UniqueServiceIDBroker = RateAll,
+        [Description("Rate Small And LTL")] UniqueServiceIDPackAndLTL = RateSmallAndLTL,
+        [Description("Transit Time")] UniqueServiceIDTransitTime = Transit,
     }
 }

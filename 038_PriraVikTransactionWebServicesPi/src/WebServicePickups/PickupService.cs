@@ -127,8 +127,8 @@ namespace PriraVik.Transaction.WebServices.Pickups.WebServicePickups
         NOTE,
         SUCCESS,
         WARNING,
-        RETRY,
-        TIMEOUT,
+        RETRY = FAILURE,
+        TIMEOUT = FAILURE,
     }
 
     [System.SerializableAttribute()]

@@ -794,7 +794,7 @@ namespace PriraVik.Beacon.GUI.Models
                 var Items = new List<DimensionMeasurementType>();
                 foreach (var val in Enum.GetValues(typeof(DimensionMeasurementType)))
                 {
-                    Items.Add((DimensionMeasurementType)val);
+                    if (!Items.Contains((DimensionMeasurementType)val)) Items.Add((DimensionMeasurementType)val);
                 }
                 return Items;
             }

@@ -12,11 +12,12 @@ namespace PriraVik.BusinessObjects.ReturnsTechnology.Enums
         Failed,
         [Description("Modified")]
         Modified,
-        [Description("Error")]
-        Error,
         [Description("Resubmit")]
         Resubmit,
+        // The reply's own names for a failed and an overwritten upload.
+        [Description("Error")]
+        Error = Failed,
         [Description("Overwritten")]
-        Overwritten
+        Overwritten = Modified,
     }
 }

@@ -163,7 +163,6 @@ namespace PriraVik.Desktop.ModuleManager.ViewModels
                                             break;
 
                                         case DialogBoxStatus.OK:
-                                        case DialogBoxStatus.Close:
                                             break;
                                     }
 

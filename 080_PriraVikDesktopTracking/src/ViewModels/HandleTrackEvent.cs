@@ -220,9 +220,6 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                     case PriraVik.BusinessObjects.Enums.EmailFormat.Plain_Text:
                         addr.Format=EmailFormat.Plain_Text;
                         break;
-                    case PriraVik.BusinessObjects.Enums.EmailFormat.Rich_Text:
-                        addr.Format=EmailFormat.Rich_Text;
-                        break;
                 }
 
                 switch(mail.RecipientType)
@@ -243,9 +240,6 @@ namespace PriraVik.Desktop.Tracking.ViewModels
 
                 switch(mail.Language)
                 {
-                    case PriraVik.BusinessObjects.Enums.EmailLanguage.Brazilian_Portuguese:
-                        addr.Language=EmailLanguage.Brazilian_Portuguese;
-                        break;
                     case PriraVik.BusinessObjects.Enums.EmailLanguage.Chinese_Simplified:
                         addr.Language=EmailLanguage.Chinese_Simplified;
                         break;

@@ -393,12 +393,6 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                 }
                 switch (address.Language)
                 {
-                    case PriraVik.BusinessObjects.Tracking.EmailLanguage.Italian2:
-                        email.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.Italian2;
-                        break;
-                    case PriraVik.BusinessObjects.Tracking.EmailLanguage.Italian1:
-                        email.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.Italian1;
-                        break;
                     case PriraVik.BusinessObjects.Tracking.EmailLanguage.Italian:
                         email.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.Italian;
                         break;
@@ -410,9 +404,6 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                         break;
                     case PriraVik.BusinessObjects.Tracking.EmailLanguage.English:
                         email.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.English;
-                        break;
-                    case PriraVik.BusinessObjects.Tracking.EmailLanguage.Dutch1:
-                        email.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.Dutch1;
                         break;
                     case PriraVik.BusinessObjects.Tracking.EmailLanguage.Dutch:
                         email.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.Dutch;
@@ -428,9 +419,6 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                         break;
                     case PriraVik.BusinessObjects.Tracking.EmailLanguage.Spanish:
                         email.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.Spanish;
-                        break;
-                    case PriraVik.BusinessObjects.Tracking.EmailLanguage.Japanese1:
-                        email.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.Japanese1;
                         break;
                     case PriraVik.BusinessObjects.Tracking.EmailLanguage.Japanese:
                         email.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.Japanese;
@@ -508,12 +496,6 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             }
             switch (a.Language)
             {
-                case PriraVik.BusinessObjects.Tracking.EmailLanguage.Italian2:
-                    address.Language = BusinessObjects.Enums.EmailLanguage.Italian2;
-                    break;
-                case PriraVik.BusinessObjects.Tracking.EmailLanguage.Italian1:
-                    address.Language = BusinessObjects.Enums.EmailLanguage.Italian1;
-                    break;
                 case PriraVik.BusinessObjects.Tracking.EmailLanguage.Italian:
                     address.Language = BusinessObjects.Enums.EmailLanguage.Italian;
                     break;
@@ -525,9 +507,6 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                     break;
                 case PriraVik.BusinessObjects.Tracking.EmailLanguage.English:
                     address.Language = BusinessObjects.Enums.EmailLanguage.English;
-                    break;
-                case PriraVik.BusinessObjects.Tracking.EmailLanguage.Dutch1:
-                    address.Language = BusinessObjects.Enums.EmailLanguage.Dutch1;
                     break;
                 case PriraVik.BusinessObjects.Tracking.EmailLanguage.Dutch:
                     address.Language = BusinessObjects.Enums.EmailLanguage.Dutch;
@@ -543,9 +522,6 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                     break;
                 case PriraVik.BusinessObjects.Tracking.EmailLanguage.Spanish:
                     address.Language = BusinessObjects.Enums.EmailLanguage.Spanish;
-                    break;
-                case PriraVik.BusinessObjects.Tracking.EmailLanguage.Japanese1:
-                    address.Language = BusinessObjects.Enums.EmailLanguage.Japanese1;
                     break;
                 case PriraVik.BusinessObjects.Tracking.EmailLanguage.Japanese:
                     address.Language = BusinessObjects.Enums.EmailLanguage.Japanese;

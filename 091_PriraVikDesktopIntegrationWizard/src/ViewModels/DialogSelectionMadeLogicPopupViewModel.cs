@@ -41,7 +41,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
             List<DialogBoxStatus> listactions = new List<DialogBoxStatus>();
             foreach (DialogBoxStatus item in Enum.GetValues(typeof(DialogBoxStatus)))
             {
-                listactions.Add(item);
+                if (!listactions.Contains(item)) listactions.Add(item);
             }
             listactions.Remove(DialogBoxStatus.Closed);
             listactions.Remove(DialogBoxStatus.Opened);

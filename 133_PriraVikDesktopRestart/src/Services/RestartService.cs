@@ -171,7 +171,7 @@ namespace PriraVik.Desktop.Restart.Services
         {
             // Loading or saving settings drops any pending countdown.
             _CountDown = null;
-            SettingsImplementationLevel sil = SettingsImplementationLevel.User;
+            SettingsImplementationLevel sil = SettingsImplementationLevel.Machine;
             string machine = System.Environment.MachineName;
 
             var cachesettings = _Container.Resolve<ISettingsCollection>(SettingsName.Name);
