@@ -19,6 +19,8 @@ namespace PriraVik.Tests.DataProviders
         private const string ExportQueue = "CREATE TABLE \"ExportOnDemands\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"FieldValues\" TEXT, \"IntegrationID\" INTEGER, \"Exported\" BIT, \"LastExportedTime\" DATETIME, \"Deleted\" BIT, \"UniqueIDOrTrackingNumber\" TEXT, \"ObjectType\" TEXT)";
         private const string SubItems = "CREATE TABLE \"IntegrationWizardEventSubItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"ObjectXML\" TEXT, \"ObjectType\" TEXT, \"SubType\" INTEGER, \"JoinType\" INTEGER, \"Description\" TEXT, \"UniqueID\" TEXT, \"EventID\" INTEGER, \"SortIndex\" INTEGER)";
 
+        private const string Events = "CREATE TABLE \"IntegrationWizardEvents\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"Description\" TEXT, \"ListeningEventID\" TEXT, \"IntegrationID\" INTEGER)";
+
         private readonly SettingsFolderFixture _folder;
 
         public IntegrationDataProviderTests(SettingsFolderFixture folder)
@@ -64,6 +66,28 @@ namespace PriraVik.Tests.DataProviders
             Assert.Equal(id, stored.DatabaseID);
             Assert.Equal(2, stored.DatabaseItemJoinType);
             Assert.Equal(new List<string> { "a", "b" }, stored.Item);
+        }
+
+        /// <summary>
+        /// An action the Link editor (049) adds under ACTION, joined AND, is stored with its kind
+        /// and join, and the event provider files it as an action, not as a listened event.
+        /// </summary>
+        [Fact]
+        public void ActionItemIsReadBackAndFiledAsAnAction()
+        {
+            LocalDatabase.Create(_folder.Root, SubItems, Events);
+            IUnityContainer c = Module();
+            var events = c.Resolve<IIntegrationWizardEventProvider>();
+            int eventId = events.Insert(new WizardEvent { IntegrationID = 3, Description = "On ship" });
+            var subItems = c.Resolve<IIntegrationWizardEventSubItemProvider>();
+            subItems.Insert(new WizardEventSubItem { EventID = eventId, Name = "Sleep", ItemType = SubItemType.ACTION, JoinType = SubItemJoinType.AND, Item = new List<string> { "5" } });
+
+            WizardEventSubItem stored = Assert.Single(subItems.GetEvent(eventId));
+            Assert.Equal(SubItemType.Action, stored.ItemType);
+            Assert.Equal(SubItemJoinType.And, stored.JoinType);
+            WizardEvent read = events.Get(eventId);
+            Assert.Single(read.ActionSettings);
+            Assert.Empty(read.Events);
         }
     }
 }

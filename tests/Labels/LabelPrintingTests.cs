@@ -67,6 +67,8 @@ namespace PriraVik.Tests.Labels
             Func<PrintDocumentType, IIndividualDocumentPrintService> serviceFor = t => services.Single(s => s.SupportedFormat == t);
 
             Assert.IsType<PrintZPL>(serviceFor(PrintDocumentType.ZPL));
+            // 028 types its Zebra labels Zpl.
+            Assert.IsType<PrintZPL>(serviceFor(PrintDocumentType.Zpl));
             Assert.IsType<PrintXPS>(serviceFor(PrintDocumentType.XPS));
             Assert.IsType<PrintOXPS>(serviceFor(PrintDocumentType.OXPS));
             Assert.IsType<PrintRTF>(serviceFor(PrintDocumentType.RTF));
