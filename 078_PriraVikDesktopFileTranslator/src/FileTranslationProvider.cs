@@ -218,7 +218,7 @@ namespace PriraVik.Desktop.File.Translator
             {
                 if (id > 0 && id != null)
                 {
-                    if (datasourceType == ExportType.Simple)
+                    if (datasourceType == ExportType.Database)
                     {
                         _SettingFileProvider.Delete(id.Value);
                     }

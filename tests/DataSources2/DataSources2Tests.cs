@@ -120,10 +120,6 @@ CREATE TABLE [DataProviderTypeVerbs] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT
         {
             string file = LocalDatabase.Create();
             Run(file, OdbcTables);
-            // 006's mapping store reads the connection saved under this association.
-            var connection = new PriraVik.Client.Infrastructure.Settings.DatabaseConnection();
-            connection.Load();
-            connection.Save(PriraVik.Client.Infrastructure.Settings.SettingsImplementationLevel.Global, "DatabaseConnection");
             var c = LocalDatabase.Container();
             c.RegisterType<IDataProviderProvider, DataProviderProvider>();
             c.RegisterType<IProviderSourceProvider, PriraVik.Data.SQLProvider.ProviderSourceProvider>();

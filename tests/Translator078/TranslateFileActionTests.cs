@@ -128,8 +128,8 @@ namespace PriraVik.Tests.Translator078
                 Description = "Each contact's town",
                 ImportID = Save(database, "Contacts in", import, subType),
                 ExportID = Save(database, "Towns out", export, subType),
-                ImportDatasourceType = ExportType.Data_file,
-                ExportDatasourceType = ExportType.Data_file
+                ImportDatasourceType = ExportType.Simple,
+                ExportDatasourceType = ExportType.Simple
             });
             string input = Path.Combine(_folder.Root, "contacts.txt");
             File.WriteAllText(input, "Contact|Town\r\nAnn|Oslo\r\nBob|Rome\r\n");
@@ -183,8 +183,8 @@ namespace PriraVik.Tests.Translator078
                 Description = "d",
                 ImportID = Save(database, "Contacts in", new ImportMappingModel { SimpleImport = true }, subType),
                 ExportID = Save(database, "Towns out", new ExportTemplate { SimpleExport = true }, subType),
-                ImportDatasourceType = ExportType.Data_file,
-                ExportDatasourceType = ExportType.Data_file
+                ImportDatasourceType = ExportType.Simple,
+                ExportDatasourceType = ExportType.Simple
             });
 
             provider.Delete(translation);

@@ -11,10 +11,11 @@ namespace PriraVik.Client.Infrastructure.Services
         None,
         /// <summary>The translated rows are handed back as a DataTable, not written to a file (078).</summary>
         DataTable,
-        /// <summary>Names 078 (File Translator) uses for the same kinds: a simple (file) mapping, and the
-        /// data source type codes it stores ("A" a data file, "B" a database, i.e. an advanced mapping).</summary>
+        /// <summary>Names 078 (File Translator) uses for the same kinds: a simple mapping, and the data
+        /// source type codes it stores ("B" Database, a simple mapping kept in the setting-file store,
+        /// which 078's delete and clone send to ISettingFileProvider; "A" Data_file, an advanced one).</summary>
         Simple = Basic,
-        Data_file = Basic,
-        Database = Advanced
+        Database = Basic,
+        Data_file = Advanced
     }
 }

@@ -201,14 +201,14 @@ namespace PriraVik.Client.Infrastructure.Settings
         }
 
         /// <summary>
-        /// A local collection keeps one file for each level unless it holds one machine-wide value
-        /// (the database connection), which every level reads.
+        /// A local collection keeps one file for each level and association unless it holds one
+        /// machine-wide value (the database connection), which every level and association reads.
         /// </summary>
         protected virtual bool LocalFileForEachLevel { get { return true; } }
 
         private string LocalFile(SettingsImplementationLevel level, string association)
         {
-            if (!LocalFileForEachLevel) level = SettingsImplementationLevel.Global;
+            if (!LocalFileForEachLevel) { level = SettingsImplementationLevel.Global; association = ""; }
             string name = Path.GetFileNameWithoutExtension(LocalFileName) + "_" + level.StoredName() +
                 (string.IsNullOrEmpty(association) ? "" : "_" + association) + Path.GetExtension(LocalFileName);
             return Path.Combine(LocalPath, name);

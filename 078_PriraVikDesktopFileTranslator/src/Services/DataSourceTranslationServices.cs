@@ -271,7 +271,7 @@ namespace PriraVik.Desktop.File.Translator.Services
             ISettingFileProvider _SettingFileProvider = _Container.Resolve<ISettingFileProvider>();
             if (id > 0)
             {
-                if (datasourceType == ExportType.Simple)
+                if (datasourceType == ExportType.Database)
                 {
                     var item = _SettingFileProvider.GetItem(id);
                     item.DatabaseID = null;
