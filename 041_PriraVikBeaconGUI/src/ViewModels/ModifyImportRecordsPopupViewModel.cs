@@ -603,7 +603,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                                 // the records unchanged.
                                 if (rep != null && rep.Destination != null && rep.Destination.City != null && rep.Destination.City != "")
                                 {
-                                    foreach (ImportedRecord rec in Records.Where(k1 => k1.TrackingNumber == k1.TrackingNumber))
+                                    foreach (ImportedRecord rec in Records.Where(k1 => k1.TrackingNumber == rep.TrackingNumber))
                                     {
                                         rec.DestinationCityName = rep.Destination.City;
                                         rec.DestinationLocationCode = rep.Destination.PostalCode;
