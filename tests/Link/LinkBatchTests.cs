@@ -2,16 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Integration;
+using PriraVik.Client.Infrastructure.IntegrationWizard;
+using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.DataHelper.ImportTemplate;
+using PriraVik.Desktop.Integration.GUI.Events;
 using PriraVik.Desktop.Integration.GUI.Models;
+using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Actions;
+using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels;
+using PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views;
 using PriraVik.Integration.Business;
 using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.DataProvider;
@@ -143,6 +150,54 @@ namespace PriraVik.Tests.Link
             Assert.Equal("Bob", provider.Items[1].DataSourceImportValues.First(v => v.Description == "Name").Value);
             Assert.Equal("job-1", started);
             Assert.Equal(new object[] { "job-1", 2, 1, 1 }, new object[] { completed.JobID, completed.RowCount, completed.Successes, completed.Failures });
+        }
+
+        private class MessageBoxView : IMessageBoxActionPopupView
+        {
+            public IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+        }
+
+        /// <summary>
+        /// The message box action, whose setup popup (091) stores it as a logic item, runs when
+        /// the event it was saved under fires.
+        /// </summary>
+        [Fact]
+        public void ActionStoredAsALogicItemRunsWhenItsEventFires()
+        {
+            IUnityContainer c = Program(new RecordingBatchProvider());
+            c.RegisterType<IEvent, FileProcessedEvent>("FileProcessed");
+            c.RegisterType<IAction, MessageBoxAction>("MessageBox");
+            c.RegisterType<IMessageBoxActionPopupView, MessageBoxView>();
+            LocalDatabase.Create(_folder.Root, Integrations, Mappings,
+                "CREATE TABLE \"IntegrationWizardEvents\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"Description\" TEXT, \"ListeningEventID\" TEXT, \"IntegrationID\" INTEGER)",
+                "CREATE TABLE \"IntegrationWizardEventSubItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"ObjectXML\" TEXT, \"ObjectType\" TEXT, \"SubType\" INTEGER, \"JoinType\" INTEGER, \"Description\" TEXT, \"UniqueID\" TEXT, \"EventID\" INTEGER, \"SortIndex\" INTEGER)");
+            int profile = c.Resolve<IIntegrationProvider>().Insert(new PriraVik.Integration.Business.Integration { Name = "Tell", IntegrationType = IntegrationTypes.Integration });
+            int eventId = c.Resolve<IIntegrationWizardEventProvider>().Insert(new WizardEvent { IntegrationID = profile, Description = "File done" });
+            c.Resolve<IIntegrationWizardEventSubItemProvider>().Insert(new WizardEventSubItem { EventID = eventId, ItemType = SubItemType.Event, UniqueID = "FileProcessedFromLink_20160816_NZ", Item = new ProcessedFileEventSettings() });
+            var popup = c.Resolve<MessageBoxActionPopupViewModel>();
+            popup.EventParentID = eventId;
+            popup.Text = "Batch file read";
+            popup.SaveCommand.Execute(null);
+            var events = c.Resolve<IEventAggregator>();
+            var loaded = new ManualResetEventSlim();
+            events.GetEvent<StatusDialogCanceled>().Subscribe(s => loaded.Set(), true);
+            var shown = new List<string>();
+            events.GetEvent<DisplayMessageEvent>().Subscribe(m => shown.Add(m.MessageContents), true);
+
+            var engine = c.Resolve<IIntegrationWizardEngine>();
+            try
+            {
+                engine.SetIntegration(profile);
+                Assert.True(loaded.Wait(20000));
+                engine.ProcessEvent("FileProcessedFromLink_20160816_NZ");
+            }
+            finally
+            {
+                events.GetEvent<ExitApplicationNotification>().Publish("closing");
+            }
+
+            Assert.Equal(new[] { "Batch file read" }, shown);
         }
 
         [Fact]

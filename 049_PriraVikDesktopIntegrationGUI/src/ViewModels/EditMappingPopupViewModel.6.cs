@@ -346,7 +346,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 ObjectsToFields.SetFields(ref fieldAction, importValues);
                 WizardEventSubItem newFieldAction = new WizardEventSubItem
                 {
-                    ItemType = SubItemType.FieldAction,
+                    ItemType = SubItemType.Event,
                     EventID = eventid,
                     Name = "Field Lost Focus: " + IntegrationType.ListeningFieldEventName,
                     UniqueID = "FldEvt-8B4C4FD29A963EE8B8C91845",
