@@ -476,7 +476,7 @@ namespace PriraVik.Desktop.Link.ActionEvents.IO.ViewModels
                 }
 
 
-                ret.ItemType = SubItemType.Action;
+                ret.ItemType = SubItemType.Logic;
                 return ret;
             }
         }
