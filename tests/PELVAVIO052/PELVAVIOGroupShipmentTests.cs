@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
 using Microsoft.Practices.Prism.Events;
 using PELVAVIO.Shipping.BusinessObjects;
@@ -24,6 +22,8 @@ using IPrinters = PELVAVIO.Shipping.BusinessObjects.Services.IPrinters;
 using Address = PELVAVIO.Shipping.BusinessObjects.Address;
 using GUIShipment = PELVAVIO.Shipping.GUI.Models.Shipment;
 
+using PriraVik.Tests.ScreenJobs;
+
 namespace PriraVik.Tests.PELVAVIO052
 {
     /// <summary>
@@ -32,28 +32,6 @@ namespace PriraVik.Tests.PELVAVIO052
     /// </summary>
     public class PELVAVIOGroupShipmentTests
     {
-        /// <summary>Answers every call of T through the given function; false only where it says so.</summary>
-        internal class Stand<T> : RealProxy
-        {
-            private readonly Func<IMethodCallMessage, object> _answer;
-            public Stand(Func<IMethodCallMessage, object> answer) : base(typeof(T)) { _answer = answer; }
-
-            public static T Of(Func<IMethodCallMessage, object> answer = null)
-            {
-                return (T)new Stand<T>(answer ?? (m => null)).GetTransparentProxy();
-            }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                object value = _answer(call);
-                var type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
-                if (value == null && type == typeof(bool)) value = true;
-                else if (value == null && type.IsValueType && type != typeof(void)) value = Activator.CreateInstance(type);
-                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         [Fact]
         public void ReceiversAreShippedTheSetDelayApartAndTheirFailuresReturned()
         {
@@ -64,7 +42,7 @@ namespace PriraVik.Tests.PELVAVIO052
             c.RegisterInstance(Stand<ILogger>.Of());
             c.RegisterInstance(Stand<IDispatcher>.Of());
             c.RegisterInstance(Stand<ITNTShipmentProcessLogging>.Of());
-            c.RegisterInstance(Stand<IIntegrationHelper>.Of());
+            c.RegisterInstance(Stand<IIntegrationHelper>.Of(m => ((System.Reflection.MethodInfo)m.MethodBase).ReturnType == typeof(bool) ? (object)true : null));
             c.RegisterInstance(Stand<IUser>.Of(m => m.MethodName == "get_IsAuthenticated" ? (object)false : null));
             c.RegisterInstance(Stand<IPrinters>.Of(m => new Printer()));
             c.RegisterInstance(Stand<ITNTShipmentValidation>.Of(m => new ValidationResponse()));

@@ -17,6 +17,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Tests.Infrastructure;
 using PriraVik.Tests.PELVAVIO2;
+using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Unity.Lifetime;
 using Xunit;
@@ -65,7 +66,7 @@ namespace PriraVik.Tests.PELVAVIO052
             var c = new UnityContainer();
             c.RegisterInstance<IEventAggregator>(new EventAggregator());
             c.RegisterInstance<IApplicationCommands>(null);
-            c.RegisterInstance(PELVAVIOGroupShipmentTests.Stand<ITNTTemplatesProvider>.Of(m => m.MethodName == "GetAsync" ? Task.FromResult(saved) : null));
+            c.RegisterInstance(Stand<ITNTTemplatesProvider>.Of(m => m.MethodName == "GetAsync" ? Task.FromResult(saved) : null));
 
             var popup = new ShippingTemplatesPopupViewModel(null, c.Resolve<IEventAggregator>(), c, new EnterpriseLibraryLoggerAdapter(), null);
 
