@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Microsoft.Practices.Prism.Events;
@@ -7,6 +8,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Authentication;
+using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
@@ -16,8 +18,11 @@ using PriraVik.Desktop.Rating.Services;
 using PriraVik.Desktop.Rating.ViewModels;
 using PriraVik.Desktop.Rating.Views;
 using PriraVik.Rating.BusinessObjects.Enums;
+using PriraVik.Tests.Data;
+using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
+using Commodity = PriraVik.BusinessObjects.Commodity;
 using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
 using Message = PriraVik.Client.Infrastructure.Message;
 
@@ -35,12 +40,15 @@ namespace PriraVik.Tests.Rating021
             public int DisplayIndex { get; set; }
         }
 
-        [Fact]
-        public void QuoteRatesTheShipmentTheScreenFieldsHold()
+        private sealed class EulaView : IAcceptEULAPopupView
         {
-            var engine = new RateFromShippingTests.Engine();
-            engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.PriorityOvernight, 41.5m, 52m, new DateTime(2024, 5, 3)));
-            var c = new UnityContainer();
+            public IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+        }
+
+        /// <summary>The rates screen as the program makes it, rating through the given engine.</summary>
+        private static RatingViewModel Screen(IUnityContainer c, RateFromShippingTests.Engine engine)
+        {
             var events = new EventAggregator();
             c.RegisterInstance<IEventAggregator>(events);
             c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
@@ -55,14 +63,24 @@ namespace PriraVik.Tests.Rating021
             sender.SetSender(new Sender { AccountNumber = "123456789", Country = "US", PostalCode = "38017", City = "Collierville", State = "TN" });
             c.RegisterInstance<ICurrentSender>(sender);
             var screen = new RatingViewModel(null, events, c, new EnterpriseLibraryLoggerAdapter(), new UserSecurityPermissions());
+            // The screen fills the sender from the current sender once it has loaded.
+            Assert.True(SpinWait.SpinUntil(() => screen.ScreenInformation.SenderZip == "38017", TimeSpan.FromSeconds(30)));
+            return screen;
+        }
+
+        [Fact]
+        public void QuoteRatesTheShipmentTheScreenFieldsHold()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.PriorityOvernight, 41.5m, 52m, new DateTime(2024, 5, 3)));
+            var c = new UnityContainer();
+            var screen = Screen(c, engine);
+            var events = c.Resolve<IEventAggregator>();
             Message shown = null;
             RateAllPopupViewModel popup = null;
             var opened = new ManualResetEventSlim();
             events.GetEvent<DisplayMessageEvent>().Subscribe(m => { shown = m; opened.Set(); }, true);
             events.GetEvent<OpenPopupWindow>().Subscribe(vm => { popup = vm as RateAllPopupViewModel; opened.Set(); }, true);
-
-            // The screen fills the sender from the current sender once it has loaded.
-            Assert.True(SpinWait.SpinUntil(() => screen.ScreenInformation.SenderZip == "38017", TimeSpan.FromSeconds(30)));
 
             // What the screen's fields write.
             screen.ScreenInformation.SelectedRatingType = RatingType.Rating;
@@ -86,6 +104,87 @@ namespace PriraVik.Tests.Rating021
             Assert.Equal(2, row.NumberOfPackages);
             Assert.Equal(4.5, row.Weight);
             Assert.Equal("41.50 USD", popup.Items.Single(i => i.Reply != null).FormattedNet);
+        }
+
+        /// <summary>
+        /// A quote of the screen's default rating type keeps the package rows, so a second quote
+        /// rates them again (only transit-time and quick-quote requests clear them).
+        /// </summary>
+        [Fact]
+        public void ASecondQuoteSendsThePackageRowsAgain()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.PriorityOvernight, 41.5m, 52m, new DateTime(2024, 5, 3)));
+            var screen = Screen(new UnityContainer(), engine);
+            var us = new Country { Code = "US", Name = "United States" };
+            screen.ScreenInformation.SelectedSenderCountry = us;
+            screen.ScreenInformation.SelectedRecipientCountry = us;
+            screen.ScreenInformation.RecipientZip = "10001";
+            screen.ScreenInformation.SelectedServiceType = ServiceType.PriorityOvernight;
+            screen.Packages[0].NumberOfPackages = 2;
+            screen.Packages[0].Weight = 4.5m;
+
+            screen.QuoteCommandExecute(null).Wait();
+            engine.Asked = null;
+            screen.QuoteCommandExecute(null).Wait();
+
+            Package row = Assert.Single(engine.Asked.Packages);
+            Assert.Equal(2, row.NumberOfPackages);
+            Assert.Equal(4.5, row.Weight);
+        }
+
+        /// <summary>
+        /// The freight spot quote asks for its licence agreement until the user accepts it; once
+        /// accepted on this machine, Quote goes on to the quote.
+        /// </summary>
+        [Fact]
+        public void FreightSpotQuoteAsksForItsAgreementUntilTheUserAcceptsIt()
+        {
+            LocalDatabase.Create();
+            IUnityContainer c = LocalDatabase.Container();
+            c.RegisterType<ISettingsProvider, PriraVik.Data.SQLProvider.SettingsProvider>();
+            c.RegisterType<IAcceptEULAPopupView, EulaView>();
+            var screen = Screen(c, new RateFromShippingTests.Engine());
+            var agreements = new List<AcceptEULAPopupViewModel>();
+            c.Resolve<IEventAggregator>().GetEvent<OpenPopupWindow>().Subscribe(vm => { if (vm is AcceptEULAPopupViewModel) agreements.Add((AcceptEULAPopupViewModel)vm); }, true);
+
+            screen.QuoteFSQCommand.Execute(null);
+            Assert.Single(agreements).AcceptCommand.Execute(null);
+            screen.QuoteFSQCommand.Execute(null);
+
+            Assert.Single(agreements);
+        }
+
+        /// <summary>
+        /// A commodity added with "Save to database" is stored under the ID typed in the ID box,
+        /// and choosing that ID again loads it into the form.
+        /// </summary>
+        [Fact]
+        public void ACommoditySavedUnderItsIdIsLoadedWhenThatIdIsChosen()
+        {
+            var c = new UnityContainer();
+            Commodity saved = null;
+            c.RegisterInstance(Stand<ICommodityProvider>.Of(m => { if (m.MethodName == "Insert") saved = (Commodity)m.Args[0]; return null; }));
+            var screen = Screen(c, new RateFromShippingTests.Engine());
+            // An international shipment enables the Commodities tab; typing an ID there starts the form.
+            screen.ScreenInformation.SelectedRecipientCountry = new Country { Code = "CA", Name = "Canada" };
+            Assert.True(SpinWait.SpinUntil(() => screen.TabCommoditiesEnabled, TimeSpan.FromSeconds(30)));
+            screen.TabCommoditesSelected = true;
+            screen.SelectedCommodityCode = "widget";
+            screen.CurrentCommodity.Country = new Country { Code = "US", Name = "United States" };
+            screen.CurrentCommodity.Description = "Steel widget";
+            screen.CurrentCommodity.UnitOfMeasure = UnitOfMeasure.DOZ;
+            screen.CurrentCommodity.UnitValue = 2.5m;
+            screen.AddCommodityToDatabase = true;
+
+            screen.CommodityAddCommand.Execute(null);
+
+            Assert.True(SpinWait.SpinUntil(() => screen.Commodities.Count == 1, TimeSpan.FromSeconds(30)));
+            Assert.Equal("widget", saved.ID);
+            Assert.Equal("Steel widget", saved.Description);
+            Assert.True(string.IsNullOrEmpty(screen.CurrentCommodity.Description));
+            screen.SelectedCommodityCode = "widget";
+            Assert.Equal("Steel widget", screen.CurrentCommodity.Description);
         }
     }
 }

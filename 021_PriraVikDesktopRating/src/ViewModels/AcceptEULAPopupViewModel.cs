@@ -180,15 +180,16 @@ namespace PriraVik.Desktop.Rating.ViewModels
         }
 
         /// <summary>
-        /// Resolves the settings object fresh from the container and saves at user level keyed by
-        /// the current machine name, so acceptance on one machine does not carry to another.
+        /// Resolves the settings object fresh from the container and saves at machine level keyed
+        /// by the current machine name, where the rates screen reads it, so acceptance on one
+        /// machine does not carry to another.
         /// </summary>
         private void SetEULAStatus(bool value)
         {
             string machinename = Environment.MachineName;
             var eulaStatusSettings = _Container.Resolve<LORLEBEXEulaAcceptedSettings>();
             eulaStatusSettings.EULAAccepted = value;
-            eulaStatusSettings.Save(SettingsImplementationLevel.User, machinename);
+            eulaStatusSettings.Save(SettingsImplementationLevel.Machine, machinename);
         }
 
         #endregion

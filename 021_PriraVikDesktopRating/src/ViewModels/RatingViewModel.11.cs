@@ -483,7 +483,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
 
                 // For transit-time and quick-quote requests the package rows are cleared
                 // afterwards. Rating results keep them.
-                if (this.ScreenInformation.SelectedRatingType != RatingType.Rating)
+                if (this.ScreenInformation.SelectedRatingType == RatingType.Time_In_Transit || this.ScreenInformation.SelectedRatingType == RatingType.QuickQuote)
                 {
                     this.Packages.Clear();
                 }
