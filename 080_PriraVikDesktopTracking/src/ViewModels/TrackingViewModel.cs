@@ -381,6 +381,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             set
             {
                 _WatchList = value;
+                OnPropertyChanged("WatchList");
             }
         }
 
