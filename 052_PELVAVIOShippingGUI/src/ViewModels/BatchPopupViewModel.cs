@@ -376,6 +376,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             {
                 _SelectedFailedBatch = value;
                 OnPropertyChanged("SelectedFailedBatch");
+                // Delete errors acts on a chosen failed batch, not the placeholder.
+                EnableBatchDeleteButton = value != null && !string.IsNullOrEmpty(value.BatchID);
 
                 // Every selection change, including to null or to the placeholder entry, clears
                 // and reloads the error grid.

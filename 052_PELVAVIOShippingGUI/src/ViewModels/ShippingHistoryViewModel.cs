@@ -443,6 +443,11 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     SelectedItemPackages.Clear();
                     SelectedPackageArticles.Clear();
                 }
+                // The row's own flags enable the history buttons.
+                CanShip = value != null && value.CanShip;
+                CanEdit = value != null && value.CanEdit;
+                CanPrint = value != null && value.CanPrint;
+                CanDelete = value != null && value.CanDelete;
 
                 OnPropertyChanged("SelectedHistoryItem");
             }
