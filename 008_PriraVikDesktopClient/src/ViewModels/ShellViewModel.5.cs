@@ -611,30 +611,39 @@ namespace PriraVik.Desktop.Client.ViewModels
         private void ShowPasswordBox(DisplayPasswordPayload p)
         {
             if (p == null) return;
-            PasswordPopupViewModel vm = _container.Resolve<PasswordPopupViewModel>();
-            vm.PasswordGUID = p.GUID;
-            vm.Message = p.DisplayText;
-            vm.Caption = p.DisplayTitle;
-            _eventAggregator.GetEvent<OpenPopupWindow>().Publish(vm);
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                PasswordPopupViewModel vm = _container.Resolve<PasswordPopupViewModel>();
+                vm.PasswordGUID = p.GUID;
+                vm.Message = p.DisplayText;
+                vm.Caption = p.DisplayTitle;
+                _eventAggregator.GetEvent<OpenPopupWindow>().Publish(vm);
+            }));
         }
 
         private void ShowDialogBox(DialogBox db)
         {
             if (db == null) return;
-            IDialogBoxPopupViewModel vm = _container.Resolve<IDialogBoxPopupViewModel>();
-            vm.Title = db.Title;
-            vm.Message = db.Message;
-            vm.GUID = db.MessageBoxID;
-            vm.Buttons = db.Buttons;
-            _container.Resolve<IApplicationCommands>().OpenPopupView(db.Title, vm);
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                IDialogBoxPopupViewModel vm = _container.Resolve<IDialogBoxPopupViewModel>();
+                vm.Title = db.Title;
+                vm.Message = db.Message;
+                vm.GUID = db.MessageBoxID;
+                vm.Buttons = db.Buttons;
+                _eventAggregator.GetEvent<OpenPopupWindow>().Publish((PopupViewModelBase)vm);
+            }));
         }
 
         private void CICLoginRequested(CICLoginRequestPayload p)
         {
             if (p == null) return;
-            PriraVikEmployeeVerificationPopupViewModel vm = _container.Resolve<PriraVikEmployeeVerificationPopupViewModel>();
-            vm.PasswordBoxGUID = p.GUID;
-            _eventAggregator.GetEvent<OpenPopupWindow>().Publish(vm);
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                PriraVikEmployeeVerificationPopupViewModel vm = _container.Resolve<PriraVikEmployeeVerificationPopupViewModel>();
+                vm.PasswordBoxGUID = p.GUID;
+                _eventAggregator.GetEvent<OpenPopupWindow>().Publish(vm);
+            }));
         }
 
         private void HandleAddressLookup(AddressBookSearchFormPayload p)
