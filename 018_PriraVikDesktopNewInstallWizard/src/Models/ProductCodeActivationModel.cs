@@ -283,6 +283,7 @@ namespace PriraVik.Desktop.NewInstallWizard.Models
                         pc.EmployeeID = p.EmployeeID;
                         pc.ProductCode = p.ProductCode;
                         pc.SolutionID = p.ModuleID;
+                        pc.CheckDigit = p.CheckCode;
                         pc.ModuleName = p.ModuleName;
                         if (pc.ModuleName == "")
                         {
@@ -380,6 +381,7 @@ namespace PriraVik.Desktop.NewInstallWizard.Models
                     p.EmployeeID = product.EmployeeID;
                     p.ProductCode = product.ProductCode;
                     p.SolutionID = product.ModuleID;
+                    p.CheckDigit = product.CheckCode;
                     p.ModuleName = product.ModuleName;
                     if (p.ModuleName == "")
                     {
@@ -462,6 +464,7 @@ namespace PriraVik.Desktop.NewInstallWizard.Models
                     p.EmployeeID = product.EmployeeID;
                     p.ProductCode = product.ProductCode;
                     p.SolutionID = product.ModuleID;
+                    p.CheckDigit = product.CheckCode;
                     p.ModuleName = product.ModuleName;
                     if (p.AccountNumber == null || p.AccountNumber.Trim() == "")
                     {
