@@ -296,7 +296,7 @@ namespace PriraVik.Desktop.Client
             s.Add("Scripts", icon, typeof(TranslationScriptingPopupViewModel), "Shell_Scripts", "C# translation scripts");
             s.Add("Start Modules", icon, typeof(StartupModuleSettingPopupViewModel), "Shell_StartModules", "Screens opened at sign-in");
             s.Add("Locale", icon, typeof(SettingsLocalePopupViewModel), "Shell_Locale", "Language, country and date format");
-            s.Add("Configuration Password", icon, typeof(PasswordLockControlPanelPopupViewModel), "Shell_ConfigPassword", "Password of the control panel");
+            s.Add("Configuration Password", icon, typeof(UserPasswordPopupViewModel), "Shell_ConfigPassword", "Password of the control panel");
             s.Add("Application Updates", icon, typeof(BetaUpdatePopupViewModel), "Shell_AppUpdates", "Update channel");
             s.Add("Install Path", icon, typeof(AdjustInstallPathPopupViewModel), "Shell_InstallPath", "Folder of the installed program");
             s.Add("Execution Path", icon, typeof(ExecutionPathPopupViewModel), "Shell_ExecutionPath", "Where Toolbox runs from");
