@@ -216,6 +216,10 @@ namespace PriraVik.Desktop.Client.ViewModels
             String s = "";
 
             ISettingsContext scx = _Container.Resolve<ISettingsContext>();
+            // Read where the settings editor saves it: the context's level, under its name.
+            level = scx.ImplementationLevel;
+            if (level == SettingsImplementationLevel.Machine) s = scx.MachineName;
+            else if (level == SettingsImplementationLevel.User) s = scx.UserName;
             try
             {
                 ConfigurationDisplaySettings settings = _Container.Resolve<ConfigurationDisplaySettings>();
