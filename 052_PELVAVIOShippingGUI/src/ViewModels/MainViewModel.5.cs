@@ -294,7 +294,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
         /// <summary>
         /// Asks the user about an invoice value that does not match the customs total. Returns true
-        /// when the user answers No, which means the shipment goes back for editing.
+        /// when the user answers Cancel, which means the shipment goes back for editing.
         /// </summary>
         private async Task<bool> ContinueInvoiceValueEdit()
         {
@@ -330,10 +330,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             }).ContinueWith(antecedent =>
             {
-                if (status == DialogBoxStatus.No)
+                if (status == DialogBoxStatus.Cancel)
                 {
                     edit = true;
-                    // A shipment opened from history is cleared when the user answers No, unless
+                    // A shipment opened from history is cleared when the user answers Cancel, unless
                     // it is being printed from the ship form.
                     if (FromHistory && !PrintFromShipForm)
                         Clear(true, true);

@@ -299,8 +299,8 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                                 };
                                 db.Buttons.Yes = true;
                                 db.Buttons.No = true;
-                                // The status starts at Cancel, so if the dialog never returns OK
-                                // (or DoWork throws), the directory is kept. Only an OK result
+                                // The status starts at Cancel, so if the dialog never returns Yes
+                                // (or DoWork throws), the directory is kept. Only a Yes result
                                 // deletes it.
                                 var status = DialogBoxStatus.Cancel;
                                 var worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = false };
@@ -313,7 +313,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                                 {
                                     try
                                     {
-                                        if (status == DialogBoxStatus.OK)
+                                        if (status == DialogBoxStatus.Yes)
                                         {
                                             var fullPath = _Path + "\\" + mod.ModuleName;
                                             if (Directory.Exists(fullPath))
