@@ -348,6 +348,8 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                         _Mappings.Add(mapping.Get(child.DatabaseID.Value));
                     }
                 }
+                // The batch events fire on this engine, so its events are loaded as SetIntegration loads them.
+                _EventData = _Container.Resolve<PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders.IIntegrationWizardEventProvider>().LoadIntegrationEvents(_Integration.DatabaseID.Value).Where(e => e.DatabaseID.HasValue).ToList();
             }
         }
         private void PublishStatus(string msg, string jobID)

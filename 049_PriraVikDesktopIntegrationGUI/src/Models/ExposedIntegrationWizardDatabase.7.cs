@@ -68,18 +68,10 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 Log("[Integration Event Fired: " + wizardEvent.Description + "]");
                 List<PriraVik.Integration.Business.DataProviders.LogicItem> logic = wizardEvent.LogicSettings
                     .OfType<PriraVik.Integration.Business.DataProviders.LogicItem>().ToList();
-                // Some action setups (message box, notification area, password box, call
-                // integration) store their action as a logic item, so it is read back among the
-                // logic settings: a setting that only a registered action takes is applied as an
-                // action, after the event's own actions, in its order.
-                List<PriraVik.Integration.Business.DataProviders.LogicItem> storedAsLogic = logic.Where(k => k.Setting != null
-                    && _ActionTypes.Any(a => a.SettingType == k.Setting.GetType()) && !_LogicTypes.Any(l => l.SettingType == k.Setting.GetType())).ToList();
-                logic = logic.Except(storedAsLogic).ToList();
-                List<object> actionSettings = wizardEvent.ActionSettings.Concat(storedAsLogic.Select(k => k.Setting)).ToList();
-                List<string> actions = actionSettings.Where(k => k != null).Select(k => k.GetType().Name).ToList();
+                List<string> actions = wizardEvent.ActionSettings.Where(k => k != null).Select(k => k.GetType().Name).ToList();
                 if (ProcessLogic(logic, ref Values, actions))
                 {
-                    ApplyAction(actionSettings, ref Values);
+                    ApplyAction(wizardEvent.ActionSettings, ref Values);
                 }
             }
         }

@@ -594,7 +594,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 				toSave.Item = Item;
 				toSave.Name = Name;
 				toSave.JoinType = SubItemJoinType.Default;
-				toSave.ItemType = SubItemType.LogicItem;
+				toSave.ItemType = SubItemType.Action;
 				return toSave;
 			}
 		}

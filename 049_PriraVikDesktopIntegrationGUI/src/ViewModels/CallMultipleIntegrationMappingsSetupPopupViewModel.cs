@@ -421,10 +421,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 item.Item = Item;
                 item.Name = Name;
 
-                // This sub-item is always stored with an OR join and as a Filter type, matching
-                // SubItemType below.
+                // This sub-item is always stored with an OR join, as an action.
                 item.JoinType = SubItemJoinType.OR;
-                item.ItemType = SubItemType.Filter;
+                item.ItemType = SubItemType.Action;
 
                 return item;
             }
