@@ -280,7 +280,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                 item.Item = Item;
                 item.Name = Name;
                 item.JoinType = PriraVik.Client.Infrastructure.IntegrationWizard.SubItemJoinType.AutoAdd;
-                item.ItemType = PriraVik.Client.Infrastructure.IntegrationWizard.SubItemType.LogicItem;
+                item.ItemType = PriraVik.Client.Infrastructure.IntegrationWizard.SubItemType.Action;
 
                 return item;
             }
