@@ -122,12 +122,12 @@ namespace PriraVik.Desktop.Import.SQLCompact.ViewModels
         #region Objects
 
         /// <summary>
-        /// The setter raises no change notification, unlike the other properties here.
+        /// The connection the view edits; Clear and a successful Add put a new one in its place.
         /// </summary>
         public SQLCEConnection Connection
         {
             get { return _Connection; }
-            set { _Connection = value; }
+            set { _Connection = value; OnPropertyChanged("Connection"); }
         }
 
         #endregion
