@@ -66,7 +66,7 @@ namespace PriraVik.Tests.Link
             _folder = folder;
         }
 
-        private static IUnityContainer Program(RecordingBatchProvider provider)
+        internal static IUnityContainer Program(RecordingBatchProvider provider)
         {
             var c = new UnityContainer();
             c.RegisterInstance<IEventAggregator>(new EventAggregator());
@@ -100,9 +100,9 @@ namespace PriraVik.Tests.Link
         }
 
         /// <summary>Saves a batch profile with one import mapping of the Customers type.</summary>
-        private int SaveProfile(IUnityContainer c)
+        internal static int SaveProfile(IUnityContainer c, string root)
         {
-            LocalDatabase.Create(_folder.Root, Integrations, Mappings);
+            LocalDatabase.Create(root, Integrations, Mappings, Events, SubItems);
             int profile = c.Resolve<IIntegrationProvider>().Insert(new PriraVik.Integration.Business.Integration { Name = "Customer batch", IntegrationType = IntegrationTypes.Batch });
             var mapping = new IntegrationChildMapping
             {
@@ -125,7 +125,7 @@ namespace PriraVik.Tests.Link
         {
             var provider = new RecordingBatchProvider();
             IUnityContainer c = Program(provider);
-            int profile = SaveProfile(c);
+            int profile = SaveProfile(c, _folder.Root);
             string started = null;
             BatchCompleteEventArgs completed = null;
             c.Resolve<IEventAggregator>().GetEvent<BatchStarted>().Subscribe(s => started = s, true);
@@ -152,6 +152,9 @@ namespace PriraVik.Tests.Link
             Assert.Equal(new object[] { "job-1", 2, 1, 1 }, new object[] { completed.JobID, completed.RowCount, completed.Successes, completed.Failures });
         }
 
+        private const string Events = "CREATE TABLE \"IntegrationWizardEvents\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"Description\" TEXT, \"ListeningEventID\" TEXT, \"IntegrationID\" INTEGER)";
+        private const string SubItems = "CREATE TABLE \"IntegrationWizardEventSubItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"ObjectXML\" TEXT, \"ObjectType\" TEXT, \"SubType\" INTEGER, \"JoinType\" INTEGER, \"Description\" TEXT, \"UniqueID\" TEXT, \"EventID\" INTEGER, \"SortIndex\" INTEGER)";
+
         private class MessageBoxView : IMessageBoxActionPopupView
         {
             public IViewModel ViewModel { get; set; }
@@ -159,19 +162,18 @@ namespace PriraVik.Tests.Link
         }
 
         /// <summary>
-        /// The message box action, whose setup popup (091) stores it as a logic item, runs when
-        /// the event it was saved under fires.
+        /// The message box action saved through its setup popup (091) is stored as an action,
+        /// so it runs in its order when its event fires: before an action stored after it.
         /// </summary>
         [Fact]
-        public void ActionStoredAsALogicItemRunsWhenItsEventFires()
+        public void MessageBoxSavedThroughItsPopupIsAnActionAndRunsInItsOrder()
         {
             IUnityContainer c = Program(new RecordingBatchProvider());
             c.RegisterType<IEvent, FileProcessedEvent>("FileProcessed");
             c.RegisterType<IAction, MessageBoxAction>("MessageBox");
+            c.RegisterType<IAction, MaximizeWindowStateAction>("Maximize");
             c.RegisterType<IMessageBoxActionPopupView, MessageBoxView>();
-            LocalDatabase.Create(_folder.Root, Integrations, Mappings,
-                "CREATE TABLE \"IntegrationWizardEvents\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"Description\" TEXT, \"ListeningEventID\" TEXT, \"IntegrationID\" INTEGER)",
-                "CREATE TABLE \"IntegrationWizardEventSubItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"ObjectXML\" TEXT, \"ObjectType\" TEXT, \"SubType\" INTEGER, \"JoinType\" INTEGER, \"Description\" TEXT, \"UniqueID\" TEXT, \"EventID\" INTEGER, \"SortIndex\" INTEGER)");
+            LocalDatabase.Create(_folder.Root, Integrations, Mappings, Events, SubItems);
             int profile = c.Resolve<IIntegrationProvider>().Insert(new PriraVik.Integration.Business.Integration { Name = "Tell", IntegrationType = IntegrationTypes.Integration });
             int eventId = c.Resolve<IIntegrationWizardEventProvider>().Insert(new WizardEvent { IntegrationID = profile, Description = "File done" });
             c.Resolve<IIntegrationWizardEventSubItemProvider>().Insert(new WizardEventSubItem { EventID = eventId, ItemType = SubItemType.Event, UniqueID = "FileProcessedFromLink_20160816_NZ", Item = new ProcessedFileEventSettings() });
@@ -179,11 +181,16 @@ namespace PriraVik.Tests.Link
             popup.EventParentID = eventId;
             popup.Text = "Batch file read";
             popup.SaveCommand.Execute(null);
+            c.Resolve<IIntegrationWizardEventSubItemProvider>().Insert(new WizardEventSubItem { EventID = eventId, ItemType = SubItemType.Action, Item = new MaximizeWindowStateSettings() });
+            WizardEvent stored = c.Resolve<IIntegrationWizardEventProvider>().Get(eventId);
+            Assert.Empty(stored.LogicSettings);
+            Assert.Equal("Batch file read", Assert.IsType<PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models.MessageBox>(stored.ActionSettings[0]).Message);
             var events = c.Resolve<IEventAggregator>();
             var loaded = new ManualResetEventSlim();
             events.GetEvent<StatusDialogCanceled>().Subscribe(s => loaded.Set(), true);
             var shown = new List<string>();
             events.GetEvent<DisplayMessageEvent>().Subscribe(m => shown.Add(m.MessageContents), true);
+            events.GetEvent<WindowStateEvent>().Subscribe(w => shown.Add("window"), true);
 
             var engine = c.Resolve<IIntegrationWizardEngine>();
             try
@@ -197,14 +204,14 @@ namespace PriraVik.Tests.Link
                 events.GetEvent<ExitApplicationNotification>().Publish("closing");
             }
 
-            Assert.Equal(new[] { "Batch file read" }, shown);
+            Assert.Equal(new[] { "Batch file read", "window" }, shown);
         }
 
         [Fact]
         public void ReselectingTheLoadedProfileKeepsItsMappings()
         {
             IUnityContainer c = Program(new RecordingBatchProvider());
-            int profile = SaveProfile(c);
+            int profile = SaveProfile(c, _folder.Root);
             var engine = c.Resolve<IIntegrationWizardEngine>().GetNewIntegrationInstance(profile);
 
             engine.SetIntegration(profile);
