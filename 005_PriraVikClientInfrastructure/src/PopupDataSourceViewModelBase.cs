@@ -86,7 +86,7 @@ namespace PriraVik.Client.Infrastructure
 
         /// <summary>
         /// Set The WindowState of the Popup can be Maximized,Minimized, or Open
-        /// WindowStateClosed will automatically close this form
+        /// WindowStateClosed will automatically close this form, as will Hidden and Minimized
         /// </summary>
         public PopupWindowState WindowState
         {
@@ -99,7 +99,7 @@ namespace PriraVik.Client.Infrastructure
                 _WindowState = value;
                 OnPropertyChanged();
                 FocusStart = true;
-                if (value == PopupWindowState.Closed)
+                if (value == PopupWindowState.Closed || value == PopupWindowState.Hidden || value == PopupWindowState.Minimized)
                 {
                     try
                     {

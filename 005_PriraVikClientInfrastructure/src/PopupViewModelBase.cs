@@ -104,7 +104,8 @@ namespace PriraVik.Client.Infrastructure
 
         /// <summary>
         /// Set The WindowState of the Popup can be Maximized,Minimized, or Open
-        /// WindowStateClosed will automatically close this form
+        /// WindowStateClosed will automatically close this form, as will Hidden and Minimized, the
+        /// states popups put themselves away with; the handlers of the state run first
         /// </summary>
         public PopupWindowState WindowState
         {
@@ -119,7 +120,7 @@ namespace PriraVik.Client.Infrastructure
                 FocusStart = true;
                 // Closing hands this instance to IApplicationCommands; if resolving it fails, the
                 // error is swallowed and no close is issued.
-                if (value == PopupWindowState.Closed)
+                if (value == PopupWindowState.Closed || value == PopupWindowState.Hidden || value == PopupWindowState.Minimized)
                 {
                     try
                     {

@@ -34,8 +34,8 @@ namespace PriraVik.Client.Infrastructure
         closed = Closed,
         Closing = Closed,
         ClosedToRight = Closed,
-        // Minimized is a popup pushed behind another (the shell's commands); Hidden is one a view
-        // model has put away itself, on which several report that they closed without a result.
+        // Minimized and Hidden are what view models put themselves away with, and both close the
+        // popup; on Hidden several report that they closed without a result.
         Minimized,
         Minimize = Minimized,
         Min = Minimized,
@@ -47,8 +47,7 @@ namespace PriraVik.Client.Infrastructure
         Invisible = Hidden,
         EnabledHidden = Hidden,
         // States of their own: a view model starts in or closes to one of these (and 078's
-        // translation list pushes its menu flag while TopMost, 052's printer setup closes to
-        // Maximize), none is shown.
+        // translation list pushes its menu flag while TopMost), none is shown.
         Cancel,
         Validate,
         Inactive,

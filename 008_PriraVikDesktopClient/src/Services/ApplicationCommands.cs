@@ -776,7 +776,7 @@ namespace PriraVik.Desktop.Client.Services
 								}
 								else
 								{
-									// Opening a content module minimizes every docked popup first.
+									// Popups stay over a content module that opens; each closes itself.
 									ClosePopupViews();
 
 									// If a view of the same type is already in the region, it is
@@ -838,14 +838,7 @@ namespace PriraVik.Desktop.Client.Services
 
 		public void ClosePopupViews()
 		{
-			// Every view in the popup region must be an IView whose view model is a
-			// PopupViewModelBase; any other view throws here.
-			foreach (IView view in _regions.Regions[RegionNames.PopupRegion].Views)
-			{
-
-
-				((PriraVik.Client.Infrastructure.PopupViewModelBase)view.ViewModel).WindowState = PopupWindowState.Minimized;
-			}
+			// The popups are left open: the region shows them all, and each closes itself.
 		}
 		public void OpenPopupView(string title, Type viewType)
 		{
@@ -858,14 +851,7 @@ namespace PriraVik.Desktop.Client.Services
 				this.AdjustViewIndexes(RegionNames.PopupRegion);
 				_regions.AddToRegion(RegionNames.PopupRegion, vm2.View);
 			}
-			foreach (IView view in _regions.Regions[RegionNames.PopupRegion].Views)
-			{
-				if (view != vm2.View)
-				{
-
-					((PriraVik.Client.Infrastructure.PopupViewModelBase)view.ViewModel).WindowState = PopupWindowState.Minimized;
-				}
-			}
+			// The popups under it stay open and usable; the region shows them all.
 			_regions.Regions[RegionNames.PopupRegion].Activate(vm2.View);
 			try
 			{
@@ -899,17 +885,6 @@ namespace PriraVik.Desktop.Client.Services
 			{
 				this.AdjustViewIndexes(RegionNames.PopupRegion);
 				_regions.AddToRegion(RegionNames.PopupRegion, viewModel.View);
-			}
-			else
-			{
-				foreach (IView view in _regions.Regions[RegionNames.PopupRegion].Views)
-				{
-					if (view != viewModel.View)
-					{
-
-						((PriraVik.Client.Infrastructure.PopupViewModelBase)view.ViewModel).WindowState = PopupWindowState.Minimized;
-					}
-				}
 			}
 			// Index 0 sorts below the even indexes 2, 4 and so on given by AdjustViewIndexes, so
 			// this popup becomes first in the sorted order.

@@ -189,7 +189,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                     string msg = "A standalone version of Toolbox has been created in `" + Path + "` and a .bat launcher file was created on your desktop.  You may be required to make additional changes if you wish to redirect this version to an alternate module catalog.";
                     Message dialogMessage = new Message() { Title = "Files Copied", MessageContents = msg };
                     _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(dialogMessage);
-                    this.WindowState = PopupWindowState.Small;
+                    this.WindowState = PopupWindowState.Closed;
                 }
                 else
                 {
@@ -240,7 +240,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                         string msg = "A standalone version of Toolbox has been created in `" + Path + "` and a .bat launcher file was created on your desktop.  You may be required to make additional changes if you wish to redirect this version to an alternate module catalog.";
                         Message dialogMessage = new Message() { Title = "Files Copied", MessageContents = msg };
                         _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(dialogMessage);
-                        this.WindowState = PopupWindowState.Small;
+                        this.WindowState = PopupWindowState.Closed;
                         this.WindowState = PopupWindowState.Small;
                     }
                 }

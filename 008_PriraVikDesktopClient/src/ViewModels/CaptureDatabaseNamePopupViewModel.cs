@@ -77,9 +77,8 @@ namespace PriraVik.Desktop.Client.ViewModels
                             payload.GUID = this._GUID;
                             payload.DatabaseName = _Name;
                             _EventAggregator.GetEvent<DatabaseNameEvent>().Publish(payload);
-                            // Window state is switched back to Normal once the name has been
-                            // published.
-                            this.WindowState = PriraVik.Client.Infrastructure.PopupWindowState.Normal;
+                            // The popup closes once the name has been published.
+                            this.WindowState = PriraVik.Client.Infrastructure.PopupWindowState.Closed;
                         }
                     }, (param) => true);
                 }

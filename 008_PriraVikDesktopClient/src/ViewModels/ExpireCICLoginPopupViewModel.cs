@@ -141,7 +141,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                         // Runs after removal, so the status reads as expired and sign-out is
                         // hidden before the popup closes.
                         CheckLoginStatus();
-                        this.WindowState = PopupWindowState.Inactive;
+                        this.WindowState = PopupWindowState.Closed;
                     }
                         , (param) => true);
                 }

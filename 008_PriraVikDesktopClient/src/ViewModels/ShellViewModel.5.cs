@@ -199,6 +199,29 @@ namespace PriraVik.Desktop.Client.ViewModels
         #endregion
 
         #region Commands
+        private RelayCommand _ClosePopupCommand;
+        /// <summary>
+        /// The close button of a popup's frame, with the popup's view: the popup is set Closed, as
+        /// its own Close would set it, so its close handlers run; a view model without that state
+        /// is closed by the application commands.
+        /// </summary>
+        public ICommand ClosePopupCommand
+        {
+            get
+            {
+                if (_ClosePopupCommand == null)
+                    _ClosePopupCommand = new RelayCommand(param =>
+                    {
+                        IView view = param as IView;
+                        if (view == null) return;
+                        if (view.ViewModel is PopupDataSourceViewModelBase) ((PopupDataSourceViewModelBase)view.ViewModel).WindowState = PopupWindowState.Closed;
+                        else if (view.ViewModel is PopupViewModelBase) ((PopupViewModelBase)view.ViewModel).WindowState = PopupWindowState.Closed;
+                        else _container.Resolve<IApplicationCommands>().ClosePopupView(view);
+                    }, param => true);
+                return _ClosePopupCommand;
+            }
+        }
+
         /// <summary>
         /// Hot keys that modules registered (RegisterHotKeyEvent) call this with their ID; the press
         /// goes back to them as a HotKeyEvent.

@@ -108,7 +108,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                 HandlingCharge handlingch = this.HandlingCharge.CloneObject();
                                 this._EventAggregator.GetEvent<UpdateHandlingChargeEvent>().Publish(handlingch);
                                 // The popup closes only after the update event has been published.
-                                this.WindowState = PopupWindowState.Normal;
+                                this.WindowState = PopupWindowState.Closed;
                             }
                             catch (Exception ex)
                             {

@@ -107,9 +107,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             {
                                 try
                                 {
-                                    // Closing is done by setting the window state back to Normal;
-                                    // the popup base is expected to react to that change.
-                                    this.WindowState = PopupWindowState.Normal;
+                                    this.WindowState = PopupWindowState.Closed;
                                 }
                                 catch (Exception ex)
                                 {

@@ -66,7 +66,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         (
                         (param) =>
                         {
-                            this.WindowState = PopupWindowState.Normal;
+                            this.WindowState = PopupWindowState.Closed;
                         },
                         (param) => { return true; }
                         );

@@ -99,9 +99,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 {
                     _CloseCommand = new RelayCommand(param =>
                     {
-                        // The close command sets the state to Visible. Whatever closes the window
-                        // depends on how PopupViewModelBase reacts to that state.
-                        WindowState = PopupWindowState.Visible;
+                        WindowState = PopupWindowState.Closed;
                     },
                     (param) => { return true; }
                     );

@@ -102,7 +102,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             // The text is copied before the window state changes, so handlers that
                             // react to that change cannot alter the value that gets published.
                             string _responseTextBox = this.ResponseTextBox;
-                            WindowState = PopupWindowState.Visible;
+                            WindowState = PopupWindowState.Closed;
                             // PrintEvent subscribers receive the raw text. An empty string is
                             // passed through without any check, so subscribers must handle it.
                             _EventAggregator.GetEvent<PrintEvent>().Publish(_responseTextBox);
@@ -138,7 +138,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     {
                         try
                         {
-                            WindowState = PopupWindowState.Visible;
+                            WindowState = PopupWindowState.Closed;
                             // Clearing the text on cancel means a reference the user abandoned
                             // does not reappear, and it is never published.
                             ResponseTextBox = string.Empty;

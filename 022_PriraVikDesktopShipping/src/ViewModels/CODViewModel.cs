@@ -386,15 +386,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// <param name="container">The IUnityContainer object that is being used.</param>
         /// <param name="logger"> The ILogger to be used for logging </param>
         public CODViewModel(ICODView view, IEventAggregator eventAggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
-            : base(view, container, "Collect On Delivery", "Shipping", "COD", PopupWindowState.Closed)
+            : base(view, container, "Collect On Delivery", "Shipping", "COD", PopupWindowState.Hidden)
         {
             _eventaggregator = eventAggregator;
             _container = container;
             _logger = logger;
             _securityRegistry = securityRegistry;
-
-            // The popup is built in the Closed state and then set to Hidden here.
-            WindowState = PopupWindowState.Hidden;
 
             // Both option lists hold every value of their enum, in declaration order.
             ChargeTypes = new List<CODAddFreightCharges>();

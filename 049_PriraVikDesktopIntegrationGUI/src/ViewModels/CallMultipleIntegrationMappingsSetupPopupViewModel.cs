@@ -382,7 +382,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 {
                     _CancelCommand = new RelayCommand(param =>
                       {
-                          WindowState = PopupWindowState.Maximized;
+                          WindowState = PopupWindowState.Closed;
                       }, param => true);
                 }
 
@@ -463,7 +463,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                             // current state.
                             _EventAggregator.GetEvent<LogicItemSavedEvent>().Publish(DatabaseID.Value);
 
-                            WindowState = PopupWindowState.Maximized;
+                            WindowState = PopupWindowState.Closed;
                         }
                         catch (Exception ex)
                         {

@@ -471,9 +471,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                         DatabaseID = provider.Insert(Item);
 
                      _EventAggregator.GetEvent<LogicItemSavedEvent>().Publish(DatabaseID.Value);
-                     // The window shrinks only after a successful save. On failure it stays open
+                     // The popup closes only after a successful save. On failure it stays open
                      // and the error is shown as a message.
-                     WindowState = PopupWindowState.SmallWindow;
+                     WindowState = PopupWindowState.Closed;
                   }
                   catch (Exception ex)
                   {
@@ -537,7 +537,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             {
                _CancelCommand = new RelayCommand(param =>
                {
-                  WindowState = PopupWindowState.SmallWindow;
+                  WindowState = PopupWindowState.Closed;
                },
               param => true);
             }

@@ -125,7 +125,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         /// </summary>
         private void Cancel()
         {
-            WindowState = PopupWindowState.Cancel;
+            WindowState = PopupWindowState.Closed;
         }
 
         #endregion

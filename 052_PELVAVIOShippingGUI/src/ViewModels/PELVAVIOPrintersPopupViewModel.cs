@@ -586,11 +586,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     // printers without reloading.
                     _EventAggregator.GetEvent<PrinterSettingsChangedEvent>().Publish(new PrinterSettingsChangedPayload() { Printers = _Printers.GetPrinters() });
                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
-                    // Maximize is the same state that Cancel sets. Save and exit therefore leave
-                    // the window the same way Cancel does, but only after the settings have been
-                    // written.
+                    // Save and exit closes the popup as Cancel does, but only after the settings
+                    // have been written.
                     if (exit)
-                        WindowState = PopupWindowState.Maximize;
+                        WindowState = PopupWindowState.Closed;
 
                 
                     _EventAggregator.GetEvent<SettingsSaved>().Publish("Settings Saved");
@@ -1143,7 +1142,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     _CancelCommand = new RelayCommand(param =>
                     {
-                        this.WindowState = PopupWindowState.Maximize;
+                        this.WindowState = PopupWindowState.Closed;
                     },
                     param => true);
                 }

@@ -2236,10 +2236,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     _CancelCommand = new RelayCommand(
                     param =>
                     {
-                        // Dispose runs first, so the window is reset to Normal only after its
+                        // Dispose runs first, so the popup closes only after its
                         // collections and subscriptions have been released.
                         Dispose();
-                        WindowState = PopupWindowState.Normal;
+                        WindowState = PopupWindowState.Closed;
                     });
                 }
                 return _CancelCommand;

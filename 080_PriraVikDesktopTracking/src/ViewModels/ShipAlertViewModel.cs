@@ -197,7 +197,6 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             this._container = container;
             this._logger = logger;
             this._securityRegistry = securityRegistry;
-            this.WindowState = PopupWindowState.Hide;
             this.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(ShipAlertViewModel_PropertyChanged);
 
             // HandleSend receives completions for all requests and filters them by GUID. Dispose

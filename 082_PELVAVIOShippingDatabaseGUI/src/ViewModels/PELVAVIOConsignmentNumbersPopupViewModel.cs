@@ -195,7 +195,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
                 {
                     _CloseCommand = new RelayCommand((param) =>
                     {
-                        WindowState = PopupWindowState.Maximized;
+                        WindowState = PopupWindowState.Closed;
                     }, (param) => true);
                 }
                 return _CloseCommand;

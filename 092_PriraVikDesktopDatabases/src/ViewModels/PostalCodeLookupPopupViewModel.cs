@@ -126,10 +126,10 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
         private void PostalCodeLookupPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // The popup closes by moving to Validate, from Select, Close and the base class alike.
+            // The popup closes by moving to Closed, from Select, Close and its frame alike.
             // Only a close with _Selected still false publishes an empty result with Selected =
             // false, so the caller always hears back once.
-            if (e.PropertyName =="WindowState" && WindowState == PopupWindowState.Validate)
+            if (e.PropertyName =="WindowState" && WindowState == PopupWindowState.Closed)
             {
                 if (_Selected == false)
                 {
@@ -323,7 +323,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 // Set before the WindowState change so the property-changed
                                 // handler does not also publish the empty result.
                                 _Selected = true;
-                                WindowState = PopupWindowState.Validate;
+                                WindowState = PopupWindowState.Closed;
                             }
                         }
                     },
@@ -343,9 +343,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     _CloseCommand = new RelayCommand(param =>
                     {
                         // Forces the empty "not selected" result when the window moves to
-                        // Validate, even if something was picked earlier.
+                        // Closed, even if something was picked earlier.
                         _Selected = false;
-                        WindowState = PopupWindowState.Validate;
+                        WindowState = PopupWindowState.Closed;
                     },
                     param => true
                 );

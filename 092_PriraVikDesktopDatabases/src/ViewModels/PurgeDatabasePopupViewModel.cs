@@ -208,7 +208,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                             payload.DeleteType = this.SelectedSecuredList;
                             payload.EventID = PurgeID;
                             _EventAggregator.GetEvent<PurgeDatabaseEvent>().Publish(payload);
-                            WindowState = PopupWindowState.Validate;
+                            WindowState = PopupWindowState.Closed;
                         }
                     },
                     param => true
@@ -227,7 +227,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 {
                     _CancelCommand = new RelayCommand(param =>
                     {
-                        WindowState = PopupWindowState.Validate;
+                        WindowState = PopupWindowState.Closed;
                     },
                     param => true
                 );
