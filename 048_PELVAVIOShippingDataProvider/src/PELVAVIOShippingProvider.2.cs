@@ -238,7 +238,7 @@ namespace PELVAVIO.Shipping.DataProvider
                 }
                 // The status goes into the SQL as its enum name, which is the same text that
                 // FormatItem and FormatItemNoXML parse back with Enum.TryParse.
-                sql += " SET [ShipmentStatus] = '" + status.ToString() + "'";
+                sql += " SET [ShipmentStatus] = '" + status.MemberName() + "'";
                 // Deleting a shipment also blanks its stored XML. FromXML then gets an empty
                 // string rather than null for such rows.
                 if (status == ShipmentStatus.Deleted)
@@ -290,7 +290,7 @@ namespace PELVAVIO.Shipping.DataProvider
                 {
                     sql = "UPDATE [PELVAVIOShipmentItems]";
                 }
-                sql += " SET [ShipmentStatus] = '" + status.ToString() + "'";
+                sql += " SET [ShipmentStatus] = '" + status.MemberName() + "'";
                 if (status == ShipmentStatus.Deleted)
                 {
                     sql += ", [ShipmentXML] = ''";
@@ -341,7 +341,7 @@ namespace PELVAVIO.Shipping.DataProvider
                 {
                     sql = "UPDATE [PELVAVIOShipmentItems]";
                 }
-                sql += " SET [ShipmentStatus] = '" + status.ToString() + "'";
+                sql += " SET [ShipmentStatus] = '" + status.MemberName() + "'";
                 if (status == ShipmentStatus.Deleted)
                 {
                     sql += ", [ShipmentXML] = ''";

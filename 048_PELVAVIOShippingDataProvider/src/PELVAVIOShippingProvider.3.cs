@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Data.Entity;
 using PELVAVIO.Shipping.BusinessObjects;
+using static PriraVik.BusinessObjects.EnumNames;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PriraVik.Encryption;
@@ -131,7 +132,7 @@ namespace PELVAVIO.Shipping.DataProvider
                         predicate = predicate.And(e => e.ShipmentStatus.Trim().ToUpper() == "CLOSED" ||
                                                        e.ShipmentStatus.Trim().ToUpper() == "EDIXFER");
                     else
-                        predicate = predicate.And(e => e.ShipmentStatus.Trim().ToUpper() == status.ToString().ToUpper());
+                        predicate = predicate.And(e => e.ShipmentStatus.Trim().ToUpper() == status.MemberName().ToUpper());
 
                     // As in GetConsolidateAsync, the compiled predicate filters in memory after
                     // every row is read.
@@ -192,7 +193,7 @@ namespace PELVAVIO.Shipping.DataProvider
                         {
                             // A number held only by cancelled or voided shipments counts as free,
                             // so it can be used again.
-                            if (i.ShipmentStatus.ToUpper() != ShipmentStatus.Deleted.ToString().ToUpper() && i.ShipmentStatus.ToUpper() != ShipmentStatus.Deleted.ToString().ToUpper())
+                            if (i.ShipmentStatus.ToUpper() != ShipmentStatus.Deleted.MemberName().ToUpper() && i.ShipmentStatus.ToUpper() != ShipmentStatus.Deleted.MemberName().ToUpper())
                             {
                                 found = true;
                                 break;

@@ -3,6 +3,7 @@
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Encryption;
 using PELVAVIO.Shipping.BusinessObjects;
+using static PriraVik.BusinessObjects.EnumNames;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using System;
@@ -396,10 +397,10 @@ namespace PELVAVIO.Shipping.DataProvider
                                     case SearchQualifier.Contains:
                                     case SearchQualifier.StartsWith:
                                         // All positive qualifiers act as exact match on status.
-                                        search = search.And(e => e.ShipmentStatus == status.ToString());
+                                        search = search.And(e => e.ShipmentStatus == status.MemberName());
                                         break;
                                     case SearchQualifier.NotEqual:
-                                        search = search.And(e => e.ShipmentStatus != status.ToString());
+                                        search = search.And(e => e.ShipmentStatus != status.MemberName());
                                         break;
                                 }
                                 break;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using PELVAVIO.Shipping.BusinessObjects;
+using static PriraVik.BusinessObjects.EnumNames;
 using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
 
 namespace PELVAVIO.Shipping.DataProvider
@@ -44,7 +45,7 @@ namespace PELVAVIO.Shipping.DataProvider
                 case SearchType.Status:
                     ShipmentStatus status;
                     if (!Enum.TryParse(value, true, out status)) return query;
-                    string name = status.ToString();
+                    string name = status.MemberName();
                     return criterion.searchType == SearchQualifier.NotEqual ? query.Where(e => e.ShipmentStatus != name) : query.Where(e => e.ShipmentStatus == name);
                 case SearchType.UserID:
                     int user;

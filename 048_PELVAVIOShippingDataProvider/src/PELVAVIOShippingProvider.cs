@@ -507,7 +507,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     {
                         foreach (PELVAVIOShipmentItem i in items)
                         {
-                            if (i.ShipmentStatus.ToUpper() == ShipmentStatus.Deleted.ToString().ToUpper())
+                            if (i.ShipmentStatus.ToUpper() == ShipmentStatus.Deleted.MemberName().ToUpper())
                             {
                                 item = this.FormatItem(i);
                                 break;
@@ -591,7 +591,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     item.Reference = Strings.CheckLength(shipment.Reference, 40);
                     item.ServiceType = Strings.CheckLength(shipment.Service.Description, 120);
                     item.ShipDate = shipment.ShipDate.Date;
-                    item.ShipmentStatus = shipment.Status.ToString();
+                    item.ShipmentStatus = shipment.Status.MemberName();
                     item.TotalArticleValue = shipment.TotalCustomsValue;
                     item.TotalWeight = shipment.TotalWeight;
                     item.TotalVolume = shipment.TotalVolume;
@@ -605,7 +605,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     item.ServiceCode = Strings.CheckLength(shipment.Service.ServiceCode, 15);
                     item.ManifestID = Strings.CheckLength(shipment.ManifestID, 20);
                     item.UserName = Strings.CheckLength(shipment.UserName, 130);
-                    item.ShipmentType = shipment.ShipmentType.ToString();
+                    item.ShipmentType = shipment.ShipmentType.MemberName();
                     item.ValidationError = Strings.CheckLength(shipment.ValidationError, 256);
                     item.IntegrationID = Strings.CheckLength(shipment.IntegrationID, 40);
                     // A user of -1 or less leaves UserID null, and together with a null group this

@@ -28,13 +28,18 @@ namespace PELVAVIO.Shipping.BusinessObjects
         [Description("Please Select")]
         NONE = 0,
         // Names 052's screens use.
-        Hospital = 31,
+        [Description("Group")]
+        Hospital = Group,
         ACS = 32,
-        RalriNia_CS = 33,
+        [Description("RalriNia")]
+        RalriNia_CS = RalriNia,
         ECS = 34,
-        PDI = 35,
-        Mass = 36,
-        MassRalriNia = 37
+        [Description("Group")]
+        PDI = Group,
+        [Description("Group")]
+        Mass = Group,
+        [Description("RalriNia")]
+        MassRalriNia = RalriNia
     }
 
     /// <summary>
@@ -67,44 +72,44 @@ namespace PELVAVIO.Shipping.BusinessObjects
         [Description("ERROR")]
         ERROR = 90,
         // Names 052's screens use.
-        [Description("Returns Label Processed")]
-        Processed_ReturnsLabel = 91,
-        [Description("Auto Archive Accepted")]
-        AutoArchiveAccepted = 92,
-        [Description("Auto Archive Warning")]
-        AutoArchiveWarning = 93,
-        [Description("Delivery Notification")]
-        DeliveryNotification = 94,
-        [Description("Print Error")]
-        PrintError = 95,
-        [Description("Logic Error")]
-        LogicError = 96,
-        [Description("Service Error")]
-        ServiceError = 97,
-        [Description("Label Error")]
-        LabelError = 98,
-        [Description("Printed")]
-        Printed = 99,
-        [Description("Label Printed")]
-        Label_Printed = 100,
-        [Description("Manifested")]
-        Manifest = 101,
-        [Description("Unprinted On Hold")]
-        UnprintedOnHold = 102,
-        [Description("Saved")]
-        Saved = 103,
+        [Description("Shipped")]
+        Processed_ReturnsLabel = Shipped,
+        [Description("Shipped")]
+        AutoArchiveAccepted = Shipped,
+        [Description("Partially Printed")]
+        AutoArchiveWarning = PartPrinted,
+        [Description("Shipped")]
+        DeliveryNotification = Shipped,
+        [Description("Partially Printed")]
+        PrintError = PartPrinted,
+        [Description("ERROR")]
+        LogicError = ERROR,
+        [Description("ERROR")]
+        ServiceError = ERROR,
+        [Description("ERROR")]
+        LabelError = ERROR,
+        [Description("Shipped")]
+        Printed = Shipped,
+        [Description("Shipped")]
+        Label_Printed = Shipped,
+        [Description("Closed")]
+        Manifest = Closed,
+        [Description("Hold")]
+        UnprintedOnHold = Hold,
+        [Description("Hold")]
+        Saved = Hold,
         [Description("Exported")]
         Exported = 104,
         [Description("Manually Exported")]
         ManuallyExported = 105,
-        [Description("Validation Failed")]
-        ValidationFailed = 106,
-        [Description("In Process")]
-        InProcess = 107,
+        [Description("ERROR")]
+        ValidationFailed = ERROR,
+        [Description("Created")]
+        InProcess = Created,
         [Description("Pending Document Upload")]
         PendingDocumentUpload = 108,
-        [Description("Pending Deletion")]
-        PendingDeletion = 109,
+        [Description("Deleted")]
+        PendingDeletion = Deleted,
         [Description("Open")]
         Open = 110,
         [Description("Incomplete")]

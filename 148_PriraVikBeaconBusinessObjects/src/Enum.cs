@@ -120,7 +120,8 @@ namespace PriraVik.Beacon.BusinessObjects
         // Names that the Beacon GUI (041) uses; one written "= Member" stands for that member.
         None = NONE,
         Scanned = 30,
-        Imported = 35,
+        [Description(@"Import File")]
+        Imported = File,
         ManuallyEnterTracking = 40,
         ManuallyEnterProductIndex = 45,
         FDMS = 50,

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using PELVAVIO.Shipping.BusinessObjects;
+using static PriraVik.BusinessObjects.EnumNames;
 using PriraVik.Languages.Resources;
 using System.Resources;
 using System.ComponentModel;
@@ -39,7 +40,7 @@ namespace PELVAVIO.Shipping.GUI.Models
 
                 // The key is "TypeName_Value". For example, ServiceType.ECONOMY becomes
                 // "ServiceType_ECONOMY".
-                string Key = finalType.Name + "_" + e.ToString();
+                string Key = finalType.Name + "_" + e.MemberName();
 
                 Type resourceType = typeof(PriraVik.Languages.Resources.Resources);
                 ResourceManager rm = new ResourceManager(resourceType.FullName, resourceType.Assembly);

@@ -222,7 +222,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             //Load the available special services, omit 'unknown'
             List<CheckedSpecialService> L = new List<CheckedSpecialService>();
             List<CheckedSpecialService> LBlo = new List<CheckedSpecialService>();
-            foreach (SpecialServiceTypes s in Enum.GetValues(typeof(SpecialServiceTypes)))
+            foreach (SpecialServiceTypes s in Enum.GetValues(typeof(SpecialServiceTypes)).Cast<SpecialServiceTypes>().Distinct())
             {
                 var desc = PELVAVIO.Shipping.GUI.Models.EnumHelper.GetEnumDescription(s);
 

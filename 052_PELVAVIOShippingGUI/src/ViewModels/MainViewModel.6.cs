@@ -446,7 +446,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         private List<SpecialServiceTypes> AllowedSpecialServiceTypes()
         {
             List<SpecialServiceTypes> sst = new List<SpecialServiceTypes>();
-            foreach (var val in Enum.GetValues(typeof(SpecialServiceTypes)))
+            foreach (var val in Enum.GetValues(typeof(SpecialServiceTypes)).Cast<SpecialServiceTypes>().Distinct())
                 sst.Add((SpecialServiceTypes)val);
             return sst;
         }

@@ -157,7 +157,7 @@ namespace PELVAVIO.Shipping.ServiceAvailability.Services
             }
 
 
-            foreach (var e in Enum.GetValues(typeof(SpecialServiceTypes)))
+            foreach (var e in Enum.GetValues(typeof(SpecialServiceTypes)).Cast<SpecialServiceTypes>().Distinct())
             {
                 var enumValue = (SpecialServiceTypes)e;
 

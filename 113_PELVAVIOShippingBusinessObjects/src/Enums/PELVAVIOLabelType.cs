@@ -15,8 +15,12 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			[TNTEDIConversion("I5")]
 			AddressLabel,
 			// Names 052's screens use.
-			RegularBarcode = 100,
-			PELVAVIODocument = 101
+			[PELVAVIOConversion("PS")]
+			[TNTEDIConversion("I5")]
+			RegularBarcode = ExpressLabel,
+			[PELVAVIOConversion("ED")]
+			[TNTEDIConversion("I5")]
+			PELVAVIODocument = AddressLabel
 		}
 
 }

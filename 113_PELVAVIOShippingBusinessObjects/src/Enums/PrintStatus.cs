@@ -9,10 +9,10 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
         NOT_PRINTED = 20,
         ERROR = 30,
         // Names 052's screens use.
-        PrintAfterCreation = 31,
-        PrintDocument = 32,
-        DoNotPrint = 33,
-        Reprint = 34,
-        Dispatched = 35
+        PrintAfterCreation = NOT_PRINTED,
+        PrintDocument = NOT_PRINTED,
+        DoNotPrint = PRINTED,
+        Reprint = NOT_PRINTED,
+        Dispatched = PRINTED
     }
 }

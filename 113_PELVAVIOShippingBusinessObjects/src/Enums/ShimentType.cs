@@ -14,9 +14,12 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
         [Description("RalriNia Shipment")]
         RALRINIA = 1500,
         // Names 052's screens use.
-        TTR = 1501,
-        o_ServiceNotPresent = 1502,
-        OutboundWithReturn = 1503,
+        [Description("Outbound Shipment")]
+        TTR = SHIPMENT,
+        [Description("Outbound Shipment")]
+        o_ServiceNotPresent = SHIPMENT,
+        [Description("Outbound Shipment")]
+        OutboundWithReturn = SHIPMENT,
         ExpressDocuments = 1504,
         // Freight booked on the web, which the shipping history leaves out.
         FreightWeb = 1505

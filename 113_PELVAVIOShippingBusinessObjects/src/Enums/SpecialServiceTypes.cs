@@ -266,7 +266,9 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			[Description("CGN")]
 			PELVAVIO_CGN = 60595,
 			// Names 052's screens use.
-			DryIceHazardous = 700024,
+			[PELVAVIOConversion("DI")]
+			[Description("Dry Ice")]
+			DryIceHazardous = PELVAVIO_DRY_ICE,
 			RalriNia = 700025,
 			TransShipment = 700026,
 			PayPalExpressCheckout = 700027
