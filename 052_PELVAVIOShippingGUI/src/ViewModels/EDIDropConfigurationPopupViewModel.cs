@@ -852,7 +852,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels {
                 List<object> result = new List<object>();
                 if (this.SettingType.IsEnum)
                 {
-                    var values = Enum.GetValues(this.SettingType);
+                    var values = Enum.GetValues(this.SettingType).Cast<object>().Distinct();
 
                     foreach (var value in values)
                     {

@@ -239,7 +239,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     item.ResolveENUM = true;
                     List<object> eoList = new List<object>();
-                    foreach (var eo in Enum.GetValues(setting.ValueType))
+                    foreach (var eo in Enum.GetValues(setting.ValueType).Cast<object>().Distinct())
                     {
                         eoList.Add(eo);
                     }
