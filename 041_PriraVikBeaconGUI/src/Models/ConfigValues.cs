@@ -1,6 +1,7 @@
 using PriraVik.Beacon.BusinessObjects;
 using PriraVik.Beacon.BusinessObjects.DataProviders;
 using PriraVik.BusinessObjects.Enums;
+using static PriraVik.BusinessObjects.EnumNames;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.DataProviders;
@@ -1726,7 +1727,7 @@ namespace PriraVik.Beacon.GUI.Models
                 Settings.GetSettingItem("Dex_Recipient_Name_20180514").Value = DEXRecipientName;
 
                 Settings.GetSettingItem("saveAfterTab_20170223").Value = SaveAfterTab.ToString();
-                Settings.GetSettingItem("dataEntryMethod_20170223").Value = EntryType.ToString();
+                Settings.GetSettingItem("dataEntryMethod_20170223").Value = EntryType.MemberName();
 
                 Settings.GetSettingItem("pupPickType_Beacon_20160923").Value = PupStopType.ToString();
                 Settings.GetSettingItem("pupDispatchNo_Beacon_20160923").Value = PupDispatchNumber;
