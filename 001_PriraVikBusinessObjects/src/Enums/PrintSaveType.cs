@@ -17,33 +17,58 @@ namespace PriraVik.BusinessObjects.Enums
         Print = 10,
         [Description("Save and Print")]
         SaveAndPrint = 15,
-        // Further names that callers use.
-        Default = 16,
+        // Further names that callers use, each judged by its callers: those that mean a member are
+        // that member; Unknown, PrintingOffCompleteShipsOff and Send_To_Device_Or_File stand apart.
+        [Description("Select")]
+        Default = None,
+        [Description("Select")]
+        CustomerSetting = None,
+        [Description("Save")]
+        SaveFile = Save,
+        [Description("Save")]
+        SaveToDisk = Save,
+        [Description("Save")]
+        SaveEvent = Save,
+        [Description("Save")]
+        FileOnly = Save,
+        [Description("Save")]
+        LabelFileSave = Save,
+        [Description("Save")]
+        Copy = Save,
+        [Description("Save")]
+        SavetoNetworkPathOnly = Save,
+        [Description("Save")]
+        PrintingOff = Save,
+        [Description("Print")]
+        Printer = Print,
+        [Description("Print")]
+        PrintOnly = Print,
+        [Description("Print")]
+        PrintingOn = Print,
+        [Description("Print")]
+        SavetoPrinterUNCOnly = Print,
+        [Description("Save and Print")]
+        Both = SaveAndPrint,
+        [Description("Save and Print")]
+        PrintAndSave = SaveAndPrint,
+        [Description("Save and Print")]
+        PrintSave = SaveAndPrint,
+        [Description("Save and Print")]
+        PrinterAndFile = SaveAndPrint,
+        [Description("Save and Print")]
+        BothLabelSaveAndPrint = SaveAndPrint,
+        [Description("Save and Print")]
+        PrintAndCopy = SaveAndPrint,
+        [Description("Save and Print")]
+        SaveTypePDFAndPrint = SaveAndPrint,
+        [Description("Save and Print")]
+        SaveTypePrintAndPDF = SaveAndPrint,
+        [Description("Save and Print")]
+        PrintSaveToFileFolderPDF = SaveAndPrint,
+        [Description("Save and Print")]
+        PrintSaveToFileShortcut = SaveAndPrint,
         Unknown = 17,
-        CustomerSetting = 18,
-        Printer = 19,
-        Copy = 20,
-        Both = 21,
-        PrintOnly = 22,
-        PrintAndSave = 23,
-        PrintAndCopy = 24,
-        PrintSave = 25,
-        SaveEvent = 26,
-        SaveFile = 27,
-        SaveToDisk = 28,
-        FileOnly = 29,
-        PrinterAndFile = 30,
-        PrintingOn = 31,
-        PrintingOff = 32,
         PrintingOffCompleteShipsOff = 33,
-        LabelFileSave = 34,
-        BothLabelSaveAndPrint = 35,
-        SaveTypePDFAndPrint = 36,
-        SaveTypePrintAndPDF = 37,
-        PrintSaveToFileFolderPDF = 38,
-        PrintSaveToFileShortcut = 39,
-        SavetoPrinterUNCOnly = 40,
-        SavetoNetworkPathOnly = 41,
         Send_To_Device_Or_File = 42
     }
 }

@@ -1089,7 +1089,7 @@ namespace PriraVik.Desktop.Client.ViewModels
         {
             List<PrintSaveType> printersavetype = new List<PrintSaveType>();
             foreach (var psType in Enum.GetValues(typeof (PrintSaveType)))
-                printersavetype.Add((PrintSaveType) psType);
+                if (!printersavetype.Contains((PrintSaveType) psType)) printersavetype.Add((PrintSaveType) psType);
 
             PrinterSaveTypes = printersavetype;
 

@@ -913,7 +913,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         {
             List<PrintSaveType> ed = new List<PrintSaveType>();
             foreach (object l in Enum.GetValues(typeof(PrintSaveType)))
-                ed.Add((PrintSaveType)l);
+                if (!ed.Contains((PrintSaveType)l)) ed.Add((PrintSaveType)l);
             PrinterSaveTypes = ed;
 
             List<PaperPrinterType> ed3 = new List<PaperPrinterType>();
