@@ -55,7 +55,8 @@ namespace PriraVik.Tests.Shipping022
             public ShipmentReply ConfirmShipment(ConfirmShipment confirmData) { throw new NotSupportedException(); }
             public DeleteReply DeleteShipment(DeleteShipment shipment) { Deleted.Add(shipment); return new DeleteReply(); }
             public readonly List<string> AddedTo = new List<string>();
-            public ShipmentReply AddPackage(Shipment s, string id, int n, string m) { AddedTo.Add(m); return new ShipmentReply(); }
+            public readonly List<string> AddedAs = new List<string>();
+            public ShipmentReply AddPackage(Shipment s, string id, int n, string m) { AddedTo.Add(m); AddedAs.Add(id + "/" + n); return new ShipmentReply(); }
             public IPDReply CreateIPDShipment(IPD ipd) { throw new NotSupportedException(); }
             public IPDReply ConfirmIPDShipment(IPD ipd) { throw new NotSupportedException(); }
             public IPDReply DeleteIPDShipment(IPD ipd) { throw new NotSupportedException(); }
@@ -187,6 +188,48 @@ namespace PriraVik.Tests.Shipping022
         }
 
         [Fact]
+        public void ShipKey_ShipmentCarriesSavedLabelPrinterReferencesHazmatAndImporter() { InOwnDomain("ShipKey_ShipmentCarriesSavedLabelPrinterReferencesHazmatAndImporter"); }
+
+        public static void ShipKey_ShipmentCarriesSavedLabelPrinterReferencesHazmatAndImporter_Run()
+        {
+            var printed = new List<PrintDocument>();
+            var saved = new Printers { LabelPrinterQueueName = "Zebra", LabelSavePrintType = PriraVik.BusinessObjects.Enums.PrintSaveType.SaveAndPrint };
+            var s = Open(c =>
+            {
+                c.RegisterInstance(PriraVik.Tests.ScreenJobs.Stand<IPrinterSettings>.Of(m => saved));
+                c.RegisterInstance(PriraVik.Tests.ScreenJobs.Stand<IPrintDocumentService>.Of(m => { printed.Add((PrintDocument)m.Args[0]); return null; }));
+            });
+            Recipient(s);
+            s.ViewModel.Weight = 2;
+            s.ViewModel.Reference = "R1";
+            s.ViewModel.PONumber = "PO1";
+            var hazmat = new PriraVik.Desktop.Shipping.Models.Hazardous { IsEnabled = true, OfferorName = "Ann" };
+            hazmat.Items.Add(new PriraVik.BusinessObjects.Shipping.HazardousItem { UNIdentificationNumber = "UN1845" });
+            s.Events.GetEvent<UpdateHazMatEvent>().Publish(hazmat);
+            s.Events.GetEvent<UpdatePreassignedTrackingNumbersShipment>().Publish(new PreAssignedTrackingNumber { TrackingNumber = "794600000099" });
+            var ior = new IORPopupViewModel(null, s.Events, s.Container, null, null) { Company = "Importer" };
+            ior.SaveCommand.Execute(null);
+            string id = s.ViewModel.CurrentShipmentID;
+
+            ShipKey(s);
+
+            var shipped = Assert.Single(s.Engine.Shipped);
+            Assert.Equal(id, shipped.ID);
+            Assert.NotEqual(id, s.ViewModel.CurrentShipmentID);
+            var package = shipped.Packages.Single();
+            Assert.Equal("R1", package.References.CustomerReference);
+            Assert.Equal("PO1", package.References.PONumber);
+            Assert.True(shipped.SpecialService.HazardousMaterials.IsEnabled);
+            Assert.Equal("UN1845", Assert.Single(package.SpecialServices.HazardousMaterials.HazmatItems).UNIdentificationNumber);
+            Assert.Equal("794600000099", package.SpecialServices.PreassignedTrackingNumber.TrackingNumber);
+            Assert.True(shipped.SpecialService.ImporterOfRecord.IsEnabled);
+            Assert.Equal("Importer", shipped.SpecialService.ImporterOfRecord.CompanyName);
+            // The label engine prints the label on the printer saved as Save and Print.
+            new PriraVik.Shipping.WebServices.Labels.Ship(s.Container, null, s.Events).PrintLabel(shipped, new ShipmentReply(), "label.188");
+            Assert.Equal("Zebra", Assert.Single(printed).PrinterName);
+        }
+
+        [Fact]
         public void ShipKey_WithoutWeightOrService_DoesNotReachEngine() { InOwnDomain("ShipKey_WithoutWeightOrService_DoesNotReachEngine"); }
 
         public static void ShipKey_WithoutWeightOrService_DoesNotReachEngine_Run()
@@ -301,14 +344,18 @@ namespace PriraVik.Tests.Shipping022
         public static void HistoryAddPackage_AddsThePackageToTheOpenShipment_Run()
         {
             var s = Open();
-            var row = new ShipmentWriteBackInformation { OpenShipmentID = "12", TrackingNumber = "794600000022", MasterTrackingNumber = "794600000011", Company = "Acme", Address1 = "1 Main St", City = "Memphis", Zip = "38118", Country = "US", ServiceType = ServiceType.PriorityOvernight };
-            s.ViewModel.ShippingHistory = new ObservableCollection<ShipmentWriteBackInformation> { row };
+            // Two shipments of the history, the clicked one of two packages.
+            var other = new ShipmentWriteBackInformation { OpenShipmentID = "12", TrackingNumber = "794600000005", MasterTrackingNumber = "794600000005", Company = "Beta", ServiceType = ServiceType.Ground };
+            var first = new ShipmentWriteBackInformation { OpenShipmentID = "13", TrackingNumber = "794600000011", MasterTrackingNumber = "794600000011", Company = "Acme" };
+            var row = new ShipmentWriteBackInformation { OpenShipmentID = "13", TrackingNumber = "794600000022", MasterTrackingNumber = "794600000011", Company = "Acme", Address1 = "1 Main St", City = "Memphis", Zip = "38118", Country = "US", ServiceType = ServiceType.PriorityOvernight };
+            s.ViewModel.ShippingHistory = new ObservableCollection<ShipmentWriteBackInformation> { other, first, row };
             s.ViewModel.AddHistoryItemCommand.Execute(row);
             s.ViewModel.Weight = 2;
             ShipKey(s);
             Assert.Empty(s.Engine.Shipped);
             Assert.Equal(new List<string> { "794600000011" }, s.Engine.AddedTo);
-            Assert.Equal("12", s.ViewModel.CurrentShipmentID);
+            Assert.Equal(new List<string> { "13/3" }, s.Engine.AddedAs);
+            Assert.Equal("Acme", s.ViewModel.Recipient.CompanyName);
 
             // Once cleared, the screen ships new shipments again.
             s.ViewModel.ClearCommand.Execute(null);

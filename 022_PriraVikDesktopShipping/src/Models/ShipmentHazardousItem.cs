@@ -61,6 +61,24 @@ namespace PriraVik.BusinessObjects.Shipping
             return h;
         }
 
+        /// <summary>
+        /// The item as a package's hazmat declaration lists it (the way back of the conversion
+        /// above).
+        /// </summary>
+        public static explicit operator PriraVik.BusinessObjects.HazardousItem(HazardousItem h)
+        {
+            if (h == null) return null;
+            var item = new PriraVik.BusinessObjects.HazardousItem { ID = h.ID, UNIdentificationNumber = h.UNIdentificationNumber, TechnicalName = h.TechnicalName,
+                ShippingNameOfMaterial = h.ShippingNameOfMaterial, HazardousClass = h.HazardousClass, ExemptionNumber = h.ExemptionNumber, Quantity = h.Quantity };
+            PriraVik.BusinessObjects.HazIdentificationType t;
+            if (Enum.TryParse(h.UNNAType, out t)) item.IdentificationType = t;
+            PriraVik.BusinessObjects.Enums.HazardousMaterialUnitOfMeasure uom;
+            if (Enum.TryParse(h.UnitOfMeasure.MemberName(), out uom)) item.UnitOfMeasure = uom;
+            PriraVik.BusinessObjects.Enums.HazardousMaterialPackingGroup pg;
+            if (Enum.TryParse(h.PackingGroup.MemberName(), out pg)) item.PackingGroup = pg;
+            return item;
+        }
+
         public object Clone()
         {
             return CloneObject();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects;
 using Unity;
@@ -24,5 +25,9 @@ namespace PriraVik.Desktop.Shipping.Models
 
         public List<Country> Countries { get { return _Countries; } set { _Countries = value; OnPropertyChanged("Countries"); } }
         public Country Country { get { return _Country; } set { _Country = value; OnPropertyChanged("Country"); } }
+
+        /// <summary>What the history search text is looked for in, each once.</summary>
+        public List<PriraVik.BusinessObjects.Shipping.SearchType> SearchTypes { get; } = System.Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.SearchType))
+            .Cast<PriraVik.BusinessObjects.Shipping.SearchType>().Where(k => k != PriraVik.BusinessObjects.Shipping.SearchType.None).Distinct().ToList();
     }
 }

@@ -649,7 +649,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 							// IOR is read when the button is clicked, so subscribers get a new
 							// record built from the fields as they are at that moment. The popup
 							// is closed only after Publish returns.
-							_EventAggregator.GetEvent<UpdateIOREvent>().Publish(IOR);
+							var ior = IOR;
+							ior.IsEnabled = true;
+							_EventAggregator.GetEvent<UpdateIOREvent>().Publish(ior);
 
 							WindowState = PopupWindowState.Closed;
 

@@ -493,6 +493,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     {
                         broker.StateList = _Statez ?? new List<State>();
                         broker.Countries = _Countries;
+                        TryLoad<IBrokerProvider>(k =>
+                        {
+                            int? user;
+                            List<int> groups;
+                            GetUserAndGroups(out user, out groups);
+                            broker.Brokers = k.Get(user, groups, true) ?? new List<Broker>();
+                        });
                         if (services.BrokerSelect != null) broker.BrokerSelect = services.BrokerSelect;
                     }
                     popup = broker;

@@ -31,7 +31,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 return _AddHistoryItemCommand ?? (_AddHistoryItemCommand = new RelayCommand(param =>
                 {
                     var row = param as ShipmentWriteBackInformation;
-                    if (row != null) AddPackageToShipment(row.OpenShipmentID);
+                    if (row != null) AddPackageToShipment(row);
                 }, param => true));
             }
         }

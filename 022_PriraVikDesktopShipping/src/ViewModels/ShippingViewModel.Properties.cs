@@ -108,6 +108,16 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             set { _CustomerReferenceLabelText = value; OnPropertyChanged("CustomerReferenceLabelText"); }
         }
 
+        // The Ship tab's reference fields, which the shipment's package carries (the department
+        // notes go to the recipient).
+        public string Reference { get { return _Reference; } set { _Reference = value; OnPropertyChanged("Reference"); } }
+        public string PONumber { get { return _PONumber; } set { _PONumber = value; OnPropertyChanged("PONumber"); } }
+        public string InvoiceNumber { get { return _InvoiceNumber; } set { _InvoiceNumber = value; OnPropertyChanged("InvoiceNumber"); } }
+        public string Department { get { return _Department; } set { _Department = value; OnPropertyChanged("Department"); } }
+
+        /// <summary>The recipient is written to the address book once shipped.</summary>
+        public bool UpdateAddressBook { get { return _UpdateAddressBook; } set { _UpdateAddressBook = value; OnPropertyChanged("UpdateAddressBook"); } }
+
         public string DateForegroundColor
         {
             get { return _DateForegroundColor; }

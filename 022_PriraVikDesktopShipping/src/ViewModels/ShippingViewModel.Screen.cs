@@ -242,6 +242,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             Hours = new ObservableCollection<string>(Enumerable.Range(1, 12).Select(h => h.ToString("00")));
             Minutes = new ObservableCollection<string>(new[] { "00", "15", "30", "45" });
             _AmPms = Enum.GetValues(typeof(AmPm)).Cast<AmPm>().ToList();
+            OnPropertyChanged("AmPms");
         }
 
         /// <summary>
@@ -264,6 +265,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 FillReferenceList(Departments, ReferenceType.Department);
                 FillReferenceList(RMANumbers, ReferenceType.RMANumber);
             });
+            TryLoad<ISenderProvider>(p => _Senders = p.Get(user, groups, true) ?? new List<Sender>());
             TryLoad<IDimensionProvider>(p =>
             {
                 DimensionList.Clear();
@@ -382,6 +384,17 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 if (ids.Any()) next = ids.Max() + 1;
             });
             _CurrentShipmentID = next.ToString();
+        }
+
+        /// <summary>
+        /// The open shipment index a new shipment took is not given again: the next one is read
+        /// from the shipping database and is at least one past it.
+        /// </summary>
+        private void NextOpenShipIndex(string used)
+        {
+            GetNextOpenShipIndex();
+            int u, n;
+            if (int.TryParse(used, out u) && int.TryParse(_CurrentShipmentID, out n) && n <= u) _CurrentShipmentID = (u + 1).ToString();
         }
 
         /// <summary>
@@ -516,6 +529,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             _WeightManuallyTypedInIgnoreScaleRead = false;
             DisplayedTrackingNumber = "";
             _ShipmentBeingProcessed = false;
+            if (_AddPackageFromShippingHistory) GetNextOpenShipIndex();
             _AddPackageFromShippingHistory = false;
             if (resetAll)
             {
@@ -1098,9 +1112,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             {
                 var m = reply == null || reply.Messages == null ? null : reply.Messages.FirstOrDefault();
                 UpdateShipmentStatusMessage("Confirm failed: " + (m == null ? options.TrackingNumber.Number : m.Text));
+                _EventAggregator.GetEvent<ConfirmOpenShipmentStatusEvent>().Publish(false);
                 return;
             }
             UpdateShipmentStatusMessage("Shipment " + options.TrackingNumber.Number + " confirmed");
+            _EventAggregator.GetEvent<ConfirmOpenShipmentStatusEvent>().Publish(true);
             SearchHistory(null);
         }
 
@@ -1244,20 +1260,23 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// </summary>
         private void AddPackageToShipment(string openShipmentID)
         {
+            var row = (ShippingHistory ?? new ObservableCollection<ShipmentWriteBackInformation>()).FirstOrDefault(k => k.OpenShipmentID == openShipmentID);
+            AddPackageToShipment(row ?? new ShipmentWriteBackInformation { OpenShipmentID = openShipmentID });
+        }
+
+        private void AddPackageToShipment(ShipmentWriteBackInformation row)
+        {
             _LoadingShipment = true;
             Clear(false);
             _LoadingShipment = false;
             _AddPackageFromShippingHistory = true;
-            CurrentShipmentID = openShipmentID;
-            var rows = (ShippingHistory ?? new ObservableCollection<ShipmentWriteBackInformation>()).Where(k => k.OpenShipmentID == openShipmentID).ToList();
-            _LANNEVELPackageNumber = rows.Count;
-            var first = rows.FirstOrDefault();
-            if (first != null)
-            {
-                _LANNEVELMasterTrackingNumber = string.IsNullOrEmpty(first.MasterTrackingNumber) ? first.TrackingNumber : first.MasterTrackingNumber;
-                SetRecipient(new RecipientAddress { ContactName = first.Contact, CompanyName = first.Company, Address1 = first.Address1, City = first.City, State = first.State, Zip = first.Zip, Country = first.Country });
-                ServiceType = first.ServiceType;
-            }
+            CurrentShipmentID = row.OpenShipmentID;
+            // The row's shipment: its master tracking number (a single package's own number).
+            _LANNEVELMasterTrackingNumber = string.IsNullOrEmpty(row.MasterTrackingNumber) ? row.TrackingNumber : row.MasterTrackingNumber;
+            _LANNEVELPackageNumber = (ShippingHistory ?? new ObservableCollection<ShipmentWriteBackInformation>())
+                .Count(k => k.MasterTrackingNumber == _LANNEVELMasterTrackingNumber || k.TrackingNumber == _LANNEVELMasterTrackingNumber);
+            SetRecipient(new RecipientAddress { ContactName = row.Contact, CompanyName = row.Company, Address1 = row.Address1, City = row.City, State = row.State, Zip = row.Zip, Country = row.Country });
+            ServiceType = row.ServiceType;
             TabShippingSelected = true;
         }
 
@@ -1279,6 +1298,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             if (args.Ship)
             {
                 ShipPackages(Packages.ToList(), null);
+                NextOpenShipIndex(CurrentShipmentID);
             }
             else if (args.AddPackage)
             {
@@ -1294,6 +1314,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     ConfirmHistoryItem(new ConfirmOpenShipmentEditOptions { TrackingNumber = new TrackingNumbers { Number = _LANNEVELMasterTrackingNumber } });
                 _LANNEVELMasterTrackingNumber = null;
                 _LANNEVELPackageNumber = 0;
+                if (!args.Ship) NextOpenShipIndex(CurrentShipmentID);
                 Clear(true);
             }
         }

@@ -4,6 +4,8 @@ using System.Linq;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.Events;
 using PriraVik.Client.Infrastructure.Integration;
+using PriraVik.Client.Infrastructure.Services;
+using Hazardous = PriraVik.Desktop.Shipping.Models.Hazardous;
 using IShippingIntegration = PriraVik.Shipping.Integration.IShippingIntegration;
 using Unity;
 using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
@@ -26,6 +28,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         internal Shipment BuildShipment()
         {
             var s = new Shipment();
+            s.ID = CurrentShipmentID;
             s.IntegrationID = _IntegrationID ?? "";
             s.Service = _ServiceType;
             if (_PackageType is PackageTypes) s.PackageType = (PackageTypes)_PackageType;
@@ -58,6 +61,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 s.Recipient.Country = Recipient.Country;
                 s.Recipient.Residential = Recipient.Residential;
                 s.Recipient.Phone = new Phone { Number = Recipient.PhoneNumber ?? "" };
+                s.Recipient.Department = _Department ?? "";
             }
 
             var p = new Package();
@@ -71,6 +75,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             s.Packages.Add(p);
 
             s.SpecialService = ShipmentSpecialServices.Services;
+            SetHazMatAndPreassignedNumber(s, p);
+            TryLoad<IPrinterSettings>(k => SetLabelPrinter(s.PrinterSettings.LabelPrinter, k.Printers));
             if (IsInternational)
                 s.International = International.GetInternationalObject();
             if (IsInternational && _Commodities != null) s.International.Commodities.Items.AddRange(_Commodities.Select(k => new PriraVik.Desktop.Shipping.Models.Commodity(k, _Countries).GetItem()));
@@ -78,6 +84,37 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             s.Payment.AccountNumber = _AccountNumber ?? "";
             if (TabLTLSelected) BuildLTL(s);
             return s;
+        }
+
+        /// <summary>
+        /// The hazmat and preassigned tracking number dialogs' values, on the shipment and its
+        /// package, where the engines read them.
+        /// </summary>
+        private void SetHazMatAndPreassignedNumber(Shipment s, Package p)
+        {
+            Hazardous h = ShipmentSpecialServices.HazMat;
+            s.SpecialService.HazardousMaterials.IsEnabled = h != null && h.IsEnabled;
+            if (s.SpecialService.HazardousMaterials.IsEnabled)
+                p.SpecialServices.HazardousMaterials = new HazMatPackageLevel { IsEnabled = true, HazmatItems = h.Items.Select(k => (PriraVik.BusinessObjects.HazardousItem)k).ToList(), OfferorName = h.OfferorName,
+                    SignatoryName = h.SignatoryName, EmergencyPhoneNumber = new Phone { Number = h.Telephone ?? "" }, PrintOP900 = h.PrintOP900, PackageQuantityAndType = h.PackageQuantityAndType };
+            if (ShipmentSpecialServices.PreassignedTrackingNumber != null)
+                p.SpecialServices.PreassignedTrackingNumber = ShipmentSpecialServices.PreassignedTrackingNumber;
+        }
+
+        /// <summary>
+        /// The label printer as the printer setup saved it: its queue and path, the folder labels
+        /// are saved to, and whether labels are printed, saved or both.
+        /// </summary>
+        private static void SetLabelPrinter(LabelPrinter l, PriraVik.Client.Infrastructure.Settings.Printers saved)
+        {
+            if (saved == null) return;
+            l.IsEnabled = true;
+            l.QueueName = saved.LabelPrinterQueueName;
+            l.SystemPrintQueue = saved.LabelPrinterQueue;
+            l.PrinterUNC = string.IsNullOrEmpty(saved.LabelPrintUNCPath) ? saved.LabelPrinterUNC : saved.LabelPrintUNCPath;
+            l.LocalSaveFilePath = saved.LabelSaveUNCPath ?? "";
+            l.PrintOrSaveType = saved.LabelSavePrintType;
+            l.CustomLabelEnabled = saved.CustomLabelUNCEnabled;
         }
 
         /// <summary>
@@ -186,6 +223,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 }
                 else
                 {
+                    if (!_AddPackageFromShippingHistory) NextOpenShipIndex(s.ID);
                     UpdateShipmentStatusMessage("Shipment complete");
                     if (s.LTL.IsEnabled && LTLPickup.IsEnabled) RequestLTLPickup(s);
                 }
