@@ -281,6 +281,39 @@ namespace PriraVik.Tests.Shipping022
         }
 
         [Fact]
+        public void MultiPieceReturn_ReachesThePrintedReturnEngine() { InOwnDomain("MultiPieceReturn_ReachesThePrintedReturnEngine"); }
+
+        public static void MultiPieceReturn_ReachesThePrintedReturnEngine_Run()
+        {
+            var returned = new List<Shipment>();
+            var engine = PriraVik.Tests.ScreenJobs.Stand<IPrintedReturn>.Of(m =>
+            {
+                if (m.MethodName != "CreateReturn") return null;
+                returned.Add((Shipment)m.Args[0]);
+                return new ShipmentReply();
+            });
+            var s = Open(c => c.RegisterInstance<ITransactionStore>(new Store(engine)));
+            var form = s.ViewModel.ReturnItem;
+            form.Sender.CompanyName = "Customer";
+            form.ServiceType = ServiceType.Ground;
+            form.ReturnType = ReturnType.Print;
+            s.ViewModel.RMAReturn = "RMA7";
+            var args = new LANNEVELFormEventArgs { Ship = true, Return = true };
+            args.Packages.Add(new PriraVik.Desktop.Shipping.Models.LANNEVELPackage { Weight = 3 });
+            args.Packages.Add(new PriraVik.Desktop.Shipping.Models.LANNEVELPackage { Weight = 4 });
+            s.Events.GetEvent<ProcessLANNEVELEvent>().Publish(args);
+
+            var r = Assert.Single(returned);
+            Assert.Equal(ShipmentType.Return, r.ShipmentType);
+            Assert.True(r.Returns.IsEnabled && r.Returns.PrintedLabel.IsEnabled);
+            Assert.Equal("Customer", r.Returns.Sender.CompanyName);
+            Assert.Equal("123456789", r.Returns.Recipient.AccountNumber);
+            Assert.Equal("RMA7", r.Returns.References.RMANumber);
+            Assert.Equal(new List<double> { 3, 4 }, r.Returns.Packages.Select(k => k.Weight).ToList());
+            Assert.Equal("Return complete", s.ViewModel.ShipmentStatusMessage);
+        }
+
+        [Fact]
         public void Handlers_TrackingNumbersPickupReplyAndDelete() { InOwnDomain("Handlers_TrackingNumbersPickupReplyAndDelete"); }
 
         public static void Handlers_TrackingNumbersPickupReplyAndDelete_Run()
@@ -344,17 +377,18 @@ namespace PriraVik.Tests.Shipping022
         public static void HistoryAddPackage_AddsThePackageToTheOpenShipment_Run()
         {
             var s = Open();
-            // Two shipments of the history, the clicked one of two packages.
-            var other = new ShipmentWriteBackInformation { OpenShipmentID = "12", TrackingNumber = "794600000005", MasterTrackingNumber = "794600000005", Company = "Beta", ServiceType = ServiceType.Ground };
-            var first = new ShipmentWriteBackInformation { OpenShipmentID = "13", TrackingNumber = "794600000011", MasterTrackingNumber = "794600000011", Company = "Acme" };
-            var row = new ShipmentWriteBackInformation { OpenShipmentID = "13", TrackingNumber = "794600000022", MasterTrackingNumber = "794600000011", Company = "Acme", Address1 = "1 Main St", City = "Memphis", Zip = "38118", Country = "US", ServiceType = ServiceType.PriorityOvernight };
+            // Two shipments of the history (rows written without their open shipment index), the
+            // clicked one of two packages.
+            var other = new ShipmentWriteBackInformation { OpenShipmentID = "", TrackingNumber = "794600000005", MasterTrackingNumber = "794600000005", Company = "Beta", ServiceType = ServiceType.Ground };
+            var first = new ShipmentWriteBackInformation { OpenShipmentID = "", TrackingNumber = "794600000011", MasterTrackingNumber = "794600000011", Company = "Acme" };
+            var row = new ShipmentWriteBackInformation { OpenShipmentID = "", TrackingNumber = "794600000022", MasterTrackingNumber = "794600000011", Company = "Acme", Address1 = "1 Main St", City = "Memphis", Zip = "38118", Country = "US", ServiceType = ServiceType.PriorityOvernight };
             s.ViewModel.ShippingHistory = new ObservableCollection<ShipmentWriteBackInformation> { other, first, row };
             s.ViewModel.AddHistoryItemCommand.Execute(row);
             s.ViewModel.Weight = 2;
             ShipKey(s);
             Assert.Empty(s.Engine.Shipped);
             Assert.Equal(new List<string> { "794600000011" }, s.Engine.AddedTo);
-            Assert.Equal(new List<string> { "13/3" }, s.Engine.AddedAs);
+            Assert.Equal(new List<string> { "/3" }, s.Engine.AddedAs);
             Assert.Equal("Acme", s.ViewModel.Recipient.CompanyName);
 
             // Once cleared, the screen ships new shipments again.

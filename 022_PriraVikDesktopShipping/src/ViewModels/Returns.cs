@@ -1,4 +1,5 @@
 using PriraVik.BusinessObjects.Shipping;
+using ReturnType = PriraVik.BusinessObjects.Shipping.ReturnType;
 using Microsoft.Practices.Prism.Events;
 using Unity;
 
@@ -17,6 +18,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         private ReturnSenderAddress _Sender;
         private RecipientAddress _Recipient;
         private ServiceType _ServiceType;
+        private PackageTypes _PackageType;
+        private ReturnType _ReturnType;
+        private string _EmailLabelTo;
         private bool _International;
 
         public Returns(IUnityContainer container, IEventAggregator eventAggregator)
@@ -30,6 +34,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         public ReturnSenderAddress Sender { get { return _Sender; } set { _Sender = value; OnPropertyChanged("Sender"); } }
         public RecipientAddress Recipient { get { return _Recipient; } set { _Recipient = value; OnPropertyChanged("Recipient"); } }
         public ServiceType ServiceType { get { return _ServiceType; } set { _ServiceType = value; OnPropertyChanged("ServiceType"); } }
+        public PackageTypes PackageType { get { return _PackageType; } set { _PackageType = value; OnPropertyChanged("PackageType"); } }
+        /// <summary>How the return label reaches the customer: printed, emailed or a return tag.</summary>
+        public ReturnType ReturnType { get { return _ReturnType; } set { _ReturnType = value; OnPropertyChanged("ReturnType"); } }
+        /// <summary>The address an emailed return label goes to.</summary>
+        public string EmailLabelTo { get { return _EmailLabelTo; } set { _EmailLabelTo = value; OnPropertyChanged("EmailLabelTo"); } }
         public bool International { get { return _International; } set { _International = value; OnPropertyChanged("International"); } }
 
         /// <summary>
@@ -41,6 +50,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             Sender = new ReturnSenderAddress();
             Recipient = new RecipientAddress();
             ServiceType = ServiceType.NONE;
+            PackageType = PackageTypes.NONE;
+            ReturnType = ReturnType.None;
+            EmailLabelTo = "";
             International = false;
         }
     }

@@ -1289,6 +1289,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         private void HandleLANNEVELForm(LANNEVELFormEventArgs args)
         {
             if (args == null) return;
+            if (args.Return && args.Ship)
+            {
+                // The Returns tab's form: its packages ship as the return.
+                ShipReturn(args.Packages);
+                return;
+            }
             PrintAsYouGoLANNEVEL = args.PrintAsYouGo || args.LabelType == PrintType.PrintAsYouGo;
             if (args.AddPackagesDontShip || args.Ship)
             {

@@ -5,6 +5,8 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.Events;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
+using PriraVik.BusinessObjects;
+using ReturnType = PriraVik.BusinessObjects.Shipping.ReturnType;
 using Hazardous = PriraVik.Desktop.Shipping.Models.Hazardous;
 using IShippingIntegration = PriraVik.Shipping.Integration.IShippingIntegration;
 using Unity;
@@ -236,6 +238,84 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             {
                 _ShipmentBeingProcessed = false;
             }
+        }
+
+        /// <summary>
+        /// The Returns tab's return with the multi-piece form's packages, made as the batch's
+        /// ProcessReturn makes one: from the customer (the tab's sender) back to the shipper, through
+        /// the engine of its return type (a printed label, an emailed label or a return tag).
+        /// </summary>
+        internal void ShipReturn(List<Models.LANNEVELPackage> packages)
+        {
+            Returns form = ReturnItem;
+            if (packages.Count == 0) return;
+            var s = new Shipment { ID = CurrentShipmentID, ShipmentType = ShipmentType.Return, ConfirmShipmentAfterProcess = false };
+            s.ShipDate = ShipDate < DateTime.Today ? DateTime.Today : ShipDate;
+            s.PackageCount = packages.Count;
+            var r = s.Returns;
+            r.IsEnabled = true;
+            r.ServiceType = form.ServiceType;
+            r.PackageType = form.PackageType == BusinessObjects.Shipping.PackageTypes.NONE ? BusinessObjects.Shipping.PackageTypes.YourPackaging : form.PackageType;
+            r.Sender = form.Sender.CloneObject();
+            if (string.IsNullOrWhiteSpace(r.Sender.Country)) r.Sender.Country = "US";
+            r.Recipient = form.Recipient.IsEmpty() ? ReturnRecipient() : form.Recipient.CloneObject();
+            string account = CurrentSender == null ? "" : CurrentSender.AccountNumber;
+            if (string.IsNullOrWhiteSpace(r.Sender.AccountNumber)) r.Sender.AccountNumber = account;
+            if (string.IsNullOrWhiteSpace(r.Recipient.AccountNumber)) r.Recipient.AccountNumber = account;
+            r.PaymentType.PaymentType = BusinessObjects.Shipping.PaymentTypes.Sender;
+            r.PaymentType.Carrier = r.ServiceType == ServiceType.SmartPostReturns ? CarrierType.Ground : CarrierType.Express;
+            r.References.CustomerReference = _ReferenceReturn ?? "";
+            r.References.PONumber = _PONumberReturn ?? "";
+            r.References.InvoiceNumber = _InvoiceNumberReturn ?? "";
+            r.References.RMANumber = _RMAReturn ?? "";
+            r.International.IsEnabled = form.International;
+            r.Packages.AddRange(packages.Select(ToPackage));
+            TryLoad<IPrinterSettings>(k => SetLabelPrinter(s.PrinterSettings.LabelPrinter, k.Printers));
+
+            ShipmentReply reply;
+            ITransactionStore store = _container.Resolve<ITransactionStore>();
+            if (form.ReturnType == ReturnType.Print && store.ResolveTransacationProvider(typeof(IPrintedReturn)) is IPrintedReturn printed)
+            {
+                // A printed return goes out with the return's own payment, recipient and references.
+                r.PrintedLabel.IsEnabled = r.PaymentType.IsEnabled = r.Recipient.IsEnabled = r.References.IsEnabled = true;
+                s.Payment.IsEnabled = s.Recipient.IsEnabled = s.References.IsEnabled = false;
+                reply = printed.CreateReturn(s);
+            }
+            else if (form.ReturnType == ReturnType.EmailLabel && store.ResolveTransacationProvider(typeof(IEmailLabel)) is IEmailLabel email)
+            {
+                r.EmailLabels.IsEnabled = true;
+                r.EmailLabels.EmailLabelTo = form.EmailLabelTo ?? "";
+                email.WebServiceSettings = _webServiceSettings;
+                reply = email.CreateEmailLabel(s);
+            }
+            else if (form.ReturnType == ReturnType.ReturnTag && store.ResolveTransacationProvider(typeof(IReturnTag)) is IReturnTag tag)
+            {
+                r.ReturnTags.IsEnabled = true;
+                tag.WebServiceSettings = _webServiceSettings;
+                reply = tag.CreateTag(s);
+            }
+            else
+            {
+                UpdateShipmentStatusMessage(form.ReturnType == ReturnType.None ? "Select a return type." : "The return shipping service is missing, please verify the module is in the framework.");
+                return;
+            }
+            if (reply == null || reply.Error)
+            {
+                var m = reply == null || reply.Messages == null ? null : reply.Messages.FirstOrDefault();
+                UpdateShipmentStatusMessage("Return failed: " + (m == null ? "" : m.Text));
+                return;
+            }
+            NextOpenShipIndex(s.ID);
+            UpdateShipmentStatusMessage("Return complete");
+        }
+
+        /// <summary>A return goes back to the shipper: the current sender.</summary>
+        private RecipientAddress ReturnRecipient()
+        {
+            var c = CurrentSender ?? new Sender();
+            return new RecipientAddress { ContactName = c.Contact, CompanyName = c.Company, Address1 = c.Address1, Address2 = c.Address2, City = c.City,
+                State = c.State, Zip = c.PostalCode, Country = c.Country, AccountNumber = c.AccountNumber,
+                Phone = new Phone { Number = c.PhoneNumber == null ? "" : c.PhoneNumber.PhoneNumber } };
         }
 
         /// <summary>
