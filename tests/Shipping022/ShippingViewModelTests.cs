@@ -193,7 +193,7 @@ namespace PriraVik.Tests.Shipping022
         public static void ShipKey_ShipmentCarriesSavedLabelPrinterReferencesHazmatAndImporter_Run()
         {
             var printed = new List<PrintDocument>();
-            var saved = new Printers { LabelPrinterQueueName = "Zebra", LabelSavePrintType = PriraVik.BusinessObjects.Enums.PrintSaveType.SaveAndPrint };
+            var saved = new Printers { LabelPrinterQueueName = "Zebra", LabelSavePrintType = PriraVik.BusinessObjects.Enums.PrintSaveType.SaveAndPrint, LabelPrinterType = LabelPrinterTypes.Zebra390 };
             var s = Open(c =>
             {
                 c.RegisterInstance(PriraVik.Tests.ScreenJobs.Stand<IPrinterSettings>.Of(m => saved));
@@ -227,6 +227,7 @@ namespace PriraVik.Tests.Shipping022
             // The label engine prints the label on the printer saved as Save and Print.
             new PriraVik.Shipping.WebServices.Labels.Ship(s.Container, null, s.Events).PrintLabel(shipped, new ShipmentReply(), "label.188");
             Assert.Equal("Zebra", Assert.Single(printed).PrinterName);
+            Assert.Equal(LabelTypes.Zebra388, shipped.PrinterSettings.LabelPrinter.LabelType);
         }
 
         [Fact]

@@ -117,6 +117,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             l.LocalSaveFilePath = saved.LabelSaveUNCPath ?? "";
             l.PrintOrSaveType = saved.LabelSavePrintType;
             l.CustomLabelEnabled = saved.CustomLabelUNCEnabled;
+            // The label format asked of the carrier: the saved printer type of the same name, the
+            // Zebra x90 models taking their x88 labels (as 113's printers map them).
+            LabelTypes type;
+            if (Enum.TryParse(saved.LabelPrinterType.MemberName().Replace("90", "88"), out type)) l.LabelType = type;
         }
 
         /// <summary>
