@@ -4,6 +4,10 @@ using System.Linq;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.Events;
 using PriraVik.Client.Infrastructure.Integration;
+using PriraVik.Client.Infrastructure.Services;
+using PriraVik.BusinessObjects;
+using ReturnType = PriraVik.BusinessObjects.Shipping.ReturnType;
+using Hazardous = PriraVik.Desktop.Shipping.Models.Hazardous;
 using IShippingIntegration = PriraVik.Shipping.Integration.IShippingIntegration;
 using Unity;
 using Dimensions = PriraVik.BusinessObjects.Shipping.Dimensions;
@@ -26,6 +30,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         internal Shipment BuildShipment()
         {
             var s = new Shipment();
+            s.ID = CurrentShipmentID;
             s.IntegrationID = _IntegrationID ?? "";
             s.Service = _ServiceType;
             if (_PackageType is PackageTypes) s.PackageType = (PackageTypes)_PackageType;
@@ -58,6 +63,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 s.Recipient.Country = Recipient.Country;
                 s.Recipient.Residential = Recipient.Residential;
                 s.Recipient.Phone = new Phone { Number = Recipient.PhoneNumber ?? "" };
+                s.Recipient.Department = _Department ?? "";
             }
 
             var p = new Package();
@@ -71,6 +77,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             s.Packages.Add(p);
 
             s.SpecialService = ShipmentSpecialServices.Services;
+            SetHazMatAndPreassignedNumber(s, p);
+            TryLoad<IPrinterSettings>(k => SetLabelPrinter(s.PrinterSettings.LabelPrinter, k.Printers));
             if (IsInternational)
                 s.International = International.GetInternationalObject();
             if (IsInternational && _Commodities != null) s.International.Commodities.Items.AddRange(_Commodities.Select(k => new PriraVik.Desktop.Shipping.Models.Commodity(k, _Countries).GetItem()));
@@ -78,6 +86,41 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             s.Payment.AccountNumber = _AccountNumber ?? "";
             if (TabLTLSelected) BuildLTL(s);
             return s;
+        }
+
+        /// <summary>
+        /// The hazmat and preassigned tracking number dialogs' values, on the shipment and its
+        /// package, where the engines read them.
+        /// </summary>
+        private void SetHazMatAndPreassignedNumber(Shipment s, Package p)
+        {
+            Hazardous h = ShipmentSpecialServices.HazMat;
+            s.SpecialService.HazardousMaterials.IsEnabled = h != null && h.IsEnabled;
+            if (s.SpecialService.HazardousMaterials.IsEnabled)
+                p.SpecialServices.HazardousMaterials = new HazMatPackageLevel { IsEnabled = true, HazmatItems = h.Items.Select(k => (PriraVik.BusinessObjects.HazardousItem)k).ToList(), OfferorName = h.OfferorName,
+                    SignatoryName = h.SignatoryName, EmergencyPhoneNumber = new Phone { Number = h.Telephone ?? "" }, PrintOP900 = h.PrintOP900, PackageQuantityAndType = h.PackageQuantityAndType };
+            if (ShipmentSpecialServices.PreassignedTrackingNumber != null)
+                p.SpecialServices.PreassignedTrackingNumber = ShipmentSpecialServices.PreassignedTrackingNumber;
+        }
+
+        /// <summary>
+        /// The label printer as the printer setup saved it: its queue and path, the folder labels
+        /// are saved to, and whether labels are printed, saved or both.
+        /// </summary>
+        private static void SetLabelPrinter(LabelPrinter l, PriraVik.Client.Infrastructure.Settings.Printers saved)
+        {
+            if (saved == null) return;
+            l.IsEnabled = true;
+            l.QueueName = saved.LabelPrinterQueueName;
+            l.SystemPrintQueue = saved.LabelPrinterQueue;
+            l.PrinterUNC = string.IsNullOrEmpty(saved.LabelPrintUNCPath) ? saved.LabelPrinterUNC : saved.LabelPrintUNCPath;
+            l.LocalSaveFilePath = saved.LabelSaveUNCPath ?? "";
+            l.PrintOrSaveType = saved.LabelSavePrintType;
+            l.CustomLabelEnabled = saved.CustomLabelUNCEnabled;
+            // The label format asked of the carrier: the saved printer type of the same name, the
+            // Zebra x90 models taking their x88 labels (as 113's printers map them).
+            LabelTypes type;
+            if (Enum.TryParse(saved.LabelPrinterType.MemberName().Replace("90", "88"), out type)) l.LabelType = type;
         }
 
         /// <summary>
@@ -186,6 +229,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 }
                 else
                 {
+                    if (!_AddPackageFromShippingHistory) NextOpenShipIndex(s.ID);
                     UpdateShipmentStatusMessage("Shipment complete");
                     if (s.LTL.IsEnabled && LTLPickup.IsEnabled) RequestLTLPickup(s);
                 }
@@ -198,6 +242,84 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             {
                 _ShipmentBeingProcessed = false;
             }
+        }
+
+        /// <summary>
+        /// The Returns tab's return with the multi-piece form's packages, made as the batch's
+        /// ProcessReturn makes one: from the customer (the tab's sender) back to the shipper, through
+        /// the engine of its return type (a printed label, an emailed label or a return tag).
+        /// </summary>
+        internal void ShipReturn(List<Models.LANNEVELPackage> packages)
+        {
+            Returns form = ReturnItem;
+            if (packages.Count == 0) return;
+            var s = new Shipment { ID = CurrentShipmentID, ShipmentType = ShipmentType.Return, ConfirmShipmentAfterProcess = false };
+            s.ShipDate = ShipDate < DateTime.Today ? DateTime.Today : ShipDate;
+            s.PackageCount = packages.Count;
+            var r = s.Returns;
+            r.IsEnabled = true;
+            r.ServiceType = form.ServiceType;
+            r.PackageType = form.PackageType == BusinessObjects.Shipping.PackageTypes.NONE ? BusinessObjects.Shipping.PackageTypes.YourPackaging : form.PackageType;
+            r.Sender = form.Sender.CloneObject();
+            if (string.IsNullOrWhiteSpace(r.Sender.Country)) r.Sender.Country = "US";
+            r.Recipient = form.Recipient.IsEmpty() ? ReturnRecipient() : form.Recipient.CloneObject();
+            string account = CurrentSender == null ? "" : CurrentSender.AccountNumber;
+            if (string.IsNullOrWhiteSpace(r.Sender.AccountNumber)) r.Sender.AccountNumber = account;
+            if (string.IsNullOrWhiteSpace(r.Recipient.AccountNumber)) r.Recipient.AccountNumber = account;
+            r.PaymentType.PaymentType = BusinessObjects.Shipping.PaymentTypes.Sender;
+            r.PaymentType.Carrier = r.ServiceType == ServiceType.SmartPostReturns ? CarrierType.Ground : CarrierType.Express;
+            r.References.CustomerReference = _ReferenceReturn ?? "";
+            r.References.PONumber = _PONumberReturn ?? "";
+            r.References.InvoiceNumber = _InvoiceNumberReturn ?? "";
+            r.References.RMANumber = _RMAReturn ?? "";
+            r.International.IsEnabled = form.International;
+            r.Packages.AddRange(packages.Select(ToPackage));
+            TryLoad<IPrinterSettings>(k => SetLabelPrinter(s.PrinterSettings.LabelPrinter, k.Printers));
+
+            ShipmentReply reply;
+            ITransactionStore store = _container.Resolve<ITransactionStore>();
+            if (form.ReturnType == ReturnType.Print && store.ResolveTransacationProvider(typeof(IPrintedReturn)) is IPrintedReturn printed)
+            {
+                // A printed return goes out with the return's own payment, recipient and references.
+                r.PrintedLabel.IsEnabled = r.PaymentType.IsEnabled = r.Recipient.IsEnabled = r.References.IsEnabled = true;
+                s.Payment.IsEnabled = s.Recipient.IsEnabled = s.References.IsEnabled = false;
+                reply = printed.CreateReturn(s);
+            }
+            else if (form.ReturnType == ReturnType.EmailLabel && store.ResolveTransacationProvider(typeof(IEmailLabel)) is IEmailLabel email)
+            {
+                r.EmailLabels.IsEnabled = true;
+                r.EmailLabels.EmailLabelTo = form.EmailLabelTo ?? "";
+                email.WebServiceSettings = _webServiceSettings;
+                reply = email.CreateEmailLabel(s);
+            }
+            else if (form.ReturnType == ReturnType.ReturnTag && store.ResolveTransacationProvider(typeof(IReturnTag)) is IReturnTag tag)
+            {
+                r.ReturnTags.IsEnabled = true;
+                tag.WebServiceSettings = _webServiceSettings;
+                reply = tag.CreateTag(s);
+            }
+            else
+            {
+                UpdateShipmentStatusMessage(form.ReturnType == ReturnType.None ? "Select a return type." : "The return shipping service is missing, please verify the module is in the framework.");
+                return;
+            }
+            if (reply == null || reply.Error)
+            {
+                var m = reply == null || reply.Messages == null ? null : reply.Messages.FirstOrDefault();
+                UpdateShipmentStatusMessage("Return failed: " + (m == null ? "" : m.Text));
+                return;
+            }
+            NextOpenShipIndex(s.ID);
+            UpdateShipmentStatusMessage("Return complete");
+        }
+
+        /// <summary>A return goes back to the shipper: the current sender.</summary>
+        private RecipientAddress ReturnRecipient()
+        {
+            var c = CurrentSender ?? new Sender();
+            return new RecipientAddress { ContactName = c.Contact, CompanyName = c.Company, Address1 = c.Address1, Address2 = c.Address2, City = c.City,
+                State = c.State, Zip = c.PostalCode, Country = c.Country, AccountNumber = c.AccountNumber,
+                Phone = new Phone { Number = c.PhoneNumber == null ? "" : c.PhoneNumber.PhoneNumber } };
         }
 
         /// <summary>
