@@ -760,10 +760,8 @@ namespace PriraVik.Desktop.Client.ViewModels
                                                     IViewModel vm = (IViewModel)view;
                                                     IApplicationCommands applicationCommands = _Container.Resolve<IApplicationCommands>();
                                                     applicationCommands.OpenView(vm.Caption, vm.GetType());
-                                                    // The panel minimizes after opening a full view so
-                                                    // that view is not covered. When the panel is
-                                                    // restored to Normal later, CheckSecurity runs
-                                                    // again.
+                                                    // The panel closes after opening a full view so
+                                                    // that view is not covered.
                                                     base.WindowState = PopupWindowState.Minimized;
                                                 }
                                                 else if (view is ISettingsCollection)

@@ -157,7 +157,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         private void Cancel()
         {
             Clear();
-            WindowState = PopupWindowState.Cancel;
+            WindowState = PopupWindowState.Closed;
         }
 
         private RelayCommand _ClearCommand;

@@ -510,7 +510,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                     _CancelCommand = new RelayCommand(
                         param =>
                         {
-                            WindowState = PopupWindowState.Cancel;
+                            WindowState = PopupWindowState.Closed;
                         },
                        param => true);
                 }
@@ -553,10 +553,9 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                             }
 
                             _EventAggregator.GetEvent<SaveDefaultValueEvent>().Publish(pload);
-                            // Save closes the popup with the same Cancel state the Cancel command
-                            // uses; the published event is what tells the rest of the application
-                            // that a value was saved.
-                            WindowState = PopupWindowState.Cancel;
+                            // Save closes the popup as the Cancel command does; the published
+                            // event is what tells the rest of the application that a value was saved.
+                            WindowState = PopupWindowState.Closed;
                         },
                        param => true
                        

@@ -284,6 +284,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
                         pc.EmployeeID = p.EmployeeID;
                         pc.ProductCode = p.ProductCode;
                         pc.SolutionID = p.ModuleID;
+                        pc.CheckDigit = p.CheckCode;
                         pc.ModuleName = p.ModuleName;
                         if (pc.ModuleName == "")
                         {
@@ -381,6 +382,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
                     p.EmployeeID = product.EmployeeID;
                     p.ProductCode = product.ProductCode;
                     p.SolutionID = product.ModuleID;
+                    p.CheckDigit = product.CheckCode;
                     p.ModuleName = product.ModuleName;
                     if (p.ModuleName == "")
                     {
@@ -463,6 +465,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
                     p.EmployeeID = product.EmployeeID;
                     p.ProductCode = product.ProductCode;
                     p.SolutionID = product.ModuleID;
+                    p.CheckDigit = product.CheckCode;
                     p.ModuleName = product.ModuleName;
                     if (p.AccountNumber == null || p.AccountNumber.Trim() == "")
                     {

@@ -349,7 +349,7 @@ namespace PriraVik.Security.Configuration.ViewModels
                                   , si.RoleID.Value
                                   );
                                 _defaultAllowed = si.DefaultAllowed;
-                                WindowState = PopupWindowState.Modal;
+                                WindowState = PopupWindowState.Closed;
                             }
                             else //Create secured item
                             {
@@ -358,7 +358,7 @@ namespace PriraVik.Security.Configuration.ViewModels
                                 // update does not.
                                 si.DatabaseID = _securityProvider.SecuredItem_Add(si);
                                 _defaultAllowed = si.DefaultAllowed;
-                                WindowState = PopupWindowState.Modal;
+                                WindowState = PopupWindowState.Closed;
                                 _EventAggregator.GetEvent<SecuredItemAdd>().Publish(si);
                             }
                         }
@@ -391,7 +391,7 @@ namespace PriraVik.Security.Configuration.ViewModels
                     {
                         try
                         {
-                            WindowState = PopupWindowState.Modal;
+                            WindowState = PopupWindowState.Closed;
                             // Other views learn of the cancel only through this event. The
                             // "Cancel" payload is a fixed string.
                             _EventAggregator.GetEvent<SecuredItemCancel>().Publish("Cancel");
