@@ -87,7 +87,7 @@ namespace PELVAVIO.Shipping.GUI.Services
             {
                 exc = ex;
             }
-            if (resultStatus == DialogBoxStatus.OK)
+            if (resultStatus == DialogBoxStatus.Cancel)
                 result = true;
             else
                 result = false;
@@ -234,7 +234,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                 i.Shipment.CustomsControlled &&
                 i.Shipment.InvoiceValue.Amount != i.Shipment.TotalCustomsValue)
             {
-                // When the dialog returns OK, processing stops here and an empty, non-error result
+                // When the user answers Cancel, processing stops here and an empty, non-error result
                 // is returned.
                 if (ContinueInvoiceValueEdit())
                 {

@@ -69,7 +69,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 		  })
 		  .ContinueWith(antecedent =>
 		  {
-			if (status == DialogBoxStatus.OK) edit = true;
+			if (status == DialogBoxStatus.Cancel) edit = true;
 			else edit = false;
 
 			if (exOutput != null)
