@@ -17,6 +17,9 @@ namespace PriraVik.BusinessObjects.Shipping
         [Description("Centimeters")]
         CM = 1,
         // Names that the rates screen (021) uses.
-        USE_INCHES = 2
+        [FSMSEnumValue("I")]
+        [DropDownDisplay("IN")]
+        [Description("Inches")]
+        USE_INCHES = IN
     }
 }

@@ -108,17 +108,25 @@ namespace PriraVik.BusinessObjects.Shipping
         PRIRAVIK_BOX_20KG = 20,
 
         // Names that the Basic User Profile screen (060) uses.
+        [FSMSEnumValue("01")]
+        [DropDownDisplay("1 - Your Packaging")]
         [Description("Your Packaging")]
-        YourPackaging = 30,
+        [WebServicesTranslation("YOUR_PACKAGING")]
+        YourPackaging = CustomerPackaging,
+        [FSMSEnumValue("15")]
+        [DropDownDisplay("6 - PriraVik 10 KG Box")]
         [Description("PriraVik 10 KG Box")]
-        PRIRAVIK_10KG_BOX = 31,
+        [WebServicesTranslation("PRIRAVIK_10KG_BOX")]
+        PRIRAVIK_10KG_BOX = TenKgBox,
 
         // The stand-in package mode optimization (045) rates with when the shipment has none.
         [Description("Virtual Package")]
         VirtualPackage = 32,
-        // Names that the rates screen (021) uses.
-        NotSelected = 33,
+        // Names that the rates screen (021) uses: NotSelected and Unspecified are no package chosen.
+        [DropDownDisplay("Select Package Type")][Description("None")]
+        NotSelected = NONE,
         OutsidePackaging = 34,
-        Unspecified = 35
+        [DropDownDisplay("Select Package Type")][Description("None")]
+        Unspecified = NONE
     }
 }

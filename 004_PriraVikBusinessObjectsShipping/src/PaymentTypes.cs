@@ -53,10 +53,13 @@ namespace PriraVik.BusinessObjects.Shipping
         // Added for the web services labels and return tags (033, 034): marks a return tag's shipment.
         [Description("Return Shipment")]
         ReturnShipment = 7,
-        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
-        ACCT = 8,
-        CollectOnDelivery = 9,
-        SenderAccount = 10,
+        // Names that the shipping SQL provider (027) uses: its account, collect and sender codes.
+        [DropDownDisplay("Bill Associated Account")] [Description("Bill Associated Account")]
+        ACCT = BillAssociatedAccount,
+        [DropDownDisplay("Collect (Not for COD)")][Description("Ground Collect")]
+        CollectOnDelivery = Collect,
+        [DropDownDisplay("Bill Sender")] [Description("Bill Sender")]
+        SenderAccount = Sender,
 
         // Added for the service availability configuration (031), whose default payment rules offer it.
         [Description("Credit Card")]

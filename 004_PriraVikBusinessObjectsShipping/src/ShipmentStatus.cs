@@ -10,11 +10,12 @@ namespace PriraVik.BusinessObjects.Shipping
     /// between Closed and Open, so the order here is not a lifecycle.
     /// </summary>
     All = 0, Shipped = 1, Deleted = 2, Closed = 3, Unknown = 4, Open = 5,
-        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
-        Confirmed = 6,
+        // Names that the shipping SQL provider (027) uses: a confirmed shipment is Shipped, one
+        // pending confirmation Open.
+        Confirmed = Shipped,
         Consolidated = 7,
         Created = 8,
-        Pending = 9,
+        Pending = Open,
         Processing = 10,
     }
 }

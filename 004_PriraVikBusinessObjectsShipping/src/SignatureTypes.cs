@@ -32,7 +32,12 @@ namespace PriraVik.BusinessObjects.Shipping
     Adult = 4,
 
     // Names that the Basic User Profile screen (060) uses.
-    None = 5,
-    NoSignatureRequired = 6
+    [Description("None")]
+    [DropDownDisplay("Select")]
+    None = NONE,
+    [Description("Deliver Without Signature")]
+    [DropDownDisplay("W - Deliver Without Signature")]
+    [FSMSEnumValue("1")]
+    NoSignatureRequired = DelWithOut
   }
 }

@@ -146,20 +146,20 @@ namespace PriraVik.Shipping.Data.SQLProvider
                             else
                             {
                                 Shipment.DutyTaxesAccountNumber = ipd.DutyTaxPaymentType.AccountNumber;
-                                Shipment.DutyTaxesPaymentType = ipd.DutyTaxPaymentType.PaymentType.ToString();
+                                Shipment.DutyTaxesPaymentType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.DutyTaxPaymentType.PaymentType);
                             }
 
                             Shipment.InvoiceNumber = ipd.InvoiceNumber;
                             Shipment.IORFacilityCode = ipd.IORFacilityCode;
-                            Shipment.PaymentType = ipd.PaymentType.PaymentType.ToString();
+                            Shipment.PaymentType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.PaymentType.PaymentType);
                             Shipment.PortRoutingUsed = ipd.PortRoutingUsed;
-                            Shipment.PackageType = ipd.PackageType.ToString();
+                            Shipment.PackageType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.PackageType);
                             Shipment.ProcessTime = DateTime.Now;
                             Shipment.PurposeOfShipment = ipd.PurposeOfShipment.ToString();
                             Shipment.Reference = ipd.Reference;
                             Shipment.ServiceType = ipd.ServiceType.ToString();
                             Shipment.ShipDate = ipd.ShipDate;
-                            Shipment.Status = ipd.Status.ToString();
+                            Shipment.Status = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.Status);
                             Shipment.TermsOfSale = ipd.TermOfSale.ToString();
                             Shipment.TotalCustomsValueUsed = ipd.TotalCustomsValueForShipmentUsed;
                             Shipment.TrackingNumber = ipd.TrackingNumber;
@@ -545,24 +545,24 @@ namespace PriraVik.Shipping.Data.SQLProvider
                     Shipment.CustomsAmount = Convert.ToDouble(ipd.CustomsValue.Amount);
                     // Unlike Insert, there is no fallback here, so a null DutyTaxPaymentType makes
                     // the update fail.
-                    Shipment.DutyTaxesPaymentType = ipd.DutyTaxPaymentType.PaymentType.ToString();
+                    Shipment.DutyTaxesPaymentType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.DutyTaxPaymentType.PaymentType);
                     Shipment.InvoiceNumber = ipd.InvoiceNumber;
                     Shipment.IORFacilityCode = ipd.IORFacilityCode;
-                    Shipment.PackageType = ipd.PackageType.ToString();
+                    Shipment.PackageType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.PackageType);
                     Shipment.PaymentAccountNumber = ipd.PaymentType.AccountNumber;
-                    Shipment.PaymentType = ipd.PaymentType.PaymentType.ToString();
+                    Shipment.PaymentType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.PaymentType.PaymentType);
                     Shipment.PortRoutingUsed = ipd.PortRoutingUsed;
                     Shipment.ProcessTime = DateTime.Now;
                     Shipment.PurposeOfShipment = ipd.PurposeOfShipment.ToString();
                     Shipment.Reference = ipd.Reference;
                     Shipment.ServiceType = ipd.ServiceType.ToString();
                     Shipment.ShipDate = ipd.ShipDate;
-                    Shipment.Status = ipd.Status.ToString();
+                    Shipment.Status = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.Status);
                     Shipment.TermsOfSale = ipd.TermOfSale.ToString();
                     Shipment.TotalCustomsValueUsed = ipd.TotalCustomsValueForShipmentUsed;
                     Shipment.TrackingNumber = ipd.TrackingNumber;
                     Shipment.WeightType = ipd.WeightType.ToString();
-                    Shipment.PackageType = ipd.PackageType.ToString();
+                    Shipment.PackageType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.PackageType);
 
                     if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AESCitation)
                         Shipment.SEDFillingType = "AES";

@@ -149,7 +149,6 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         case PaymentTypes.BillRecipient: i.PaymentType = "R"; break;
                         case PaymentTypes.CollectOnDelivery: i.PaymentType = "C"; break;
                         case PaymentTypes.Sender: i.PaymentType = "N"; break;
-                        case PaymentTypes.SenderAccount: i.PaymentType = "S"; break;
                         case PaymentTypes.ThirdParty: i.PaymentType = "T"; break;
                     }
                     // These plain values are overwritten with the encrypted values a few lines
@@ -257,7 +256,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                     else
                         i.ShipDate = item.ShipDate;
 
-                    i.Status = item.Status.ToString();
+                    i.Status = PriraVik.BusinessObjects.EnumNames.MemberName(item.Status);
                     i.ShipmentTypeFlag = item.GetShipmentTypeFlag();
                     if (item.User.Length > 150)
                         i.User = item.User.Substring(0,150);
@@ -270,7 +269,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         i.User = "Unknown User";
 
                     i.NetCharge = Convert.ToDouble(item.NetCharge);
-                    i.SignatureType = item.SignatureType.ToString();
+                    i.SignatureType = PriraVik.BusinessObjects.EnumNames.MemberName(item.SignatureType);
                     string st = item.ServiceType.ToString();
                     if (st.Length > 100)
                         i.ServiceType = st.Substring(0,100);
@@ -339,7 +338,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         IQueryable<ShipmentItem> q = entities.Shipments.Where(c => c.MasterTrackingNumber == masterTrackingNumber);
                         foreach (ShipmentItem item in q)
                         {
-                            item.Status = newStatus.ToString();
+                            item.Status = PriraVik.BusinessObjects.EnumNames.MemberName(newStatus);
                             FireDatabaseEvent(item,DatabaseAction.Update);
                         }
                         entities.SaveChanges();
@@ -445,7 +444,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         // Single throws when no row or more than one row has this tracking number;
                         // that is reported as an update failure.
                         ShipmentItem item = entities.Shipments.Single(c => c.TrackingNumber == TrackingNumber);
-                        item.Status = newStatus.ToString();
+                        item.Status = PriraVik.BusinessObjects.EnumNames.MemberName(newStatus);
                         // A null or blank COD tracking number keeps the stored one.
                         if (codTrackingNumber != null && codTrackingNumber.Trim() != "")
                         {
@@ -499,7 +498,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                             var items = item.ToList();
                             foreach (var i in items)
                             {
-                                i.Status = newStatus.ToString();
+                                i.Status = PriraVik.BusinessObjects.EnumNames.MemberName(newStatus);
                                 if (codTrackingNumber != null && codTrackingNumber.Trim() != "")
                                 {
                                     i.CODTrackingNumber = codTrackingNumber;
@@ -1438,22 +1437,23 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                     // search filters on Created rather than ignoring the
                                     // criterion.
                                     bool a = Enum.TryParse<ShipmentStatus>((c.value1.ToString()), out status);
+                                    string statusName = PriraVik.BusinessObjects.EnumNames.MemberName(status).ToUpper();
                                     switch (c.searchType)
                                     {
                                         case SearchQualifier.EndsWith:
-                                            wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper().EndsWith(status.ToString().ToUpper()));
+                                            wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper().EndsWith(statusName));
                                             break;
                                         case SearchQualifier.Equals:
-                                            wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper() == status.ToString().ToUpper());
+                                            wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper() == statusName);
                                             break;
                                         case SearchQualifier.Like:
-                                            wherePredicate = wherePredicate.And(e => e.Status.ToUpper().Contains(status.ToString().ToUpper()));
+                                            wherePredicate = wherePredicate.And(e => e.Status.ToUpper().Contains(statusName));
                                             break;
                                         case SearchQualifier.NotEqual:
-                                            wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper() != status.ToString().ToUpper());
+                                            wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper() != statusName);
                                             break;
                                         case SearchQualifier.StartsWith:
-                                            wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper().StartsWith(status.ToString().ToUpper()));
+                                            wherePredicate = wherePredicate.And(e => e.Status.Trim().ToUpper().StartsWith(statusName));
                                             break;
                                     }
                                     break;
@@ -1578,9 +1578,8 @@ namespace PriraVik.Shipping.Data.SQLProvider
             if (w.SenderID == null)
                 w.SenderID = "";
 
-            // A missing code defaults to SenderAccount, and so do "N" and unknown codes. Insert
-            // writes "N" for Sender, so Sender does not survive a round trip and comes back as
-            // SenderAccount.
+            // A missing code defaults to SenderAccount (Sender), and so do "N", "S" and unknown
+            // codes.
             if (s.PaymentType == null || s.PaymentType.Trim() == "")
                 w.PaymentType = PaymentTypes.SenderAccount;
             else

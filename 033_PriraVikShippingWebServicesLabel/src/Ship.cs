@@ -66,7 +66,7 @@ namespace PriraVik.Shipping.WebServices.Labels
         [Obsolete]
         public List<PackageTypes> AllowedPackageTypes(ServiceType service)
         {
-            return Enum.GetValues(typeof(PackageTypes)).Cast<PackageTypes>().Where(k => k != PackageTypes.NONE).ToList();
+            return Enum.GetValues(typeof(PackageTypes)).Cast<PackageTypes>().Where(k => k != PackageTypes.NONE).Distinct().ToList();
         }
 
         [Obsolete]

@@ -575,7 +575,7 @@ namespace PriraVik.Desktop.Rating.Models
                 this.MeasurementTypes = new ObservableCollection<DimensionMeasurementType>();
                 foreach (DimensionMeasurementType measurementType in Enum.GetValues(typeof(DimensionMeasurementType)))
                 {
-                    this.MeasurementTypes.Add(measurementType);
+                    if (!this.MeasurementTypes.Contains(measurementType)) this.MeasurementTypes.Add(measurementType);
                 }
 
                 if (this.MeasurementTypes.Count > 0)

@@ -142,7 +142,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                     ratingSpecialService.ComboBoxItemsDisplay.Clear();
                     foreach (SignatureTypes signatureType in Enum.GetValues(typeof(SignatureTypes)))
                     {
-                        if (signatureType.ToString().ToUpper() != "NONE")
+                        if (signatureType.ToString().ToUpper() != "NONE" && !ratingSpecialService.ComboBoxItemsDisplay.Contains(signatureType))
                         {
                             ratingSpecialService.ComboBoxItemsDisplay.Add(signatureType);
                         }
@@ -519,7 +519,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                     ratingSpecialService.ComboBoxItemsDisplay.Clear();
                     foreach (SignatureTypes signatureType in Enum.GetValues(typeof(SignatureTypes)))
                     {
-                        if (signatureType.ToString().ToUpper() != "NONE")
+                        if (signatureType.ToString().ToUpper() != "NONE" && !ratingSpecialService.ComboBoxItemsDisplay.Contains(signatureType))
                         {
                             ratingSpecialService.ComboBoxItemsDisplay.Add(signatureType);
                         }

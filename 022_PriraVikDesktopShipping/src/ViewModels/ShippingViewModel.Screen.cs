@@ -349,8 +349,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             LoadStatesReturns("US");
             Services = new ObservableCollection<ServiceType>(Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE));
             LoadReturnTypes();
-            PackageTypes = new ObservableCollection<Enum>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PackageTypes)).Cast<Enum>());
-            PaymentTypes = new ObservableCollection<PriraVik.BusinessObjects.Shipping.PaymentTypes>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PaymentTypes)).Cast<PriraVik.BusinessObjects.Shipping.PaymentTypes>());
+            PackageTypes = new ObservableCollection<Enum>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PackageTypes)).Cast<Enum>().Distinct());
+            PaymentTypes = new ObservableCollection<PriraVik.BusinessObjects.Shipping.PaymentTypes>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PaymentTypes)).Cast<PriraVik.BusinessObjects.Shipping.PaymentTypes>().Distinct());
             PaymentType = PriraVik.BusinessObjects.Shipping.PaymentTypes.Sender;
             LTLServiceTypes = new ObservableCollection<ServiceType> { ServiceType.PriraVikFreightPriority, ServiceType.PriraVikFreightEconomy };
             WeightType = PriraVik.BusinessObjects.Shipping.WeightType.LBS;

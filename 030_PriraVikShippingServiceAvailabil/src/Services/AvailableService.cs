@@ -1004,7 +1004,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
                 || fileNotFound
                 )
             {
-                foreach (PaymentTypes ais in Enum.GetValues(typeof(PaymentTypes)))
+                foreach (PaymentTypes ais in Enum.GetValues(typeof(PaymentTypes)).Cast<PaymentTypes>().Distinct())
                 {
                     returnValue.Add(new BaseENUM<PaymentTypes>() { Value = ais });
                 }

@@ -1614,7 +1614,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         // Every PackageTypes value is visited, and values not named below are
                         // added with no constraints. This means a new package type appears in
                         // every default-service file unless it is given its own case.
-                        foreach (PackageTypes pkg in Enum.GetValues(typeof(PackageTypes)))
+                        foreach (PackageTypes pkg in Enum.GetValues(typeof(PackageTypes)).Cast<PackageTypes>().Distinct())
                         {
                             switch (pkg)
                             {

@@ -223,7 +223,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 				List<PackageTypes> items = new List<PackageTypes>();
 				foreach (Object o in Enum.GetValues(typeof(PackageTypes)))
 				{
-					items.Add((PackageTypes)o);
+					if (!items.Contains((PackageTypes)o)) items.Add((PackageTypes)o);
 				}
 				return items;
 			}

@@ -216,7 +216,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 				List<PaymentTypes> items = new List<PaymentTypes>();
 				foreach (Object o in Enum.GetValues(typeof(PaymentTypes)))
 				{
-					items.Add((PaymentTypes)o);
+					if (!items.Contains((PaymentTypes)o)) items.Add((PaymentTypes)o);
 				}
 				return items;
 			}
