@@ -122,8 +122,10 @@ namespace PriraVik.BusinessObjects.Shipping
         CLASS_500 = 500,
 
         // Names that the Basic User Profile screen (060) uses.
-        neither = 1,
-        FC_50 = 51
+        [DropDownDisplay("Select")][Description("None")]
+        neither = NONE,
+        [FSMSEnumValue("50.0")][DropDownDisplay("50.0")][Description("Class 50.0")]
+        FC_50 = CLASS_050
     }
 
 }

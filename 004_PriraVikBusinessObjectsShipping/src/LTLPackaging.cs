@@ -172,7 +172,8 @@ namespace PriraVik.BusinessObjects.Shipping
         PRIRAVIK_FREIGHT_BOX = 27,
         PackageLabel = 28,
         Rack = 29,
-        Unspecified = 30,
+        [Description("Select")]
+        Unspecified = NONE,
         YOUR_PACKAGING = 31
     }
 }

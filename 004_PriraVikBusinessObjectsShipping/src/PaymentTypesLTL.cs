@@ -28,10 +28,13 @@ namespace PriraVik.BusinessObjects.Shipping
         /// </summary>
         [FSMSEnumValue("3")][Description("Collect Section 7 signed")][DropDownDisplay("3 - Collect Section 7 signed")]
         CollectSection7=3,
-        // Names that the rates screen (021) uses.
-        BILL_CONSIGNOR = 4,
+        // Names that the rates screen (021) uses: the consignor (shipper) pays prepaid, the
+        // recipient collect.
+        [FSMSEnumValue("1")][Description("Prepaid")][DropDownDisplay("1- Prepaid")]
+        BILL_CONSIGNOR = Prepaid,
         BILL_CONSIGNOR_NO_MILEAGE = 5,
-        BILL_RECIPIENT = 6,
+        [FSMSEnumValue("2")][Description("Collect")][DropDownDisplay("2 - Collect")]
+        BILL_RECIPIENT = Collect,
         CollectAccount = 7
     }
     

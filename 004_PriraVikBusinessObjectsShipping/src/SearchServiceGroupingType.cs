@@ -119,7 +119,8 @@ namespace PriraVik.BusinessObjects.Shipping
 		#endregion Member Description
 		FIMS,
         // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
-        AllTypesAndRates = 15,
+        [Description("All Shipments")]
+        AllTypesAndRates = All,
         DomesticAIrServices = 16,
         DomesticExpressFreight = 17,
         DomesticServices = 18,

@@ -538,7 +538,7 @@ namespace PriraVik.Desktop.Rating.Models
                 this.FreightClasses = new SortedObservableCollection<LTLNMFCClassType>();
                 foreach (LTLNMFCClassType freightClass in Enum.GetValues(typeof(LTLNMFCClassType)))
                 {
-                    this.FreightClasses.Add(freightClass);
+                    if (!this.FreightClasses.Contains(freightClass)) this.FreightClasses.Add(freightClass);
                 }
 
                 if (this.FreightClasses.Count > 0)
@@ -601,7 +601,7 @@ namespace PriraVik.Desktop.Rating.Models
                             break;
 
                         default:
-                            this.LTLFreightPackageTypes.Add(packdType);
+                            if (!this.LTLFreightPackageTypes.Contains(packdType)) this.LTLFreightPackageTypes.Add(packdType);
                             break;
                     }
                 }

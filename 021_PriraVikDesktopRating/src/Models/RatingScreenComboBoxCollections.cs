@@ -234,7 +234,7 @@ namespace PriraVik.Desktop.Rating.Models
             // items are added here does not set the order they are shown in.
             foreach (LTLNMFCClassType type in Enum.GetValues(typeof(LTLNMFCClassType)))
             {
-                QuickQuoteFreightClasses.Add(type);
+                if (!QuickQuoteFreightClasses.Contains(type)) QuickQuoteFreightClasses.Add(type);
             }
 
             foreach (WeightType type in Enum.GetValues(typeof(WeightType)))
@@ -264,7 +264,7 @@ namespace PriraVik.Desktop.Rating.Models
 
             foreach (PaymentTypesLTL type in Enum.GetValues(typeof(PaymentTypesLTL)))
             {
-                LTLPaymentTypes.Add(type);
+                if (!LTLPaymentTypes.Contains(type)) LTLPaymentTypes.Add(type);
             }
 
             foreach (RatingType type in Enum.GetValues(typeof(RatingType)))

@@ -408,7 +408,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     // placeholder.
                     foreach (PaymentTypesLTL type in Enum.GetValues(typeof(PaymentTypesLTL)))
                     {
-                        if (type != PaymentTypesLTL.NONE)
+                        if (type != PaymentTypesLTL.NONE && !ScreenCollections.LTLPaymentTypes.Contains(type))
                             ScreenCollections.LTLPaymentTypes.Add(type);
                     }
                     ScreenInformation.SelectedLTLPaymentType = PaymentTypesLTL.BILL_RECIPIENT;

@@ -1,5 +1,6 @@
 using International = PriraVik.Desktop.Shipping.Models.International;
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using PriraVik.BusinessObjects;
@@ -678,7 +679,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
         // The choices of the commodity and freight line item fields.
         public Array UnitsOfMeasureTypes { get { return Enum.GetValues(typeof(UnitOfMeasure)); } }
-        public Array LTLPackagingTypes { get { return Enum.GetValues(typeof(LTLPackaging)); } }
-        public Array LTLNMFCClasses { get { return Enum.GetValues(typeof(LTLNMFCClassType)); } }
+        public Array LTLPackagingTypes { get { return Enum.GetValues(typeof(LTLPackaging)).Cast<LTLPackaging>().Distinct().ToArray(); } }
+        public Array LTLNMFCClasses { get { return Enum.GetValues(typeof(LTLNMFCClassType)).Cast<LTLNMFCClassType>().Distinct().ToArray(); } }
     }
 }

@@ -443,13 +443,14 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             }
         }
         /// <summary>
-        /// Uses ToString, so FreightClassTypes holds LTLNMFCClassType member names.
+        /// FreightClassTypes holds LTLNMFCClassType member names, each value once.
         /// </summary>
         private void LoadFreightClassTypes()
         {
             foreach (var en in Enum.GetValues(typeof(LTLNMFCClassType)))
             {
-                FreightClassTypes.Add(en.ToString());
+                string name = PriraVik.BusinessObjects.EnumNames.MemberName((Enum)en);
+                if (!FreightClassTypes.Contains(name)) FreightClassTypes.Add(name);
             }
         }
         private void LoadFreightDirectTypes()
