@@ -269,12 +269,12 @@ namespace PriraVik.Desktop.Rating.Models
 
             foreach (RatingType type in Enum.GetValues(typeof(RatingType)))
             {
-                RatingTypes.Add(type);
+                if (!RatingTypes.Contains(type)) RatingTypes.Add(type);
             }
 
             foreach (ShipmentType type in Enum.GetValues(typeof(ShipmentType)))
             {
-                ShipmentTypes.Add(type);
+                if (!ShipmentTypes.Contains(type)) ShipmentTypes.Add(type);
             }
         }
 

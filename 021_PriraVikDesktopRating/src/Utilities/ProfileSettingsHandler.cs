@@ -563,7 +563,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                             // list also offers NONE.
                             foreach (var item in (RatingType[])Enum.GetValues(typeof(RatingType)))
                             {
-                                _Collections.RatingTypes.Add(item);
+                                if (!_Collections.RatingTypes.Contains(item)) _Collections.RatingTypes.Add(item);
                             }
                             break;
                         case RatingTypeVisibilityType.PACKAGE:
@@ -595,7 +595,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                 _Collections.RatingTypes.Clear();
                 foreach (var item in (RatingType[])Enum.GetValues(typeof(RatingType)))
                 {
-                    _Collections.RatingTypes.Add(item);
+                    if (!_Collections.RatingTypes.Contains(item)) _Collections.RatingTypes.Add(item);
                 }
             }
             if (_Parser.ProfileItemEnabled(_ProfileItems, "General-DefaultShipmentTypeVisibility-20160412"))
@@ -615,7 +615,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                             // shipment type.
                             foreach (var item in (ShipmentType[])Enum.GetValues(typeof(ShipmentType)))
                             {
-                                _Collections.ShipmentTypes.Add(item);
+                                if (!_Collections.ShipmentTypes.Contains(item)) _Collections.ShipmentTypes.Add(item);
                             }
                             break;
                         case ShipmentTypeVisibilityType.PACKAGE:
@@ -682,7 +682,7 @@ namespace PriraVik.Desktop.Rating.Utilities
                 _Collections.ShipmentTypes.Clear();
                 foreach (var item in (ShipmentType[])Enum.GetValues(typeof(ShipmentType)))
                 {
-                    _Collections.ShipmentTypes.Add(item);
+                    if (!_Collections.ShipmentTypes.Contains(item)) _Collections.ShipmentTypes.Add(item);
                 }
             }
             if (_Parser.ProfileItemEnabled(_ProfileItems, "General-DefaultRecipientCountry-20180419"))

@@ -17,7 +17,8 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         Time_In_Transit = 4,
         // The rates screen (021) names these types. They are separate codes, not bits: they start at 8 so none equals a mix of the three bits above.
         ACCOUNT = 8,
-        Detailed = 9,
+        [Description("Detailed Rate Quote")]
+        Detailed = Detailed_Rate,
         FREIGHT = 10,
         FreightRating = 11,
         FreightUnspecified = 12,

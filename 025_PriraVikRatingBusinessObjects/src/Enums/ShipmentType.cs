@@ -33,18 +33,22 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         GroundPallet = 28,
         Ground_Home = 29,
         INTERNATIONAL_POUND = 30,
-        LTL = 31,
+        [Description("LTL Freight")]
+        LTL = LTL_Freight,
         LTLFreightDomestic = 32,
-        LTLFreightExpGroup = 33,
+        [Description("Express Freight")]
+        LTLFreightExpGroup = Express_Freight,
         LTLFreightGround = 34,
-        LTLFreightGroup = 35,
+        [Description("LTL Freight")]
+        LTLFreightGroup = LTL_Freight,
         MULTI_WEIGHT = 36,
         Multiple = 37,
         NONE = 38,
         None = 39,
         PalletRatingRequest = 40,
         Priority = 41,
-        SLPackage = 42,
+        [Description("Small Package")]
+        SLPackage = Package,
         SLPackageHierarchy = 43,
         USFREIGHT = 44,
         Unknown = 45

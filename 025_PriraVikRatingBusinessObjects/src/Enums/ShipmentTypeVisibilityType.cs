@@ -40,15 +40,21 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("LTL Freight and Freight Box")]
         LTL_Freight_And_Freight_Box = 15,
         // The codes the rates screen (021) reads, continuing the sequence.
-        FREIGHT = 16,
-        FREIGHTANDEXPRESS = 17,
+        [Description("LTL Freight")]
+        FREIGHT = LTL_Freight_Only,
+        [Description("Express Freight and LTL Freight")]
+        FREIGHTANDEXPRESS = Express_Freight_And_LTL_Freight,
         HIERARCHYANDEXPRESSFREIGHT = 18,
         HIERARCHYANDFREIGHT = 19,
         HIERARCHYANDFREIGHTANDEXPRESS = 20,
-        PACKAGE = 21,
-        PACKAGEANDEXPRESSFREIGHT = 22,
-        PACKAGEANDFREIGHT = 23,
-        PACKAGEANDFREIGHTANDEXPRESS = 24,
+        [Description("Small Package")]
+        PACKAGE = Small_Package_Only,
+        [Description("Small Package and Express Freight")]
+        PACKAGEANDEXPRESSFREIGHT = Small_Package_And_Express_Freight,
+        [Description("Small Package and LTL Freight")]
+        PACKAGEANDFREIGHT = Small_Package_And_LTL_Freight,
+        [Description("Small Package, Express Freight and LTL Freight")]
+        PACKAGEANDFREIGHTANDEXPRESS = Small_Package_Express_Freight_And_LTL_Freight,
         PACKAGEANDHIERARCHY = 25,
         PACKAGEANDHIERARCHYANDEXPRESSFREIGHT = 26,
         PACKAGEANDHIERARCHYANDFREIGHT = 27,

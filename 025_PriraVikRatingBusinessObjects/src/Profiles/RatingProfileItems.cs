@@ -420,7 +420,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
         {
             foreach (Enum item in Enum.GetValues(typeof(ShipmentTypeVisibilityType)))
             {
-                ShipmentTypeVisibilityTypes.Add(EnumGetDescription.GetDescription(item));
+                if (!ShipmentTypeVisibilityTypes.Contains(EnumGetDescription.GetDescription(item))) ShipmentTypeVisibilityTypes.Add(EnumGetDescription.GetDescription(item));
             }
         }
 
@@ -432,14 +432,14 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
         {
             foreach (Enum en in Enum.GetValues(typeof(ShipmentType)))
             {
-                ShipmentTypes.Add(EnumGetDescription.GetDescription(en));
+                if (!ShipmentTypes.Contains(EnumGetDescription.GetDescription(en))) ShipmentTypes.Add(EnumGetDescription.GetDescription(en));
             }
         }
         private void LoadRatingTypes()
         {
             foreach (Enum en in Enum.GetValues(typeof(RatingType)))
             {
-                RatingTypes.Add(EnumGetDescription.GetDescription(en));
+                if (!RatingTypes.Contains(EnumGetDescription.GetDescription(en))) RatingTypes.Add(EnumGetDescription.GetDescription(en));
             }
         }
         /// <summary>
