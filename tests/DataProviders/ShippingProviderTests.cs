@@ -21,7 +21,7 @@ namespace PriraVik.Tests.DataProviders
     public class ShippingProviderTests
     {
         private const string OpenShipIndex = "CREATE TABLE \"OpenShipIndexItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"MachineName\" TEXT, \"CreateDate\" DATETIME)";
-        private const string Shipments = "CREATE TABLE \"ShipmentItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"TrackingNumber\" TEXT, \"MasterTrackingNumber\" TEXT, \"CODTrackingNumber\" TEXT, \"ShipmentID\" TEXT, \"CustomerReference\" TEXT, \"InvoiceNumber\" TEXT, \"PONumber\" TEXT, \"RMA\" TEXT, \"TransactionPlatform\" TEXT, \"Company\" TEXT, \"Contact\" TEXT, \"Address1\" TEXT, \"City\" TEXT, \"State\" TEXT, \"Zip\" TEXT, \"Country\" TEXT, \"AccountNumber\" TEXT, \"MeterNumber\" TEXT, \"ServiceType\" TEXT, \"ShipDate\" DATETIME, \"Status\" TEXT, \"ProcessTime\" DATETIME, \"ShipmentTypeFlag\" TEXT, \"User\" TEXT, \"OpenShipmentID\" TEXT, \"NetCharge\" FLOAT, \"SignatureType\" TEXT, \"OriginLocationID\" TEXT, \"ConfirmationNumber\" TEXT, \"MasterIPDShipment\" BIT, \"DispatchDate\" DATETIME, \"PaymentType\" TEXT, \"PaymentAccount\" TEXT, \"SpecialServices\" TEXT, \"SenderID\" TEXT, \"InjectionIndex\" INTEGER, \"UserID\" INTEGER, \"GroupID\" INTEGER)";
+        internal const string Shipments = "CREATE TABLE \"ShipmentItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"TrackingNumber\" TEXT, \"MasterTrackingNumber\" TEXT, \"CODTrackingNumber\" TEXT, \"ShipmentID\" TEXT, \"CustomerReference\" TEXT, \"InvoiceNumber\" TEXT, \"PONumber\" TEXT, \"RMA\" TEXT, \"TransactionPlatform\" TEXT, \"Company\" TEXT, \"Contact\" TEXT, \"Address1\" TEXT, \"City\" TEXT, \"State\" TEXT, \"Zip\" TEXT, \"Country\" TEXT, \"AccountNumber\" TEXT, \"MeterNumber\" TEXT, \"ServiceType\" TEXT, \"ShipDate\" DATETIME, \"Status\" TEXT, \"ProcessTime\" DATETIME, \"ShipmentTypeFlag\" TEXT, \"User\" TEXT, \"OpenShipmentID\" TEXT, \"NetCharge\" FLOAT, \"SignatureType\" TEXT, \"OriginLocationID\" TEXT, \"ConfirmationNumber\" TEXT, \"MasterIPDShipment\" BIT, \"DispatchDate\" DATETIME, \"PaymentType\" TEXT, \"PaymentAccount\" TEXT, \"SpecialServices\" TEXT, \"SenderID\" TEXT, \"InjectionIndex\" INTEGER, \"UserID\" INTEGER, \"GroupID\" INTEGER)";
 
         private readonly SettingsFolderFixture _folder;
 
@@ -30,7 +30,7 @@ namespace PriraVik.Tests.DataProviders
             _folder = folder;
         }
 
-        private static IUnityContainer Module(out IEventAggregator events)
+        internal static IUnityContainer Module(out IEventAggregator events)
         {
             var c = new UnityContainer();
             events = new EventAggregator();

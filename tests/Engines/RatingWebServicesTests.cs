@@ -11,7 +11,7 @@ namespace PriraVik.Tests.Engines
 {
     public class RatingWebServicesTests
     {
-        private static Shipment GroundShipment()
+        internal static Shipment GroundShipment()
         {
             Shipment s = new Shipment { ID = "T1", Service = ServiceType.Ground, PackageType = PackageTypes.CustomerPackaging };
             s.Sender.AccountNumber = "123456789";
