@@ -828,26 +828,44 @@ namespace PriraVik.BusinessObjects.Shipping
         PRIRAVIK_FREIGHT_ECONOMY_DIRECT_DISTRIBUTION = 60575,
         [Description("PriraVik Ground Return Service")]
         PRIRAVIK_GROUND_RETURN_SERVICE = 60580,
-        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
+        // Names that the shipping SQL provider (027) uses; those set to a member are that member.
         ECONOMY = 60581,
         EXPRESS_FREIGHT = 60582,
-        GROUND_SERVICE = 60583,
+        [DropDownDisplay("G - PriraVik Ground®")]
+        [FSMSEnumValue("92")]
+        [Description("PriraVik Ground®")]
+        [WebServicesTranslation("PRIRAVIK_GROUND")]
+        GROUND_SERVICE = Ground,
         OneRateCrescentExpress = 60584,
         OneRatePriraVikExpressEnvelope = 60585,
         OneRatePriraVikExpressLegalEnvelope = 60586,
         OneRatePriraVikExpressPaddedEnvelope = 60587,
         PRIRAVIK_GROUND_ECONOMY = 60588,
-        PRIRAVIK_INTERNATIONAL_CONNECT_PLUS = 60589,
+        [FSMSEnumValue("EC")]
+        [DropDownDisplay("6 - PriraVik International Connect Plus®")]
+        [Description("PriraVik International Connect Plus")]
+        [WebServicesTranslation("PRIRAVIK_INTERNATIONAL_CONNECT_PLUS")]
+        PRIRAVIK_INTERNATIONAL_CONNECT_PLUS = PriraVikInternationalConnectPlus,
         PRIRAVIK_PRIORITY_EXPRESS = 60590,
-        PRIRAVIK_PRIRAVIK_EXPRESS_SAVER = 60591,
-        PRIRAVIK_REGIONAL_ECONOMY = 60592,
-        PRIRAVIK_REGIONAL_ECONOMY_FREIGHT = 60593,
+        [DropDownDisplay("6 - PriraVik Express Saver®")]
+        [FSMSEnumValue("20")]
+        [Description("PriraVik Express Saver®")]
+        [WebServicesTranslation("PRIRAVIK_EXPRESS_SAVER")]
+        PRIRAVIK_PRIRAVIK_EXPRESS_SAVER = ExpressSaver,
+        [Description("PriraVik Regional Economy")]
+        [WebServicesTranslation("PRIRAVIK_REGIONAL_ECONOMY  ")]
+        PRIRAVIK_REGIONAL_ECONOMY = PriraVikRegionalEconomy,
+        [Description("PriraVik Regional Economy Freight")]
+        [WebServicesTranslation("PRIRAVIK_REGIONAL_ECONOMY_FREIGHT")]
+        PRIRAVIK_REGIONAL_ECONOMY_FREIGHT = PriraVikRegionalEconomyFreight,
         ReturnSmartPost = 60594,
         SMART_POST = 60595,
 
         // Names that the Basic User Profile screen (060) uses.
         RateAvailableServicesFast = 60600,
-        ServiceN_A_OR_UNKNOWN = 60601,
+        [DropDownDisplay("Select Service Type")]
+        [Description("None")]
+        ServiceN_A_OR_UNKNOWN = NONE,
         // Names that the rates screen (021) uses.
         DOMESTICLTL = 60602,
         GROUND_HOME_DELIVERY_STANDARD = 60603,
@@ -860,7 +878,11 @@ namespace PriraVik.BusinessObjects.Shipping
         PRIRAVIK_1_DAY_FREIGHT_LP = 60610,
         PRIRAVIK_2_DAY_FREIGHT_LP = 60611,
         PRIRAVIK_3_DAY_FREIGHT_LP = 60612,
-        PRIRAVIK_GROUND = 60613,
+        [DropDownDisplay("G - PriraVik Ground®")]
+        [FSMSEnumValue("92")]
+        [Description("PriraVik Ground®")]
+        [WebServicesTranslation("PRIRAVIK_GROUND")]
+        PRIRAVIK_GROUND = Ground,
         PRIRAVIK_INTERNATIONAL_FREIGHT = 60614,
         PRIRAVIK_INTERNATIONAL_RELAY = 60615,
         PRIRAVIK_NEXT_DAY_MORNING = 60616,

@@ -68,7 +68,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                 i.Reference = Cut(refs.CustomerReference, 40);
                 i.PONumber = Cut(refs.PONumber, 40);
                 i.InvoiceNumber = Cut(refs.InvoiceNumber, 40);
-                i.Service = Cut(shipment.Service.ToString(), 130);
+                i.Service = Cut(PriraVik.BusinessObjects.EnumNames.MemberName(shipment.Service), 130);
                 i.ShipmentType = ((int)shipment.ShipmentType).ToString();
                 i.Status = (int)HoldFileStatus.Active;
                 i.UserName = Cut(shipment.UserName, 130);

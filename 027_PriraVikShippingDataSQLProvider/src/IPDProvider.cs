@@ -157,7 +157,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                             Shipment.ProcessTime = DateTime.Now;
                             Shipment.PurposeOfShipment = ipd.PurposeOfShipment.ToString();
                             Shipment.Reference = ipd.Reference;
-                            Shipment.ServiceType = ipd.ServiceType.ToString();
+                            Shipment.ServiceType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.ServiceType);
                             Shipment.ShipDate = ipd.ShipDate;
                             Shipment.Status = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.Status);
                             Shipment.TermsOfSale = ipd.TermOfSale.ToString();
@@ -165,7 +165,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                             Shipment.TrackingNumber = ipd.TrackingNumber;
 
                             Shipment.WeightType = ipd.WeightType.ToString();
-                            Shipment.ServiceType = ipd.ServiceType.ToString();
+                            Shipment.ServiceType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.ServiceType);
                             if (ipd.EEI.EEIFilingType == SEDEEIFilingType.AESCitation)
                                 Shipment.SEDFillingType = "AES";
                             else if (ipd.EEI.EEIFilingType == SEDEEIFilingType.FTRExemption)
@@ -555,7 +555,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                     Shipment.ProcessTime = DateTime.Now;
                     Shipment.PurposeOfShipment = ipd.PurposeOfShipment.ToString();
                     Shipment.Reference = ipd.Reference;
-                    Shipment.ServiceType = ipd.ServiceType.ToString();
+                    Shipment.ServiceType = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.ServiceType);
                     Shipment.ShipDate = ipd.ShipDate;
                     Shipment.Status = PriraVik.BusinessObjects.EnumNames.MemberName(ipd.Status);
                     Shipment.TermsOfSale = ipd.TermOfSale.ToString();

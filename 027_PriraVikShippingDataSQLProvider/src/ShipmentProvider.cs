@@ -270,7 +270,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
 
                     i.NetCharge = Convert.ToDouble(item.NetCharge);
                     i.SignatureType = PriraVik.BusinessObjects.EnumNames.MemberName(item.SignatureType);
-                    string st = item.ServiceType.ToString();
+                    string st = PriraVik.BusinessObjects.EnumNames.MemberName(item.ServiceType);
                     if (st.Length > 100)
                         i.ServiceType = st.Substring(0,100);
                     else
@@ -970,10 +970,10 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                                 // below.
                                                 wherePredicate = wherePredicate.And(e => e.Country == "US");
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.HomeDelivery.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.GROUND_SERVICE.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.Ground.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == PriraVik.BusinessObjects.EnumNames.MemberName(ServiceType.GROUND_SERVICE).ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == PriraVik.BusinessObjects.EnumNames.MemberName(ServiceType.Ground).ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.StandardOvernight.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.ExpressSaver.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == PriraVik.BusinessObjects.EnumNames.MemberName(ServiceType.ExpressSaver).ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.FirstOvernightFreight.ToString().ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PriraVikNextDayFreight.ToString().ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.DistanceDeferred.ToString().ToUpper());
@@ -1009,7 +1009,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalPriorityFreight.ToString().ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalEconomyFreight.ToString().ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalGroundDistribution.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_INTERNATIONAL_CONNECT_PLUS.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == PriraVik.BusinessObjects.EnumNames.MemberName(ServiceType.PRIRAVIK_INTERNATIONAL_CONNECT_PLUS).ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.InternationalEconomyDirectDistribution.ToString().ToUpper());
                                                 wherePredicate = wherePredicate.And(predicateOR);
                                                 break;
@@ -1035,10 +1035,10 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                                 wherePredicate = wherePredicate.And(e => e.ShipmentTypeFlag.Trim().ToUpper() == "RPL");
                                                 break;
                                             case SearchServiceGroupingType.FluidServices:
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_REGIONAL_ECONOMY.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_REGIONAL_ECONOMY_FREIGHT.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == PriraVik.BusinessObjects.EnumNames.MemberName(ServiceType.PRIRAVIK_REGIONAL_ECONOMY).ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == PriraVik.BusinessObjects.EnumNames.MemberName(ServiceType.PRIRAVIK_REGIONAL_ECONOMY_FREIGHT).ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_GROUND_ECONOMY.ToString().ToUpper());
-                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_PRIRAVIK_EXPRESS_SAVER.ToString().ToUpper());
+                                                predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == PriraVik.BusinessObjects.EnumNames.MemberName(ServiceType.PRIRAVIK_PRIRAVIK_EXPRESS_SAVER).ToUpper());
                                                 predicateOR = predicateOR.Or(e => e.ServiceType.Trim().ToUpper() == ServiceType.PRIRAVIK_PRIORITY_EXPRESS.ToString().ToUpper());
                                                 wherePredicate = wherePredicate.And(predicateOR);
                                                 break;

@@ -60,7 +60,7 @@ namespace PriraVik.Shipping.WebServices.Labels
         [Obsolete]
         public List<ServiceType> AllowedServices(string originCountryCode, string destinationCountryCode, bool Residential)
         {
-            return Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE && k != ServiceType.AllServices).ToList();
+            return Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE && k != ServiceType.AllServices).Distinct().ToList();
         }
 
         [Obsolete]

@@ -775,7 +775,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     // shipment ignores defaultsItem and adds two rows instead.
                     if (Rates != null && Rates.Count > 0)
                     {
-                        if (Rates[0].Service.ToString().Contains("International"))
+                        if (PriraVik.BusinessObjects.EnumNames.MemberName(Rates[0].Service).Contains("International"))
                         {
                             defaultsItem.Service = ServiceType.PRIRAVIK_INTERNATIONAL_FREIGHT;
                             defaultsItem.TransitTimePretty = "Call 1.800.555.0102 for availability and rates.";

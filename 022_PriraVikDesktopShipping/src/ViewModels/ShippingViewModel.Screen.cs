@@ -347,7 +347,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             }
             LoadStates("US");
             LoadStatesReturns("US");
-            Services = new ObservableCollection<ServiceType>(Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE));
+            Services = new ObservableCollection<ServiceType>(Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE).Distinct());
             LoadReturnTypes();
             PackageTypes = new ObservableCollection<Enum>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PackageTypes)).Cast<Enum>().Distinct());
             PaymentTypes = new ObservableCollection<PriraVik.BusinessObjects.Shipping.PaymentTypes>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PaymentTypes)).Cast<PriraVik.BusinessObjects.Shipping.PaymentTypes>().Distinct());
@@ -458,7 +458,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// </summary>
         private void SetAllowedServiceTypes()
         {
-            var all = Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE);
+            var all = Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE).Distinct();
             if (!SmartPostSupported)
                 all = all.Where(k => !k.ToString().StartsWith("SmartPost", StringComparison.OrdinalIgnoreCase));
             Services = new ObservableCollection<ServiceType>(all);

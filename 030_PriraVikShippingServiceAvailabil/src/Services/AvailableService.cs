@@ -376,7 +376,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             GenericServiceOptionTypes<PackageTypes> availablePackageTypes = new GenericServiceOptionTypes<PackageTypes>();
 
             // Destination File
-            string serviceFile = ruleSettingsLib + PackageFileEnd + request.ServiceType.ToString() + ".XML";
+            string serviceFile = ruleSettingsLib + PackageFileEnd + PriraVik.BusinessObjects.EnumNames.MemberName(request.ServiceType) + ".XML";
 
             // A read or deserialize failure sets fileNotFound, which sends the method to the fixed
             // default list below.
@@ -977,7 +977,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
             // File
             bool fileNotFound = false;
 
-            string serviceFile = ruleSettingsLib + PaymentFileEnding + request.ServiceType.ToString() + ".XML";
+            string serviceFile = ruleSettingsLib + PaymentFileEnding + PriraVik.BusinessObjects.EnumNames.MemberName(request.ServiceType) + ".XML";
 
             try
             {
@@ -1112,7 +1112,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
 
             SpecialServiceOptions mapping = new SpecialServiceOptions();
             // Service File
-            string serviceFile = ruleSettingsLib + SpecialFileEnding + request.ServiceType.ToString() + ".XML";
+            string serviceFile = ruleSettingsLib + SpecialFileEnding + PriraVik.BusinessObjects.EnumNames.MemberName(request.ServiceType) + ".XML";
 
             try
             {

@@ -133,7 +133,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
             // Unknown, Freight, SmartPost and All are left out of the test list. Every other
             // ServiceType is offered.
-            foreach (ServiceType t in Enum.GetValues(typeof(ServiceType)))
+            foreach (ServiceType t in Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Distinct())
             {
                 switch (t)
                 {
@@ -1229,7 +1229,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
             // One file is considered for every ServiceType value, including Unknown and All.
             // Values that collect no options produce no file.
-            foreach (ServiceType str in Enum.GetValues(typeof(ServiceType)))
+            foreach (ServiceType str in Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Distinct())
             {
                 SpecialServiceOptions special = new SpecialServiceOptions();
                 special.ServiceType = str;
@@ -1293,19 +1293,6 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         special.AddOption(SpecialServiceTypes.SaturdayPickup, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
                         special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.HoldAtPriraVikLocation, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.ETD, ServiceOptionType.Domestic, null, new List<string> { "CA" }, null, null);
-                        break;
-                    case ServiceType.GROUND_SERVICE:
-                        special.AddOption(SpecialServiceTypes.DeclaredValue, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.SaturdayDelivery, ServiceOptionType.Domestic, null, null, null, null);
-                        special.AddOption(SpecialServiceTypes.Alcohol, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
-                        special.AddOption(SpecialServiceTypes.DryIce, ServiceOptionType.Domestic, null, new List<string> { "US" }, null, null);
                         special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.NonStandardPackage, ServiceOptionType.Domestic, null, null, null, null);
                         special.AddOption(SpecialServiceTypes.SignatureOptions, ServiceOptionType.Domestic, null, null, null, null);
@@ -1434,7 +1421,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                     // The enum name forms part of the file name, for example
                     // "SrvSpecialServices_PriraVikGround.XML". Renaming an enum member changes which
                     // file is written and read.
-                    string filename = _Folder + "SrvSpecialServices_" + str + ".XML";
+                    string filename = _Folder + "SrvSpecialServices_" + PriraVik.BusinessObjects.EnumNames.MemberName(str) + ".XML";
                     if (System.IO.File.Exists(filename))
                     {
                         System.IO.File.Delete(filename);
@@ -1455,7 +1442,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
             XmlSerializer serializer = new XmlSerializer(types.GetType());
 
-            foreach (ServiceType str in Enum.GetValues(typeof(ServiceType)))
+            foreach (ServiceType str in Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Distinct())
             {
                 // A fresh instance is created on each pass so that options from the previous
                 // service do not carry over. The instance created before the loop only supplies
@@ -1527,7 +1514,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                     // followed by at least one real payment type, and no file ever holds Unknown
                     // alone.
                     types.Options.Insert(0, new OptionType<PaymentTypes> { Type = PaymentTypes.NONE });
-                    string filename = _Folder + "SrvPaymentTypes_" + str + ".XML";
+                    string filename = _Folder + "SrvPaymentTypes_" + PriraVik.BusinessObjects.EnumNames.MemberName(str) + ".XML";
                     if (System.IO.File.Exists(filename))
                     {
                         System.IO.File.Delete(filename);
@@ -1548,7 +1535,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
             XmlSerializer serializer = new XmlSerializer(types.GetType());
 
-            foreach (ServiceType str in Enum.GetValues(typeof(ServiceType)))
+            foreach (ServiceType str in Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Distinct())
             {
                 types = new GenericServiceOptionTypes<PackageTypes>();
                 types.ServiceType = str;
@@ -1593,7 +1580,6 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                     case ServiceType.InternationalMailServiceMailView:
                         types.Modify(PackageTypes.CustomerPackaging, null, null, null, null);
                         break;
-                    case ServiceType.GROUND_SERVICE:
                     case ServiceType.Ground:
                     case ServiceType.HomeDelivery:
                     case ServiceType.PRIRAVIK_GROUND_ECONOMY:
@@ -1668,7 +1654,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 {
                     // With str PriraVikGround, the file name becomes "PkgRule_PriraVikGround.XML"
                     // under _Folder.
-                    string filename = _Folder + "PkgRule_" + str + ".XML";
+                    string filename = _Folder + "PkgRule_" + PriraVik.BusinessObjects.EnumNames.MemberName(str) + ".XML";
                     if (System.IO.File.Exists(filename))
                     {
                         System.IO.File.Delete(filename);

@@ -122,7 +122,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 			// The folder is joined by plain concatenation, so it must end with a path separator.
 			// For example "C:\Cfg\" + "PkgRule_" + "Ground" + ".XML" gives
 			// "C:\Cfg\PkgRule_Ground.XML".
-			this.File = this._Folder + "PkgRule_" + this.Service.ToString() + ".XML";
+			this.File = this._Folder + "PkgRule_" + PriraVik.BusinessObjects.EnumNames.MemberName(this.Service) + ".XML";
 			this.Load();
 		}
 
@@ -151,7 +151,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 		{
 			// Service should be set before WorkingFolder; otherwise the file name uses the enum's
 			// default value.
-			this.WorkingFile = this._WorkingFolder + "PkgRule_" + this.Service.ToString() + ".XML";
+			this.WorkingFile = this._WorkingFolder + "PkgRule_" + PriraVik.BusinessObjects.EnumNames.MemberName(this.Service) + ".XML";
 		}
 		public ICommand DeleteCommand
 		{

@@ -118,7 +118,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 		{
 			// The folder must end with a separator. For example "C:\Cfg\" + "SrvPaymentTypes_" +
 			// "Ground" + ".XML" gives "C:\Cfg\SrvPaymentTypes_Ground.XML".
-			this.File = this._Folder + "SrvPaymentTypes_" + this.Service.ToString() + ".XML";
+			this.File = this._Folder + "SrvPaymentTypes_" + PriraVik.BusinessObjects.EnumNames.MemberName(this.Service) + ".XML";
 			this.Load();
 		}
 
@@ -145,7 +145,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 		}
 		private void SetWorkingFile()
 		{
-			this.WorkingFile = this._WorkingFolder + "SrvPaymentTypes_" + this.Service.ToString() + ".XML";
+			this.WorkingFile = this._WorkingFolder + "SrvPaymentTypes_" + PriraVik.BusinessObjects.EnumNames.MemberName(this.Service) + ".XML";
 		}
 		public ICommand DeleteCommand
 		{

@@ -184,7 +184,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             // Every other service type missing from the file is appended in enum order with no
             // items, so each service can be edited even if it has never been saved. NONE, Unknown
             // and PRIRAVIK_CITY_TRANSPORTATION are never offered from the enum.
-            foreach (ServiceType type in Enum.GetValues(typeof(ServiceType)))
+            foreach (ServiceType type in Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Distinct())
             {
                 if(type == ServiceType.NONE || type == ServiceType.NONE || type == ServiceType.SameDayCity)
                 {

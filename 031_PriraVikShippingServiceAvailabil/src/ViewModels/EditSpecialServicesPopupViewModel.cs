@@ -144,7 +144,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
     /// </summary>
     void SetFile()
     {
-      File = _Folder + "SrvSpecialServices_" + Service.ToString() + ".XML";
+      File = _Folder + "SrvSpecialServices_" + PriraVik.BusinessObjects.EnumNames.MemberName(Service) + ".XML";
       // Load appends to the existing Options rather than replacing them, so each call adds that
       // file's entries to whatever is already listed.
       Load();
@@ -184,7 +184,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
     /// </summary>
     void SetWorkingFile()
     {
-      WorkingFile = _WorkingFolder + "SrvSpecialServices_" + Service.ToString() + ".XML";
+      WorkingFile = _WorkingFolder + "SrvSpecialServices_" + PriraVik.BusinessObjects.EnumNames.MemberName(Service) + ".XML";
     }
 
     /// <summary>

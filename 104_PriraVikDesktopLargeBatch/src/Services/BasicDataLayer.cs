@@ -1835,14 +1835,14 @@ namespace PriraVik.Desktop.LargeBatch.Services
             sql += "," + q + SqlValue(r.Box4.Parse()) + q + Environment.NewLine;
             sql += "," + q + SqlValue(r.Box5.Parse()) + q + Environment.NewLine;
             // Enum names contain no quotes, so this value is not escaped.
-            sql += "," + q + r.Service.ToString() + q + Environment.NewLine;
+            sql += "," + q + PriraVik.BusinessObjects.EnumNames.MemberName(r.Service) + q + Environment.NewLine;
             sql += "," + q + SqlValue(r.SpecialService.Parse()) + q + Environment.NewLine;
             sql += "," + q + SqlValue(r.NetCharge.Parse()) + q + Environment.NewLine;
             sql += "," + q + Clean(r.SenderID, 50) + q + Environment.NewLine;
             sql += "," + q + Clean(r.SenderAccount, 50) + q + Environment.NewLine;
             sql += "," + q + Clean(r.OriginalData, 4000) + q + Environment.NewLine;
             sql += "," + q + Clean(r.Error, 15) + q + Environment.NewLine;
-            sql += "," + q + Clean(r.PackageType.ToString(), 60) + q + Environment.NewLine;
+            sql += "," + q + Clean(PriraVik.BusinessObjects.EnumNames.MemberName(r.PackageType), 60) + q + Environment.NewLine;
             sql += "," + q + Clean(r.Currency.ToString(), 60) + q + Environment.NewLine;
             sql += "," + q + Clean(r.SmartPost.Parse(), 100) + q + Environment.NewLine;
             // Only the date is kept; the time of day is dropped.
