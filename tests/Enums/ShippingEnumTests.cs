@@ -1,9 +1,14 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.DataProviders;
+using PriraVik.BusinessObjects.UserProfile;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Transaction;
+using PriraVik.Desktop.Rating.Models;
+using PriraVik.Desktop.Rating.Utilities;
+using PriraVik.Rating.BusinessObjects.Models;
 using PriraVik.Rating.WebServices;
 using PriraVik.Rating.WebServices.WebRate;
 using PriraVik.Tests.Infrastructure;
@@ -11,6 +16,7 @@ using Unity;
 using Xunit;
 using LocalDatabase = PriraVik.Tests.DataProviders.LocalDatabase;
 using ShippingProviderTests = PriraVik.Tests.DataProviders.ShippingProviderTests;
+using RatingShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType;
 
 namespace PriraVik.Tests.Enums
 {
@@ -44,6 +50,24 @@ namespace PriraVik.Tests.Enums
 
             Assert.Equal("YOUR_PACKAGING", request.RequestedShipment.PackagingType);
             Assert.Equal(SignatureOptionType.NO_SIGNATURE_REQUIRED, request.RequestedShipment.RequestedPackageLineItems[0].SpecialServicesRequested.SignatureOptionDetail.OptionType);
+        }
+
+        /// <summary>
+        /// The profile stores the shipment-type visibility by its description (025's choices);
+        /// the rates screen's profile handler offers the small-package type for it, the one the
+        /// screen's package checks compare with.
+        /// </summary>
+        [Fact]
+        public void SmallPackageVisibilityOffersTheSmallPackageShipmentType()
+        {
+            var collections = new RatingScreenComboBoxCollections();
+            var profile = new List<ProfileItem> { new ProfileItem { Key = "General-DefaultShipmentTypeVisibility-20160412", Behaviour = Behaviours.DefaultValue, Value = "Small Package" } };
+            var handler = new ProfileSettingsHandler(new UnityContainer(), new EventAggregator());
+            handler.InitializeHandler(new ShipmentLite(), new RatingScreenInformation(), profile, collections);
+
+            handler.ApplyGeneralProfileSettings(new ObservableCollection<RatingPackage>());
+
+            Assert.Equal(RatingShipmentType.Package, Assert.Single(collections.ShipmentTypes));
         }
 
         /// <summary>

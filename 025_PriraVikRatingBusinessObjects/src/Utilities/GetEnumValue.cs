@@ -17,11 +17,13 @@ namespace PriraVik.Rating.BusinessObjects.Utilities
             var type = typeof(T);
             if (!type.IsEnum) throw new ArgumentException();
 
-            // SingleOrDefault throws if two members share the same description.
+            // SingleOrDefault throws if two members of different values share the same
+            // description; the names of one value (Detailed = Detailed_Rate) count once.
             var field =
                 type.GetFields()
                 .SelectMany(f => f.GetCustomAttributes(typeof(DescriptionAttribute), false), (f, a) => new { Field = f, Att = a })
-                .Where(a => ((DescriptionAttribute)a.Att).Description == description).SingleOrDefault();
+                .Where(a => ((DescriptionAttribute)a.Att).Description == description)
+                .GroupBy(a => a.Field.GetRawConstantValue()).Select(g => g.First()).SingleOrDefault();
 
             // A description that matches nothing returns default(T), which is the enum's zero
             // value, indistinguishable from a real zero member.
