@@ -60,13 +60,13 @@ namespace PriraVik.Shipping.WebServices.Labels
         [Obsolete]
         public List<ServiceType> AllowedServices(string originCountryCode, string destinationCountryCode, bool Residential)
         {
-            return Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE && k != ServiceType.AllServices).ToList();
+            return Enum.GetValues(typeof(ServiceType)).Cast<ServiceType>().Where(k => k != ServiceType.NONE && k != ServiceType.AllServices).Distinct().ToList();
         }
 
         [Obsolete]
         public List<PackageTypes> AllowedPackageTypes(ServiceType service)
         {
-            return Enum.GetValues(typeof(PackageTypes)).Cast<PackageTypes>().Where(k => k != PackageTypes.NONE).ToList();
+            return Enum.GetValues(typeof(PackageTypes)).Cast<PackageTypes>().Where(k => k != PackageTypes.NONE).Distinct().ToList();
         }
 
         [Obsolete]
