@@ -10,11 +10,11 @@ namespace PriraVik.BusinessObjects
         [Description("None")]
         None = 0,
         [Description("Address ID")]
-        ID = 20,
-        [Description("Address ID")]
         AddressID = 221,
+        [Description("Address ID")]
+        ID = AddressID,
         [Description("ID")]
-        Third_Party_ID = 222,
+        Third_Party_ID = AddressID,
         [Description("Company")]
         Company = 40,
         [Description("Contact")]
@@ -22,11 +22,11 @@ namespace PriraVik.BusinessObjects
         [Description("Address 1")]
         Address1 = 60,
         [Description("Address 1")]
-        Address_1 = 223,
+        Address_1 = Address1,
         [Description("Address 2")]
         Address2 = 61,
         [Description("Address 2")]
-        Address_2 = 224,
+        Address_2 = Address2,
         [Description("City")]
         City = 70,
         [Description("State")]
@@ -34,17 +34,17 @@ namespace PriraVik.BusinessObjects
         [Description("Postal Code")]
         PostalCode = 80,
         [Description("Postal Code")]
-        Postal_Code = 225,
+        Postal_Code = PostalCode,
         [Description("Country/Territory")]
         Country = 90,
         [Description("Account Number")]
         AccountNumber = 100,
         [Description("Account Number")]
-        Account_Number = 226,
+        Account_Number = AccountNumber,
         [Description("Phone")]
         Phone = 200,
         [Description("Phone")]
-        Phone_Number = 227,
+        Phone_Number = Phone,
         [Description("Name")]
         Name = 210,
         [Description("GUID")]

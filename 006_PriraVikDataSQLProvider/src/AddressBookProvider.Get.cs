@@ -42,7 +42,7 @@ namespace PriraVik.Data.SQLProvider
                 IQueryable<AddressBook> rows = entities.AddressBook.Include("Address").Include("AdditionalInformation");
                 if (PELVAVIOAddressType != PELVAVIOAddressTypes.NONE && PELVAVIOAddressType != PELVAVIOAddressTypes.None)
                 {
-                    string pelvavio = PELVAVIOAddressType.ToString();
+                    string pelvavio = PELVAVIOAddressType.MemberName();
                     rows = rows.Where(a => a.PELVAVIOAddressType == pelvavio);
                 }
                 if (returnGlobals)
@@ -86,25 +86,18 @@ namespace PriraVik.Data.SQLProvider
         {
             switch (field)
             {
-                case AddressSearchType.ID:
                 case AddressSearchType.AddressID:
-                case AddressSearchType.Third_Party_ID:
                     return item.ID;
                 case AddressSearchType.Company: return item.Address.Company;
                 case AddressSearchType.Contact: return item.Address.Contact;
-                case AddressSearchType.Address1:
-                case AddressSearchType.Address_1: return item.Address.Address1;
-                case AddressSearchType.Address2:
-                case AddressSearchType.Address_2: return item.Address.Address2;
+                case AddressSearchType.Address1: return item.Address.Address1;
+                case AddressSearchType.Address2: return item.Address.Address2;
                 case AddressSearchType.City: return item.Address.City;
                 case AddressSearchType.State: return item.Address.State;
-                case AddressSearchType.PostalCode:
-                case AddressSearchType.Postal_Code: return item.Address.PostalCode;
+                case AddressSearchType.PostalCode: return item.Address.PostalCode;
                 case AddressSearchType.Country: return item.Address.Country;
-                case AddressSearchType.AccountNumber:
-                case AddressSearchType.Account_Number: return item.AccountNumber;
-                case AddressSearchType.Phone:
-                case AddressSearchType.Phone_Number: return item.PhoneNumber == null ? "" : item.PhoneNumber.PhoneNumber;
+                case AddressSearchType.AccountNumber: return item.AccountNumber;
+                case AddressSearchType.Phone: return item.PhoneNumber == null ? "" : item.PhoneNumber.PhoneNumber;
                 default: return "";
             }
         }

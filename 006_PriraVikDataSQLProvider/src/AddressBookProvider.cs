@@ -235,13 +235,13 @@ namespace PriraVik.Data.SQLProvider
 							// encryption. The other three numbers were already defaulted by
 							// ValidateFieldLength.
 							e.PELVAVIOAccountNumber = DBEncryptionHelper.Encrypt(address.PELVAVIOAccountNumber ?? "", new_secret);
-							e.PELVAVIOAddressType = address.PELVAVIOAddressType.ToString();
+							e.PELVAVIOAddressType = address.PELVAVIOAddressType.MemberName();
 							// Unknown is stored as an empty string, which FormatItem reads back as
 							// Unknown.
 							if (address.PELVAVIOAccountType == PELVAVIOAccountType.Unknown)
 								e.PELVAVIOAccountType = "";
 							else
-								e.PELVAVIOAccountType = address.PELVAVIOAccountType.ToString();
+								e.PELVAVIOAccountType = address.PELVAVIOAccountType.MemberName();
 							entities.AddressBook.Add(e);
 							// This first save assigns e.ID, which the extended-information rows
 							// below need as their foreign key.
@@ -432,7 +432,7 @@ namespace PriraVik.Data.SQLProvider
 					// added, so the AND applies to every scope. Without the parentheses it would
 					// bind only to the last one.
 					if (where.Length > 0) where = "(" + where + ")";
-					where = where + " AND PELVAVIOAddressType = '" + PELVAVIOAddressType.ToString() + "'";
+					where = where +  " AND PELVAVIOAddressType = '" + PELVAVIOAddressType.MemberName() + "'";
 				}
 
 				List<int> Contacts = new List<int>();
@@ -725,8 +725,8 @@ namespace PriraVik.Data.SQLProvider
 							entity.DutiesAndTaxesAccountNumber = DBEncryptionHelper.Encrypt(address.DutiesAndTaxesAccountNumber, new_secret);
 							entity.TaxID = DBEncryptionHelper.Encrypt(address.TaxID, new_secret);
 							entity.PELVAVIOAccountNumber = DBEncryptionHelper.Encrypt(address.PELVAVIOAccountNumber ?? "", new_secret);
-							entity.PELVAVIOAccountType = address.PELVAVIOAccountType.ToString();
-							entity.PELVAVIOAddressType = address.PELVAVIOAddressType.ToString();
+							entity.PELVAVIOAccountType = address.PELVAVIOAccountType.MemberName();
+							entity.PELVAVIOAddressType = address.PELVAVIOAddressType.MemberName();
 
 							//Other Fields
 							entity2.EmailAddress = address.Email.Address;

@@ -610,7 +610,7 @@ namespace PriraVik.Data.SQLProvider
                 // underscore becomes a decimal point, so a member named Class_92_5 would give
                 // "92.5". If the order of the Replace calls changes, every stored class text
                 // changes with it.
-                var test2 = nmfc.ToString().ToUpper().Replace("CLASS_0", "").Replace("CLASS_", "").Replace("_", ".").Trim();
+                var test2 = ((Enum)nmfc).MemberName().ToUpper().Replace("CLASS_0", "").Replace("CLASS_", "").Replace("_", ".").Trim();
                 // An input that matches no member falls through to Class_050, the same value
                 // returned for blank input.
                 if (test2 == t.ToUpper().Trim())
@@ -622,7 +622,7 @@ namespace PriraVik.Data.SQLProvider
         {
             // This must apply the same replacements as the parser above, so that the stored text
             // parses back to the same member.
-            var test2 = t.ToString().ToUpper().Replace("CLASS_0", "").Replace("CLASS_", "").Replace("_", ".").Trim();
+            var test2 = t.MemberName().ToUpper().Replace("CLASS_0", "").Replace("CLASS_", "").Replace("_", ".").Trim();
             return test2;
         }
         /// <summary>

@@ -106,7 +106,9 @@ namespace PriraVik.BusinessObjects.Enums
 		ZAR = 46,
 		// Further names that callers use.
 		UnknownCurrency = 47,
-		None = 48,
-		US = 49
+		[Description("Currency Not Selected")]
+		None = NONE,
+		[Description("US Dollars")]
+		US = USD
 	}
 }

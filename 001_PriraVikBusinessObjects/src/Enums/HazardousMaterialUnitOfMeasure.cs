@@ -29,14 +29,22 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Mililiter")]
         ML = 9,
         // Further names that callers use.
-        Gallons = 10,
-        Gallon = 11,
-        Gram = 12,
-        Kilogram = 13,
-        Kg = 14,
-        Liter = 15,
-        Pound = 16,
-        US_Quart = 17,
+        [Description("Gallon")]
+        Gallons = GAL,
+        [Description("Gallon")]
+        Gallon = GAL,
+        [Description("GRAM")]
+        Gram = GR,
+        [Description("Kilogram")]
+        Kilogram = KG,
+        [Description("Kilogram")]
+        Kg = KG,
+        [Description("Liter")]
+        Liter = L,
+        [Description("Pound")]
+        Pound = LB,
+        [Description("Quart")]
+        US_Quart = QT,
         CU_ft = 18,
         CU_m = 19,
         CU_yd = 20

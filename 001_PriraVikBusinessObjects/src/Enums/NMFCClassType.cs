@@ -50,8 +50,11 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Class 500.0")]
         CLASS_500 = 500,
         // Further names that callers use.
-        Class_050 = 501,
-        _050 = 502,
-        AH50 = 503
+        [Description("Class 50.0")]
+        Class_050 = CLASS_050,
+        [Description("Class 50.0")]
+        _050 = CLASS_050,
+        [Description("Class 50.0")]
+        AH50 = CLASS_050
     }
 }

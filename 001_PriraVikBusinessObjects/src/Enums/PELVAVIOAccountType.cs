@@ -16,7 +16,8 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("PELVAVIO Standard")]
         ExpressInternationalGL = 15,
         // Further names that callers use.
-        None = 16,
+        [Description("Select")]
+        None = NONE,
         Unknown = 17,
         // An account cleared to change the ship date (052's shipping history).
         Approved = 18

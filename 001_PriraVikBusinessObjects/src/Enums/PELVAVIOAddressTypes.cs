@@ -19,12 +19,18 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Delivery")]
         Delivery = 40,
         // Further names that callers use.
-        None = 41,
-        Unknown = 42,
-        Recipient = 43,
-        Shipper = 44,
-        Origin = 45,
-        Destination = 46,
+        [Description("Select")]
+        None = NONE,
+        [Description("Select")]
+        Unknown = NONE,
+        [Description("Receiver")]
+        Recipient = Receiver,
+        [Description("Sender")]
+        Shipper = Sender,
+        [Description("Pickup")]
+        Origin = Pickup,
+        [Description("Delivery")]
+        Destination = Delivery,
         ThirdParty = 47,
         ADD = 48,
         CollectAndDeliver = 49,

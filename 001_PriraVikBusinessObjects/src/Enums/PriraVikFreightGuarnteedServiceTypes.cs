@@ -13,10 +13,15 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("A.M. Delivery")]
 		AMDelivery = 4,
 		// Further names that callers use.
-		None = 5,
-		NOT_APPLICABLE = 6,
-		PRIRAVIK_1_DAY_FREIGHT = 7,
-		PRIRAVIK_2_DAY_AM = 8,
-		PRIRAVIK_2_DAY_FREIGHT = 9
+		[Description("None")]
+		None = NONE,
+		[Description("None")]
+		NOT_APPLICABLE = NONE,
+		[Description("None")]
+		PRIRAVIK_1_DAY_FREIGHT = NONE,
+		[Description("A.M. Delivery")]
+		PRIRAVIK_2_DAY_AM = AMDelivery,
+		[Description("Close of Business Day")]
+		PRIRAVIK_2_DAY_FREIGHT = CloseOfBusinessDay
 	}
 }

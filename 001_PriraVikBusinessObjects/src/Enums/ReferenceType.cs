@@ -22,14 +22,22 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("All References")]
         NONE = 6,
         // Further names that callers use.
-        None = 7,
-        All = 8,
-        App = 9,
-        Incident = 10,
-        PO = 11,
-        Receipt = 12,
-        Routing = 13,
-        UN = 14,
+        [Description("All References")]
+        None = NONE,
+        [Description("All References")]
+        All = NONE,
+        [Description("Department Name")]
+        App = Department,
+        [Description("Invoice Number")]
+        Incident = InvoiceNumber,
+        [Description("PO Number")]
+        PO = PONumber,
+        [Description("Reference")]
+        Receipt = Reference,
+        [Description("RMA Number")]
+        Routing = RMANumber,
+        [Description("Shipment ID")]
+        UN = ShipmentID,
         A0 = 15
     }
 }

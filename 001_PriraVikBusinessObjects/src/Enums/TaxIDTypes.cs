@@ -17,13 +17,19 @@ namespace PriraVik.BusinessObjects.Enums
         None = 3,
         NONE = 4,
         Other = 5,
-        FederalEIN = 6,
-        VAT = 7,
-        TIN = 8,
+        [Description("EIN - Employer Identification Number")]
+        FederalEIN = EmployerIdentificationNumber,
+        [Description("VAT -  Value Added Tax Number")]
+        VAT = ValueAddedTaxNumber,
+        [Description("EIN - Employer Identification Number")]
+        TIN = EmployerIdentificationNumber,
         Ssn = 9,
-        IrsNumber = 10,
-        SsnIrsNumber = 11,
-        Business_National_Tax_ID = 12,
+        [Description("EIN - Employer Identification Number")]
+        IrsNumber = EmployerIdentificationNumber,
+        [Description("EIN - Employer Identification Number")]
+        SsnIrsNumber = EmployerIdentificationNumber,
+        [Description("EIN - Employer Identification Number")]
+        Business_National_Tax_ID = EmployerIdentificationNumber,
         Business_State_Tax_ID = 13
     }
 }

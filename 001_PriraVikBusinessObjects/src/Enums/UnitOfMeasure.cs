@@ -223,9 +223,12 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Adjustments")]
         ADJ = 101,
         // Further names that callers use.
-        None = 102,
-        NOT_APPLICABLE = 103,
+        [Description("Unit Of Measure Not Selected")]
+        None = NONE,
+        [Description("Unit Of Measure Not Selected")]
+        NOT_APPLICABLE = NONE,
         BOX = 104,
-        EA = 105
+        [Description("Each")]
+        EA = E
     }
 }

@@ -13,11 +13,14 @@ namespace PriraVik.BusinessObjects.Enums
         CubicMeters = 4,
         // Further names that callers use.
         Unknown = 5,
-        C = 6,
-        E = 7,
+        [Description("Cubic Feet")]
+        C = CubicFeet,
+        [Description("Cubic Meters")]
+        E = CubicMeters,
         CM3 = 8,
         Cubic_Inch = 9,
         Liter = 10,
-        FEET = 11
+        [Description("Cubic Feet")]
+        FEET = CubicFeet
     }
 }

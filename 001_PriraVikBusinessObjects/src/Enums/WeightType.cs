@@ -13,18 +13,30 @@ namespace PriraVik.BusinessObjects.Enums
         KG = 1,
         // Further names that callers use.
         NotSet = 2,
-        LB = 3,
-        lb = 4,
-        Pound = 5,
-        Pounds = 6,
-        POUNDS = 7,
-        L = 8,
-        Imperial = 9,
-        Kg = 10,
-        KGS = 11,
-        K = 12,
-        Kilogram = 13,
-        Kilograms = 14,
+        [Description("Pounds")]
+        LB = LBS,
+        [Description("Pounds")]
+        lb = LBS,
+        [Description("Pounds")]
+        Pound = LBS,
+        [Description("Pounds")]
+        Pounds = LBS,
+        [Description("Pounds")]
+        POUNDS = LBS,
+        [Description("Pounds")]
+        L = LBS,
+        [Description("Pounds")]
+        Imperial = LBS,
+        [Description("Kilograms")]
+        Kg = KG,
+        [Description("Kilograms")]
+        KGS = KG,
+        [Description("Kilograms")]
+        K = KG,
+        [Description("Kilograms")]
+        Kilogram = KG,
+        [Description("Kilograms")]
+        Kilograms = KG,
         Item = 15
     }
 }

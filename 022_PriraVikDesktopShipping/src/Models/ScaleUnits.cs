@@ -14,11 +14,6 @@ namespace PriraVik.Desktop.Shipping.Models
             switch (units)
             {
                 case Enums.WeightType.KG:
-                case Enums.WeightType.Kg:
-                case Enums.WeightType.KGS:
-                case Enums.WeightType.K:
-                case Enums.WeightType.Kilogram:
-                case Enums.WeightType.Kilograms:
                     return WeightType.KGS;
                 default:
                     return WeightType.LBS;

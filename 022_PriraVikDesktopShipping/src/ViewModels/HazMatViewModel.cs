@@ -249,9 +249,6 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.US_Quart:
                             HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.QUART;
                             break;
-                        case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.Kg:
-                            HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.KILOGRAM;
-                            break;
                     }
                     #endregion
                 }

@@ -571,10 +571,6 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
                     sender.TaxID.Type = TaxIDType.EmployerIdentificationNumber;
                     break;
 
-                case TaxIDTypes.IrsNumber:
-                    sender.TaxID.Type = TaxIDType.EmployerIdentificationNumber;
-                    break;
-
                 default:
                     sender.TaxID.Type = TaxIDType.None;
                     break;

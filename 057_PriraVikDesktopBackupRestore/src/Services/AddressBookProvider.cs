@@ -157,7 +157,7 @@ namespace PriraVik.Desktop.BackupRestore.Services
                 backup.AddressID = item.ID;
                 backup.PELVAVIOAccountNumber = item.PELVAVIOAccountNumber;
                 backup.PELVAVIOAccountType = item.PELVAVIOAccountType.ToString();
-                backup.PELVAVIOAddressType = item.PELVAVIOAddressType.ToString();
+                backup.PELVAVIOAddressType = item.PELVAVIOAddressType.MemberName();
                 backupItems.Add(backup);
             }
             // Valid only when T is AddressBookBackup; any other T throws InvalidCastException.
