@@ -666,12 +666,12 @@ namespace PriraVik.Data.SQLProvider
                         // FormatItem later reports 0 kg for it.
                         if (item.Weight == null)
                         {
-                            dims.WeightType = PriraVik.BusinessObjects.Enums.WeightType.Kilograms.ToString();
+                            dims.WeightType = PriraVik.BusinessObjects.Enums.WeightType.Kilograms.MemberName();
                             dims.Weight = null;
                         }
                         else
                         {
-                            dims.WeightType = item.Weight.Units.ToString();
+                            dims.WeightType = item.Weight.Units.MemberName();
                             dims.Weight = Convert.ToDouble(item.Weight.Weight);
                         }
 
@@ -683,7 +683,7 @@ namespace PriraVik.Data.SQLProvider
                         else
                         {
                             dims.Amount = Convert.ToDouble(item.DeclaredValue.Amount);
-                            dims.Currency = item.DeclaredValue.Currency.ToString();
+                            dims.Currency = item.DeclaredValue.Currency.MemberName();
 
                         }
 
@@ -697,7 +697,7 @@ namespace PriraVik.Data.SQLProvider
                         else
                         {
                             dims.Volume = item.Volume.Amount;
-                            dims.VolumeUnits = item.Volume.Units.ToString();
+                            dims.VolumeUnits = item.Volume.Units.MemberName();
                         }
 
 
@@ -767,12 +767,12 @@ namespace PriraVik.Data.SQLProvider
                   
                     if (item.Weight == null)
                     {
-                        dimentems.WeightType = PriraVik.BusinessObjects.Enums.WeightType.Kilograms.ToString();
+                        dimentems.WeightType = PriraVik.BusinessObjects.Enums.WeightType.Kilograms.MemberName();
                         dimentems.Weight = null;
                     }
                     else
                     {
-                        dimentems.WeightType = item.Weight.Units.ToString();
+                        dimentems.WeightType = item.Weight.Units.MemberName();
                         dimentems.Weight = Convert.ToDouble(item.Weight.Weight);
                     }
 
@@ -784,7 +784,7 @@ namespace PriraVik.Data.SQLProvider
                     else
                     {
                         dimentems.Amount = Convert.ToDouble(item.DeclaredValue.Amount);
-                        dimentems.Currency = item.DeclaredValue.Currency.ToString();
+                        dimentems.Currency = item.DeclaredValue.Currency.MemberName();
 
                     }
                    
@@ -798,7 +798,7 @@ namespace PriraVik.Data.SQLProvider
                     else
                     {
                         dimentems.Volume = item.Volume.Amount;
-                        dimentems.VolumeUnits = item.Volume.Units.ToString();
+                        dimentems.VolumeUnits = item.Volume.Units.MemberName();
                     }
                     ctx.SaveChanges();
                     LogItem("Dimension  `" + dimentems.ID.ToString() + "` Updated.", Priority.Medium, TraceEventType.Information);

@@ -83,7 +83,7 @@ namespace PriraVik.Data.SQLProvider
             to.UNIdentificationNumber = from.UNIdentificationNumber;
             to.TechnicalName = from.TechnicalName;
             to.Quantity = from.Quantity;
-            to.UnitOfMeasure = from.UnitOfMeasure.ToString();
+            to.UnitOfMeasure = from.UnitOfMeasure.MemberName();
             to.PackingGroup = from.PackingGroup.ToString();
             to.HazardousClass = from.HazardousClass;
             to.ShippingNameOfMaterial = from.ShippingNameOfMaterial;

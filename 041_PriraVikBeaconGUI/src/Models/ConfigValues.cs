@@ -807,7 +807,7 @@ namespace PriraVik.Beacon.GUI.Models
                 var Items = new List<WeightType>();
                 foreach (var val in Enum.GetValues(typeof(WeightType)))
                 {
-                    Items.Add((WeightType)val);
+                    if (!Items.Contains((WeightType)val)) Items.Add((WeightType)val);
                 }
                 return Items;
             }

@@ -1542,7 +1542,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 List<PELVAVIOAccountType> accountTypes = new List<PELVAVIOAccountType>();
                 foreach (object accountType in Enum.GetValues(typeof(PELVAVIOAccountType)))
                 {
-                    accountTypes.Add((PELVAVIOAccountType)accountType);
+                    if (!accountTypes.Contains((PELVAVIOAccountType)accountType)) accountTypes.Add((PELVAVIOAccountType)accountType);
                 }
                 accountTypes.Remove(BusinessObjects.Enums.PELVAVIOAccountType.Unknown);
                 return accountTypes;
@@ -1559,7 +1559,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 List<PELVAVIOAddressTypes> addressTypes = new List<PELVAVIOAddressTypes>();
                 foreach (object addressType in Enum.GetValues(typeof(PELVAVIOAddressTypes)))
                 {
-                    addressTypes.Add((PELVAVIOAddressTypes)addressType);
+                    if (!addressTypes.Contains((PELVAVIOAddressTypes)addressType)) addressTypes.Add((PELVAVIOAddressTypes)addressType);
                 }
                 return addressTypes;
             }

@@ -1624,7 +1624,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 List<PriraVik.BusinessObjects.Enums.PELVAVIOAccountType> values = new List<PriraVik.BusinessObjects.Enums.PELVAVIOAccountType>();
                 foreach (PELVAVIOAccountType accountType in Enum.GetValues(typeof(PELVAVIOAccountType)))
                 {
-                    values.Add(accountType);
+                    if (!values.Contains(accountType)) values.Add(accountType);
                 }
                 values.Remove(PriraVik.BusinessObjects.Enums.PELVAVIOAccountType.Unknown);
                 return values;
@@ -1758,7 +1758,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 List<PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes> values = new List<PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes>();
                 foreach (PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes addressType in Enum.GetValues(typeof(PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes)))
                 {
-                    values.Add(addressType);
+                    if (!values.Contains(addressType)) values.Add(addressType);
                 }
                 return values;
             }
