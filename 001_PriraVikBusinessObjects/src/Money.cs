@@ -37,7 +37,7 @@ namespace PriraVik.BusinessObjects
         /// </summary>
         public override string ToString()
         {
-            return Amount.ToString("0.00") + " " + Currency.ToString();
+            return Amount.ToString("0.00") + " " + Currency.MemberName();
         }
     }
 }

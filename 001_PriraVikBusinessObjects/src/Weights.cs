@@ -90,7 +90,7 @@ namespace PriraVik.BusinessObjects
 			{
 				try{
 					// Unlike ToString, the number here is not rounded to two decimals.
-					return Weight.ToString() + " " + Units.ToString();
+					return Weight.ToString() + " " + Units.MemberName();
 				}catch(Exception e)
 				{
 				}
@@ -122,7 +122,7 @@ namespace PriraVik.BusinessObjects
 		public override string ToString()
 		{
 			// Two decimals, so 4.5359 with LBS gives "4.54 LBS".
-			return Weight.ToString("0.00") + " " + Units.ToString();
+			return Weight.ToString("0.00") + " " + Units.MemberName();
 		}
 	}
 }

@@ -204,7 +204,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
 					{
 					p.SpecialServices.DeclaredValue = new PriraVik.BusinessObjects.Shipping.Money();
 					p.SpecialServices.DeclaredValue.Amount = b.DeclaredValue.Amount;
-					p.SpecialServices.DeclaredValue.Currency = (PriraVik.BusinessObjects.Shipping.CurrencyOptions)Enum.Parse(typeof(PriraVik.BusinessObjects.Shipping.CurrencyOptions), b.DeclaredValue.Currency.ToString());
+					p.SpecialServices.DeclaredValue.Currency = (PriraVik.BusinessObjects.Shipping.CurrencyOptions)Enum.Parse(typeof(PriraVik.BusinessObjects.Shipping.CurrencyOptions), PriraVik.BusinessObjects.EnumNames.MemberName(b.DeclaredValue.Currency));
 					}
 				p.Weight = b.Weight.Weight;
 				// The saved box's weight units (KG, Kilograms, ...) map to the shipping KGS, all others to LBS.

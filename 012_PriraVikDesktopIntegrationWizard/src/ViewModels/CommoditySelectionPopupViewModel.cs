@@ -65,7 +65,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.ViewModels
                 s.ExportLicenseExpireDate = c.ExportLicenseInfo.ExpireDate;
             }
             PriraVik.BusinessObjects.Shipping.UnitOfMeasure uom = PriraVik.BusinessObjects.Shipping.UnitOfMeasure.NONE;
-            Enum.TryParse(c.UnitsOfMeasure.ToString(), out uom);
+            Enum.TryParse(PriraVik.BusinessObjects.EnumNames.MemberName(c.UnitsOfMeasure), out uom);
             s.UnitsOfMeasure = uom;
             s.NumberOfUnits = c.NumberOfUnits;
             s.UnitValue = new PriraVik.BusinessObjects.Shipping.Money();

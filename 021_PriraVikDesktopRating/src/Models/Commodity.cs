@@ -305,7 +305,7 @@ namespace PriraVik.Desktop.Rating.Models
             UnitOfMeasure unitOfMeasure = UnitOfMeasure.NONE;
             // If the parse fails, the value ends up as the enum default, not the NOT_APPLICABLE
             // set above, because TryParse overwrites its out argument.
-            Enum.TryParse(c.UnitsOfMeasure.ToString(), out unitOfMeasure);
+            Enum.TryParse(c.UnitsOfMeasure.MemberName(), out unitOfMeasure);
             UnitOfMeasure = unitOfMeasure;
 
             this.NumberOfUnits = Convert.ToDecimal(c.NumberOfUnits);

@@ -286,7 +286,7 @@ namespace PriraVik.Desktop.Shipping.Models
             PriraVik.BusinessObjects.Shipping.UnitOfMeasure uom = PriraVik.BusinessObjects.Shipping.UnitOfMeasure.NONE;
             // The enum is mapped by name; if the name is not defined in the shipping enum,
             // TryParse sets uom to its default value.
-            Enum.TryParse(c.UnitsOfMeasure.ToString(), out uom);
+            Enum.TryParse(PriraVik.BusinessObjects.EnumNames.MemberName(c.UnitsOfMeasure), out uom);
             this.UnitOfMeasure = uom; 
             // Quantity is set before UnitValue and ItemWeight so their totals are computed with
             // the loaded count; TotalValue and TotalWeight are never read from the source and are
