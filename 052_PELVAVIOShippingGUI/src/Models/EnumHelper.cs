@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using PELVAVIO.Shipping.BusinessObjects;
 using PriraVik.Languages.Resources;
@@ -16,7 +17,7 @@ namespace PELVAVIO.Shipping.GUI.Models
         public static List<EnumListItem> GetEnumList(Type t)
         {
             List<EnumListItem> l = new List<EnumListItem>();
-                foreach (Object i in Enum.GetValues(t))
+                foreach (Object i in Enum.GetValues(t).Cast<object>().Distinct())
                 {
                     string display = GetEnumDescription((Enum)i);
                     l.Add(new EnumListItem() { Value = (Enum)i, Description = display });

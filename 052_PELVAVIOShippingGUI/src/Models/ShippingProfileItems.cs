@@ -69,7 +69,7 @@ namespace PELVAVIO.Shipping.GUI.Models
             {
                 foreach (Enum val in Enum.GetValues(t))
                 {
-                    enumSet.Add(val);
+                    if (!enumSet.Contains(val)) enumSet.Add(val);
                 }
             }
             catch (Exception)

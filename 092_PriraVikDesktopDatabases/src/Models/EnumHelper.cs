@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace PriraVik.Desktop.Databases.Models
 {
@@ -10,13 +11,13 @@ namespace PriraVik.Desktop.Databases.Models
     {
        
         /// <summary>
-        /// Items come in Enum.GetValues order, ascending by value. Names that share a value appear
-        /// more than once.
+        /// Items come in Enum.GetValues order, ascending by value; a value that several names share
+        /// appears once.
         /// </summary>
         public static List<EnumListItem> GetEnumList(Type t)
         {
             var rtn = new List<EnumListItem>();
-            foreach (var item in Enum.GetValues(t))
+            foreach (var item in Enum.GetValues(t).Cast<object>().Distinct())
             {
                 var description = GetEnumDescription((Enum)item);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Reflection;
 using System.Resources;
@@ -24,8 +25,8 @@ namespace PELVAVIO.Shipping.BusinessObjects.Models
             List<EnumListItem> enumList = new List<EnumListItem>();
 
             // Enum.GetValues returns the values in order and throws when t is not an enum type;
-            // each value gets one item.
-            foreach (Enum val in Enum.GetValues(t))
+            // each value gets one item, also one that several names share.
+            foreach (Enum val in Enum.GetValues(t).Cast<Enum>().Distinct())
             {
                 string sDesc = GetEnumDescription(val);
                 enumList.Add(new EnumListItem
