@@ -678,7 +678,7 @@ namespace PriraVik.Data.SQLProvider
                         if (item.DeclaredValue == null)
                         {
                             dims.Amount = null;
-                            dims.Currency = PriraVik.BusinessObjects.Enums.CurrencyOptions.UnknownCurrency.ToString();
+                            dims.Currency = PriraVik.BusinessObjects.Enums.CurrencyOptions.UnknownCurrency.MemberName();
                         }
                         else
                         {
@@ -779,7 +779,7 @@ namespace PriraVik.Data.SQLProvider
                     if (item.DeclaredValue == null)
                     {
                         dimentems.Amount = null;
-                        dimentems.Currency = PriraVik.BusinessObjects.Enums.CurrencyOptions.UnknownCurrency.ToString();
+                        dimentems.Currency = PriraVik.BusinessObjects.Enums.CurrencyOptions.UnknownCurrency.MemberName();
                     }
                     else
                     {

@@ -105,7 +105,8 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("South African Rand")]
 		ZAR = 46,
 		// Further names that callers use.
-		UnknownCurrency = 47,
+		[Description("Currency Not Selected")]
+		UnknownCurrency = NONE,
 		[Description("Currency Not Selected")]
 		None = NONE,
 		[Description("US Dollars")]

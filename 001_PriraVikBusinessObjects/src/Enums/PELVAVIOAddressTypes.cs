@@ -32,7 +32,8 @@ namespace PriraVik.BusinessObjects.Enums
         [Description("Delivery")]
         Destination = Delivery,
         ThirdParty = 47,
-        ADD = 48,
+        [Description("Select")]
+        ADD = NONE,
         CollectAndDeliver = 49,
         IMPORT_AGENT = 50,
         // Depot and hub airport addresses, offered by the address lookup (082).
