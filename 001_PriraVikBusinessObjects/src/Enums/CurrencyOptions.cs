@@ -105,8 +105,11 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("South African Rand")]
 		ZAR = 46,
 		// Further names that callers use.
-		UnknownCurrency = 47,
-		None = 48,
-		US = 49
+		[Description("Currency Not Selected")]
+		UnknownCurrency = NONE,
+		[Description("Currency Not Selected")]
+		None = NONE,
+		[Description("US Dollars")]
+		US = USD
 	}
 }
