@@ -1316,6 +1316,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             NetworkLibraryTypesVisible = false;
             AdditionalParametersVisible = false;
             DataSourceMachineNameVisible = false;
+            OnPropertyChanged("SQLCEVisible");
 
             if (SelectedProvider == null || SelectedProvider.Trim() == "")
             {
@@ -1534,7 +1535,7 @@ namespace PriraVik.Desktop.Client.ViewModels
         /// <summary>
         /// The leading "" entry lets the network library be left unset.
         /// </summary>
-        public List<string> NetworkLibraryTypes = new List<string>() {"", "dbnmpntw", "dbmsrpcn", "dbmsadsn", "dbmsgnet", "dbmslpcn", "dbmsspxn", "dbmssocn", "dbmsvinn" };
+        public List<string> NetworkLibraryTypes { get; } = new List<string>() {"", "dbnmpntw", "dbmsrpcn", "dbmsadsn", "dbmsgnet", "dbmslpcn", "dbmsspxn", "dbmssocn", "dbmsvinn" };
         bool _NetworkLibraryTypesVisible;
         public bool NetworkLibraryTypesVisible
         {
