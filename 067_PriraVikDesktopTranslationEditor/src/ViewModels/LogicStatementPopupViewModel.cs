@@ -957,10 +957,11 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                         param =>
                         {
                             LogicItems.Clear();
-                            // Clearing leaves a single blank condition marked as last. The list
-                            // default and the text value are reset too, but the return type is
-                            // left as it is.
-                            LogicItems.Add(new LogicItem() { LastOne = true });                            
+                            // Clearing leaves a single blank condition marked as last, offering
+                            // this view model's fields as a new condition does. The list default
+                            // and the text value are reset too, but the return type is left as it
+                            // is.
+                            LogicItems.Add(new LogicItem() { LastOne = true, Fields = this._Fields });                            
                             // DefaultValues is read without a null check, so it must be set before
                             // Clear is used.
                             if (DefaultValues.Count > 0)
