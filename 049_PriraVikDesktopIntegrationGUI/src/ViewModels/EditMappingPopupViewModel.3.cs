@@ -557,7 +557,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         public List<string> Delimiters
         {
             get { return _Delimiters; }
-            set { _Delimiters = value; }
+            set { _Delimiters = value; OnPropertyChanged("Delimiters"); }
         }
 
         private List<string> _Qualifiers;
@@ -570,6 +570,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             set
             {
                 _Qualifiers = value;
+                OnPropertyChanged("Qualifiers");
             }
         }
         #endregion
