@@ -72,7 +72,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             set
             {
                 _IntegrationType = value;
-                OnPropertyChanged("IntegrationType");
+                OnPropertyChanged("IntegrationType"); OnPropertyChanged("Batch");
                 // Setting the type replaces both the window caption and the header to match the
                 // mode, then appends the version. Values other than Batch and Integration keep the
                 // current caption before the version is added.
@@ -617,7 +617,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             set
             {
                 _DatabaseSaveLevels = value;
-                OnPropertyChanged("DatabaseSaveLevels");
+                OnPropertyChanged("DatabaseSaveLevels"); OnPropertyChanged("UserListVisible");
             }
         }
         public DatabaseType SelectedSaveLevel
