@@ -302,9 +302,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                                 LoadIntegrations("");
                                 _EventAggregator.GetEvent<ReloadIntegrationWizard>().Publish("ReloadEventProcessed.");
-                                // This sets the backing field only. No change notification is
-                                // raised and the other panel flags are not cleared here.
-                                _EventMappingsShowing = true;
+                                // The event mappings panel shows the new mapping.
+                                EventMappingsShowing = true;
                             }
                         },
                         param => true

@@ -1095,7 +1095,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             }
             catch (Exception) { }
             Events = events;
-            if (Events.Count > 0) _SelectedEvent = Events[0];
+            if (Events.Count > 0) SelectedEvent = Events[0];
         }
         
 
