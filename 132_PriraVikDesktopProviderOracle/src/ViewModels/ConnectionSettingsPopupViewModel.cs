@@ -54,7 +54,7 @@ namespace PriraVik.Desktop.Provider.Oracle.ViewModels
 		public ConnectionModel Connection
 		{
             get { return _Connection; }
-            set { _Connection = value; }
+            set { _Connection = value; OnPropertyChanged("Connection"); }
 		}
         
         RelayCommand _GetOwners;

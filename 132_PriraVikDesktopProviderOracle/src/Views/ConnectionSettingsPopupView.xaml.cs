@@ -36,5 +36,18 @@ namespace PriraVik.Desktop.Provider.Oracle.Views
         {
 
         }
+
+        /// <summary>
+        /// PasswordBox.Password can't be bound, so each change is handed to the connection that
+        /// Test, Get Owners and Save read.
+        /// </summary>
+        private void Password_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var vm = this.DataContext as ViewModels.ConnectionSettingsPopupViewModel;
+            if (vm != null && vm.Connection != null)
+            {
+                vm.Connection.Password = Password.Password;
+            }
+        }
     }
 }
