@@ -776,7 +776,7 @@ namespace PriraVik.Desktop.Client.Services
 								}
 								else
 								{
-									// Popups stay over a content module that opens; each closes itself.
+									// Opening a content module closes every docked popup first.
 									ClosePopupViews();
 
 									// If a view of the same type is already in the region, it is
@@ -838,7 +838,15 @@ namespace PriraVik.Desktop.Client.Services
 
 		public void ClosePopupViews()
 		{
-			// The popups are left open: the region shows them all, and each closes itself.
+			// Every view in the popup region must be an IView whose view model is a
+			// PopupViewModelBase; any other view throws here. Minimized closes each one, so the
+			// region's views are copied before the first is removed.
+			foreach (IView view in _regions.Regions[RegionNames.PopupRegion].Views.Cast<IView>().ToList())
+			{
+
+
+				((PriraVik.Client.Infrastructure.PopupViewModelBase)view.ViewModel).WindowState = PopupWindowState.Minimized;
+			}
 		}
 		public void OpenPopupView(string title, Type viewType)
 		{

@@ -120,7 +120,6 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         public string ReferenceReturn { get { return _ReferenceReturn; } set { _ReferenceReturn = value; OnPropertyChanged("ReferenceReturn"); } }
         public string PONumberReturn { get { return _PONumberReturn; } set { _PONumberReturn = value; OnPropertyChanged("PONumberReturn"); } }
         public string InvoiceNumberReturn { get { return _InvoiceNumberReturn; } set { _InvoiceNumberReturn = value; OnPropertyChanged("InvoiceNumberReturn"); } }
-        public string DepartmentReturn { get { return _DepartmentReturn; } set { _DepartmentReturn = value; OnPropertyChanged("DepartmentReturn"); } }
         public string RMAReturn { get { return _RMAReturn; } set { _RMAReturn = value; OnPropertyChanged("RMAReturn"); } }
 
         /// <summary>The recipient is written to the address book once shipped.</summary>
