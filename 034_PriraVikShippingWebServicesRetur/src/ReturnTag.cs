@@ -2,13 +2,14 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Shipping.WebServices.Labels;
 using Unity;
+using WebShip = PriraVik.Shipping.WebServices.Labels.WebShip;
 
 namespace PriraVik.Shipping.WebServices.ReturnTags
 {
     /// <summary>
     /// The web services return tag engine. A return tag is a return shipment that the carrier picks
-    /// up: it goes to the ship service through the web services Ship engine as a Return shipment
-    /// (which asks for the tag return type), and is deleted there with the tag's confirmation number.
+    /// up: it goes to the ship service through the web services Ship engine as a return, with the tag
+    /// return type, and is deleted there with the tag's confirmation number.
     /// </summary>
     public class ReturnTag : IReturnTag
     {
@@ -26,7 +27,7 @@ namespace PriraVik.Shipping.WebServices.ReturnTags
         {
             s.ShipmentType = ShipmentType.Return;
             s.Returns.ReturnTags.IsEnabled = true;
-            return Engine().CreateShipment(s);
+            return Engine().CreateReturn(s, requested => requested.SpecialServicesRequested.ReturnShipmentDetail.ReturnType = WebShip.ReturnType.PRIRAVIK_TAG);
         }
 
         public DeleteReply DeleteTag(DeleteShipment s)

@@ -30,7 +30,7 @@ namespace PriraVik.Tests.Shipping022
     /// The shipping screen's view model as the module registers it, driven through the events the
     /// program publishes, with a recording shipping engine in the transaction store.
     /// </summary>
-    public class ShippingViewModelTests
+    public partial class ShippingViewModelTests
     {
         private sealed class Engine : IShippingEngine
         {

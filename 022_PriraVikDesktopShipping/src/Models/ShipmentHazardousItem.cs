@@ -40,7 +40,8 @@ namespace PriraVik.BusinessObjects.Shipping
 
         /// <summary>
         /// A hazardous item of the hazmat list (as packages and the hazmat database hold it) declared
-        /// on a package; the enum values carry over by name.
+        /// on a package; the unit carries over by value (the two unit enums number the same units
+        /// alike, under other names), the other enum values by name.
         /// </summary>
         public static explicit operator HazardousItem(PriraVik.BusinessObjects.HazardousItem item)
         {
@@ -54,8 +55,7 @@ namespace PriraVik.BusinessObjects.Shipping
             h.HazardousClass = item.HazardousClass ?? "";
             h.ExemptionNumber = item.ExemptionNumber ?? "";
             h.Quantity = item.Quantity;
-            HazardousMaterialUnitOfMeasure uom;
-            if (Enum.TryParse(item.UnitOfMeasure.ToString(), out uom)) h.UnitOfMeasure = uom;
+            h.UnitOfMeasure = (HazardousMaterialUnitOfMeasure)item.UnitOfMeasure;
             HazMatPackingGroup pg;
             if (Enum.TryParse(item.PackingGroup.ToString(), out pg)) h.PackingGroup = pg;
             return h;
@@ -72,8 +72,7 @@ namespace PriraVik.BusinessObjects.Shipping
                 ShippingNameOfMaterial = h.ShippingNameOfMaterial, HazardousClass = h.HazardousClass, ExemptionNumber = h.ExemptionNumber, Quantity = h.Quantity };
             PriraVik.BusinessObjects.HazIdentificationType t;
             if (Enum.TryParse(h.UNNAType, out t)) item.IdentificationType = t;
-            PriraVik.BusinessObjects.Enums.HazardousMaterialUnitOfMeasure uom;
-            if (Enum.TryParse(h.UnitOfMeasure.MemberName(), out uom)) item.UnitOfMeasure = uom;
+            item.UnitOfMeasure = (PriraVik.BusinessObjects.Enums.HazardousMaterialUnitOfMeasure)h.UnitOfMeasure;
             PriraVik.BusinessObjects.Enums.HazardousMaterialPackingGroup pg;
             if (Enum.TryParse(h.PackingGroup.MemberName(), out pg)) item.PackingGroup = pg;
             return item;

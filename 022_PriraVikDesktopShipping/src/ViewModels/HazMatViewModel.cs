@@ -392,6 +392,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 {
                    _CloseCommand = new RelayCommand(param =>
                    {
+                       // A declaration with items is enabled (the screen ships only an enabled one).
+                       Hazardous.IsEnabled = Hazardous.Items.Count > 0;
                        // Publish a clone so the subscriber never shares the instance this popup
                        // keeps editing.
                        if(LANNEVELForm)

@@ -63,8 +63,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 s.Recipient.Country = Recipient.Country;
                 s.Recipient.Residential = Recipient.Residential;
                 s.Recipient.Phone = new Phone { Number = Recipient.PhoneNumber ?? "" };
-                s.Recipient.Department = _Department ?? "";
             }
+            // The department reference (field 38) is the sender's, where the engines read it.
+            s.Sender.Department = _Department ?? "";
 
             var p = new Package();
             p.Weight = Weight ?? 0;
@@ -97,7 +98,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             Hazardous h = ShipmentSpecialServices.HazMat;
             s.SpecialService.HazardousMaterials.IsEnabled = h != null && h.IsEnabled;
             if (s.SpecialService.HazardousMaterials.IsEnabled)
-                p.SpecialServices.HazardousMaterials = new HazMatPackageLevel { IsEnabled = true, HazmatItems = h.Items.Select(k => (PriraVik.BusinessObjects.HazardousItem)k).ToList(), OfferorName = h.OfferorName,
+                p.SpecialServices.HazardousMaterials = new HazMatPackageLevel { IsEnabled = true, HazmatItems = h.Items.Select(k => (PriraVik.BusinessObjects.HazardousItem)k).ToList(), OfferorName = h.OfferorName, EmergancyContactName = h.OfferorName,
                     SignatoryName = h.SignatoryName, EmergencyPhoneNumber = new Phone { Number = h.Telephone ?? "" }, PrintOP900 = h.PrintOP900, PackageQuantityAndType = h.PackageQuantityAndType };
             if (ShipmentSpecialServices.PreassignedTrackingNumber != null)
                 p.SpecialServices.PreassignedTrackingNumber = ShipmentSpecialServices.PreassignedTrackingNumber;
@@ -283,10 +284,16 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 // A printed return goes out with the return's own payment, recipient and references.
                 r.PrintedLabel.IsEnabled = r.PaymentType.IsEnabled = r.Recipient.IsEnabled = r.References.IsEnabled = true;
                 s.Payment.IsEnabled = s.Recipient.IsEnabled = s.References.IsEnabled = false;
-                reply = printed.CreateReturn(s);
+                reply = r.Packages.Count > 1 && IsWebServices(printed) ? ShipReturnEachPackage(s, printed) : printed.CreateReturn(s);
             }
             else if (form.ReturnType == ReturnType.EmailLabel && store.ResolveTransacationProvider(typeof(IEmailLabel)) is IEmailLabel email)
             {
+                // As the batch does, the web services engine takes an e-mailed label of one package.
+                if (packages.Count > 1 && IsWebServices(email))
+                {
+                    UpdateShipmentStatusMessage("The LANNEVEL with EMail Returns is not supported.");
+                    return;
+                }
                 r.EmailLabels.IsEnabled = true;
                 r.EmailLabels.EmailLabelTo = form.EmailLabelTo ?? "";
                 email.WebServiceSettings = _webServiceSettings;
@@ -311,6 +318,30 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             }
             NextOpenShipIndex(s.ID);
             UpdateShipmentStatusMessage("Return complete");
+        }
+
+        /// <summary>
+        /// A printed return of several packages on the web services engine, whose request holds one
+        /// package: one return a package, as the batch's return sends them; an error stops the rest.
+        /// </summary>
+        private static ShipmentReply ShipReturnEachPackage(Shipment s, IPrintedReturn printed)
+        {
+            List<Package> all = s.Returns.Packages;
+            ShipmentReply reply = null;
+            foreach (Package p in all)
+            {
+                s.Returns.Packages = new List<Package> { p };
+                reply = printed.CreateReturn(s);
+                if (reply == null || reply.Error) break;
+            }
+            s.Returns.Packages = all;
+            return reply;
+        }
+
+        /// <summary>A return engine of the web services, told apart by its type name as the batch does.</summary>
+        private static bool IsWebServices(object engine)
+        {
+            return engine.GetType().FullName.Contains("WebServices");
         }
 
         /// <summary>A return goes back to the shipper: the current sender.</summary>

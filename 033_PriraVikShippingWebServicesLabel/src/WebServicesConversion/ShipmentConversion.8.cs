@@ -292,9 +292,10 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 
                             Type type = typeof(BusinessObjects.Shipping.HazardousMaterialUnitOfMeasure);
                             // The unit name comes from the FSMSEnumValue attribute on the enum
-                            // member. Every HazardousMaterialUnitOfMeasure value must carry that
-                            // attribute, or the indexing at [0] throws.
-                            System.Reflection.MemberInfo[] memInfo = type.GetMember(hazmatItem.UnitOfMeasure.ToString());
+                            // member, the item's unit taken by value (the two unit enums number the
+                            // same units alike). Every HazardousMaterialUnitOfMeasure value must
+                            // carry that attribute, or the indexing at [0] throws.
+                            System.Reflection.MemberInfo[] memInfo = type.GetMember(((BusinessObjects.Shipping.HazardousMaterialUnitOfMeasure)hazmatItem.UnitOfMeasure).ToString());
                             object[] attributes = memInfo[0].GetCustomAttributes(typeof(BusinessObjects.Shipping.FSMSEnumValue), false);
                             con.HazardousCommodities[0].Quantity.Units = ((BusinessObjects.Shipping.FSMSEnumValue)attributes[0]).Name;
                         }
