@@ -38,8 +38,15 @@ namespace PriraVik.BusinessObjects.Shipping
     // Names that the rates screen (021) uses.
     ANY = 6,
     STANDARD = 7,
-    PARCEL_SELECT_LIGHTWEIGHT = 8,
-    LIGHTWEIGHT_PARCELSELECT = 9,
+    // The lightweight parcel select the rates screen quotes is the member above.
+    [Description("PriraVik SmartPost® PS Lightweight")]
+    [DropDownDisplay("S - PriraVik SmartPost® PS Lightweight")]
+    [FSMSEnumValue("1")]
+    PARCEL_SELECT_LIGHTWEIGHT = SmartPostParcelSelect,
+    [Description("PriraVik SmartPost® PS Lightweight")]
+    [DropDownDisplay("S - PriraVik SmartPost® PS Lightweight")]
+    [FSMSEnumValue("1")]
+    LIGHTWEIGHT_PARCELSELECT = SmartPostParcelSelect,
     FIRST_CLASS = 10
   }
 }

@@ -47,7 +47,7 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>The rates screen as the program makes it, rating through the given engine.</summary>
-        private static RatingViewModel Screen(IUnityContainer c, RateFromShippingTests.Engine engine)
+        internal static RatingViewModel Screen(IUnityContainer c, RateFromShippingTests.Engine engine)
         {
             var events = new EventAggregator();
             c.RegisterInstance<IEventAggregator>(events);
@@ -131,6 +131,24 @@ namespace PriraVik.Tests.Rating021
             Package row = Assert.Single(engine.Asked.Packages);
             Assert.Equal(2, row.NumberOfPackages);
             Assert.Equal(4.5, row.Weight);
+        }
+
+        /// <summary>
+        /// An LTL freight quote on a US lane offers the customer's own packaging only (the
+        /// screen's freight rating request).
+        /// </summary>
+        [Fact]
+        public void AnLtlFreightQuoteOffersOnlyYourOwnPackaging()
+        {
+            var screen = Screen(new UnityContainer(), new RateFromShippingTests.Engine());
+            var us = new Country { Code = "US", Name = "United States" };
+            screen.ScreenInformation.SelectedSenderCountry = us;
+            screen.ScreenInformation.SelectedRecipientCountry = us;
+            screen.ScreenInformation.SelectedShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType.LTL_Freight;
+
+            screen.ScreenInformation.SelectedServiceType = ServiceType.PriraVikFreightPriority;
+
+            Assert.Equal(PackageTypes.YourPackaging, Assert.Single(screen.ScreenCollections.PackageTypes));
         }
 
         /// <summary>

@@ -10,7 +10,8 @@ namespace PriraVik.Client.Infrastructure.Services
 
         public enum SecurityAllowed { User, Group, Groups, Global, All,
         // Further names the modules use.
-        SameAsUser,
+        // What the user sees: their own, their groups' and global items (090 reads Groups so).
+        SameAsUser = Groups,
         Myself = User,
     };
 

@@ -203,9 +203,6 @@ namespace PriraVik.Desktop.Rating.Models
 								case SmartPostServiceTypes.SmartPostParcelSelect:
 									linearService = ServiceType.SmartPostParcelSelect;
 									break;
-								case SmartPostServiceTypes.LIGHTWEIGHT_PARCELSELECT:
-									linearService = ServiceType.SmartPostParcelSelect;
-									break;
 								default:
 									linearService = ServiceType.NONE;
 									break;

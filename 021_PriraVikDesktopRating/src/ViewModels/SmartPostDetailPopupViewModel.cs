@@ -222,15 +222,15 @@ namespace PriraVik.Desktop.Rating.ViewModels
         }
 
         /// <summary>
-        /// Lists every SmartPostServiceTypes value except ANY, so the user must pick one specific
-        /// service.
+        /// Lists every SmartPostServiceTypes value except ANY, each once, so the user must pick one
+        /// specific service.
         /// </summary>
         private void LoadSPServiceTypes()
         {
             this.SmartPostServiceTypes = new ObservableCollection<SmartPostServiceTypes>();
             foreach (SmartPostServiceTypes e in (SmartPostServiceTypes[])Enum.GetValues(typeof(SmartPostServiceTypes)))
             {
-                if(e != global::PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.ANY)
+                if(e != global::PriraVik.BusinessObjects.Shipping.SmartPostServiceTypes.ANY && !this.SmartPostServiceTypes.Contains(e))
                     this.SmartPostServiceTypes.Add(e);
             }
         }

@@ -24,9 +24,11 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         DOMESTIC_WEIGHT = 19,
         Dimensional = 20,
         Express = 21,
-        ExpressRatingRequest = 22,
+        [Description("Express Freight")]
+        ExpressRatingRequest = Express_Freight,
         Freight = 23,
-        FreightRatingRequest = 24,
+        [Description("LTL Freight")]
+        FreightRatingRequest = LTL_Freight,
         FreightUnspecifiedRequest = 25,
         GroundFreight = 26,
         GroundLTLPlus = 27,
@@ -45,7 +47,8 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         Multiple = 37,
         NONE = 38,
         None = 39,
-        PalletRatingRequest = 40,
+        [Description("Freight Box Quote*")]
+        PalletRatingRequest = Freight_Box,
         Priority = 41,
         [Description("Small Package")]
         SLPackage = Package,

@@ -649,7 +649,8 @@ namespace PriraVik.Shipping.WebServices.Labels.WebShip
     public enum FreightShipmentRoleType
     {
         CONSIGNEE,
-        RECIPIENT,
+        // The receiving party that pays under collect terms: the consignee.
+        RECIPIENT = CONSIGNEE,
         SHIPPER,
     }
 

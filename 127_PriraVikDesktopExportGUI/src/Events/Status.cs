@@ -8,6 +8,7 @@ namespace PriraVik.Desktop.Export.GUI.Events
         Save,
         Cancel,
         NotSet,
-        Retrieve,
+        // A parameter popup's values given (049's twin publishes and reads Save): run the lookup.
+        Retrieve = Save,
     }
 }
