@@ -349,8 +349,8 @@ namespace PriraVik.Desktop.Client.Services
 
 
 		/// <summary>
-		/// The comparison is set again on every add; this is the point where the popup order by
-		/// DisplayIndex takes effect.
+		/// The comparison is set on the first add; this is the point where the popup order by
+		/// DisplayIndex takes effect. Once it is set, the views tell each change as a Reset.
 		/// </summary>
 		void Views_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
@@ -838,14 +838,17 @@ namespace PriraVik.Desktop.Client.Services
 
 		public void ClosePopupViews()
 		{
-			// Every view in the popup region must be an IView whose view model is a
-			// PopupViewModelBase; any other view throws here. Minimized closes each one, so the
-			// region's views are copied before the first is removed.
+			// Every view in the popup region must be an IView; any other view throws here.
+			// Minimized closes each popup, and a view model that is no PopupViewModelBase is
+			// closed as such, so the region's views are copied before the first is removed.
 			foreach (IView view in _regions.Regions[RegionNames.PopupRegion].Views.Cast<IView>().ToList())
 			{
 
 
-				((PriraVik.Client.Infrastructure.PopupViewModelBase)view.ViewModel).WindowState = PopupWindowState.Minimized;
+				if (view.ViewModel is PriraVik.Client.Infrastructure.PopupViewModelBase)
+					((PriraVik.Client.Infrastructure.PopupViewModelBase)view.ViewModel).WindowState = PopupWindowState.Minimized;
+				else
+					ClosePopupView(view);
 			}
 		}
 		public void OpenPopupView(string title, Type viewType)

@@ -95,7 +95,10 @@ namespace Microsoft.Practices.Prism.Regions
         }
     }
 
-    /// <summary>A region's views; with SortComparison set they are listed in that order.</summary>
+    /// <summary>
+    /// A region's views; with SortComparison set they are listed in that order, and each change is
+    /// told as a Reset, as the indexes of the added order are not those of the sorted one.
+    /// </summary>
     public sealed class ViewsCollection : IViewsCollection
     {
         private readonly ObservableCollection<object> _items = new ObservableCollection<object>();
@@ -120,7 +123,7 @@ namespace Microsoft.Practices.Prism.Regions
             {
                 NotifyCollectionChangedEventHandler handler = CollectionChanged;
                 if (handler != null)
-                    handler(this, e);
+                    handler(this, _sortComparison == null ? e : new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             };
         }
 
