@@ -36,6 +36,8 @@ namespace PriraVik.Desktop.Client.ViewModels
         private FontStyle _FontStyles;
         private FontWeight _FontWeight;
         private FontStretch _Stretch;
+        private Fontz _GivenFont;
+        private bool _Answered;
 
         public event EventHandler<EventArgs> SaveCompleted;
 
@@ -51,6 +53,20 @@ namespace PriraVik.Desktop.Client.ViewModels
             // Loads from a fresh Fontz, so the family comes from its familyName rather than the
             // Tahoma default above.
             SelectedFont = new Fontz();
+            PropertyChanged += FontChooserViewModel_PropertyChanged;
+        }
+
+        /// <summary>
+        /// Closed without Save (its frame's X, or the shell closing the popups), the chooser
+        /// answers its requester with the font it was given, unchanged.
+        /// </summary>
+        void FontChooserViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "WindowState" && !_Answered && (WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Hidden || WindowState == PopupWindowState.Minimized))
+            {
+                _Answered = true;
+                _events.GetEvent<FontChangeCompleted>().Publish(new FontEvent() { ProcesGUID = FontProcessID, Font = _GivenFont });
+            }
         }
 
         #region View Model Properties
@@ -138,6 +154,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             }
             set
             {
+                _GivenFont = value;
                 FontColor = value.Color;
                 // Null decorations leave the four flags at their current values rather than
                 // clearing them.
@@ -211,6 +228,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                             _events.GetEvent<FontChangeCompleted>().Publish(f);
                             // Raised with a new object as sender, not this view model.
                             if (SaveCompleted != null) SaveCompleted(new object(), new EventArgs());
+                            _Answered = true;
                             WindowState = PopupWindowState.Hidden;
                         }
                         catch (Exception e)

@@ -66,14 +66,15 @@ namespace PriraVik.Desktop.Client.ViewModels
         }
 
         /// <summary>
-        /// Hiding the popup without a successful login publishes IsValid false, so a cancelled
-        /// prompt still answers for PasswordGUID. Showing it only moves focus to the password.
+        /// Closing the popup (Hidden, Closed or Minimized) without a successful login publishes
+        /// IsValid false, so a cancelled prompt still answers for PasswordGUID. Showing it only
+        /// moves focus to the password.
         /// </summary>
         void PasswordPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "WindowState")
             {
-                if (WindowState == PriraVik.Client.Infrastructure.PopupWindowState.Hidden)
+                if (WindowState == PriraVik.Client.Infrastructure.PopupWindowState.Hidden || WindowState == PriraVik.Client.Infrastructure.PopupWindowState.Closed || WindowState == PriraVik.Client.Infrastructure.PopupWindowState.Minimized)
                 {
                     // This is set only by LoginCommand, just before it hides the window after a
                     // match.

@@ -287,9 +287,9 @@ namespace PriraVik.Desktop.Client.ViewModels
         /// </summary>
         void PriraVikEmployeeVerificationPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Only the Hidden and Visible transitions of WindowState are handled; other property
-            // changes are ignored.
-            if (e.PropertyName == "WindowState" && WindowState == PopupWindowState.Hidden)
+            // Only the closing (Hidden, Closed, Minimized) and Visible transitions of WindowState
+            // are handled; other property changes are ignored.
+            if (e.PropertyName == "WindowState" && (WindowState == PopupWindowState.Hidden || WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Minimized))
             {
                 if (!_correctLogin)
                 {

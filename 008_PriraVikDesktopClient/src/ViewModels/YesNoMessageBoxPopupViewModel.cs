@@ -40,6 +40,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 		private DisplayedMessageButtons _Buttons;
 		
 		private RelayCommand _StatusCommand;
+		private bool _Answered;
 		#endregion
 
 
@@ -52,6 +53,23 @@ namespace PriraVik.Desktop.Client.ViewModels
 			this._Container = container;
 			this._Logger = logger;
 			this._SecurityRegistry = securityRegistry;
+			this.PropertyChanged += YesNoMessageBoxPopupViewModel_PropertyChanged;
+		}
+
+		/// <summary>
+		/// Closed without a button (its frame's X, or the shell closing the popups), the question
+		/// answers as its Cancel button would, or as its No where it shows no Cancel.
+		/// </summary>
+		void YesNoMessageBoxPopupViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName == "WindowState" && !_Answered && (WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Hidden || WindowState == PopupWindowState.Minimized))
+			{
+				_Answered = true;
+				DialogBoxPayload payload = new DialogBoxPayload();
+				payload.MessageBoxID = GUID;
+				payload.Status = Buttons != null && Buttons.No && !Buttons.Cancel ? DialogBoxStatus.No : DialogBoxStatus.Cancel;
+				this._EventAggregator.GetEvent<DialogBoxEvent>().Publish(payload);
+			}
 		}
 
 		#endregion
@@ -122,6 +140,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 							Enum.TryParse<DialogBoxStatus>((string)param, out ResultStatus);
 						}
 						payload.Status = ResultStatus;
+						_Answered = true;
 						// The window is closed before publishing, so listeners already see it
 						// closed when they handle the result.
 						this.WindowState = PopupWindowState.Closed;
