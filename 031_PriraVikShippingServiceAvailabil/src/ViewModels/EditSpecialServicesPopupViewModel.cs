@@ -267,9 +267,9 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
               param =>
               {
                 Save();
-                // Save runs before the window state is reset; if Save throws, the popup stays as
-                // it was.
-                WindowState = PopupWindowState.Normal;
+                // Save runs before the popup is closed; if Save throws, the popup stays as it
+                // was.
+                WindowState = PopupWindowState.Closed;
               },
               param => { return true; }
           );
@@ -286,7 +286,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
           _CancelCommand = new RelayCommand(
               param =>
               {
-                WindowState = PopupWindowState.Normal;
+                WindowState = PopupWindowState.Closed;
               },
               param => { return true; }
           );

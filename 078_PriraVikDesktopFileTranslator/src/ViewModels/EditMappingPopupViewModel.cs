@@ -262,7 +262,7 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
             {
                 // Runs on a worker thread, so Save and its Validate raise property changes and may
                 // publish a validation message off the UI thread. Save(false) leaves the window
-                // state alone; Save(true) from the Save command resets the window to Normal.
+                // state alone; Save(true) from the Save command closes the popup.
                 Save(false);
             };
 
@@ -473,7 +473,7 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
 
                 if (close)
                 {
-                    WindowState = PopupWindowState.Normal;
+                    WindowState = PopupWindowState.Closed;
                 }
                 _EventAggregator.GetEvent<SaveTranslatorEvent>().Publish("save");
             }

@@ -130,9 +130,8 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                 {
                     _CloseCommand = new RelayCommand(delegate(object param) 
                     {
-                        // Closing is signalled through WindowState; it is set to Normal here, the
-                        // same state the base constructor is given.
-                        this.WindowState = PopupWindowState.Normal;
+                        // Closing is signalled through WindowState.
+                        this.WindowState = PopupWindowState.Closed;
 
                     }, delegate(object param) { return true; });
                 }

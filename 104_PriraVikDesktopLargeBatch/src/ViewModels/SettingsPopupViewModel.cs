@@ -230,8 +230,8 @@ namespace PriraVik.Desktop.LargeBatch.ViewModels
             {
                 if (_CancelCommand == null)
                 {
-                    // Cancel only sets the window state and writes nothing to the stored settings.
-                    _CancelCommand = new RelayCommand(param => this.WindowState = PopupWindowState.Normal, param => true);
+                    // Cancel only closes the popup and writes nothing to the stored settings.
+                    _CancelCommand = new RelayCommand(param => this.WindowState = PopupWindowState.Closed, param => true);
                 }
                 return _CancelCommand;
             }
@@ -277,7 +277,7 @@ namespace PriraVik.Desktop.LargeBatch.ViewModels
                                 settings.Save(SettingLevel, Machine);
                             }
 
-                            WindowState = PopupWindowState.Normal;
+                            WindowState = PopupWindowState.Closed;
 
                             // This is reached only when nothing above threw. Subscribers receive
                             // the module key "LGBATCH".
