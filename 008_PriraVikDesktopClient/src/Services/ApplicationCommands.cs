@@ -839,8 +839,8 @@ namespace PriraVik.Desktop.Client.Services
 		public void ClosePopupViews()
 		{
 			// Every view in the popup region must be an IView; any other view throws here.
-			// Minimized closes each popup, and a view model that is no PopupViewModelBase is
-			// closed as such, so the region's views are copied before the first is removed.
+			// Minimized closes each popup, and ClosePopupView a view whose view model is no
+			// PopupViewModelBase; both remove it, so the region's views are copied first.
 			foreach (IView view in _regions.Regions[RegionNames.PopupRegion].Views.Cast<IView>().ToList())
 			{
 
