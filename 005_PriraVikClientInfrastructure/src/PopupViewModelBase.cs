@@ -118,6 +118,10 @@ namespace PriraVik.Client.Infrastructure
                 _WindowState = value;
                 OnPropertyChanged();
                 FocusStart = true;
+                // The view took this view model in the base constructor, before the popup's own
+                // constructor filled its fields: opening announces them all, so the view shows them.
+                if (value == PopupWindowState.Open)
+                    OnPropertyChanged(string.Empty);
                 // Closing hands this instance to IApplicationCommands; if resolving it fails, the
                 // error is swallowed and no close is issued.
                 if (value == PopupWindowState.Closed || value == PopupWindowState.Hidden || value == PopupWindowState.Minimized)

@@ -39,7 +39,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             // initial setup of private objects
             _EventAggregator = eventaggregator;
             // The path is written straight to the backing field after these assignments, so no
-            // change notice is raised. None is needed, because no view can be bound yet.
+            // change notice is raised here; the view reads it when the shell opens the popup.
             _Container = container;
             _Logger = logger;
             _SecurityRegistry = securityRegistry;
