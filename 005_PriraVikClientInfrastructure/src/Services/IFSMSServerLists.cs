@@ -4,7 +4,8 @@ using PriraVik.BusinessObjects;
 namespace PriraVik.Client.Infrastructure.Services
 {
     /// <summary>
-    /// Servers the user may use; LastReadDatabaseID is null until a database id has been read.
+    /// Servers the user may use; LastReadDatabaseID is the database id of the saved server order
+    /// ("FSMSDefaultList") the last read found, null when none.
     /// </summary>
     public interface IFSMSServerLists
     {

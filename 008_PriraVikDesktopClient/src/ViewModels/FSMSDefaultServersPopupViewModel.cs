@@ -439,7 +439,9 @@ namespace PriraVik.Desktop.Client.ViewModels
                             file.ItemToSave = this._Servers.ToList();
                             file.Name = "FSMSDefaultList";
                             file.SettingSubType = "";
-                            file.SettingType = typeof(List<FSMSServer>).FullName;
+                            // The type's name without its assembly: FullName names FSMSServer's
+                            // assembly too and runs past the 100 characters a setting type holds.
+                            file.SettingType = typeof(List<FSMSServer>).ToString();
                             file.FileTypeAccessLevel = _settingFileType;
                             file.UserOrGroupID = id;
                             file.DatabaseID = DatabaseID;
