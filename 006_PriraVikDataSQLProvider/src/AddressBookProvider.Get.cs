@@ -76,7 +76,10 @@ namespace PriraVik.Data.SQLProvider
                 foreach (var c in criteria)
                 {
                     var crit = c;
-                    items = items.Where(k => Matches(SearchValue(k, crit.searchField), crit.value, crit.searchType)).ToList();
+                    if (crit.searchField == AddressSearchType.Name)
+                        items = items.Where(k => NameMatches(k, crit.value, crit.searchType)).ToList();
+                    else
+                        items = items.Where(k => Matches(SearchValue(k, crit.searchField), crit.value, crit.searchType)).ToList();
                 }
             }
             return items.ToList();
@@ -100,6 +103,17 @@ namespace PriraVik.Data.SQLProvider
                 case AddressSearchType.Phone: return item.PhoneNumber == null ? "" : item.PhoneNumber.PhoneNumber;
                 default: return "";
             }
+        }
+
+        /// <summary>
+        /// An entry's name is its company or its contact: one of them matches, or for Not_Equal
+        /// neither is the value.
+        /// </summary>
+        private static bool NameMatches(AddressBookItem item, string value, SearchQualifier qualifier)
+        {
+            if (qualifier == SearchQualifier.Not_Equal)
+                return !NameMatches(item, value, SearchQualifier.Equal);
+            return Matches(item.Address.Company, value, qualifier) || Matches(item.Address.Contact, value, qualifier);
         }
 
         private static bool Matches(string stored, string value, SearchQualifier qualifier)
