@@ -703,6 +703,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             
             if(!proceed)
             {
+                EnableDisableShipButtons(true);
                 Log("before shipment leave screen canceled by integration", Priority.Medium);
                 return;
             }
@@ -717,6 +718,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     // Returning for editing moves focus to the invoice value field.
                     ShipScreenFocusManager.InvoiceValue = true;
+                    EnableDisableShipButtons(true);
                     return;
                 }
                     
