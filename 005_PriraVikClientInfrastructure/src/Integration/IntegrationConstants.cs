@@ -52,7 +52,7 @@ namespace PriraVik.Client.Infrastructure.Integration
         ImportExport,
         Insert_Update,
         Link,
-        Mapping,
+        Mapping = Export,
         EXPORT = Export,
         ExportOnly = Export,
         ExportTask = Export,
