@@ -231,7 +231,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             set
             {
                 _SearchType = value;
-                OnPropertyChanged("SearchField");
+                OnPropertyChanged("SearchType");
                 BoolSearchField = false;
                 TextSearchField = true;
                 if (SearchValue == "Yes" || SearchValue == "No" || SearchValue == "All") { SearchValue = ""; }
@@ -325,7 +325,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             set
             {
                 _SearchQualifiers = value;
-                OnPropertyChanged("SearchTypes");
+                OnPropertyChanged("SearchQualifiers");
             }
         }
 
@@ -338,7 +338,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             set
             {
                 _SearchTypes = value;
-                OnPropertyChanged("SearchFields");
+                OnPropertyChanged("SearchTypes");
             }
         }
 
