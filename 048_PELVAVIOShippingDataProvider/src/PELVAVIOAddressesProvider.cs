@@ -14,6 +14,7 @@ using PELVAVIO.Shipping.BusinessObjects.Enums;
 using System.Linq;
 using System.Linq.Expressions;
 using PriraVik.BusinessObjects.Enums;
+using EnumNames = PriraVik.BusinessObjects.EnumNames;
 using Languages = PriraVik.Languages;
 using PELVAVIOAddressTypes = PELVAVIO.Shipping.BusinessObjects.Enums.PELVAVIOAddressTypes;
 using LinqKit;
@@ -147,7 +148,7 @@ namespace PELVAVIO.Shipping.DataProvider
               z.Address.PostalCode = Strings.CheckLength(address.Address.PostalCode, 15);
               z.Address.Residential = address.Address.Residential;
               z.Address.State = Strings.CheckLength(address.Address.State, 2);
-              z.AddressType = address.AddressType.ToString();
+              z.AddressType = EnumNames.MemberName(address.AddressType);
               z.AccountType = address.AccountType.ToString();
               // Address codes are stored upper-cased.
               z.AddressID = Strings.CheckLength(address.ID.ToUpper(),50);
@@ -261,7 +262,7 @@ namespace PELVAVIO.Shipping.DataProvider
         // The type is matched by its enum name, not by the short codes in _addressTypes.
         if (type != PELVAVIOAddressTypes.NONE)
         {
-          criteria = "(" + criteria + ") AND AddressType = '" + type.ToString() + "'";
+          criteria = "(" + criteria + ") AND AddressType = '" + EnumNames.MemberName(type) + "'";
         }
         List<int> addressIds = new List<int>();
         bool isSQLite = false;
@@ -673,7 +674,7 @@ namespace PELVAVIO.Shipping.DataProvider
         {
           var address = item.tntaddresses;
           address.Address = item.address;
-          if (addressType == PELVAVIOAddressTypes.NONE || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(address, address.UserID, address.GroupID));
+          if (addressType == PELVAVIOAddressTypes.NONE || EnumNames.MemberName(addressType) == item.tntaddresses.AddressType) return_value.Add(FormatItem(address, address.UserID, address.GroupID));
           
         }
       }
@@ -710,7 +711,7 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
               {
            
                  item.tntaddresses.Address = item.address;
-                if ( addressType == PELVAVIOAddressTypes.NONE || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, null, null,"Global"));
+                if ( addressType == PELVAVIOAddressTypes.NONE || EnumNames.MemberName(addressType) == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, null, null,"Global"));
               }
             }
           }
@@ -724,7 +725,7 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
             if (return_value.Count(k => k.DatabaseID == item.tntaddresses.ID) < 1)
             {
               item.tntaddresses.Address = item.address;
-              if (addressType == PELVAVIOAddressTypes.NONE || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, User.Value, null, "User"));
+              if (addressType == PELVAVIOAddressTypes.NONE || EnumNames.MemberName(addressType) == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, User.Value, null, "User"));
             }
           }
         }
@@ -739,7 +740,7 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
 
               {
                 item.tntaddresses.Address = item.address;
-                if (addressType == PELVAVIOAddressTypes.NONE || addressType.ToString() == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, null, item.tntaddresses.GroupID, "Group"));
+                if (addressType == PELVAVIOAddressTypes.NONE || EnumNames.MemberName(addressType) == item.tntaddresses.AddressType) return_value.Add(FormatItem(item.tntaddresses, null, item.tntaddresses.GroupID, "Group"));
               }
             }
         }
@@ -881,7 +882,7 @@ public List<PELVAVIOAddressItem> Get(PELVAVIOAddressTypes addressType, int? User
               c.EmailAddressLanguage = address.Email.Language.ToString();
               a.Address.FaxNumber = address.FaxNumber.PhoneNumber;
               a.VerificationCompleted = address.AddressVerified;
-              a.AddressType = address.AddressType.ToString();
+              a.AddressType = EnumNames.MemberName(address.AddressType);
               a.AccountType = address.AccountType.ToString();
             }
             // Both events are queued before SaveChanges, and subscribers to the added event also

@@ -40,8 +40,7 @@ namespace PriraVik.BusinessObjects.Enums
 		[Description("Chinese (Hong Kong)")]
 		ChineseHongKong,
 		// Further names that callers use.
-		default_Language,
-		UnSpecified,
+		UnSpecified = 17,
 		Indonesian,
 		Net,
 		Rhaeto_Romanic,
@@ -50,6 +49,9 @@ namespace PriraVik.BusinessObjects.Enums
 		EN = English,
 		[Description("English")]
 		en = English,
+		// A cleared address form's language: the language a new e-mail address starts with.
+		[Description("English")]
+		default_Language = English,
 		[Description("Chinese (Simplified)")]
 		Chinese_Simplified = ChineseSimplified,
 		[Description("Chinese (Taiwan)")]

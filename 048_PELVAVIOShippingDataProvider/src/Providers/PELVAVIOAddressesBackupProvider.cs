@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PELVAVIO.Shipping.BusinessObjects;
+using PriraVik.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Enums;
 using PELVAVIO.Shipping.DataProvider.Models;
@@ -111,7 +112,7 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
                 newBackupItem.Code = baseItem.ID;
                 // Enums are stored by name so restore can read them with Enum.Parse; renaming a
                 // member makes older backups fail to restore.
-                newBackupItem.AddressType = baseItem.AddressType.ToString();
+                newBackupItem.AddressType = baseItem.AddressType.MemberName();
                 newBackupItem.AddressVerified = baseItem.AddressVerified;
                 newBackupItem.AccountType = baseItem.AccountType.ToString();
 

@@ -23,8 +23,11 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			SenderPickupContact = 50,
 			[Description("Third Party")]
 			ThirdParty = 60,
-			// Names 052's screens use.
-			AlternateDelivery = 61,
-			AlternatePickup = 62
+			// Names 052's address popup uses for the shipment's alternate delivery and pickup
+			// addresses, which the shipping screen opens as Delivery and Pickup.
+			[Description("Delivery")]
+			AlternateDelivery = Delivery,
+			[Description("Pickup")]
+			AlternatePickup = Pickup
 		}
 }
