@@ -45,8 +45,9 @@ namespace PriraVik.BusinessObjects.Enums
         Pound = LB,
         [Description("Quart")]
         US_Quart = QT,
-        CU_ft = 18,
-        CU_m = 19,
-        CU_yd = 20
+        // The cubic units, numbered as 004's (022 carries a unit over by its value).
+        CU_ft = 10,
+        CU_m = 11,
+        CU_yd = 12
     }
 }
