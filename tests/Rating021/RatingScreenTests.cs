@@ -47,7 +47,7 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>The rates screen as the program makes it, rating through the given engine.</summary>
-        internal static RatingViewModel Screen(IUnityContainer c, RateFromShippingTests.Engine engine)
+        private static RatingViewModel Screen(IUnityContainer c, RateFromShippingTests.Engine engine)
         {
             var events = new EventAggregator();
             c.RegisterInstance<IEventAggregator>(events);
@@ -197,7 +197,8 @@ namespace PriraVik.Tests.Rating021
 
             screen.CommodityAddCommand.Execute(null);
 
-            Assert.True(SpinWait.SpinUntil(() => screen.Commodities.Count == 1, TimeSpan.FromSeconds(30)));
+            // The background add counts the item before it stores it: wait for the item itself.
+            Assert.True(SpinWait.SpinUntil(() => screen.Commodities.Count == 1 && screen.Commodities[0] != null, TimeSpan.FromSeconds(30)));
             Assert.Equal("widget", saved.ID);
             Assert.Equal("Steel widget", saved.Description);
             Assert.True(string.IsNullOrEmpty(screen.CurrentCommodity.Description));
