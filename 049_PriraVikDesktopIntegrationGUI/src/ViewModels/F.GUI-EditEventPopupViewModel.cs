@@ -1074,8 +1074,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
         /// <summary>
         /// Fills the event type list used by AddNewEventCommand, sorted by description. The first
-        /// type is written to the backing field, so no change notification is raised for
-        /// SelectedEvent.
+        /// type is set through SelectedEvent, which announces it.
         /// </summary>
         private void LoadEvents()
         {
