@@ -643,8 +643,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             }
         }
         /// <summary>
-        /// This flag is read-only and raises no notification of its own, so bindings refresh it
-        /// only when they re-read it.
+        /// This flag is read-only; DatabaseSaveLevels' setter announces it.
         /// </summary>
         public bool UserListVisible
         {
