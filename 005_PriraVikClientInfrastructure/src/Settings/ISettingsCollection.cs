@@ -77,10 +77,6 @@ namespace PriraVik.Client.Infrastructure.Settings
         UserLevelSettings = User,
     }
 
-    /// <summary>
-    /// Load and Save default to Global level with no association, so callers must pass both to
-    /// reach machine or user settings.
-    /// </summary>
     public static class SettingsImplementationLevels
     {
         /// <summary>
@@ -93,6 +89,10 @@ namespace PriraVik.Client.Infrastructure.Settings
         }
     }
 
+    /// <summary>
+    /// Load and Save default to Global level with no association, so callers must pass both to
+    /// reach machine or user settings.
+    /// </summary>
     public interface ISettingsCollection
     {
         string ModuleName { get; set; }
