@@ -104,7 +104,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             {
                 if (_CloseCommand == null)
                 {
-                    // Close only makes the popup inactive, and it can always run.
+                    // Close closes the popup, and it can always run.
                     _CloseCommand = new RelayCommand((param) => this.WindowState = PopupWindowState.Closed, (param) => true);
                 }
                 return _CloseCommand;
