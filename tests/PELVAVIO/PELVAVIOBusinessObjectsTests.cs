@@ -23,6 +23,8 @@ using Unity;
 using Xunit;
 using Address = PELVAVIO.Shipping.BusinessObjects.Address;
 using SpecialServiceTypes = PELVAVIO.Shipping.BusinessObjects.Enums.SpecialServiceTypes;
+using EnumHelper = PELVAVIO.Shipping.BusinessObjects.Models.EnumHelper;
+using AddressSearchType = PriraVik.BusinessObjects.AddressSearchType;
 
 namespace PriraVik.Tests.PELVAVIO
 {
@@ -130,6 +132,14 @@ namespace PriraVik.Tests.PELVAVIO
             // The cache hands out copies.
             allowed.AllowedTypes[0].ServiceType.ProductCode = "XX";
             Assert.Equal("15N", allowed.AllowedTypes[0].ServiceType.ProductCode);
+        }
+
+        [Fact]
+        public void EnumListShowsASharedValueUnderItsMembersResource()
+        {
+            // The address lookup (082) lists its search fields so; Postal_Code shares PostalCode's value.
+            var item = EnumHelper.GetEnumList(typeof(AddressSearchType)).Single(k => k.Value.Equals(AddressSearchType.PostalCode));
+            Assert.Equal(PriraVik.Languages.Resources.Resources.ResourceManager.GetString("AddressSearchType_PostalCode").Trim(), item.Description);
         }
 
         [Fact]

@@ -60,8 +60,9 @@ namespace PELVAVIO.Shipping.BusinessObjects.Models
                 }
 
                 // The resource key is TypeName_Value; for example, value X of SpecialServiceTypes
-                // is looked up as "SpecialServiceTypes_X".
-                string ResourceReference = enumType.Name + "_" + e.ToString();
+                // is looked up as "SpecialServiceTypes_X", X the member's own name, not another name
+                // sharing its value.
+                string ResourceReference = enumType.Name + "_" + PriraVik.BusinessObjects.EnumNames.MemberName(e);
                 Type currentResource = typeof(PriraVik.Languages.Resources.Resources);
                 // A new ResourceManager is built on every call, and the lookup uses the current UI
                 // culture.
