@@ -432,7 +432,7 @@ namespace PriraVik.Data.SQLProvider
 					// added, so the AND applies to every scope. Without the parentheses it would
 					// bind only to the last one.
 					if (where.Length > 0) where = "(" + where + ")";
-					where = where +  " AND PELVAVIOAddressType = '" + PELVAVIOAddressType.MemberName() + "'";
+					where = where + " AND PELVAVIOAddressType = '" + PELVAVIOAddressType.MemberName() + "'";
 				}
 
 				List<int> Contacts = new List<int>();
