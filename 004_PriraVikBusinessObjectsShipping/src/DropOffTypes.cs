@@ -28,9 +28,9 @@ namespace PriraVik.BusinessObjects.Shipping
         [DropDownDisplay("F - PriraVik Location" ), Description("PriraVik Location" ), WebServicesTranslation("STATION" )]
         STATION,
 
-        // Names that the Basic User Profile screen (060) uses.
         // Names that the rates screen (021) uses.
         ScheduleOnNextTransaction,
+        // Names that the Basic User Profile screen (060) uses.
         [DropDownDisplay("P - Regular Pickup" ), Description("Regular Pickup" ), WebServicesTranslation("REGULAR_PICKUP" )]
         REGULAR_PICKUP = RegularPickup,
     }
