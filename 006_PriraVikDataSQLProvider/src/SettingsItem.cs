@@ -1,3 +1,4 @@
+using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.Settings;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -33,7 +34,7 @@ namespace PriraVik.Data.SQLProvider
 
         public void SetImplementationLevel(SettingsImplementationLevel value)
         {
-            this.SettingsType = value.StoredName();
+            this.SettingsType = value.MemberName();
         }
 
 

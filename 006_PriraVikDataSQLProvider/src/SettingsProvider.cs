@@ -118,7 +118,7 @@ namespace PriraVik.Data.SQLProvider
                         case SettingsImplementationLevel.User:
                             // The level is copied into a local string so that the LINQ provider
                             // can translate the comparison.
-                            string implementationLevel = sType.StoredName();
+                            string implementationLevel = sType.MemberName();
                             q = entities.SettingsItem.Where(k => k.ModuleName.ToUpper() == moduleName.ToUpper() && k.SettingsType == implementationLevel && k.AssociatedID == AssociationId);
                             break;
                     }
@@ -184,7 +184,7 @@ namespace PriraVik.Data.SQLProvider
             {
                 try
                 {
-                    string implementationLevel = item.SettingImplementationLevel.StoredName();
+                    string implementationLevel = item.SettingImplementationLevel.MemberName();
                     if (e.SettingsItem.Where(k => k.Key == item.Key && k.SettingsType == implementationLevel && k.AssociatedID == item.SettingImplementationLevelID).Count() > 0)
                     {
                         var p = e.SettingsItem.Where(k => k.Key == item.Key && k.SettingsType == implementationLevel && k.AssociatedID == item.SettingImplementationLevelID).ToList();
@@ -217,7 +217,7 @@ namespace PriraVik.Data.SQLProvider
                         i.Description = item.Name;
                         i.Key = item.Key;
                         i.ModuleName = item.ModuleName;
-                        i.SettingsType = item.SettingImplementationLevel.StoredName();
+                        i.SettingsType = item.SettingImplementationLevel.MemberName();
                         i.Value = item.Value;
 
                         e.SettingsItem.Add(i);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
+using PriraVik.BusinessObjects;
 using PriraVik.Client.Infrastructure.DataProviders;
 using Unity;
 
@@ -209,7 +210,7 @@ namespace PriraVik.Client.Infrastructure.Settings
         private string LocalFile(SettingsImplementationLevel level, string association)
         {
             if (!LocalFileForEachLevel) { level = SettingsImplementationLevel.Global; association = ""; }
-            string name = Path.GetFileNameWithoutExtension(LocalFileName) + "_" + level.StoredName() +
+            string name = Path.GetFileNameWithoutExtension(LocalFileName) + "_" + level.MemberName() +
                 (string.IsNullOrEmpty(association) ? "" : "_" + association) + Path.GetExtension(LocalFileName);
             return Path.Combine(LocalPath, name);
         }

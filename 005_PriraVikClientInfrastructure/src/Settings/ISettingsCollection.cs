@@ -77,18 +77,6 @@ namespace PriraVik.Client.Infrastructure.Settings
         UserLevelSettings = User,
     }
 
-    public static class SettingsImplementationLevels
-    {
-        /// <summary>
-        /// The name a level is stored and compared under (Global, Machine or User): the other names
-        /// share these values, and Enum.ToString may give any name of a value.
-        /// </summary>
-        public static string StoredName(this SettingsImplementationLevel level)
-        {
-            return new[] { "Global", "Machine", "User" }[(int)level];
-        }
-    }
-
     /// <summary>
     /// Load and Save default to Global level with no association, so callers must pass both to
     /// reach machine or user settings.
