@@ -17,9 +17,9 @@ namespace PriraVik.Tests.DataProviders
     public class IntegrationDataProviderTests
     {
         private const string ExportQueue = "CREATE TABLE \"ExportOnDemands\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"FieldValues\" TEXT, \"IntegrationID\" INTEGER, \"Exported\" BIT, \"LastExportedTime\" DATETIME, \"Deleted\" BIT, \"UniqueIDOrTrackingNumber\" TEXT, \"ObjectType\" TEXT)";
-        private const string SubItems = "CREATE TABLE \"IntegrationWizardEventSubItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"ObjectXML\" TEXT, \"ObjectType\" TEXT, \"SubType\" INTEGER, \"JoinType\" INTEGER, \"Description\" TEXT, \"UniqueID\" TEXT, \"EventID\" INTEGER, \"SortIndex\" INTEGER)";
+        internal const string SubItems = "CREATE TABLE \"IntegrationWizardEventSubItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"ObjectXML\" TEXT, \"ObjectType\" TEXT, \"SubType\" INTEGER, \"JoinType\" INTEGER, \"Description\" TEXT, \"UniqueID\" TEXT, \"EventID\" INTEGER, \"SortIndex\" INTEGER)";
 
-        private const string Events = "CREATE TABLE \"IntegrationWizardEvents\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"Description\" TEXT, \"ListeningEventID\" TEXT, \"IntegrationID\" INTEGER)";
+        internal const string Events = "CREATE TABLE \"IntegrationWizardEvents\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"Description\" TEXT, \"ListeningEventID\" TEXT, \"IntegrationID\" INTEGER)";
 
         private readonly SettingsFolderFixture _folder;
 

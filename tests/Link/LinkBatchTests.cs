@@ -152,8 +152,8 @@ namespace PriraVik.Tests.Link
             Assert.Equal(new object[] { "job-1", 2, 1, 1 }, new object[] { completed.JobID, completed.RowCount, completed.Successes, completed.Failures });
         }
 
-        private const string Events = "CREATE TABLE \"IntegrationWizardEvents\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"Description\" TEXT, \"ListeningEventID\" TEXT, \"IntegrationID\" INTEGER)";
-        private const string SubItems = "CREATE TABLE \"IntegrationWizardEventSubItems\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"InsertDate\" DATETIME, \"ObjectXML\" TEXT, \"ObjectType\" TEXT, \"SubType\" INTEGER, \"JoinType\" INTEGER, \"Description\" TEXT, \"UniqueID\" TEXT, \"EventID\" INTEGER, \"SortIndex\" INTEGER)";
+        private const string Events = PriraVik.Tests.DataProviders.IntegrationDataProviderTests.Events;
+        private const string SubItems = PriraVik.Tests.DataProviders.IntegrationDataProviderTests.SubItems;
 
         private class MessageBoxView : IMessageBoxActionPopupView
         {
