@@ -1,6 +1,5 @@
 using International = PriraVik.Desktop.Shipping.Models.International;
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using PriraVik.BusinessObjects;
@@ -110,7 +109,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         }
 
         // The Ship tab's reference fields, which the shipment's package carries (the department
-        // notes go to the recipient).
+        // reference goes on the sender).
         public string Reference { get { return _Reference; } set { _Reference = value; OnPropertyChanged("Reference"); } }
         public string PONumber { get { return _PONumber; } set { _PONumber = value; OnPropertyChanged("PONumber"); } }
         public string InvoiceNumber { get { return _InvoiceNumber; } set { _InvoiceNumber = value; OnPropertyChanged("InvoiceNumber"); } }
@@ -695,7 +694,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
         // The choices of the commodity and freight line item fields.
         public Array UnitsOfMeasureTypes { get { return Enum.GetValues(typeof(UnitOfMeasure)); } }
-        public Array LTLPackagingTypes { get { return Enum.GetValues(typeof(LTLPackaging)).Cast<LTLPackaging>().Distinct().ToArray(); } }
-        public Array LTLNMFCClasses { get { return Enum.GetValues(typeof(LTLNMFCClassType)).Cast<LTLNMFCClassType>().Distinct().ToArray(); } }
+        public Array LTLPackagingTypes { get { return PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(LTLPackaging)); } }
+        public Array LTLNMFCClasses { get { return PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(LTLNMFCClassType)); } }
     }
 }
