@@ -128,7 +128,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
         #region Search
 
-        public Array SearchTypes { get { return Enum.GetValues(typeof(AddressSearchType)).Cast<AddressSearchType>().Distinct().ToArray(); } }
+        public Array SearchTypes { get { return EnumValues.Of(typeof(AddressSearchType)); } }
         public Array SearchQualifiers { get { return Enum.GetValues(typeof(SearchQualifier)); } }
 
         private AddressSearchType _SearchType;
