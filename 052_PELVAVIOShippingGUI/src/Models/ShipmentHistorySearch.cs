@@ -537,12 +537,6 @@ namespace PELVAVIO.Shipping.GUI.Models
       }
     }
 
-    /// <summary>The statuses the history offers, each value once (several names share one).</summary>
-    public List<ShipmentStatus> ShipmentStatuses
-    {
-      get { return Enum.GetValues(typeof(ShipmentStatus)).Cast<ShipmentStatus>().Distinct().ToList(); }
-    }
-
     public ShipmentStatus ShipmentStatus
     {
       get
