@@ -152,6 +152,68 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>
+        /// Picking LTL freight shows the LTL fields and freight class, and the quote sends the
+        /// package rows as LTL line items.
+        /// </summary>
+        [Fact]
+        public void AnLtlFreightPickShowsTheLtlFieldsAndQuotesLtlLineItems()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.PriraVikFreightPriority, 210m, 250m, new DateTime(2024, 5, 6)));
+            var screen = Screen(new UnityContainer(), engine);
+            var us = new Country { Code = "US", Name = "United States" };
+            screen.ScreenInformation.SelectedSenderCountry = us;
+            screen.ScreenInformation.SelectedRecipientCountry = us;
+            screen.ScreenInformation.RecipientZip = "10001";
+            screen.ScreenInformation.SelectedShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType.LTL_Freight;
+            screen.ScreenInformation.SelectedServiceType = ServiceType.PriraVikFreightPriority;
+            screen.Packages[0].NumberOfPackages = 2;
+            screen.Packages[0].Weight = 300m;
+            screen.Packages[0].SelectedFreightClass = LTLNMFCClassType.CLASS_070;
+
+            Assert.True(screen.LTLFreightVisible && screen.LTLFreightClassVisible);
+            screen.QuoteCommandExecute(null).Wait();
+
+            Assert.Equal(2, engine.Asked.LTL.LineItems.Count);
+            Assert.All(engine.Asked.LTL.LineItems, l => Assert.Equal(LTLNMFCClassType.CLASS_070, l.NMFCClass));
+        }
+
+        /// <summary>
+        /// Picking the freight box gives its pallet setup, sends it as an LTL line item and shows
+        /// the freight-box replies (unit rates) the engine returns.
+        /// </summary>
+        [Fact]
+        public void AFreightBoxPickGetsItsSetupAndAFreightBoxQuote()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            var unitRate = RateFromShippingTests.Reply(ServiceType.PriraVikFreightPriority, 180m, 200m, new DateTime(2024, 5, 6));
+            unitRate.Charges.NetCharge.RateScale = "Unit Rates Applied";
+            engine.Replies.Add(unitRate);
+            var c = new UnityContainer();
+            var screen = Screen(c, engine);
+            RateAllPopupViewModel popup = null;
+            c.Resolve<IEventAggregator>().GetEvent<OpenPopupWindow>().Subscribe(vm => popup = vm as RateAllPopupViewModel, true);
+            var us = new Country { Code = "US", Name = "United States" };
+            screen.ScreenInformation.SelectedSenderCountry = us;
+            screen.ScreenInformation.SelectedRecipientCountry = us;
+            screen.ScreenInformation.RecipientZip = "10001";
+            screen.ScreenInformation.SelectedShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Freight_Box;
+            screen.ScreenInformation.SelectedServiceType = ServiceType.PriraVikFreightPriority;
+            screen.Packages[0].NumberOfPackages = 1;
+            screen.Packages[0].Weight = 500m;
+
+            Assert.True(screen.LTLFreightVisible);
+            screen.QuoteCommandExecute(null).Wait();
+
+            LTLLineItem pallet = Assert.Single(engine.Asked.LTL.LineItems);
+            Assert.Equal(LTLPackaging.PRIRAVIK_FREIGHT_BOX, pallet.Packaging);
+            Assert.Equal(new[] { 48, 40, 38 }, new[] { (int)pallet.Dimensions.Length, (int)pallet.Dimensions.Width, (int)pallet.Dimensions.Height });
+            Assert.True(SpinWait.SpinUntil(() => popup != null, TimeSpan.FromSeconds(30)));
+            Assert.Equal("Freight Box Rate", popup.lblRateAllGroupHeader);
+            Assert.Same(unitRate, popup.Items.Single(i => i.Reply != null).Reply);
+        }
+
+        /// <summary>
         /// The freight spot quote asks for its licence agreement until the user accepts it; once
         /// accepted on this machine, Quote goes on to the quote.
         /// </summary>

@@ -78,7 +78,7 @@ namespace PriraVik.Desktop.Rating.Models
         public PriraVik.Rating.BusinessObjects.Enums.ShipmentType SelectedShipmentType
         {
             get { return _SelectedShipmentType; }
-            set { _SelectedShipmentType = value; OnPropertyChanged("SelectedShipmentType"); }
+            set { _SelectedShipmentType = value; OnPropertyChanged("SelectedShipmentType"); OnPropertyChanged("SelectedPackageItem"); }
         }
 
         public PriraVik.Rating.BusinessObjects.Enums.RatingType SelectedRatingType
@@ -96,13 +96,27 @@ namespace PriraVik.Desktop.Rating.Models
         public PriraVik.BusinessObjects.Shipping.PackageTypes SelectedPackageType
         {
             get { return _SelectedPackageType; }
-            set { _SelectedPackageType = value; OnPropertyChanged("SelectedPackageType"); }
+            set { _SelectedPackageType = value; OnPropertyChanged("SelectedPackageType"); OnPropertyChanged("SelectedPackageItem"); }
         }
 
         public FreightBoxTypes SelectedFBPackageType
         {
             get { return _SelectedFBPackageType; }
-            set { _SelectedFBPackageType = value; OnPropertyChanged("SelectedFBPackageType"); }
+            set { _SelectedFBPackageType = value; OnPropertyChanged("SelectedFBPackageType"); OnPropertyChanged("SelectedPackageItem"); }
+        }
+
+        /// <summary>
+        /// The package-type list's pick: it holds the pallet kinds for a freight box, which go to
+        /// SelectedFBPackageType, and package types otherwise.
+        /// </summary>
+        public Enum SelectedPackageItem
+        {
+            get { return SelectedShipmentType == PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Freight_Box ? (Enum)SelectedFBPackageType : SelectedPackageType; }
+            set
+            {
+                if (value is FreightBoxTypes) SelectedFBPackageType = (FreightBoxTypes)value;
+                else if (value is PriraVik.BusinessObjects.Shipping.PackageTypes) SelectedPackageType = (PriraVik.BusinessObjects.Shipping.PackageTypes)value;
+            }
         }
 
         public DateTime SelectedShipDate

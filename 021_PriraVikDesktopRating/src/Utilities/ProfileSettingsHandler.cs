@@ -598,6 +598,35 @@ namespace PriraVik.Desktop.Rating.Utilities
                     if (!_Collections.RatingTypes.Contains(item)) _Collections.RatingTypes.Add(item);
                 }
             }
+            ApplyShipmentTypeVisibility();
+            if (_Parser.ProfileItemEnabled(_ProfileItems, "General-DefaultRecipientCountry-20180419"))
+            {
+                string sRecCntry = _Parser.ProfileGetString(_ProfileItems, "General-DefaultRecipientCountry-20180419");
+                // Only the first two characters are used as the country code. For example, "CA -
+                // Canada" matches the code "CA". Text shorter than two characters is ignored.
+                if (sRecCntry.Length > 1)
+                {
+                    string recCntryCode = sRecCntry.Substring(0, 2);
+                    // The selection is set only when exactly one country has that code. No match
+                    // or a duplicate code leaves the current selection unchanged. The main and FSQ
+                    // lists are checked on their own, so either one can match without the other.
+                    if ((from k in _Collections.Countries where k.Code == recCntryCode select k).Count() == 1)
+                    {
+                        _Screen.SelectedRecipientCountry = (from k in _Collections.Countries where k.Code == recCntryCode select k).Single();
+                    }
+                    if ((from k in _Collections.FSQCountries where k.Code == recCntryCode select k).Count() == 1)
+                    {
+                        _Screen.SelectedFSQRecipientCountry = (from k in _Collections.FSQCountries where k.Code == recCntryCode select k).Single();
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Fills the shipment type list with the kinds the profile's visibility allows; the rates
+        /// screen runs it again when a lane that cut the list down is changed back.
+        /// </summary>
+        public void ApplyShipmentTypeVisibility()
+        {
             if (_Parser.ProfileItemEnabled(_ProfileItems, "General-DefaultShipmentTypeVisibility-20160412"))
             {
                 ShipmentTypeVisibilityType eShipmentTypeVisibility = ShipmentTypeVisibilityType.ALL;
@@ -674,6 +703,36 @@ namespace PriraVik.Desktop.Rating.Utilities
                             _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightGroup);
                             _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightExpGroup);
                             break;
+                        case ShipmentTypeVisibilityType.Freight_Box_Only:
+                            _Collections.ShipmentTypes.Add(ShipmentType.Freight_Box);
+                            break;
+                        case ShipmentTypeVisibilityType.Small_Package_And_Freight_Box:
+                            _Collections.ShipmentTypes.Add(ShipmentType.SLPackage);
+                            _Collections.ShipmentTypes.Add(ShipmentType.Freight_Box);
+                            break;
+                        case ShipmentTypeVisibilityType.Small_Package_Express_Freight_And_Freight_Box:
+                            _Collections.ShipmentTypes.Add(ShipmentType.SLPackage);
+                            _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightExpGroup);
+                            _Collections.ShipmentTypes.Add(ShipmentType.Freight_Box);
+                            break;
+                        case ShipmentTypeVisibilityType.Small_Package_LTL_Freight_And_Freight_Box:
+                            _Collections.ShipmentTypes.Add(ShipmentType.SLPackage);
+                            _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightGroup);
+                            _Collections.ShipmentTypes.Add(ShipmentType.Freight_Box);
+                            break;
+                        case ShipmentTypeVisibilityType.Express_Freight_And_Freight_Box:
+                            _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightExpGroup);
+                            _Collections.ShipmentTypes.Add(ShipmentType.Freight_Box);
+                            break;
+                        case ShipmentTypeVisibilityType.Express_Freight_LTL_Freight_And_Freight_Box:
+                            _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightExpGroup);
+                            _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightGroup);
+                            _Collections.ShipmentTypes.Add(ShipmentType.Freight_Box);
+                            break;
+                        case ShipmentTypeVisibilityType.LTL_Freight_And_Freight_Box:
+                            _Collections.ShipmentTypes.Add(ShipmentType.LTLFreightGroup);
+                            _Collections.ShipmentTypes.Add(ShipmentType.Freight_Box);
+                            break;
                     }
                 }
             }
@@ -683,27 +742,6 @@ namespace PriraVik.Desktop.Rating.Utilities
                 foreach (var item in (ShipmentType[])Enum.GetValues(typeof(ShipmentType)))
                 {
                     if (!_Collections.ShipmentTypes.Contains(item)) _Collections.ShipmentTypes.Add(item);
-                }
-            }
-            if (_Parser.ProfileItemEnabled(_ProfileItems, "General-DefaultRecipientCountry-20180419"))
-            {
-                string sRecCntry = _Parser.ProfileGetString(_ProfileItems, "General-DefaultRecipientCountry-20180419");
-                // Only the first two characters are used as the country code. For example, "CA -
-                // Canada" matches the code "CA". Text shorter than two characters is ignored.
-                if (sRecCntry.Length > 1)
-                {
-                    string recCntryCode = sRecCntry.Substring(0, 2);
-                    // The selection is set only when exactly one country has that code. No match
-                    // or a duplicate code leaves the current selection unchanged. The main and FSQ
-                    // lists are checked on their own, so either one can match without the other.
-                    if ((from k in _Collections.Countries where k.Code == recCntryCode select k).Count() == 1)
-                    {
-                        _Screen.SelectedRecipientCountry = (from k in _Collections.Countries where k.Code == recCntryCode select k).Single();
-                    }
-                    if ((from k in _Collections.FSQCountries where k.Code == recCntryCode select k).Count() == 1)
-                    {
-                        _Screen.SelectedFSQRecipientCountry = (from k in _Collections.FSQCountries where k.Code == recCntryCode select k).Single();
-                    }
                 }
             }
         }

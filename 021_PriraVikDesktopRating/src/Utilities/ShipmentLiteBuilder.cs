@@ -91,9 +91,9 @@ namespace PriraVik.Desktop.Rating.Utilities
             {
                 lite.CommodityType = InternationalCommodityType.Document;
             }
-            // LTL and Multiple shipments fill the LTL freight block and its special services.
+            // LTL, Multiple and freight box shipments fill the LTL freight block and its special services.
             // Every other type fills the shipment-level services and the OneRate flag instead.
-            if (screen.SelectedShipmentType == ShipmentType.LTL || screen.SelectedShipmentType == ShipmentType.Multiple)
+            if (screen.SelectedShipmentType == ShipmentType.LTL || screen.SelectedShipmentType == ShipmentType.Multiple || screen.SelectedShipmentType == ShipmentType.Freight_Box)
             {
                 lite.Sender.City = senderInfo.CurrentSender.City;
 
@@ -484,7 +484,7 @@ namespace PriraVik.Desktop.Rating.Utilities
             }
 
 
-            if (screen.SelectedShipmentType == ShipmentType.LTL || screen.SelectedShipmentType == ShipmentType.Multiple)
+            if (screen.SelectedShipmentType == ShipmentType.LTL || screen.SelectedShipmentType == ShipmentType.Multiple || screen.SelectedShipmentType == ShipmentType.Freight_Box)
             {               
                 // One LTL line item is added for each package counted on the row, so a count of 3
                 // gives 3 identical items that each carry the row's full weight and dimensions.

@@ -763,7 +763,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 }
 
                 //We want to add an item that alerts the user to contact a specific phone # for FreightBox services
-                if (ShipmentType != ShipmentType.LTL && !IsBatchReply)
+                if (!IsBatchReply)
                 {
                     DisplayedRateInformation defaultsItem = new DisplayedRateInformation();
                     if (ShipmentType == ShipmentType.Basic && Shipment.Sender.Country == "US" && Shipment.Recipient.Country == "US")

@@ -718,8 +718,18 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 }
                 else
                 {
-                    // When the profile gives a default shipment type, only the selection is set
-                    // and the list is left as it is.
+                    // The list the profile allows is restored only when the lane above cut it
+                    // down to None and Unknown; otherwise the list and the current selection
+                    // are left unchanged.
+                    if (this.ScreenCollections.ShipmentTypes.All(t => t == PriraVik.Rating.BusinessObjects.Enums.ShipmentType.None || t == PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Unknown))
+                    {
+                        this._ProfileSettings.InitializeHandler(this.Shipment, this.ScreenInformation, this._RatingProfileItems, this.ScreenCollections);
+                        this._ProfileSettings.ApplyShipmentTypeVisibility();
+                        // After the list is refilled, selection goes back to its first entry.
+                        if (this.ScreenCollections.ShipmentTypes.Count > 0)
+                            this.ScreenInformation.SelectedShipmentType = this.ScreenCollections.ShipmentTypes[0];
+                    }
+                    // When the profile gives a default shipment type, it is selected.
                     if (this._Parser.ProfileItemEnabled(this._RatingProfileItems, "General-SelectedShipmentType-20150924"))
                     {
                         PriraVik.Rating.BusinessObjects.Enums.ShipmentType shipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType.None;
@@ -729,22 +739,6 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         if (Enum.TryParse(GetEnumValue.GetEnumValueFromDescription<PriraVik.Rating.BusinessObjects.Enums.ShipmentType>(this._Parser.ProfileGetString(this._RatingProfileItems, "General-SelectedShipmentType-20150924")).ToString(), out shipmentType))
                         {
                             this.ScreenInformation.SelectedShipmentType = shipmentType;
-                        }
-                    }
-                    else
-                    {
-                        // The full list is restored only when Ground_Home is missing. If it is
-                        // already there, the list and the current selection are left unchanged.
-                        if (!(this.ScreenCollections.ShipmentTypes.Contains(PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Ground_Home)))
-                        {
-                            this.ScreenCollections.ShipmentTypes.Clear();
-                            this.ScreenCollections.ShipmentTypes.Add(PriraVik.Rating.BusinessObjects.Enums.ShipmentType.None);
-                            this.ScreenCollections.ShipmentTypes.Add(PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Unknown);
-                            this.ScreenCollections.ShipmentTypes.Add(PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Ground_Home);
-                            this.ScreenCollections.ShipmentTypes.Add(PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Express_Freight);
-                            // After the list is refilled, selection goes back to the first entry,
-                            // None.
-                            this.ScreenInformation.SelectedShipmentType = this.ScreenCollections.ShipmentTypes[0];
                         }
                     }
                 }

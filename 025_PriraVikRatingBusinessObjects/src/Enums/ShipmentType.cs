@@ -23,16 +23,19 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         DOMESTIC_POUND = 18,
         DOMESTIC_WEIGHT = 19,
         Dimensional = 20,
-        Express = 21,
+        [Description("Express Freight")]
+        Express = Express_Freight,
         [Description("Express Freight")]
         ExpressRatingRequest = Express_Freight,
-        Freight = 23,
+        [Description("LTL Freight")]
+        Freight = LTL_Freight,
         [Description("LTL Freight")]
         FreightRatingRequest = LTL_Freight,
         FreightUnspecifiedRequest = 25,
         GroundFreight = 26,
         GroundLTLPlus = 27,
-        GroundPallet = 28,
+        [Description("Freight Box Quote*")]
+        GroundPallet = Freight_Box,
         Ground_Home = 29,
         INTERNATIONAL_POUND = 30,
         [Description("LTL Freight")]
@@ -49,7 +52,8 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         None = 39,
         [Description("Freight Box Quote*")]
         PalletRatingRequest = Freight_Box,
-        Priority = 41,
+        [Description("Small Package")]
+        Priority = Package,
         [Description("Small Package")]
         SLPackage = Package,
         SLPackageHierarchy = 43,
