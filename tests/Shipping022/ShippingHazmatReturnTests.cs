@@ -60,7 +60,8 @@ namespace PriraVik.Tests.Shipping022
             {
                 var s = OpenWebServices(service, c => c.Resolve<PriraVik.Shipping.WebServices.Labels.Ship>());
                 s.Container.RegisterInstance(Stand<PriraVik.Client.Infrastructure.Authentication.IUser>.Of());
-                s.Container.RegisterInstance(Stand<PriraVik.Client.Infrastructure.DataProviders.IHazMatProvider>.Of(m => new List<PriraVik.BusinessObjects.HazardousItem>()));
+                var saved = new PriraVik.BusinessObjects.HazardousItem { ID = "Ink", UNIdentificationNumber = "1210", ShippingNameOfMaterial = "Printing ink", HazardousClass = "3", Quantity = 8, UnitOfMeasure = PriraVik.BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.OZ };
+                s.Container.RegisterInstance(Stand<PriraVik.Client.Infrastructure.DataProviders.IHazMatProvider>.Of(m => new List<PriraVik.BusinessObjects.HazardousItem> { saved }));
                 s.Container.RegisterInstance<IHazMatViewModel>(new HazMatViewModel(null, s.Events, s.Container, null, null));
                 var popups = new List<PopupViewModelBase>();
                 s.Events.GetEvent<OpenPopupWindow>().Subscribe(popups.Add);
@@ -74,6 +75,9 @@ namespace PriraVik.Tests.Shipping022
                 item.Quantity = 2;
                 item.UnitOfMeasure = HazardousMaterialUnitOfMeasure.KILOGRAM;
                 popup.AddCommand.Execute(null);
+                // A saved item in ounces goes with its unit.
+                popup.SelectedItem = saved;
+                popup.AddCommand.Execute(null);
                 popup.Hazardous.OfferorName = "Ann";
                 popup.CloseCommand.Execute(null);
                 Recipient(s);
@@ -84,6 +88,7 @@ namespace PriraVik.Tests.Shipping022
                 Assert.Equal("Shipment complete", s.ViewModel.ShipmentStatusMessage);
                 string body = Assert.Single(service.Requests).Body;
                 Assert.Contains("<Units>kg</Units>", body);
+                Assert.Contains("<Units>oz</Units>", body);
                 Assert.Contains("<Offeror>Ann</Offeror>", body);
                 Assert.Contains("<CustomerReferenceType>DEPARTMENT_NUMBER</CustomerReferenceType><Value>D38</Value>", body);
             }
@@ -112,6 +117,11 @@ namespace PriraVik.Tests.Shipping022
             using (var service = Gateway())
             {
                 var s = OpenWebServices(service, c => new PriraVik.Shipping.WebServices.ReturnTags.ReturnTag(c));
+                // A tag of two packages, whose request would hold one, is refused and sends nothing.
+                ShipReturn(s, ReturnType.ReturnTag, 3, 4);
+                Assert.Contains("not supported", s.ViewModel.ShipmentStatusMessage);
+                Assert.Empty(service.Requests);
+
                 ShipReturn(s, ReturnType.ReturnTag, 3);
 
                 Assert.Equal("Return complete", s.ViewModel.ShipmentStatusMessage);
@@ -127,6 +137,8 @@ namespace PriraVik.Tests.Shipping022
             using (var service = Gateway())
             {
                 var s = OpenWebServices(service, c => c.Resolve<PriraVik.Shipping.WebServices.Labels.Ship>());
+                s.ViewModel.ReferenceReturn = "R9";
+                s.ViewModel.RMAReturn = "RMA7";
                 ShipReturn(s, ReturnType.Print, 3, 4);
 
                 Assert.Equal("Return complete", s.ViewModel.ShipmentStatusMessage);
@@ -135,6 +147,8 @@ namespace PriraVik.Tests.Shipping022
                 {
                     Assert.Contains("<ReturnType>PRINT_RETURN_LABEL</ReturnType>", service.Requests[i].Body);
                     Assert.Contains("<Weight><Units>LB</Units><Value>" + (i + 3) + "</Value></Weight>", service.Requests[i].Body);
+                    Assert.Contains("<Value>R9</Value>", service.Requests[i].Body);
+                    Assert.Contains("<Value>RMA7</Value>", service.Requests[i].Body);
                 }
             }
         }

@@ -110,8 +110,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 OnPropertyChanged("AddButtonEnabled");
             }
         }
-        /// <summary>The choices of the item's unit of measure and packing group.</summary>
-        public Array UnitsOfMeasure { get { return Enum.GetValues(typeof(HazardousMaterialUnitOfMeasure)); } }
+        /// <summary>The choices of the item's unit of measure (the "Select" entry and the units the carrier takes, those with a code) and packing group.</summary>
+        public Array UnitsOfMeasure { get { return Enum.GetValues(typeof(HazardousMaterialUnitOfMeasure)).Cast<HazardousMaterialUnitOfMeasure>().Where(k => k == HazardousMaterialUnitOfMeasure.NONE || k.GetAttribute<FSMSEnumValue>() != null).ToArray(); } }
         public Array PackingGroups { get { return Enum.GetValues(typeof(HazMatPackingGroup)); } }
         public ObservableCollection<BusinessObjects.HazardousItem> HazardousItems
         {
@@ -218,8 +218,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     HazardousItem.PackingGroup = grp;
 
                     #region Enum.Translation
-                    // The two enums use different member names, so each unit is mapped one by one.
-                    // A unit not listed here leaves the new item's default unit in place.
+                    // The two enums use different member names, so each unit is mapped one by one;
+                    // NONE leaves the new item's default unit ("Select") in place.
                     switch (value.UnitOfMeasure)
                     {
                         case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.CU_ft:
@@ -248,6 +248,15 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             break;
                         case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.US_Quart:
                             HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.QUART;
+                            break;
+                        case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.OZ:
+                            HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.OUNCE;
+                            break;
+                        case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.PT:
+                            HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.PINT;
+                            break;
+                        case BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.ML:
+                            HazardousItem.UnitOfMeasure = HazardousMaterialUnitOfMeasure.MILLILITER;
                             break;
                     }
                     #endregion

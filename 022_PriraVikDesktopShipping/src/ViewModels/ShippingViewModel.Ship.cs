@@ -275,6 +275,15 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             r.References.RMANumber = _RMAReturn ?? "";
             r.International.IsEnabled = form.International;
             r.Packages.AddRange(packages.Select(ToPackage));
+            // As the batch does, a package without references takes the tab's: 033 sends and
+            // saves each package's own.
+            foreach (Package p in r.Packages)
+            {
+                if (string.IsNullOrEmpty(p.References.CustomerReference)) p.References.CustomerReference = r.References.CustomerReference;
+                if (string.IsNullOrEmpty(p.References.PONumber)) p.References.PONumber = r.References.PONumber;
+                if (string.IsNullOrEmpty(p.References.InvoiceNumber)) p.References.InvoiceNumber = r.References.InvoiceNumber;
+                if (string.IsNullOrEmpty(p.References.RMA)) p.References.RMA = r.References.RMANumber;
+            }
             TryLoad<IPrinterSettings>(k => SetLabelPrinter(s.PrinterSettings.LabelPrinter, k.Printers));
 
             ShipmentReply reply;
@@ -301,6 +310,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             }
             else if (form.ReturnType == ReturnType.ReturnTag && store.ResolveTransacationProvider(typeof(IReturnTag)) is IReturnTag tag)
             {
+                // As the batch does, the web services engine takes a return tag of one package.
+                if (packages.Count > 1 && IsWebServices(tag))
+                {
+                    UpdateShipmentStatusMessage("The LANNEVEL with Return Tags is not supported.");
+                    return;
+                }
                 r.ReturnTags.IsEnabled = true;
                 tag.WebServiceSettings = _webServiceSettings;
                 reply = tag.CreateTag(s);
