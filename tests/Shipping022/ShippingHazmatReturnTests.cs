@@ -94,6 +94,35 @@ namespace PriraVik.Tests.Shipping022
             }
         }
 
+        [Fact]
+        public void ShipKey_Abroad_SendsTheCommoditiesValueAndTheDutiesPayor() { InOwnDomain("ShipKey_Abroad_SendsTheCommoditiesValueAndTheDutiesPayor"); }
+
+        public static void ShipKey_Abroad_SendsTheCommoditiesValueAndTheDutiesPayor_Run()
+        {
+            using (var service = Gateway())
+            {
+                var s = OpenWebServices(service, c => c.Resolve<PriraVik.Shipping.WebServices.Labels.Ship>());
+                s.ViewModel.Countries = new List<Country> { new Country { Code = "US", Name = "United States" }, new Country { Code = "CA", Name = "Canada" } };
+                var item = new AddressBookItem { ID = "MAPLE", DutiesAndTaxesAccountNumber = "555666777" };
+                item.Address.Company = "Maple";
+                item.Address.Address1 = "1 King St";
+                item.Address.City = "Toronto";
+                item.Address.PostalCode = "M5H1A1";
+                item.Address.Country = "CA";
+                s.Events.GetEvent<SendAddressToShipEvent>().Publish(item);
+                s.Events.GetEvent<PriraVik.BusinessObjects.Shipping.Events.ChangeServiceEvent>().Publish(new PriraVik.BusinessObjects.Shipping.Events.ChangeServicePayload { ServiceType = ServiceType.InternationalPriority });
+                s.ViewModel.Weight = 2;
+                s.ViewModel.Commodities = new List<PriraVik.BusinessObjects.Commodity> { new PriraVik.BusinessObjects.Commodity { Description = "Books", NumberOfUnits = 4, UnitValue = new PriraVik.BusinessObjects.Money { Amount = 12.5m } } };
+                s.ViewModel.InternationalPaymentType = DutyTaxPaymentTypes.BillRecipient;
+                ShipKey(s);
+
+                Assert.Equal("Shipment complete", s.ViewModel.ShipmentStatusMessage);
+                string body = Assert.Single(service.Requests).Body;
+                Assert.Contains("</Commodities><CustomsValue><Amount>50.0</Amount>", body);
+                Assert.Contains("<DutiesPayment><PaymentType>RECIPIENT</PaymentType><Payor><ResponsibleParty><AccountNumber>555666777</AccountNumber>", body);
+            }
+        }
+
         private static void ShipReturn(Screen s, ReturnType type, params decimal[] weights)
         {
             var form = s.ViewModel.ReturnItem;

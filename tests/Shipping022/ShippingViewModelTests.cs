@@ -262,11 +262,12 @@ namespace PriraVik.Tests.Shipping022
         {
             var s = Open();
             Recipient(s);
+            // Ship: the first package opens the shipment, the others are added to its master.
             var together = new LANNEVELFormEventArgs { Ship = true };
-            together.Packages.Add(new PriraVik.Desktop.Shipping.Models.LANNEVELPackage { Weight = 3 });
-            together.Packages.Add(new PriraVik.Desktop.Shipping.Models.LANNEVELPackage { Weight = 7 });
+            together.Packages.AddRange(new[] { 3, 7, 9 }.Select(k => new PriraVik.Desktop.Shipping.Models.LANNEVELPackage { Weight = k }));
             s.Events.GetEvent<ProcessLANNEVELEvent>().Publish(together);
-            Assert.Equal(new List<double> { 3, 7 }, Assert.Single(s.Engine.Shipped).Packages.Select(k => k.Weight).ToList());
+            Assert.Equal(3, Assert.Single(Assert.Single(s.Engine.Shipped).Packages).Weight);
+            Assert.Equal(new List<string> { "M1", "M1" }, s.Engine.AddedTo);
 
             // Print as you go: the first package opens a shipment, the next is added to it.
             s.Events.GetEvent<ProcessLANNEVELEvent>().Publish(new LANNEVELFormEventArgs { ShipmentComplete = true });
@@ -278,7 +279,7 @@ namespace PriraVik.Tests.Shipping022
                 s.Events.GetEvent<ProcessLANNEVELEvent>().Publish(one);
             }
             Assert.Equal(2, s.Engine.Shipped.Count);
-            Assert.Equal(new List<string> { "M2" }, s.Engine.AddedTo);
+            Assert.Equal(new List<string> { "M1", "M1", "M2" }, s.Engine.AddedTo);
         }
 
         [Fact]

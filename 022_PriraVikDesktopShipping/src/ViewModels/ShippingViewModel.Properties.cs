@@ -166,6 +166,19 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             set { _DutiesTaxesAccountNumber = value; OnPropertyChanged("DutiesTaxesAccountNumber"); }
         }
 
+        /// <summary>Who pays an international shipment's duties and taxes, and its choices.</summary>
+        public DutyTaxPaymentTypes InternationalPaymentType
+        {
+            get { return _InternationalPaymentType; }
+            set { _InternationalPaymentType = value; OnPropertyChanged("InternationalPaymentType"); }
+        }
+
+        public ObservableCollection<DutyTaxPaymentTypes> InternationalPaymentTypes
+        {
+            get { return _InternationalPaymentTypes; }
+            set { _InternationalPaymentTypes = value; OnPropertyChanged("InternationalPaymentTypes"); }
+        }
+
         public string ExtendedKeysLabelText
         {
             get { return _ExtendedKeysLabelText; }

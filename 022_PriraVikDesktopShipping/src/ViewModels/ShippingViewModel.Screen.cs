@@ -354,6 +354,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             PackageTypes = new ObservableCollection<Enum>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PackageTypes)).Cast<Enum>().Distinct());
             PaymentTypes = new ObservableCollection<PriraVik.BusinessObjects.Shipping.PaymentTypes>(Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.PaymentTypes)).Cast<PriraVik.BusinessObjects.Shipping.PaymentTypes>().Distinct());
             PaymentType = PriraVik.BusinessObjects.Shipping.PaymentTypes.Sender;
+            InternationalPaymentTypes = new ObservableCollection<DutyTaxPaymentTypes>(Enum.GetValues(typeof(DutyTaxPaymentTypes)).Cast<DutyTaxPaymentTypes>());
             LTLServiceTypes = new ObservableCollection<ServiceType> { ServiceType.PriraVikFreightPriority, ServiceType.PriraVikFreightEconomy };
             WeightType = PriraVik.BusinessObjects.Shipping.WeightType.LBS;
             Dimensions = new Dimensions();
@@ -1282,7 +1283,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
         /// <summary>
         /// The multi-piece form hands its packages over: kept for later (AddPackagesDontShip),
-        /// shipped together now (Ship), or shipped one by one as they are added (print as you go,
+        /// shipped now (Ship), or shipped one by one as they are added (print as you go,
         /// the first opening the shipment and the rest added to it). ShipmentComplete ends the
         /// shipment, confirming a print-as-you-go one when asked, and clears the screen.
         /// </summary>
@@ -1303,7 +1304,15 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             }
             if (args.Ship)
             {
-                ShipPackages(Packages.ToList(), null);
+                // Each package ships, the first opening the shipment and the rest added to its
+                // master, as print as you go does (the engines' request holds one package).
+                _LANNEVELMasterTrackingNumber = null;
+                foreach (var p in Packages.ToList())
+                {
+                    ShipPackages(new List<LANNEVELPackage> { p }, _LANNEVELMasterTrackingNumber);
+                    if (!p.Shipped) break;
+                }
+                _LANNEVELMasterTrackingNumber = null;
                 NextOpenShipIndex(CurrentShipmentID);
             }
             else if (args.AddPackage)

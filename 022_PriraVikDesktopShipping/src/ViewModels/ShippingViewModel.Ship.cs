@@ -83,6 +83,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             if (IsInternational)
                 s.International = International.GetInternationalObject();
             if (IsInternational && _Commodities != null) s.International.Commodities.Items.AddRange(_Commodities.Select(k => new PriraVik.Desktop.Shipping.Models.Commodity(k, _Countries).GetItem()));
+            if (IsInternational)
+            {
+                s.International.TotalCustomsValue.Amount = s.International.Commodities.TotalCommodityValueAmount;
+                s.International.DutiesTaxesPayment = new DutyTaxPayment { PaymentType = _InternationalPaymentType, AccountNumber = DutiesTaxesAccountNumber ?? "" };
+            }
             s.Payment.PaymentType = _PaymentType;
             s.Payment.AccountNumber = _AccountNumber ?? "";
             if (TabLTLSelected) BuildLTL(s);
