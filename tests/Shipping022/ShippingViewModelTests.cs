@@ -88,7 +88,7 @@ namespace PriraVik.Tests.Shipping022
         /// once loaded, makes the link script generator (117) name the shipping namespaces, which
         /// the script test compiles against only the assemblies loaded in its domain.
         /// </summary>
-        private static void InOwnDomain(string test)
+        internal static void InOwnDomain(string test)
         {
             if (_runner == null)
             {

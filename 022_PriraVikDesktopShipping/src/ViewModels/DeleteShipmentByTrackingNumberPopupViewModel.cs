@@ -188,9 +188,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 			}
 
 			List<ShipmentSearchCriteria> criteriaList = new List<ShipmentSearchCriteria>();
-			// Every search carries this Status criterion, stamped with the current time, as its
-			// first entry. The criterion for the selected type is added after it.
-			criteriaList.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.Equals, DateTime.Now, null));
+			// Every search leaves out the shipments already deleted, as its first entry. The
+			// criterion for the selected type is added after it.
+			criteriaList.Add(new ShipmentSearchCriteria(SearchType.Status, SearchQualifier.NotEqual, ShipmentStatus.Deleted, null));
 			// Matching is exact, so the ID is upper-cased and trimmed before use. For example, "
 			// 1z99 " is searched as "1Z99".
 			string newId = ID.ToUpper().Trim();
