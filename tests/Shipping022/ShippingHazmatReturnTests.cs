@@ -60,7 +60,8 @@ namespace PriraVik.Tests.Shipping022
             {
                 var s = OpenWebServices(service, c => c.Resolve<PriraVik.Shipping.WebServices.Labels.Ship>());
                 s.Container.RegisterInstance(Stand<PriraVik.Client.Infrastructure.Authentication.IUser>.Of());
-                s.Container.RegisterInstance(Stand<PriraVik.Client.Infrastructure.DataProviders.IHazMatProvider>.Of(m => new List<PriraVik.BusinessObjects.HazardousItem>()));
+                var saved = new PriraVik.BusinessObjects.HazardousItem { ID = "Ink", UNIdentificationNumber = "1210", ShippingNameOfMaterial = "Printing ink", HazardousClass = "3", Quantity = 8, UnitOfMeasure = PriraVik.BusinessObjects.Enums.HazardousMaterialUnitOfMeasure.OZ };
+                s.Container.RegisterInstance(Stand<PriraVik.Client.Infrastructure.DataProviders.IHazMatProvider>.Of(m => new List<PriraVik.BusinessObjects.HazardousItem> { saved }));
                 s.Container.RegisterInstance<IHazMatViewModel>(new HazMatViewModel(null, s.Events, s.Container, null, null));
                 var popups = new List<PopupViewModelBase>();
                 s.Events.GetEvent<OpenPopupWindow>().Subscribe(popups.Add);
@@ -74,6 +75,9 @@ namespace PriraVik.Tests.Shipping022
                 item.Quantity = 2;
                 item.UnitOfMeasure = HazardousMaterialUnitOfMeasure.KILOGRAM;
                 popup.AddCommand.Execute(null);
+                // A saved item in ounces goes with its unit.
+                popup.SelectedItem = saved;
+                popup.AddCommand.Execute(null);
                 popup.Hazardous.OfferorName = "Ann";
                 popup.CloseCommand.Execute(null);
                 Recipient(s);
@@ -84,8 +88,38 @@ namespace PriraVik.Tests.Shipping022
                 Assert.Equal("Shipment complete", s.ViewModel.ShipmentStatusMessage);
                 string body = Assert.Single(service.Requests).Body;
                 Assert.Contains("<Units>kg</Units>", body);
+                Assert.Contains("<Units>oz</Units>", body);
                 Assert.Contains("<Offeror>Ann</Offeror>", body);
                 Assert.Contains("<CustomerReferenceType>DEPARTMENT_NUMBER</CustomerReferenceType><Value>D38</Value>", body);
+            }
+        }
+
+        [Fact]
+        public void ShipKey_Abroad_SendsTheCommoditiesValueAndTheDutiesPayor() { InOwnDomain("ShipKey_Abroad_SendsTheCommoditiesValueAndTheDutiesPayor"); }
+
+        public static void ShipKey_Abroad_SendsTheCommoditiesValueAndTheDutiesPayor_Run()
+        {
+            using (var service = Gateway())
+            {
+                var s = OpenWebServices(service, c => c.Resolve<PriraVik.Shipping.WebServices.Labels.Ship>());
+                s.ViewModel.Countries = new List<Country> { new Country { Code = "US", Name = "United States" }, new Country { Code = "CA", Name = "Canada" } };
+                var item = new AddressBookItem { ID = "MAPLE", DutiesAndTaxesAccountNumber = "555666777" };
+                item.Address.Company = "Maple";
+                item.Address.Address1 = "1 King St";
+                item.Address.City = "Toronto";
+                item.Address.PostalCode = "M5H1A1";
+                item.Address.Country = "CA";
+                s.Events.GetEvent<SendAddressToShipEvent>().Publish(item);
+                s.Events.GetEvent<PriraVik.BusinessObjects.Shipping.Events.ChangeServiceEvent>().Publish(new PriraVik.BusinessObjects.Shipping.Events.ChangeServicePayload { ServiceType = ServiceType.InternationalPriority });
+                s.ViewModel.Weight = 2;
+                s.ViewModel.Commodities = new List<PriraVik.BusinessObjects.Commodity> { new PriraVik.BusinessObjects.Commodity { Description = "Books", NumberOfUnits = 4, UnitValue = new PriraVik.BusinessObjects.Money { Amount = 12.5m } } };
+                s.ViewModel.InternationalPaymentType = DutyTaxPaymentTypes.BillRecipient;
+                ShipKey(s);
+
+                Assert.Equal("Shipment complete", s.ViewModel.ShipmentStatusMessage);
+                string body = Assert.Single(service.Requests).Body;
+                Assert.Contains("</Commodities><CustomsValue><Amount>50.0</Amount>", body);
+                Assert.Contains("<DutiesPayment><PaymentType>RECIPIENT</PaymentType><Payor><ResponsibleParty><AccountNumber>555666777</AccountNumber>", body);
             }
         }
 
@@ -112,6 +146,11 @@ namespace PriraVik.Tests.Shipping022
             using (var service = Gateway())
             {
                 var s = OpenWebServices(service, c => new PriraVik.Shipping.WebServices.ReturnTags.ReturnTag(c));
+                // A tag of two packages, whose request would hold one, is refused and sends nothing.
+                ShipReturn(s, ReturnType.ReturnTag, 3, 4);
+                Assert.Contains("not supported", s.ViewModel.ShipmentStatusMessage);
+                Assert.Empty(service.Requests);
+
                 ShipReturn(s, ReturnType.ReturnTag, 3);
 
                 Assert.Equal("Return complete", s.ViewModel.ShipmentStatusMessage);
@@ -127,6 +166,8 @@ namespace PriraVik.Tests.Shipping022
             using (var service = Gateway())
             {
                 var s = OpenWebServices(service, c => c.Resolve<PriraVik.Shipping.WebServices.Labels.Ship>());
+                s.ViewModel.ReferenceReturn = "R9";
+                s.ViewModel.RMAReturn = "RMA7";
                 ShipReturn(s, ReturnType.Print, 3, 4);
 
                 Assert.Equal("Return complete", s.ViewModel.ShipmentStatusMessage);
@@ -135,6 +176,8 @@ namespace PriraVik.Tests.Shipping022
                 {
                     Assert.Contains("<ReturnType>PRINT_RETURN_LABEL</ReturnType>", service.Requests[i].Body);
                     Assert.Contains("<Weight><Units>LB</Units><Value>" + (i + 3) + "</Value></Weight>", service.Requests[i].Body);
+                    Assert.Contains("<Value>R9</Value>", service.Requests[i].Body);
+                    Assert.Contains("<Value>RMA7</Value>", service.Requests[i].Body);
                 }
             }
         }
