@@ -114,8 +114,9 @@ namespace PriraVik.Tests.Link
                 SimpleFileFormat = new SimpleImportFile { Enabled = true, Delimiter = ";", Qualifier = "", ColumnHeaders = true },
                 Mapping = new IntegrationMappingTemplate { ReadAllRecords = true }
             };
-            mapping.Mapping.ImportMappings.Add(Map("Name", "->Name", typeof(string)));
-            mapping.Mapping.ImportMappings.Add(Map("Orders", "->Orders", typeof(int)));
+            // Columns named as the mapping editor names a simple file's columns.
+            mapping.Mapping.ImportMappings.Add(Map("SimpleSource⇒Name", "->Name", typeof(string)));
+            mapping.Mapping.ImportMappings.Add(Map("SimpleSource⇒Orders", "->Orders", typeof(int)));
             c.Resolve<IIntegrationMappingProvider>().Insert(mapping);
             return profile;
         }
@@ -147,7 +148,7 @@ namespace PriraVik.Tests.Link
             Assert.Equal(new[] { 3, -1 }, provider.Items.Select(i => ((BatchCustomer)i.InputObject).Orders));
             Assert.All(provider.Items, i => Assert.Equal("job-1", i.UniqueJobID));
             Assert.Equal("settings", provider.Items[1].AdditionalSettings);
-            Assert.Equal("Bob", provider.Items[1].DataSourceImportValues.First(v => v.Description == "Name").Value);
+            Assert.Equal("Bob", provider.Items[1].DataSourceImportValues.First(v => v.Description == "SimpleSource⇒Name").Value);
             Assert.Equal("job-1", started);
             Assert.Equal(new object[] { "job-1", 2, 1, 1 }, new object[] { completed.JobID, completed.RowCount, completed.Successes, completed.Failures });
         }

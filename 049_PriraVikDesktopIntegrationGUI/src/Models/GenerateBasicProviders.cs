@@ -102,7 +102,8 @@ namespace PriraVik.Desktop.Integration.GUI.Models
 
         /// <summary>
         /// The rows of the primary table (the worksheet of an Excel file) whose columns hold one of
-        /// the values asked for, up to MaxRows.
+        /// the values asked for, up to MaxRows; columns are named Source⇒Column as the mapping
+        /// editor names them (the source being this provider's name, "SimpleSource" in the engine).
         /// </summary>
         public DataTable GetRecords(SelectionCriteria search)
         {
@@ -118,6 +119,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             {
                 while (table.Rows.Count > search.MaxRows.Value) { table.Rows.RemoveAt(table.Rows.Count - 1); }
             }
+            foreach (DataColumn column in table.Columns) { column.ColumnName = (_Provider == null ? "" : _Provider.Name) + "⇒" + column.ColumnName; }
             return table;
         }
 
