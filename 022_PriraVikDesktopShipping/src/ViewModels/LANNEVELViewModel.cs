@@ -513,10 +513,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         p.NumberOfPackages = 1;
                         p.PackageUniqueID = fp.PackageID;
                         p.References = new ShippingReferences();
-                        p.References.InvoiceNumber = p.References.InvoiceNumber;
-                        p.References.PONumber = p.References.PONumber;
-                        p.References.Reference = p.References.Reference;
-                        p.References.RMANumber = p.References.RMANumber;
+                        p.References.InvoiceNumber = fp.References.InvoiceNumber;
+                        p.References.PONumber = fp.References.PONumber;
+                        p.References.Reference = fp.References.CustomerReference;
+                        p.References.RMANumber = fp.References.RMA;
                         p.SpecialServices = new PackageLevelSpecialServices();
                         if (fp.SpecialServices != null)
                         {

@@ -490,6 +490,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             ClearReturns(true);
             SetCountry("US", true);
             Clear(true);
+            // Link's "Shipping: after start or clear" event, once the screen's databases are loaded.
+            _eventaggregator.GetEvent<PriraVik.BusinessObjects.Shipping.Events.CallIntegrationLookupBox>().Publish("LoadDatabases");
             // Hold file batch shipping starts idle, with its button reading "Ship All".
             BatchFromHoldButtonText = "Ship All";
 

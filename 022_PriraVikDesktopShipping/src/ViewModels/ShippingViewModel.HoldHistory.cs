@@ -385,27 +385,22 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             return param as HoldFileShipment ?? _SelectedHoldFileItem;
         }
 
-        /// <summary>The recipient, service, weight, dimensions and references of a held shipment go to the screen.</summary>
+        /// <summary>
+        /// The order number, sender, recipient, service, package type, payment, weight, dimensions
+        /// and references of a held or imported shipment go to the screen.
+        /// </summary>
         private void LoadHoldFileShipment(Shipment s)
         {
+            IntegrationID = s.IntegrationID;
+            var sender = s.Sender == null || _Senders == null ? null : _Senders.FirstOrDefault(k => k.Name == s.Sender.ID);
+            if (sender != null) { CurrentSender = sender; DisplayedSenderAddress = FormatSender(sender); }
             SetRecipient(s.Recipient ?? new RecipientAddress());
             _ServiceType = s.Service;
             OnPropertyChanged("ServiceType");
+            PackageType = s.PackageType;
+            if (s.Payment != null) { PaymentType = s.Payment.PaymentType; AccountNumber = s.Payment.AccountNumber; }
             var p = s.Packages == null ? null : s.Packages.FirstOrDefault();
-            if (p != null)
-            {
-                Weight = p.Weight;
-                if (p.Dimensions != null) Dimensions = p.Dimensions.CloneObject();
-                if (p.References != null)
-                {
-                    _Reference = p.References.CustomerReference;
-                    _PONumber = p.References.PONumber;
-                    _InvoiceNumber = p.References.InvoiceNumber;
-                    OnPropertyChanged("Reference");
-                    OnPropertyChanged("PONumber");
-                    OnPropertyChanged("InvoiceNumber");
-                }
-            }
+            if (p != null) SetPackage(p);
         }
 
         #endregion

@@ -84,6 +84,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             set { _Countries = value; OnPropertyChanged("Countries"); }
         }
 
+        /// <summary>The order number typed in the integration ID field or imported; the ship writes it back.</summary>
+        public string IntegrationID
+        {
+            get { return _IntegrationID; }
+            set { _IntegrationID = value; OnPropertyChanged("IntegrationID"); }
+        }
+
         public string CurrentAddressIntegrationNameLTL
         {
             get { return _CurrentAddressIntegrationNameLTL; }

@@ -525,7 +525,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             _PONumber = "";
             _InvoiceNumber = "";
             _Department = "";
-            _IntegrationID = "";
+            IntegrationID = "";
             _WeightManuallyTypedInIgnoreScaleRead = false;
             DisplayedTrackingNumber = "";
             _ShipmentBeingProcessed = false;
@@ -580,6 +580,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             if (screen == "Returns") ClearReturns(true);
             else Clear(true);
             if (integration != null) integration.AfterClearShipScreen(screen);
+            // Link's "Shipping: after start or clear" event.
+            if (screen != "Returns") _eventaggregator.GetEvent<CallIntegrationLookupBox>().Publish(screen);
         }
 
         #endregion
@@ -1439,13 +1441,17 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// <summary>
         /// An integration sends an object to a screen (the Link facades' ..._Set); the ones meant
         /// for this form update the shipment, recipient, service, package type, payment,
-        /// references or dimensions. The Link script facade (117) sends Recipient and References
-        /// classes of its own, with the same members as these.
+        /// references, dimensions, package, packages, commodities, international part, special
+        /// services, duties payment or trade documents, each the screen part the getters
+        /// (integration_GetShippingObjects) read back. The Returns screen's return goes to the
+        /// returns form. The Link script facade (117) sends Recipient and References classes of
+        /// its own, with the same members as these.
         /// </summary>
         private void PublishObjectEventHandler(PublishObjectPayload payload)
         {
             if (payload == null || payload.ObjectToSend == null) return;
             if (!string.IsNullOrEmpty(payload.ModuleName) && payload.ModuleName != "Shipping") return;
+            if (payload.ModuleScreen == "Returns" && payload.ObjectToSend is PriraVik.BusinessObjects.Shipping.Returns) { SetReturn((PriraVik.BusinessObjects.Shipping.Returns)payload.ObjectToSend); return; }
             if (!string.IsNullOrEmpty(payload.ModuleScreen) && payload.ModuleScreen != "Shipping") return;
             object o = payload.ObjectToSend;
             if (o.GetType().Name == "Recipient" && !(o is PriraVik.Shipping.Integration.Recipient)) o = CopyMembers(o, new PriraVik.Shipping.Integration.Recipient());
@@ -1458,12 +1464,72 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             else if (o is PriraVik.BusinessObjects.Shipping.PackageTypes || o is AdmissibilityPackageType) PackageType = (Enum)o;
             else if (o is Payment) { PaymentType = ((Payment)o).PaymentType; AccountNumber = ((Payment)o).AccountNumber; }
             else if (o is Dimensions) Dimensions = (Dimensions)o;
+            else if (o is Package) SetPackage((Package)o);
+            else if (o is Packages) { Packages.Clear(); foreach (var p in (Packages)o) Packages.Add(ToLANNEVELPackage(p)); }
+            else if (o is Commodities) SetCommodities((Commodities)o);
+            else if (o is PriraVik.BusinessObjects.Shipping.International) SetInternational((PriraVik.BusinessObjects.Shipping.International)o);
+            else if (o is SpecialServices) ShipmentSpecialServices.Services = (SpecialServices)o;
+            else if (o is PriraVik.BusinessObjects.Shipping.CommercialInvoice) International.CommercialInvoice = new Models.CommercialInvoice((PriraVik.BusinessObjects.Shipping.CommercialInvoice)o);
+            else if (o is InternationalDocuments) SetDocument(International, (InternationalDocuments)o);
+            else if (o is DutyTaxPayment) { _InternationalPaymentType = ((DutyTaxPayment)o).PaymentType; DutiesTaxesAccountNumber = ((DutyTaxPayment)o).AccountNumber; }
+            else if (o is ElectronicTradeDocuments) International.ETD = (ElectronicTradeDocuments)o;
             else if (o is References) SetReferences(((References)o).CustomerReference, ((References)o).PONumber, ((References)o).InvoiceNumber);
             else if (o is PriraVik.Shipping.Integration.References)
             {
                 var r = (PriraVik.Shipping.Integration.References)o;
                 SetReferences(r.CustomerReference, r.PONumber, r.InvoiceNumber);
             }
+        }
+
+        /// <summary>The weight, dimensions and references of the form's package.</summary>
+        private void SetPackage(Package p)
+        {
+            Weight = p.Weight;
+            if (p.Dimensions != null) Dimensions = p.Dimensions.CloneObject();
+            if (p.References != null) SetReferences(p.References.CustomerReference, p.References.PONumber, p.References.InvoiceNumber);
+        }
+
+        /// <summary>A package for the multi-piece form (the reverse of ToPackage).</summary>
+        private static LANNEVELPackage ToLANNEVELPackage(Package p)
+        {
+            var lp = new LANNEVELPackage { Weight = (decimal)p.Weight, WeightType = p.WeightType };
+            if (p.Dimensions != null) lp.Dimensions = p.Dimensions.CloneObject();
+            if (p.References != null) lp.References = new ShippingReferences { Reference = p.References.CustomerReference, PONumber = p.References.PONumber, InvoiceNumber = p.References.InvoiceNumber, RMANumber = p.References.RMA };
+            return lp;
+        }
+
+        private void SetCommodities(Commodities c)
+        {
+            Commodities = c.Items.Select(k => new Models.Commodity(k, _Countries).GetDatabaseItem()).ToList();
+        }
+
+        /// <summary>The international part of the form (the reverse of GetInternationalObject), with its commodities.</summary>
+        private void SetInternational(PriraVik.BusinessObjects.Shipping.International i)
+        {
+            var m = new Models.International { Documents = i.DocumentOrCommodity == PriraVik.BusinessObjects.Shipping.InternationalCommodityType.Document, EEI = i.EEI, PrintedDocuments = i.RequestedDocuments, ETD = i.ElectronicTradeDocuments };
+            m.Commodities = !m.Documents;
+            m.CommercialInvoice = new Models.CommercialInvoice(i.CommercialInvoice);
+            SetDocument(m, i.Document);
+            International = m;
+            if (i.Commodities != null) SetCommodities(i.Commodities);
+        }
+
+        private void SetDocument(Models.International m, InternationalDocuments d)
+        {
+            m.Documents = d.IsEnabled;
+            m.Document.DocumentType = d.DocumentType;
+            m.Document.Country = _Countries == null ? null : _Countries.FirstOrDefault(k => k.Code == d.CountryOfManufacture);
+        }
+
+        /// <summary>The Returns screen's return on the returns form.</summary>
+        private void SetReturn(PriraVik.BusinessObjects.Shipping.Returns r)
+        {
+            ReturnItem.IsEnabled = r.IsEnabled;
+            if (r.Sender != null) ReturnItem.Sender = r.Sender;
+            if (r.Recipient != null) ReturnItem.Recipient = r.Recipient;
+            ReturnItem.ServiceType = r.ServiceType;
+            ReturnItem.PackageType = r.PackageType;
+            _IntegrationIDReturns = r.IntegrationID;
         }
 
         private void SetReferences(string reference, string poNumber, string invoiceNumber)
@@ -1506,7 +1572,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         {
             if (payload == null || payload.MappedItems == null) return;
             foreach (var o in payload.MappedItems)
+            {
                 PublishObjectEventHandler(new PublishObjectPayload { ModuleName = "Shipping", ObjectToSend = o });
+                // Link's "object sent to screen" event (after an import: ship, focus the weight, read the scale).
+                _eventaggregator.GetEvent<ObjectPublishedToScreenCompleted>().Publish(new ObjectPublishedCompletePayload { ObjectType = o.GetType() });
+            }
         }
 
         /// <summary>
