@@ -83,7 +83,7 @@ namespace PriraVik.Integration.DataProvider
                 {
                     IntegrationWizardEvent evtItem = new IntegrationWizardEvent();
 
-                    evtItem.Description = evt.EventDescriptions;
+                    evtItem.Description = EventText(evt);
                     // ListeningEventID is always written with the fixed value "Obsolete".
                     // Listened-for triggers are loaded through the sub item provider instead.
                     evtItem.ListeningEventID = "Obsolete";
@@ -373,7 +373,7 @@ namespace PriraVik.Integration.DataProvider
                     var evtItem = (from a in item.IntegrationWizardEvents
                                    where a.ID == evt.DatabaseID
                                    select a).Single();
-                    evtItem.Description = evt.EventDescriptions;
+                    evtItem.Description = EventText(evt);
                     // The 400 cut can never matter here, because any text over 320 is then cut to
                     // 319. The stored result is the same as in Insert.
                     if (evtItem.Description.Length > 400)
@@ -408,6 +408,16 @@ namespace PriraVik.Integration.DataProvider
             if (lastex != null) { throw lastex; }
         }
 
+        /// <summary>
+        /// The event text stored after the title: the event's own text or, as the event editor and
+        /// the quick creates give none, the descriptions of what it listens to and runs.
+        /// </summary>
+        private static string EventText(WizardEvent evt)
+        {
+            if (!string.IsNullOrEmpty(evt.EventDescriptions)) { return evt.EventDescriptions; }
+            return string.Join(", ", evt.Events.Select(k => k.EventDescription));
+        }
+
         private WizardEvent FormatItem(IntegrationWizardEvent a)
         {
             if (a == null) { return null; }
@@ -418,13 +428,13 @@ namespace PriraVik.Integration.DataProvider
             l_item.EventDescriptions = a.Description;
             l_item.IntegrationID = a.IntegrationID;
 
-            // The stored Description is the title and the event text joined by "^~^". Rows without
-            // the marker, or where one side is empty (RemoveEmptyEntries leaves one part), keep
-            // the whole text in EventDescriptions and no title. Example: "Nightly sync^~^Runs at
-            // close" gives title "Nightly sync" and text "Runs at close".
+            // The stored Description is the title and the event text joined by "^~^", either of
+            // which may be empty. Rows without the marker keep the whole text in EventDescriptions
+            // and no title. Example: "Nightly sync^~^Runs at close" gives title "Nightly sync" and
+            // text "Runs at close"; "Nightly sync^~^" gives the title and no text.
             if (l_item.EventDescriptions.Contains("^~^"))
             {
-                string[] items = l_item.EventDescriptions.Split(new string[] { "^~^" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] items = l_item.EventDescriptions.Split(new string[] { "^~^" }, StringSplitOptions.None);
                 if (items.Length > 1)
                 {
                     l_item.Description = items[0];

@@ -1,14 +1,19 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Events;
+using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.IntegrationWizard.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Link.ActionEvents.Tracking.Actions;
+using PriraVik.Desktop.Tracking.Models;
 using PriraVik.Desktop.Link.ActionEvents.Tracking.Views;
 using Unity;
 
@@ -36,10 +41,44 @@ namespace PriraVik.Desktop.Link.ActionEvents.Tracking.ViewModels
             _Container = container;
             _Logger = logger;
             _SecurityRegistry = securityRegistry;
+            Batches = new ObservableCollection<BatchItem>();
+            LoadBatches();
         }
 
-        public int BatchID { get { return _Settings.BatchID; } set { _Settings.BatchID = value; OnPropertyChanged("BatchID"); } }
-        public int ParentID { get { return _Settings.ParentID; } set { _Settings.ParentID = value; OnPropertyChanged("ParentID"); } }
+        /// <summary>The grouping the tracking screen registers its batch types under (080).</summary>
+        private const string TrackingGroupingID = "TrackingGroup_1C9A937A-A850-454A-95EA-D37A4C991E2D";
+
+        /// <summary>
+        /// The batches of the saved Link batch profiles whose mappings are of a tracking batch
+        /// type, as the batch screens list them: the profile's name and the type's description.
+        /// </summary>
+        private void LoadBatches()
+        {
+            try
+            {
+                var types = _Container.Resolve<IIntegrationService>().IntegrationItems.Where(k => k.IntegrationGroupingID == TrackingGroupingID && k.IntegrationMappingType == IntegrationImportExportType.Import).ToList();
+                foreach (IntegrationWizardItem wizard in _Container.Resolve<IIntegrationWizardEngine>().GetWizardBatches(types.Select(k => k.IntegrationGUID).ToList()))
+                    foreach (KeyValuePair<int, string> mapping in wizard.BatchMappings)
+                        Batches.Add(new BatchItem { ParentID = wizard.DatabaseID.Value, DatabaseID = mapping.Key, Description = wizard.Name + " " + types.First(k => k.IntegrationGUID == mapping.Value).Description });
+            }
+            catch (Exception)
+            {
+                // No Link batch profiles to read: none is offered.
+            }
+        }
+
+        /// <summary>The batches to pick from; the one picked is the batch the action runs.</summary>
+        public ObservableCollection<BatchItem> Batches { get; private set; }
+
+        public BatchItem SelectedBatch
+        {
+            get { return Batches.FirstOrDefault(k => k.ParentID == _Settings.ParentID && k.DatabaseID == _Settings.BatchID); }
+            set
+            {
+                if (value != null) { _Settings.BatchID = value.DatabaseID; _Settings.ParentID = value.ParentID; }
+                OnPropertyChanged("SelectedBatch");
+            }
+        }
         public string DefaultFileName { get { return _Settings.DefaultFileName; } set { _Settings.DefaultFileName = value; OnPropertyChanged("DefaultFileName"); } }
         public string WatchFolder { get { return _Settings.WatchFolder; } set { _Settings.WatchFolder = value; OnPropertyChanged("WatchFolder"); } }
         public string OutputFolder { get { return _Settings.OutputFolder; } set { _Settings.OutputFolder = value; OnPropertyChanged("OutputFolder"); } }
@@ -81,6 +120,8 @@ namespace PriraVik.Desktop.Link.ActionEvents.Tracking.ViewModels
             get
             {
                 string errors = "";
+                if (SelectedBatch == null)
+                    errors += "Select the batch to run.\n";
                 if (_Settings.FileBasedBatch && !_Settings.SingleFile && !Directory.Exists(_Settings.WatchFolder ?? ""))
                     errors += "Enter the batch file or an existing watch folder.\n";
                 if (_Settings.FileBasedBatch && !Directory.Exists(_Settings.OutputFolder ?? ""))
