@@ -157,6 +157,38 @@ namespace PriraVik.Tests.Scales
             Assert.Equal("QubeVu", r.AdditionalData["ScaleName"]);
         }
 
+        /// <summary>The SPK reader holding the frame its port parsed last.</summary>
+        private class SPKReader : PriraVik.Scale.SPK.Services.IReadSPKScale
+        {
+            public ScaleResults SPKScaleResult { get; set; }
+            public void Start() { }
+            public void Stop() { }
+            public void ReloadSettings() { }
+            public void SetSettings(PriraVik.Scale.SPK.Services.MyScaleSettings m) { }
+        }
+
+        [Fact]
+        public void MasterScale_ReadsOneSPKFrameTwice()
+        {
+            var c = Container();
+            c.RegisterInstance<PriraVik.Scale.SPK.Services.IReadSPKScale>(new SPKReader { SPKScaleResult = SPKDataParser.Parse("\u0002L+0012W+0010H+0008V S+0056.2\u0003") });
+            c.RegisterType<IScale, MasterScale>(new ContainerControlledLifetimeManager());
+            IScale master = c.Resolve<IScale>();
+            var settings = c.Resolve<MasterScaleSettings>();
+            settings.Load(SettingsImplementationLevel.Machine, Station);
+            settings.Enabled = true;
+            settings.ScaleType = typeof(ScaleImplemenation).FullName;
+            settings.DimScaleType = "";
+            settings.Save(SettingsImplementationLevel.Machine, Station);
+            c.Resolve<IEventAggregator>().GetEvent<PriraVik.Desktop.Scale.Events.ScaleSettingsSavedEvent>().Publish("Master Scale Saved");
+
+            ScaleResults first = master.Read();
+            ScaleResults second = master.Read();
+
+            Assert.Equal(new decimal?[] { 56.2M, 56.2M }, new[] { first.Weight, second.Weight });
+            Assert.False(second.Error, second.Message);
+        }
+
         /// <summary>
         /// The CargoScan's settings as its control saves them: fields 1-4 weight and dimensions,
         /// fields 5 and 6 the error codes.

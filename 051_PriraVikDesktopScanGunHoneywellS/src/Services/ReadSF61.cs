@@ -163,9 +163,12 @@ namespace PriraVik.Desktop.ScanGun.Honeywell.SF61.Services
                     // The old listener closes its port first, so the new listener built by Init
                     // can open the same port name.
                     _comListener.StopListening();
-                    _WasInitialized = false;
-                    Init();
+                    _comListener = null;
                 }
+                // A gun switched on starts listening; one switched off stays stopped (Init
+                // returns without a listener).
+                _WasInitialized = false;
+                Init();
 
                 SettingsImplementationLevel level = SettingsImplementationLevel.Facility;
                 string Location = Environment.MachineName;

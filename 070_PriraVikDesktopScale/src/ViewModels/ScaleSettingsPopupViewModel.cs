@@ -31,10 +31,10 @@ namespace PriraVik.Desktop.Scale.ViewModels
         private IUserSecurityPermissions _SecurityRegistry;
         private MasterScaleSettings _MasterScaleSettings;
         /// <summary>
-        /// Held in the same units as IScaleGeneralSettings.ScalePollTimeInSeconds; 2000 is also the
-        /// value ClearCommand restores.
+        /// Held in the same units as IScaleGeneralSettings.ScalePollTimeInSeconds (seconds); 2 is
+        /// also the value ClearCommand restores.
         /// </summary>
-        private int? _Polling = 2000;
+        private int? _Polling = 2;
 
         public int? Polling
         {
@@ -499,7 +499,7 @@ namespace PriraVik.Desktop.Scale.ViewModels
                 {
                     _ClearCommand = new RelayCommand(param =>
                     {
-                        Polling = 2000;
+                        Polling = 2;
                         if(SettingsControl != null)
                             SettingsControl.Clear();
                     }, param => (true)
@@ -523,14 +523,14 @@ namespace PriraVik.Desktop.Scale.ViewModels
                         {
                             SaveParentSettings();
                             var gSettings = _Container.Resolve<IScaleGeneralSettings>();
-                            // Clamps Polling to 12000, both in the stored value and in the UI. A
-                            // null Polling leaves the stored value unchanged.
+                            // Clamps Polling to 12 seconds, both in the stored value and in the UI.
+                            // A null Polling leaves the stored value unchanged.
                             if (Polling.HasValue)
                             {
-                                if (Polling.Value > 12000)
+                                if (Polling.Value > 12)
                                 {
-                                    Polling = 12000;
-                                    gSettings.ScalePollTimeInSeconds = 12000;
+                                    Polling = 12;
+                                    gSettings.ScalePollTimeInSeconds = 12;
                                 }
                                 else
                                 {

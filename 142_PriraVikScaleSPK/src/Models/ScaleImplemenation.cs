@@ -118,7 +118,11 @@ namespace PriraVik.Scale.SPK.Models
                 if (_privateSettings == null) LoadSettings();
 
                 var spk = _Container.Resolve<IReadSPKScale>();
-                return spk.SPKScaleResult;
+                // Each read answers with a reading of its own: the stored one stays as the port
+                // parsed it while the reader (MasterScale) adds the scale's name to the copy.
+                ScaleResults r = spk.SPKScaleResult;
+                return new ScaleResults { ReadTime = r.ReadTime, WeightRead = r.WeightRead, Weight = r.Weight, Units = r.Units, Error = r.Error, Message = r.Message,
+                    DimensionsRead = r.DimensionsRead, Dimensions = r.Dimensions, WeightScaleName = r.WeightScaleName, DimScaleName = r.DimScaleName, AdditionalData = new Dictionary<string, object>(r.AdditionalData) };
 
             }
             catch (Exception ex)
