@@ -60,9 +60,9 @@ namespace PriraVik.Tests.Shipping022
         }
 
         [Fact]
-        public void SetterPackageAndCommodities_ReachTheShipmentBuilt() { InOwnDomain("SetterPackageAndCommodities_ReachTheShipmentBuilt"); }
+        public void SetterPackageCommoditiesAndReturnAddress_ReachTheShipmentBuilt() { InOwnDomain("SetterPackageCommoditiesAndReturnAddress_ReachTheShipmentBuilt"); }
 
-        public static void SetterPackageAndCommodities_ReachTheShipmentBuilt_Run()
+        public static void SetterPackageCommoditiesAndReturnAddress_ReachTheShipmentBuilt_Run()
         {
             var s = Open();
             Recipient(s);
@@ -75,12 +75,14 @@ namespace PriraVik.Tests.Shipping022
 
             screen.Package_Set(package);
             screen.Commodities_Set(commodities);
+            screen.AlternateReturn_Set(new AlternateReturnAddress { CompanyName = "Returns Desk" });
             ShipKey(s);
 
             var shipped = Assert.Single(s.Engine.Shipped);
             Assert.Equal(6.5, shipped.Packages.Single().Weight);
             Assert.Equal("R-9", shipped.Packages.Single().References.CustomerReference);
             Assert.Equal("Gloves", Assert.Single(shipped.International.Commodities.Items).Description);
+            Assert.Equal("Returns Desk", shipped.AlternateReturnAddress.CompanyName);
         }
     }
 }

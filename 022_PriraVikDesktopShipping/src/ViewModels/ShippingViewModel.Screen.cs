@@ -534,6 +534,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             if (resetAll)
             {
                 ShipmentSpecialServices.Clear();
+                _AlternateReturn = null;
                 International = new Models.International();
                 Packages.Clear();
                 TrackingNumbers.Clear();
@@ -1442,10 +1443,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         /// An integration sends an object to a screen (the Link facades' ..._Set); the ones meant
         /// for this form update the shipment, recipient, service, package type, payment,
         /// references, dimensions, package, packages, commodities, international part, special
-        /// services, duties payment or trade documents, each the screen part the getters
-        /// (integration_GetShippingObjects) read back. The Returns screen's return goes to the
-        /// returns form. The Link script facade (117) sends Recipient and References classes of
-        /// its own, with the same members as these.
+        /// services, duties payment, trade documents or alternate return address, each the part
+        /// the getters (integration_GetShippingObjects) read back. The Returns screen's return goes
+        /// to the returns form. The Link script facade (117) sends Recipient and References
+        /// classes of its own, with the same members as these.
         /// </summary>
         private void PublishObjectEventHandler(PublishObjectPayload payload)
         {
@@ -1465,6 +1466,14 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             else if (o is Payment) { PaymentType = ((Payment)o).PaymentType; AccountNumber = ((Payment)o).AccountNumber; }
             else if (o is Dimensions) Dimensions = (Dimensions)o;
             else if (o is Package) SetPackage((Package)o);
+            else if (o is PriraVik.Shipping.Integration.Package)
+            {
+                // The setter facade's own package (Package_Set's second form).
+                var ip = (PriraVik.Shipping.Integration.Package)o;
+                Weight = (double?)ip.Weight;
+                Dimensions = new Dimensions { Length = ip.Dimensions.Length ?? 0, Width = ip.Dimensions.Width ?? 0, Height = ip.Dimensions.Height ?? 0, MeasurementType = ip.Dimensions.MeasurementType };
+                SetReferences(ip.References.CustomerReference, ip.References.PONumber, ip.References.InvoiceNumber);
+            }
             else if (o is Packages) { Packages.Clear(); foreach (var p in (Packages)o) Packages.Add(ToLANNEVELPackage(p)); }
             else if (o is Commodities) SetCommodities((Commodities)o);
             else if (o is PriraVik.BusinessObjects.Shipping.International) SetInternational((PriraVik.BusinessObjects.Shipping.International)o);
@@ -1473,6 +1482,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             else if (o is InternationalDocuments) SetDocument(International, (InternationalDocuments)o);
             else if (o is DutyTaxPayment) { _InternationalPaymentType = ((DutyTaxPayment)o).PaymentType; DutiesTaxesAccountNumber = ((DutyTaxPayment)o).AccountNumber; }
             else if (o is ElectronicTradeDocuments) International.ETD = (ElectronicTradeDocuments)o;
+            else if (o is AlternateReturnAddress) _AlternateReturn = (AlternateReturnAddress)o;
             else if (o is References) SetReferences(((References)o).CustomerReference, ((References)o).PONumber, ((References)o).InvoiceNumber);
             else if (o is PriraVik.Shipping.Integration.References)
             {
@@ -1480,6 +1490,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 SetReferences(r.CustomerReference, r.PONumber, r.InvoiceNumber);
             }
         }
+
+        /// <summary>The alternate return address a setter gave the shipment (AlternateReturn_Set).</summary>
+        private AlternateReturnAddress _AlternateReturn;
 
         /// <summary>The weight, dimensions and references of the form's package.</summary>
         private void SetPackage(Package p)

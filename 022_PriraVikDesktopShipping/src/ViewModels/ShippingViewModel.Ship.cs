@@ -32,6 +32,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             var s = new Shipment();
             s.ID = CurrentShipmentID;
             s.IntegrationID = _IntegrationID ?? "";
+            if (_AlternateReturn != null) s.AlternateReturnAddress = _AlternateReturn;
             s.Service = _ServiceType;
             if (_PackageType is PackageTypes) s.PackageType = (PackageTypes)_PackageType;
             s.ShipDate = ShipDate == DateTime.MinValue ? DateTime.Now : ShipDate;
