@@ -17,14 +17,14 @@ namespace PriraVik.BusinessObjects
         FileList,
         SimpleTextSource,
         Parameterized,
-        Parametized,
-        CustomCommand,
+        Parametized = Parameterized,
+        CustomCommand = 7,
         Command,
         RunSqlStatement,
         GenericSQLObject,
         StoredProcedure,
-        Stored_Procedure,
-        PROCEDURE
+        Stored_Procedure = StoredProcedure,
+        PROCEDURE = StoredProcedure
     }
 
     /// <summary>

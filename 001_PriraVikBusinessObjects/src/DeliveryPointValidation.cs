@@ -3,7 +3,7 @@ namespace PriraVik.BusinessObjects
     public enum DeliveryPointValidation
     {
         Unknown = 0,
-        UNKNOWN = 4,
+        UNKNOWN = Unknown,
         Confirmed = 1,
         No = 2,
         Unavailable = 3

@@ -2,8 +2,9 @@ namespace PriraVik.BusinessObjects
 {
     public enum ProxyTypes
     {
-        Http = 0,
-        HTTP = 3,
+        // The setting's default and the option list name it HTTP; the proxy connection asks for Http.
+        HTTP = 0,
+        Http = HTTP,
         Socks4 = 1,
         Socks5 = 2
     }

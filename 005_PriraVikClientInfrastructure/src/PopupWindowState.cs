@@ -27,6 +27,8 @@ namespace PriraVik.Client.Infrastructure
         FloatingMaximized = Open,
         FullScreen = Open,
         Topmost = Open,
+        TopMost = Open,
+        Maximize = Open,
         CenterOnScreeen = Open,
         FadeInFocus = Open,
         Close = Closed,
@@ -46,20 +48,17 @@ namespace PriraVik.Client.Infrastructure
         Collapsed = Hidden,
         Invisible = Hidden,
         EnabledHidden = Hidden,
-        // States of their own: a view model starts in or closes to one of these (and 078's
-        // translation list pushes its menu flag while TopMost), none is shown.
+        // States of their own: a view model starts in or closes to one of these, none is shown.
         Cancel,
         Validate,
         Inactive,
         Modal,
         Docked,
-        TopMost,
-        Maximize,
         Large,
         Middle,
         Small,
-        SmalWindow,
         SmallWindow,
+        SmalWindow = SmallWindow,
         SINGLE,
         SizeToContent,
     }

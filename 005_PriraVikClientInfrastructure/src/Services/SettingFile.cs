@@ -16,16 +16,19 @@ namespace PriraVik.Client.Infrastructure.Services
             group,
             local,
             global,
-            // The further levels the screens list saved files under.
-            User,
-            Group,
-            Global,
-            Application,
-            Applied_Global,
-            Client,
-            LocalComputer,
-            LocalUser,
-            System,
+            // The names the screens compare saved files with: the store labels each file with one
+            // of the four levels above, and these are those levels. A global file is the one
+            // applied to every client (the broker's Applied_Global, the shell's Client), and the
+            // translation lists search with Application and System as others do with global.
+            User = user,
+            Group = group,
+            Global = global,
+            Application = global,
+            Applied_Global = global,
+            Client = global,
+            System = global,
+            LocalComputer = local,
+            LocalUser = 4,
         }
 
         public SettingFile()

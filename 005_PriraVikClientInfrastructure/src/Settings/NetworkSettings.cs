@@ -145,9 +145,9 @@ namespace PriraVik.Client.Infrastructure.Settings
             // item must match a ProxyTypes member for the ProxyType getter to parse it.
             List<string> Proxytypelist = new List<string>();
             foreach (Object value in
-                Enum.GetValues(typeof(ProxyTypes)))
+                PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(ProxyTypes)))
             {
-                Proxytypelist.Add(value.ToString()); 
+                Proxytypelist.Add(((Enum)value).MemberName()); 
             }
             
 

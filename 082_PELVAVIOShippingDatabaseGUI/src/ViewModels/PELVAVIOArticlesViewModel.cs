@@ -143,10 +143,10 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
         {
             try
             {
-                // Only inserts into the "COMMODITY" database are mirrored here. An insert whose
-                // DatabaseID is already in the list is ignored, so a row added by this screen's
-                // own AddCommand is not shown twice.
-                if (p != null && p.DatabaseName == "COMMODITY" && p.Action == DatabaseAction.Insert)
+                // Only inserts into the "PELVAVIOArticles" database, the name 048's provider
+                // publishes under, are mirrored here. An insert whose DatabaseID is already in the
+                // list is ignored, so a row added by this screen's own AddCommand is not shown twice.
+                if (p != null && p.DatabaseName == "PELVAVIOArticles" && p.Action == DatabaseAction.Insert)
                 {
                     foreach (var l in Items)
                     {
