@@ -137,9 +137,9 @@ namespace PriraVik.Desktop.Client.BackupRestore
 
       string DatabaseSettingsFilePath = SettingFilePath + configFile;
 
-      // When no database file exists the settings file still records the generated name, so
-      // restore will try to copy a file that is not in the archive.
-      CreateDatabaseSettingsFile(DatabaseSettingsFilePath, fileName);
+      // The settings file records the database file only when one was copied (a SQL Server
+      // database has none), so restore copies a file only when the archive holds it.
+      CreateDatabaseSettingsFile(DatabaseSettingsFilePath, File.Exists(SettingFilePath + fileName) ? fileName : "");
 
       //if db file already exists, delete it
       if (File.Exists(info.FolderPath + DatabaseFileName))

@@ -258,7 +258,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                         {
                             _level = context.ImplementationLevel;
 
-                            if (context.ImplementationLevel == SettingsImplementationLevel.Global)
+                            if (context.ImplementationLevel == SettingsImplementationLevel.Machine)
                                 _id = context.MachineName;
                             else if (context.ImplementationLevel == SettingsImplementationLevel.GlobalUser)
                                 _id = context.UserName;
@@ -278,7 +278,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                         {
                             level = context.ImplementationLevel;
 
-                            if (context.ImplementationLevel == SettingsImplementationLevel.Global)
+                            if (context.ImplementationLevel == SettingsImplementationLevel.Machine)
                                 id = context.MachineName;
                             else if (context.ImplementationLevel == SettingsImplementationLevel.GlobalUser)
                                 id = context.UserName;
@@ -470,7 +470,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                             case SettingFileType.User:
                                 // This compares against the user's name, so the user must be
                                 // resolvable here for a User level.
-                                if (sfile.UserLevel == SettingFile.SaveLevel.Global && sfile.Owner == user.UserName)
+                                if (sfile.UserLevel == SettingFile.SaveLevel.User && sfile.Owner == user.UserName)
                                 {
                                     file = sfile;
                                     DatabaseID = sfile.DatabaseID;

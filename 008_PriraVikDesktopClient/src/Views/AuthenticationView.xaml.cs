@@ -14,15 +14,6 @@ namespace PriraVik.Desktop.Client.Views
 
         public int DisplayIndex { get; set; }
 
-        /// <summary>
-        /// A password box cannot be bound: its secure password goes to the view model as typed.
-        /// </summary>
-        private void Password_PasswordChanged(object sender, System.Windows.RoutedEventArgs e)
-        {
-            var vm = DataContext as PriraVik.Desktop.Client.ViewModels.AuthenticationViewModel;
-            if (vm != null) vm.Password = password.SecurePassword.Copy();
-        }
-
         public IViewModel ViewModel
         {
             get { return (IViewModel)DataContext; }

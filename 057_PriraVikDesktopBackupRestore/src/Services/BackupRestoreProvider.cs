@@ -77,6 +77,7 @@ namespace PriraVik.Desktop.BackupRestore.Services
                     return "All_" + fileName;
                 case RestoreLevel.Global:
                     return "Global_" + fileName;
+                case RestoreLevel.Group:
                 case RestoreLevel.UserGroup:
                     return "(" + GetGroupName(info.SecurityID.Value) + ")_" + fileName;
                 case RestoreLevel.User:
@@ -106,6 +107,7 @@ namespace PriraVik.Desktop.BackupRestore.Services
                 case RestoreLevel.Global:
                     global = true;
                     break;
+                case RestoreLevel.Group:
                 case RestoreLevel.UserGroup:
                     if (info.SecurityID.HasValue) groupslist.Add(info.SecurityID.Value);
                     groupID = info.SecurityID;
@@ -141,6 +143,7 @@ namespace PriraVik.Desktop.BackupRestore.Services
                 case RestoreLevel.Global:
                     level = "(Global)";
                     break;
+                case RestoreLevel.Group:
                 case RestoreLevel.UserGroup:
                     level = "(" + GetGroupName(info.SecurityID.Value) + ")";
                     break;
@@ -390,6 +393,7 @@ namespace PriraVik.Desktop.BackupRestore.Services
                 case RestoreLevel.Global:
                     level = "(Global)";
                     break;
+                case RestoreLevel.Group:
                 case RestoreLevel.UserGroup:
                     level = "(" + GetGroupName(info.SecurityID.Value) + ")";
                     break;
