@@ -9,7 +9,8 @@ namespace PriraVik.Client.Infrastructure
         Library,
         Seed,
         Shell,
-        DBScripts
+        // A downloaded database update (the module manager's name for it) is a seed.
+        DBScripts = Seed
     }
 }
 
