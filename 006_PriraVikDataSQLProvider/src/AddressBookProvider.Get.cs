@@ -31,7 +31,8 @@ namespace PriraVik.Data.SQLProvider
 
         /// <summary>
         /// Shared entries, the user's own entries and the entries of the given groups, each once,
-        /// sorted by code. NONE and None mean any PELVAVIO address type. The address book holds no
+        /// sorted by code. NONE and None mean any PELVAVIO address type, as does ContactNameAndNoPostcode,
+        /// which names 052's commercial invoice lookup, not a stored type. The address book holds no
         /// address type, so every type sees the same entries.
         /// </summary>
         List<AddressBookItem> IAdddressBookProvider2.Get(AddressType type, int? User, List<int> Groups, bool returnGlobals, PELVAVIOAddressTypes PELVAVIOAddressType)
@@ -40,7 +41,7 @@ namespace PriraVik.Data.SQLProvider
             using (var entities = new AddressBookEntities(Connection))
             {
                 IQueryable<AddressBook> rows = entities.AddressBook.Include("Address").Include("AdditionalInformation");
-                if (PELVAVIOAddressType != PELVAVIOAddressTypes.NONE && PELVAVIOAddressType != PELVAVIOAddressTypes.None)
+                if (PELVAVIOAddressType != PELVAVIOAddressTypes.NONE && PELVAVIOAddressType != PELVAVIOAddressTypes.None && PELVAVIOAddressType != PELVAVIOAddressTypes.ContactNameAndNoPostcode)
                 {
                     string pelvavio = PELVAVIOAddressType.MemberName();
                     rows = rows.Where(a => a.PELVAVIOAddressType == pelvavio);
@@ -90,6 +91,7 @@ namespace PriraVik.Data.SQLProvider
             switch (field)
             {
                 case AddressSearchType.AddressID:
+                case AddressSearchType.GUID:
                     return item.ID;
                 case AddressSearchType.Company: return item.Address.Company;
                 case AddressSearchType.Contact: return item.Address.Contact;

@@ -6,6 +6,7 @@ using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
+using PriraVik.Client.Infrastructure.Authentication;
 using FSMSServerProvider = PriraVik.Data.SQLProvider.FSMSServerProvider;
 using SettingsFileProvider = PriraVik.Data.SQLProvider.SettingsFileProvider;
 using PriraVik.Desktop.Client.ViewModels;
@@ -34,42 +35,73 @@ namespace PriraVik.Tests.Popups
             public override void Post(SendOrPostCallback d, object state) { d(state); Ran.Set(); }
         }
 
+        IUnityContainer _c = LocalDatabase.Container();
+
+        public FSMSServersSaveTests()
+        {
+            LocalDatabase.Create();
+            _c.RegisterInstance<Desktop.Client.Views.IFSMSDefaultServersPopupView>(new View());
+            _c.RegisterInstance<ISettingsContext>(null);
+            _c.RegisterType<ISettingFileProvider, SettingsFileProvider>();
+            _c.RegisterType<ISettingsFileStore, SettingsFileDatabaseStore>();
+            _c.RegisterType<IFSMSServerProvider, FSMSServerProvider>();
+            _c.RegisterType<IFSMSServerLists, FSMSServerLists>();
+            foreach (string name in new[] { "A", "B", "C" })
+                _c.Resolve<IFSMSServerProvider>().Insert(new FSMSServer { Name = name, Address = "fsms-" + name }, null, null);
+        }
+
+        /// <summary>Picks the level, waits for its list, moves the server at index up and saves.</summary>
+        static List<string> MoveUpAndSave(FSMSDefaultServersPopupViewModel popup, SettingFileType level, int index)
+        {
+            var done = new Done();
+            SynchronizationContext before = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(done);
+            try { popup.SettingFileType = level; }
+            finally { SynchronizationContext.SetSynchronizationContext(before); }
+            Assert.True(done.Ran.Wait(30000));
+            popup.SelectedServer = popup.Servers[index];
+            popup.UpCommand.Execute(null);
+            List<string> order = popup.Servers.Select(k => k.Name).ToList();
+            popup.SaveCommand.Execute(null);
+            return order;
+        }
+
+        List<string> ReadBack(int userId)
+        {
+            _c.RegisterInstance<IUser>(new User { UserName = "u" + userId, UserId = userId, IsAuthenticated = true });
+            return _c.Resolve<IFSMSServerLists>().GetAllowedServers().Select(k => k.Name).ToList();
+        }
+
         [Fact]
         public void ASavedOrderIsReadBackAndLeavesAnotherSettingAsItWas()
         {
-            LocalDatabase.Create();
-            IUnityContainer c = LocalDatabase.Container();
-            c.RegisterInstance<Desktop.Client.Views.IFSMSDefaultServersPopupView>(new View());
-            c.RegisterInstance<ISettingsContext>(null);
-            c.RegisterType<ISettingFileProvider, SettingsFileProvider>();
-            c.RegisterType<ISettingsFileStore, SettingsFileDatabaseStore>();
-            c.RegisterType<IFSMSServerProvider, FSMSServerProvider>();
-            c.RegisterType<IFSMSServerLists, FSMSServerLists>();
-            var store = c.Resolve<ISettingsFileStore>();
+            var store = _c.Resolve<ISettingsFileStore>();
             foreach (string name in new[] { "A", "B", "C" })
-            {
-                c.Resolve<IFSMSServerProvider>().Insert(new FSMSServer { Name = name, Address = "fsms-" + name }, null, null);
                 store.Save(new SaveFileSettings { ItemToSave = name, Name = "other" + name, SettingType = "other", SettingSubType = "other", FileTypeAccessLevel = SettingFileType.Global });
-            }
-            var popup = c.Resolve<FSMSDefaultServersPopupViewModel>();
+            var popup = _c.Resolve<FSMSDefaultServersPopupViewModel>();
 
             // Moved up: C over B, then C over A; the second save rewrites the first.
             for (int i = 2; i > 0; i--)
-            {
-                var done = new Done();
-                SynchronizationContext before = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(done);
-                try { popup.SettingFileType = SettingFileType.Client; }
-                finally { SynchronizationContext.SetSynchronizationContext(before); }
-                Assert.True(done.Ran.Wait(30000));
-                popup.SelectedServer = popup.Servers[i];
-                popup.UpCommand.Execute(null);
-                List<string> order = popup.Servers.Select(k => k.Name).ToList();
-                popup.SaveCommand.Execute(null);
-                Assert.Equal(order, c.Resolve<IFSMSServerLists>().GetAllowedServers().Select(k => k.Name));
-            }
+                Assert.Equal(MoveUpAndSave(popup, SettingFileType.Client, i), _c.Resolve<IFSMSServerLists>().GetAllowedServers().Select(k => k.Name));
             Assert.Equal("C", popup.Servers[0].Name);
             Assert.Equal(new[] { "A", "B", "C" }, store.GetAll<string>(new SettingFile { ObjectType = "other", ObjectSubType = "other" }).OrderBy(k => k));
+        }
+
+        /// <summary>
+        /// The popup reads the global order for a user with none of their own; a Save at User
+        /// adds theirs, and every other user keeps the global one.
+        /// </summary>
+        [Fact]
+        public void ASaveAtUserBesideAGlobalOrderLeavesTheGlobalOrderAsItWas()
+        {
+            _c.RegisterInstance<IUser>(new User { UserName = "clerk", UserId = 7, IsAuthenticated = true });
+            List<string> global = MoveUpAndSave(_c.Resolve<FSMSDefaultServersPopupViewModel>(), SettingFileType.Client, 2);
+
+            List<string> own = MoveUpAndSave(_c.Resolve<FSMSDefaultServersPopupViewModel>(), SettingFileType.User, 1);
+
+            Assert.Equal(new[] { "C", "A", "B" }, own);
+            Assert.Equal(own, ReadBack(7));
+            Assert.Equal(global, ReadBack(8));
         }
     }
 }

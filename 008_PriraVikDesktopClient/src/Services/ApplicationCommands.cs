@@ -657,6 +657,14 @@ namespace PriraVik.Desktop.Client.Services
 
 		public void ClosePopupView(object view)
 		{
+			// A popup closed off the UI thread (a worker's DoWork) leaves the region on the UI
+			// thread, which its view belongs to; WPF refuses the region's change from another.
+			object shown = view is PriraVik.Client.Infrastructure.ViewModelBase ? ((PriraVik.Client.Infrastructure.ViewModelBase)view).View : view;
+			if (shown is DispatcherObject && !((DispatcherObject)shown).CheckAccess())
+			{
+				ToolboxDispatcher.BeginInvoke(new Action(() => ClosePopupView(view)));
+				return;
+			}
 			try
 			{
 				// For a view model, its View is removed, then any views still equal to it are

@@ -93,8 +93,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             set
             {
                 // The database id belongs to the list that was last read. It is cleared before the
-                // reload so a save made before LoadServers finishes does not tag the list with an
-                // id from another level. The worker sets it again after it reads.
+                // reload; the worker sets it again after it reads.
                 _DatabaseID = null;
                 _settingFileType = value;              
                 OnPropertyChanged("SettingFileType");
@@ -127,8 +126,6 @@ namespace PriraVik.Desktop.Client.ViewModels
             bg.DoWork += (s, args) =>
             {
                 servers = srv.GetAllowedServers();
-                // This is written on the worker thread. It is read again when SaveCommand runs on
-                // the UI thread.
                 _DatabaseID = srv.LastReadDatabaseID;
             };
             bg.RunWorkerCompleted += (s, args) =>
@@ -444,7 +441,12 @@ namespace PriraVik.Desktop.Client.ViewModels
                             file.SettingType = typeof(List<FSMSServer>).ToString();
                             file.FileTypeAccessLevel = _settingFileType;
                             file.UserOrGroupID = id;
-                            file.DatabaseID = DatabaseID;
+                            // The level saved's own "FSMSDefaultList" is rewritten, or one is added
+                            // for it; the list read may be another level's (the user's over the global).
+                            bool own = _settingFileType == SettingFileType.User || _settingFileType == SettingFileType.Group;
+                            SettingFile saved = settingStore.GetFiles(new GetSavedSettingsFiles { SettingType = file.SettingType, SettingSubType = "", UserID = _settingFileType == SettingFileType.User ? id : null, Groups = _settingFileType == SettingFileType.Group ? new List<int> { id.Value } : new List<int>(), SearchGlobal = !own })
+                                .FirstOrDefault(k => k.Name == file.Name);
+                            file.DatabaseID = saved == null ? null : saved.DatabaseID;
 
                             settingStore.Save(file);
 
