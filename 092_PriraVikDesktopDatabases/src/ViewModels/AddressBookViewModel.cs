@@ -279,6 +279,11 @@ namespace PriraVik.Desktop.Databases.ViewModels
         private void OpenEditor(int? id, bool clone)
         {
             var editor = _container.Resolve<EditAddressesViewModel>();
+            // The editor reads its country and state lists and loads none itself.
+            var locations = _container.Resolve<ILocationProvider>();
+            editor.Countries = locations.Country_Get().OrderBy(k => k.Code).ToList();
+            editor.Countries.Insert(0, new Country { Code = "", Name = "Select Country", ZipCityLookup = false });
+            editor.StateList = locations.State_Get();
             editor.AddressBookType = AddressType.Address;
             editor.DatabaseUserType = SelectedSecuredList;
             editor.Clone = clone;
@@ -344,9 +349,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
             switch (p.DeleteType.SelectedType)
             {
                 case DatabaseTypes.Global:
-                case DatabaseTypes.GlobalUserGroup: database.PurgeSource(null, null, AddressType.Address); break;
-                case DatabaseTypes.Group: database.PurgeSource(null, p.DeleteType.ID, AddressType.Address); break;
-                case DatabaseTypes.User: database.PurgeSource(p.DeleteType.ID, null, AddressType.Address); break;
+                case DatabaseTypes.GlobalUserGroup: database.PurgeSource(null, null, PELVAVIOAddressTypes.NONE); break;
+                case DatabaseTypes.Group: database.PurgeSource(null, p.DeleteType.ID, PELVAVIOAddressTypes.NONE); break;
+                case DatabaseTypes.User: database.PurgeSource(p.DeleteType.ID, null, PELVAVIOAddressTypes.NONE); break;
             }
             LoadAddresses();
         }
