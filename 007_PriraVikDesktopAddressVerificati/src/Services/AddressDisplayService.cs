@@ -10,8 +10,8 @@ using Unity;
 namespace PriraVik.Desktop.AddressVerification.Services
 {
     /// <summary>
-    /// Opens CheckAddressPopupViewModel for the address and waits, keeping the dispatcher running,
-    /// until the popup publishes AddressFormClosedEvent for its job.
+    /// Opens CheckAddressPopupViewModel for the address on the UI thread and waits, keeping the
+    /// dispatcher running, until the popup publishes AddressFormClosedEvent for its job.
     /// </summary>
     public class AddressDisplayService : IAddressDisplayService
     {
@@ -26,6 +26,11 @@ namespace PriraVik.Desktop.AddressVerification.Services
 
         public AddressCheckerSelected Show(Address address, AddressVerificationMatchType directionalAccuracy, AddressVerificationMatchType streetAccuracy)
         {
+            // A caller on a worker thread gets the popup built and shown on the UI thread, and
+            // waits there for its answer.
+            Dispatcher ui = System.Windows.Application.Current.Dispatcher;
+            if (!ui.CheckAccess()) return ui.Invoke(() => Show(address, directionalAccuracy, streetAccuracy));
+
             ICheckAddressPopupViewModel vm = _Container.Resolve<ICheckAddressPopupViewModel>();
             AddressCheckerSelected result = new AddressCheckerSelected() { Status = AddressVerificationSelection.Cancel };
             DispatcherFrame frame = new DispatcherFrame();

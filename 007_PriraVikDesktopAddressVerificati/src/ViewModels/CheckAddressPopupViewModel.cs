@@ -208,8 +208,8 @@ namespace PriraVik.Desktop.AddressVerification.ViewModels
                     oa.City = Address.City;
                     oa.Country = Address.Country;
                     oa.DeliveryPointValidation = DeliveryPointValidation.Unknown;
-                    // The original row gets a fresh ID that matches no reply address, so selecting
-                    // it publishes nothing and only hides the window.
+                    // The original row gets a fresh ID that matches no reply address; selecting
+                    // it answers ADDRESS_ORIGINAL.
                     oa.ID = Guid.NewGuid().ToString();
                     oa.OriginalAddress1 = _address.Address1;
                     oa.OriginalAddress2 = _address.Address2;
@@ -406,12 +406,12 @@ namespace PriraVik.Desktop.AddressVerification.ViewModels
 
                             // Set before the window is hidden so the WindowState handler does not
                             // also send a cancel.
-                            _Status = AddressVerificationSelection.Select;
+                            _Status = v.Address.OriginalAddress ? AddressVerificationSelection.ADDRESS_ORIGINAL : AddressVerificationSelection.Select;
 
                             // Sends the reply's own AddressVerificationAddress whose UniqueID
-                            // matches, not the displayed copy. If nothing matches, such as the
-                            // original row, no message is sent and the window just closes.
-                            if (Results != null && Results.Addresses.Count(k => k.UniqueID == v.Address.ID) > 0)
+                            // matches, not the displayed copy; the original row sends no address.
+                            // If nothing else matches, no message is sent and the window just closes.
+                            if (Results != null && (v.Address.OriginalAddress || Results.Addresses.Count(k => k.UniqueID == v.Address.ID) > 0))
                             {
                                 _EventAggregator.GetEvent<AddressFormClosedEvent>().Publish(
                                 new AddressFormClosedPayload()
