@@ -3,11 +3,11 @@ namespace PriraVik.BusinessObjects
     public enum ResidentialType
     {
         Unknown = 0,
-        UNDETERMINED = 5,
+        UNDETERMINED = Unknown,
         Residential = 1,
-        RESIDENTIAL = 6,
+        RESIDENTIAL = Residential,
         Business = 2,
-        Commercial = 7,
+        Commercial = Business,
         BOTH = 3,
         Unavailable = 4
     }

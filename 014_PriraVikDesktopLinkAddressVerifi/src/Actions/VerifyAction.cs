@@ -192,14 +192,14 @@ namespace PriraVik.Desktop.Link.AddressVerification.Actions
                         tmpShiptoAddress.State = shipment.Recipient.State;
 
                         string result = Process(tmpShiptoAddress);
-                        // Only a result equal to ResidentialType.Residential or Commercial as a
-                        // string changes the flag; an "Error: ..." text or any other status keeps
-                        // the recipient's existing value.
-                        if (result == ResidentialType.Residential.ToString())
+                        // Only a result equal to ResidentialType.Residential or Business as
+                        // Process writes it changes the flag; an "Error: ..." text or any other
+                        // status keeps the recipient's existing value.
+                        if (result == ResidentialType.Residential.MemberName().ToUpper())
                         {
                             shipment.Recipient.Residential = true;
                         }
-                        else if (result == ResidentialType.Commercial.ToString())
+                        else if (result == ResidentialType.Business.MemberName().ToUpper())
                         {
                             shipment.Recipient.Residential = false;
                         }
@@ -597,7 +597,7 @@ namespace PriraVik.Desktop.Link.AddressVerification.Actions
             if( reply.Addresses.Count <1 )
                 return "Error: Address results were not returned";
 
-            return reply.Addresses[0].residentialStatus.ToString().ToUpper();
+            return reply.Addresses[0].residentialStatus.MemberName().ToUpper();
         }
 
 
