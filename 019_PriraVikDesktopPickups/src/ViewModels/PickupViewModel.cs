@@ -21,6 +21,8 @@ using PriraVik.Desktop.Pickups.Interfaces;
 using PriraVik.Desktop.Pickups.Models;
 using PriraVik.Desktop.Pickups.Services;
 using PickupModel = PriraVik.BusinessObjects.Pickup.Models.Pickup;
+using Time = PriraVik.BusinessObjects.Shipping.Time;
+using AmPm = PriraVik.BusinessObjects.Shipping.Enums.AmPm;
 
 namespace PriraVik.Desktop.Pickups.ViewModels
 {
@@ -65,6 +67,27 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         }
 
         public CarrierCodeType[] CarrierCodes { get; private set; }
+        public string[] Hours { get; } = Enumerable.Range(1, 12).Select(h => h.ToString("00")).ToArray();
+        public string[] Minutes { get; } = { "00", "15", "30", "45" };
+        public AmPm[] AmPms { get; } = { AmPm.AM, AmPm.PM };
+
+        private Time _ReadyTime, _LatestTime;
+
+        /// <summary>
+        /// The ready and latest times chosen in the hour, minute and AM/PM lists; SetTimes puts
+        /// them on the pickup's ready date before it is sent.
+        /// </summary>
+        public Time ReadyTime
+        {
+            get { return _ReadyTime; }
+            set { _ReadyTime = value; OnPropertyChanged("ReadyTime"); }
+        }
+
+        public Time LatestTime
+        {
+            get { return _LatestTime; }
+            set { _LatestTime = value; OnPropertyChanged("LatestTime"); }
+        }
         public PickupBuildingLocationType[] PackageLocations { get; private set; }
         public BuildingPartCode[] BuildingParts { get; private set; }
 
@@ -183,6 +206,27 @@ namespace PriraVik.Desktop.Pickups.ViewModels
             pickup.CompanyCloseTime = DateTime.Today.AddHours(17);
             pickup.PackageCount = 1;
             CurrentPickup = pickup;
+            ReadyTime = TimeOf(pickup.ReadyTimestamp);
+            LatestTime = TimeOf(pickup.CompanyCloseTime);
+        }
+
+        private static Time TimeOf(DateTime t)
+        {
+            return new Time { Hour = t.ToString("hh"), Minute = (t.Minute / 15 * 15).ToString("00"), AmPm = t.Hour < 12 ? AmPm.AM : AmPm.PM };
+        }
+
+        private static DateTime At(DateTime date, Time t)
+        {
+            return date.Date.AddHours(t.GetHour() % 12 + (t.AmPm == AmPm.PM ? 12 : 0)).AddMinutes(t.GetMinute());
+        }
+
+        /// <summary>
+        /// The date picker sets the ready date; the lists set the ready and latest times on it.
+        /// </summary>
+        private void SetTimes(PickupModel pickup)
+        {
+            pickup.ReadyTimestamp = At(pickup.ReadyTimestamp, ReadyTime);
+            pickup.CompanyCloseTime = At(pickup.ReadyTimestamp, LatestTime);
         }
 
         /// <summary>
@@ -193,6 +237,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         {
             try
             {
+                SetTimes(CurrentPickup);
                 CreatePickupRequest created = PickupsBatchProvider.ToCreatePickupRequest(CurrentPickup);
                 var request = new PickupAvailabilityRequest();
                 request.PickupAddress = created.OriginDetail.PickupLocation.Address;
@@ -203,6 +248,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
                 request.PackageReadyTimeSpecified = true;
                 request.CustomerCloseTime = CurrentPickup.CompanyCloseTime;
                 request.CustomerCloseTimeSpecified = true;
+                request.PickupRequestType = new[] { CurrentPickup.ReadyTimestamp.Date > DateTime.Today ? PickupRequestType.FUTURE_DAY : PickupRequestType.SAME_DAY };
 
                 IWizard wizard = PickupsBatchProvider.ResolveWizard(Container);
                 bool proceed = true;
@@ -237,6 +283,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         public void CreatePickup(PickupScheduleOption option)
         {
             PickupModel pickup = CurrentPickup;
+            SetTimes(pickup);
             if (option != null)
             {
                 pickup.CarrierCode = option.Carrier;
@@ -268,11 +315,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
                     return;
                 }
 
-                pickup.User = Container.Resolve<IUser>().UserName;
-                WebServicesAccount acct = WebServices.GetAccount(Container, Container.Resolve<ICurrentSender>().CurrentSender.AccountNumber);
-                pickup.AccountNumber = acct.AccountNumber;
-                pickup.MeterNumber = acct.Meter;
-                Container.Resolve<IPickupProvider>().Insert(pickup, null, null);
+                PickupsBatchProvider.SavePickup(Container, pickup);
                 NewPickup();
             }
             catch (Exception ex)
