@@ -309,7 +309,7 @@ namespace PriraVik.Pickups.Data.SQLProvider
 						error1.Country = p.Pickup.CountryCode;
 						error1.Company = p.Pickup.CompanyName;
 						error1.Contact = p.Pickup.ContactName;
-						error1.Error = p.Reply.Notifications[0].Message;
+						error1.Error = p.Reply.Notifications.Count > 0 ? p.Reply.Notifications[0].Message : p.Reply.Message;
 						error1.BatchID = p.BatchJobID;
 						error1.BatchTypeID = p.BatchTypeID;
 						error1.InsertDate = DateTime.Now;
@@ -376,7 +376,8 @@ namespace PriraVik.Pickups.Data.SQLProvider
 							else if (pdata is PriraVik.BusinessObjects.Pickup.Events.SaveBatchPickupPayload)
 							{
 								PriraVik.BusinessObjects.Pickup.Events.SaveBatchPickupPayload r = pdata as PriraVik.BusinessObjects.Pickup.Events.SaveBatchPickupPayload;
-								WriteBackBatchError(r);
+								// A booked row is stored as a pickup by the batch; only a failed one is a batch error.
+								if (r.Reply == null || r.Reply.Error) WriteBackBatchError(r);
 							}
 							else
 							{

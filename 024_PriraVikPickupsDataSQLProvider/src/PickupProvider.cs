@@ -207,7 +207,7 @@ namespace PriraVik.Pickups.Data.SQLProvider
             pickupToUpdate.BuildingPart = p.BuildingPart.ToString();
             pickupToUpdate.BuildingPartDescription = p.BuildingPartDescription;
             // Stored as 12-hour text with an AM/PM designator, for example 14:05 becomes "02:05
-            // PM". FormatItem parses it back with Convert.ToDateTime in the current culture.
+            // PM", and its date as PickupDate. FormatItem parses them back into ReadyTimestamp.
             pickupToUpdate.ReadyTimestamp = p.ReadyTimestamp.ToString("hh:mm tt");
             pickupToUpdate.CompanyCloseTime = p.CompanyCloseTime.ToString("hh:mm tt");
             pickupToUpdate.PackageCount = p.PackageCount;
@@ -219,7 +219,7 @@ namespace PriraVik.Pickups.Data.SQLProvider
             pickupToUpdate.Location = p.Location;
             pickupToUpdate.InsertDate = p.InsertDate;
             pickupToUpdate.PickupTime = p.PickupTime;
-            pickupToUpdate.PickupDate = p.PickupDate;
+            pickupToUpdate.PickupDate = p.ReadyTimestamp.ToString("d", CultureInfo.InvariantCulture);
             pickupToUpdate.PackageCount = p.PackageCount;
             pickupToUpdate.User = p.User;
             pickupToUpdate.DestinationCountryCode = p.DestinationCountryCode;
@@ -668,7 +668,9 @@ namespace PriraVik.Pickups.Data.SQLProvider
             if (!String.IsNullOrEmpty(p.ReadyTimestamp))
             {
                 item.ReadyTimestamp = Convert.ToDateTime(p.ReadyTimestamp);
+                if (!String.IsNullOrEmpty(p.PickupDate)) item.ReadyTimestamp = DateTime.Parse(p.PickupDate, CultureInfo.InvariantCulture) + item.ReadyTimestamp.TimeOfDay;
             }
+            item.PickupDate = p.PickupDate;
             if (!String.IsNullOrEmpty(p.CompanyCloseTime))
             {
                 item.CompanyCloseTime = Convert.ToDateTime(p.CompanyCloseTime);

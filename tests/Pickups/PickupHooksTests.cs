@@ -36,6 +36,12 @@ namespace Tests.Pickups
             c.RegisterInstance<IEventAggregator>(events);
             c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
             c.RegisterType<IUserSecurityPermissions, UserSecurityPermissions>();
+            // A booked pickup is stored under the user and the sender's web services account.
+            var sender = new PriraVik.Tests.Engines2.EngineHost().Container;
+            c.RegisterInstance(sender.Resolve<ICurrentSender>());
+            c.RegisterInstance(sender.Resolve<IWebServiceAccounts>());
+            c.RegisterInstance(Stand<PriraVik.Client.Infrastructure.Authentication.IUser>.Of());
+            c.RegisterInstance(Stand<PriraVik.BusinessObjects.Pickup.DataProviders.IPickupProvider>.Of());
             var carrier = new List<string>();
             c.RegisterInstance(Stand<ITransactionStore>.Of(m => Stand<IPickup>.Of(p =>
             {

@@ -4,13 +4,16 @@ using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Pickup;
 using PriraVik.BusinessObjects.Pickup.Events;
+using PriraVik.BusinessObjects.Pickup.DataProviders;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Desktop.Pickups.Models;
 using PriraVik.Desktop.Pickups.Services;
+using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 using PickupModel = PriraVik.BusinessObjects.Pickup.Models.Pickup;
@@ -45,7 +48,10 @@ namespace Tests.Pickups
 
         static (IntegrationBatchReply reply, SaveBatchPickupPayload saved) Run(object engine, PickupModel pickup)
         {
-            var container = new UnityContainer();
+            // A booked row is stored under the user and the sender's web services account.
+            var container = new PriraVik.Tests.Engines2.EngineHost().Container;
+            container.RegisterInstance(Stand<IUser>.Of());
+            container.RegisterInstance(Stand<IPickupProvider>.Of());
             container.RegisterInstance<ITransactionStore>(new Store { Provider = engine });
             var events = new EventAggregator();
             SaveBatchPickupPayload saved = null;

@@ -3,7 +3,7 @@ using Microsoft.Practices.Prism.Events;
 namespace PriraVik.BusinessObjects.Pickup.Events
 {
     /// <summary>
-    /// Published for a batch row that failed; the data provider stores it in the batch error list.
+    /// Published for each batch row; the data provider stores a failed one in the batch error list.
     /// </summary>
     public class SaveBatchPickupEvent : CompositePresentationEvent<SaveBatchPickupPayload>
     {

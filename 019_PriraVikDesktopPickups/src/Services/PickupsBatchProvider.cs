@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Unity;
 using PriraVik.BusinessObjects.Pickup;
+using PriraVik.BusinessObjects.Pickup.DataProviders;
 using PriraVik.BusinessObjects.Pickup.Events;
 using PriraVik.BusinessObjects.Pickup.Integration;
+using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
@@ -17,8 +19,8 @@ namespace PriraVik.Desktop.Pickups.Services
 {
     /// <summary>
     /// The "Pickups Import Batch" provider: each imported row is a Pickup; it is sent as a create
-    /// pickup request through IPickup, and the reply is handed to the database provider with
-    /// SaveBatchPickupEvent. The Link integration's BeforeBatch hook can stop a row; AfterBatch
+    /// pickup request through IPickup; a booked one is stored as a pickup, and the reply is handed
+    /// to the database provider with SaveBatchPickupEvent. The Link integration's BeforeBatch hook can stop a row; AfterBatch
     /// gets its result.
     /// </summary>
     public class PickupsBatchProvider : IIntegrationBatchable
@@ -71,6 +73,7 @@ namespace PriraVik.Desktop.Pickups.Services
             {
                 pickup.SetConfirmationCode(pickupReply.PickupConfirmationNumber);
                 pickup.SetLocation(pickupReply.Location);
+                SavePickup(information.Container, pickup);
             }
 
             reply.Error = pickupReply.Error;
@@ -90,6 +93,18 @@ namespace PriraVik.Desktop.Pickups.Services
                 BatchTypeID = information.UniqueJobID
             });
             return reply;
+        }
+
+        /// <summary>
+        /// Stores a booked pickup under the user and the current sender's account.
+        /// </summary>
+        public static void SavePickup(IUnityContainer container, PickupModel pickup)
+        {
+            pickup.User = container.Resolve<IUser>().UserName;
+            WebServicesAccount acct = WebServices.GetAccount(container, container.Resolve<ICurrentSender>().CurrentSender.AccountNumber);
+            pickup.AccountNumber = acct.AccountNumber;
+            pickup.MeterNumber = acct.Meter;
+            container.Resolve<IPickupProvider>().Insert(pickup, null, null);
         }
 
         /// <summary>
