@@ -5,8 +5,9 @@ namespace PriraVik.BusinessObjects.Tracking
     /// <summary>
     /// The kinds of identifiers a track reply lists for a shipment. The descriptions are the labels
     /// References gives them; the tracking engine (128) matches the carrier's identifier types by
-    /// member name, and CUST_REF, Customer_Reference and ORIGIN_CONSIGNMENT are the names the
-    /// engine and the PELVAVIO tracking use for references that have no property of their own.
+    /// member name; CUST_REF and ORIGIN_CONSIGNMENT are the names the engine and the PELVAVIO
+    /// tracking use for references that have no property of their own, and the PELVAVIO tracking's
+    /// Customer_Reference is CUSTOMER_REFERENCE.
     /// </summary>
     public enum ReturnedTrackingIdenfitiers
     {
@@ -61,7 +62,8 @@ namespace PriraVik.BusinessObjects.Tracking
         [Description("Transportation Control Number")]
         TRANSPORTATION_CONTROL_NUMBER,
         CUST_REF,
-        Customer_Reference,
-        ORIGIN_CONSIGNMENT
+        ORIGIN_CONSIGNMENT,
+        [Description("Customer Reference")]
+        Customer_Reference = CUSTOMER_REFERENCE
     }
 }

@@ -987,7 +987,7 @@ namespace PriraVik.BusinessObjects.Tracking
 
             // Always two decimals followed by the unit name and a period, for example 2.5 kg
             // becomes "2.50 kg.".
-            return Amount.ToString("0.00") + " " + Units.ToString() + ".";
+            return Amount.ToString("0.00") + " " + Units.MemberName() + ".";
         }
     }
 }

@@ -1,15 +1,16 @@
 namespace PriraVik.BusinessObjects.Tracking
 {
     /// <summary>
-    /// Units of a tracked weight. Weight.ToString prints the member name, so each spelling the
-    /// callers use (the engine, 128, and the PELVAVIO tracking, 080) is its own member.
+    /// Units of a tracked weight. The engine (128) and the PELVAVIO tracking (080) spell them their
+    /// own way; each spelling is the member it means, and Weight.ToString prints the member's own
+    /// name.
     /// </summary>
     public enum WeightUnits
     {
         kg,
-        KILOGRAMS,
         POUNDS,
-        KG,
-        LBS
+        KILOGRAMS = kg,
+        KG = kg,
+        LBS = POUNDS
     }
 }

@@ -1,21 +1,21 @@
 namespace PriraVik.BusinessObjects.Tracking.PELVAVIO
 {
     // The settings object (Account.cs) and the tracking screen (080) name these choices
-    // differently; every name they use is its own member, because several of them are sent as
-    // text (ToString) and must keep their own name.
+    // differently; a name that means another member is that member, and the text sent is the
+    // member's own name (EnumNames.MemberName).
 
     /// <summary>
     /// What a PELVAVIO track request searches by.
     /// </summary>
     public enum PELVAVIOTrackingType
     {
-        PELVAVIO_CONSIGNMENT,
         ConsignmentNo,
         ReferenceNo,
         Account,
-        CollectionId,
-        ConsignmentNumbers,
-        CustomerReferences
+        PELVAVIO_CONSIGNMENT = ConsignmentNo,
+        ConsignmentNumbers = ConsignmentNo,
+        CustomerReferences = ReferenceNo,
+        CollectionId = Account
     }
 
     /// <summary>
@@ -23,12 +23,12 @@ namespace PriraVik.BusinessObjects.Tracking.PELVAVIO
     /// </summary>
     public enum MarketType
     {
-        DOMESTIC,
-        Domestic,
-        International,
-        Import,
         D,
-        O
+        O,
+        Import,
+        DOMESTIC = D,
+        Domestic = D,
+        International = O
     }
 
     /// <summary>
@@ -36,12 +36,12 @@ namespace PriraVik.BusinessObjects.Tracking.PELVAVIO
     /// </summary>
     public enum PELVAVIOReferenceTrackingType
     {
-        NONE,
         NotSent,
         SenderAccount,
         SelectedAccount,
         ManualAccount,
-        Shipment
+        Shipment,
+        NONE = NotSent
     }
 
     /// <summary>
@@ -61,9 +61,9 @@ namespace PriraVik.BusinessObjects.Tracking.PELVAVIO
     /// </summary>
     public enum DetailType
     {
-        SUMMARY,
-        COMPLETE,
         Summary,
-        Complete
+        Complete,
+        SUMMARY = Summary,
+        COMPLETE = Complete
     }
 }

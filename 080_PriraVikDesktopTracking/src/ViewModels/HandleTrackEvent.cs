@@ -803,11 +803,11 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                             request.SearchCriteria.OriginCountry=t.OriginCountryCode;
                             if (t.IsDomestic)
                             {
-                                request.SearchCriteria.MarketType=PELVAVIO.MarketType.Domestic.ToString();
+                                request.SearchCriteria.MarketType=PELVAVIO.MarketType.Domestic.MemberName();
                             }
                             else
                             {
-                                request.SearchCriteria.MarketType=PELVAVIO.MarketType.International.ToString();
+                                request.SearchCriteria.MarketType=PELVAVIO.MarketType.International.MemberName();
                             }
                             request.LevelOfDetail=AddDetailElement(request.LevelOfDetail);
                         }

@@ -1780,7 +1780,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             }
             else
             {
-                lod.Summary = SelectedLevelOfDetail.ToString();
+                lod.Summary = SelectedLevelOfDetail.MemberName();
             }
 
             return lod;
@@ -1793,7 +1793,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
         {
             r = new Search();
             // The market type is sent as its enum name, "D" or "O".
-            r.MarketType = SelectedMarketType.ToString();
+            r.MarketType = SelectedMarketType.MemberName();
             r.OriginCountry = SelectedOriginCountry.Code;
 
             switch (SelectedPELVAVIOTrackingType)
@@ -1960,21 +1960,15 @@ namespace PriraVik.Desktop.Tracking.ViewModels
 
 
 
-            // Both values are decrypted on every request, even when the entered values will be
-            // used in their place.
-            string encryptUsername = encManager.DecryptTextRijndael("EXPRESSCONNECT_USERNAME", "ENCRYPTED_USERNAME_PLACEHOLDER");
-            string encryptPwd = encManager.DecryptTextRijndael("EXPRESSCONNECT_PASSWORD", "ENCRYPTED_PASSWORD_PLACEHOLDER");
-
-
-            // Only an empty string falls back to the decrypted default. A null user name is passed
-            // on as it is. The same applies to the password below.
+            // Only an empty string falls back to the decrypted default, which is decrypted only
+            // then. A null user name is passed on as it is. The same applies to the password below.
             if (TrackUserName == "")
-                Username = encryptUsername;
+                Username = encManager.DecryptTextRijndael("EXPRESSCONNECT_USERNAME", "ENCRYPTED_USERNAME_PLACEHOLDER");
             else
                 Username = TrackUserName;
 
             if (TrackPwd == "")
-                Password = encryptPwd;
+                Password = encManager.DecryptTextRijndael("EXPRESSCONNECT_PASSWORD", "ENCRYPTED_PASSWORD_PLACEHOLDER");
             else
                 Password = TrackPwd;
 
