@@ -10,7 +10,17 @@ namespace PELVAVIO.Shipping.DataProvider
     public partial class PELVAVIOShippingProvider
     {
         /// <summary>
-        /// Narrows a shipment query by one search criterion, as GetAsync applies each criterion in
+        /// Narrows a shipment query by every criterion of a search: GetAsync returns the rows that meet them all.
+        /// </summary>
+        private IQueryable<PELVAVIOShipmentItem> addSearchFilters(IQueryable<PELVAVIOShipmentItem> query, System.Collections.Generic.List<ShipmentSearchCriteria> criteria)
+        {
+            foreach (ShipmentSearchCriteria criterion in criteria)
+                query = addSearchFilters(query, criterion);
+            return query;
+        }
+
+        /// <summary>
+        /// Narrows a shipment query by one search criterion, as the search above applies each criterion in
         /// turn: text fields compare upper-cased (and trimmed, except for Contains) with the
         /// criterion's qualifier; ShipDate and ShipDateEnd give the first and last ship date;
         /// Status compares the stored status name; UserID and GroupID the owner. Fields the shipment
@@ -50,6 +60,19 @@ namespace PELVAVIO.Shipping.DataProvider
                 case SearchType.UserID:
                     int user;
                     return int.TryParse(value, out user) ? query.Where(e => e.UserID == user) : query;
+                case SearchType.ShipmentServiceTypeGrouping:
+                    // As the history search of the shipments without XML: All adds no filter.
+                    SearchServiceGroupingType grouping;
+                    if (!Enum.TryParse(value, true, out grouping)) return query;
+                    switch (grouping)
+                    {
+                        case SearchServiceGroupingType.Domestic: return query.Where(e => e.Domestic == true && e.ShipmentType.ToUpper() != "RETURN" && e.ShipmentType.ToUpper() != "RALRINIA");
+                        case SearchServiceGroupingType.International: return query.Where(e => e.Domestic == false && e.ShipmentType.ToUpper() != "RETURN" && e.ShipmentType.ToUpper() != "RALRINIA");
+                        case SearchServiceGroupingType.OutboundOnly: return query.Where(e => e.ShipmentType.ToUpper() != "RETURN" && e.ShipmentType.ToUpper() != "RALRINIA");
+                        case SearchServiceGroupingType.RalriNia: return query.Where(e => e.ShipmentType.ToUpper() == "RALRINIA");
+                        case SearchServiceGroupingType.Returns: return query.Where(e => e.ShipmentType.ToUpper() == "RETURN");
+                        default: return query;
+                    }
                 case SearchType.GroupID:
                     int group;
                     return int.TryParse(value, out group) ? query.Where(e => e.GroupID == group) : query;

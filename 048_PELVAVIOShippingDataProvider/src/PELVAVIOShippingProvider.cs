@@ -276,12 +276,12 @@ namespace PELVAVIO.Shipping.DataProvider
                 }
                 else
                 {
-                    foreach (var criterion in criteria)
+                    // Each scope's query meets all the criteria together.
                     {
                         if (returnGlobals)
                         {
                             var query = db.PELVAVIOShipmentItems.Where(a => a.UserID == null && a.GroupID == null);
-                            query = addSearchFilters(query, criterion);
+                            query = addSearchFilters(query, criteria);
                             var results = await query.ToListAsync();
                             if (results != null)
                             {
@@ -295,7 +295,7 @@ namespace PELVAVIO.Shipping.DataProvider
                         if (User.HasValue && User.Value > -1)
                         {
                             var query = db.PELVAVIOShipmentItems.Where(a => a.UserID == User.Value && a.GroupID == null);
-                            query = addSearchFilters(query, criterion);
+                            query = addSearchFilters(query, criteria);
                             var results = await query.ToListAsync();
                             if (results != null)
                             {
@@ -308,7 +308,7 @@ namespace PELVAVIO.Shipping.DataProvider
                         if (Groups != null && Groups.Count > 0)
                         {
                             var query = db.PELVAVIOShipmentItems.Where(a => a.UserID == null && a.GroupID != null && Groups.Contains(a.GroupID.Value));
-                            query = addSearchFilters(query, criterion);
+                            query = addSearchFilters(query, criteria);
                             var results = await query.ToListAsync();
                             if (results != null)
                             {
