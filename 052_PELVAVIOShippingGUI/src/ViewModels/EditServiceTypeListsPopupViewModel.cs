@@ -202,11 +202,13 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             ContentTypes = PELVAVIO.Shipping.GUI.Models.EnumHelper.GetEnumList(typeof(CommodityDocuments));
             EntityTypes = new List<PELVAVIOAccountType>();
             BlockedServices = new ObservableCollection<PELVAVIOServiceOfferings>();
-            EntityTypes.Add(PELVAVIOAccountType.Consignme);
-            EntityTypes.Add(PELVAVIOAccountType.Delivery);
+            // The entities that have an EDI entity code.
+            EntityTypes.Add(PELVAVIOAccountType.ExpressDomesticGL);
+            EntityTypes.Add(PELVAVIOAccountType.UK_National);
+            EntityTypes.Add(PELVAVIOAccountType.ExpressInternationalGL);
 
-            // EntityTypes holds only Consignme and Delivery, so this lookup for Unknown yields the
-            // enum default rather than an entry from the list.
+            // EntityTypes holds no NONE, so this lookup yields the enum default rather than an
+            // entry from the list.
             CurrentService.EntityType = EntityTypes.FirstOrDefault(k => k == PELVAVIOAccountType.NONE);
 
             // The services are resolved here, but the stored lists are read only when the window

@@ -33,8 +33,6 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
 			PELVAVIOClickAccount = 25,
 			// Names 052's screens use.
 			DHL = 26,
-			Import = 27,
-			Consignme = 28,
-			Delivery = 29
+			Import = 27
 		}
 }
