@@ -385,10 +385,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             }
             else
             {
-                // The filter keeps responses whose Error is null, and any match sets
+                // The filter keeps responses that carry an Error, and any match sets
                 // Printing_Failed. A null responses list throws here, so callers pass an empty
                 // list instead.
-                List<PrintResponse> errorResponses = responses.FindAll(k => k.Error == null);
+                List<PrintResponse> errorResponses = responses.FindAll(k => k.Error != null);
 
                 if (errorResponses != null && errorResponses.Count > 0)
                 {
