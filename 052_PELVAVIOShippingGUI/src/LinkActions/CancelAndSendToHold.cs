@@ -166,6 +166,8 @@ namespace PELVAVIO.Shipping.GUI.LinkActions
             var obj = Values["Object"];
             if (obj == null || obj.GetType() != typeof(Shipment)) return;
             var shipment = (Shipment)obj;
+            // Sent to hold, as the screen's Save stores it.
+            shipment.Status = BusinessObjects.ShipmentStatus.Hold;
             var user = _Container.Resolve<IUser>();
             if (user != null && user.IsAuthenticated)
             {
