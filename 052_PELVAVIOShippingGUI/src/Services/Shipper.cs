@@ -20,8 +20,8 @@ namespace PELVAVIO.Shipping.GUI
     }
 
     /// <summary>
-    /// One argument of a shipper call: a shipment, a free parameter (the screen's form shipment)
-    /// or the printers.
+    /// One argument of a shipper call: a shipment, a free parameter (the screen's form shipment, or
+    /// whether all is printed) or the printers.
     /// </summary>
     public class MethodParameter
     {
@@ -98,7 +98,9 @@ namespace PELVAVIO.Shipping.GUI
                 return messages;
             }
             shipment.Documents.UserSelectedPrintedDocuments = false;
-            _EventAggregator.GetEvent<PrintDocuments>().Publish(new PrintDocumentsPayload { shipment = shipment, PrintAll = true });
+            // A bool parameter says whether all is printed (without it, all is); else the screen offers the choice.
+            bool printAll = parameters.Select(p => p.Parameter).OfType<bool>().DefaultIfEmpty(true).First();
+            _EventAggregator.GetEvent<PrintDocuments>().Publish(new PrintDocumentsPayload { shipment = shipment, PrintAll = printAll });
             return messages;
         }
     }

@@ -255,6 +255,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         List<MethodParameter> list = new List<MethodParameter>();
                         list.Add(mp);
                         list.Add(mpPrinter);
+                        list.Add(new MethodParameter { Parameter = printAll });
 
                         returnMessages = sh.Ship(list);
                     }
