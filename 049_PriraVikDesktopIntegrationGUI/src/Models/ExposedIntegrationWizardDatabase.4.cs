@@ -346,7 +346,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 // is created.
                 if (mappings.Mapping.StartingTemplateDatabaseID > -1)
                 {
-                    o = GetTemplateMapping(mappings);
+                    o = GetTemplateMapping(mappings, _BatchOverwriteTemplateID);
                 }
             }
             var theDAT = this._Container.Resolve<ISavedScriptsAndTranslationService>();

@@ -100,6 +100,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             }
             finally
             {
+                _BatchOverwriteTemplateID = null;
                 _EventAggregator.GetEvent<BatchComplete>().Publish(new BatchCompleteEventArgs()
                 {
                     JobID = jobID,
@@ -112,10 +113,14 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             }
         }
 
+        // The template the batch's settings choose instead of the mapping's starting one.
+        private int? _BatchOverwriteTemplateID;
+
         private void RunBatch(string jobID, object additionalSettings, string fileName)
         {
             Log("[Integration Process Batch: " + jobID + "]");
             _BatchJobID = jobID;
+            _BatchOverwriteTemplateID = GetOverwriteTemplateID(additionalSettings);
             _BatchCancel = false;
             _BatchCancelToken = new CancellationTokenSource();
             _BatchRowCount = 0;
