@@ -317,13 +317,14 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
                         reply.ReplyMessages.Add(new PELVAVIOMessage(message, MessageType.Error));
 
-                        // Label types are OutboundLabel, ReturnLabel, RalriNiaLabel, RalriNiaLabelPod
-                        // and ReturnLabelPod. An error on any of them marks the whole shipment
+                        // Label types are OutboundLabel, ReturnLabel, RalriNiaLabel, RalriNiaLabelPod,
+                        // ReturnLabelPod and the address label. An error on any of them marks the whole shipment
                         // failed and stops handling the remaining responses. Errors on other
                         // documents are only reported.
                         if (!(r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS &&
                             r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL &&
                             r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL &&
+                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ADDRESSLABEL &&
                             r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL) ||
                             r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL)
                         {
@@ -339,6 +340,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                         if (!(r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS &&
                             r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL &&
                             r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL &&
+                            r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ADDRESSLABEL &&
                             r.DocumentType != PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL) ||
                             r.DocumentType == PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL)
                         {
@@ -614,7 +616,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
         }
 
         /// <summary>
-        /// Only the label types map to label printers. ReturnLabelPod has its own printer, and
+        /// Only the label types (the address label on the label printer) map to label printers. ReturnLabelPod has its own printer, and
         /// RalriNiaLabelPod has none here.
         /// </summary>
         private PELVAVIO.Shipping.BusinessObjects.LabelPrinter DetermineLabelPrinter(PELVAVIO.Shipping.BusinessObjects.Printer printers, PELVAVIO.Shipping.BusinessObjects.Print.DocumentType documentType)
@@ -624,6 +626,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             {
                 case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LAROSELABEL:
                 case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.LABELS:
+                case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.ADDRESSLABEL:
                     selected = printers.LabelPrinter;
                     break;
                 case PELVAVIO.Shipping.BusinessObjects.Print.DocumentType.RETURNLABEL:
