@@ -377,9 +377,8 @@ namespace PELVAVIO.Shipping.GUI.Models
         }
 
         /// <summary>
-        /// The account number is read from and written to the address of whoever pays. Third-party
-        /// payment reads as an empty string. A set is ignored for any payer other than Sender or
-        /// Receiver.
+        /// The account number is read from and written to the address of whoever pays. A set is
+        /// ignored for any payer other than Sender or Receiver.
         /// </summary>
         public string AccountNumber
         {
@@ -387,8 +386,6 @@ namespace PELVAVIO.Shipping.GUI.Models
             {
                 switch (this.PaymentType)
                 {
-                    case PaymentTypes.ThirdParty:
-                        return "";
                     case PaymentTypes.RECIEVER:
                         if (this.Recipient != null && this.Recipient.AccountNumber != null)
                             return this.Recipient.AccountNumber;

@@ -170,12 +170,9 @@ namespace PELVAVIO.Shipping.GUI.TypeConverters
 					shipment.PaymentType.AccountNumber = guiShipmentCopy.AccountNumber;
 					shipment.PaymentType.PaymentType = guiShipmentCopy.PaymentType;
 					// Mirrors ConvertFrom: the account type is read back from Sender for Collect
-					// and from Recipient for ThirdParty.
+					// (ThirdParty is the same receiver payment).
 					switch (shipment.PaymentType.PaymentType)
 					{
-						case PaymentTypes.ThirdParty:
-							shipment.PaymentType.AccountType = guiShipmentCopy.Recipient.AccountType;
-							break;
 						case PaymentTypes.RECIEVER:
 							shipment.PaymentType.AccountType = guiShipmentCopy.Sender.AccountType;
 							break;

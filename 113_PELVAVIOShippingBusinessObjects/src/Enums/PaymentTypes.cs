@@ -16,8 +16,12 @@ namespace PELVAVIO.Shipping.BusinessObjects.Enums
         [PELVAVIOConversion("R")]
         [Description("Receiver")]
         RECIEVER = 20,
-        // Names 052's screens use.
-        ThirdParty = 21,
-        Other = 22
+        // Names 052's screens use: the receiver's account pays (each group receiver's for Other).
+        [PELVAVIOConversion("R")]
+        [Description("Receiver")]
+        ThirdParty = RECIEVER,
+        [PELVAVIOConversion("R")]
+        [Description("Receiver")]
+        Other = RECIEVER
     }
 }
