@@ -214,6 +214,91 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>
+        /// A fresh small-package screen offers the small-package services, and the one picked is
+        /// quoted.
+        /// </summary>
+        [Fact]
+        public void ASmallPackageScreenOffersItsServicesAndQuotesThePickedOne()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.StandardOvernight, 30m, 35m, new DateTime(2024, 5, 3)));
+            var screen = Screen(new UnityContainer(), engine);
+            var us = new Country { Code = "US", Name = "United States" };
+            screen.ScreenInformation.SelectedSenderCountry = us;
+            screen.ScreenInformation.SelectedRecipientCountry = us;
+            screen.ScreenInformation.RecipientZip = "10001";
+            screen.ScreenInformation.SelectedShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Package;
+            screen.Packages[0].Weight = 4.5m;
+
+            Assert.Contains(ServiceType.StandardOvernight, screen.ScreenCollections.ServiceTypes);
+            Assert.DoesNotContain(ServiceType.OneDayFreight, screen.ScreenCollections.ServiceTypes);
+            screen.ScreenInformation.SelectedServiceType = ServiceType.StandardOvernight;
+            screen.QuoteCommandExecute(null).Wait();
+
+            Assert.Equal(ServiceType.StandardOvernight, engine.Asked.Service);
+        }
+
+        /// <summary>
+        /// A percentage handling charge set on the screen keeps the engine's reply and adds its
+        /// share of the total charge.
+        /// </summary>
+        [Fact]
+        public void APercentageHandlingChargeKeepsTheReplyAndAddsTheCharge()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            var reply = RateFromShippingTests.Reply(ServiceType.PriorityOvernight, 40m, 50m, new DateTime(2024, 5, 3));
+            engine.Replies.Add(reply);
+            var c = new UnityContainer();
+            var screen = Screen(c, engine);
+            var events = c.Resolve<IEventAggregator>();
+            RateAllPopupViewModel popup = null;
+            events.GetEvent<OpenPopupWindow>().Subscribe(vm => popup = vm as RateAllPopupViewModel, true);
+            var us = new Country { Code = "US", Name = "United States" };
+            screen.ScreenInformation.SelectedSenderCountry = us;
+            screen.ScreenInformation.SelectedRecipientCountry = us;
+            screen.ScreenInformation.RecipientZip = "10001";
+            screen.ScreenInformation.SelectedServiceType = ServiceType.PriorityOvernight;
+            screen.Packages[0].Weight = 4.5m;
+            // What the handling charge popup's OK publishes.
+            events.GetEvent<PriraVik.Desktop.Rating.Events.UpdateHandlingChargeEvent>().Publish(new PriraVik.Rating.BusinessObjects.Models.HandlingCharge { HandlingChargeType1 = HandlingChargeType.Percentage_Of_Total_Charge, HandlingChargeAmount1 = 10m });
+
+            screen.QuoteCommandExecute(null).Wait();
+
+            Assert.True(SpinWait.SpinUntil(() => popup != null, TimeSpan.FromSeconds(30)));
+            var line = popup.Items.Single(i => i.Reply != null);
+            Assert.Same(reply, line.Reply);
+            Assert.Equal(4m, line.Charges.NetCharge.TotalCustomerHandlingCharge);
+        }
+
+        /// <summary>A commodity added on the Commodities tab goes out in 026's rate request.</summary>
+        [Fact]
+        public void ACommodityOnTheTabReachesTheRateRequest()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.PriraVikInternationalPriority, 80m, 90m, new DateTime(2024, 5, 3)));
+            var screen = Screen(new UnityContainer(), engine);
+            screen.ScreenInformation.SelectedSenderCountry = new Country { Code = "US", Name = "United States" };
+            screen.ScreenInformation.SelectedRecipientCountry = new Country { Code = "CA", Name = "Canada" };
+            screen.ScreenInformation.RecipientZip = "K1A0B1";
+            screen.ScreenInformation.SelectedServiceType = ServiceType.PriraVikInternationalPriority;
+            screen.Packages[0].Weight = 4.5m;
+            Assert.True(SpinWait.SpinUntil(() => screen.TabCommoditiesEnabled, TimeSpan.FromSeconds(30)));
+            screen.TabCommoditesSelected = true;
+            screen.SelectedCommodityCode = "widget";
+            screen.CurrentCommodity.Country = new Country { Code = "US", Name = "United States" };
+            screen.CurrentCommodity.Description = "Steel widget";
+            screen.CurrentCommodity.UnitOfMeasure = UnitOfMeasure.DOZ;
+            screen.CurrentCommodity.UnitValue = 2.5m;
+            screen.CommodityAddCommand.Execute(null);
+
+            screen.QuoteCommandExecute(null).Wait();
+
+            var account = new WebServicesAccount { AccountNumber = "123456789", Meter = "998877", UserKey = "key", UserPassword = "pw" };
+            var request = new PriraVik.Rating.WebServices.WebServicesRateRequestBuilder().CreateRateRequest(account, engine.Asked);
+            Assert.Equal("Steel widget", Assert.Single(request.RequestedShipment.CustomsClearanceDetail.Commodities).Description);
+        }
+
+        /// <summary>
         /// The freight spot quote asks for its licence agreement until the user accepts it; once
         /// accepted on this machine, Quote goes on to the quote.
         /// </summary>

@@ -72,7 +72,6 @@ namespace PriraVik.Desktop.Rating.Models
         private bool _IsRecipientOnBottomFSQ;
         private bool _RateRequireDimensions;
         private bool _InternationalDocuments;
-        private bool _InternationalCommodities;
 
         /// <summary>What the rates screen rates: package, express freight, LTL freight or a freight box.</summary>
         public PriraVik.Rating.BusinessObjects.Enums.ShipmentType SelectedShipmentType
@@ -376,11 +375,10 @@ namespace PriraVik.Desktop.Rating.Models
             set { _InternationalDocuments = value; OnPropertyChanged("InternationalDocuments"); }
         }
 
-        /// <summary>True when the international shipment holds commodities.</summary>
+        /// <summary>True when the international shipment holds commodities: those added on the Commodities tab.</summary>
         public bool InternationalCommodities
         {
-            get { return _InternationalCommodities; }
-            set { _InternationalCommodities = value; OnPropertyChanged("InternationalCommodities"); }
+            get { return Items != null && Items.CommoditiesInRequest != null && Items.CommoditiesInRequest.Count > 0; }
         }
     }
 }

@@ -74,13 +74,13 @@ namespace PriraVik.Desktop.Rating.ViewModels
         #endregion
 
         /// <summary>
-        /// Fills the type list with every value of HandlingChargeType in declaration order; adding
+        /// Fills the type list with each value of HandlingChargeType once, in order; adding
         /// to the existing list raises no change notification of its own.
         /// </summary>
         private void LoadScreenEvents()
         {
             this.HandlingChargeTypes.Clear();
-            foreach (var item in Enum.GetValues(typeof(HandlingChargeType)))
+            foreach (var item in PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(HandlingChargeType)))
             {
                 this.HandlingChargeTypes.Add((HandlingChargeType)item);
             }            

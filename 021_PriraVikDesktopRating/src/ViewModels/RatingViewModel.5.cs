@@ -240,10 +240,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
             {
                 Shipment.Packages.Clear();
 
-                // Single rating takes the first mapped package as the shipment totals and returns
+                // Single (package) rating takes the first mapped package as the shipment totals and returns
                 // early. Special services and handling charge are therefore never applied in
                 // single mode.
-                if (ScreenInformation.SelectedRatingType == RatingType.Single)
+                if (ScreenInformation.SelectedRatingType == RatingType.Single || ScreenInformation.SelectedRatingType == RatingType.Package)
                 {
                     ScreenInformation.TotalNumberOfPackages = value.Packages[0].NumberOfPackages;
                     ScreenInformation.TotalActualWeight = Convert.ToDecimal(value.Packages[0].Weight);
@@ -251,7 +251,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     ScreenInformation.TotalDeclaredValueAmount = value.Packages[0].SpecialServices.DeclaredValueAmount;
                     return;
                 }
-                else if (ScreenInformation.SelectedRatingType == RatingType.Multiple)
+                else if (ScreenInformation.SelectedRatingType == RatingType.Multiple || ScreenInformation.SelectedRatingType == RatingType.PackageGroup
+                         || ScreenInformation.SelectedRatingType == RatingType.LTLFreightGroup)
                 {
                     // Multiple rating builds exactly one RatingPackage. Each pass of the loops
                     // below overwrites it, so the last mapped line wins.
@@ -336,7 +337,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             package.DeclaredValueAmount = item.SpecialServices.DeclaredValueAmount;
                             package.IsDryIce = item.SpecialServices.IsDryIce;
                             package.IsNonStandardPackaging = item.SpecialServices.IsNonStandardPackaging;
-                            package.SelectedDangerousGoods = item.SpecialServices.DangerousGoodsType.ToString().Replace("_", " ");
+                            package.SelectedDangerousGoods = PriraVik.BusinessObjects.EnumNames.MemberName(item.SpecialServices.DangerousGoodsType).Replace("_", " ");
 
                             // Dimensions are skipped for car rental returns, and apply only when
                             // the selected package type name contains PACKAGING.

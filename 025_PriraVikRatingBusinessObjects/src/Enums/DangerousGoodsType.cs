@@ -15,11 +15,11 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Inaccessible Dangerous Goods")] Inaccessible_Dangerous_Goods = 3,
         [Description("Accessible Dangerous Goods")] Accessible_Dangerous_Goods = 4,
         // Names that the rates screen (021) uses.
-        BATTERIES_ACCESSIBLE = 5,
-        BATTERIES_CONTAINED = 6,
-        DANGEROUSGOODSTYPE = 7,
-        AccessibleDryIce = 8,
-        InAccessibleDryIce = 9,
+        [Description("Accessible Dangerous Goods")] BATTERIES_ACCESSIBLE = Accessible_Dangerous_Goods,
+        [Description("Inaccessible Dangerous Goods")] BATTERIES_CONTAINED = Inaccessible_Dangerous_Goods,
+        [Description("Hazmat")] DANGEROUSGOODSTYPE = Hazmat,
+        [Description("Accessible Dangerous Goods")] AccessibleDryIce = Accessible_Dangerous_Goods,
+        [Description("Inaccessible Dangerous Goods")] InAccessibleDryIce = Inaccessible_Dangerous_Goods,
         UnKnown = 10
     }
 }

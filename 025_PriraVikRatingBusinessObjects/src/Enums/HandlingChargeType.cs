@@ -19,8 +19,11 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Percentage Of Freight Charge")]
         Percentage_Of_Freight_Charge = 5,
         // Names that the rates screen (021) uses.
-        Percentage = 6,
-        PercentageListRatePackage = 7,
-        PercentageNetFreightPackage = 8
+        [Description("Percentage Of Total Charge")]
+        Percentage = Percentage_Of_Total_Charge,
+        [Description("Percentage Of Total Charge")]
+        PercentageListRatePackage = Percentage_Of_Total_Charge,
+        [Description("Percentage Of Freight Charge")]
+        PercentageNetFreightPackage = Percentage_Of_Freight_Charge
     }
 }

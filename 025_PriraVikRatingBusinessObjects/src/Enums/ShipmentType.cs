@@ -20,8 +20,10 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         // The rates screen (021) names these kinds. They are separate codes, not bits: they start at 16 so none equals a mix of the four bits above.
         Basic = 16,
         CarRentalReturn = 17,
-        DOMESTIC_POUND = 18,
-        DOMESTIC_WEIGHT = 19,
+        [Description("LTL Freight")]
+        DOMESTIC_POUND = LTL_Freight,
+        [Description("Small Package")]
+        DOMESTIC_WEIGHT = Package,
         Dimensional = 20,
         [Description("Express Freight")]
         Express = Express_Freight,
@@ -40,13 +42,16 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         INTERNATIONAL_POUND = 30,
         [Description("LTL Freight")]
         LTL = LTL_Freight,
-        LTLFreightDomestic = 32,
+        [Description("LTL Freight")]
+        LTLFreightDomestic = LTL_Freight,
         [Description("Express Freight")]
         LTLFreightExpGroup = Express_Freight,
-        LTLFreightGround = 34,
+        [Description("Small Package")]
+        LTLFreightGround = Package,
         [Description("LTL Freight")]
         LTLFreightGroup = LTL_Freight,
-        MULTI_WEIGHT = 36,
+        [Description("Express Freight")]
+        MULTI_WEIGHT = Express_Freight,
         Multiple = 37,
         NONE = 38,
         None = 39,

@@ -20,6 +20,8 @@ namespace PriraVik.Rating.BusinessObjects.Models
             FormattedOneRate = string.Empty;
             FormattedNetQuoteNbr = string.Empty;
             FormattedListQuoteNbr = string.Empty;
+            // A line made without a reply (a call-for-availability line) has empty charges.
+            Charges = new Charges();
         }
 
         /// <param name="reply">The reply the line shows.</param>
