@@ -60,6 +60,9 @@ namespace PriraVik.Tests.Shipping022
 
                 Assert.True(done.Wait(20000));
                 Assert.Equal("794600000002", Assert.Single(found).TrackingNumber);
+                // The void goes with the row's service, from which the engine takes the tracking type.
+                Assert.True(SpinWait.SpinUntil(() => s.Engine.Deleted.Count == 1, 10000));
+                Assert.Equal(ServiceType.Ground, s.Engine.Deleted[0].Service);
             }
             finally
             {

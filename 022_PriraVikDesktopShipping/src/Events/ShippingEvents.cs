@@ -67,5 +67,8 @@ namespace PriraVik.Desktop.Shipping.Events
         public string MasterTrackingNumber { get; set; }
         public string TrackingNumber { get; set; }
         public string AccountNumber { get; set; }
+        // The row's service and ship date, from which the engine tells the tracking number's type.
+        public ServiceType Service { get; set; }
+        public System.DateTime ShipDate { get; set; } = System.DateTime.Today;
     }
 }

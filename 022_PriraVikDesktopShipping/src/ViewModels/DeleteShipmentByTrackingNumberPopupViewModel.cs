@@ -293,6 +293,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 							ds.MasterTrackingNumber = shipment.MasterTrackingNumber;
 							ds.TrackingNumber = shipment.TrackingNumber;
 							ds.AccountNumber = shipment.AccountNumber;
+							ds.Service = shipment.ServiceType;
+							ds.ShipDate = shipment.ShipDate;
 							shipmentToDelete.Add(ds);
 						}
 					}
@@ -496,6 +498,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 						ds.MasterTrackingNumber = this.Shipments[0].MasterTrackingNumber;
 						ds.TrackingNumber = this.Shipments[0].TrackingNumber;
 						ds.AccountNumber = this.Shipments[0].AccountNumber;
+						ds.Service = this.Shipments[0].Service;
+						ds.ShipDate = this.Shipments[0].ShipDate;
 						shipmentToDelete.Add(ds);
 						_EventAggregator.GetEvent<DeleteShipmentOrPackageEvent>().Publish(shipmentToDelete);
 						this.WindowState = PopupWindowState.Minimized;
@@ -544,6 +548,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 							ds.MasterTrackingNumber = shipment.MasterTrackingNumber;
 							ds.TrackingNumber = shipment.TrackingNumber;
 							ds.AccountNumber = shipment.AccountNumber;
+							ds.Service = shipment.Service;
+							ds.ShipDate = shipment.ShipDate;
 							shipmentToDelete.Add(ds);
 						}
 						_EventAggregator.GetEvent<DeleteShipmentOrPackageEvent>().Publish(shipmentToDelete);

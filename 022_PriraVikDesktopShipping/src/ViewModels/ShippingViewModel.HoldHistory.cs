@@ -73,7 +73,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             AccountNumber = row.AccountNumber,
                             MeterNumber = row.MeterNumber,
                             CountryCode = row.Country,
-                            Service = row.ServiceType
+                            Service = row.ServiceType,
+                            ShipDate = row.ShipDate
                         }
                     };
                     _EventAggregator.GetEvent<OpenPopupWindow>().Publish(vm);

@@ -1075,6 +1075,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 ds.MasterTrackingNumber = item.MasterTrackingNumber;
                 ds.TrackingNumber = item.TrackingNumber;
                 ds.AccountNumber = item.AccountNumber;
+                ds.Service = item.Service;
+                ds.ShipDate = item.ShipDate;
                 DeleteReply reply = engine.DeleteShipment(ds);
                 if (reply != null && reply.Error)
                 {
