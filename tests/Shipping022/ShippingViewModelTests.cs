@@ -447,11 +447,14 @@ namespace PriraVik.Tests.Shipping022
             vm.AddLTLLineItemCommand.Execute(null);
             vm.LTLPickup.IsEnabled = true;
             vm.LTLPickup.ContactName = "Dock";
+            vm.CurrentSender.LTLAccountNumber = "700700700";
             ShipKey(s);
 
             var shipped = Assert.Single(s.Engine.Shipped);
             Assert.Equal(ServiceType.PriraVikFreightEconomy, shipped.Service);
             Assert.Equal(500, Assert.Single(shipped.LTL.LineItems).Weight);
+            // Without the billing address dialog the shipper pays, on its freight account.
+            Assert.Equal("700700700", shipped.LTL.BillingAddress.AccountNumber);
             var pickup = Assert.Single(asked);
             Assert.Same(shipped, pickup.Shipment);
             Assert.Equal("Dock", pickup.ContactName);

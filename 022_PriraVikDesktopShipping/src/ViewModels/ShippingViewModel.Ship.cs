@@ -141,6 +141,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             l.PayorRoleType = LTLPayorRoleType;
             l.ShipmentTerms = LTLPaymentType;
             if (LTL.BillingAddress != null) l.BillingAddress = LTL.BillingAddress;
+            else if ((LTL.ShippingAddress ?? CurrentSender) != null) l.BillingAddress = LTLShipperBillingAddress(LTL.ShippingAddress ?? CurrentSender);
             l.LineItems = LTLLineItems.ToList();
             l.SpecialServices = LTLSpecialServices;
             l.BOLFormat = LTLBOLType;
@@ -151,6 +152,21 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             l.ExcessLiabilityAmount = LTLExcessLiabilityAmount ?? 0;
             l.GoodsType = _LTLGoodsType;
             l.TotalHandlingUnits = LTLTotalHandlingUnits;
+        }
+
+        /// <summary>
+        /// The shipper's freight billing address, as 021's MapLTLBillingAddress fills it: the first
+        /// additional account's number and billing address (its shipping address where a field is
+        /// empty), else the sender's own address with its LTL account.
+        /// </summary>
+        private static RecipientAddress LTLShipperBillingAddress(Sender s)
+        {
+            if (s.AdditionalAccounts == null || s.AdditionalAccounts.Count < 1)
+                return new RecipientAddress { AccountNumber = s.LTLAccountNumber ?? "", CompanyName = s.Company, Address1 = s.Address1, City = s.City, State = s.State, Zip = s.PostalCode, Country = s.Country };
+            AdditionalAccount a = s.AdditionalAccounts[0];
+            Func<Func<Address, string>, string> pick = f => (new[] { a.BillingAddress, a.ShippingAddress }.Where(k => k != null).Select(f).FirstOrDefault(k => !string.IsNullOrEmpty(k)) ?? "").Trim();
+            return new RecipientAddress { AccountNumber = a.AccountNumber, CompanyName = pick(k => k.Company), Address1 = pick(k => k.Address1), City = pick(k => k.City),
+                State = pick(k => k.State).ToUpper(), Zip = pick(k => k.PostalCode), Country = pick(k => k.Country).ToUpper() };
         }
 
         /// <summary>The recipient's country differs from the sender's.</summary>

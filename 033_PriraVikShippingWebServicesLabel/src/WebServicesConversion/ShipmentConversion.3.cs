@@ -86,7 +86,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 }
 
                 //Insert in Alternate Billing Options here
-                if (sender.AdditionalAccounts[0].BillToAccount)
+                if (sender.AdditionalAccounts.Count > 0 && sender.AdditionalAccounts[0].BillToAccount)
                 {
                     webShipment.FreightShipmentDetail.AlternateBilling = new WS.Party();
                     webShipment.FreightShipmentDetail.AlternateBilling.AccountNumber = sender.LTLAccountNumber;
