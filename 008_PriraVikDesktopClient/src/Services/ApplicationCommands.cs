@@ -724,6 +724,15 @@ namespace PriraVik.Desktop.Client.Services
 		/// </summary>
 		public void OpenView(string title, Type viewType)
 		{
+			OpenView(title, viewType, true);
+		}
+
+		/// <summary>
+		/// The shell opens its start modules with putAwayPopups false: the start-up popups (product
+		/// codes, agreements, messages) stay until answered.
+		/// </summary>
+		public void OpenView(string title, Type viewType, bool putAwayPopups)
+		{
 			string processID = Guid.NewGuid().ToString();
 			try
 			{
@@ -749,22 +758,25 @@ namespace PriraVik.Desktop.Client.Services
 					// The worker only hands the work to the UI dispatcher and finishes right away.
 					// RunWorkerCompleted can therefore fire before the view is actually created or
 					// activated.
-					System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+					ToolboxDispatcher.BeginInvoke(new Action(() =>
 					{
 						//prevent opening another instance of the same viewmodel;
 						bool alreadyLoaded = false;
+						object loaded = null;
 						foreach (object o in _regions.Regions[RegionNames.ContentRegion].Views)
 						{
 							if (o is IView)
 							{
 								IView topV = (IView)o;
 								// A view model type that is already shown in the content region is
-								// neither resolved again nor activated.
-								if (topV.ViewModel.GetType() == viewType) alreadyLoaded = true;
+								// not resolved again: its view is brought forward.
+								if (topV.ViewModel.GetType() == viewType) { alreadyLoaded = true; loaded = o; }
 							}
 						}
 
 
+						if (alreadyLoaded)
+							_regions.Regions[RegionNames.ContentRegion].Activate(loaded);
 						if (!alreadyLoaded)
 						{
 							vm2 = (IViewModel)_container.Resolve(viewType);
@@ -785,7 +797,7 @@ namespace PriraVik.Desktop.Client.Services
 								else
 								{
 									// Opening a content module closes every docked popup first.
-									ClosePopupViews();
+									if (putAwayPopups) ClosePopupViews();
 
 									// If a view of the same type is already in the region, it is
 									// activated instead of adding a second one.

@@ -100,10 +100,12 @@ namespace PriraVik.Desktop.Client.ViewModels
         void ProductCodePopupViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             
-            // Runs only when the popup becomes hidden and no one-time override is active. If no
-            // codes are missing, the views are enabled. Otherwise they stay disabled and the
-            // product code menu is enabled so the popup can be reopened.
-            if (e.PropertyName == "WindowState" && WindowState == PopupWindowState.Hidden && !_Override)
+            // Runs when the popup is put away (its Close hides it, the shell's X closes it, opening
+            // a screen minimizes it) and no one-time override is active. If no codes are missing,
+            // the views are enabled. Otherwise they stay disabled and the product code menu is
+            // enabled so the popup can be reopened.
+            bool away = WindowState == PopupWindowState.Hidden || WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Minimized;
+            if (e.PropertyName == "WindowState" && away && !_Override)
             {
                 if (ProductCodesNeeded.Count == 0)
                 {

@@ -326,8 +326,9 @@ namespace PriraVik.Desktop.Client.ViewModels
                             // GetTypes.ReturnType is given the stored type name, and no view opens
                             // if it returns null.
                             Type ty = GetTypes.ReturnType(_defaultStartModuleType);
+                            // It opens beside the start-up popups, which stay until answered.
                             if (ty != null)
-                                iac.OpenView("", ty);
+                                ((Services.ApplicationCommands)iac).OpenView("", ty, false);
                         }
                     }
                     catch (Exception x)

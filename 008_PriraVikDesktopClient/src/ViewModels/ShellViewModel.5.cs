@@ -485,8 +485,9 @@ namespace PriraVik.Desktop.Client.ViewModels
                 string data = configInfo.Values.Where(k => k.Key == StartupModuleSettings.Key_DefaultModule).Select(k => k.Value).LastOrDefault() ?? "";
                 string[] entries = data.Split(new string[] { StartupModuleSettings.SplitConstant }, StringSplitOptions.RemoveEmptyEntries);
                 _defaultStartModuleType = entries.Length > 0 ? entries[0] : "";
-                foreach (string e in entries.Skip(1))
-                    ActivateStringView(e);
+                // They open beside the start-up popups, which stay until answered.
+                foreach (Type t in entries.Skip(1).Select(GetTypes.ReturnType).Where(k => k != null))
+                    ((Services.ApplicationCommands)_container.Resolve<IApplicationCommands>()).OpenView("", t, false);
             }
             catch (Exception x)
             {
