@@ -28,9 +28,9 @@ namespace PriraVik.Desktop.NewInstallWizard
             _Logger = logger;
             _SecurityRegistry = securityRegistry;
 
-            // The Prism default keeps only a weak reference to the subscriber; this listener stays
-            // alive as the container's singleton.
-            _EventAggregator.GetEvent<NewInstallEvent>().Subscribe(ListenForNewInstall);
+            // Held strongly: 085 registers its own listener under the same interface later, which
+            // drops this one from the container.
+            _EventAggregator.GetEvent<NewInstallEvent>().Subscribe(ListenForNewInstall, true);
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Microsoft.Practices.Prism.Events;
@@ -6,7 +7,9 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Desktop.NewInstallWizard;
 using PriraVik.Desktop.NewInstallWizard.Models;
 using PriraVik.Tests.Data;
+using PriraVik.Client.Infrastructure.Services;
 using Unity;
+using Unity.Lifetime;
 using Xunit;
 
 namespace PriraVik.Tests.Install
@@ -42,6 +45,46 @@ namespace PriraVik.Tests.Install
             Assert.False(before);
             Assert.Equal(new[] { typeof(Desktop.NewInstallWizard.ViewModels.IInstallViewModel).ToString() }, opened);
             Assert.True(Paths.NewInstallComplete);
+        }
+
+        /// <summary>
+        /// 018 and later 085 register their listener under the same interface, as their module
+        /// starts do (the second drops the first from the container); after a collection the event
+        /// still reaches 018's.
+        /// </summary>
+        [Fact]
+        public void EachModulesListenerStillAnswersAfterACollection()
+        {
+            LocalDatabase.Create();
+            IUnityContainer c = LocalDatabase.Container();
+            var opened = new List<string>();
+            c.Resolve<IEventAggregator>().GetEvent<OpenModuleEvent>().Subscribe(p => opened.Add(p.FullTypeName), ThreadOption.PublisherThread, true);
+            new InstallerStatus().Save();
+            File.Delete(Paths.NewInstallConfigFile);
+            foreach (Type listener in new[] { typeof(NewInstallListener), typeof(global::PELVAVIO.NewInstall.GUI.Services.NewInstallListener) })
+            {
+                c.RegisterType(typeof(INewInstallListener), listener, new ContainerControlledLifetimeManager());
+                c.Resolve<INewInstallListener>();
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+
+            c.Resolve<IEventAggregator>().GetEvent<NewInstallEvent>().Publish("shell");
+
+            Assert.Contains(typeof(Desktop.NewInstallWizard.ViewModels.IInstallViewModel).ToString(), opened);
+        }
+
+        /// <summary>
+        /// On a fresh machine the licence step has no catalog item (064 writes the catalog later):
+        /// Accept records the toolbox agreement.
+        /// </summary>
+        [Fact]
+        public void AcceptWithNoCatalogRecordsTheToolboxAgreement()
+        {
+            EULAAccepted.AcceptEULA(null);
+
+            Assert.True(EULAAccepted.IsAccepted);
+            Assert.Equal("FATCore-1fa0c6723ba7", EULAAccepted.AcceptedEULA.EULAGroupID);
         }
     }
 }

@@ -39,6 +39,10 @@ namespace PELVAVIO.NewInstall.GUI.Models
         /// </summary>
         public static void AcceptEULA(EulaItem EULA)
         {
+            // Before 064's Updates step writes the catalog the licence step has no agreement item:
+            // Accept records the toolbox agreement, as the wizard's InsertEULA does.
+            if (EULA == null)
+                EULA = new EulaItem { EULAGroupID = "FATCore-1fa0c6723ba7", UniqueEULAID = "73ac92ff-7b00-45e1-9b1b-7c1f350a9f86", Title = "PriraVik Automation Toolbox EULA", Version = new PriraVik.Client.Infrastructure.ModuleVersion(0, 0, 0, 4) };
             var acceptedEULA = new AcceptedEULA()
             {
                 AcceptedDate = DateTime.Now,

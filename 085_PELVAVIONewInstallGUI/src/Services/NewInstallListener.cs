@@ -28,9 +28,9 @@ namespace PELVAVIO.NewInstall.GUI.Services
             this._Logger = logger;
             this._SecurityRegistry = securityRegistry;
 
-            // The subscription is made with the default Prism options, and the handler receives
-            // the event's string payload but never reads it.
-            this._EventAggregator.GetEvent<NewInstallEvent>().Subscribe(s => ListenForNewInstall(s));
+            // Held strongly, as 018's listener is: each module's listener answers, whichever the
+            // container keeps. The handler receives the event's string payload but never reads it.
+            this._EventAggregator.GetEvent<NewInstallEvent>().Subscribe(s => ListenForNewInstall(s), true);
         }
 
         /// <summary>

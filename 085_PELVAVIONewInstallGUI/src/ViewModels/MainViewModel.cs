@@ -2093,8 +2093,8 @@ namespace PELVAVIO.NewInstall.GUI.ViewModels
                         EULAAccepted = true;
                         ScreenStateModel.Database = true;
                         ScreenStateModel.DatabaseSelected = true;
-                        // Acceptance is recorded for the EULA currently loaded. If no catalog
-                        // entry was found, this is null.
+                        // Acceptance is recorded for the EULA currently loaded; with no catalog
+                        // entry yet, for the toolbox agreement.
                         PELVAVIO.NewInstall.GUI.Models.EULAAccepted.AcceptEULA(_EULA);
                         saveLocaleAndCountry();
                         _InstalleStatus.EULA = true;
