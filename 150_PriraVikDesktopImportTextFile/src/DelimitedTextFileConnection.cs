@@ -73,11 +73,14 @@ namespace PriraVik.Desktop.Import.TextFile
         {
             string table = string.IsNullOrEmpty(search.PrimaryTable) ? TableNames.FirstOrDefault() : search.PrimaryTable;
             DataTable data = Load(table, null);
-            foreach (SelectionValue value in search.Values.Where(k => k.Values.Count > 0 && data.Columns.Contains(k.ColumName)))
+            // The filter names a column as it is published below, without spaces.
+            foreach (SelectionValue value in search.Values.Where(k => k.Values.Count > 0))
             {
+                DataColumn column = data.Columns.Cast<DataColumn>().FirstOrDefault(k => k.ColumnName.Replace(" ", "").Trim() == value.ColumName);
+                if (column == null) continue;
                 foreach (DataRow row in data.Rows.Cast<DataRow>().ToList())
                 {
-                    if (!value.Values.Contains(Convert.ToString(row[value.ColumName]).Trim())) data.Rows.Remove(row);
+                    if (!value.Values.Contains(Convert.ToString(row[column]).Trim())) data.Rows.Remove(row);
                 }
             }
             if (search.MaxRows.HasValue)

@@ -83,7 +83,7 @@ CREATE TABLE [DataProviderTypeVerbs] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT
             var search = new SelectionCriteria { PrimaryTable = "Customers" };
             search.Values.Add(new SelectionValue { DataSourceName = "Customers", ColumName = "Name", Values = new List<string> { "Bob" } });
             var rows = source.GetRecords(search);
-            Assert.Equal(2, Convert.ToInt32(rows.Rows.Cast<System.Data.DataRow>().Single()["ID"]));
+            Assert.Equal(2, Convert.ToInt32(rows.Rows.Cast<System.Data.DataRow>().Single()["Customers⇒ID"]));
 
             source.Insert(new Dictionary<string, object> { { "Customers⇒ID", 3 }, { "Customers⇒Name", "Cy" } });
             source.Update(new Dictionary<string, object> { { "Customers⇒ID", 1 }, { "Customers⇒Name", "Anne" } }, new List<string> { "Customers⇒ID" });

@@ -55,9 +55,9 @@ namespace PriraVik.Tests.Link
     [Collection("Infrastructure settings folder")]
     public class LinkBatchTests
     {
-        private const string Integrations = "CREATE TABLE \"Integrations\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"ModifyDate\" DATETIME, \"Name\" TEXT, \"UserID\" INTEGER, \"BatchOrIntegration\" TEXT, \"GroupID\" INTEGER, \"Visible\" TEXT)";
-        private const string Mappings = "CREATE TABLE \"IntegrationMappings\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"ModifyDate\" DATETIME, \"ImportExport\" TEXT, \"ExportType\" TEXT, \"ExportKey\" TEXT, \"TypeGUID\" TEXT, \"TypeName\" TEXT, \"Description\" TEXT, \"XML\" TEXT, \"RelationshipXML\" TEXT, \"SimpleFileXML\" TEXT, \"DataSourceID\" INTEGER, \"IntegrationID\" INTEGER, \"UniqueIntegrationID\" TEXT)";
-        private const string CustomerGuid = "LinkTestCustomers-7F3A";
+        internal const string Integrations = "CREATE TABLE \"Integrations\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"ModifyDate\" DATETIME, \"Name\" TEXT, \"UserID\" INTEGER, \"BatchOrIntegration\" TEXT, \"GroupID\" INTEGER, \"Visible\" TEXT)";
+        internal const string Mappings = "CREATE TABLE \"IntegrationMappings\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"ModifyDate\" DATETIME, \"ImportExport\" TEXT, \"ExportType\" TEXT, \"ExportKey\" TEXT, \"TypeGUID\" TEXT, \"TypeName\" TEXT, \"Description\" TEXT, \"XML\" TEXT, \"RelationshipXML\" TEXT, \"SimpleFileXML\" TEXT, \"DataSourceID\" INTEGER, \"IntegrationID\" INTEGER, \"UniqueIntegrationID\" TEXT)";
+        internal const string CustomerGuid = "LinkTestCustomers-7F3A";
 
         private readonly SettingsFolderFixture _folder;
 

@@ -129,7 +129,11 @@ namespace PriraVik.Desktop.Import.SQLCompact.Models
                     throw new Exception("Primary table can not be null or empty when more than one table is selected.");
                 primary = search.RequestedTables[0].Name;
             }
-            var sql = "SELECT " + (search.MaxRows.HasValue ? "TOP (" + search.MaxRows.Value + ") " : "") + "* FROM " + Quote(primary);
+            // Each column is named Table⇒Column, as the other sources name theirs and the lookup
+            // splits them.
+            var columns = new[] { primary }.Concat(search.Joins.Select(j => j.Primary.DataSourceName)).Distinct()
+                .SelectMany(t => ColumnNames(t).Select(c => Quote(t) + "." + Quote(c) + " AS " + Quote(t + "⇒" + c)));
+            var sql = "SELECT " + (search.MaxRows.HasValue ? "TOP (" + search.MaxRows.Value + ") " : "") + string.Join(", ", columns) + " FROM " + Quote(primary);
             foreach (var j in search.Joins)
                 sql += " LEFT OUTER JOIN " + Quote(j.Primary.DataSourceName) + " ON " + Quote(j.Secondary.DataSourceName) + "." + Quote(j.Secondary.ColumName)
                     + " = " + Quote(j.Primary.DataSourceName) + "." + Quote(j.Primary.ColumName);
