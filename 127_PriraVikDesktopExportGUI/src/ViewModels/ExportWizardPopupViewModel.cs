@@ -113,6 +113,8 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                 {
                     EditMappingPopupViewModel editor = _Container.Resolve<EditMappingPopupViewModel>();
                     editor.AdditionalFields = AdditionalFields;
+                    // Set before the data, whose setter loads the type's fields only when it is.
+                    editor.GenerateColumnList = GenerateColumnList;
                     editor.ExportData = _ExportData;
                     _EventAggregator.GetEvent<OpenPopupWindow>().Publish(editor);
                 }, param => true));
