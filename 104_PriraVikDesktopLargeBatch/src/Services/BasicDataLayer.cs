@@ -879,7 +879,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
                 item.ID = row["RowIndex"].ToString().Trim();
                 item.LocationNumber = row["RowIndex"].ToString().Trim();
                 item.Message = row["Message"].ToString().Trim();
-                item.PostalCode = row["CorrectedPostal"].ToString().Trim();
+                item.PostalCode = row["Postal"].ToString().Trim();
                 item.State = row["State"].ToString().Trim();
                 item.Residential = Convert.ToBoolean(row["Res"].ToString().Trim());
 
