@@ -118,6 +118,41 @@ namespace Tests.LargeBatch
             db.Dispose();
         }
 
+        [Fact]
+        public void AnImportedAddressCheckRowIsSentWithItsImportedPostalCode()
+        {
+            Directory.CreateDirectory(_folder);
+            BasicDataLayer db = new BasicDataLayer(_events, _container, _logger);
+            db.OpenConnection(Path.Combine(_folder, "job.sdf"));
+            var job = new JobData() { JobName = "addresses" };
+            job.SetBatchType("bAV20180219");
+            db.SetJob(job);
+            var row = new BatchAddressItem { Address1 = "10 Main St", City = "Collierville", State = "TN", PostalCode = "38017", Country = "US" };
+            var info = new BatchInformation(_events, _container, _logger, null) { InputObject = row, RowIndex = 1, AdditionalSettings = new LargeBatchDataProviderAdditionalSettings() { DataBase = db } };
+            Assert.False(new BatchProvider().ProcessItem(info).Error);
+
+            // The rows the address-check run sends to the carrier.
+            BatchAVReply sent = db.GetAV().Single();
+            db.Dispose();
+            Assert.Equal("38017", sent.PostalCode);
+            Assert.Equal("10 Main St", sent.Address1);
+        }
+
+        [Fact]
+        public void ATrackingBatchWithSpodOnKeepsSpodAfterItsTypeIsSet()
+        {
+            Directory.CreateDirectory(_folder);
+            BasicDataLayer db = new BasicDataLayer(_events, _container, _logger);
+            db.OpenConnection(Path.Combine(_folder, "job.sdf"));
+            // As CreateLargeBatch makes the job of the "Track and SPOD download" batch.
+            var data = new JobData() { JobName = "track", SPOD = true, SPODPath = _folder };
+            data.SetBatchType("TRACKING_BATCH-9FE4-360163C3B46D");
+            db.SetJob(data);
+            JobData job = db.GetJobData();
+            db.Dispose();
+            Assert.True(job.SPOD);
+        }
+
         sealed class NoBatches : IGetBatches
         {
             public List<BatchItem> LoadBatches() { return new List<BatchItem>(); }

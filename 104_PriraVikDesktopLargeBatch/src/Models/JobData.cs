@@ -68,7 +68,8 @@ namespace PriraVik.Desktop.LargeBatch.Models
         public void SetBatchType(string BatchTypeGUID)
         {
             AddressChecker = (BatchTypeGUID == "bAV20180219");
-            SPOD = (BatchTypeGUID == "SPOD_BATCH-9FE4-360163C3B46D");
+            // A tracking batch keeps the SPOD download setting the job was given.
+            SPOD = (BatchTypeGUID == "SPOD_BATCH-9FE4-360163C3B46D") || (SPOD && BatchTypeGUID == "TRACKING_BATCH-9FE4-360163C3B46D");
             ListManager = (BatchTypeGUID == "salmV20210817");
             ReturnsTechnology = (BatchTypeGUID == "rt20210817");
             Rate = (BatchTypeGUID == "bRate20180205");
