@@ -162,6 +162,9 @@ namespace PriraVik.DatabaseCopy.Data
                         Database targetDatabase = new Database(serverTarget, databaseCopyModel.DestinationDatabase.DatabaseName);
                         SMOHelper.CreateDatabase(targetDatabase);
                     }
+                    // Once created (here or when the wizard listed its tables), the target
+                    // connection names the new database.
+                    connTarget.ConnectionString = new SqlConnectionStringBuilder(connTarget.ConnectionString) { InitialCatalog = databaseCopyModel.DestinationDatabase.DatabaseName }.ConnectionString;
                 }
 
                 // The connection may already be open after SMO has used it, so it is opened only

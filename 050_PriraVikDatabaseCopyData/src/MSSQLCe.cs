@@ -131,7 +131,9 @@ namespace PriraVik.DatabaseCopy.Data
                         Database database = new Database(serverTarget, databaseCopyModel.DestinationDatabase.DatabaseName);
                         SMOHelper.CreateDatabase(database);
                     }
-                                       
+                    // Once created (here or when the wizard listed its tables), the target
+                    // connection names the new database.
+                    sqlConnection.ConnectionString = new SqlConnectionStringBuilder(sqlConnection.ConnectionString) { InitialCatalog = databaseCopyModel.DestinationDatabase.DatabaseName }.ConnectionString;
                 }
 
                 // The SMO calls above can open the shared connection themselves, and opening an

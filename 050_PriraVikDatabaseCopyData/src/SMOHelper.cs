@@ -184,9 +184,9 @@ namespace PriraVik.DatabaseCopy.Data
                 {
                     Database newDatabase = new Database(targetServer, databaseCopyModel.DestinationDatabase.DatabaseName);
                     CreateDatabase(newDatabase);
+                    // Once created, the target connection names the new database.
+                    connTarget.ConnectionString = new SqlConnectionStringBuilder(connTarget.ConnectionString) { InitialCatalog = databaseCopyModel.DestinationDatabase.DatabaseName }.ConnectionString;
                 }
-                // For a new database the target connection string has no initial catalog, so the
-                // database is created through SMO before this connection is opened.
                 if (connTarget.State == ConnectionState.Closed)
                     connTarget.Open();
 
