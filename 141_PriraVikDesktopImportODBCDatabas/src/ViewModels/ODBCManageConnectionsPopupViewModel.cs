@@ -112,6 +112,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
             {
                 var c = new ODBCConnection();
                 c.Provider = _SelectedProvider;
+                c.Driver = _SelectedProvider == null ? null : _SelectedProvider.Driver;
                 c.Verbs = _Verbs.ToList();
                 c.CustomSchemaName = _SchemaName ?? "";
                 c.PersistConnection = _PersistConnection;
