@@ -49,11 +49,11 @@ namespace PriraVik.BusinessObjects.Tracking.PELVAVIO
     /// </summary>
     public enum DateRangeType
     {
-        NONE,
         TodayOnly,
         NumberOfDays,
         SpecifiedDates,
-        Range
+        Range,
+        NONE = TodayOnly
     }
 
     /// <summary>
