@@ -103,6 +103,8 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                 default:
                     break;
             }
+            // The Import button follows the rows ticked.
+            OnPropertyChanged("IsAnyItemSelected");
         }
 
         /// <summary>
@@ -116,6 +118,7 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
             {
                 AccountTypeVisible = ifi.IsSelected;
             }
+            OnPropertyChanged("IsAnyItemSelected");
         }
 
         private bool _AccountTypeVisible = false;
