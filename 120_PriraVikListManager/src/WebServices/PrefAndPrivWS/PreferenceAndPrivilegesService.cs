@@ -36,8 +36,6 @@ namespace PriraVik.ListManager.WebServices.PrefAndPrivWS
         public string MeterNumber { get; set; }
         public Localization Localization { get; set; }
         public ExpressRegionCode Region { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool RegionSpecified { get; set; }
     }
 
     [System.SerializableAttribute()]
