@@ -98,7 +98,8 @@ namespace PELVAVIO.Shipping.Database.GUI
             _container.RegisterType<IPurgeDatabasePopupViewModel, PurgeDatabasePopupViewModel>();
             _container.RegisterType<IPurgeDatabasePopupView, PurgeDatabasePopupView>();
 
-            // The Articles menu entry uses the same key as the secured Articles module item.
+            // The Addresses and Articles menu entries use the keys of their secured module items.
+            _menus.RegisterMenuItem("PELVAVIO Addresses", "PELVAVIO Addresses", typeof(PELVAVIOAddressesViewModel), PELVAVIOAddresses.Key, MenuType.Figure, null);
             _menus.RegisterMenuItem("PELVAVIO " + Resources.Articles, "PELVAVIO " + Resources.Articles, typeof(PELVAVIOArticlesViewModel), PELVAVIOArticles.Key, MenuType.Figure, null);
 
             _container.RegisterType<ITNTAddressBookLookup, SearchAddressServices>();
