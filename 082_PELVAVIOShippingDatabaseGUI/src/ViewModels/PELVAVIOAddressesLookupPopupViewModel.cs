@@ -108,6 +108,8 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             Addressses = new ObservableCollection<AddressBookItem>();
             SearchTypes = GetAllowedEnumList(typeof(AddressSearchType));
             SearchQualifiers = GetAllowedEnumList(typeof(SearchQualifier));
+            // The address book searches have no "does not contain" (ToCriteriaQualifier).
+            SearchQualifiers.RemoveAll(k => SearchQualifier.NotContains.Equals(k.Value));
             SearchQualifier = SearchQualifier.StartsWith;
             SearchType = AddressSearchType.Name;
             SearchValue = "";
