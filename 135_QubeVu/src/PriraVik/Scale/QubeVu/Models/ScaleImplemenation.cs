@@ -241,7 +241,7 @@ namespace PriraVik.Scale.QubeVu.Models
 
                                 ret.Error = false;
                                 ret.Message = "Weight Parsed: " + res.DisplayWeight;
-                                ret.WeightRead = false;
+                                ret.WeightRead = true;
                             }
                             else
                             {
