@@ -115,7 +115,7 @@ namespace PELVAVIO.Shipping.DataProvider
                 payload.Action = action;
                 payload.DatabaseName = DatabaseName;
                 payload.Item = item;
-                if (item is PELVAVIOAddress)
+                if (item is PELVAVIOArticle)
                 {
                     payload.Item = FormatItem((PELVAVIOArticle)item);
                 }
