@@ -1657,8 +1657,8 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
 
         Boolean LoadingTypes = false;
         /// <summary>
-        /// Rebuilds the picker list on a worker thread. It holds every Manipulations value except
-        /// NumericMapping, ApplyCustom and SavedTranslationItem, plus one ApplyCustom entry per
+        /// Rebuilds the picker list on a worker thread. It holds every Manipulations value once except
+        /// NumericMapping, ApplyCustom, SavedTranslationItem and those with no editor, plus one ApplyCustom entry per
         /// stored script and one SavedTranslationItem entry per saved translation. LoadingTypes
         /// stays true until the worker completes, which the Translation setter relies on.
         /// </summary>
@@ -1699,13 +1699,15 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                 {
                     try
                     {
-                        foreach (Object o in Enum.GetValues(typeof(Dt.Manipulations)))
+                        // Each value once (043's names stand for its members too). The names 043
+                        // gained as values of their own, after TrimItem, have no editor here.
+                        foreach (Object o in PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(Dt.Manipulations)))
                         {
 
                             PriraVik.DataHelper.Translation.TranslationItem item = new PriraVik.DataHelper.Translation.TranslationItem();
                             item.ManipulationType = (Dt.Manipulations)o;
 
-                            if (item.ManipulationType != Dt.Manipulations.NumericMapping && item.ManipulationType != Dt.Manipulations.ApplyCustom && item.ManipulationType != Dt.Manipulations.SavedTranslationItem)
+                            if (item.ManipulationType != Dt.Manipulations.NumericMapping && item.ManipulationType != Dt.Manipulations.ApplyCustom && item.ManipulationType != Dt.Manipulations.SavedTranslationItem && item.ManipulationType <= Dt.Manipulations.TrimItem)
                             {
 
                                 items.Add(item);
