@@ -281,6 +281,9 @@ namespace PriraVik.Security.Configuration.ViewModels
             set
             {
                 _ListAllowedItem = value;
+                // The item picked in the Default Value list is the default saved.
+                if (value != null)
+                    DefaultValue = value.Key;
                 OnPropertyChanged("ListAllowedItem");
             }
         }
