@@ -204,13 +204,14 @@ namespace PriraVik.Reporting.Service.ViewModels
             }
         }
         #endregion
-        private void SendNow()
+        private async void SendNow()
         {
             
-            var resolver = _Container.Resolve<ReportingService>();
-            // This blocks the calling thread until the upload finishes, which includes the token
-            // and post timeouts.
-            var result = resolver.PostDailyActivities().GetAwaiter().GetResult();
+            // The service the start registered, whose installed modules it filled.
+            var resolver = _Container.Resolve<IReportingService>();
+            // The upload runs off the UI thread (the awaits beneath continue where they run), and
+            // the result is shown back on it when done.
+            var result = await System.Threading.Tasks.Task.Run(() => resolver.PostDailyActivities());
             // Only success shows a message here. A failure shows nothing in the popup.
             if (result)
             {
