@@ -43,7 +43,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
         public static DependencyProperty ImageBytesProperty = DependencyProperty.Register("ImageBytes", typeof(List<byte>), typeof(ImageSizeControl), new PropertyMetadata(new List<byte>(), OnImageBytesChangedInvalidated));
         public static readonly RoutedEvent ImageBytesChangedEvent = EventManager.RegisterRoutedEvent("OnImageBytesChanged", RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<List<byte>>), typeof(ImageSizeControl));
 
-        public static DependencyProperty ImageSourceTypeProperty = DependencyProperty.Register("ImageSourceType", typeof(ImageType), typeof(ImageSizeControl), new PropertyMetadata(ImageType.Size, OnImageSourceTypeChangedInvalidated));
+        public static DependencyProperty ImageSourceTypeProperty = DependencyProperty.Register("ImageSourceType", typeof(ImageType), typeof(ImageSizeControl), new PropertyMetadata(ImageType.File, OnImageSourceTypeChangedInvalidated));
         public static readonly RoutedEvent ImageSourceTypeChangedEvent = EventManager.RegisterRoutedEvent("OnImageSourceTypeChanged", RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<ImageType>), typeof(ImageSizeControl));
 
         /// <summary>
@@ -80,9 +80,9 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
 
         void ImageSizeControl_OnImageSourceTypeChanged(object sender, RoutedPropertyChangedEventArgs<ImageType> e)
         {
-            // A barcode's width and height move independently, so the ratio is turned off; every
+            // An integration image's width and height move independently, so the ratio is turned off; every
             // other type keeps the aspect ratio.
-            if (e.NewValue == ImageType.Barcode)
+            if (e.NewValue == ImageType.Integration)
             {
                 chkRatio.IsChecked = false;
                 ImageBytes = null;
@@ -581,14 +581,14 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
 
         public Object Convert(Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture)
         {
-            // The "Integration" parameter inverts the mapping: Size hides the element, and any
-            // other type shows it. Without the parameter, Size shows it.
+            // The "Integration" parameter inverts the mapping: File hides the element, and any
+            // other type shows it. Without the parameter, File shows it.
             if (parameter != null && parameter.ToString().Trim() == "Integration")
             {
                 if (value is ImageType)
                 {
                     var val = (ImageType) value;
-                    if (val == ImageType.Size)
+                    if (val == ImageType.File)
                     {
                         return Visibility.Collapsed;
                     }
@@ -601,9 +601,9 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                     var val = (Visibility) value;
                     if (val == Visibility.Visible)
                     {
-                        return ImageType.Barcode;
+                        return ImageType.Integration;
                     }
-                    return ImageType.Size;
+                    return ImageType.File;
 
                 }
             }
@@ -612,7 +612,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                 if (value is ImageType)
                 {
                     var val = (ImageType)value;
-                    if (val == ImageType.Size)
+                    if (val == ImageType.File)
                     {
                         return Visibility.Visible;
                     }
@@ -625,9 +625,9 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                     var val = (Visibility)value;
                     if (val == Visibility.Visible)
                     {
-                        return ImageType.Size;
+                        return ImageType.File;
                     }
-                    return ImageType.Barcode;
+                    return ImageType.Integration;
 
                 }
             }
