@@ -37,6 +37,8 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
 				// This raises the change event and writes the name back to the combo's Text. The
 				// loop ends because an unchanged value raises no further change.
 				this.SelectedFontName = newvalue;
+				// The family picked becomes the bound font's family, as the "..." chooser sets it.
+				this.SelectedFont.FamilyName = newvalue;
 			}
 		}
 
