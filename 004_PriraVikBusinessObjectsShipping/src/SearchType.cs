@@ -195,11 +195,18 @@ namespace PriraVik.BusinessObjects.Shipping
         [Description("UniqueID")]
         #endregion Member Description
         UniqueID,
-        // Names that the shipping SQL provider (027) uses; no member of this enum stands for them yet.
-        Address = 26,
+        // Names that the shipping SQL provider (027) uses: its Address case searches the first
+        // address line, its TransactionPlatform case the open ship ID; the others stand apart.
+        // An alias may be the name a value shows under, so it carries its member's description;
+        // the history's search list shows each type's description.
+        [Description("Address 1")]
+        Address = Address1,
+        [Description("Sender ID")]
         SenderID = 27,
+        [Description("Service Name")]
         ServiceName = 28,
-        TransactionPlatform = 29,
+        [Description("Open Ship ID")]
+        TransactionPlatform = OpenShipIndex,
     }
     #endregion
 }

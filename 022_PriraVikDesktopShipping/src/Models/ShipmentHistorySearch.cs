@@ -28,6 +28,10 @@ namespace PriraVik.Desktop.Shipping.Models
 
         /// <summary>What the history search text is looked for in, each once.</summary>
         public List<PriraVik.BusinessObjects.Shipping.SearchType> SearchTypes { get; } = System.Enum.GetValues(typeof(PriraVik.BusinessObjects.Shipping.SearchType))
-            .Cast<PriraVik.BusinessObjects.Shipping.SearchType>().Where(k => k != PriraVik.BusinessObjects.Shipping.SearchType.None).Distinct().ToList();
+            .Cast<PriraVik.BusinessObjects.Shipping.SearchType>().Where(k => k != PriraVik.BusinessObjects.Shipping.SearchType.None && !NotSearched.Contains(k)).Distinct().ToList();
+
+        /// <summary>The types 027's shipment search has no case for: a search by them would return every shipment.</summary>
+        private static readonly PriraVik.BusinessObjects.Shipping.SearchType[] NotSearched = { PriraVik.BusinessObjects.Shipping.SearchType.Account,
+            PriraVik.BusinessObjects.Shipping.SearchType.ShipmentType, PriraVik.BusinessObjects.Shipping.SearchType.GroupID, PriraVik.BusinessObjects.Shipping.SearchType.UniqueID };
     }
 }
