@@ -102,8 +102,9 @@ namespace PriraVik.Desktop.Integration.GUI.Models
 
         /// <summary>
         /// The rows of the primary table (the worksheet of an Excel file) whose columns hold one of
-        /// the values asked for, up to MaxRows; columns are named Source⇒Column as the mapping
-        /// editor names them (the source being this provider's name, "SimpleSource" in the engine).
+        /// the values asked for, up to MaxRows; columns are named Table⇒Column, the table read
+        /// ("SimpleSource" in the engine and the editor's text files, the worksheet the editor's
+        /// Excel sample replaces with "SimpleSource"), as the mapping editor names them.
         /// </summary>
         public DataTable GetRecords(SelectionCriteria search)
         {
@@ -119,7 +120,8 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             {
                 while (table.Rows.Count > search.MaxRows.Value) { table.Rows.RemoveAt(table.Rows.Count - 1); }
             }
-            foreach (DataColumn column in table.Columns) { column.ColumnName = (_Provider == null ? "" : _Provider.Name) + "⇒" + column.ColumnName; }
+            string source = string.IsNullOrEmpty(search.PrimaryTable) && _Provider != null ? _Provider.Name : search.PrimaryTable;
+            foreach (DataColumn column in table.Columns) { column.ColumnName = source + "⇒" + column.ColumnName; }
             return table;
         }
 
