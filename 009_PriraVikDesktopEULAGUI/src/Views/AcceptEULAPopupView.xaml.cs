@@ -55,6 +55,11 @@ namespace PriraVik.Desktop.EULA.GUI.Views
             set
             {
                 this.DataContext = value;
+                // The agreement chosen (View, or a module's acceptance at start-up) replaces the
+                // country's default: its FileName is the absolute path 064 stores.
+                ViewModels.AcceptEULAPopupViewModel vm = value as ViewModels.AcceptEULAPopupViewModel;
+                if (vm != null)
+                    vm.PropertyChanged += (s, e) => { if (e.PropertyName == "FileName" && File.Exists(vm.FileName ?? "")) wbEULA.Source = new Uri(vm.FileName); };
             }
         }
         #endregion

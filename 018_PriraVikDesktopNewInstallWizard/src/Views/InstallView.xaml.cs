@@ -45,6 +45,16 @@ namespace PriraVik.Desktop.NewInstallWizard.Views
             }
         }
 
+        /// <summary>
+        /// A PasswordBox's password cannot be bound: the network SQL Server's password goes to the
+        /// database step's model as it is typed.
+        /// </summary>
+        private void PasswordChanged(object sender, System.Windows.RoutedEventArgs e)
+        {
+            Models.DatabaseConfigurationModel model = topDB.DataContext as Models.DatabaseConfigurationModel;
+            if (model != null) model.Password = _PasswordBox.Password;
+        }
+
         public int DisplayIndex{ get;set; }
         public IViewModel ViewModel
         {

@@ -12,8 +12,8 @@ namespace PriraVik.Desktop.NewInstallWizard.Models
     /// <summary>
     /// The database step of the install wizard: keep the database already configured
     /// (ExistingDatabase), or set up SQL Server Compact (the default), a SqlLocalDB database
-    /// (PriraVikSQLInstall) or a network SQL Server whose connection the database screen entered
-    /// (NetworkInstall).
+    /// (PriraVikSQLInstall) or a network SQL Server (NetworkInstall) named by Server, DatabaseName,
+    /// UserName and Password.
     /// </summary>
     public class DatabaseConfigurationModel : BaseModel
     {
@@ -33,28 +33,67 @@ namespace PriraVik.Desktop.NewInstallWizard.Models
         public bool ExistingDatabase
         {
             get { return _ExistingDatabase; }
-            set { _ExistingDatabase = value; OnPropertyChanged("ExistingDatabase"); }
+            set { if (value) Choose(); _ExistingDatabase = value; OnPropertyChanged("ExistingDatabase"); }
         }
 
         private bool _SQLCompact;
         public bool SQLCompact
         {
             get { return _SQLCompact; }
-            set { _SQLCompact = value; OnPropertyChanged("SQLCompact"); }
+            set { if (value) Choose(); _SQLCompact = value; OnPropertyChanged("SQLCompact"); }
         }
 
         private bool _NetworkInstall;
         public bool NetworkInstall
         {
             get { return _NetworkInstall; }
-            set { _NetworkInstall = value; OnPropertyChanged("NetworkInstall"); }
+            set { if (value) Choose(); _NetworkInstall = value; OnPropertyChanged("NetworkInstall"); }
         }
 
         private bool _PriraVikSQLInstall;
         public bool PriraVikSQLInstall
         {
             get { return _PriraVikSQLInstall; }
-            set { _PriraVikSQLInstall = value; OnPropertyChanged("PriraVikSQLInstall"); }
+            set { if (value) Choose(); _PriraVikSQLInstall = value; OnPropertyChanged("PriraVikSQLInstall"); }
+        }
+
+        /// <summary>
+        /// The four are one choice: picking one clears the others.
+        /// </summary>
+        private void Choose()
+        {
+            _ExistingDatabase = _SQLCompact = _NetworkInstall = _PriraVikSQLInstall = false;
+            foreach (string name in new[] { "ExistingDatabase", "SQLCompact", "NetworkInstall", "PriraVikSQLInstall" })
+                OnPropertyChanged(name);
+        }
+
+        // The network SQL Server's connection, as the Database Connection popup sets it.
+        private string _Server = "";
+        public string Server
+        {
+            get { return _Server; }
+            set { _Server = value; OnPropertyChanged("Server"); }
+        }
+
+        private string _DatabaseName = "";
+        public string DatabaseName
+        {
+            get { return _DatabaseName; }
+            set { _DatabaseName = value; OnPropertyChanged("DatabaseName"); }
+        }
+
+        private string _UserName = "";
+        public string UserName
+        {
+            get { return _UserName; }
+            set { _UserName = value; OnPropertyChanged("UserName"); }
+        }
+
+        private string _Password = "";
+        public string Password
+        {
+            get { return _Password; }
+            set { _Password = value; OnPropertyChanged("Password"); }
         }
 
         /// <summary>
@@ -88,6 +127,11 @@ namespace PriraVik.Desktop.NewInstallWizard.Models
             else if (NetworkInstall)
             {
                 connection.GetSettingItem(DatabaseConnection.Key_Provider).Value = DatabaseConnection.SqlServerProvider;
+                connection.GetSettingItem(DatabaseConnection.Key_DataSourceName).Value = Server;
+                connection.GetSettingItem(DatabaseConnection.Key_DatabaseName).Value = DatabaseName;
+                connection.GetSettingItem(DatabaseConnection.Key_UserName).Value = UserName;
+                connection.GetSettingItem(DatabaseConnection.Key_Password).Value = Password;
+                connection.GetSettingItem(DatabaseConnection.Key_LocalDB).Value = "false";
                 connection.Save(SettingsImplementationLevel.Global, "");
             }
             _Logger.Log("Install wizard database saved.");
