@@ -37,6 +37,9 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
 				// This raises the change event and writes the name back to the combo's Text. The
 				// loop ends because an unchanged value raises no further change.
 				this.SelectedFontName = newvalue;
+				// The family picked is the edited item's font family, as the "..." chooser sets it.
+				if (this.SelectedFont != null)
+					this.SelectedFont.FamilyName = newvalue;
 			}
 		}
 
