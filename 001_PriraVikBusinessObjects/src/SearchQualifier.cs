@@ -6,7 +6,8 @@ namespace PriraVik.BusinessObjects
     {
         [Description("=")]
         Equals = 0,
-        Equal = 5,
+        // The address lookup's payload starts with Equal; the lookup tests Equals.
+        Equal = Equals,
         [Description("Like")]
         Like = 1,
         [Description("≠")]
