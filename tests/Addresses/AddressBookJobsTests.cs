@@ -67,8 +67,12 @@ namespace PriraVik.Tests.Addresses
         private static EditAddressesViewModel Editor(IUnityContainer c, AddressBookViewModel book)
         {
             var editor = Opened<EditAddressesViewModel>(c, () => book.AddAddressCommand.Execute(null));
+            // Loading ends by focusing the ID a second time, after the form is cleared.
+            int focused = 0;
+            var loaded = new ManualResetEventSlim();
+            editor.PropertyChanged += (s, e) => { if (e.PropertyName == "IDFocused" && editor.IDFocused && ++focused == 2) loaded.Set(); };
             editor.WindowState = PopupWindowState.Opened;
-            for (int i = 0; i < 100 && (editor.Country == null || editor.Country.Code != "US"); i++) Thread.Sleep(50);
+            Assert.True(loaded.Wait(10000));
             editor.SelectedAddressType = PriraVik.Languages.Resources.DBCore.PriraVik;
             editor.ID = "acme1";
             editor.Company = "Acme Tools";
