@@ -56,8 +56,8 @@ namespace PELVAVIO.Shipping.BusinessObjects
             }
         }
         /// <summary>
-        /// Returns 0 unless the item exists and its behaviour is Enabled; with duplicate keys only
-        /// the first match is used.
+        /// Returns 0 unless the item exists with a behaviour in use (any but None, as Save keeps
+        /// them); with duplicate keys only the first match is used.
         /// </summary>
         public Int32 ProfileGetInt(string ID)
         {
@@ -68,7 +68,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour == Behaviours.Enabled) { val = p.ValueInt; }
+                    if (p.Behaviour != Behaviours.None) { val = p.ValueInt; }
                 }
             }
             return val;
@@ -82,7 +82,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour == Behaviours.Enabled) { val = p.ValueDouble; }
+                    if (p.Behaviour != Behaviours.None) { val = p.ValueDouble; }
                 }
             }
             return val;
@@ -96,8 +96,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
             return (ProfileItems.Count(k => k.Key == ID) > 0);
         }
         /// <summary>
-        /// Returns the trimmed value for both Enabled and UseDefaultValue, so a default-valued item
-        /// still yields text while the numeric getters return 0 for it.
+        /// Returns the trimmed value for each behaviour in use (any but None).
         /// </summary>
         public string ProfileGetString(string ID)
         {
@@ -107,7 +106,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour == Behaviours.Enabled || p.Behaviour == Behaviours.UseDefaultValue) { val = p.Value.Trim(); }
+                    if (p.Behaviour != Behaviours.None) { val = p.Value.Trim(); }
                 }
             }
             return val;
@@ -120,7 +119,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour == Behaviours.Enabled) { return true; }
+                    if (p.Behaviour != Behaviours.None) { return true; }
                 }
             }
             return val;
@@ -138,7 +137,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour == Behaviours.Enabled) { return Convert.ToDecimal(p.ValueDouble); }
+                    if (p.Behaviour != Behaviours.None) { return Convert.ToDecimal(p.ValueDouble); }
                 }
             }
             return val;
@@ -151,14 +150,13 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour == Behaviours.Enabled) { val = p.ValueBool; }
+                    if (p.Behaviour != Behaviours.None) { val = p.ValueBool; }
                 }
             }
             return val;
         }
         /// <summary>
-        /// True only when the item exists with behaviour UseDefaultValue; an Enabled item returns
-        /// false here.
+        /// True only when the item exists with behaviour UseDefaultValue (Default).
         /// </summary>
         public bool ProfileItemBehaviourEnabled(string ID)
         {

@@ -247,8 +247,8 @@ namespace PriraVik.Data.SQLProvider.UserProfile
         }
 
         /// <summary>
-        /// Stores a behaviour as one letter, e.g. Hidden becomes "H". An enum value not listed here
-        /// is stored as "X", and reading "X" back gives Normal.
+        /// Stores a behaviour as one letter, e.g. Hidden becomes "H"; any other behaviour as its
+        /// number (the column holds two characters), which reads back as that behaviour.
         /// </summary>
         private string Convert(Behaviours b)
         {
@@ -267,13 +267,14 @@ namespace PriraVik.Data.SQLProvider.UserProfile
                 case Behaviours.Hidden:
                     return "H";
                 default:
-                    return "X";
+                    return ((int)b).ToString();
             }
         }
 
         /// <summary>
-        /// Reading is lenient: case and surrounding spaces are ignored, so " c" gives Confidential,
-        /// and null or any unknown code gives Normal.
+        /// Reading is lenient: case and surrounding spaces are ignored, so " c" gives Confidential;
+        /// a number gives its behaviour, and null or any unknown code (such as an older "X") gives
+        /// Normal.
         /// </summary>
         private Behaviours Convert(string s)
         {
@@ -301,6 +302,8 @@ namespace PriraVik.Data.SQLProvider.UserProfile
 
             }
 
+            int code;
+            if (int.TryParse(s, out code)) return (Behaviours)code;
             return Behaviours.Normal;
         }
     }

@@ -1906,7 +1906,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     {
                        
                         ProfileItem profileItem = _ShippingProfileItems.First(k => k.Key == ID);
-                        if (profileItem.Behaviour == Behaviours.Retreive || profileItem.Behaviour == Behaviours.RetreiveUpdate) 
+                        if (profileItem.Behaviour != Behaviours.None) 
                             result = profileItem.Value.Trim();
                     }
                 }
@@ -1929,8 +1929,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     if (_ShippingProfileItems.Count(k => k.Key == ID) > 0)
                     {                       
                         ProfileItem profileItem = _ShippingProfileItems.First(k => k.Key == ID);
-                        // True only for Retreive; RetreiveUpdate counts as not enabled here.
-                        if (profileItem.Behaviour == Behaviours.Retreive) return true;
+                        // True for each behaviour the shipping items offer for use (all but None).
+                        if (profileItem.Behaviour != Behaviours.None) return true;
                     }
                 }
                 return result;
@@ -1954,7 +1954,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     {                       
                         ProfileItem profileItem = _ShippingProfileItems.First(k => k.Key == ID);
                         // Missing keys or other behaviours give 0.
-                        if (profileItem.Behaviour == Behaviours.Retreive) return Convert.ToDecimal(profileItem.ValueDouble);
+                        if (profileItem.Behaviour != Behaviours.None) return Convert.ToDecimal(profileItem.ValueDouble);
                     }
                 }
                 return result;
@@ -1977,8 +1977,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     if (_ShippingProfileItems.Count(k => k.Key == ID) > 0)
                     {                    
                         ProfileItem profileItem = _ShippingProfileItems.First(k => k.Key == ID);
-                        // Only Retreive returns the stored flag; every other case gives false.
-                        if (profileItem.Behaviour == Behaviours.Retreive) result = profileItem.ValueBool;
+                        // Only a behaviour in use returns the stored flag; every other case gives false.
+                        if (profileItem.Behaviour != Behaviours.None) result = profileItem.ValueBool;
                     }
                 }
                 return result;

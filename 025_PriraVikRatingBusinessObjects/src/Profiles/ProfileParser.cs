@@ -8,8 +8,17 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
     public class ProfileParser
     {
         /// <summary>
-        /// True only when the key exists and its first matching item has DefaultValue behaviour; a
-        /// MultiValue item counts as disabled here.
+        /// An item's value is applied under the behaviours the rating items offer for use (Visible,
+        /// Editable) and under DefaultValue.
+        /// </summary>
+        private static bool Applies(Behaviours behaviour)
+        {
+            return behaviour == Behaviours.DefaultValue || behaviour == Behaviours.Visible || behaviour == Behaviours.Editable;
+        }
+
+        /// <summary>
+        /// True only when the key exists and its first matching item has a behaviour that applies
+        /// its value (DefaultValue, Visible, Editable); a MultiValue item counts as disabled here.
         /// </summary>
         public bool ProfileItemEnabled(List<ProfileItem> profileItems, string settingsKey)
         {
@@ -18,7 +27,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 // found it in the group, now need to check if this is Default Behaviour, no exception or anything
-                if (profileItems.First(k => k.Key == settingsKey).Behaviour == Behaviours.DefaultValue)
+                if (Applies(profileItems.First(k => k.Key == settingsKey).Behaviour))
                     return true;
             }
 
@@ -27,7 +36,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
 
         public int ProfileGetInt(List<ProfileItem> profileItems, string settingsKey)
         {
-            // The enabled check already requires DefaultValue behaviour, so the later checks
+            // The enabled check already requires a behaviour that applies, so the later checks
             // repeat it; a missing key and a stored 0 both return 0.
             if (!ProfileItemEnabled(profileItems, settingsKey))
                 return 0;
@@ -37,7 +46,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (item.Behaviour == Behaviours.DefaultValue)
+                if (Applies(item.Behaviour))
                     iRet = item.ValueInt;
             }
 
@@ -54,7 +63,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (item.Behaviour == Behaviours.DefaultValue)
+                if (Applies(item.Behaviour))
                     dRet = item.ValueDouble;
             }
             return dRet;
@@ -79,7 +88,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (item.Behaviour == Behaviours.DefaultValue || item.Behaviour == Behaviours.MultiValue)
+                if (Applies(item.Behaviour) || item.Behaviour == Behaviours.MultiValue)
                     sRet = item.Value.Trim();
             }
 
@@ -100,7 +109,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (item.Behaviour == Behaviours.DefaultValue)
+                if (Applies(item.Behaviour))
                     dRet = Convert.ToDecimal(item.ValueDouble);
             }
             return dRet;
@@ -118,7 +127,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (item.Behaviour == Behaviours.DefaultValue)
+                if (Applies(item.Behaviour))
                     bRet = item.ValueBool;
             }
             return bRet;
