@@ -166,6 +166,7 @@ namespace PriraVik.Tests.Rating021
             screen.ScreenInformation.SelectedRecipientCountry = us;
             screen.ScreenInformation.RecipientZip = "10001";
             screen.ScreenInformation.SelectedShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType.LTL_Freight;
+            Assert.Contains(ServiceType.PriraVikFreightPriority, screen.ScreenCollections.ServiceTypes);
             screen.ScreenInformation.SelectedServiceType = ServiceType.PriraVikFreightPriority;
             screen.Packages[0].NumberOfPackages = 2;
             screen.Packages[0].Weight = 300m;
@@ -198,6 +199,7 @@ namespace PriraVik.Tests.Rating021
             screen.ScreenInformation.SelectedRecipientCountry = us;
             screen.ScreenInformation.RecipientZip = "10001";
             screen.ScreenInformation.SelectedShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Freight_Box;
+            Assert.Contains(ServiceType.PriraVikFreightPriority, screen.ScreenCollections.ServiceTypes);
             screen.ScreenInformation.SelectedServiceType = ServiceType.PriraVikFreightPriority;
             screen.Packages[0].NumberOfPackages = 1;
             screen.Packages[0].Weight = 500m;

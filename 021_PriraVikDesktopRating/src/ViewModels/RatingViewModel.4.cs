@@ -210,10 +210,11 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     
                 }
 
-                // The pound shipment types throw away the loop's result and always get these three
-                // entries.
+                // The pound shipment types (LTL freight) and the freight box, which is rated as LTL
+                // line items, throw away the loop's result and always get these three entries.
                 if (ScreenInformation.SelectedShipmentType == ShipmentType.DOMESTIC_POUND ||
-                    ScreenInformation.SelectedShipmentType == ShipmentType.INTERNATIONAL_POUND)
+                    ScreenInformation.SelectedShipmentType == ShipmentType.INTERNATIONAL_POUND ||
+                    ScreenInformation.SelectedShipmentType == ShipmentType.Freight_Box)
                 {
                     ScreenCollections.ServiceTypes.Clear();
                     ScreenCollections.ServiceTypes.Add(ServiceType.NONE);
