@@ -179,8 +179,8 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>
-        /// Picking the freight box gives its pallet setup, sends it as an LTL line item and shows
-        /// the freight-box replies (unit rates) the engine returns.
+        /// Picking the freight box gives its pallet setup and freight services, sends it as an LTL
+        /// line item and shows the freight-box replies (unit rates) the engine returns.
         /// </summary>
         [Fact]
         public void AFreightBoxPickGetsItsSetupAndAFreightBoxQuote()
@@ -198,6 +198,7 @@ namespace PriraVik.Tests.Rating021
             screen.ScreenInformation.SelectedRecipientCountry = us;
             screen.ScreenInformation.RecipientZip = "10001";
             screen.ScreenInformation.SelectedShipmentType = PriraVik.Rating.BusinessObjects.Enums.ShipmentType.Freight_Box;
+            Assert.Contains(ServiceType.PriraVikFreightPriority, screen.ScreenCollections.ServiceTypes);
             screen.ScreenInformation.SelectedServiceType = ServiceType.PriraVikFreightPriority;
             screen.Packages[0].NumberOfPackages = 1;
             screen.Packages[0].Weight = 500m;

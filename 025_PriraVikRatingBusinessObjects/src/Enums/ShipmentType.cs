@@ -39,7 +39,8 @@ namespace PriraVik.Rating.BusinessObjects.Enums
         [Description("Freight Box Quote*")]
         GroundPallet = Freight_Box,
         Ground_Home = 29,
-        INTERNATIONAL_POUND = 30,
+        [Description("Freight Box Quote*")]
+        INTERNATIONAL_POUND = Freight_Box,
         [Description("LTL Freight")]
         LTL = LTL_Freight,
         [Description("LTL Freight")]
