@@ -300,6 +300,39 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>
+        /// A rate loaded through Link (Rating Import) on a Package rating screen fills the package
+        /// row with its special services, and the quote sends it.
+        /// </summary>
+        [Fact]
+        public void ALoadedRateFillsThePackageRowTheQuoteSends()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.PriorityOvernight, 41.5m, 52m, new DateTime(2024, 5, 3)));
+            var c = new UnityContainer();
+            c.RegisterType<IIntegrationInteractionService, IntegationInteractionService>();
+            var screen = Screen(c, engine);
+            var us = new Country { Code = "US", Name = "United States" };
+            screen.ScreenInformation.SelectedSenderCountry = us;
+            screen.ScreenInformation.SelectedRecipientCountry = us;
+            screen.ScreenInformation.SelectedRatingType = RatingType.Package;
+            var rate = new PriraVik.Rating.BusinessObjects.Models.ShipmentLite { ServiceType = ServiceType.PriorityOvernight, PackageType = PackageTypes.YourPackaging };
+            rate.Recipient.Zip = "10001";
+            rate.Recipient.City = "New York";
+            rate.Recipient.State = "NY";
+            var package = new PriraVik.Rating.BusinessObjects.Models.PackageLite { NumberOfPackages = 3, Weight = 7 };
+            package.SpecialServices.IsDryIce = true;
+            rate.Packages.Add(package);
+
+            c.Resolve<IEventAggregator>().GetEvent<IntegrationWizardObjectLoadedEvent>().Publish(new IntegrationWizardObjectLoadedEventPayload { IntegrationGUID = "RatingCreate-46D4-BB38-415EFC6D4828", MappedItems = new List<object> { rate } });
+            screen.QuoteCommandExecute(null).Wait();
+
+            Package row = Assert.Single(engine.Asked.Packages);
+            Assert.Equal(3, row.NumberOfPackages);
+            Assert.Equal(7, row.Weight);
+            Assert.True(row.SpecialServices.DryIce.IsEnabled);
+        }
+
+        /// <summary>
         /// The freight spot quote asks for its licence agreement until the user accepts it; once
         /// accepted on this machine, Quote goes on to the quote.
         /// </summary>

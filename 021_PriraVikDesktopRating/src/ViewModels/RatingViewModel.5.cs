@@ -240,10 +240,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
             {
                 Shipment.Packages.Clear();
 
-                // Single (package) rating takes the first mapped package as the shipment totals and returns
+                // Single rating takes the first mapped package as the shipment totals and returns
                 // early. Special services and handling charge are therefore never applied in
                 // single mode.
-                if (ScreenInformation.SelectedRatingType == RatingType.Single || ScreenInformation.SelectedRatingType == RatingType.Package)
+                if (ScreenInformation.SelectedRatingType == RatingType.Single)
                 {
                     ScreenInformation.TotalNumberOfPackages = value.Packages[0].NumberOfPackages;
                     ScreenInformation.TotalActualWeight = Convert.ToDecimal(value.Packages[0].Weight);
@@ -251,8 +251,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     ScreenInformation.TotalDeclaredValueAmount = value.Packages[0].SpecialServices.DeclaredValueAmount;
                     return;
                 }
-                else if (ScreenInformation.SelectedRatingType == RatingType.Multiple || ScreenInformation.SelectedRatingType == RatingType.PackageGroup
-                         || ScreenInformation.SelectedRatingType == RatingType.LTLFreightGroup)
+                else if (ScreenInformation.SelectedRatingType == RatingType.Multiple || ScreenInformation.SelectedRatingType == RatingType.Package
+                         || ScreenInformation.SelectedRatingType == RatingType.PackageGroup || ScreenInformation.SelectedRatingType == RatingType.LTLFreightGroup)
                 {
                     // Multiple rating builds exactly one RatingPackage. Each pass of the loops
                     // below overwrites it, so the last mapped line wins.
