@@ -180,8 +180,8 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>
-        /// Picking the freight box gives its pallet setup, sends it as an LTL line item and shows
-        /// the freight-box replies (unit rates) the engine returns.
+        /// Picking the freight box gives its pallet setup and freight services, sends it as an LTL
+        /// line item and shows the freight-box replies (unit rates) the engine returns.
         /// </summary>
         [Fact]
         public void AFreightBoxPickGetsItsSetupAndAFreightBoxQuote()
@@ -298,6 +298,39 @@ namespace PriraVik.Tests.Rating021
             var account = new WebServicesAccount { AccountNumber = "123456789", Meter = "998877", UserKey = "key", UserPassword = "pw" };
             var request = new PriraVik.Rating.WebServices.WebServicesRateRequestBuilder().CreateRateRequest(account, engine.Asked);
             Assert.Equal("Steel widget", Assert.Single(request.RequestedShipment.CustomsClearanceDetail.Commodities).Description);
+        }
+
+        /// <summary>
+        /// A rate loaded through Link (Rating Import) on a Package rating screen fills the package
+        /// row with its special services, and the quote sends it.
+        /// </summary>
+        [Fact]
+        public void ALoadedRateFillsThePackageRowTheQuoteSends()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.PriorityOvernight, 41.5m, 52m, new DateTime(2024, 5, 3)));
+            var c = new UnityContainer();
+            c.RegisterType<IIntegrationInteractionService, IntegationInteractionService>();
+            var screen = Screen(c, engine);
+            var us = new Country { Code = "US", Name = "United States" };
+            screen.ScreenInformation.SelectedSenderCountry = us;
+            screen.ScreenInformation.SelectedRecipientCountry = us;
+            screen.ScreenInformation.SelectedRatingType = RatingType.Package;
+            var rate = new PriraVik.Rating.BusinessObjects.Models.ShipmentLite { ServiceType = ServiceType.PriorityOvernight, PackageType = PackageTypes.YourPackaging };
+            rate.Recipient.Zip = "10001";
+            rate.Recipient.City = "New York";
+            rate.Recipient.State = "NY";
+            var package = new PriraVik.Rating.BusinessObjects.Models.PackageLite { NumberOfPackages = 3, Weight = 7 };
+            package.SpecialServices.IsDryIce = true;
+            rate.Packages.Add(package);
+
+            c.Resolve<IEventAggregator>().GetEvent<IntegrationWizardObjectLoadedEvent>().Publish(new IntegrationWizardObjectLoadedEventPayload { IntegrationGUID = "RatingCreate-46D4-BB38-415EFC6D4828", MappedItems = new List<object> { rate } });
+            screen.QuoteCommandExecute(null).Wait();
+
+            Package row = Assert.Single(engine.Asked.Packages);
+            Assert.Equal(3, row.NumberOfPackages);
+            Assert.Equal(7, row.Weight);
+            Assert.True(row.SpecialServices.DryIce.IsEnabled);
         }
 
         /// <summary>
