@@ -51,11 +51,15 @@ namespace PriraVik.Tests.Rating021
             public object ResolveTransacationProvider(Type t, Sender s) { return ResolveTransacationProvider(t); }
         }
 
-        /// <summary>No WPF application runs in the tests: its dispatcher runs the work at once.</summary>
+        /// <summary>
+        /// No WPF application runs in the tests: its dispatcher runs the work at once, one piece at
+        /// a time as on the program's UI thread.
+        /// </summary>
         internal sealed class NoUiThread : IDispatcher
         {
-            public void Invoke(Action action) { action(); }
-            public void BeginInvoke(Action action) { action(); }
+            private static readonly object UiThread = new object();
+            public void Invoke(Action action) { lock (UiThread) action(); }
+            public void BeginInvoke(Action action) { lock (UiThread) action(); }
         }
 
         /// <summary>The popup's XAML view cannot be made under Mono.</summary>

@@ -82,16 +82,20 @@ namespace PriraVik.Tests.Rating021
             events.GetEvent<DisplayMessageEvent>().Subscribe(m => { shown = m; opened.Set(); }, true);
             events.GetEvent<OpenPopupWindow>().Subscribe(vm => { popup = vm as RateAllPopupViewModel; opened.Set(); }, true);
 
-            // What the screen's fields write.
-            screen.ScreenInformation.SelectedRatingType = RatingType.Rating;
-            var us = new Country { Code = "US", Name = "United States" };
-            screen.ScreenInformation.SelectedSenderCountry = us;
-            screen.ScreenInformation.SelectedRecipientCountry = us;
-            screen.ScreenInformation.RecipientZip = "10001-1234";
-            screen.ScreenInformation.SelectedServiceType = ServiceType.PriorityOvernight;
-            screen.ScreenInformation.SelectedPackageType = PackageTypes.YourPackaging;
-            screen.Packages[0].NumberOfPackages = 2;
-            screen.Packages[0].Weight = 4.5m;
+            // What the screen's fields write, on the UI thread as in the program: the totals the
+            // screen recounts there after each row edit do not walk the rows while they are rebuilt.
+            c.Resolve<IDispatcher>().Invoke(() =>
+            {
+                screen.ScreenInformation.SelectedRatingType = RatingType.Rating;
+                var us = new Country { Code = "US", Name = "United States" };
+                screen.ScreenInformation.SelectedSenderCountry = us;
+                screen.ScreenInformation.SelectedRecipientCountry = us;
+                screen.ScreenInformation.RecipientZip = "10001-1234";
+                screen.ScreenInformation.SelectedServiceType = ServiceType.PriorityOvernight;
+                screen.ScreenInformation.SelectedPackageType = PackageTypes.YourPackaging;
+                screen.Packages[0].NumberOfPackages = 2;
+                screen.Packages[0].Weight = 4.5m;
+            });
             screen.QuoteCommand.Execute(null);
 
             Assert.True(opened.Wait(TimeSpan.FromSeconds(30)), "no reply");
