@@ -1491,7 +1491,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             else if (o is SpecialServices) ShipmentSpecialServices.Services = (SpecialServices)o;
             else if (o is PriraVik.BusinessObjects.Shipping.CommercialInvoice) International.CommercialInvoice = new Models.CommercialInvoice((PriraVik.BusinessObjects.Shipping.CommercialInvoice)o);
             else if (o is InternationalDocuments) SetDocument(International, (InternationalDocuments)o);
-            else if (o is DutyTaxPayment) { _InternationalPaymentType = ((DutyTaxPayment)o).PaymentType; DutiesTaxesAccountNumber = ((DutyTaxPayment)o).AccountNumber; }
+            else if (o is DutyTaxPayment) { InternationalPaymentType = ((DutyTaxPayment)o).PaymentType; DutiesTaxesAccountNumber = ((DutyTaxPayment)o).AccountNumber; }
             else if (o is ElectronicTradeDocuments) International.ETD = (ElectronicTradeDocuments)o;
             else if (o is AlternateReturnAddress) _AlternateReturn = (AlternateReturnAddress)o;
             else if (o is References) SetReferences(((References)o).CustomerReference, ((References)o).PONumber, ((References)o).InvoiceNumber);
