@@ -106,11 +106,11 @@ namespace PriraVik.Desktop.EULA.GUI.ViewModels
 
         void AcceptEULAPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Putting the popup away (Hidden) without acceptance shows the reminder. Both Cancel
-            // and closing reach this path.
+            // Putting the popup away without acceptance shows the reminder: Cancel hides it, the
+            // shell's X closes it, opening a screen minimizes it.
             if (e.PropertyName == "WindowState")
             {
-                if (this.WindowState == PopupWindowState.Hidden)
+                if (this.WindowState == PopupWindowState.Hidden || this.WindowState == PopupWindowState.Closed || this.WindowState == PopupWindowState.Minimized)
                 {
                     // Save is only ever set to true, so after acceptance later closes show no
                     // reminder.
