@@ -71,6 +71,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         // new object, not the bound model, so later edits in the popup don't reach
                         // what was published.
                         BusinessObjects.Shipping.LTLEmailDocuments Emails = new BusinessObjects.Shipping.LTLEmailDocuments();
+                        Emails.IsEnabled = true;
                         Emails.SenderEmail = EmailDocuments.SenderEmail;
                         Emails.RecipientEmail = EmailDocuments.RecipientEmail;
                         Emails.ThirdPartyEmail = EmailDocuments.ThirdPartyEmail;

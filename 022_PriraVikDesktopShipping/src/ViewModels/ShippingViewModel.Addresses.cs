@@ -452,7 +452,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         cod.Countries = _Countries;
                         cod.Senders = _Senders ?? new List<Sender>();
                         cod.CollectionTypes = Enum.GetValues(typeof(CODCollectionType)).Cast<CODCollectionType>().ToList();
-                        cod.CODItem = services.COD;
+                        cod.CODItem = TabLTLSelected ? LTLSpecialServices.COD : services.COD;
                     }
                     popup = cod;
                     break;
@@ -518,6 +518,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     if (numbers != null && ShipmentSpecialServices.PreassignedTrackingNumber != null)
                         numbers.TrackingNumberData = (PreAssignedTrackingNumber)ShipmentSpecialServices.PreassignedTrackingNumber.Clone();
                     popup = numbers;
+                    break;
+                case SpecialServiceTypes.EmailDocuments:
+                    popup = _container.Resolve<ILTLEmailDocumentsPopupViewModel>() as LTLEmailDocumentsPopupViewModel;
                     break;
                 case SpecialServiceTypes.ImporterOfRecords:
                     CreateIORCommand.Execute(null);

@@ -902,6 +902,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
         private void UpdateCOD(COD cod)
         {
+            if (TabLTLSelected) { LTLSpecialServices.COD = cod; OnPropertyChanged("LTLSpecialServices"); return; }
             ShipmentSpecialServices.Services.COD = cod;
             ShipmentSpecialServices.Changed("COD");
         }

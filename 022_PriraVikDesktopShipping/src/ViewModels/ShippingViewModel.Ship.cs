@@ -79,6 +79,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             s.Packages.Add(p);
 
             s.SpecialService = ShipmentSpecialServices.Services;
+            s.SpecialService.DeliveryInstructions.IsEnabled = !string.IsNullOrEmpty(s.SpecialService.DeliveryInstructions.Instructions);
             SetHazMatAndPreassignedNumber(s, p);
             TryLoad<IPrinterSettings>(k => SetLabelPrinter(s.PrinterSettings.LabelPrinter, k.Printers));
             if (IsInternational)
