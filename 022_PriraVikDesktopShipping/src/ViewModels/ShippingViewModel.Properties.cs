@@ -716,5 +716,31 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         public Array UnitsOfMeasureTypes { get { return Enum.GetValues(typeof(UnitOfMeasure)); } }
         public Array LTLPackagingTypes { get { return PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(LTLPackaging)); } }
         public Array LTLNMFCClasses { get { return PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(LTLNMFCClassType)); } }
+        // The choices of the commercial invoice and B13A fields of the documents tab.
+        public Array TermsOfSaleTypes { get { return PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(TermsOfSale)); } }
+        public Array PurposeTypes { get { return PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(CIPurposeOfShipment)); } }
+        public Array MiscellaneousChargeTypes { get { return PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(CIMiscellaneousCharges)); } }
+        public ObservableCollection<B13AFilingOptions> B13AFilingOptions
+        {
+            get { return _B13AFilingOptions ?? (_B13AFilingOptions = new ObservableCollection<B13AFilingOptions>((B13AFilingOptions[])PriraVik.BusinessObjects.Enums.EnumValues.Of(typeof(B13AFilingOptions)))); }
+        }
+
+        public B13AFilingOptions B13AFilingOption
+        {
+            get { return _B13AFilingOption; }
+            set { _B13AFilingOption = value; OnPropertyChanged("B13AFilingOption"); }
+        }
+
+        public string ExportStatementData
+        {
+            get { return _ExportStatementData; }
+            set { _ExportStatementData = value; OnPropertyChanged("ExportStatementData"); }
+        }
+
+        public string CanadianExportPermit
+        {
+            get { return _CanadianExportPermit; }
+            set { _CanadianExportPermit = value; OnPropertyChanged("CanadianExportPermit"); }
+        }
     }
 }

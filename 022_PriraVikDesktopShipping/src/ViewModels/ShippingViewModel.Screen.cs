@@ -537,6 +537,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 ShipmentSpecialServices.Clear();
                 _AlternateReturn = null;
                 International = new Models.International();
+                B13AFilingOption = default(B13AFilingOptions);
+                ExportStatementData = "";
+                CanadianExportPermit = "";
                 Packages.Clear();
                 TrackingNumbers.Clear();
                 LTLSpecialServices = new LTLSpecialServices();

@@ -89,6 +89,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             {
                 s.International.TotalCustomsValue.Amount = s.International.Commodities.TotalCommodityValueAmount;
                 s.International.DutiesTaxesPayment = new DutyTaxPayment { PaymentType = _InternationalPaymentType, AccountNumber = DutiesTaxesAccountNumber ?? "" };
+                s.International.B13a.FilingOptions = _B13AFilingOption;
+                s.International.B13a.ExportStatementData = _ExportStatementData ?? "";
+                s.International.B13a.ExportPermitNumber = _CanadianExportPermit ?? "";
             }
             s.Payment.PaymentType = _PaymentType;
             s.Payment.AccountNumber = _AccountNumber ?? "";
