@@ -9,7 +9,7 @@ using Xunit;
 namespace PriraVik.Tests.Shipping022
 {
     /// <summary>
-    /// The Ship tab's delivery instructions and the freight tab's e-mailed documents as 033 sends
+    /// The Ship tab's delivery instructions, one rate and saved size, and the freight tab's e-mailed documents as 033 sends
     /// them, to a loopback gateway of the sender's web services account.
     /// </summary>
     public partial class ShippingViewModelTests
@@ -29,6 +29,33 @@ namespace PriraVik.Tests.Shipping022
                 ShipKey(s);
 
                 Assert.Contains("<DeliveryInstructions>Side door</DeliveryInstructions>", Assert.Single(service.Requests).Body);
+            }
+        }
+
+        [Fact]
+        public void ShipKey_SendsOneRateAndThePickedSavedSize() { InOwnDomain("ShipKey_SendsOneRateAndThePickedSavedSize"); }
+
+        public static void ShipKey_SendsOneRateAndThePickedSavedSize_Run()
+        {
+            using (var service = Gateway())
+            {
+                var box = new PriraVik.BusinessObjects.DimensionItem { ID = "Box", Length = 12, Width = 10, Height = 8 };
+                var s = OpenWebServices(service, c =>
+                {
+                    c.RegisterInstance(PriraVik.Tests.ScreenJobs.Stand<PriraVik.Client.Infrastructure.DataProviders.IDimensionProvider>.Of(m => new List<PriraVik.BusinessObjects.DimensionItem> { box }));
+                    return c.Resolve<PriraVik.Shipping.WebServices.Labels.Ship>();
+                });
+                Recipient(s);
+                s.ViewModel.Weight = 2;
+                s.ViewModel.OneRateEnabled = true;
+                // What rdOneRate and cboDimensionsDatabase bind.
+                s.ViewModel.OneRate = true;
+                s.ViewModel.SelectedDimensionItem = Assert.Single(s.ViewModel.DimensionList);
+                ShipKey(s);
+
+                string body = Assert.Single(service.Requests).Body;
+                Assert.Contains("PRIRAVIK_ONE_RATE", body);
+                Assert.Contains("<Length>12</Length>", body);
             }
         }
 

@@ -190,7 +190,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             ShowBatchCounts();
         }
 
-        /// <summary>The finished run's own totals replace the running counts.</summary>
+        /// <summary>The finished run's own totals replace the running counts, and its progress bar stops.</summary>
         private void BatchComplete(BatchCompleteEventArgs args)
         {
             if (args == null) return;
@@ -198,6 +198,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             _batchErrorCount = args.Failures;
             BatchRowCount = args.RowCount.ToString();
             ShowBatchCounts();
+            BatchProgressBarVisible = false;
             if (!string.IsNullOrEmpty(args.Message)) UpdateShipmentStatusMessage(args.Message);
         }
 

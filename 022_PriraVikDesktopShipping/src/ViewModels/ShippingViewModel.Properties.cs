@@ -161,6 +161,19 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             set { _DimensionList = value; OnPropertyChanged("DimensionList"); }
         }
 
+        /// <summary>A saved size picked from the dimensions list becomes the package's dimensions.</summary>
+        public Dimensions SelectedDimensionItem
+        {
+            get { return _SelectedDimensionItem; }
+            set { _SelectedDimensionItem = value; OnPropertyChanged("SelectedDimensionItem"); if (value != null) Dimensions = value.CloneObject(); }
+        }
+
+        public ObservableCollection<PriraVik.BusinessObjects.Shipping.DimensionMeasurementType> DimensionTypes
+        {
+            get { return _DimensionTypes; }
+            set { _DimensionTypes = value; OnPropertyChanged("DimensionTypes"); }
+        }
+
         public string DisplayedSenderAddressHeader
         {
             get { return _DisplayedSenderAddressHeader; }
@@ -646,6 +659,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         {
             get { return _WeightType; }
             set { _WeightType = value; OnPropertyChanged("WeightType"); }
+        }
+
+        public ObservableCollection<WeightType> WeightTypes
+        {
+            get { return _WeightTypes; }
+            set { _WeightTypes = value; OnPropertyChanged("WeightTypes"); }
         }
 
         // The history criteria field and the return states field are declared under other names.

@@ -98,6 +98,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             set { _ShippingProfiles = value; OnPropertyChanged("ShippingProfiles"); }
         }
 
+        /// <summary>The profile on screen; picking another applies it (not while the list is read again).</summary>
+        public Profile ShippingProfile
+        {
+            get { return _ShippingProfile; }
+            set { if (value != null && value != _ShippingProfile && !_LoadingProfiles) SelectProfile(value); }
+        }
+
         public ObservableCollection<ShipmentWriteBackInformation> ShippingHistory
         {
             get { return _ShippingHistory; }
@@ -270,7 +277,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             {
                 DimensionList.Clear();
                 foreach (var d in p.Get(user, groups, true) ?? new List<DimensionItem>())
-                    DimensionList.Add(new Dimensions { Length = d.Length, Width = d.Width, Height = d.Height });
+                    DimensionList.Add(new Dimensions { Length = d.Length, Width = d.Width, Height = d.Height, MeasurementType = (PriraVik.BusinessObjects.Shipping.DimensionMeasurementType)d.Units });
             });
             TryLoad<IThirdPartyAccountProvider>(p =>
             {
@@ -357,6 +364,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             InternationalPaymentTypes = new ObservableCollection<DutyTaxPaymentTypes>(Enum.GetValues(typeof(DutyTaxPaymentTypes)).Cast<DutyTaxPaymentTypes>());
             LTLServiceTypes = new ObservableCollection<ServiceType> { ServiceType.PriraVikFreightPriority, ServiceType.PriraVikFreightEconomy };
             WeightType = PriraVik.BusinessObjects.Shipping.WeightType.LBS;
+            WeightTypes = new ObservableCollection<PriraVik.BusinessObjects.Shipping.WeightType> { PriraVik.BusinessObjects.Shipping.WeightType.LBS, PriraVik.BusinessObjects.Shipping.WeightType.KGS };
+            DimensionTypes = new ObservableCollection<PriraVik.BusinessObjects.Shipping.DimensionMeasurementType> { PriraVik.BusinessObjects.Shipping.DimensionMeasurementType.IN, PriraVik.BusinessObjects.Shipping.DimensionMeasurementType.CM };
             Dimensions = new Dimensions();
             Recipient = new PriraVik.Shipping.Integration.Recipient();
             CustomerReferenceLabelText = "References";
@@ -1033,6 +1042,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
         {
             get { return _OneRate; }
             set { _OneRate = value; _StandardRate = !value; OnPropertyChanged("OneRate"); OnPropertyChanged("StandardRate"); }
+        }
+
+        public bool StandardRate
+        {
+            get { return _StandardRate; }
+            set { OneRate = !value; }
         }
 
         #endregion

@@ -80,6 +80,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
             s.SpecialService = ShipmentSpecialServices.Services;
             s.SpecialService.DeliveryInstructions.IsEnabled = !string.IsNullOrEmpty(s.SpecialService.DeliveryInstructions.Instructions);
+            s.SpecialService.OneRate.IsEnabled = OneRateEnabled && OneRate;
             SetHazMatAndPreassignedNumber(s, p);
             TryLoad<IPrinterSettings>(k => SetLabelPrinter(s.PrinterSettings.LabelPrinter, k.Printers));
             if (IsInternational)
