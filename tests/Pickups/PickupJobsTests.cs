@@ -95,12 +95,14 @@ namespace Tests.Pickups
                     var screen = Screen(host, day.AddHours(10));
                     AvailablePickupsPopupPopupViewModel popup = null;
                     host.Events.GetEvent<OpenPopupWindow>().Subscribe(p => popup = (AvailablePickupsPopupPopupViewModel)p, true);
+                    screen.Dimensions.Length = 48; screen.Dimensions.Width = 40; screen.Dimensions.Height = 30;
 
                     screen.CheckAvailability();
 
                     Assert.Contains("<PickupRequestType>FUTURE_DAY</PickupRequestType>", proxy.Requests.Last().Body);
                     Assert.Contains("<PackageReadyTime>10:00:00</PackageReadyTime>", proxy.Requests.Last().Body);
                     Assert.Contains("<CustomerCloseTime>16:30:00</CustomerCloseTime>", proxy.Requests.Last().Body);
+                    Assert.Contains("<Length>48</Length>", proxy.Requests.Last().Body);
                     Assert.True(popup != null, screen.Message);
                     Assert.Equal(day, popup.AvailablePickupOptions.Single().PickupDate);
                 }
@@ -132,6 +134,30 @@ namespace Tests.Pickups
 
                 Assert.Equal(ready.Date, ((CancelPickupRequest)sent[1]).ScheduledDate);
                 Assert.Empty(host.Container.Resolve<IPickupProvider>().Get());
+            }
+            finally { Exit(host); }
+        }
+
+        [Fact]
+        public void TheScreensResidentialTrackingAndExpressFreightValuesReachTheCreateRequest()
+        {
+            var sent = new List<object>();
+            var host = Host(Stand<IPickup>.Of(m => { sent.Add(m.Args[0]); return new CreatePickupReply { Error = true }; }));
+            try
+            {
+                var screen = Screen(host, DateTime.Today.AddDays(1).AddHours(9));
+                screen.CurrentPickup.CarrierCode = CarrierCodeType.FDEF;
+                screen.Residential = true;
+                screen.TrackingNumber = "7949";
+                screen.Dimensions.Length = 48;
+                screen.TrailerSize = TrailerSizeType.TRAILER_28_FT;
+                screen.CreatePickup(null);
+
+                var request = (CreatePickupRequest)sent.Single();
+                Assert.True(request.OriginDetail.PickupLocation.Address.Residential);
+                Assert.Equal("7949", request.TrackingNumber);
+                Assert.Equal(48, request.ExpressFreightDetail.Dimensions.Length);
+                Assert.Equal(TrailerSizeType.TRAILER_28_FT, request.ExpressFreightDetail.TrailerSize);
             }
             finally { Exit(host); }
         }

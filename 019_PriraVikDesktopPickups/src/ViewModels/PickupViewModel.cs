@@ -90,6 +90,41 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         }
         public PickupBuildingLocationType[] PackageLocations { get; private set; }
         public BuildingPartCode[] BuildingParts { get; private set; }
+        public TrailerSizeType[] TrailerSizes { get; } = { TrailerSizeType.None, TrailerSizeType.TRAILER_28_FT, TrailerSizeType.TRAILER_48_FT, TrailerSizeType.TRAILER_53_FT };
+        public LinearUnits[] DimensionUnits { get; } = { LinearUnits.IN, LinearUnits.CM };
+
+        private bool _Residential;
+        private string _TrackingNumber;
+        private Dimensions _Dimensions;
+        private TrailerSizeType _TrailerSize;
+
+        /// <summary>
+        /// The screen's values that the Pickup model does not keep; ToRequest puts them on the
+        /// request.
+        /// </summary>
+        public bool Residential
+        {
+            get { return _Residential; }
+            set { _Residential = value; OnPropertyChanged("Residential"); }
+        }
+
+        public string TrackingNumber
+        {
+            get { return _TrackingNumber; }
+            set { _TrackingNumber = value; OnPropertyChanged("TrackingNumber"); }
+        }
+
+        public Dimensions Dimensions
+        {
+            get { return _Dimensions; }
+            set { _Dimensions = value; OnPropertyChanged("Dimensions"); }
+        }
+
+        public TrailerSizeType TrailerSize
+        {
+            get { return _TrailerSize; }
+            set { _TrailerSize = value; OnPropertyChanged("TrailerSize"); }
+        }
 
         public string Message
         {
@@ -110,6 +145,17 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         {
             get { return _AllDates; }
             set { _AllDates = value; OnPropertyChanged("AllDates"); }
+        }
+
+        private CarrierCodeType _ShipmentType;
+
+        /// <summary>
+        /// The carrier the history lists; ALL lists every carrier.
+        /// </summary>
+        public CarrierCodeType ShipmentType
+        {
+            get { return _ShipmentType; }
+            set { _ShipmentType = value; OnPropertyChanged("ShipmentType"); }
         }
 
         public ObservableCollection<PickupModel> Pickups
@@ -208,6 +254,27 @@ namespace PriraVik.Desktop.Pickups.ViewModels
             CurrentPickup = pickup;
             ReadyTime = TimeOf(pickup.ReadyTimestamp);
             LatestTime = TimeOf(pickup.CompanyCloseTime);
+            Residential = false;
+            TrackingNumber = "";
+            Dimensions = new Dimensions();
+            TrailerSize = TrailerSizeType.None;
+        }
+
+        /// <summary>
+        /// The create pickup request for the pickup with the screen's residential flag and tracking
+        /// number and, for an Express Freight pickup, its dimensions and trailer size.
+        /// </summary>
+        private CreatePickupRequest ToRequest(PickupModel pickup)
+        {
+            CreatePickupRequest request = PickupsBatchProvider.ToCreatePickupRequest(pickup);
+            request.OriginDetail.PickupLocation.Address.Residential = Residential;
+            request.OriginDetail.PickupLocation.Address.ResidentialSpecified = true;
+            request.TrackingNumber = TrackingNumber;
+            if (pickup.CarrierCode == CarrierCodeType.FDEF)
+            {
+                request.ExpressFreightDetail = new ExpressFreightPickupDetail { Dimensions = Dimensions, TrailerSize = TrailerSize };
+            }
+            return request;
         }
 
         private static Time TimeOf(DateTime t)
@@ -238,9 +305,10 @@ namespace PriraVik.Desktop.Pickups.ViewModels
             try
             {
                 SetTimes(CurrentPickup);
-                CreatePickupRequest created = PickupsBatchProvider.ToCreatePickupRequest(CurrentPickup);
+                CreatePickupRequest created = ToRequest(CurrentPickup);
                 var request = new PickupAvailabilityRequest();
                 request.PickupAddress = created.OriginDetail.PickupLocation.Address;
+                request.ShipmentAttributes = new PickupShipmentAttributes { Dimensions = Dimensions };
                 request.Carriers = new[] { CurrentPickup.CarrierCode };
                 request.DispatchDate = CurrentPickup.ReadyTimestamp.Date;
                 request.DispatchDateSpecified = true;
@@ -292,7 +360,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
 
             try
             {
-                CreatePickupRequest request = PickupsBatchProvider.ToCreatePickupRequest(pickup);
+                CreatePickupRequest request = ToRequest(pickup);
                 IWizard wizard = PickupsBatchProvider.ResolveWizard(Container);
                 bool proceed = true;
                 wizard?.BeforeCreatePickup(ref request, ref proceed);
@@ -370,7 +438,8 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         }
 
         /// <summary>
-        /// Lists the stored pickups whose confirmation, company or contact holds the search text.
+        /// Lists the stored pickups of the chosen carrier whose confirmation, company or contact holds
+        /// the search text.
         /// </summary>
         public void Search()
         {
@@ -380,6 +449,10 @@ namespace PriraVik.Desktop.Pickups.ViewModels
                 if (!AllDates)
                 {
                     found = found.Where(p => p.ReadyTimestamp.Date >= DateTime.Today);
+                }
+                if (ShipmentType != CarrierCodeType.ALL)
+                {
+                    found = found.Where(p => p.CarrierCode == ShipmentType);
                 }
                 if (!string.IsNullOrWhiteSpace(SearchText))
                 {
