@@ -30,6 +30,13 @@ namespace PriraVik.Desktop.Shipping.Views
             set;
         }
 
+        /// <summary>A key typed in the weight field tells the view model the weight is typed in.</summary>
+        private void Weight_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            var vm = DataContext as LANNEVELViewModel;
+            if (vm != null && vm.WeightKeyPressedCommand.CanExecute(e.Key)) vm.WeightKeyPressedCommand.Execute(e.Key);
+        }
+
         #region IView Members
 
         /// <summary>
