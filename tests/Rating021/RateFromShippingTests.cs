@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Regions;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.Events;
 using PriraVik.Client.Infrastructure;
@@ -69,6 +70,28 @@ namespace PriraVik.Tests.Rating021
             public int DisplayIndex { get; set; }
         }
 
+        /// <summary>
+        /// Reads the net charges' Visible flag as the popup's binding does: once when it is given
+        /// its view model, and again each time the view model says the flag changed.
+        /// </summary>
+        private sealed class ChargesView : IShipmentChargesPopupView
+        {
+            public bool NetShown;
+            private IViewModel _ViewModel;
+            public IViewModel ViewModel
+            {
+                get { return _ViewModel; }
+                set
+                {
+                    _ViewModel = value;
+                    var vm = (ShipmentChargesPopupViewModel)value;
+                    NetShown = vm.NetVisible;
+                    vm.PropertyChanged += (s, e) => { if (e.PropertyName == "NetVisible") NetShown = vm.NetVisible; };
+                }
+            }
+            public int DisplayIndex { get; set; }
+        }
+
         private static IEventAggregator Program(Engine engine)
         {
             var c = new UnityContainer();
@@ -79,6 +102,11 @@ namespace PriraVik.Tests.Rating021
             c.RegisterInstance<ITransactionStore>(new Store(engine));
             c.RegisterType<IDispatcher, NoUiThread>();
             c.RegisterType<IRateAllPopupView, PopupView>();
+            c.RegisterType<IShipmentChargesPopupView, ChargesView>();
+            var regions = new RegionManager();
+            regions.Regions.Add(new Region { Name = RegionNames.ContentRegion });
+            c.RegisterInstance<IRegionManager>(regions);
+            c.RegisterType<ICoreScreenModuleService, OpenModuleService>();
             // As 021's module registers and starts it (its class is internal to the module).
             c.RegisterType(typeof(IRateFromShipping), typeof(RateAllPopupViewModel).Assembly.GetType("PriraVik.Desktop.Rating.Models.CreateRateFromShipping"), new ContainerControlledLifetimeManager());
             c.Resolve<IRateFromShipping>();
@@ -120,6 +148,37 @@ namespace PriraVik.Tests.Rating021
             Assert.Equal(new[] { "110.00 USD", "52.00 USD", "0.00" }, lines.Select(l => l.FormattedList));
             Assert.True(popup.ShipColumnVisible);
             Assert.Same(lines[1], popup.Charges);
+        }
+
+        /// <summary>
+        /// A rate line's Details button opens the shipment charges popup, which shows the line's
+        /// net charges with their summed-up detail.
+        /// </summary>
+        [Fact]
+        public void DetailsOfARateLineShowItsNetCharges()
+        {
+            var engine = new Engine();
+            engine.Replies.Add(Reply(ServiceType.StandardOvernight, 41.5m, 52m, new DateTime(2024, 5, 3)));
+            IEventAggregator events = Program(engine);
+            RateAllPopupViewModel popup = null;
+            ShipmentChargesPopupViewModel charges = null;
+            Message shown = null;
+            var opened = new ManualResetEventSlim();
+            events.GetEvent<DisplayMessageEvent>().Subscribe(m => shown = m, true);
+            events.GetEvent<OpenPopupWindow>().Subscribe(vm =>
+            {
+                charges = vm as ShipmentChargesPopupViewModel ?? charges;
+                popup = vm as RateAllPopupViewModel ?? popup;
+                opened.Set();
+            }, true);
+            events.GetEvent<RateRequestFromShippingEvent>().Publish(new RateRequestFromShippingPayload { Shipment = new Shipment(), RateAll = true });
+            Assert.True(opened.Wait(TimeSpan.FromSeconds(30)));
+
+            popup.RateCommand.Execute(popup.Items.Single(i => i.Reply != null));
+
+            Assert.True(charges != null, shown?.MessageContents);
+            Assert.True(((ChargesView)charges.View).NetShown);
+            Assert.Equal("41.50", charges.DetailChargesNet.NetCharge);
         }
 
         [Fact]

@@ -200,6 +200,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
             {
                 _DisplayChargeType = value;
                 OnPropertyChanged(System.Reflection.MethodBase.GetCurrentMethod().Name.Substring(4));
+                OnVisibleChanged();
             }
         }
 
@@ -256,8 +257,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
 
         /// <summary>
         /// Visible only when a net charge exists, is non-zero, and the display type is Net, All or
-        /// MaxNet. The view is not told when Charges or DisplayChargeType changes, so it reads this
-        /// value only when it is asked again.
+        /// MaxNet. The view is told again whenever Charges or DisplayChargeType changes.
         /// </summary>
         public bool NetVisible
         {
@@ -387,8 +387,16 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 OnPropertyChanged("ListCharge");
                 OnPropertyChanged("MWTCharge");
                 OnPropertyChanged("OneRateCharge");
-
+                OnVisibleChanged();
             }
+        }
+
+        private void OnVisibleChanged()
+        {
+            OnPropertyChanged("NetVisible");
+            OnPropertyChanged("ListVisible");
+            OnPropertyChanged("MWTVisible");
+            OnPropertyChanged("OneRateVisible");
         }
 
         /// <summary>
