@@ -14,6 +14,7 @@ using PriraVik.Client.Infrastructure.Integration;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Transaction;
+using PriraVik.Desktop.Tracking.Events;
 using PriraVik.Desktop.Tracking.ViewModels;
 using PriraVik.Desktop.Tracking.Views;
 using PriraVik.Tests.Engines2;
@@ -22,6 +23,7 @@ using PriraVik.Transaction.WebServices.Tracking;
 using Unity;
 using Unity.Lifetime;
 using Xunit;
+using TrackRequest = PriraVik.BusinessObjects.Tracking.TrackRequest;
 using Pelv = PriraVik.BusinessObjects.Tracking.PELVAVIO;
 
 namespace PriraVik.Tests.Tracking080
@@ -87,6 +89,47 @@ namespace PriraVik.Tests.Tracking080
             Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
             Assert.Equal(new[] { "buyer@example.test" }, host.Sent(TransacationType.Send, "EmailAddress"));
             Assert.Equal(new[] { "ON_DELIVERY" }, host.Sent(TransacationType.Send, "Events"));
+        }
+
+        private sealed class Freight : ITrackShipment, ITrackSingleView, IFreightDocumentsPopupView
+        {
+            public IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+            public List<TrackReply> Track(TrackRequest r, IUnityContainer container, ILogger logger, IEventAggregator eventaggregator, WSSettings wsSettings, string JobGUID = "")
+            {
+                var reply = new TrackReply { TrackingNumber = r.Identifier, CarrrierCode = "FXFR" };
+                reply.SignatureProofOfDelivery.Available = true;
+                return new List<TrackReply> { reply };
+            }
+        }
+
+        [Fact]
+        public void FreightDocumentsFromTheTrackingResultsPopupGoToTheProfilesSPODFolder()
+        {
+            var c = new UnityContainer();
+            var events = new EventAggregator();
+            Handler(c, events, new Freight());
+            c.RegisterType<IUserSecurityPermissions, UserSecurityPermissions>();
+            c.RegisterType<ITrackingSingleViewModel, TrackingSingleViewModel>();
+            c.RegisterType<ITrackSingleView, Freight>();
+            c.RegisterType<IFreightDocumentsPopupView, Freight>();
+            TrackingSingleViewModel shown = null;
+            var opened = new ManualResetEventSlim();
+            c.RegisterInstance(Stand<IApplicationCommands>.Of(m =>
+            {
+                if (m.MethodName == "OpenPopupView" && m.ArgCount == 2) { shown = m.Args[1] as TrackingSingleViewModel; opened.Set(); }
+                return null;
+            }));
+            FreightDocumentsPopupViewModel freight = null;
+            events.GetEvent<OpenPopupWindow>().Subscribe(p => freight = p as FreightDocumentsPopupViewModel, true);
+
+            // The Tracking screen announces the profile's SPOD folder; Track, then SPOD on the results popup.
+            events.GetEvent<ProfileChangedEvent>().Publish(new ProfileChangedEventPayload { SPODDownloadPath = @"D:\Proofs\" });
+            events.GetEvent<TrackPackageRequested>().Publish(new TrackShipmentEventArgs { TrackingNumber = "794600000003" });
+            Assert.True(opened.Wait(TimeSpan.FromSeconds(30)));
+            shown.SPODCommand.Execute(null);
+
+            Assert.Equal(@"D:\Proofs\", freight.FreightDocumentPath);
         }
 
         private static TrackingViewModel Screen(UnityContainer c, EventAggregator events)

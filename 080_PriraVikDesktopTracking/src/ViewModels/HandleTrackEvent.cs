@@ -876,6 +876,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                             {
                                 var viewMdl=(TrackingSingleViewModel)view;
                                 viewMdl.TrackingResults=reply;
+                                viewMdl.SPODDownloadPath=_SPODDownloadPath;
                             }
                             var app=_container.Resolve<IApplicationCommands>();
                             app.OpenPopupView("Tracking: "+t.TrackingNumber,view);
