@@ -283,6 +283,24 @@ namespace PriraVik.Tests.Shipping022
         }
 
         [Fact]
+        public void MultiPieceForm_PrintAsYouGoRowShowsItsTrackingNumber() { InOwnDomain("MultiPieceForm_PrintAsYouGoRowShowsItsTrackingNumber"); }
+
+        public static void MultiPieceForm_PrintAsYouGoRowShowsItsTrackingNumber_Run()
+        {
+            LANNEVELViewModel form = null;
+            var s = Open(c => c.RegisterInstance<IMPSViewModel>(form = new LANNEVELViewModel(null, (IEventAggregator)c.Resolve(typeof(IEventAggregator)), c, null, null)));
+            Recipient(s);
+            s.ViewModel.LANNEVELFormCommand.Execute(null);
+            form.CurrentLANNEVELPackage = new PriraVik.Desktop.Shipping.Models.LANNEVELPackage { Weight = 5 };
+            form.PrintAsYouGoLANNEVELCommand.Execute(null);
+            // The next package is added to the shipment; the first row keeps its own number.
+            form.CurrentLANNEVELPackage.Weight = 6;
+            form.PrintAsYouGoLANNEVELCommand.Execute(null);
+            Assert.Equal(2, form.Packages.Count(k => k.Shipped));
+            Assert.Equal("M1", form.Packages[0].TrackingNumber);
+        }
+
+        [Fact]
         public void MultiPieceReturn_ReachesThePrintedReturnEngine() { InOwnDomain("MultiPieceReturn_ReachesThePrintedReturnEngine"); }
 
         public static void MultiPieceReturn_ReachesThePrintedReturnEngine_Run()

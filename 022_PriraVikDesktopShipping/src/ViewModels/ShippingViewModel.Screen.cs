@@ -1397,7 +1397,15 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 else if (reply.TrackingNumber != null && reply.TrackingNumber.Count > 0)
                     _LANNEVELMasterTrackingNumber = reply.TrackingNumber[0].Number;
             }
-            foreach (var lp in packages) lp.Shipped = true;
+            for (int i = 0; i < packages.Count; i++)
+            {
+                var lp = packages[i];
+                lp.Shipped = true;
+                // The multi-piece form marks its row shipped with the package's tracking number.
+                if (string.IsNullOrEmpty(lp.PackageUniqueID)) lp.PackageUniqueID = Guid.NewGuid().ToString();
+                var t = reply.TrackingNumber != null && reply.TrackingNumber.Count > i ? reply.TrackingNumber[i] : (i == 0 && string.IsNullOrEmpty(masterTrackingNumber) ? reply.MasterTrackingNumber : null);
+                _eventaggregator.GetEvent<PackageProcessedEvent>().Publish(new PackageProcessed { PackageID = lp.PackageUniqueID, ShipmentID = CurrentShipmentID, TrackingNumber = t == null ? "" : t.Number });
+            }
         }
 
         /// <summary>A package of the multi-piece form as the engines take it.</summary>
