@@ -1019,7 +1019,9 @@ namespace PriraVik.Desktop.Client
                 if (p.ControlPopulated)
                     msg += "Field Type: " + p.Control.GetType() + "\n";
             }
-            ViewModel.WriteEventDebug(msg);
+            // Published rather than handed to the shell alone: the shell's event debug pane and the
+            // Link logging screen's field log both subscribe to DebugPrint.
+            _eventAggregator.GetEvent<DebugPrint>().Publish(msg);
         }
 
         private void ControlLostFocus(object sender, RoutedEventArgs e)
