@@ -531,6 +531,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             SetCountry("US");
             Weight = null;
             Dimensions = new Dimensions();
+            SelectedDimensionItem = null;
             _Reference = "";
             _PONumber = "";
             _InvoiceNumber = "";
