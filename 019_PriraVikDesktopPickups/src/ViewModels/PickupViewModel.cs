@@ -49,9 +49,9 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         {
             _EventAggregator = eventAggregator;
             _Logger = logger;
-            CarrierCodes = (CarrierCodeType[])Enum.GetValues(typeof(CarrierCodeType));
+            CarrierCodes = ((CarrierCodeType[])Enum.GetValues(typeof(CarrierCodeType))).Distinct().ToArray();
             PackageLocations = (PickupBuildingLocationType[])Enum.GetValues(typeof(PickupBuildingLocationType));
-            BuildingParts = (BuildingPartCode[])Enum.GetValues(typeof(BuildingPartCode));
+            BuildingParts = ((BuildingPartCode[])Enum.GetValues(typeof(BuildingPartCode))).Distinct().ToArray();
             BatchSuccesses = new ObservableCollection<PickupModel>();
             BatchFailures = new ObservableCollection<SaveBatchPickupPayload>();
             NewPickup();
