@@ -151,6 +151,8 @@ namespace Tests.Pickups
                 screen.TrackingNumber = "7949";
                 screen.Dimensions.Length = 48;
                 screen.TrailerSize = TrailerSizeType.TRAILER_28_FT;
+                screen.TruckType = TruckType.LIFTGATE;
+                screen.BookingNumber = "B12";
                 screen.CreatePickup(null);
 
                 var request = (CreatePickupRequest)sent.Single();
@@ -158,6 +160,8 @@ namespace Tests.Pickups
                 Assert.Equal("7949", request.TrackingNumber);
                 Assert.Equal(48, request.ExpressFreightDetail.Dimensions.Length);
                 Assert.Equal(TrailerSizeType.TRAILER_28_FT, request.ExpressFreightDetail.TrailerSize);
+                Assert.Equal(TruckType.LIFTGATE, request.ExpressFreightDetail.TruckType);
+                Assert.Equal("B12", request.ExpressFreightDetail.BookingNumber);
             }
             finally { Exit(host); }
         }

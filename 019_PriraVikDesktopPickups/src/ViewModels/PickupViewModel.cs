@@ -92,11 +92,14 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         public BuildingPartCode[] BuildingParts { get; private set; }
         public TrailerSizeType[] TrailerSizes { get; } = { TrailerSizeType.None, TrailerSizeType.TRAILER_28_FT, TrailerSizeType.TRAILER_48_FT, TrailerSizeType.TRAILER_53_FT };
         public LinearUnits[] DimensionUnits { get; } = { LinearUnits.IN, LinearUnits.CM };
+        public TruckType[] TruckTypes { get; } = (TruckType[])Enum.GetValues(typeof(TruckType));
 
         private bool _Residential;
         private string _TrackingNumber;
         private Dimensions _Dimensions;
         private TrailerSizeType _TrailerSize;
+        private TruckType _TruckType;
+        private string _BookingNumber;
 
         /// <summary>
         /// The screen's values that the Pickup model does not keep; ToRequest puts them on the
@@ -124,6 +127,18 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         {
             get { return _TrailerSize; }
             set { _TrailerSize = value; OnPropertyChanged("TrailerSize"); }
+        }
+
+        public TruckType TruckType
+        {
+            get { return _TruckType; }
+            set { _TruckType = value; OnPropertyChanged("TruckType"); }
+        }
+
+        public string BookingNumber
+        {
+            get { return _BookingNumber; }
+            set { _BookingNumber = value; OnPropertyChanged("BookingNumber"); }
         }
 
         public string Message
@@ -258,11 +273,14 @@ namespace PriraVik.Desktop.Pickups.ViewModels
             TrackingNumber = "";
             Dimensions = new Dimensions();
             TrailerSize = TrailerSizeType.None;
+            TruckType = TruckType.NONE;
+            BookingNumber = "";
         }
 
         /// <summary>
         /// The create pickup request for the pickup with the screen's residential flag and tracking
-        /// number and, for an Express Freight pickup, its dimensions and trailer size.
+        /// number and, for an Express Freight pickup, its dimensions, trailer size, truck type and
+        /// booking number.
         /// </summary>
         private CreatePickupRequest ToRequest(PickupModel pickup)
         {
@@ -272,7 +290,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
             request.TrackingNumber = TrackingNumber;
             if (pickup.CarrierCode == CarrierCodeType.FDEF)
             {
-                request.ExpressFreightDetail = new ExpressFreightPickupDetail { Dimensions = Dimensions, TrailerSize = TrailerSize };
+                request.ExpressFreightDetail = new ExpressFreightPickupDetail { Dimensions = Dimensions, TrailerSize = TrailerSize, TruckType = TruckType, BookingNumber = BookingNumber };
             }
             return request;
         }
