@@ -1,4 +1,5 @@
 using System;
+using PriraVik.BusinessObjects.Enums;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -49,9 +50,9 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         {
             _EventAggregator = eventAggregator;
             _Logger = logger;
-            CarrierCodes = ((CarrierCodeType[])Enum.GetValues(typeof(CarrierCodeType))).Distinct().ToArray();
+            CarrierCodes = (CarrierCodeType[])EnumValues.Of(typeof(CarrierCodeType));
             PackageLocations = (PickupBuildingLocationType[])Enum.GetValues(typeof(PickupBuildingLocationType));
-            BuildingParts = ((BuildingPartCode[])Enum.GetValues(typeof(BuildingPartCode))).Distinct().ToArray();
+            BuildingParts = (BuildingPartCode[])EnumValues.Of(typeof(BuildingPartCode));
             BatchSuccesses = new ObservableCollection<PickupModel>();
             BatchFailures = new ObservableCollection<SaveBatchPickupPayload>();
             NewPickup();
@@ -90,9 +91,9 @@ namespace PriraVik.Desktop.Pickups.ViewModels
         }
         public PickupBuildingLocationType[] PackageLocations { get; private set; }
         public BuildingPartCode[] BuildingParts { get; private set; }
-        public TrailerSizeType[] TrailerSizes { get; } = { TrailerSizeType.None, TrailerSizeType.TRAILER_28_FT, TrailerSizeType.TRAILER_48_FT, TrailerSizeType.TRAILER_53_FT };
+        public TrailerSizeType[] TrailerSizes { get; } = (TrailerSizeType[])EnumValues.Of(typeof(TrailerSizeType));
         public LinearUnits[] DimensionUnits { get; } = { LinearUnits.IN, LinearUnits.CM };
-        public TruckType[] TruckTypes { get; } = (TruckType[])Enum.GetValues(typeof(TruckType));
+        public TruckType[] TruckTypes { get; } = (TruckType[])EnumValues.Of(typeof(TruckType));
 
         private bool _Residential;
         private string _TrackingNumber;
