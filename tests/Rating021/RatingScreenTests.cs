@@ -245,6 +245,29 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>
+        /// A GB-to-GB screen (a lane outside US, CA, MX and BR) offers the lane's services, and
+        /// the one picked is quoted.
+        /// </summary>
+        [Fact]
+        public void AGbToGbScreenOffersItsServicesAndQuotesOne()
+        {
+            var engine = new RateFromShippingTests.Engine();
+            engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.NextDayEndOfDay, 20m, 25m, new DateTime(2024, 5, 3)));
+            var screen = Screen(new UnityContainer(), engine);
+            var gb = new Country { Code = "GB", Name = "United Kingdom" };
+            screen.ScreenInformation.SelectedSenderCountry = gb;
+            screen.ScreenInformation.SelectedRecipientCountry = gb;
+            screen.ScreenInformation.RecipientZip = "SW1A 1AA";
+            screen.Packages[0].Weight = 4.5m;
+
+            Assert.True(SpinWait.SpinUntil(() => screen.ScreenCollections.ServiceTypes.Contains(ServiceType.NextDayEndOfDay), TimeSpan.FromSeconds(30)));
+            screen.ScreenInformation.SelectedServiceType = ServiceType.NextDayEndOfDay;
+            screen.QuoteCommandExecute(null).Wait();
+
+            Assert.Equal(ServiceType.NextDayEndOfDay, engine.Asked.Service);
+        }
+
+        /// <summary>
         /// A percentage handling charge set on the screen keeps the engine's reply and adds its
         /// share of the total charge.
         /// </summary>
@@ -305,8 +328,8 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>
-        /// A rate loaded through Link (Rating Import) on a Package rating screen fills the package
-        /// row with its special services, and the quote sends it.
+        /// A rate loaded through Link (Rating Import) on the screen's default rating type fills the
+        /// package row with its special services, and the quote sends it.
         /// </summary>
         [Fact]
         public void ALoadedRateFillsThePackageRowTheQuoteSends()
@@ -319,7 +342,6 @@ namespace PriraVik.Tests.Rating021
             var us = new Country { Code = "US", Name = "United States" };
             screen.ScreenInformation.SelectedSenderCountry = us;
             screen.ScreenInformation.SelectedRecipientCountry = us;
-            screen.ScreenInformation.SelectedRatingType = RatingType.Package;
             var rate = new PriraVik.Rating.BusinessObjects.Models.ShipmentLite { ServiceType = ServiceType.PriorityOvernight, PackageType = PackageTypes.YourPackaging };
             rate.Recipient.Zip = "10001";
             rate.Recipient.City = "New York";

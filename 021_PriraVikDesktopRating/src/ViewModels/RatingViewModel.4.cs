@@ -190,8 +190,9 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 {
 
                     // DOMESTIC_WEIGHT keeps the services whose enum name has no "FREIGHT".
-                    // MULTI_WEIGHT keeps only FREIGHT names plus NONE. Any other shipment type
-                    // adds nothing in this loop.
+                    // MULTI_WEIGHT keeps only FREIGHT names plus NONE. None and Unknown (a lane
+                    // outside US, CA, MX and BR) keep the lane's whole list. Any other shipment
+                    // type adds nothing in this loop.
                     if (ScreenInformation.SelectedShipmentType == ShipmentType.DOMESTIC_WEIGHT)
                     {
                         if (!service.ToString().ToUpper().Contains("FREIGHT"))
@@ -205,6 +206,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         {
                             ScreenCollections.ServiceTypes.Add(service);
                         }
+                    }
+                    else if (ScreenInformation.SelectedShipmentType == ShipmentType.None || ScreenInformation.SelectedShipmentType == ShipmentType.Unknown)
+                    {
+                        ScreenCollections.ServiceTypes.Add(service);
                     }
                   
                     

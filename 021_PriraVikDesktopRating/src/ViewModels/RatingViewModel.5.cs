@@ -251,8 +251,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     ScreenInformation.TotalDeclaredValueAmount = value.Packages[0].SpecialServices.DeclaredValueAmount;
                     return;
                 }
-                else if (ScreenInformation.SelectedRatingType == RatingType.Multiple || ScreenInformation.SelectedRatingType == RatingType.Package
-                         || ScreenInformation.SelectedRatingType == RatingType.PackageGroup || ScreenInformation.SelectedRatingType == RatingType.LTLFreightGroup)
+                else
                 {
                     // Multiple rating builds exactly one RatingPackage. Each pass of the loops
                     // below overwrites it, so the last mapped line wins.
