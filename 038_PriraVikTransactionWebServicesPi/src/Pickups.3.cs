@@ -240,13 +240,15 @@ namespace PriraVik.Transaction.WebServices.Pickups
         }
 
         /// <summary>
-        /// Maps business carrier codes to the service's codes. FDXC and FDXE both become FDXE. Any
-        /// other code yields null so the caller can skip it.
+        /// Maps business carrier codes to the service's codes. FDXC and FDXE both become FDXE, and
+        /// Express Freight's FDEF stays FDEF. Any other code yields null so the caller can skip it.
         /// </summary>
         private WebServicePickups.CarrierCodeType? MapToCarrierCodeWeb(BusinessObjects.Pickup.CarrierCodeType carrierCode)
         {
             switch (carrierCode)
             {
+                case BusinessObjects.Pickup.CarrierCodeType.FDEF:
+                    return WebServicePickups.CarrierCodeType.FDEF;
                 case BusinessObjects.Pickup.CarrierCodeType.FDXG:
                     return WebServicePickups.CarrierCodeType.FDXG;
                 case BusinessObjects.Pickup.CarrierCodeType.FXCC:

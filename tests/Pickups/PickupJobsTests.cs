@@ -167,6 +167,50 @@ namespace Tests.Pickups
         }
 
         [Fact]
+        public void AnExpressFreightPickupGoesToTheCarrierAsFDEF()
+        {
+            string soap = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" +
+                "<CreatePickupReply xmlns=\"http://priravik.com/ws/pickup/v11\"><HighestSeverity>SUCCESS</HighestSeverity></CreatePickupReply></s:Body></s:Envelope>";
+            using (var proxy = new LoopbackHttps(proxy: true, reply: r => new[] { "200 OK", "text/xml; charset=utf-8", soap }))
+            {
+                var host = Host(new PriraVik.Transaction.WebServices.Pickups.Pickups(), proxy.Port);
+                try
+                {
+                    var screen = Screen(host, DateTime.Today.AddDays(1).AddHours(9));
+                    screen.CurrentPickup.CarrierCode = CarrierCodeType.FDEF;
+                    screen.CreatePickup(null);
+
+                    Assert.True(proxy.Requests.Count > 0, screen.Message);
+                    Assert.Contains("<CarrierCode>FDEF</CarrierCode>", proxy.Requests.Last().Body);
+                }
+                finally { Exit(host); }
+            }
+        }
+
+        [Fact]
+        public void APickupImportedForAnOrderNumberFillsTheFormThatSendsIt()
+        {
+            var sent = new List<object>();
+            var host = Host(Stand<IPickup>.Of(m => { sent.Add(m.Args[0]); return new CreatePickupReply { Error = true }; }));
+            try
+            {
+                var screen = Screen(host, DateTime.Today.AddDays(1).AddHours(9));
+                var published = new List<IntegrationWizardObjectLoadedEventPayload>();
+                host.Events.GetEvent<IntegrationWizardObjectPublishedEvent>().Subscribe(p => published.Add(p), true);
+                var imported = new PickupModel { IntegrationID = "SO-7", CompanyName = "Widgets", ReadyTimestamp = DateTime.Today.AddDays(2).AddHours(10), CompanyCloseTime = DateTime.Today.AddDays(2).AddHours(15) };
+                var payload = new IntegrationWizardObjectLoadedEventPayload { IntegrationGUID = "PickupCreate-AD2B-8CB749C2D46D", MappedItems = new List<object> { imported } };
+                host.Events.GetEvent<IntegrationWizardObjectLoadedEvent>().Publish(payload);
+                screen.CreatePickup(null);
+
+                var request = (CreatePickupRequest)sent.Single();
+                Assert.Equal("Widgets", request.OriginDetail.PickupLocation.Contact.CompanyName);
+                Assert.Equal(imported.CompanyCloseTime, request.OriginDetail.CompanyCloseTime);
+                Assert.Same(payload, published.Single());
+            }
+            finally { Exit(host); }
+        }
+
+        [Fact]
         public void ABookedBatchRowIsSavedAsAPickupAndARefusedOneAsABatchError()
         {
             CreatePickupReply answer = null;

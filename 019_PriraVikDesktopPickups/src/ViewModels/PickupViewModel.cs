@@ -57,6 +57,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
             BatchFailures = new ObservableCollection<SaveBatchPickupPayload>();
             NewPickup();
             _EventAggregator.GetEvent<SaveBatchPickupEvent>().Subscribe(OnBatchPickup, ThreadOption.UIThread, true);
+            _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.IntegrationWizardObjectLoadedEvent>().Subscribe(LoadIntegrationWizardObject);
             LoadBatches();
         }
 
@@ -508,6 +509,21 @@ namespace PriraVik.Desktop.Pickups.ViewModels
             catch (Exception ex)
             {
                 Message = ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// The pickup that Link's "Pickups Import" loaded for the order number typed on the screen
+        /// fills the form, and the screen reports it published; other imports pass by.
+        /// </summary>
+        private void LoadIntegrationWizardObject(PriraVik.Client.Infrastructure.Events.IntegrationWizardObjectLoadedEventPayload payload)
+        {
+            if (payload != null && payload.IntegrationGUID == "PickupCreate-AD2B-8CB749C2D46D" && payload.MappedItems != null && payload.MappedItems.Count > 0)
+            {
+                CurrentPickup = (PickupModel)payload.MappedItems[0];
+                ReadyTime = TimeOf(CurrentPickup.ReadyTimestamp);
+                LatestTime = TimeOf(CurrentPickup.CompanyCloseTime);
+                _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.IntegrationWizardObjectPublishedEvent>().Publish(payload);
             }
         }
 
