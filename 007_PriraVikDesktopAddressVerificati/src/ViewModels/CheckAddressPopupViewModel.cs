@@ -48,7 +48,7 @@ namespace PriraVik.Desktop.AddressVerification.ViewModels
             _SecurityRegistry = securityRegistry;
 
             JobID = Guid.NewGuid().ToString();
-            // Cancel is the starting state so that hiding the window without a selection is
+            // Cancel is the starting state so that closing the window without a selection is
             // reported as a cancel; only SelectCommand changes it.
             _Status = AddressVerificationSelection.Cancel;
 
@@ -60,12 +60,12 @@ namespace PriraVik.Desktop.AddressVerification.ViewModels
         #region Methods
         void CheckAddressPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // CancelCommand publishes a cancel and then hides the window while _Status is still
-            // Cancel, so the listener gets two cancel messages for the same JobID.
+            // Each closing state (CancelCommand's Hidden, the frame's X Closed, the shell's
+            // Minimized) answers once: the popup leaves the screen on the first.
             if (e.PropertyName == "WindowState")
             {
-                // if we are closing the window, but we never got a selection or cancel...
-                if (WindowState == PopupWindowState.Hidden && JobID != null && JobID.Trim() != "" && _Status == AddressVerificationSelection.Cancel)
+                // if we are closing the window, but we never got a selection...
+                if ((WindowState == PopupWindowState.Hidden || WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Minimized) && JobID != null && JobID.Trim() != "" && _Status == AddressVerificationSelection.Cancel)
                 {
                     // send a cancel message to update the listener that we were closed
                     PublisCancel();
@@ -378,8 +378,7 @@ namespace PriraVik.Desktop.AddressVerification.ViewModels
                 {
                     _CancelCommand = new RelayCommand((param) =>
                     {
-                        PublisCancel();
-
+                        // Hiding publishes the cancel.
                         WindowState = PopupWindowState.Hidden;
                     },
                     (param) => true);

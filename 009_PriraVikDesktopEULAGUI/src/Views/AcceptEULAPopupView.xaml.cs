@@ -24,8 +24,8 @@ namespace PriraVik.Desktop.EULA.GUI.Views
             _Container = container;
             InitializeComponent();
 
-            // The view follows ChangeEULAEvent for its lifetime, and each published file name
-            // reloads the browser.
+            // The view follows ChangeEULAEvent (the country's default agreement, which each new
+            // accept popup publishes) until its view model names its own agreement.
             _EventAggregator.GetEvent<ChangeEULAEvent>().Subscribe(changeURL);
         }
 
@@ -35,6 +35,8 @@ namespace PriraVik.Desktop.EULA.GUI.Views
         /// </summary>
         private void changeURL(string file)
         {
+            ViewModels.AcceptEULAPopupViewModel vm = ViewModel as ViewModels.AcceptEULAPopupViewModel;
+            if (vm != null && vm.EULA != null) return;
             // This collapses a doubled separator: EULAPath "C:\Docs\" and file "a.htm" give
             // "C:\Docs\\a.htm", which becomes "C:\Docs\a.htm".
             string docPath = (Paths.EULAPath + "\\" + file).Replace(@"\\", @"\");

@@ -91,18 +91,17 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
 
         void MainFileParserViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Keeps the menu flag in step with the window: while the popup is topmost its ShowMenu
-            // value is pushed to the shared flag, in any other state the shared flag is copied
-            // back into ShowMenu.
+            // Keeps the menu flag in step with the window: opening shows the stored flag in
+            // ShowMenu, any other state (a close) stores ShowMenu as the flag.
             if (e.PropertyName == "WindowState")
             {
                 if (this.WindowState == PopupWindowState.TopMost)
                 {
-                    Models.ShowFlag.ShowOnMenu = this.ShowMenu;
+                    this.ShowMenu = Models.ShowFlag.ShowOnMenu;
                 }
                 else
                 {
-                    this.ShowMenu = Models.ShowFlag.ShowOnMenu;
+                    Models.ShowFlag.ShowOnMenu = this.ShowMenu;
                 }
             }
         }
