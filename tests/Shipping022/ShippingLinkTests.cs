@@ -84,5 +84,20 @@ namespace PriraVik.Tests.Shipping022
             Assert.Equal("Gloves", Assert.Single(shipped.International.Commodities.Items).Description);
             Assert.Equal("Returns Desk", shipped.AlternateReturnAddress.CompanyName);
         }
+
+        [Fact]
+        public void LinkReturn_IsAnnouncedToTheReturnsForm() { InOwnDomain("LinkReturn_IsAnnouncedToTheReturnsForm"); }
+
+        public static void LinkReturn_IsAnnouncedToTheReturnsForm_Run()
+        {
+            var s = Open();
+            var announced = new List<string>();
+            s.ViewModel.PropertyChanged += (o, e) => announced.Add(e.PropertyName);
+
+            new ReturnsScreen(s.Events, s.Container, null).Shipment_Set(new Returns { Sender = new ReturnSenderAddress { CompanyName = "Returns Desk" } });
+
+            Assert.Equal("Returns Desk", s.ViewModel.ReturnItem.Sender.CompanyName);
+            Assert.Contains("ReturnItem", announced);
+        }
     }
 }

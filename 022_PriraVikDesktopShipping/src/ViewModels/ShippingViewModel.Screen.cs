@@ -1582,6 +1582,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             ReturnItem.ServiceType = r.ServiceType;
             ReturnItem.PackageType = r.PackageType;
             _IntegrationIDReturns = r.IntegrationID;
+            OnPropertyChanged("ReturnItem");
         }
 
         private void SetReferences(string reference, string poNumber, string invoiceNumber)

@@ -14,7 +14,7 @@ namespace PriraVik.Desktop.Shipping.Views
     {
         /// <summary>
         /// These are shared by every element using the property. Each holds the hash code of the
-        /// element that last raised that event, and -15 is the starting value.
+        /// element that last raised that event, and -15 is the starting value; the other event puts it back.
         /// </summary>
         private static int _LastLostFocusHashCode = -15;
         private static int _LastGotFocusHashCode = -15;
@@ -111,7 +111,7 @@ namespace PriraVik.Desktop.Shipping.Views
         {
             FrameworkElement fe = (FrameworkElement)sender;
 
-            // the event may be raised more than once for the same element; only the first one updates the property
+            // the event may be raised more than once for the same element; only the first one after a lost focus updates the property
             if (_LastGotFocusHashCode != fe.GetHashCode())
             {
                 // This write re-enters IsFocusedChanged, which calls Focus on the already focused
@@ -120,19 +120,21 @@ namespace PriraVik.Desktop.Shipping.Views
             }
 
             _LastGotFocusHashCode = fe.GetHashCode();
+            _LastLostFocusHashCode = -15;
 
         }
         private static void FrameworkElement_LostFocus(object sender, RoutedEventArgs e)
         {
             FrameworkElement fe = (FrameworkElement)sender;
 
-            // the event may be raised more than once for the same element; only the first one updates the property
+            // the event may be raised more than once for the same element; only the first one after a got focus updates the property
             if (_LastLostFocusHashCode != fe.GetHashCode())
             {
                 // This write re-enters IsFocusedChanged. A false value never calls Focus.
                 fe.SetValue(IsFocusedProperty, false);
             }
             _LastLostFocusHashCode = fe.GetHashCode();
+            _LastGotFocusHashCode = -15;
         }
     }
 }
