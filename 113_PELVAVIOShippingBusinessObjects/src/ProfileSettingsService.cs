@@ -56,8 +56,16 @@ namespace PELVAVIO.Shipping.BusinessObjects
             }
         }
         /// <summary>
-        /// Returns 0 unless the item exists with a behaviour in use (any but None, as Save keeps
-        /// them); with duplicate keys only the first match is used.
+        /// An item is applied under a behaviour its module offers for use (any offered but None),
+        /// not under ProfileItem's untouched starting behaviour, which the module may not offer.
+        /// </summary>
+        private static bool InUse(ProfileItem p)
+        {
+            return p.Behaviour != Behaviours.None && p.AllowedBehaviours.Contains(p.Behaviour);
+        }
+        /// <summary>
+        /// Returns 0 unless the item exists with a behaviour in use (see InUse); with duplicate
+        /// keys only the first match is used.
         /// </summary>
         public Int32 ProfileGetInt(string ID)
         {
@@ -68,7 +76,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour != Behaviours.None) { val = p.ValueInt; }
+                    if (InUse(p)) { val = p.ValueInt; }
                 }
             }
             return val;
@@ -82,7 +90,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour != Behaviours.None) { val = p.ValueDouble; }
+                    if (InUse(p)) { val = p.ValueDouble; }
                 }
             }
             return val;
@@ -96,7 +104,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
             return (ProfileItems.Count(k => k.Key == ID) > 0);
         }
         /// <summary>
-        /// Returns the trimmed value for each behaviour in use (any but None).
+        /// Returns the trimmed value for each behaviour in use (see InUse).
         /// </summary>
         public string ProfileGetString(string ID)
         {
@@ -106,7 +114,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour != Behaviours.None) { val = p.Value.Trim(); }
+                    if (InUse(p)) { val = p.Value.Trim(); }
                 }
             }
             return val;
@@ -119,7 +127,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour != Behaviours.None) { return true; }
+                    if (InUse(p)) { return true; }
                 }
             }
             return val;
@@ -137,7 +145,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour != Behaviours.None) { return Convert.ToDecimal(p.ValueDouble); }
+                    if (InUse(p)) { return Convert.ToDecimal(p.ValueDouble); }
                 }
             }
             return val;
@@ -150,7 +158,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 if (ProfileItems.Count(k => k.Key == ID) > 0)
                 {
                     ProfileItem p = ProfileItems.First(k => k.Key == ID);
-                    if (p.Behaviour != Behaviours.None) { val = p.ValueBool; }
+                    if (InUse(p)) { val = p.ValueBool; }
                 }
             }
             return val;

@@ -1906,7 +1906,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     {
                        
                         ProfileItem profileItem = _ShippingProfileItems.First(k => k.Key == ID);
-                        if (profileItem.Behaviour != Behaviours.None) 
+                        if (profileItem.Behaviour != Behaviours.None && profileItem.AllowedBehaviours.Contains(profileItem.Behaviour)) 
                             result = profileItem.Value.Trim();
                     }
                 }
@@ -1929,8 +1929,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     if (_ShippingProfileItems.Count(k => k.Key == ID) > 0)
                     {                       
                         ProfileItem profileItem = _ShippingProfileItems.First(k => k.Key == ID);
-                        // True for each behaviour the shipping items offer for use (all but None).
-                        if (profileItem.Behaviour != Behaviours.None) return true;
+                        // True for each behaviour the shipping items offer for use (all offered but None), not
+                        // for ProfileItem's untouched starting behaviour, which they do not offer.
+                        if (profileItem.Behaviour != Behaviours.None && profileItem.AllowedBehaviours.Contains(profileItem.Behaviour)) return true;
                     }
                 }
                 return result;
@@ -1954,7 +1955,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     {                       
                         ProfileItem profileItem = _ShippingProfileItems.First(k => k.Key == ID);
                         // Missing keys or other behaviours give 0.
-                        if (profileItem.Behaviour != Behaviours.None) return Convert.ToDecimal(profileItem.ValueDouble);
+                        if (profileItem.Behaviour != Behaviours.None && profileItem.AllowedBehaviours.Contains(profileItem.Behaviour)) return Convert.ToDecimal(profileItem.ValueDouble);
                     }
                 }
                 return result;
@@ -1978,7 +1979,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     {                    
                         ProfileItem profileItem = _ShippingProfileItems.First(k => k.Key == ID);
                         // Only a behaviour in use returns the stored flag; every other case gives false.
-                        if (profileItem.Behaviour != Behaviours.None) result = profileItem.ValueBool;
+                        if (profileItem.Behaviour != Behaviours.None && profileItem.AllowedBehaviours.Contains(profileItem.Behaviour)) result = profileItem.ValueBool;
                     }
                 }
                 return result;
