@@ -33,6 +33,7 @@ namespace PriraVik.Tests.Link
     {
         public string Name { get; set; }
         public int Orders { get; set; }
+        public string Region { get; set; }
     }
 
     /// <summary>The batch provider of an integration type: takes each row's object.</summary>
@@ -206,6 +207,46 @@ namespace PriraVik.Tests.Link
             }
 
             Assert.Equal(new[] { "Batch file read", "window" }, shown);
+        }
+
+        /// <summary>The customers' templates: each starts a customer in its own region.</summary>
+        private class CustomerTemplates : ITemplateMergeable
+        {
+            public string StartingObjectName { get { return "Customers"; } }
+            public string UniqueID { get { return "CustomerTemplates"; } }
+            public List<TemplateItem> GetObjectList { get { return null; } }
+            public object GetObject(int id) { return new BatchCustomer { Region = "Region " + id }; }
+        }
+
+        /// <summary>The template the batch screen chooses (as 052's PELVAVIOBatchAdditionalSettings).</summary>
+        private class TemplateSettings
+        {
+            public int? OverwriteTemplateID { get; set; }
+        }
+
+        [Fact]
+        public void TheBatchsTemplateStartsEachRowThoughItsMappingHasNoStartingTemplate()
+        {
+            var provider = new RecordingBatchProvider();
+            IUnityContainer c = Program(provider);
+            c.Resolve<IIntegrationService>().Get(CustomerGuid).TemplateStartingObject = new TemplateServiceMergable { Enabled = true, UniqueID = "CustomerTemplates" };
+            c.RegisterInstance<ITemplateMergeable>("Customers", new CustomerTemplates());
+            int profile = SaveProfile(c, _folder.Root);
+            string file = Path.Combine(_folder.Root, "customers.txt");
+            File.WriteAllText(file, "Name;Orders\r\nAnn;3\r\n");
+
+            var engine = c.Resolve<IIntegrationWizardEngine>().GetNewIntegrationInstance(profile);
+            try
+            {
+                engine.ProcessBatch("job-2", new TemplateSettings { OverwriteTemplateID = 7 }, file);
+            }
+            finally
+            {
+                c.Resolve<IEventAggregator>().GetEvent<ExitApplicationNotification>().Publish("closing");
+            }
+
+            var customer = (BatchCustomer)Assert.Single(provider.Items).InputObject;
+            Assert.Equal(new object[] { "Ann", 3, "Region 7" }, new object[] { customer.Name, customer.Orders, customer.Region });
         }
 
         [Fact]

@@ -487,7 +487,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
         private object GetTemplateMapping(IntegrationChildMapping Mapping, int? overwriteID = null)
         {
             #region Static Template Start
-            if (Mapping != null && Mapping.Mapping != null && Mapping.Mapping.StartingTemplateDatabaseID >= 0)
+            if (Mapping != null && Mapping.Mapping != null && (Mapping.Mapping.StartingTemplateDatabaseID >= 0 || overwriteID >= 0))
             {
                 try
                 {
