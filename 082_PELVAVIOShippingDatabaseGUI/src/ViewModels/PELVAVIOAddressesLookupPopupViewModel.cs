@@ -165,8 +165,8 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 
         /// <summary>
         /// Overrides the default search field and operator only when the profile item is enabled
-        /// and its text parses as the enum. An unparsable value leaves the current default in
-        /// place.
+        /// and its text parses as the enum, the operator only where the lookup offers it. An
+        /// unparsable or unoffered value leaves the current default in place.
         /// </summary>
         private void ApplyAddressBookProfile()
         {
@@ -184,7 +184,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             if (profilesettings.ProfileItemEnabled(SettingsKeys.AddressBook_DefaultOperator))
             {
                 SearchQualifier so = SearchQualifier.StartsWith;
-                if (Enum.TryParse(profilesettings.ProfileGetString(SettingsKeys.AddressBook_DefaultOperator), out so))
+                if (Enum.TryParse(profilesettings.ProfileGetString(SettingsKeys.AddressBook_DefaultOperator), out so) && SearchQualifiers.Exists(k => so.Equals(k.Value)))
                 {
                     SearchQualifier = so;
                 }
