@@ -431,6 +431,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             OnPropertyChanged("ShippingProfile");
             if (_ProfileService == null) return;
             _ProfileService.SetProfileItems(_container, p, p.DatabaseID ?? -1);
+            _ShippingProfileItems = _ProfileService.ProfileItems;
             ApplyProfile();
             ApplyProfileDefaultTab();
         }

@@ -526,7 +526,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                                 var _populatedtemplate = _ITemplate.GetObject(temp);
                                 if (_populatedtemplate == null)
                                 {
-                                    var msg = "Starting Template ID=" + Mapping.Mapping.StartingTemplateDatabaseID + " was not returned from the database";
+                                    var msg = "Starting Template ID=" + temp + " was not returned from the database";
                                     _Commands.NotificationAreaMessage(msg);
                                     throw new Exception(msg);
                                 }
