@@ -92,6 +92,12 @@ namespace PriraVik.Tests.Rating021
             public int DisplayIndex { get; set; }
         }
 
+        /// <summary>
+        /// The program's container keeps the handler for its whole life; the event holds it weakly,
+        /// so a test keeps it here or a collection takes it before the request.
+        /// </summary>
+        private static readonly List<object> Handlers = new List<object>();
+
         private static IEventAggregator Program(Engine engine)
         {
             var c = new UnityContainer();
@@ -109,7 +115,7 @@ namespace PriraVik.Tests.Rating021
             c.RegisterType<ICoreScreenModuleService, OpenModuleService>();
             // As 021's module registers and starts it (its class is internal to the module).
             c.RegisterType(typeof(IRateFromShipping), typeof(RateAllPopupViewModel).Assembly.GetType("PriraVik.Desktop.Rating.Models.CreateRateFromShipping"), new ContainerControlledLifetimeManager());
-            c.Resolve<IRateFromShipping>();
+            Handlers.Add(c.Resolve<IRateFromShipping>());
             return events;
         }
 
