@@ -61,7 +61,7 @@ namespace PriraVik.Tests.Enums
         public void SmallPackageVisibilityOffersTheSmallPackageShipmentType()
         {
             var collections = new RatingScreenComboBoxCollections();
-            var profile = new List<ProfileItem> { new ProfileItem { Key = "General-DefaultShipmentTypeVisibility-20160412", Behaviour = Behaviours.DefaultValue, Value = "Small Package" } };
+            var profile = new List<ProfileItem> { new ProfileItem { Key = "General-DefaultShipmentTypeVisibility-20160412", Behaviour = Behaviours.Visible, AllowedBehaviours = new[] { Behaviours.Visible, Behaviours.Editable }, Value = "Small Package" } };
             var handler = new ProfileSettingsHandler(new UnityContainer(), new EventAggregator());
             handler.InitializeHandler(new ShipmentLite(), new RatingScreenInformation(), profile, collections);
 

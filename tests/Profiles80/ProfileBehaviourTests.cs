@@ -42,7 +42,7 @@ namespace PriraVik.Tests.Profiles80
         public void AProfileValueWithTheRatingItemsOfferedBehaviourIsAppliedToTheRatesScreen()
         {
             var screen = new RatingScreenInformation();
-            var profile = new List<ProfileItem> { new ProfileItem { Key = "General-DisableRateBreakdown-20160428", Behaviour = Behaviours.Editable, Value = "True" } };
+            var profile = new List<ProfileItem> { new ProfileItem { Key = "General-DisableRateBreakdown-20160428", Behaviour = Behaviours.Editable, AllowedBehaviours = new[] { Behaviours.Visible, Behaviours.Editable }, Value = "True" } };
             var handler = new ProfileSettingsHandler(new UnityContainer(), new EventAggregator());
             handler.InitializeHandler(new ShipmentLite(), screen, profile, new RatingScreenComboBoxCollections());
 

@@ -73,8 +73,8 @@ namespace PriraVik.Desktop.Rating.Batches
             if (information.AdditionalSettings != null && information.AdditionalSettings.GetType() == typeof(PriraVik.BusinessObjects.UserProfile.Profile))
             {
                 this._SelectedRatingProfile = information.AdditionalSettings as PriraVik.BusinessObjects.UserProfile.Profile;
-                PriraVik.Client.Infrastructure.DataProviders.IProfileItemProvider itemProvider = _Container.Resolve<PriraVik.Client.Infrastructure.DataProviders.IProfileItemProvider>();
-                this._RatingProfileItems = itemProvider.GetProfile(this._SelectedRatingProfile.DatabaseID.Value);
+                PriraVik.Client.Infrastructure.Services.ILoadUserProfile loadProfile = _Container.Resolve<PriraVik.Client.Infrastructure.Services.ILoadUserProfile>();
+                this._RatingProfileItems = loadProfile.LoadedProfile(this._SelectedRatingProfile.DatabaseID.Value);
             }
 
             PriraVik.Client.Infrastructure.Services.ITransactionStore transactionStore = information.Container.Resolve<PriraVik.Client.Infrastructure.Services.ITransactionStore>();

@@ -8,17 +8,19 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
     public class ProfileParser
     {
         /// <summary>
-        /// An item's value is applied under the behaviours the rating items offer for use (Visible,
-        /// Editable) and under DefaultValue.
+        /// An item's value is applied under DefaultValue, Visible or Editable only where its module
+        /// offers that behaviour (AllowedBehaviours; the rating items offer Visible and Editable),
+        /// not under ProfileItem's untouched starting Default, which the module may not offer.
         /// </summary>
-        private static bool Applies(Behaviours behaviour)
+        private static bool Applies(ProfileItem item)
         {
-            return behaviour == Behaviours.DefaultValue || behaviour == Behaviours.Visible || behaviour == Behaviours.Editable;
+            Behaviours behaviour = item.Behaviour;
+            return (behaviour == Behaviours.DefaultValue || behaviour == Behaviours.Visible || behaviour == Behaviours.Editable) && item.AllowedBehaviours.Contains(behaviour);
         }
 
         /// <summary>
         /// True only when the key exists and its first matching item has a behaviour that applies
-        /// its value (DefaultValue, Visible, Editable); a MultiValue item counts as disabled here.
+        /// its value (see Applies); a MultiValue item counts as disabled here.
         /// </summary>
         public bool ProfileItemEnabled(List<ProfileItem> profileItems, string settingsKey)
         {
@@ -26,8 +28,8 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
 
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
-                // found it in the group, now need to check if this is Default Behaviour, no exception or anything
-                if (Applies(profileItems.First(k => k.Key == settingsKey).Behaviour))
+                // found it in the group, now need to check that its behaviour is one its module offers for use, no exception or anything
+                if (Applies(profileItems.First(k => k.Key == settingsKey)))
                     return true;
             }
 
@@ -46,7 +48,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (Applies(item.Behaviour))
+                if (Applies(item))
                     iRet = item.ValueInt;
             }
 
@@ -63,7 +65,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (Applies(item.Behaviour))
+                if (Applies(item))
                     dRet = item.ValueDouble;
             }
             return dRet;
@@ -88,7 +90,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (Applies(item.Behaviour) || item.Behaviour == Behaviours.MultiValue)
+                if (Applies(item) || item.Behaviour == Behaviours.MultiValue)
                     sRet = item.Value.Trim();
             }
 
@@ -109,7 +111,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (Applies(item.Behaviour))
+                if (Applies(item))
                     dRet = Convert.ToDecimal(item.ValueDouble);
             }
             return dRet;
@@ -127,7 +129,7 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
             if (profileItems != null && profileItems.Count(k => k.Key == settingsKey) > 0)
             {
                 ProfileItem item = profileItems.First(k => k.Key == settingsKey);
-                if (Applies(item.Behaviour))
+                if (Applies(item))
                     bRet = item.ValueBool;
             }
             return bRet;
