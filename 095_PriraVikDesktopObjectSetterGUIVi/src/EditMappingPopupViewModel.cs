@@ -192,16 +192,17 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
         }
 
         /// <summary>
-        /// Hiding the popup counts as a cancel unless SaveCommand set _canSave first, so listeners
-        /// get exactly one SaveCompletedEvent per save; showing the popup reloads the target
-        /// fields.
+        /// Closing the popup (Cancel's Hidden, the frame's X Closed, Minimized) counts as a cancel
+        /// unless SaveCommand set _canSave first; the first close sets it, so listeners get exactly
+        /// one SaveCompletedEvent; showing the popup reloads the target fields.
         /// </summary>
         private void WindowsPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "WindowState" && this.WindowState == PopupWindowState.Hidden)
+            if (e.PropertyName == "WindowState" && (this.WindowState == PopupWindowState.Hidden || this.WindowState == PopupWindowState.Closed || this.WindowState == PopupWindowState.Minimized))
             {
                 if (!_canSave)
                 {
+                    _canSave = true;
                     SaveEventPayload payload = new SaveEventPayload();
 
                     payload.Save = false;
@@ -476,11 +477,8 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
                 {
                     _CancelCommand = new RelayCommand((param) =>
                     {
-                        SaveEventPayload payload = new SaveEventPayload();
-
-                        payload.Save = false;
-                        payload.UniqueID = _UniqueID;
-                        this._EventAggregator.GetEvent<SaveCompletedEvent>().Publish(payload);
+                        // Hiding publishes the cancel.
+                        this.WindowState = PopupWindowState.Hidden;
                     }, (param) =>
                     {
                         return true;

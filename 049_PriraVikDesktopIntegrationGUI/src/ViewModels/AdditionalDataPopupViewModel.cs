@@ -63,7 +63,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             // Set on the backing field, so no change notification is raised during construction.
             this._Message = "Please enter the information required to lookup your record.";
 
-            // Watches WindowState so the first field can get focus each time the pop-up opens.
+            // Watches WindowState so the first field can get focus each time the pop-up opens,
+            // and so that closing it without a lookup answers the waiting caller with Cancel.
             PropertyChanged += new PropertyChangedEventHandler(AdditionalDataPopupViewModel_PropertyChanged);
            
         }
@@ -165,7 +166,16 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 work.RunWorkerAsync();
 
             }
+            // Cancel's Hidden, the frame's X Closed and Minimized each answer Cancel once, unless
+            // the lookup already answered.
+            else if (e.PropertyName == "WindowState" && (this.WindowState == PopupWindowState.Hidden || this.WindowState == PopupWindowState.Closed || this.WindowState == PopupWindowState.Minimized) && !_Answered)
+            {
+                _Answered = true;
+                _EventAggregator.GetEvent<AdditionalDataSelectionMadeEvent>().Publish(new AdditionalDataSelectionMadePayload { Fields = this.Fields, GUID = UniqueID, Status = Status.Cancel });
+            }
         }
+
+        private bool _Answered;
 
         private PriraVik.Client.Infrastructure.RelayCommand _CancelCommand;
         public System.Windows.Input.ICommand CancelCommand
@@ -330,6 +340,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                 {
                                 }
                                 change.Status = Status.Save;
+                                _Answered = true;
                                 _EventAggregator.GetEvent<AdditionalDataSelectionMadeEvent>().Publish(change);
                                 this.WindowState = PopupWindowState.Hidden;
                             };

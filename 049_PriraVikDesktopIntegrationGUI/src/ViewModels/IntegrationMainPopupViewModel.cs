@@ -311,11 +311,12 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         }
         private void IntegrationMainPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Minimizing turns the background timer back on, and restoring to Normal turns it off
-            // and reloads the level list. Other window states change nothing.
-            if (e.PropertyName == "WindowState" && WindowState == PopupWindowState.Minimized)
+            // Putting the screen away (Minimized, the frame's X Closed, or Hidden) turns the
+            // background timer back on, and restoring to Normal turns it off and reloads the
+            // level list. Other window states change nothing.
+            if (e.PropertyName == "WindowState" && (WindowState == PopupWindowState.Minimized || WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Hidden))
             {
-                // now we are minimizing, so we want to turn on the timer.
+                // now we are leaving the screen, so we want to turn on the timer.
                 _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Integration.Events.TimerChangeStatus>().Publish(true);
             }
             else if (e.PropertyName == "WindowState" && WindowState == PopupWindowState.Normal)

@@ -92,8 +92,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         }
 
         /// <summary>
-        /// Opening the window rebuilds the grid; minimizing without having published sends an empty
-        /// clone, so the caller always gets exactly one answer.
+        /// Opening the window rebuilds the grid; closing it (Minimized, the frame's X Closed, or
+        /// Hidden) without having published sends an empty clone, so the caller always gets
+        /// exactly one answer.
         /// </summary>
         private void RecordSelectionPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
@@ -101,10 +102,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             {
                 BindDataGrid();
             }
-            else if (e.PropertyName == "WindowState" && this.WindowState == PopupWindowState.Minimized)
+            else if (e.PropertyName == "WindowState" && (this.WindowState == PopupWindowState.Minimized || this.WindowState == PopupWindowState.Closed || this.WindowState == PopupWindowState.Hidden))
             {
-                // PublishSelection sets _selected before it minimizes, so a minimize it causes
-                // does not publish a second, empty table.
+                // PublishSelection sets _selected before it minimizes, so a close it causes or
+                // that follows it does not publish a second, empty table.
                 if (!_selected)
                 {
                     PublishSelection(this.Table.Clone());

@@ -45,8 +45,8 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
         private string _PostalCode;
 
         /// <summary>
-        /// Starts true so a collapse before any Set call publishes nothing. Set and CloseCommand
-        /// turn it false; SelectCommand and the collapse handler turn it back to true.
+        /// Starts true so a close before any Set call publishes nothing. Set and CloseCommand
+        /// turn it false; SelectCommand and the close handler turn it back to true.
         /// </summary>
         private bool _Selected = true;
 
@@ -140,11 +140,11 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
         }
         void PostalCodeLookupPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Runs on every collapse, but only an opening without a selection produces the empty
-            // result.
+            // Runs on every close (Collapsed, the frame's X Closed, Minimized), but only an opening
+            // without a selection produces the empty result.
             if (e.PropertyName == "WindowState")
             {
-                if (WindowState == PopupWindowState.Collapsed)
+                if (WindowState == PopupWindowState.Collapsed || WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Minimized)
                 {
                     if (_Selected == false)
                     {
@@ -160,7 +160,7 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
                         args.StateCode = "";
                         completedEvent.Publish(args);
 
-                        // Reset so a later collapse does not publish a second time.
+                        // Reset so a later close does not publish a second time.
                         _Selected = true;
                     }
                 }

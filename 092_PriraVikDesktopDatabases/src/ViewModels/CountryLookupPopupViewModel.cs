@@ -67,7 +67,20 @@ namespace PriraVik.Desktop.Databases.ViewModels
             // Setting the name runs Search, which fills CountriesFound with every country once the
             // dispatcher gets to it. Countries must be loaded before this line.
             CountryName = "";
+
+            // Closing without a pick (Close, the frame's X, Hidden or Minimized) answers the
+            // waiting lookup once with no country, which it takes as a cancel.
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "WindowState" && (WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Hidden || WindowState == PopupWindowState.Minimized) && !_Answered)
+                {
+                    _Answered = true;
+                    _EventAggregator.GetEvent<CountrySelectedEvent>().Publish(new CountrySelectedPayload() { Country = null, ID = _GUID });
+                }
+            };
         }
+
+        private bool _Answered;
 
         #endregion Constructor
 
@@ -170,6 +183,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 // The caller's GUID goes with the chosen country so that only the
                                 // screen that opened this popup reacts to the event.
                                 CountrySelectedPayload Payload = new CountrySelectedPayload() { Country = Country, ID = _GUID };
+                                _Answered = true;
                                 _EventAggregator.GetEvent<CountrySelectedEvent>().Publish(Payload);
                                 // Closing comes after publishing, so subscribers see the selection
                                 // before the window state changes.
