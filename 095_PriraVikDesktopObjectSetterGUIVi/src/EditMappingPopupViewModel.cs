@@ -477,8 +477,13 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
                 {
                     _CancelCommand = new RelayCommand((param) =>
                     {
-                        // Hiding publishes the cancel.
-                        this.WindowState = PopupWindowState.Hidden;
+                        // Set first, so the close that follows answers nothing more.
+                        _canSave = true;
+                        SaveEventPayload payload = new SaveEventPayload();
+
+                        payload.Save = false;
+                        payload.UniqueID = _UniqueID;
+                        this._EventAggregator.GetEvent<SaveCompletedEvent>().Publish(payload);
                     }, (param) =>
                     {
                         return true;
