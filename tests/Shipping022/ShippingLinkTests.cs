@@ -86,9 +86,9 @@ namespace PriraVik.Tests.Shipping022
         }
 
         [Fact]
-        public void LinkReturn_IsAnnouncedToTheReturnsForm() { InOwnDomain("LinkReturn_IsAnnouncedToTheReturnsForm"); }
+        public void LinkReturns_ReachTheReturnsForm() { InOwnDomain("LinkReturns_ReachTheReturnsForm"); }
 
-        public static void LinkReturn_IsAnnouncedToTheReturnsForm_Run()
+        public static void LinkReturns_ReachTheReturnsForm_Run()
         {
             var s = Open();
             var announced = new List<string>();
@@ -98,6 +98,10 @@ namespace PriraVik.Tests.Shipping022
 
             Assert.Equal("Returns Desk", s.ViewModel.ReturnItem.Sender.CompanyName);
             Assert.Contains("ReturnItem", announced);
+
+            // A return that Link's Return Import loaded goes to the same form.
+            s.Events.GetEvent<IntegrationWizardObjectLoadedEvent>().Publish(new IntegrationWizardObjectLoadedEventPayload { MappedItems = new List<object> { new Returns { Sender = new ReturnSenderAddress { CompanyName = "Imported" } } } });
+            Assert.Equal("Imported", s.ViewModel.ReturnItem.Sender.CompanyName);
         }
     }
 }

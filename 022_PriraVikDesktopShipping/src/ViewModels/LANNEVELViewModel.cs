@@ -572,7 +572,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             }
                             
                         }
-                        
+                        CurrentLANNEVELPackage = p;
                     }
                     else if (payload.ObjectToSend is PriraVik.Shipping.Integration.Package)
                     {
@@ -612,6 +612,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         CurrentLANNEVELPackage.Dimensions.Width = integrationDimensions.Width ?? 0;
                         CurrentLANNEVELPackage.Dimensions.Height = integrationDimensions.Height ?? 0;
                         CurrentLANNEVELPackage.Dimensions.MeasurementType = integrationDimensions.MeasurementType;
+                        base.OnPropertyChanged("CurrentLANNEVELPackage");
                     }
                     else if (payload.ObjectToSend is Dimensions)
                     {
@@ -624,6 +625,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         if (height > 0) CurrentLANNEVELPackage.Dimensions.Height = height;
                         if (width > 0) CurrentLANNEVELPackage.Dimensions.Width = width;
                         if (length > 0) CurrentLANNEVELPackage.Dimensions.Length = length;
+                        base.OnPropertyChanged("CurrentLANNEVELPackage");
                     }
                     ShipScreenFocusManager.LANNEVEL_Weight = true;
                 }

@@ -1621,13 +1621,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             }
         }
 
-        /// <summary>The integration wizard loaded the objects it mapped: each goes to the screen.</summary>
+        /// <summary>The integration wizard loaded the objects it mapped: each goes to the screen, a return to the returns form.</summary>
         private void LoadIntegrationWizardObject(IntegrationWizardObjectLoadedEventPayload payload)
         {
             if (payload == null || payload.MappedItems == null) return;
             foreach (var o in payload.MappedItems)
             {
-                PublishObjectEventHandler(new PublishObjectPayload { ModuleName = "Shipping", ObjectToSend = o });
+                PublishObjectEventHandler(new PublishObjectPayload { ModuleName = "Shipping", ModuleScreen = o is PriraVik.BusinessObjects.Shipping.Returns ? "Returns" : null, ObjectToSend = o });
                 // Link's "object sent to screen" event (after an import: ship, focus the weight, read the scale).
                 _eventaggregator.GetEvent<ObjectPublishedToScreenCompleted>().Publish(new ObjectPublishedCompletePayload { ObjectType = o.GetType() });
             }
