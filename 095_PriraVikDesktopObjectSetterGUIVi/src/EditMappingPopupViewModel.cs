@@ -192,9 +192,10 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
         }
 
         /// <summary>
-        /// Closing the popup (Cancel's Hidden, the frame's X Closed, Minimized) counts as a cancel
-        /// unless SaveCommand set _canSave first; the first close sets it, so listeners get exactly
-        /// one SaveCompletedEvent; showing the popup reloads the target fields.
+        /// Closing the popup (Hidden, the frame's X Closed, Minimized) without an answer counts as
+        /// a cancel; Save and Cancel answer themselves and set _canSave first, as does the first
+        /// close, so listeners get exactly one SaveCompletedEvent; showing the popup reloads the
+        /// target fields.
         /// </summary>
         private void WindowsPropertyChanged(object sender, PropertyChangedEventArgs e)
         {

@@ -341,10 +341,11 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             }
             if (mappings.Mapping != null)
             {
-                // With a starting template id, or a batch template id, of zero or more, the
-                // template object replaces any object passed in. GetTemplateMapping can return
-                // null, and then a fresh instance is created.
-                if (mappings.Mapping.StartingTemplateDatabaseID > -1 || _BatchOverwriteTemplateID > -1)
+                // With a starting template id, or a batch template id (for the batch's own rows,
+                // not a secondary pull that fills the row in place), of zero or more, the template
+                // object replaces any object passed in. GetTemplateMapping can return null, and
+                // then a fresh instance is created.
+                if (mappings.Mapping.StartingTemplateDatabaseID > -1 || (_BatchOverwriteTemplateID > -1 && !mappings.Mapping.SecondaryPull))
                 {
                     o = GetTemplateMapping(mappings, _BatchOverwriteTemplateID);
                 }

@@ -72,7 +72,7 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
             _Logger = logger;
             _SecurityRegistry = securityRegistry;
 
-            // Hooked before the loads below so the collapse handler sees every WindowState change.
+            // Hooked before the loads below so the close handler sees every WindowState change.
             PropertyChanged += new PropertyChangedEventHandler(PostalCodeLookupPopupViewModel_PropertyChanged);
 
             _States = new ObservableCollection<BusinessObjects.State>();

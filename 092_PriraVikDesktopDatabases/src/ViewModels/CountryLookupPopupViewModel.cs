@@ -80,11 +80,11 @@ namespace PriraVik.Desktop.Databases.ViewModels
             };
         }
 
-        private bool _Answered;
-
         #endregion Constructor
 
         #region Fields
+
+        private bool _Answered;
 
         private string _CountryName;
 
