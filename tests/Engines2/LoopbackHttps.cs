@@ -90,7 +90,10 @@ namespace PriraVik.Tests.Engines2
                         lock (Requests) Requests.Add(request);
                         string[] reply = _reply(request);
                         byte[] body = Encoding.UTF8.GetBytes(reply[2]);
-                        Write(ssl, "HTTP/1.1 " + reply[0] + "\r\nContent-Type: " + reply[1] + "\r\nContent-Length: " + body.Length + "\r\n\r\n");
+                        // The client closes the connection after the reply: a kept-alive one held a pool
+                        // thread here (and one in the client) until the process ended, and a run of these
+                        // starved the pool, so under load a later request came past the 10 s time-out.
+                        Write(ssl, "HTTP/1.1 " + reply[0] + "\r\nContent-Type: " + reply[1] + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
                         ssl.Write(body, 0, body.Length);
                         ssl.Flush();
                         first = ReadLine(ssl);

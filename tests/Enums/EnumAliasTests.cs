@@ -51,8 +51,10 @@ namespace PriraVik.Tests.Enums
             var events = c.Resolve<IEventAggregator>();
             string environment = null;
             events.GetEvent<ReloadSettingsEvent>().Subscribe(s => environment = s);
-            new FSQService(events, c, c.Resolve<ILogger>());
+            // The module's container keeps the service; the events hold it weakly.
+            var service = new FSQService(events, c, c.Resolve<ILogger>());
             events.GetEvent<AuthenticationCompletedAndDatabasesLoaded>().Publish("");
+            System.GC.KeepAlive(service);
 
             Assert.Equal("L3_Testing", environment);
         }

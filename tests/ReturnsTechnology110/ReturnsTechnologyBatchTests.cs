@@ -34,12 +34,14 @@ namespace PriraVik.Tests.ReturnsTechnology110
             IntegrationMainPopupViewModel editor = null;
             events.GetEvent<OpenPopupWindow>().Subscribe(p => editor = (IntegrationMainPopupViewModel)p, true);
             BatchReg.RegisterBatch(c);
-            new HandleBatchEdit(events, c);
+            // The module's container keeps the handler; the event holds it weakly.
+            var handler = new HandleBatchEdit(events, c);
 
             // 110's Edit asks for the batches of its grouping.
             var payload = new EditBatchPayload();
             payload.AllowedGroupingIDs.Add("RT_C991E2D");
             events.GetEvent<EditBatchesByGroupingIDEvent>().Publish(payload);
+            System.GC.KeepAlive(handler);
 
             Assert.Equal("ReturnTech-9FE4-360163C3B46D", editor.MappingOptions.Single().IntegrationGUID);
         }
