@@ -92,6 +92,18 @@ namespace PriraVik.Tests.Popups
             Assert.Empty(_popups.Views);
         }
 
+        /// <summary>The frame's X sets Closed: the Beacon import is told it was cancelled.</summary>
+        [Fact]
+        public void APopupClosedWithItsXReportsTheCancel()
+        {
+            var popup = Open();
+
+            popup.WindowState = PopupWindowState.Closed;
+
+            Assert.Equal(new[] { "Cancel" }, _cancels);
+            Assert.Empty(_popups.Views);
+        }
+
         [Fact]
         public void APopupOpenedOverAnotherLeavesItOpenUntilItClosesItself()
         {

@@ -11,7 +11,8 @@ namespace PriraVik.Desktop.Client.ViewModels
     /// <summary>
     /// The override code prompt that OverrideCodeService opens: the entered code is checked against
     /// the day's override code, and the answer goes back as a PasswordValidInvalidEvent carrying
-    /// PasswordGUID. Closing without a valid code answers "not valid".
+    /// PasswordGUID. Any close (Verify's or Cancel's Closed, the frame's X Closed, Hidden or
+    /// Minimized) answers once; without a verified code it answers "not valid".
     /// </summary>
     public class OverrideCodePopupViewModel : PopupViewModelBase, IViewModel
     {
@@ -21,7 +22,18 @@ namespace PriraVik.Desktop.Client.ViewModels
             : base(view, container, "Override Code", "Shell", "OverrideCode", PopupWindowState.Visible)
         {
             _EventAggregator = eventaggregator;
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "WindowState" && (WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Hidden || WindowState == PopupWindowState.Minimized) && !_Answered)
+                {
+                    _Answered = true;
+                    _EventAggregator.GetEvent<PasswordValidInvalidEvent>().Publish(new PasswordValidPayload() { GUID = PasswordGUID, IsValid = _Valid });
+                }
+            };
         }
+
+        private bool _Valid;
+        private bool _Answered;
 
         public string PasswordGUID { get; set; }
 
@@ -67,7 +79,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 
         private void Answer(bool valid)
         {
-            _EventAggregator.GetEvent<PasswordValidInvalidEvent>().Publish(new PasswordValidPayload() { GUID = PasswordGUID, IsValid = valid });
+            _Valid = valid;
             Code = "";
             WindowState = PopupWindowState.Closed;
         }

@@ -62,12 +62,13 @@ namespace PriraVik.Beacon.GUI.ViewModels
         }
 
         /// <summary>
-        /// Putting the window away (Hidden) is how this popup signals that it is closing. Unless an
-        /// upload was submitted, closing publishes CancelFileImportEvent.
+        /// Putting the window away (Cancel's and Upload's Hidden, the frame's X Closed, the shell's
+        /// Minimized) is how this popup signals that it is closing; the view leaves the screen on
+        /// the first. Unless an upload was submitted, closing publishes CancelFileImportEvent.
         /// </summary>
         void ModifyImportRecordsPopupViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "WindowState" && base.WindowState == PopupWindowState.Hidden)
+            if (e.PropertyName == "WindowState" && (base.WindowState == PopupWindowState.Hidden || base.WindowState == PopupWindowState.Closed || base.WindowState == PopupWindowState.Minimized))
             {
                 if(!_Upload) _EventAggregator.GetEvent<CancelFileImportEvent>().Publish("Cancel");
             }

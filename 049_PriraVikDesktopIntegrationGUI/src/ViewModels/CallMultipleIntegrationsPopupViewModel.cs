@@ -252,9 +252,11 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             }
             else
             {
-                // On close, the entered values are handed to the stored entry items. Only _Fields
-                // is passed, so a right-hand column from a split is not included.
-                if (e.PropertyName == "WindowState" && this.WindowState == PopupWindowState.Minimized)
+                // On close (Cancel's or Lookup's Minimized, the frame's X Closed, or Hidden), once,
+                // the waiting action is answered; Cancel stays true unless Lookup passed. The entered
+                // values are handed to the stored entry items. Only _Fields is passed, so a
+                // right-hand column from a split is not included.
+                if (e.PropertyName == "WindowState" && (this.WindowState == PopupWindowState.Minimized || this.WindowState == PopupWindowState.Closed || this.WindowState == PopupWindowState.Hidden) && !SelectionMade)
                 {
 
                     SelectionMade = true;

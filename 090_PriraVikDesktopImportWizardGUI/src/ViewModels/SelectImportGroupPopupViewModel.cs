@@ -22,6 +22,8 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
         private DatabaseType _SelectedSaveLevel;
         private RelayCommand _ImportCommand;
         private RelayCommand _CancelCommand;
+        private bool _Cancel = true;
+        private bool _Answered;
 
         public SelectImportGroupPopupViewModel(ISelectImportGroupPopupView view, IEventAggregator eventaggregator, IUnityContainer container)
             : base(view, container, "Import Into", "Import Wizard GUI", "SelectImportGroup", PopupWindowState.Normal)
@@ -36,6 +38,16 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                 if (level.SelectedType != DatabasesType.GlobalUserGroup) { DatabaseSaveLevels.Add(level); }
             }
             if (DatabaseSaveLevels.Count > 0) { SelectedSaveLevel = DatabaseSaveLevels[0]; }
+            // Import's and Cancel's Closed, the frame's X Closed, Hidden and Minimized each answer
+            // the waiting import once; any close but Import's answers Cancel.
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "WindowState" && (WindowState == PopupWindowState.Closed || WindowState == PopupWindowState.Hidden || WindowState == PopupWindowState.Minimized) && !_Answered)
+                {
+                    _Answered = true;
+                    _EventAggregator.GetEvent<ImportListSelectedEvent>().Publish(new DialogBoxPayload() { JobID = JobID, Database = SelectedSaveLevel, Cancel = _Cancel });
+                }
+            };
         }
 
         /// <summary>The import job the answer belongs to.</summary>
@@ -71,12 +83,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
 
         private void Answer(bool cancel)
         {
-            _EventAggregator.GetEvent<ImportListSelectedEvent>().Publish(new DialogBoxPayload()
-            {
-                JobID = JobID,
-                Database = SelectedSaveLevel,
-                Cancel = cancel
-            });
+            _Cancel = cancel;
             WindowState = PopupWindowState.Closed;
         }
     }
