@@ -4,7 +4,9 @@ namespace PriraVik.Desktop.Shipping.Models
 {
     /// <summary>
     /// The user-settable items of the Shipping module: each key the shipping screen reads through
-    /// IProfileSettingsService, registered so a profile can hold a value for it.
+    /// IProfileSettingsService, registered so a profile can hold a value for it. One Rate
+    /// (Pkg-IsOneRateEnabled-20150910) is the rating module's item, which this screen reads too; a
+    /// second item under its key would take the rating tab's stored row (rows are stored by key).
     /// </summary>
     public class ShippingProfileItems : ModuleProfileItemsBase
     {
@@ -72,8 +74,8 @@ namespace PriraVik.Desktop.Shipping.Models
             AddBool("LTLTab-3F4D1529C-8E64-7F8C", "LTLTab", User);
             AddBool("LabelFilePrt-3F4D1529C-8E64-7F8C", "Label File Prt", User);
             AddBool("MailViewSvc-22F3-4511-A779-07A51F4FB6E8", "Mail View Svc", User);
+            AddInt("NumCopiesCustomsDoc-3F4D1529C-8E64-7F8C", "Num Copies Customs Doc", User);
             AddString("PO-73E6-4B14-81B6-6A3B7", "PO", User);
-            AddBool("Pkg-IsOneRateEnabled-20150910", "One Rate Enabled", User);
             AddBool("PremiumSvc-22F3-4511-A779-07A51F4FB6E8", "Premium Svc", User);
             AddString("RMA-73E6-4B14-81B6-6A3B7", "RMA", User);
             AddBool("Search-22F3-4511-A779-07A51F4FB6E8", "Search", User);
