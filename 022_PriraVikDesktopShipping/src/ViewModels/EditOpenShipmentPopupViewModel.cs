@@ -121,15 +121,15 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         ReadWeight = "";                    // clear manual-entry
                         Weight = Convert.ToDouble(r.Weight.Value);  // place weight scale read on txtWeight on Confirm/Edit popup
 
-                        // Dimensions are copied field by field into the existing object, not
-                        // replaced. Bindings to Dimensions therefore get no "Dimensions" change
-                        // notification here.
+                        // Measured dimensions replace the popup's dimensions.
                         if (r.DimensionsRead)
                         {
-                            this.Dimensions.Height = r.Dimensions.Height;
-                            this.Dimensions.Width = r.Dimensions.Width;
-                            this.Dimensions.Length = r.Dimensions.Length;
-                            this.Dimensions.MeasurementType = r.Dimensions.Units.ToShipping();
+                            var dims = new Dimensions();
+                            dims.Height = r.Dimensions.Height;
+                            dims.Width = r.Dimensions.Width;
+                            dims.Length = r.Dimensions.Length;
+                            dims.MeasurementType = r.Dimensions.Units.ToShipping();
+                            this.Dimensions = dims;
                         }
                     }
                 }

@@ -355,10 +355,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         // and the units always come with them.
                         if (r.DimensionsRead)
                         {
-                            this.CurrentLANNEVELPackage.Dimensions.Height = r.Dimensions.Height;
-                            this.CurrentLANNEVELPackage.Dimensions.Width = r.Dimensions.Width;
-                            this.CurrentLANNEVELPackage.Dimensions.Length = r.Dimensions.Length;
-                            this.CurrentLANNEVELPackage.Dimensions.MeasurementType = r.Dimensions.Units.ToShipping();
+                            var dims = new PriraVik.BusinessObjects.Shipping.Dimensions();
+                            dims.Height = r.Dimensions.Height;
+                            dims.Width = r.Dimensions.Width;
+                            dims.Length = r.Dimensions.Length;
+                            dims.MeasurementType = r.Dimensions.Units.ToShipping();
+                            this.CurrentLANNEVELPackage.Dimensions = dims;
                         }
                     }
                 }
@@ -605,26 +607,28 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     }
                     else if (payload.ObjectToSend is PriraVik.Shipping.Integration.Dimensions)
                     {
-                        CurrentLANNEVELPackage.Dimensions = new PriraVik.BusinessObjects.Shipping.Dimensions();
+                        var dims = new PriraVik.BusinessObjects.Shipping.Dimensions();
                         // The integration's dimensions carry over side by side; a side it leaves empty stays 0.
                         var integrationDimensions = (PriraVik.Shipping.Integration.Dimensions)payload.ObjectToSend;
-                        CurrentLANNEVELPackage.Dimensions.Length = integrationDimensions.Length ?? 0;
-                        CurrentLANNEVELPackage.Dimensions.Width = integrationDimensions.Width ?? 0;
-                        CurrentLANNEVELPackage.Dimensions.Height = integrationDimensions.Height ?? 0;
-                        CurrentLANNEVELPackage.Dimensions.MeasurementType = integrationDimensions.MeasurementType;
+                        dims.Length = integrationDimensions.Length ?? 0;
+                        dims.Width = integrationDimensions.Width ?? 0;
+                        dims.Height = integrationDimensions.Height ?? 0;
+                        dims.MeasurementType = integrationDimensions.MeasurementType;
+                        CurrentLANNEVELPackage.Dimensions = dims;
                         base.OnPropertyChanged("CurrentLANNEVELPackage");
                     }
                     else if (payload.ObjectToSend is Dimensions)
                     {
-                        CurrentLANNEVELPackage.Dimensions = new PriraVik.BusinessObjects.Shipping.Dimensions();
+                        var dims = new PriraVik.BusinessObjects.Shipping.Dimensions();
                         int height = Convert.ToInt16(((Dimensions)payload.ObjectToSend).Height);
                         int width = Convert.ToInt16(((Dimensions)payload.ObjectToSend).Width);
                         int length = Convert.ToInt16(((Dimensions)payload.ObjectToSend).Length);
                         // As above, only positive rounded sides are written; other sides stay
                         // empty.
-                        if (height > 0) CurrentLANNEVELPackage.Dimensions.Height = height;
-                        if (width > 0) CurrentLANNEVELPackage.Dimensions.Width = width;
-                        if (length > 0) CurrentLANNEVELPackage.Dimensions.Length = length;
+                        if (height > 0) dims.Height = height;
+                        if (width > 0) dims.Width = width;
+                        if (length > 0) dims.Length = length;
+                        CurrentLANNEVELPackage.Dimensions = dims;
                         base.OnPropertyChanged("CurrentLANNEVELPackage");
                     }
                     ShipScreenFocusManager.LANNEVEL_Weight = true;
@@ -2078,16 +2082,18 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 {
                     if (value.Height.HasValue && value.Width.HasValue && value.Length.HasValue)
                     {
-                        CurrentLANNEVELPackage.Dimensions.Length = value.Length.Value;
-                        CurrentLANNEVELPackage.Dimensions.Height = value.Height.Value;
-                        CurrentLANNEVELPackage.Dimensions.Width = value.Width.Value;
+                        var dims = CurrentLANNEVELPackage.Dimensions.CloneObject();
+                        dims.Length = value.Length.Value;
+                        dims.Height = value.Height.Value;
+                        dims.Width = value.Width.Value;
                         // The box's units are taken only for the first piece. After that the units
                         // are locked so that all pieces use one system, matching how EnableUOM is
                         // handled for the grid.
                         if (Packages.Count == 0)
                         {
-                            CurrentLANNEVELPackage.Dimensions.MeasurementType = value.Units;
+                            dims.MeasurementType = value.Units;
                         }
+                        CurrentLANNEVELPackage.Dimensions = dims;
 
                     }
                     // Box weight and declared value act only as defaults: they fill in null or

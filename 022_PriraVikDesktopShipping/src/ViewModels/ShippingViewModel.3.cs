@@ -126,6 +126,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 if (System.Enum.TryParse<BusinessObjectsShipping.DimensionMeasurementType>(_ProfileService.ProfileGetString("DIMUnt-511-A779-07A51F4"), out dimUnit))
                 {
                     Dimensions.MeasurementType = dimUnit;
+                    OnPropertyChanged("Dimensions");
                 }
             }
 
@@ -307,7 +308,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 }
 
 
-
+                OnPropertyChanged("International");
             }
             #endregion
 
