@@ -7,7 +7,7 @@ namespace PriraVik.Beacon.BusinessObjects
     /// can show the check state.
     /// </summary>
     [Serializable()]
-    public class ChargeableCode
+    public class ChargeableCode : System.ComponentModel.INotifyPropertyChanged
     {
         private Boolean _Selected;
         public String Description { get; set; }
