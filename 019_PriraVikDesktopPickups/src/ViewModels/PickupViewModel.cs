@@ -376,6 +376,7 @@ namespace PriraVik.Desktop.Pickups.ViewModels
             {
                 pickup.CarrierCode = option.Carrier;
                 pickup.ReadyTimestamp = option.PickupDate.Date + pickup.ReadyTimestamp.TimeOfDay;
+                OnPropertyChanged("CurrentPickup");
             }
 
             try

@@ -543,6 +543,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                     freight.Dimensions.Width = 40;
                                     freight.Dimensions.Height = 38;
                                 }
+                                // A new Dimensions is announced by the row, so the grid shows the sides quoted.
+                                freight.Dimensions = freight.Dimensions.CloneObject();
                                 // The 1,200 lb cap is checked once per pallet row, so each
                                 // overweight row adds its own copy of the message.
                                 if (freight.Weight > 1200)

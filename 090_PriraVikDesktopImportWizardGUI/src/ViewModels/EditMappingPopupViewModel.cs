@@ -2124,6 +2124,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                 IProviderSourceProvider source = _Container.Resolve<IProviderSourceProvider>();
                 ProviderSource p1 = source.Get(p.DatabaseProviderID);
                 MappingSource.Provider = p1;
+                base.OnPropertyChanged("MappingSource");
             }
         }
 

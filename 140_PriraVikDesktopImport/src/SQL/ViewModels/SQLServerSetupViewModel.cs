@@ -205,6 +205,7 @@ namespace PriraVik.Desktop.Import.SQL.ViewModels
             set
             {
                 _Connection = value;
+                this.OnPropertyChanged(MethodInfo.GetCurrentMethod().Name.Substring(4)); //Get the property inside of Call Tag
             }
         }
 
