@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using Microsoft.Practices.Prism.Events;
 using Unity;
 
@@ -9,7 +10,7 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
     /// A file being downloaded from the module repository: what it is (FileType), its unique ID,
     /// name and version, where it goes, and how far the download is.
     /// </summary>
-    public class DownloadFile
+    public class DownloadFile : INotifyPropertyChanged
     {
         public DownloadFile()
         {
@@ -39,12 +40,24 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         public string ModuleRepositoryID { get; set; }
         public ModuleVersion Version { get; set; }
         public DateTime? PublishDate { get; set; }
-        public DownloadStatus Status { get; set; }
-        public string Message { get; set; }
+        // Status, Message and BytesDownloaded change during a download and are announced, so the
+        // update popups' download grids show them.
+        private DownloadStatus _Status;
+        public DownloadStatus Status { get { return _Status; } set { _Status = value; OnPropertyChanged("Status"); } }
+        private string _Message;
+        public string Message { get { return _Message; } set { _Message = value; OnPropertyChanged("Message"); } }
         public bool DownloadError { get; set; }
-        public double BytesDownloaded { get; set; }
+        private double _BytesDownloaded;
+        public double BytesDownloaded { get { return _BytesDownloaded; } set { _BytesDownloaded = value; OnPropertyChanged("BytesDownloaded"); } }
         public double FileSizeInBytes { get; set; }
         public bool ShellCompressedFile { get; set; }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
 
         /// <summary>
         /// The file's folder in the repository: the folder of its kind (Modules, Shells, Images,

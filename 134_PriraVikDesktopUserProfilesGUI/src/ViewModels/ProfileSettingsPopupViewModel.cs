@@ -153,6 +153,11 @@ namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels
                             if (folder.FolderSelected)
                             {
                                 selected.Value = folder.SelectedFolder;
+                                // ProfileItem announces no change, so its row is taken out and put back to show the folder.
+                                ObservableCollection<ProfileItem> row = Items.SelectMany(g => g.SubCollections).Select(m => m.Settings).First(k => k.Contains(selected));
+                                int index = row.IndexOf(selected);
+                                row.RemoveAt(index);
+                                row.Insert(index, selected);
                             }
                         }
 
