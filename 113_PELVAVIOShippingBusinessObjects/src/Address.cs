@@ -333,7 +333,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
 		public string CompanyName
         {
             get { return _CompanyName; }
-            set { _CompanyName = value; OnPropertyChanged("CompanyName"); }
+            set { _CompanyName = value; OnPropertyChanged("CompanyName"); OnPropertyChanged("Formatted"); }
         }
 
         string _Telephone;
@@ -366,7 +366,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
 		public string ContactName
         {
             get { return _ContactName; }
-            set { _ContactName = value; OnPropertyChanged("ContactName"); }
+            set { _ContactName = value; OnPropertyChanged("ContactName"); OnPropertyChanged("Formatted"); }
         }
 
         string _Address1;
@@ -443,7 +443,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
 		public string Country
         {
             get { return _Country; }
-            set { _Country = value; OnPropertyChanged("Country"); }
+            set { _Country = value; OnPropertyChanged("Country"); OnPropertyChanged("Formatted"); }
         }
 
         PELVAVIOAddressTypes _AddressType;
@@ -454,7 +454,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
 		public PELVAVIOAddressTypes AddressType
         {
             get { return _AddressType; }
-            set { _AddressType = (PELVAVIOAddressTypes)value; OnPropertyChanged("AddressType"); }
+            set { _AddressType = (PELVAVIOAddressTypes)value; OnPropertyChanged("AddressType"); OnPropertyChanged("Formatted"); }
         }
 
         string _AccountNumber;

@@ -1269,7 +1269,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     // are reapplied, while the charges are kept.
                     if (_ProfileService.ProfileItemEnabled("DefaultSenderID_22F3-4511-A779-07A51F4FB6E8"))
                     {
-                        string newSender = _ProfileService.ProfileGetString("SenderID3-4511-A779-07A51F4FB6E8");
+                        string newSender = _ProfileService.ProfileGetString("DefaultSenderID_22F3-4511-A779-07A51F4FB6E8");
                         _EventAggregator.GetEvent<ChangeSenderRequested>().Publish((string)newSender);
                     }
                     Clear(false, true);

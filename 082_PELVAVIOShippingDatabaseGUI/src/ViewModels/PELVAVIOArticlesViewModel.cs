@@ -1155,9 +1155,8 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 
             set
             {
-                // No change notification is raised, so the view does not refresh when the currency
-                // is set from code.
                 _Currency = value;
+                OnPropertyChanged("Currency");
             }
         }
 
