@@ -344,7 +344,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
 		public string Telephone
         {
             get { return _Telephone; }
-            set { _Telephone = value; OnPropertyChanged("Telephone"); }
+            set { _Telephone = value; OnPropertyChanged("Telephone"); OnPropertyChanged("Formatted"); }
         }
 
         string _EmailAddress;
@@ -355,7 +355,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
 		public string EmailAddress
         {
             get { return _EmailAddress; }
-            set { _EmailAddress = value; OnPropertyChanged("EmailAddress"); }
+            set { _EmailAddress = value; OnPropertyChanged("EmailAddress"); OnPropertyChanged("Formatted"); }
         }
 
         string _ContactName;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using Microsoft.Practices.Prism.Events;
 using Unity;
 
@@ -10,7 +9,7 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
     /// A file being downloaded from the module repository: what it is (FileType), its unique ID,
     /// name and version, where it goes, and how far the download is.
     /// </summary>
-    public class DownloadFile : INotifyPropertyChanged
+    public class DownloadFile : ServiceJobs.Models.BaseModel
     {
         public DownloadFile()
         {
@@ -51,13 +50,6 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         public double BytesDownloaded { get { return _BytesDownloaded; } set { _BytesDownloaded = value; OnPropertyChanged("BytesDownloaded"); } }
         public double FileSizeInBytes { get; set; }
         public bool ShellCompressedFile { get; set; }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        private void OnPropertyChanged(string propertyName)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
 
         /// <summary>
         /// The file's folder in the repository: the folder of its kind (Modules, Shells, Images,
