@@ -294,14 +294,14 @@ namespace PriraVik.BusinessObjects
         #endregion
         #region [ Interface Methods ]
         /// <summary>
-        /// The output includes Password.
+        /// The output masks Password.
         /// </summary>
         public override string ToString()
         {
             string s = "";
             s += "Meter: " + Meter + "\n";
             s += "Key: " + Key + "\n";
-            s += "Password: " + Password + "\n";
+            s += "Password: " + (String.IsNullOrEmpty(Password) ? "" : "********") + "\n";
             s += "Account: " + Account + "\n";
             s += "Station ID: " + PriraVikLocationID + "\n";
             s += "Server: " + Server.ToString() + "\n";
