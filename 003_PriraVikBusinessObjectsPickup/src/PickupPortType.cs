@@ -31,7 +31,7 @@ namespace PriraVik.BusinessObjects.Pickup
         public Address OriginAddress;
         public Address DestinationAddress;
         public string FreightPickupDetailOptions;
-        [System.Xml.Serialization.XmlAnyElementAttribute(Order = 15)]
+        [System.Xml.Serialization.XmlAnyElementAttribute()]
         public System.Xml.XmlElement[] FreightAccountNumber;
         public string PaymentType;
         public ClientProductIdDetail OriginPackageDetail;
@@ -294,10 +294,8 @@ namespace PriraVik.BusinessObjects.Pickup
         public bool WillBePickedUpSpecified;
         public string PaymentType;
 
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "date")]
         public string PickupDateSpecified;
 
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "date")]
         public string PickupRequestedClosingDateTimeSpecified;
 
         public float ShipmentWeight;
@@ -312,7 +310,6 @@ namespace PriraVik.BusinessObjects.Pickup
 
         public bool TrackingNumberUniquenessConfirm;
 
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "date")]
         public string PickupServiceCategory;
 
         public string PickupRequestSourceType;
@@ -324,7 +321,7 @@ namespace PriraVik.BusinessObjects.Pickup
 
         public System.Nullable<DispatchAccountNumberType> DispatchAccountNumberType;
 
-        [System.Xml.Serialization.XmlAnyElementAttribute()]
+        [System.Xml.Serialization.XmlElementAttribute()]
         public string Packaging;
 
         public Service Service;
@@ -485,6 +482,7 @@ namespace PriraVik.BusinessObjects.Pickup
         public VersionId Version;
     }
 
+    [System.ServiceModel.ServiceContractAttribute(Namespace = "http://priravik.com/ws/pickup/v11")]
     public interface PickupPortType
     {
 
