@@ -34,9 +34,10 @@ namespace PriraVik.BusinessObjects.Shipping
         [Description("Carton")]
         CTN,
         /// <summary>
-        /// Case has no FSMSEnumValue attribute, unlike its neighbours, so no code is attached to
+        /// Case has an FSMSEnumValue attribute, like its neighbours, so a code is attached to
         /// it.
         /// </summary>
+        [FSMSEnumValue("CAS")]
         [Description("Case")]
         CAS,
         [FSMSEnumValue("CHS")]
