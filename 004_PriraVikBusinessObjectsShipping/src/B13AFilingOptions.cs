@@ -10,12 +10,12 @@ namespace PriraVik.BusinessObjects.Shipping
         [System.ComponentModel.Description("Select")]
         NONE,
         /// <summary>
-        /// Its Description reads "Manual B13A", the same as Manual_B13A_Required, so the two match
+        /// Its Description reads "No B13A Required", distinct from Manual_B13A_Required, so the two differ
         /// when looked up by Description.
         /// </summary>
         [FSMSEnumValue("1")]
         [DropDownDisplayAttribute("N - No B13A Required")]
-        [System.ComponentModel.Description("Manual B13A")]
+        [System.ComponentModel.Description("No B13A Required")]
         No_B13A_Required,
         [FSMSEnumValue("2")]
         [DropDownDisplayAttribute("M - Manual B13A")]
