@@ -376,9 +376,8 @@ namespace PriraVik.BusinessObjects.Shipping
 		}
 
 		/// <summary>
-		/// Fax is cloned, but Phone and PagerNumber are assigned by reference. The copy therefore
-		/// shares those two Phone instances with this object, and a change to either one shows in
-		/// both.
+		/// Fax, Phone and PagerNumber are cloned. The copy therefore does not share those Phone
+		/// instances with this object.
 		/// </summary>
 		public BSO CloneObject()
 		{
@@ -395,8 +394,8 @@ namespace PriraVik.BusinessObjects.Shipping
 				_b.Email = Email;
 				_b.Fax = Fax.CloneObject();
 				_b.BrokerID = BrokerID;
-				_b.PagerNumber = PagerNumber;
-				_b.Phone = Phone;
+				_b.PagerNumber = PagerNumber == null ? null : PagerNumber.CloneObject();
+				_b.Phone = Phone == null ? null : Phone.CloneObject();
 				_b.State = State;
 				_b.TradeNetworksAccountNumber = TradeNetworksAccountNumber;
 				_b.TradeNetworksBrokerUsed = TradeNetworksBrokerUsed;
