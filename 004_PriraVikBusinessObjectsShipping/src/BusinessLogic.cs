@@ -400,10 +400,9 @@ namespace PriraVik.BusinessObjects.Shipping
                     returnValue.Add(SpecialServiceTypes.BlockShipmentData);
                     returnValue.Add(SpecialServiceTypes.PreassignedTrackingNumbers);
 
-                    // This compares against the local clock, including the time of day. A ship
-                    // date that is today but already past, or the current moment itself, gets no
-                    // SaturdayPickup.
-                    if (shipDate > DateTime.Now)
+                    // This compares against the local calendar date, ignoring the time of day. Only
+                    // a ship date that falls on a Saturday, today or later, gets SaturdayPickup.
+                    if (shipDate.DayOfWeek == DayOfWeek.Saturday && shipDate.Date >= DateTime.Today)
                     {
                         returnValue.Add(SpecialServiceTypes.SaturdayPickup);
                     }
