@@ -257,8 +257,8 @@ namespace PriraVik.BusinessObjects.Shipping
 		}
 
 		/// <summary>
-		/// CODFlag is not copied directly. The copy keeps the constructor's true unless ECOD is
-		/// true, in which case the ECOD setter clears it. IsEnabled is assigned after ECOD, so the
+		/// CODFlag is copied after ECOD, so the copy keeps the source's value of both flags.
+		/// IsEnabled is assigned after ECOD, so the
 		/// source's IsEnabled overrides the true that ECOD sets.
 		/// </summary>
 		public COD CloneObject()
@@ -269,6 +269,7 @@ namespace PriraVik.BusinessObjects.Shipping
 				_cod.CODAddedFreightCharges = this.CODAddedFreightCharges;
 				_cod.CollectionType = this.CollectionType;
 				_cod.ECOD = this.ECOD;
+				_cod.CODFlag = this.CODFlag;
 				_cod.PreAssignedTrackingNumber = PreAssignedTrackingNumber;
 				_cod.PreAssignedFormID = this.PreAssignedFormID;
 				_cod.AccumulateShippingChgs = this.AccumulateShippingChgs;
