@@ -182,6 +182,7 @@ namespace PriraVik.BusinessObjects.Shipping
         {
             DGHazReportPrinters F = new DGHazReportPrinters();
             F.PrinterUNC = PrinterUNC;
+            F.IsEnabled = IsEnabled;
             F.QueueName = QueueName;
             F.SystemPrintQueue = SystemPrintQueue;
             F.PrinterType = PrinterType;
