@@ -213,6 +213,7 @@ namespace PriraVik.BusinessObjects.Shipping
             R.DGAuthorization = this.DGAuthorization;
             R.DGClass = this.DGClass;
             R.AdditionalHandlingInformation = this.AdditionalHandlingInformation;
+            R.DGFlag = this.DGFlag;
             R.IsEnabled = this.IsEnabled;
             return R;
         }
