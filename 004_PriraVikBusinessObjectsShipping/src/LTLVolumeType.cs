@@ -16,7 +16,7 @@ namespace PriraVik.BusinessObjects.Shipping
         /// <summary>
         /// Value for cubic meters.
         /// </summary>
-        [FSMSEnumValue("2")][Description("Consignee")][DropDownDisplay("2 - Cubic Meters")]
+        [FSMSEnumValue("2")][Description("Cubic Meters")][DropDownDisplay("2 - Cubic Meters")]
         CubicMeters= 1,
     }
 }
