@@ -424,7 +424,7 @@ namespace PriraVik.BusinessObjects.Shipping
 		/// <remarks>
 		/// VICS_BOL (Primary database enum value="63")
 		/// </remarks>
-		[FSMSEnumValue("008"), Description("VICS BOL")]
+		[FSMSEnumValue("063"), Description("VICS BOL")]
 		#endregion Member Reference
 		VICSBOL = 58,
 		#region Repository related attributes,  Member Reference
@@ -445,7 +445,7 @@ namespace PriraVik.BusinessObjects.Shipping
 		/// <remarks>
 		/// PRIRAVIK_SMARTPOST__MANIFEST_REPORT (Primary database enum value="69")
 		/// </remarks>
-		[FSMSEnumValue("069"), Description("U.S. International Invoice")]
+		[FSMSEnumValue("069"), Description("PriraVik SmartPost Manifest Report")]
 		#endregion Member Reference
 		PriraVikSmartPostManifestReport = 61,
 
