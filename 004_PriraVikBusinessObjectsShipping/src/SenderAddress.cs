@@ -451,9 +451,9 @@ namespace PriraVik.BusinessObjects.Shipping
         #region Clone Methods
 
         /// <summary>
-        /// Phone, Fax and Pager are copied through their own CloneObject, so the copy does not
+        /// Phone, Fax, Pager and TaxID are copied through their own CloneObject, so the copy does not
         /// share those objects with the source. The strings can be shared because they are
-        /// immutable. All three must be non-null here, otherwise this throws a
+        /// immutable. Phone, Fax and Pager must be non-null here, otherwise this throws a
         /// NullReferenceException; the constructor sets them, but the public setters accept null.
         /// </summary>
         public SenderAddress CloneObject()
@@ -478,6 +478,7 @@ namespace PriraVik.BusinessObjects.Shipping
             Address.Zip = this.Zip;
             Address.Pager = this.Pager.CloneObject();
             Address.USPSMailerID = this.USPSMailerID;
+            Address.TaxID = this.TaxID == null ? null : this.TaxID.CloneObject();
 
             return Address;
         }
