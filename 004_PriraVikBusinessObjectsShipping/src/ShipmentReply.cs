@@ -604,6 +604,9 @@ namespace PriraVik.BusinessObjects.Shipping
                 S.Recipient = this.Recipient.CloneObject();
                 S.PaymentType = this.PaymentType.CloneObject();
                 S.TransactionPlatform = this.TransactionPlatform;
+                S.MeterNumber = this.MeterNumber;
+                S.ShipDate = this.ShipDate;
+                S.MasterIPDShipment = this.MasterIPDShipment;
                 return S;
             }
 
