@@ -20,9 +20,9 @@ namespace PriraVik.BusinessObjects.Shipping
 
         #region Accessors
         /// <summary>
-        /// Each tax setter adds its value to _TotalTaxes instead of recomputing the sum. Setting
-        /// the same tax twice counts both values: setting CEF to 5 and then to 3 adds 8 to the
-        /// total, not 3.
+        /// Each tax setter subtracts its previous value from _TotalTaxes and adds the new one instead
+        /// of recomputing the sum. Setting the same tax twice counts only the latest value: setting
+        /// CEF to 5 and then to 3 adds 3 to the total.
         /// </summary>
         [Description("Clearance Entry Fee")]
         public decimal CEF
@@ -33,7 +33,8 @@ namespace PriraVik.BusinessObjects.Shipping
             }
             set
             {
-                // The new value is added without first subtracting the previous one.
+                // The previous value is subtracted before the new value is added.
+                _TotalTaxes -= _CEF;
                 _CEF = value;
                 _TotalTaxes += value;
             }
@@ -47,6 +48,7 @@ namespace PriraVik.BusinessObjects.Shipping
             }
             set
             {
+                _TotalTaxes -= _Other;
                 _Other = value;
                 _TotalTaxes += value;
             }
@@ -60,6 +62,7 @@ namespace PriraVik.BusinessObjects.Shipping
             }
             set
             {
+                _TotalTaxes -= _QuebecSalesTax;
                 _QuebecSalesTax = value;
                 _TotalTaxes += value;
             }
@@ -73,6 +76,7 @@ namespace PriraVik.BusinessObjects.Shipping
             }
             set
             {
+                _TotalTaxes -= _HarmonizedSalesTax;
                 _HarmonizedSalesTax = value;                
                 _TotalTaxes += value;
             }
@@ -86,6 +90,7 @@ namespace PriraVik.BusinessObjects.Shipping
             }
             set
             {
+                _TotalTaxes -= _GoodsAndServicesSalesTax;
                 _GoodsAndServicesSalesTax = value;
                 _TotalTaxes += value;
             }
@@ -99,6 +104,7 @@ namespace PriraVik.BusinessObjects.Shipping
             }
             set
             {
+                _TotalTaxes -= _MexicoIVATax;
                 _MexicoIVATax = value;
                 _TotalTaxes += value;
             }
