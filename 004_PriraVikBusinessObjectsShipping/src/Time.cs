@@ -156,7 +156,10 @@ namespace PriraVik.BusinessObjects.Shipping
         {
             // Parsing back uses the current culture, so it round-trips only while the culture
             // stays the same between the two calls.
-            return (DateTime.Parse(this.CombineDateWithTime(dt)));
+            DateTime result = DateTime.Parse(this.CombineDateWithTime(dt));
+            if (this.AmPm == AmPm.PM && result.Hour < 12)
+                result = result.AddHours(12);
+            return (result);
         }
     }
 }
