@@ -34,7 +34,7 @@ namespace PriraVik.Client.Infrastructure
         /// <summary>
         /// Runs the compact path only when the provider setting is the SQL CE provider or empty.
         /// Connection settings are written only if no file path is saved yet, so later runs copy a
-        /// fresh file but leave the saved path alone.
+        /// fresh file but leave the saved path and its file alone.
         /// </summary>
         public static void Install()
         {
@@ -70,19 +70,23 @@ namespace PriraVik.Client.Infrastructure
                 // same file, e.g. Toolbox_03152024.sdf.
                 string NewSQLDatabaseName = Paths.DatabasePath + "\\" + Database.NewNameStarting + DateTime.Now.ToString("MMddyyyy") + ".sdf";
 
-                // File.Copy without overwrite throws if the target exists, so the same-day file is
-                // deleted first.
-                if (File.Exists(NewSQLDatabaseName)) File.Delete(NewSQLDatabaseName); 
+                // FirstOrDefault returns a default pair when the key is absent, whose Value is
+                // null; this is treated the same as a blank path.
+                string existingPath = connectionInfo.Values.FirstOrDefault(k => k.Key == "FilePath-0EAE-4019-9472-E7B6A204C1FA").Value;
 
-                File.Copy(SQL_CE_File, NewSQLDatabaseName);
+                // File.Copy without overwrite throws if the target exists, so the same-day file is
+                // deleted first, unless the saved settings already point to it.
+                if (!string.Equals(existingPath, NewSQLDatabaseName, StringComparison.OrdinalIgnoreCase))
+                {
+                    if (File.Exists(NewSQLDatabaseName)) File.Delete(NewSQLDatabaseName); 
+
+                    File.Copy(SQL_CE_File, NewSQLDatabaseName);
+                }
 
                 Console.WriteLine("Copied SQL Compact database to: " + NewSQLDatabaseName);
 
                 FileIOSecurity.AdjustReadWriteFile(NewSQLDatabaseName);
 
-                // FirstOrDefault returns a default pair when the key is absent, whose Value is
-                // null; this is treated the same as a blank path.
-                string existingPath = connectionInfo.Values.FirstOrDefault(k => k.Key == "FilePath-0EAE-4019-9472-E7B6A204C1FA").Value;
                 if (existingPath == null || existingPath.Trim() == "")
                 {
                     if (!(File.Exists(SQL_CE_File))) { throw new Exception("Unable to copy new SQL CE into place"); }
