@@ -20,12 +20,11 @@ namespace PriraVik.Client.Infrastructure
                 var fieldInfo = value.GetType().GetField(value.ToString());
                 if (fieldInfo != null)
                 {
-                    var attribs = fieldInfo.GetCustomAttributes(false);
+                    var attribs = fieldInfo.GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false);
                     if (attribs.Length == 0)
                         return string.Empty;
 
-                    // Only the first custom attribute is read; if that one is not a
-                    // DescriptionAttribute, the cast yields null and reading Description throws.
+                    // Only DescriptionAttribute instances are read; the first one supplies the text.
                     var descriptionAttr = attribs[0] as System.ComponentModel.DescriptionAttribute;
 
                     if (parameter != null)
