@@ -12,7 +12,7 @@ namespace PriraVik.Client.Infrastructure
     {
         /// <summary>
         /// The last element that got or lost focus, tracked by hash code and shared across all
-        /// elements. -15 is just an initial value meant not to match any element.
+        /// elements. -15 is an initial and reset value meant not to match any element.
         /// </summary>
         private static int _LastLostFocusHashCode = -15;
         private static int _LastGotFocusHashCode = -15;
@@ -116,6 +116,7 @@ namespace PriraVik.Client.Infrastructure
             }
 
             _LastGotFocusHashCode = fe.GetHashCode();
+            _LastLostFocusHashCode = -15;
         }
 
         private static void FrameworkElement_LostFocus(object sender, RoutedEventArgs e)
@@ -135,6 +136,7 @@ namespace PriraVik.Client.Infrastructure
             }
 
             _LastLostFocusHashCode = fe.GetHashCode();
+            _LastGotFocusHashCode = -15;
         }
     }
 }
