@@ -197,10 +197,15 @@ namespace PriraVik.Client.Infrastructure.ImportService
                 errorResultArgs.Message = ex.Message.ToString();
                 errorResultArgs.JobID = new Guid(_CurrentJobGUID);
                 errorResultArgs.Imported = false;
-                
+                errorResultArgs.ImportedRowIndex = _currentRow;
 
                 if(RowImported != null)
                     RowImported(this, errorResultArgs);
+
+                if(errorResultArgs.CancelImport)
+                {
+                    e.ContinueReading = false;
+                }
             }
         }
 
