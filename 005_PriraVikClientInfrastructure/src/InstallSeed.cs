@@ -109,6 +109,7 @@ namespace PriraVik.Client.Infrastructure
                         // Load the assembly and look for seed types in it
                         Assembly assembly = Assembly.LoadFile(s);
                         bool seedFound = false;
+                        bool seedFailed = false;
                         foreach(Type type in assembly.GetTypes()) {
                             try
                             {
@@ -119,12 +120,12 @@ namespace PriraVik.Client.Infrastructure
                                     if (seedObject == null)
                                         seedObject = (ISeedDatabase)assembly.CreateInstance(type.ToString());
 
-                                    tableList = tableList + seedObject.TableName + ";";
-
                                     seedObject.Container = _Container;
                                     seedObject.EventAggregator = _EventAggregator;
                                     seedObject.Logger = _Logger;
                                     seedObject.Seed(jobID);
+
+                                    tableList = tableList + seedObject.TableName + ";";
 
                                     // Record the installed seed in the list of local seeds.
                                     SeedRepositoryItem itemS = new SeedRepositoryItem();
@@ -148,27 +149,28 @@ namespace PriraVik.Client.Infrastructure
 
 
                                 }
-
-                                // We have already run the seed and we have an installed assembly, so
-                                // add this table info to the database.
-                                if (seedFound)
-                                {
-                                    IDatabaseUpdateSeedProvider DatabaseUpdBroker = _Container.Resolve<IDatabaseUpdateSeedProvider>();
-                                    if (!DatabaseUpdBroker.SeedExists(item.SeedID))
-                                    {
-                                        DatabaseUpdateItem dbItem = new DatabaseUpdateItem()
-                                        {
-                                            AppliedDate = DateTime.Now,
-                                            SeedName = item.SeedID,
-                                            TableName = tableList
-                                        };
-                                        DatabaseUpdBroker.Insert(dbItem);
-                                    }
-                                }
                             }
                             catch (Exception t)
                             {
+                                seedFailed = true;
                                 LogModuleInstall("Error installing: " + type + " id: " + item.SeedID + "\n" + t.Message);
+                            }
+                        }
+
+                        // We have already run the seed and we have an installed assembly, so
+                        // add this table info to the database.
+                        if (seedFound && !seedFailed)
+                        {
+                            IDatabaseUpdateSeedProvider DatabaseUpdBroker = _Container.Resolve<IDatabaseUpdateSeedProvider>();
+                            if (!DatabaseUpdBroker.SeedExists(item.SeedID))
+                            {
+                                DatabaseUpdateItem dbItem = new DatabaseUpdateItem()
+                                {
+                                    AppliedDate = DateTime.Now,
+                                    SeedName = item.SeedID,
+                                    TableName = tableList
+                                };
+                                DatabaseUpdBroker.Insert(dbItem);
                             }
                         }
                     }
