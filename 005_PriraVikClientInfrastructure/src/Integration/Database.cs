@@ -109,8 +109,11 @@ namespace PriraVik.Client.Infrastructure.Integration
         {
             if (Connection != null) // check connection state
             {
-                // Only a Closed or Broken connection is reopened in place. Any other state falls
-                // through, and a new connection is built from the current settings.
+                // An Open connection is reused. Only a Closed or Broken connection is reopened in
+                // place. Any other state falls through, and a new connection is built from the
+                // current settings.
+                if (Connection.State == System.Data.ConnectionState.Open)
+                    return;
                 if (Connection.State == System.Data.ConnectionState.Broken || Connection.State == System.Data.ConnectionState.Closed)
                 {
                     Connection.Open();
