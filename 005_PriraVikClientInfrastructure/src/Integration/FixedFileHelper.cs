@@ -38,9 +38,9 @@ namespace PriraVik.Client.Infrastructure.Integration {
                             if (s.Length > 0) {
                                 var curColumnName = s;
                                 int index = 1;
-                                // s always contains itself, so this loop keeps appending a counter
-                                // until the name no longer appears inside it.
-                                while (s.Contains(curColumnName)) {
+                                // A name already in the table gets a counter appended until it no
+                                // longer matches an existing column.
+                                while (dataSource.Columns.Contains(curColumnName)) {
                                     curColumnName = s + index;
                                     index++;
                                 }
