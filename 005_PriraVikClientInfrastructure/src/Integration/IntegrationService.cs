@@ -152,6 +152,8 @@ namespace PriraVik.Client.Infrastructure.Integration
             ToReturn.BatchDisplayBlockingStatus = BatchDisplayBlockingStatus;
             ToReturn.BatchDisplayResultMessage = BatchDisplayResultMessage;
             ToReturn.ListeningFieldEventName = ListeningFieldEventName;
+            ToReturn.ListeningEventIDs = ListeningEventIDs == null ? null : new List<string>(ListeningEventIDs);
+            ToReturn.BatchGroupingID = BatchGroupingID;
 
             // A null starting object stays null in the clone, while a null mergeable is replaced
             // with a default one.
