@@ -26,9 +26,10 @@ namespace PriraVik.Client.Infrastructure.Integration
         {
             DataTable table = new DataTable("Results");
             DataTable table2 = new DataTable();
+            StreamReader reader = null;
             try
             {
-                StreamReader reader = new StreamReader(this.FileName);
+                reader = new StreamReader(this.FileName);
                 if (reader.EndOfStream)
                 {
                     Exception exception = new Exception("Error loading text file: file returned an End Of Stream before any reading could occur.");
@@ -99,6 +100,7 @@ namespace PriraVik.Client.Infrastructure.Integration
                 {
                     List<string> list5;
                     string str5 = reader.ReadLine();
+                    if (this.Qualifier != "" && str5.Length < this.Qualifier.Length) continue;
 
                     
                     list5 = new List<string>();
@@ -110,6 +112,7 @@ namespace PriraVik.Client.Infrastructure.Integration
                         if (str5.Substring(0, qlen) == this.Qualifier)
                         {
                             str5 = str5.Substring(qlen);
+                            if (str5.Length < qlen) continue;
                         }
 
                         int strStart = str5.Length - qlen;
@@ -204,6 +207,7 @@ namespace PriraVik.Client.Infrastructure.Integration
             {
                 // Every failure, including the invalid-index one above, is rethrown with a common
                 // prefix. The original exception is not attached.
+                if (reader != null) reader.Dispose();
                 Exception exception = new Exception("Error loading text file: " + ex.Message.ToString());
                 throw exception;
             }
