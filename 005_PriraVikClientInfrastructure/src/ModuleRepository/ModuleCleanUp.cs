@@ -261,9 +261,9 @@ namespace PriraVik.Client.Infrastructure.ModuleRepository
         var subFolders = Directory.GetDirectories(folder);
         foreach (var subFolder in subFolders)
         {
-          // && stops at the first failure, leaving later subfolders untouched. Only one level of
-          // nesting is emptied, so deeper content makes the final non-recursive delete fail.
-          result = result && deleteFolder(subFolder);
+          // && stops at the first failure, leaving later subfolders untouched. Each level of
+          // nesting is emptied in turn before the final non-recursive delete.
+          result = result && deleteFolders(subFolder);
         }
         if (result)
           result = deleteFolder(folder);
