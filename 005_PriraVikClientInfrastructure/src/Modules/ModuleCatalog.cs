@@ -87,7 +87,7 @@ namespace PriraVik.Client.Infrastructure.Modules
 
         /// <summary>
         /// Replaces all three lists with the loaded ones; does nothing if the file is absent.
-        /// Missing is only ever set to true here, never cleared.
+        /// Missing is set here from whether each module's file exists.
         /// </summary>
         public void Load()
         {
@@ -105,10 +105,7 @@ namespace PriraVik.Client.Infrastructure.Modules
                 foreach (Module m in Modules)
                 {
                     // Folder is joined with a backslash, so it must not already end in one.
-                    if (!File.Exists(m.Folder + "\\" + m.FileName))
-                    {
-                        m.Missing = true;
-                    }
+                    m.Missing = !File.Exists(m.Folder + "\\" + m.FileName);
                 }
             }
         }
