@@ -1004,7 +1004,7 @@ namespace PriraVik.Client.Infrastructure
         {
             get
             {
-                var path = FormatTransactionStorePath("TransactionStoreSettings.XML");
+                var path = FormatTransactionStorePath(SettingsPath);
                 return path;
             }
         }
