@@ -73,6 +73,8 @@ namespace PriraVik.Client.Infrastructure
             backgroundWorker.RunWorkerCompleted += 
                 delegate(object s, System.ComponentModel.RunWorkerCompletedEventArgs args)
             {
+                if (args.Error != null && _Logger != null)
+                    _Logger.Log("Error loading saved translations: " + args.Error.Message, "Shell", Priority.High, 0, TraceEventType.Error);
             };
 
             backgroundWorker.RunWorkerAsync();
@@ -86,15 +88,21 @@ namespace PriraVik.Client.Infrastructure
 
         private void LoadScriptedTranslations()
         {
-            _ScriptedTranslations = new List<CustomTranslation>();
+            List<CustomTranslation> scripted = new List<CustomTranslation>();
 
             // Check to see if the setting object exists.
             if (_Container == null)
+            {
+                _ScriptedTranslations = scripted;
                 return;
+            }
 
             ISettingsFileStore SettingsFileStore = _Container.Resolve<ISettingsFileStore>();
             if (SettingsFileStore == null)
+            {
+                _ScriptedTranslations = scripted;
                 return;
+            }
 
             SettingFile SettingsSearch = new SettingFile();
             SettingsSearch.ObjectSubType = typeof(CustomTranslation).FullName;
@@ -105,7 +113,9 @@ namespace PriraVik.Client.Infrastructure
                 SettingsFileStore.GetAll<CustomTranslation>(SettingsSearch, null);
 
             foreach(CustomTranslation t in Translations)
-                _ScriptedTranslations.Add(t);
+                scripted.Add(t);
+
+            _ScriptedTranslations = scripted;
         }
         #endregion class methods
     }
