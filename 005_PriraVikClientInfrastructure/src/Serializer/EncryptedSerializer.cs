@@ -28,7 +28,7 @@ namespace PriraVik.Client.Infrastructure.Serializer
             }
 
             objectData = memoryStream.ToArray();
-            objectAsString = Encoding.ASCII.GetString(objectData);
+            objectAsString = Encoding.UTF8.GetString(objectData);
 
             using (TextWriter textWriter = new StreamWriter(path))
             {
