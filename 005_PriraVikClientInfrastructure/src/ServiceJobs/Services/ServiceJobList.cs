@@ -109,6 +109,7 @@ namespace PriraVik.Client.Infrastructure.ServiceJobs.Services
                         {
                             System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(ServiceJob));
                             sj = (ServiceJob)serializer.Deserialize(stringReader);
+                            sj.DatabaseID = job.DatabaseID;
                         }
                     }
                     else
