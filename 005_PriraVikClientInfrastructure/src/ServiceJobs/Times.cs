@@ -26,7 +26,7 @@ namespace PriraVik.Client.Infrastructure.ServiceJobs
             Second = 0;
         }
         [System.Xml.Serialization.XmlIgnore]
-        public string Time { get { return FormatNumeric(Hour) + ":" + FormatNumeric(Minute) + FormatNumeric(Second); } }
+        public string Time { get { return FormatNumeric(Hour) + ":" + FormatNumeric(Minute) + ":" + FormatNumeric(Second); } }
         public Times(int hour, int minute, int second = 0)
         {
             Hour = hour;
