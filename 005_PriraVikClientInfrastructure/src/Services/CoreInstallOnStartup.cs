@@ -423,7 +423,7 @@ namespace PriraVik.Client.Infrastructure.Services
                 {
                     string s2 = dest + "\\" + filename;
                     // The old file is deleted before the overwriting copy; if that delete fails,
-                    // the copy may still fail, and the error is only logged.
+                    // the copy may still fail, and the error is logged and rethrown.
                     tryDelete(s2, ref sb);
                     try
                     {
@@ -440,6 +440,7 @@ namespace PriraVik.Client.Infrastructure.Services
                         sb.Append("---------------------- ERROR ----------------------").Append(Environment.NewLine);
                         sb.Append(s1).Append(Environment.NewLine);
                         sb.Append("---------------------------------------------------").Append(Environment.NewLine);
+                        throw;
                     }
                 }
             }
