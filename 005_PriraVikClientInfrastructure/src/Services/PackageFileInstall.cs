@@ -63,7 +63,7 @@ namespace PriraVik.Client.Infrastructure.Services
             DateTime datetime = DateTime.Now;
             if (files.PublishDate.HasValue) datetime = files.PublishDate.Value;
 
-            files.Files[0] = files.Files[0].Replace("\\\\", "\\");
+            files.Files[0] = (files.Files[0].StartsWith("\\\\") ? "\\" : "") + files.Files[0].Replace("\\\\", "\\");
             //move installation file to the shell installation drop folder
             string trueFileName = "v" + files.Version.ToString() + "-" + datetime.ToString("yyyyMMdd_mmss") + ".ZIP";
             string shellFile = Paths.ShellPath + trueFileName;
@@ -675,9 +675,9 @@ namespace PriraVik.Client.Infrastructure.Services
             //Merge settings packages.
             if (package.SettingsModule)
             {
-                if (catalog.InstalledPackages.Count(k => k.InstallationPackageGroupID == package.InstallationPackageGroupID) > 0)
+                if (catalog.InstalledPackages.Count(k => k.SettingsModule && k.InstallationPackageGroupID == package.InstallationPackageGroupID) > 0)
                 {
-                    InstalledPackage im = catalog.InstalledPackages.Single(k => k.InstallationPackageGroupID == package.InstallationPackageGroupID);
+                    InstalledPackage im = catalog.InstalledPackages.First(k => k.SettingsModule && k.InstallationPackageGroupID == package.InstallationPackageGroupID);
                     im.Version = package.Version;
                     im.InstallDate = DateTime.Now;
                     im.PublishDate = package.PublishDate;
