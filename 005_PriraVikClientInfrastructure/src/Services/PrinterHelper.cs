@@ -217,7 +217,9 @@ namespace PriraVik.Client.Infrastructure.Services
                         {
                             SharedPrinter sprint = new SharedPrinter();
                             sprint.PrinterName = print.Name;
-                            sprint.ShareName = @"\\" + Environment.MachineName + "\\" + print.ShareName;
+                            sprint.ShareName = print.FullName.StartsWith(@"\\")
+                                ? @"\\" + print.FullName.Substring(2).Split(new char[] { '\\' })[0] + "\\" + print.ShareName
+                                : @"\\" + Environment.MachineName + "\\" + print.ShareName;
                             printers.Add(sprint);
                         }
                     }
