@@ -257,11 +257,11 @@ namespace PriraVik.Client.Infrastructure.Services
                     {
                         //the end of the file name is determined by the ObjectType
                         //endsWith("__" + objecttype + ".XML")
-                        if (fileName.EndsWith("__" + information.SettingType.Trim() + ".XML"))
+                        if (fileName.EndsWith("__" + objectType.Trim() + ".XML"))
                         {
 
 
-                            cleanName = cleanName.Replace("__" + information.SettingType.Trim() + ".XML", "");
+                            cleanName = cleanName.Replace("__" + objectType.Trim() + ".XML", "");
 
                             //if we have done all the right stuff then this
                             //physical file matches type and subtype and is valid
@@ -418,6 +418,7 @@ namespace PriraVik.Client.Infrastructure.Services
             }
             catch (Exception)
             {
+                throw;
             }
 
             return items;
