@@ -66,9 +66,8 @@ namespace PriraVik.Client.Infrastructure.Services
                 // throws.
                 if (sender.DatabaseID != null)
                 {
-                    // Assumes every listed sender has a DatabaseID; a listed sender without one
-                    // makes .Value throw.
-                    if (senders.Where(k => k.DatabaseID.Value == sender.DatabaseID.Value).Count() < 1)
+                    // Nullable comparison, so a listed sender without a DatabaseID never matches.
+                    if (senders.Where(k => k.DatabaseID == sender.DatabaseID).Count() < 1)
                     {
                         var provider = _container.Resolve<ISenderProvider>();
                         senders = new List<Sender>();
