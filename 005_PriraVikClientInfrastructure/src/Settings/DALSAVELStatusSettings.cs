@@ -185,8 +185,7 @@ namespace PriraVik.Client.Infrastructure.Settings
             else
             {
 
-                PriraVik.Encryption.EncryptionManager em = new PriraVik.Encryption.EncryptionManager();
-                e = em.EncryptTextRijndael(ky, s1);
+                return enc(s) == s1;
             }
 
             return CompareSecureStrings.Compare(s, e);
@@ -202,9 +201,7 @@ namespace PriraVik.Client.Infrastructure.Settings
             }
             else
             {
-                PriraVik.Encryption.EncryptionManager em = new PriraVik.Encryption.EncryptionManager();
-                e = em.EncryptTextRijndael(ky, s1);
-                e = e.Trim().ToLower();
+                return enc(s, true) == s1;
             }
 
             return CompareSecureStrings.Compare(s, e);
