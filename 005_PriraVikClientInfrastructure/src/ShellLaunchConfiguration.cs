@@ -379,7 +379,7 @@ namespace PriraVik.Client.Infrastructure
                         TryDelete(destF);
 
                     File.Copy(f, destF);
-                    FileIOSecurity.AdjustReadWriteFile(f);
+                    FileIOSecurity.AdjustReadWriteFile(destF);
 
                     loc.Add(destF);
                 }
