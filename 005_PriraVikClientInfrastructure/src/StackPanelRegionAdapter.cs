@@ -13,8 +13,8 @@ namespace PriraVik.Client.Infrastructure
         }
 
         /// <summary>
-        /// Only additions are mirrored into the panel, so views removed from the region stay among
-        /// its children. Each view must be a FrameworkElement or the cast throws.
+        /// Additions, removals and resets are mirrored into the panel, so its children follow the
+        /// region's views. Each view must be a FrameworkElement or the cast throws.
         /// </summary>
         protected override void Adapt(IRegion region, StackPanel regionTarget)
         {
@@ -23,6 +23,21 @@ namespace PriraVik.Client.Infrastructure
                 if (e.Action == NotifyCollectionChangedAction.Add)
                 {
                     foreach (FrameworkElement element in e.NewItems)
+                    {
+                        regionTarget.Children.Add(element);
+                    }
+                }
+                else if (e.Action == NotifyCollectionChangedAction.Remove)
+                {
+                    foreach (FrameworkElement element in e.OldItems)
+                    {
+                        regionTarget.Children.Remove(element);
+                    }
+                }
+                else if (e.Action == NotifyCollectionChangedAction.Reset)
+                {
+                    regionTarget.Children.Clear();
+                    foreach (FrameworkElement element in region.Views)
                     {
                         regionTarget.Children.Add(element);
                     }
