@@ -524,7 +524,7 @@ namespace PriraVik.Data.SQLProvider
 		private List<AdressBookLookupItem> GetAddressList(AddressType addressType, int? User, List<int> Groups, bool returnGlobals, PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes PELVAVIOAddressType = default(PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes))
 		{
 			List<AdressBookLookupItem> rate_book = new List<AdressBookLookupItem>();
-			List<AddressBookItem> address_book = ((IAddressBookProvider)this).Get(addressType, User, Groups, returnGlobals);
+			List<AddressBookItem> address_book = ((IAdddressBookProvider2)this).Get(addressType, User, Groups, returnGlobals, PELVAVIOAddressType);
 			foreach (AddressBookItem address in address_book)
 			{
 				rate_book.Add(new AdressBookLookupItem(address));
