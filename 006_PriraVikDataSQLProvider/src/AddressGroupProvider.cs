@@ -620,6 +620,8 @@ namespace PriraVik.Data.SQLProvider
             if (Groups == null) Groups = new List<int>();
             var items = new List<BusinessObjects.AddressGroup>();
             var exception = null as Exception;
+            try
+            {
             using (var db = new AddressGroupEntities(Connection))
             {
                 if (returnGlobals)
@@ -673,6 +675,11 @@ namespace PriraVik.Data.SQLProvider
                         }
                     }
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
             }
             results.Result = items;
             if (exception != null)
