@@ -191,9 +191,9 @@ namespace PriraVik.Data.SQLProvider
 
                     return conCon;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the default database connection.", ex);
                 }
             }
         }
