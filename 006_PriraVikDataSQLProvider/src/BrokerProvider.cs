@@ -490,7 +490,7 @@ namespace PriraVik.Data.SQLProvider
         /// <returns></returns>
         public List<PriraVik.BusinessObjects.Broker> Get(int? User, List<int> Groups, bool returnGlobals)
         {
-            // Results are deduplicated by the contact address ID. If the same address appears in
+            // Results are deduplicated by the broker ID. If the same broker appears in
             // more than one scope, the first scope added wins: globals, then user, then groups.
             List<PriraVik.BusinessObjects.Broker> lRet = new List<PriraVik.BusinessObjects.Broker>();
 
@@ -514,7 +514,7 @@ namespace PriraVik.Data.SQLProvider
                     {
                         foreach (var item in globals.ToList())
                         {
-                            if (lRet.Count(k => k.DatabaseID == item.address.ID) < 1)
+                            if (lRet.Count(k => k.DatabaseID == item.addressbook.ID) < 1)
                             {
                                 item.addressbook.Address = item.address;
                                 lRet.Add(FormatItem(item.addressbook));
@@ -538,7 +538,7 @@ namespace PriraVik.Data.SQLProvider
 
                     foreach (var item in userData)
                     {
-                        if (lRet.Count(k => k.DatabaseID == item.address.ID) < 1)
+                        if (lRet.Count(k => k.DatabaseID == item.addressbook.ID) < 1)
                         {
                             item.addressbook.Address = item.address;
                             lRet.Add(FormatItem(item.addressbook, User));
@@ -560,7 +560,7 @@ namespace PriraVik.Data.SQLProvider
 
                     foreach (var item in groupData)
                     {
-                        if (lRet.Count(k => k.DatabaseID == item.address.ID) < 1)
+                        if (lRet.Count(k => k.DatabaseID == item.addressbook.ID) < 1)
                         {
                             item.addressbook.Address = item.address;
                             lRet.Add(FormatItem(item.addressbook, null, item.addressbook.GroupID));
