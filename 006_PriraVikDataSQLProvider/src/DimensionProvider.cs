@@ -602,7 +602,7 @@ namespace PriraVik.Data.SQLProvider
 
             // Results are sorted by the preset name (BoxItem.ID), not by the database key, so the
             // order the scopes were read in is lost.
-            List<BoxItem> returns = rets.OrderBy(k => k.ID).ToList();
+            List<BoxItem> returns = rets.Where(k => !id.HasValue || k.DatabaseID == id).OrderBy(k => k.ID).ToList();
 
 
             return returns;
