@@ -537,6 +537,7 @@ namespace PriraVik.Data.SQLProvider
                 cafe.Address.Contact = meter.Address.Contact;
                 cafe.Address.Country = meter.Address.Country;
                 cafe.Address.PostalCode = meter.Address.PostalCode;
+                cafe.Address.Residential = meter.Address.Residential;
                 cafe.Address.State = meter.Address.State;
                 cafe.PhoneNumber = new Telephone();
                 // The phone number and extension are read from the address row, where Insert and
