@@ -282,13 +282,13 @@ namespace PriraVik.Data.SQLProvider
         /// <returns>FSMSServer.</returns>
         private BusinessObjects.FSMSServer FormatItem(PriraVikShipManagerCafeAddress s, int? user = null, int? group = null)
         {
-            // The returned GroupID comes from the parameter, not the row, so list lookups always
-            // return null GroupID while Get(int) passes the stored value.
+            // The returned GroupID comes from the parameter when given, otherwise from the row's
+            // stored value.
             BusinessObjects.FSMSServer retItem = new BusinessObjects.FSMSServer();
 
             retItem.Address = s.Address;
             retItem.DatabaseID = s.ID;
-            retItem.GroupID = group;
+            retItem.GroupID = group ?? s.GroupID;
             retItem.Name = s.Name;
             retItem.Port = s.Port;
             retItem.UserID = s.UserID;
