@@ -108,8 +108,8 @@ namespace PriraVik.Data.SQLProvider
         /// </summary>
         public static SecuredDatabaseItem GetSecuredItem(DbConnection connection, SecuredTables st, int itemID, ILogger _logger)
         {
-            // Callers get an empty, unsaved item (ID 0, ItemID 0, no type) when nothing matches or
-            // the query throws, never null.
+            // Callers get an empty, unsaved item (ID 0, ItemID 0, no type) when nothing matches,
+            // never null; a failing query throws to the caller.
             SecuredDatabaseItem item = new SecuredDatabaseItem();
             string secureType = st.ToString();
             IQueryable<SecuredDatabaseItem> records;
@@ -126,7 +126,11 @@ namespace PriraVik.Data.SQLProvider
 
                     db.SaveChanges();
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    LogItem(_logger, "Reading secure item " + secureType + " id: " + itemID.ToString() + " failed: " + ex.Message);
+                    throw;
+                }
             }
 
             return item;
