@@ -410,7 +410,7 @@ namespace PriraVik.Data.SQLProvider
         /// <summary>
         /// Globals are read first, then the user's rows, then the rows of the listed groups. An
         /// entry already added is skipped, matched by comparing DatabaseID, which holds the IOR id,
-        /// against the address id. The result is sorted by business code.
+        /// against the row's IOR id. The result is sorted by business code.
         /// </summary>
         public List<ImporterOfRecord> Get(int? User, List<int> Groups, bool returnGlobals)
         {
@@ -429,7 +429,7 @@ namespace PriraVik.Data.SQLProvider
                         var itemlist = items.ToList();
                         foreach (var item in itemlist)
                         {
-                            if (data.Count(k => k.DatabaseID == item.address.ID) < 1)
+                            if (data.Count(k => k.DatabaseID == item.addressbook.ID) < 1)
                             {
                                 item.addressbook.Address = item.address;
                                 data.Add(FormatItem(item.addressbook));
@@ -451,7 +451,7 @@ namespace PriraVik.Data.SQLProvider
                         var itemlist = items.ToList();
                         foreach (var item in itemlist)
                         {
-                            if (data.Count(k => k.DatabaseID == item.address.ID) < 1)
+                            if (data.Count(k => k.DatabaseID == item.addressbook.ID) < 1)
                             {
                                 item.addressbook.Address = item.address;
                                 data.Add(FormatItem(item.addressbook, User));
@@ -473,7 +473,7 @@ namespace PriraVik.Data.SQLProvider
                         // other branches, which materialise it with ToList first.
                         foreach (var item in items)
                         {
-                            if (data.Count(k => k.DatabaseID == item.address.ID) < 1)
+                            if (data.Count(k => k.DatabaseID == item.addressbook.ID) < 1)
                             {
                                 item.addressbook.Address = item.address;
                                 // Group rows are tagged with their GroupID and no UserID. Global
@@ -667,10 +667,17 @@ namespace PriraVik.Data.SQLProvider
             else if (a is ImporterOfRecord)
             {
                 ImporterOfRecord o = (ImporterOfRecord)a;
-                // Once set, this flag is never cleared, so after the first Import every later
-                // Insert, Update and Delete from this instance also skips the UI notification.
+                // The flag is set only for this insert and cleared afterwards, so later
+                // Insert, Update and Delete calls from this instance still notify the UI.
                 _Import = true;
-                Insert(o, user, group);
+                try
+                {
+                    Insert(o, user, group);
+                }
+                finally
+                {
+                    _Import = false;
+                }
             }
             else
             {
