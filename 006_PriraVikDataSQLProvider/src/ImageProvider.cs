@@ -41,9 +41,8 @@ namespace PriraVik.Data.SQLProvider
             try
             {
                 if (_eventaggregator == null) return;
-                // While _Import is set, no change events are published. Import sets it and nothing
-                // in this class clears it, so after one import this instance stops notifying the
-                // UI about later changes too.
+                // While _Import is set, no change events are published. Import sets it only for
+                // the duration of its own insert and clears it afterwards.
                 if (_Import) return;
                 DatabaseUpdatePayload payload = new DatabaseUpdatePayload();
                 payload.Action = action;
@@ -469,10 +468,16 @@ namespace PriraVik.Data.SQLProvider
             if (a is ImageItem)
             {
                 ImageItem item = (ImageItem)a;
-                // The flag is never reset, so event suppression outlasts this call (see
-                // FireDatabaseEvent).
+                // Event suppression lasts only for this call (see FireDatabaseEvent).
                 _Import = true;
-                this.Insert(item, user, group);
+                try
+                {
+                    this.Insert(item, user, group);
+                }
+                finally
+                {
+                    _Import = false;
+                }
                 return;
             }
             else
