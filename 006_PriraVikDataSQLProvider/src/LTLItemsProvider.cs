@@ -705,9 +705,9 @@ namespace PriraVik.Data.SQLProvider
                     dbitem.Name = item.Name.Trim();
                     if (dbitem.Name.Length > 40)
                         dbitem.Name = dbitem.Name.Substring(0, 40);
-                    // This replaces the Description set above with the trimmed value, so the
-                    // earlier null check only guards against a crash when Description is null.
-                    dbitem.Description = item.Description.Trim();
+                    // This trims the Description set above, so a null Description is stored as an
+                    // empty string.
+                    dbitem.Description = dbitem.Description.Trim();
                     if (dbitem.Description.Length > 440)
                         dbitem.Description = dbitem.Description.Substring(0, 440);
 
@@ -717,7 +717,8 @@ namespace PriraVik.Data.SQLProvider
                         item.NMFCItemNumber = "";
                     item.NMFCItemNumber = item.NMFCItemNumber.Trim();
                     if (item.NMFCItemNumber.Trim().Length > 10)
-                        item.NMFCItemNumber.Substring(0, 10);
+                        item.NMFCItemNumber = item.NMFCItemNumber.Substring(0, 10);
+                    dbitem.NMFCItemNumber = item.NMFCItemNumber;
 
                     dbitem.NumberOfHandlingUnits = item.NumberOfHandlingUnits;
 
@@ -816,7 +817,7 @@ namespace PriraVik.Data.SQLProvider
                     result.Name = item.Name.Trim();
                     if (result.Name.Length > 40)
                         result.Name = result.Name.Substring(0, 40);
-                    result.Description = item.Description.Trim();
+                    result.Description = result.Description.Trim();
                     if (result.Description.Length > 440)
                         result.Description = result.Description.Substring(0, 440);
 
@@ -826,7 +827,8 @@ namespace PriraVik.Data.SQLProvider
                         item.NMFCItemNumber = "";
                     item.NMFCItemNumber = item.NMFCItemNumber.Trim();
                     if (item.NMFCItemNumber.Trim().Length > 10)
-                        item.NMFCItemNumber.Substring(0, 10);
+                        item.NMFCItemNumber = item.NMFCItemNumber.Substring(0, 10);
+                    result.NMFCItemNumber = item.NMFCItemNumber;
 
                     result.NumberOfHandlingUnits = item.NumberOfHandlingUnits;
 
