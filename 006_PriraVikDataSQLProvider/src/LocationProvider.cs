@@ -231,7 +231,7 @@ namespace PriraVik.Data.SQLProvider
                     }
                     catch (Exception)
                     {
-
+                        entities.Entry(f).State = System.Data.Entity.EntityState.Unchanged;
                     }
                 }
 
