@@ -272,10 +272,10 @@ namespace PriraVik.Data.SQLProvider.Models
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 response.Error = true;
-                response.Message = "Web Services Meter Provider `IWebServicesMeterCreate` could not be resolved.  Please verify that the module is loaded into the framework.";
+                response.Message += ex.Message;
             }
             return response;
         }
