@@ -249,9 +249,9 @@ namespace PriraVik.Data.SQLProvider
 
                 if (User != null)
                 {
-                    // Only rows owned by the user alone are taken; rows carrying both a user and a
-                    // group are never selected by any branch.
-                    var v1 = from a in dc.References where a.UserID == User && a.GroupID == null select a.ID;
+                    // Rows owned by the user alone are taken, plus rows carrying both this user and
+                    // the given group.
+                    var v1 = from a in dc.References where a.UserID == User && (a.GroupID == null || (Group != null && a.GroupID == Group)) select a.ID;
                     if (v1 != null)
                     {
                         foreach (var item in v1.ToList())
