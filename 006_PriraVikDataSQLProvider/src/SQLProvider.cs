@@ -69,6 +69,7 @@ namespace PriraVik.Data.SQLProvider
                     string s = "";
                     s = ex.Message;
                     LogMessage(s + "\n " + SQL);
+                    throw;
                 }
                 // The statement above goes straight to the database and tracks no entities, so
                 // this save has nothing pending.
@@ -80,7 +81,7 @@ namespace PriraVik.Data.SQLProvider
 
         public async Task<int> RunNonQueryAsync(string SQL)
         {
-            // Same rule as RunNonQuery: failures are logged and 0 is returned.
+            // Same rule as RunNonQuery: failures are logged and rethrown.
             int i = 0;
 
             using (var db = new LocationEntities(Connection))
@@ -94,6 +95,7 @@ namespace PriraVik.Data.SQLProvider
                     string s = "";
                     s = ex.Message;
                     LogMessage(s + "\n " + SQL);
+                    throw;
                 }
                 db.SaveChanges();
             }
@@ -102,7 +104,7 @@ namespace PriraVik.Data.SQLProvider
         private void LogMessage(
          string s)
         {
-            // Without a logger or with logging off, failures are dropped silently.
+            // Without a logger or with logging off, failures are not logged.
             if (_Logger != null && _Logger.LoggingEnabled())
             {
                 _Logger.Log(
