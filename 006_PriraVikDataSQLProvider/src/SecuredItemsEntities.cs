@@ -17,7 +17,7 @@ namespace PriraVik.Data.SQLProvider
         /// </summary>
         public SecuredItemsEntities(System.Data.Common.DbConnection con) : base(con, true)
         {
-            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<SecuredItemsEntities>(new NoDatabaseInitializer<SecuredItemsEntities>());
 
 
         }
@@ -28,7 +28,7 @@ namespace PriraVik.Data.SQLProvider
         /// </summary>
         public SecuredItemsEntities() : base(Connection, true)
         {
-            System.Data.Entity.Database.SetInitializer<HazMatEntities>(new NoDatabaseInitializer<HazMatEntities>());
+            System.Data.Entity.Database.SetInitializer<SecuredItemsEntities>(new NoDatabaseInitializer<SecuredItemsEntities>());
         }
 
 
