@@ -423,6 +423,7 @@ namespace PriraVik.Data.SQLProvider
                             addlAcct.AccountNumber = DBEncryptionHelper.Encrypt(acct.AccountNumber.Trim(), tS);
                             addlAcct.BillToAccount = acct.BillToAccount;
                             addlAcct.SenderID = a.ID;
+                            addlAcct.AccountType = acct.AccountType;
 
                             // A billing or shipping address is stored only when both Address1 and
                             // City are non-empty. Otherwise the account is saved without that
@@ -453,7 +454,6 @@ namespace PriraVik.Data.SQLProvider
                                 addlAcct.ShippingAddress.PostalCode = acct.ShippingAddress.PostalCode;
                                 addlAcct.ShippingAddress.Residential = acct.ShippingAddress.Residential;
                                 addlAcct.ShippingAddress.State = acct.ShippingAddress.State;
-                                addlAcct.AccountType = acct.AccountType;
                             }
 
                             context.AdditionalAccounts.Add(addlAcct);
@@ -861,8 +861,10 @@ namespace PriraVik.Data.SQLProvider
 
                     context.SaveChanges();
 
-                    // Each additional account reuses the sender's existing account row when one
-                    // exists, and creates a new row only when none does.
+                    // Each additional account reuses one of the sender's existing account rows in
+                    // turn, and creates a new row only when none is left.
+                    var existingAccts = context.AdditionalAccounts.Where(k => k.SenderID == a.ID).ToList();
+                    int acctIndex = 0;
                     foreach (var acct in address.AdditionalAccounts)
                     {
                         AdditionalAccount addlAcct = null;
@@ -870,9 +872,9 @@ namespace PriraVik.Data.SQLProvider
                         ContactAddress shippingAddress = null;
                         bool isnew = false;
 
-                        if (context.AdditionalAccounts.Count(k => k.SenderID == a.ID) > 0)
+                        if (acctIndex < existingAccts.Count)
                         {
-                            addlAcct = context.AdditionalAccounts.Single(k => k.SenderID == a.ID);
+                            addlAcct = existingAccts[acctIndex++];
                         }
                         else
                         {
