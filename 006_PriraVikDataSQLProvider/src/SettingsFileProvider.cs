@@ -597,11 +597,6 @@ namespace PriraVik.Data.SQLProvider
                     item.SettingType = toSave.SettingType;
                     item.XML = toSave.XML;
                     item.InsertDate = DateTime.Now;
-                    eve.SettingsFiles.Add(item);
-                    eve.SaveChanges();
-                    // The ID is only known once SaveChanges has run, because the database assigns
-                    // it.
-                    id = item.ID;
                     if (toSave.XML.StartsWith("<?xml"))
                     {
                         byte[] aga = Encoding.UTF8.GetBytes(toSave.XML);
@@ -612,6 +607,11 @@ namespace PriraVik.Data.SQLProvider
                     {
                         item.SubType = _NoType;
                     }
+                    eve.SettingsFiles.Add(item);
+                    eve.SaveChanges();
+                    // The ID is only known once SaveChanges has run, because the database assigns
+                    // it.
+                    id = item.ID;
                 }
                 catch (Exception e)
                 {
@@ -780,6 +780,7 @@ namespace PriraVik.Data.SQLProvider
                     // Each item is saved on its own. A failure is recorded in the error text and
                     // the loop goes on, so one bad item does not stop the rest from being
                     // restored.
+                    SettingsFile file = null;
                     try
                     {
                         // Any failure while clearing old rows is ignored, and the insert below is
@@ -787,13 +788,13 @@ namespace PriraVik.Data.SQLProvider
                         try
                         {
                             // Matching rows are global (no user or group), have the same type and
-                            // name, and have SubType "NONE". They are removed before the new row
+                            // name, and have the same sub type. They are removed before the new row
                             // is added, so restoring the same backup twice leaves one copy rather
                             // than two.
                             var existingItems = eve.SettingsFiles.Where(k => k.UserID == null &&
                                                                            k.GroupID == null &&
                                                                            k.SettingType == item.SettingType &&
-                                                                           k.SubType == _NoType &&
+                                                                           k.SubType == item.SubType &&
                                                                            k.Name == item.Name).ToList();
                             if (existingItems != null)
                             {
@@ -808,7 +809,7 @@ namespace PriraVik.Data.SQLProvider
                         catch (Exception)
                         {
                         }
-                        SettingsFile file = new SettingsFile();
+                        file = new SettingsFile();
                         file.UserID = null;
                         file.GroupID = null;
                         file.Name = item.Name;
@@ -826,6 +827,8 @@ namespace PriraVik.Data.SQLProvider
                     }
                     catch (Exception ex)
                     {
+                        if (file != null && eve.SettingsFiles.Local.Contains(file))
+                            eve.SettingsFiles.Remove(file);
                         string oneError = "Error restoring `" + item.Name + "` type: " + item.SettingType + "->" + item.SubType + ": " + ex.Message;
                         errors += oneError + "\n";
                     }
@@ -953,7 +956,7 @@ namespace PriraVik.Data.SQLProvider
             {
                 DatabaseSettingFile item = new DatabaseSettingFile();
                 item.CreateDate = DateTime.Now;
-                item.GroupID = toSave.GroupID;
+                item.GroupID = u == null ? toSave.GroupID : null;
                 item.Name = toSave.FileName;
                 string toSaveXML = "";
                 StringBuilder Msg = new StringBuilder();
