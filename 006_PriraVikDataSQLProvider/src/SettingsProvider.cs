@@ -129,6 +129,7 @@ namespace PriraVik.Data.SQLProvider
                         i.Name = o.Description;
                         i.Value = o.Value;
                         i.Key = o.Key;
+                        i.ModuleName = o.ModuleName;
                         i.SettingImplementationLevelID = o.AssociatedID;
                         i.SettingImplementationLevel = sType;
                         u.Add(i);
