@@ -60,8 +60,8 @@ namespace PriraVik.Data.SQLProvider
             try
             {
                 if (_eventaggregator == null) return;
-                // _Import is set by Import and never cleared, so after the first import this
-                // instance stops publishing change events for good.
+                // _Import is set by Import only while an imported hub is being inserted, so
+                // imports publish no change events.
                 if (_Import) return;
 
                 DatabaseUpdatePayload p = new DatabaseUpdatePayload();
@@ -362,7 +362,14 @@ namespace PriraVik.Data.SQLProvider
             {
                 var hub = (PriraVik.BusinessObjects.SmartPostHub)a;
                 this._Import = true;
-                Insert(hub);
+                try
+                {
+                    Insert(hub);
+                }
+                finally
+                {
+                    this._Import = false;
+                }
             }
             else
             {
