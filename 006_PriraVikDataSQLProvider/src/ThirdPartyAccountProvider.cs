@@ -353,7 +353,7 @@ namespace PriraVik.Data.SQLProvider
                     {
                         foreach (var item in d.ToList())
                         {
-                            if (items.Count(k => k.DatabaseID== item.address.ID) < 1)
+                            if (items.Count(k => k.DatabaseID== item.thirdPartyacct.ID) < 1)
                             {
                                 item.thirdPartyacct.Address = item.address;
                                 items.Add(FormatItem(item.thirdPartyacct));
@@ -373,7 +373,7 @@ namespace PriraVik.Data.SQLProvider
                     {
                         foreach (var item in d.ToList())
                         {
-                            if (items.Count(k => k.DatabaseID == item.address.ID) < 1)
+                            if (items.Count(k => k.DatabaseID == item.thirdPartyacct.ID) < 1)
                             {
                                 item.thirdPartyacct.Address = item.address;
                                 items.Add(FormatItem(item.thirdPartyacct));
@@ -394,7 +394,7 @@ namespace PriraVik.Data.SQLProvider
                     {
                         foreach (var item in d.ToList())
                         {
-                            if (items.Count(k => k.DatabaseID == item.address.ID) < 1)
+                            if (items.Count(k => k.DatabaseID == item.thirdPartyacct.ID) < 1)
                             {
                                 item.thirdPartyacct.Address = item.address;
                                 items.Add(FormatItem(item.thirdPartyacct));
