@@ -35,9 +35,8 @@ namespace PriraVik.Data.SQLProvider
             string expandedMessage = "";
             try
             {
-                // The migrator is built before the target database is set, so its configuration is
-                // redirected below to the connection loaded from settings.
-                var dbMigarte = new System.Data.Entity.Migrations.DbMigrator(configuration);
+                // The migrator is built after the target database is set to the connection
+                // loaded from settings.
                 var connection = new PriraVik.Client.Infrastructure.Settings.DatabaseConnection();
                 connection.Load();
 
@@ -45,9 +44,9 @@ namespace PriraVik.Data.SQLProvider
                 // run and switched off again after a successful update.
                 configuration.AutomaticMigrationsEnabled = true;
                 configuration.AutomaticMigrationDataLossAllowed = true;
-                dbMigarte.Configuration.TargetDatabase =
+                configuration.TargetDatabase =
                     new System.Data.Entity.Infrastructure.DbConnectionInfo(connection.ConnectionString, connection.Provider);
-                configuration.TargetDatabase = dbMigarte.Configuration.TargetDatabase;
+                var dbMigarte = new System.Data.Entity.Migrations.DbMigrator(configuration);
 
                 var received = new string[] { };
                 received = dbMigarte.GetDatabaseMigrations().ToArray();
