@@ -152,14 +152,16 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// Creates the user with the fixed initial password "CHANGE_ME", then links the returned
+        /// Creates the user with a random initial password, then links the returned
         /// user id to the group.
         /// </summary>
         private void AddUserToGroup(ISecurityProvider s, string userName, string fullName, int group)
         {
             int user;
             System.Security.SecureString pass = new System.Security.SecureString();
-            foreach(char ch in "CHANGE_ME") { pass.AppendChar(ch); };
+            byte[] bytes = new byte[24];
+            using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create()) { rng.GetBytes(bytes); }
+            foreach(char ch in Convert.ToBase64String(bytes)) { pass.AppendChar(ch); };
             user = s.User_Add(userName, pass, fullName);            
             s.UserGroup_Add(user, group);
         }
