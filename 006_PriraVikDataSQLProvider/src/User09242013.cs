@@ -108,19 +108,24 @@ namespace PriraVik.Data.SQLProvider
             // If a seed record with this name already exists, Seed stops here and adds no user.
             if (d.SeedExists(SeedName)) return;
 
-            // As in the group seed, the record is written first, so a failure while adding the
-            // user still leaves the seed marked as applied.
+            // The record is written after the user is added, so a failure while adding the
+            // user leaves the seed unapplied.
+                // The group is looked up by its exact name. If the earlier seed did not run, the
+                // seed stops without being marked as applied.
+                Group wr = s.Group_Get("Western Region");
+                if (null == wr)
+                {
+                    LogItem("Western Region group is missing.", Priority.High, TraceEventType.Critical, 556);
+                    return;
+                }
+            
+                AddUserToGroup(s, "DevUser", "Sample Developer", wr.ID);
+
             DatabaseUpdateItem du = new DatabaseUpdateItem();
             du.AppliedDate = DateTime.Now;
             du.SeedName = SeedName;
             du.TableName = TableName;
             d.Insert(du);
-
-                // The group is looked up by its exact name. If the earlier seed did not run, wr.ID
-                // is read from whatever Group_Get returned, and the code does not check it.
-                Group wr = s.Group_Get("Western Region");
-            
-                AddUserToGroup(s, "DevUser", "Sample Developer", wr.ID);
         }
 
         /// <summary>
