@@ -197,9 +197,11 @@ namespace PriraVik.Data.SQLProvider.UserProfile
                     // The name check ignores case, so "Home" and "HOME" clash within the same user
                     // or group.
                     string upperCaseName = p.Name.ToUpper();
-                    // Uniqueness is scoped by the user and group IDs on the profile itself, while
-                    // the row below is stored with the userID and groupID arguments.
-                    if (ac.UserProfiles.Count(k => k.Name.ToUpper() == upperCaseName && k.UserID == p.UserID && k.GroupID == p.GroupID) > 0)
+                    // Uniqueness is scoped by the same user and group IDs that the row below is
+                    // stored with.
+                    int? scopeUserID = (userID.HasValue && userID.Value > -1) ? userID : null;
+                    int? scopeGroupID = (groupID.HasValue && groupID.Value > -1) ? groupID : null;
+                    if (ac.UserProfiles.Count(k => k.Name.ToUpper() == upperCaseName && k.UserID == scopeUserID && k.GroupID == scopeGroupID) > 0)
                         exx = new Exception("A profile with the name `" + p.Name + "` already exists in the database for the selected user or group.");
                     else
                     {
