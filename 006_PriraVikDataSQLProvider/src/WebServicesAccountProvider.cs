@@ -801,7 +801,7 @@ namespace PriraVik.Data.SQLProvider
                 result.AdditionalKey3 = string.IsNullOrEmpty(a.AdditionalKey3) ? string.Empty : DBEncryptionHelper.Decrypt(a.AdditionalKey3, salt);
                 result.AdditionalKey4 = string.IsNullOrEmpty(a.AdditionalKey4) ? string.Empty : DBEncryptionHelper.Decrypt(a.AdditionalKey4, salt);
                 result.AdditionalKey5 = string.IsNullOrEmpty(a.AdditionalKey5) ? string.Empty : DBEncryptionHelper.Decrypt(a.AdditionalKey5, salt);
-                result.AdditionalKey6 = string.IsNullOrEmpty(a.AdditionalKey6) ? string.Empty : DBEncryptionHelper.Decrypt(a.AdditionalKey6, salt);
+                result.AdditionalKey6 = string.IsNullOrEmpty(a.AdditionalKey6) ? string.Empty : a.AdditionalKey6;
             }
             else
             {
