@@ -587,7 +587,11 @@ namespace PriraVik.Desktop.AddressVerification.ViewModels
                             // from the UI it can change Addresses and Error directly.
                             br.RunWorkerCompleted += (s,args) =>
                             {
-                                if (reply.Error)
+                                if (args.Error != null)
+                                {
+                                    Error = "Error\n" + args.Error.Message;
+                                }
+                                else if (reply.Error)
                                 {
                                     Error = "Error\n" + reply.NotificationsToString;
 
