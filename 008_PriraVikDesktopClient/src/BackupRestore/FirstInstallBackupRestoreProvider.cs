@@ -79,23 +79,25 @@ namespace PriraVik.Desktop.Client.BackupRestore
       String graph = Paths.SettingsPath + "FirstInstallDatabaseConnection.fbd";
 
       if (File.Exists(graph)) File.Delete(graph);
-      // The settings file is written and then immediately overwritten with the zip name, so the
-      // archive holds only that text in this file.
+      // The settings file is written here so the archive carries it.
       DBBRprovider.CreateDatabaseSettingsFile(graph,null);
-      File.WriteAllText(graph, ProductCodeFileName);
 
       try
       {
         string file = info.FolderPath + ProductCodeFileName;
 
         if (File.Exists(file)) File.Delete(file);
-        // LocalDB is stopped so files in the settings folder it holds open can be zipped; if
-        // zipping throws, it is not restarted.
+        // LocalDB is stopped so files in the settings folder it holds open can be zipped; it is
+        // restarted even if zipping throws.
         Database.StopLocalDBServer();
-
-        ZipFile.CreateFromDirectory(Paths.SettingsPath, file);
-
-        Database.StartLocalDBServer();
+        try
+        {
+          ZipFile.CreateFromDirectory(Paths.SettingsPath, file);
+        }
+        finally
+        {
+          Database.StartLocalDBServer();
+        }
 
         // The zip's file permissions are adjusted so other accounts on the machine can read and
         // replace it.
