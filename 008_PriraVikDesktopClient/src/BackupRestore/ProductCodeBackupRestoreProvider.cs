@@ -53,17 +53,18 @@ namespace PriraVik.Desktop.Client.BackupRestore
             StringBuilder result = new StringBuilder();
 
 
-            // If Get throws, the list stays empty and the backup file holds an empty list, not an
-            // error.
+            // If Get throws, the backup stops with an error and the previous backup file is kept.
             IProductCodeProvider serv = this._Container.Resolve<IProductCodeProvider>();
             List<ProductCodes> srvc = new List<ProductCodes>();
             try
             {
                 srvc = serv.Get();
             }
-            catch (Exception)
+            catch (Exception ce)
             {
-
+                status.Error = true;
+                status.Message = "Backup Failure: Product Codes - " + ce.Message + "\n";
+                return status;
             }
             // Replaces the status made above, so Error is left at its default here.
             status = new BackupRestoreStatus();
@@ -131,17 +132,8 @@ namespace PriraVik.Desktop.Client.BackupRestore
             List<ProductCodes> src = new List<ProductCodes>();
             IProductCodeProvider serv = this._Container.Resolve<IProductCodeProvider>();
 
-            // Overwrite clears all codes before the folder is checked, so a missing folder or file
-            // still leaves the store empty.
-            if (info.RestoreType == RestoreAppendOverwriteType.Overwrite)
-            {
-                serv.Delete();
-            }
-
-            bool cleared = false;
-
-            // Snapshot taken after any Overwrite delete; Replace matches against this list, not
-            // against rows inserted during the loop.
+            // Snapshot taken before the restore; Replace matches against this list, not against
+            // rows inserted during the loop.
             List<ProductCodes> currency = serv.Get();
 
 
@@ -150,23 +142,12 @@ namespace PriraVik.Desktop.Client.BackupRestore
                 // Restore adds its own backslash, unlike Backup, so both work only if FolderPath's
                 // trailing separator matches.
                 string fileName = info.FolderPath + @"\ProductCode.fdb";
-                if (File.Exists(fileName))
-                {
-                    if (info.RestoreType == RestoreAppendOverwriteType.Overwrite)
-                    {
-                        if (!cleared)
-                        {
-                            serv.Delete();
-                        }                        
-                    }
-
-                }
 
                 List<ProductCodes> myUsers = new List<ProductCodes>();
                 try
                 {
-                    // A missing file, bad Base64 or bad XML is swallowed, leaving the list empty
-                    // and nothing restored.
+                    // A missing file, bad Base64 or bad XML is reported as an error, leaving the
+                    // list empty, the stored codes in place and nothing restored.
                     Byte[] bytes = Convert.FromBase64String(File.ReadAllText(fileName));
                     string newxml = Encoding.UTF8.GetString(bytes);
                     using (StringReader reader = new StringReader(newxml))
@@ -174,9 +155,14 @@ namespace PriraVik.Desktop.Client.BackupRestore
                         XmlSerializer xmls = new System.Xml.Serialization.XmlSerializer(myUsers.GetType());
                         myUsers = (List<ProductCodes>)xmls.Deserialize(reader);
                     }
+                    // Overwrite clears all codes only once the backup has been read.
+                    if (info.RestoreType == RestoreAppendOverwriteType.Overwrite)
+                        serv.Delete();
                 }
-                catch (Exception)
+                catch (Exception ce)
                 {
+                    status.Error = true;
+                    result.Append("Restore Failure: Product Codes - " + ce.Message).Append("\n");
                 }
 
 
