@@ -125,7 +125,7 @@ namespace PriraVik.Desktop.Client.Models
                         package.InstallDate = DateTime.Now;
                         package.Name = mod.ModuleName;
                         package.PackageID = mod.PackageID;
-                        package.PublishDate = (DateTime)mod.PublishDate;
+                        package.PublishDate = mod.PublishDate ?? DateTime.Now;
                         package.InstallationPackageGroupID = module.ModuleID;
                         package.Version = mod.ModuleVersion;
                         package.SettingsModule = mod.SettingsModule;
@@ -134,9 +134,9 @@ namespace PriraVik.Desktop.Client.Models
 
                         if (mod.SettingsModule == true)
                         {
-                            if (modules.InstalledPackages.Where(k => k.InstallationPackageGroupID == package.InstallationPackageGroupID).Count() > 0)
+                            if (modules.InstalledPackages.Where(k => k.InstallationPackageGroupID == package.InstallationPackageGroupID && k.SettingsModule == true).Count() > 0)
                             {
-                                InstalledPackage pkg = modules.InstalledPackages.Where(k => k.InstallationPackageGroupID == package.InstallationPackageGroupID).Single();
+                                InstalledPackage pkg = modules.InstalledPackages.Where(k => k.InstallationPackageGroupID == package.InstallationPackageGroupID && k.SettingsModule == true).First();
                                 pkg.Version = mod.ModuleVersion;
                                 pkg.InstallDate = DateTime.Now;
                                 if(mod.PublishDate != null)
@@ -170,7 +170,7 @@ namespace PriraVik.Desktop.Client.Models
                         {
                             String flag = System.DateTime.Now.ToString("MMddyyyyhhmmssfffff");
                             string assemblyNameWithoutDLL = mod.AssemblyName.Substring(0, mod.AssemblyName.LastIndexOf("."));
-                            String fName = Paths.DatabaseSchemaUpdateFlagPath + flag + "_SchemaUpdate.CFG";
+                            String fName = Paths.DatabaseSchemaUpdateFlagPath + flag + "_" + assemblyNameWithoutDLL + "_SchemaUpdate.CFG";
                             File.WriteAllText(fName, assemblyNameWithoutDLL);
                             FileIOSecurity.AdjustReadWriteFile(fName);
                         }
