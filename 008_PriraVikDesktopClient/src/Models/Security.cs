@@ -110,7 +110,7 @@ namespace PriraVik.Desktop.Client.Models
       get
       {
         var sd = new SecuredKeyDescription();
-        sd.Key = ControlPanelMenuSettingsKey;
+        sd.Key = ModuleRepositorySettingsKey;
         sd.Name = "Menu: Module Repository Settings";
         return sd;
       }
@@ -194,7 +194,7 @@ namespace PriraVik.Desktop.Client.Models
       get
       {
         var sd = new SecuredKeyDescription();
-        sd.Key = DatabasesMenuKey;
+        sd.Key = DatabaseUpateMenuKey;
         sd.Name = "Menu: Database Updates";
         return sd;
       }
