@@ -125,7 +125,7 @@ namespace PriraVik.Desktop.Client.Services
 
         void CleanFolder(string folder)
         {
-            if (System.IO.File.Exists(folder)) { CleanFolder(folder); }
+            if (System.IO.File.Exists(folder)) { return; }
             foreach (var v in System.IO.Directory.GetFiles(folder))
             {
                 // Only files ending in .xml, in any case, are deleted; other files and subfolders
