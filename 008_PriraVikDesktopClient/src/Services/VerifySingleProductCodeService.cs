@@ -64,9 +64,9 @@ namespace PriraVik.Desktop.Client.Services
                     vm.InstallingModule = moduleName;
                     vm.InstallingModuleGUID = moduleSoutionGUID;
                     vm.InstallingModuleThreeDigitCheckCode = moduleCheckDigit;
-                    // When the stored code already validates, the wait ends without a popup and
-                    // _status keeps its previous value, so this returns whatever the last result
-                    // was.
+                    // When the stored code already validates, the wait ends without a popup;
+                    // LoadAndCheckProductCode sets the popup Closed, whose reply with this ID
+                    // has already set _status.
                     if (vm.LoadAndCheckProductCode())
                     {
                         _Wait = false;
