@@ -128,10 +128,6 @@ namespace PriraVik.Desktop.Client
             //call the ExitApplication command.
             this.Closing += (sender, e) =>
             {
-                // This is published before the update check, so active threads are told to stop
-                // even when the close is then cancelled because an update is running.
-                EventAggregator.GetEvent<KillActiveThreadsOnExitEvent>().Publish("Close");
-
                 IUpdateOccuring update = _Container.Resolve<IUpdateOccuring>();
                 // While an update is being installed, the close is always cancelled and only a
                 // message is shown. The product code notice and the exit command do not run.
@@ -153,10 +149,6 @@ namespace PriraVik.Desktop.Client
                         string msgb = "Product codes were not added for all installed features.  You will be prompted to enter product codes on startup.";
                         System.Windows.MessageBox.Show(msgb, "Product Codes", MessageBoxButton.OK, MessageBoxImage.Hand, System.Windows.MessageBoxResult.OK);
                     }
-                    _eventAggregator.GetEvent<ExitApplicationAbortThreads>().Publish("Abort Toolbox");
-                    // Blocks the UI thread for one second after the abort request. During that
-                    // time the window does not repaint or take input.
-                    Thread.Sleep(1000);
                     GlobalCommands.ExitApplicationCommand.Execute(null);
                     // When no module has registered with the exit command, only the closing notice
                     // and the background job prompt decide whether the close goes ahead.
@@ -170,11 +162,19 @@ namespace PriraVik.Desktop.Client
                     else
                     {
 
-                        // The next line overwrites this value, so a module that refuses through
-                        // CanExecute does not keep the window open. Only the background job prompt
-                        // decides.
+                        // A module that refuses through CanExecute keeps the window open, and the
+                        // background job prompt is then skipped.
                         if (!GlobalCommands.ExitApplicationCommand.CanExecute(null)) e.Cancel = true;
-                        e.Cancel = CancelExitBecauseOfThreads();
+                        if (!e.Cancel) e.Cancel = CancelExitBecauseOfThreads();
+                    }
+                    if (!e.Cancel)
+                    {
+                        // Active threads are told to stop only once the close goes ahead.
+                        EventAggregator.GetEvent<KillActiveThreadsOnExitEvent>().Publish("Close");
+                        _eventAggregator.GetEvent<ExitApplicationAbortThreads>().Publish("Abort Toolbox");
+                        // Blocks the UI thread for one second after the abort request. During that
+                        // time the window does not repaint or take input.
+                        Thread.Sleep(1000);
                     }
                 }
             };
