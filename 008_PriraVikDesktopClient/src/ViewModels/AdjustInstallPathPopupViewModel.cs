@@ -193,13 +193,6 @@ namespace PriraVik.Desktop.Client.ViewModels
                 }
                 else
                 {
-                    // The settings path is written before any copying. If the copy below fails,
-                    // the stored path already points at the new location.
-                    PriraVik.Client.Infrastructure.Paths.WriteNewSettingsPath(Path, "");
-
-                    // This is read after WriteNewSettingsPath, and it is compared with Path
-                    // further down to decide which message to show.
-                    String qq = PriraVik.Client.Infrastructure.Paths.ApplicationDataPath;
                     String newLocalPath = (Path + @"\PriraVik Client\").Replace(@"\\", @"\").Trim();
                     String newLauncherPath = (Path + @"\Launcher\").Replace(@"\\", @"\").Trim();
                     String launcherCfg = Path + @"\PriraVik Client\ApplicationLauncherPath.cfg";
@@ -227,6 +220,12 @@ namespace PriraVik.Desktop.Client.ViewModels
                         File.Delete(launcherCfg);
                         File.WriteAllText(launcherCfg, newLauncherPath + @"PriraVikClientStart.exe");
                     }
+                    // The settings path is written only after the copy above has succeeded.
+                    PriraVik.Client.Infrastructure.Paths.WriteNewSettingsPath(Path, "");
+
+                    // This is read after WriteNewSettingsPath, and it is compared with Path
+                    // further down to decide which message to show.
+                    String qq = PriraVik.Client.Infrastructure.Paths.ApplicationDataPath;
                     // When the application data path differs from the chosen Path, the move
                     // message is shown under the title "Error".
                     if (qq != Path)
@@ -275,7 +274,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                         };
                         _EventAggregator.GetEvent<StatusDialogOpen>().Publish(os);
                         // An exception thrown in Write ends up in args.Error, which the completion
-                        // handler does not inspect.
+                        // handler reports to the user.
                         worker.DoWork += (s, args) =>
                         {
                             Write();
@@ -284,6 +283,11 @@ namespace PriraVik.Desktop.Client.ViewModels
                         {
                             StatusCancel stopper = new StatusCancel() { JobGUID = processID };
                             _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.StatusDialogCanceled>().Publish(stopper);
+                            if (args.Error != null)
+                            {
+                                Message errorMessage = new Message() { Title = "Error", MessageContents = args.Error.Message };
+                                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(errorMessage);
+                            }
                         };
                         worker.RunWorkerAsync();
 
@@ -386,14 +390,16 @@ namespace PriraVik.Desktop.Client.ViewModels
 
         /// <summary>
         /// The local database server is stopped for the whole copy so that its files are not
-        /// locked. An exception anywhere past this point leaves the server stopped.
+        /// locked. The server is started again however the copy ends.
         /// </summary>
         private static void CopyAll(String SourcePath, String DestinationPath)
         {
             PriraVik.Client.Infrastructure.Database.StopLocalDBServer();
+            try
+            {
 
-                // A missing source returns with the server still stopped, because
-                // StartLocalDBServer is never reached.
+                // A missing source returns early, and the server is still started again
+                // by the finally block.
                 if (!Directory.Exists(SourcePath))
                 return;
 
@@ -420,8 +426,11 @@ namespace PriraVik.Desktop.Client.ViewModels
 
             ModifyCatalogs(SourcePath, DestinationPath);
             ModifyDatabasePath(SourcePath, DestinationPath);
-
-            PriraVik.Client.Infrastructure.Database.StartLocalDBServer();
+            }
+            finally
+            {
+                PriraVik.Client.Infrastructure.Database.StartLocalDBServer();
+            }
         }
 
 
