@@ -351,7 +351,8 @@ namespace PriraVik.Desktop.Client.ViewModels
 							}
 							_eventAggregator.GetEvent<ApplicationWaitCompleted>().Publish("Login Completed");
                       
-							this.WindowState = PopupWindowState.CenterOnScreeen;
+							if (!authResults.Authenicated)
+								this.WindowState = PopupWindowState.CenterOnScreeen;
 
 						}
 						catch(Exception ex)
@@ -361,6 +362,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 							PriraVik.Client.Infrastructure.Message msg = new PriraVik.Client.Infrastructure.Message();
 							msg.Title = "Login Error";
 							msg.MessageContents = ex.Message.ToString();
+							_eventAggregator.GetEvent<ApplicationWaitCompleted>().Publish("Login Completed");
 							_eventAggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
 						}
                    },
