@@ -452,10 +452,11 @@ namespace PriraVik.Desktop.Client.ViewModels
                             // others.
                             PriraVik.Client.Infrastructure.Services.BackupRestoreInformation infoRestore = info.Clone();
                             string folderPath = Path + @"\" + item.ModuleName + @"\";
-                            // Collapses doubled separators, since Path may already end in one;
+                            // Collapses doubled separators, since Path may already end in one,
+                            // while keeping a leading network-share prefix;
                             // e.g. "D:\Backup\" and module "Integration" give
                             // "D:\Backup\Integration\".
-                            folderPath = folderPath.Replace(@"\\", @"\");
+                            folderPath = (folderPath.StartsWith(@"\\") ? @"\" : "") + folderPath.Replace(@"\\", @"\");
                             infoRestore.FolderPath = folderPath;
                             string copied = item.Restore(infoRestore);
                             // The item's report is split into lines and empty lines are dropped,
