@@ -118,7 +118,16 @@ namespace PriraVik.Desktop.Client.ViewModels
             // The local database server is stopped so its files can be copied while not held open,
             // and restarted once the copy is done.
             Database.StopLocalDBServer();
-            Copy(processId, PriraVik.Client.Infrastructure.Paths.SettingsPath, copyFolder);
+            try
+            {
+                Copy(processId, PriraVik.Client.Infrastructure.Paths.SettingsPath, copyFolder);
+            }
+            catch
+            {
+                Database.StartLocalDBServer();
+                TryDeleteFolder(copyFolder);
+                throw;
+            }
             Notify(processId, "Building Toolbox ZIP Backup file.  This may take up to 5 minutes.");
             DateTime dt = DateTime.Now;
             string cutOff = dt.ToString("yyyyMMdd");
