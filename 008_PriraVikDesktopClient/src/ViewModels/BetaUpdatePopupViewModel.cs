@@ -105,7 +105,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 					_CreateBackupCommand = new RelayCommand((param) =>
 					{
 						BackupToolboxFolderPopupViewModel vm = _Container.Resolve<BackupToolboxFolderPopupViewModel>();
-						vm.BackupName = "PreUpdate_" + Selected.Name + DateTime.Now.ToString("_yyyyMMdd_HHmm");
+						vm.BackupName = "PreUpdate_" + (Selected == null ? "" : Selected.Name) + DateTime.Now.ToString("_yyyyMMdd_HHmm");
 						_EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.OpenPopupWindow>().Publish(vm);
 					}, (param) => true);
 				}
@@ -226,9 +226,9 @@ namespace PriraVik.Desktop.Client.ViewModels
 
 		private void CleanFolder(string folder)
 		{
-			if (System.IO.File.Exists(folder))
+			if (!System.IO.Directory.Exists(folder))
 			{
-				CleanFolder(folder);
+				return;
 			}
 			foreach (string file in System.IO.Directory.GetFiles(folder))
 			{
