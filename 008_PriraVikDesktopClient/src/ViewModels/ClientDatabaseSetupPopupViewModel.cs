@@ -1236,10 +1236,9 @@ namespace PriraVik.Desktop.Client.ViewModels
 
             // Example: C:\Data\Main.sdf becomes C:\Data\Main_temp_<stamp>.sdf here and
             // C:\Data\Main_<stamp>.sdf below, where <stamp> is the 12-digit yyyyMMddHHmm local
-            // time. The path must contain ".sdf" in lower case, and every occurrence of it in the
-            // path is replaced.
-            string temppath = DatabasePath.Replace(".sdf", "_temp" + addtothepath);
-            string completepath = DatabasePath.Replace(".sdf", addtothepath);
+            // time. Only the file's own extension, whatever its case or text, is replaced.
+            string temppath = Path.ChangeExtension(DatabasePath, null) + "_temp" + addtothepath;
+            string completepath = Path.ChangeExtension(DatabasePath, null) + addtothepath;
 
             // Because the stamp only goes down to the minute, a second run within the same minute
             // deletes and rebuilds the files from the first run.
