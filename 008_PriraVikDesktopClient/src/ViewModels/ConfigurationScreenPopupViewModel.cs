@@ -167,7 +167,7 @@ namespace PriraVik.Desktop.Client.ViewModels
         /// "set_" to raise "BasicVisible". The notification follows the property name if it is
         /// renamed.
         /// </summary>
-        public bool BasicVisible { get { return _BasicVisible; } set { _BasicVisible = value; OnPropertyChanged(MethodBase.GetCurrentMethod().Name.Substring(4)); } }
+        public bool BasicVisible { get { return _BasicVisible; } set { _BasicVisible = value; OnPropertyChanged(MethodBase.GetCurrentMethod().Name.Substring(4)); OnPropertyChanged("PELVAVIOVisible"); } }
 
         public bool ConfigSelected { get { return _ConfigSelected; } set { _ConfigSelected = value; OnPropertyChanged(MethodBase.GetCurrentMethod().Name.Substring(4)); } }
 
