@@ -312,13 +312,13 @@ namespace PriraVik.Desktop.Client.ViewModels
                                 {
                                     if (rel.Field1 != null)
                                     {
-                                        if (Tables.Contains(rel.Field1.TableName))
+                                        if (SelectedTables.Count(k => k.Name == rel.Field1.TableName) > 0)
                                             newRel.SelectedTable1 = SelectedTables.First(k => k.Name == rel.Field1.TableName);
                                         newRel.SelectedField1 = rel.Field1.FieldName;
                                     }
                                     if (rel.Field2 != null)
                                     {
-                                        if (Tables.Contains(rel.Field2.TableName))
+                                        if (SelectedTables.Count(k => k.Name == rel.Field2.TableName) > 0)
                                             newRel.SelectedTable2 = SelectedTables.First(k => k.Name == rel.Field2.TableName);
                                         newRel.SelectedField2 = rel.Field2.FieldName;
                                     }
@@ -421,7 +421,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                         throw new Exception("Unable to resolve data provider for the selected source.");
 
                     var source = (PriraVik.Client.Infrastructure.DataSource.IDataSource)_Container.Resolve(ds.ProviderType, null);
-                    source.Provider = SelectedSource;
+                    source.Provider = GetFullSource(SelectedSource);
                     DataTable test = new DataTable();
                     if (testString.ToUpper().StartsWith("DELETE") || testString.ToUpper().StartsWith("INSERT") || testString.ToUpper().StartsWith("UPDATE"))
                     {
@@ -453,6 +453,13 @@ namespace PriraVik.Desktop.Client.ViewModels
             }
         }
 
+        private ProviderSource GetFullSource(ProviderSource source)
+        {
+            if (source != null && source.DatabaseID != null && (source.XML == null || source.XML.Length == 0))
+                return _Container.Resolve<IProviderSourceProvider>().Get(source.DatabaseID.Value);
+            return source;
+        }
+
         private RelayCommand _TestCommand;
         public ICommand TestCommand
         {
@@ -481,7 +488,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                                         throw new Exception("Unable to resolve data provider for the selected source.");
 
                                     var source = (PriraVik.Client.Infrastructure.DataSource.IDataSource)_Container.Resolve(ds.ProviderType, null);
-                                    source.Provider = SelectedSource;
+                                    source.Provider = GetFullSource(SelectedSource);
 
                                     PriraVik.Client.Infrastructure.DataSource.SelectionCriteria primaryCriteria = new PriraVik.Client.Infrastructure.DataSource.SelectionCriteria();
                                     List<TableRelationship> relationshipList = new List<TableRelationship>();
@@ -537,7 +544,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                             var pString = ParamterizedString;
                             List<SampleData> data = new List<SampleData>();
                             Regex scrubber = new Regex("\\^\\^.+?\\^\\^");
-                            MatchCollection matches = scrubber.Matches(ParamterizedString);
+                            MatchCollection matches = scrubber.Matches(ParamterizedString ?? "");
                             for (int i = 0; i < matches.Count; i++)
                             {
                                 try
