@@ -416,6 +416,8 @@ namespace PriraVik.Desktop.Client.ViewModels
                     // Closes the status dialog opened above by sending back the same job GUID. The
                     // GUID must match or that dialog stays open.
                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                    if (Providers == null || Sources == null)
+                        return;
 
                     // Provider names are copied from Providers by matching ProviderType.FullName
                     // against the stored type name. A source whose type matches no loaded provider
