@@ -194,6 +194,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                 else
                 {
                     FocusStart = false;
+                    _passwordWasVaid = false;
                     this.FocusPassword = true;
                     Load();
                 }
