@@ -89,6 +89,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                 else
                 {
                     FocusStart = false;
+                    _passwordWasVaid = false;
                     this.FocusPassword = true;
                 }
             }
