@@ -440,6 +440,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                     // RunWorkerCompleted runs back on the thread that started the worker, so
                     // LoadPrinters publishes its status events and sets bound properties from the
                     // UI thread.
+                    PrinterNames = _Container.Resolve<IPrinters>().InstalledPrinters;
                     LoadPrinters();
 
                     
