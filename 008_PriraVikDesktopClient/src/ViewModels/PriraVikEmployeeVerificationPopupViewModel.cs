@@ -312,6 +312,7 @@ namespace PriraVik.Desktop.Client.ViewModels
             {
                 // Each showing returns to employee-number mode. When PasswordVisible is set,
                 // Password is switched back on afterwards.
+                _correctLogin = false;
                 CIC = true;
                 SUP = false;
                 Password =false;
