@@ -71,7 +71,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 				w.RunWorkerCompleted += (s, args) =>
 				{
 					var isrv = _container.Resolve<IFSMSServers>();
-					if (_LoadedFSMSServers != null)
+					if (args.Error == null && _LoadedFSMSServers != null)
 					{
 						isrv.SetServers(_LoadedFSMSServers);
 					}
@@ -176,6 +176,16 @@ namespace PriraVik.Desktop.Client.ViewModels
 
 			w.RunWorkerCompleted += (s, args) =>
 			{
+				if (args.Error != null)
+				{
+					_eventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message
+					{
+						Title = "Loading Databases",
+						MessageContents = "The databases could not be loaded: " + args.Error.Message
+					});
+					_eventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+					return;
+				}
 				// Rebuilding the collection drops the earlier selection. Only senders that are not
 				// ReturnAddressOnly are listed, sorted by Name.
 				Senders = new ObservableCollection<Sender>();
@@ -334,6 +344,17 @@ namespace PriraVik.Desktop.Client.ViewModels
 
 			w.RunWorkerCompleted += (s, args) =>
 			{ 
+				if (args.Error != null)
+				{
+					_eventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message
+					{
+						Title = "Loading Databases",
+						MessageContents = "The databases could not be loaded: " + args.Error.Message
+					});
+					_loadingUserDatabases = false;
+					CloseStatusDialog(processID);
+					return;
+				}
 				// The short pause and the second publish of the same open event, with the same
 				// JobGUID, keep the status dialog showing while senders are populated on the UI
 				// thread.
@@ -396,8 +417,8 @@ namespace PriraVik.Desktop.Client.ViewModels
 				SetSelectedIntegration();
 				SetMeterOnTitle();
 
-				// The flag is cleared only on the success path. If DoWork throws,
-				// RunWorkerCompleted still runs, but the lists stay as they were initialised.
+				// If DoWork throws, RunWorkerCompleted shows the error, installs no lists and
+				// still clears the flag, so the steps after sign-in go on.
 				_loadingUserDatabases = false;
 				CloseStatusDialog(processID);
 			};
