@@ -301,7 +301,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                                 // For the last item, inserting at index + 1 is past the end and
                                 // throws, so the catch puts it back where it was.
                                 int index = Modules.IndexOf(SelectedItem);
-                                if (index < Modules.Count)
+                                if (index > -1 && index < Modules.Count)
                                 {
                                     var p = Modules[index];
                                     Modules.RemoveAt(index);
