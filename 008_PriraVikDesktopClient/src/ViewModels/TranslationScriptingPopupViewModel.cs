@@ -357,7 +357,17 @@ namespace PriraVik.Desktop.Client.ViewModels
                                             if (param != null && param is SettingFile)
                                             {
                                                 SettingFile ss = (SettingFile)param;
-                                                this._SettingsStore.Delete(ss);
+                                                try
+                                                {
+                                                    this._SettingsStore.Delete(ss);
+                                                }
+                                                catch (Exception deleteErr)
+                                                {
+                                                    Message deleteMsg = new Message();
+                                                    deleteMsg.Title = "Delete Error";
+                                                    deleteMsg.MessageContents = "Error deleting script: " + deleteErr.Message.ToString();
+                                                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(deleteMsg);
+                                                }
                                                 // Reloads the list after the delete so the removed
                                                 // script no longer appears.
                                                 LoadItems();
@@ -579,9 +589,9 @@ namespace PriraVik.Desktop.Client.ViewModels
                                     this.ModifyObjectScript = settings.ManipulateMethod;
                                     this.UsingStatements = settings.NameSpaces;
                                     this.HelperMethods = settings.HelperMethods;
-                                    // The clone keeps the source's UniqueID, and only the name is
-                                    // blanked so the user must give a new one.
-                                    this.ScriptID = settings.UniqueID;
+                                    // The clone gets a new UniqueID, and the name is blanked so the
+                                    // user must give a new one.
+                                    this.ScriptID = Guid.NewGuid().ToString().Replace("-", "");
                                     this.ScriptName = "";
                                     Update = true;
                                     CreateScript = true;
