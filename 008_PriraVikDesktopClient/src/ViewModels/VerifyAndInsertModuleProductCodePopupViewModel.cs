@@ -43,7 +43,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                 private string _ProductCode;
                 /// <summary>
                 /// This is the flag the close handler reports. Only a successful lookup or save
-                /// sets it true, and reopening the window does not reset it.
+                /// sets it true, and opening the window resets it to false.
                 /// </summary>
                 private bool _Activated = false;
                 /// <summary>
@@ -110,6 +110,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                         {
                                 // The lookup runs on a BackgroundWorker so opening does not wait
                                 // on the product code provider.
+                                this._Activated = false;
                                 BackgroundWorker worker = new BackgroundWorker();
                                 worker.WorkerReportsProgress = true;
                                 worker.WorkerSupportsCancellation = false;
@@ -218,9 +219,8 @@ namespace PriraVik.Desktop.Client.ViewModels
                                 {
                                         _CancelCommand = new RelayCommand(param =>
                                         {
-                                                // Cleared explicitly because a true value can
-                                                // survive from an earlier activation, since opening
-                                                // never resets it.
+                                                // Cleared explicitly so that a cancelled window
+                                                // never reports the module as activated.
                                                 this._Activated = false;
                                                 this.WindowState = PopupWindowState.Closed;
                                         },
