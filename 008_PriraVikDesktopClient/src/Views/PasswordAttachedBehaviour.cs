@@ -10,7 +10,7 @@ namespace PriraVik.Desktop.Client.Views
     class PasswordAttachedBehaviour
     {
         /// <summary>
-        /// Command executed when Enter is pressed.
+        /// Command most recently set on any element.
         /// </summary>
         private static ICommand command;
 
@@ -73,7 +73,11 @@ namespace PriraVik.Desktop.Client.Views
                     PasswordBox passwordbox = sender as PasswordBox;
                     // The PasswordBox itself is passed because its Password property cannot be
                     // bound. The parameter is null if the sender is not a PasswordBox.
-                    PasswordAttachedBehaviour.command.Execute(passwordbox);
+                    ICommand elementCommand = GetEnterKeyDownCommand((DependencyObject)sender);
+                    if (elementCommand != null)
+                    {
+                        elementCommand.Execute(passwordbox);
+                    }
                 }
             }
         }
