@@ -141,7 +141,7 @@ namespace PriraVik.Desktop.EULA.GUI.Views
         private static void fe_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             FrameworkElement fe = (FrameworkElement)sender;
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible && GetIsFocused(fe) == true)
             {
                 // It unsubscribes before focusing, so the deferred focus happens once.
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
