@@ -185,10 +185,16 @@ namespace PriraVik.Desktop.Import.MIBEVIOProvider.ViewModels
 
                 };
                 // Runs after DoWork ends, whether or not it threw. So the status dialog is always
-                // closed and the popup collapsed.
+                // closed; the popup is collapsed only when the save succeeded.
                 addDatabaseWorker.RunWorkerCompleted += (s, args) =>
                 {
                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                    if (args.Error != null)
+                    {
+                        Message em = new Message() { Title = "Database Error", MessageContents = "Error" + args.Error.Message };
+                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                        return;
+                    }
                     this.WindowState = PopupWindowState.Collapsed;
                 };
                 addDatabaseWorker.RunWorkerAsync();
