@@ -156,8 +156,9 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
 								System.Threading.Thread.Sleep(100);
 								}
 							// Runs even when nothing was selected, so an empty selection clears
-							// all packages. PackageCount is not updated on this path.
+							// all packages. PackageCount mirrors the rebuilt package list.
 							AddPackage(sh, p.SelectedBoxes);
+							sh.PackageCount = sh.Packages.Count;
 							p.Populated = false;
 							p.SelectedBoxes = new List<BoxItem>();
 						    }
