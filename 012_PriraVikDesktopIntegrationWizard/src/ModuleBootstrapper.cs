@@ -138,8 +138,8 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
         protected void RegisterViewsAndServices()
         {
             #region added to do Scripts
-            // An exception from any registration ends this try block and is caught with nothing
-            // logged. Every registration after the failing one is skipped, including
+            // An exception from any registration ends this try block and is passed on to the
+            // module loader. Every registration after the failing one is skipped, including
             // RegisterBackup and RegisterModuleSecurity at the end.
             try
             {
@@ -426,7 +426,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
             }
             catch (Exception)
             {
-
+                throw;
             }
 
         }
