@@ -170,13 +170,13 @@ namespace PriraVik.Desktop.Link.ActionEvents.Tracking.Actions
             // Without settings there is nothing to run.
             if (st == null) return;
 
-            _uniqueId = "AutoBatchProcess_" + DateTime.Now.ToString("yyyy_MM_dd");
-
             ITrackingAutoProcessFlag af = _Container.Resolve<ITrackingAutoProcessFlag>();
 
             // A previous run has not completed yet, so this trigger is dropped.
             if (af.ProcessingShipments == true)
                 return;
+
+            _uniqueId = "AutoBatchProcess_" + DateTime.Now.ToString("yyyy_MM_dd");
 
             CheckTrackingOpen();
 
@@ -249,6 +249,9 @@ namespace PriraVik.Desktop.Link.ActionEvents.Tracking.Actions
                             return;
                         }
                     }
+
+                    if (file == "")
+                        return;
                 }
                 else
                 {
