@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlServerCe;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -217,13 +218,12 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
 
                 using (SQLiteConnection sQLiteConnection = new SQLiteConnection(CreateConnectionString(serverName, userName, password)))
                 {
+                    List<SQLiteTrigger> removedTriggers = new List<SQLiteTrigger>();
 
                     try
                     {
                         // Get triggers
                         SQLiteTrigger[] triggers = GetTriggers(sQLiteConnection, "", out exception);
-
-                        List<SQLiteTrigger> removedTriggers = new List<SQLiteTrigger>();
 
                         // delete all triggers
                         foreach (SQLiteTrigger trigger in triggers)
@@ -235,6 +235,8 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
                             }
                             else
                             {
+                                Exception dropException = exception;
+
                                 // Restore all deleted triggers
                                 foreach (SQLiteTrigger removedTrigger in removedTriggers)
                                 {
@@ -244,13 +246,15 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
                                     AddTrigger(sQLiteConnection, removedTrigger, out exception);
                                 }
 
+                                removedTriggers.Clear();
+                                exception = dropException;
+
                                 if (exception != null)
                                 {
                                     // ErrorCode 5 is SQLite busy; the message goes to every
                                     // selected table as status and the error is cleared instead of
-                                    // being returned. The cast throws if the exception is not a
-                                    // SQLiteException.
-                                    if (((SQLiteException)exception).ErrorCode == 5)
+                                    // being returned. Any other error is returned as it is.
+                                    if (exception is SQLiteException && ((SQLiteException)exception).ErrorCode == 5)
                                     {
                                         // Busy error - If here was nothing else going on it would be a 'circular foreign key relationship'
                                         foreach (TableInfo table in databaseCopyModel.SelectedTables)
@@ -264,6 +268,7 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
                                 }
 
                                 result.Exception = exception;
+                                break;
                             }
                         }
 
@@ -384,9 +389,14 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
                             }
                         }
                     }
-                    catch (System.Exception)
+                    catch (System.Exception exp)
                     {
-                        result.Exception = exception;
+                        foreach (SQLiteTrigger trigger in removedTriggers)
+                        {
+                            AddTrigger(sQLiteConnection, trigger, out exception);
+                        }
+
+                        result.Exception = exp;
                     }
                     finally
                     {
@@ -401,6 +411,7 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
             catch (System.Exception exp)
             {
                 exception = exp;
+                result.Exception = exp;
                 if (currentTable != null)
                 {
                     currentTable.CurrentStatus = exp.Message;
@@ -461,6 +472,14 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
                 {
                     return "'" + dataValue + "'";
                 }
+                else if (type == typeof(byte[]))
+                {
+                    return "X'" + dataValue + "'";
+                }
+                else if (type == typeof(Guid))
+                {
+                    return "'" + dataValue + "'";
+                }
                 else
                 {
                     return dataValue;
@@ -489,13 +508,26 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
             sb.Append(") values (");
             foreach (DataColumn column in dataTable.Columns)
             {
-                sb.Append(GetColumnValue(column, row[column].ToString()));
+                sb.Append(GetColumnValue(column, GetInvariantText(row[column])));
                 sb.Append(",");
             }
             sb.Remove(sb.Length - 1, 1);
 
             sb.AppendLine(");");
             return sb.ToString();
+        }
+
+        private static string GetInvariantText(object value)
+        {
+            if (value is DateTime)
+            {
+                return ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture);
+            }
+            if (value is byte[])
+            {
+                return BitConverter.ToString((byte[])value).Replace("-", "");
+            }
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         public CopyRowsReturnArgs CopyRows(DatabaseCopyModel databaseCopyModel)
