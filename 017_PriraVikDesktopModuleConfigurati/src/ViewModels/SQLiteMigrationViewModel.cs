@@ -346,9 +346,9 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.ViewModels
                     {
                         _Logger.Log("Error migrating SQL CE to SQLite." + Environment.NewLine + e.Message,
                             "SQLite migration", Priority.High, -1, TraceEventType.Error);
-                        // An exception in DoWork is caught here, so args.Error stays null and the
-                        // completed handler only sees results.Exception.
-                        RestoreCEFiles();
+                        // An exception in DoWork is logged here and rethrown, so the completed
+                        // handler sees it in args.Error and restores the backup there.
+                        throw;
                     }
                 };
 
@@ -358,7 +358,8 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.ViewModels
                     // property changes reach the UI there.
                     MigrationInProgress = false;
                     var message = new Message();
-                    if(results.Exception == null)
+                    var error = args.Error ?? results.Exception;
+                    if(error == null)
                     {
                         MigrationPercentMessage = "Complete";
                         message.Title = "Migration Complete";
@@ -378,10 +379,8 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.ViewModels
                         MigrationPercentMessage = "";
                         RestoreCEFiles();
                         message.Title = "Migration Error";
-                        message.MessageContents = results.Exception.Message;
-                        // Rethrown after the backup is restored, so the message built above is
-                        // never published on this path.
-                        throw results.Exception;
+                        message.MessageContents = error.Message;
+                        // Published below after the backup is restored.
                     }
                     _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
                     WindowState = PopupWindowState.Invisible;
