@@ -170,7 +170,7 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Views
         static void fe_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             FrameworkElement fe = (FrameworkElement)sender;
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
                 fe.Focus(); // Do not care about the focus return value.
