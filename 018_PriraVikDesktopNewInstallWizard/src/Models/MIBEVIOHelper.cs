@@ -9,7 +9,7 @@ namespace PriraVik.Desktop.NewInstallWizard.Models
     static class MIBEVIOHelper
     {
         static string MIBEVIOPathName = "\\PriraVik Customer Tools\\";
-        static string NonDefaultName = "MIBEVIONonDefaultDBLocation.cfg\\";
+        static string NonDefaultName = "MIBEVIONonDefaultDBLocation.cfg";
 
         static string SettingsFileName = "settings.xml";
         static string AccountsFileName = "meters.xml";
