@@ -53,9 +53,9 @@ namespace PriraVik.Desktop.NewInstallWizard
         {
             get
             {
-                var _resourcePath = Assembly.GetExecutingAssembly().FullName;
+                var _resourcePath = Assembly.GetExecutingAssembly().GetName().Name;
                 var _imagePath = "Views/Images/Installer.png";
-                // The pack URI takes the assembly's full display name as its component path.
+                // The pack URI takes the assembly's short name as its component path.
                 return BitmapFrame.Create(new System.Uri("pack://application:,,,/" + _resourcePath + ";component/" + _imagePath, System.UriKind.RelativeOrAbsolute));
             }
         }
