@@ -851,9 +851,8 @@ namespace PriraVik.Desktop.NewInstallWizard.ViewModels
                             mrq.FirstName = f[0];
                         }
                         // Replace takes out every match of the first name, not only the leading
-                        // one. It also depends on how FirstName behaves when Replace gets null or
-                        // empty.
-                        mrq.LastName = Contact.Replace(mrq.FirstName, "").Trim();
+                        // one. When FirstName is unset, the whole trimmed Contact is the last name.
+                        mrq.LastName = String.IsNullOrEmpty(mrq.FirstName) ? Contact.Trim() : Contact.Replace(mrq.FirstName, "").Trim();
                         mrq.PhoneNumber.PhoneNumber = this.PhoneNumber;
                         mrq.PhoneNumber.Extension = this.PhoneNumberExtension;
                         mrq.Subscriber.Address1 = Address1;
