@@ -552,14 +552,17 @@ namespace PriraVik.Desktop.NewInstallWizard.ViewModels
         }
         /// <summary>
         /// Runs on every screen-state change: the default engine is the selection prompt when
-        /// Shipping is chosen and online web services otherwise, but an engine saved on an earlier
-        /// run always overrides it.
+        /// Shipping is chosen and no engine has been picked yet, and online web services otherwise,
+        /// but an engine saved on an earlier run always overrides it.
         /// </summary>
         private void ScreenStateModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (ModulesToInstall.Shipping)
             {
-                this._SelectedEngine = _Select;
+                if (this._SelectedEngine != _FSMS && this._SelectedEngine != _WSDL)
+                {
+                    this._SelectedEngine = _Select;
+                }
             }
             else
             {
@@ -1051,9 +1054,9 @@ namespace PriraVik.Desktop.NewInstallWizard.ViewModels
 
         private void CleanFolder(string folder)
         {
-            // Uses Directory.GetFiles, so folder must be an existing directory; only files ending
+            // Does nothing unless folder is an existing directory; only files ending
             // in ".xml", in any case, are deleted, and files that cannot be deleted are skipped.
-            if (File.Exists(folder)) { CleanFolder(folder); }
+            if (!Directory.Exists(folder)) { return; }
             string[] files = Directory.GetFiles(folder);
             foreach (string file in files)
             {
