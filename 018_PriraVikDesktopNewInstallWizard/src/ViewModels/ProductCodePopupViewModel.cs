@@ -380,6 +380,17 @@ namespace PriraVik.Desktop.NewInstallWizard.ViewModels
             {
                 //Close status dialog
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                if (args.Error != null)
+                {
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new PriraVik.Client.Infrastructure.Message()
+                    {
+                        Title = "Activation Error",
+                        MessageContents = "Error activating features\n" + args.Error.Message
+                    });
+                    LoadUnregisteredProductCodes();
+                    LoadProductCodes();
+                    return;
+                }
                 if (sbError.Length > 0)
                 {
                     string msg = "The following features could not activate:\n\n" + sbError.ToString();
@@ -550,6 +561,15 @@ namespace PriraVik.Desktop.NewInstallWizard.ViewModels
                                     //Close status dialog
                                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
 
+                                    if (args.Error != null)
+                                    {
+                                        var deleteErrorMsg = new PriraVik.Client.Infrastructure.Message();
+                                        deleteErrorMsg.Title = "Delete Error";
+                                        deleteErrorMsg.MessageContents = "Error deleting product code\n" + args.Error.Message;
+                                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(deleteErrorMsg);
+                                        return;
+                                    }
+
                                     if (remove)
                                     {
                                         // Removes by reference, so only the exact instance shown
@@ -654,6 +674,16 @@ namespace PriraVik.Desktop.NewInstallWizard.ViewModels
                 {
                     //Close status dialog
                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+
+                    if (args.Error != null)
+                    {
+                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new PriraVik.Client.Infrastructure.Message()
+                        {
+                            Title = "Error",
+                            MessageContents = "Error loading product codes\n" + args.Error.Message
+                        });
+                        return;
+                    }
 
                     // Every registered solution type is a module that needs a code. A module
                     // counts as installed when any stored code has a matching SolutionID.
