@@ -33,6 +33,7 @@ namespace PriraVik.Desktop.Pickups
         {
             {
                 switch (carrierCodeType) {
+                    case CarrierCodeType.Express: return CarrierType.Express;
                     case CarrierCodeType.Ground: return CarrierType.Ground;
                     case CarrierCodeType.FreightLTL: return CarrierType.FreightLTL;
                     case CarrierCodeType.PriraVikFreightCanada: return CarrierType.PriraVikFreightCanada;
