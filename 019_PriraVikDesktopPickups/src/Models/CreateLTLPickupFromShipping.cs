@@ -177,11 +177,9 @@ namespace PriraVik.Desktop.Pickups.Models
             };
             createpickupworker.RunWorkerCompleted += (s, args) =>
             {
-                CreatePickupReply reply = (CreatePickupReply)args.Result;
                 CreateLTLPickupReplyPayload replypayload = new CreateLTLPickupReplyPayload();
-                // An exception thrown in DoWork arrives here as args.Error; reading args.Result on
-                // line 351 rethrows that error, so this branch is reached only once the Result
-                // read succeeds.
+                // An exception thrown in DoWork arrives here as args.Error; reading args.Result
+                // would rethrow that error, so Result is read only when there is no error.
                 if (args.Error != null)
                 {
                     replypayload.Message = args.Error.Message;
@@ -189,6 +187,7 @@ namespace PriraVik.Desktop.Pickups.Models
                 }
                 else
                 {
+                    CreatePickupReply reply = (CreatePickupReply)args.Result;
                     // Only a reply with Error false is saved locally; the confirmation number and
                     // location come from the reply.
                     if (reply.Error == false)
@@ -223,8 +222,10 @@ namespace PriraVik.Desktop.Pickups.Models
                         pu.PackageCount = request.PackageCount;
                         Weight w = new Weight();
                         // Pickup weight units other than KG are stored as LB.
-                        w.Units = (request.TotalWeight.Units == PriraVik.BusinessObjects.Pickup.WeightUnits.KG ? PriraVik.BusinessObjects.Pickup.WeightUnits.KG : PriraVik.BusinessObjects.Pickup.WeightUnits.LB);
-                        w.Value = request.TotalWeight.Value;
+                        // The request built above carries its weight on its one line item, not in TotalWeight.
+                        Weight total = request.TotalWeight ?? request.FreightPickupDetail.LineItems[0].Weight;
+                        w.Units = (total.Units == PriraVik.BusinessObjects.Pickup.WeightUnits.KG ? PriraVik.BusinessObjects.Pickup.WeightUnits.KG : PriraVik.BusinessObjects.Pickup.WeightUnits.LB);
+                        w.Value = total.Value;
                         if (request.FreightPickupDetail != null)
                         {
                             if (request.FreightPickupDetail.LineItems != null)
