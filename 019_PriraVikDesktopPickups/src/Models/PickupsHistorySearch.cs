@@ -494,7 +494,7 @@ namespace PriraVik.Desktop.Pickups.Models
             set
             {
                 _CarrierCode = value;
-                OnPropertyChanged("ShipmentType");
+                OnPropertyChanged("CarrierCode");
 
                 LoadSearch();
             }
