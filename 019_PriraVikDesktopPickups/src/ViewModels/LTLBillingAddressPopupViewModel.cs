@@ -390,6 +390,8 @@ namespace PriraVik.Desktop.Pickups.ViewModels
                 State = _State;
 
             }
+            else
+                State = new State();
             // With no states for the country, StateEditable turns true; with any states it turns
             // false.
             if (_States.Count == 0)
