@@ -23,12 +23,13 @@ namespace PriraVik.Desktop.Pickups.Views
                 var minuteEndIndex = 0;
                             
 
-                // If H or M is missing, or M comes before H, the Substring calls throw.
+                // A missing H means zero hours and a missing M means no minutes; if M comes before H, the Substring calls throw.
                 hourEndIndex = val.IndexOf("H");
                 minuteEndIndex = val.IndexOf("M");
+                var minuteStartIndex = hourEndIndex < 0 ? 2 : hourEndIndex + 1;
 
-                number = val.Substring(2, hourEndIndex  - 2);
-                numberMinutes = val.Substring(hourEndIndex + 1, minuteEndIndex - (hourEndIndex + 1));                
+                number = hourEndIndex < 0 ? "0" : val.Substring(2, hourEndIndex  - 2);
+                numberMinutes = minuteEndIndex < 0 ? "" : val.Substring(minuteStartIndex, minuteEndIndex - minuteStartIndex);                
 
                 switch (numberMinutes)
                 {
