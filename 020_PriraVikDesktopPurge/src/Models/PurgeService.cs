@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -71,8 +72,8 @@ namespace PriraVik.Desktop.Purge.Models
 
         /// <summary>
         /// A missing file yields the PurgeSettings constructor defaults. A read or deserialize
-        /// error is logged and keeps the previous PurgeSettings, because the assignment below is
-        /// never reached.
+        /// error is logged and keeps the previous PurgeSettings, or the defaults when none was
+        /// loaded yet, because the assignment in the try block is never reached.
         /// </summary>
         public void LoadSettings()
 	    {
@@ -99,6 +100,9 @@ namespace PriraVik.Desktop.Purge.Models
                 _Logger.Log("Error loading Database Purge settings file `" + PurgeSettingsFilePath + "`",
                         "Database Purge", Client.Infrastructure.Adapters.Logging.Priority.High,
                         624, Client.Infrastructure.Adapters.Logging.TraceEventType.Error);
+
+                if (this.PurgeSettings == null)
+                    this.PurgeSettings = new PurgeSettings().CloneObject();
             }
         }
 
@@ -307,7 +311,7 @@ namespace PriraVik.Desktop.Purge.Models
 
                     try
                     {
-                        string sql = "DELETE FROM PickupItems WHERE InsertDate <= '" + purgePickupsBeforeDate + "'";
+                        string sql = "DELETE FROM PickupItems WHERE InsertDate <= '" + purgePickupsBeforeDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "'";
 
                         _Logger.Log("Purging Pickups table. " + Environment.NewLine + "Query: " + sql,
                           "Database Purge",
