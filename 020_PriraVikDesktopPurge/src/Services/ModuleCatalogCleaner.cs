@@ -302,6 +302,7 @@ namespace PriraVik.Desktop.Purge.Services
             for (int i = toKeep; i < shellVersions.Count(); i++)
             {
                 ShellCatalogItem remove = shellVersions[i];
+                if (remove.ShellVersion.ToString() == Convert.ToString(actVer)) continue;
 
                 Log("Cleaning up shell  version `" + remove.ShellVersion.ToString() + "`");
                 TryDelete(remove.ShellCompressedFile);
