@@ -501,6 +501,12 @@ namespace PriraVik.Desktop.Purge.ViewModels
 
                             if (result == DialogResult.Yes)
                             {
+                                if (_PurgeService.PurgeSettings.PickupsPurgeInterval != this.PickupsPurgeInterval)
+                                {
+                                    SaveCommand.Execute(null);
+                                    _PurgeService.LoadSettings();
+                                }
+
                                 _PurgeService.Purge("PickupItems");
 
                                 // Blocks the calling thread for 500 ms before the counts and
