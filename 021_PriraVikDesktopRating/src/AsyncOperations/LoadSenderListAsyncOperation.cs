@@ -30,14 +30,17 @@ namespace PriraVik.Desktop.Rating.AsyncOperations
         }
         public async Task LoadSenderList()
         {
+            TaskCompletionSource<bool> completion = new TaskCompletionSource<bool>();
             await Task.Factory.StartNew(() =>
             {
 
                 IDispatcher dispatcher = _Container.Resolve<IDispatcher>();
-                // The provider call runs through BeginInvoke on the dispatcher, so the task above
-                // finishes before the list is replaced.
+                // The provider call runs through BeginInvoke on the dispatcher, so the method waits
+                // on a completion signal until the list is replaced.
                 dispatcher.BeginInvoke(() =>
                 {
+                    try
+                    {
                     #region SenderList
                     SenderAccountList.Clear();
 
@@ -47,9 +50,17 @@ namespace PriraVik.Desktop.Rating.AsyncOperations
                     // earlier still see the cleared list.
                     _SenderAccountList = _objSenderProvider.Get(null, new List<int>(), true);
                     #endregion
+                    }
+                    catch (Exception ex)
+                    {
+                        completion.TrySetException(ex);
+                        return;
+                    }
+                    completion.TrySetResult(true);
 
                 });
             });
+            await completion.Task;
         }
     }
 }
