@@ -689,14 +689,14 @@ namespace PriraVik.Desktop.Rating.Batches
                         // Duties and taxes are blanked on both list and net charges once any
                         // decimal in them is above zero. The reply then gets a single message,
                         // even when both were cleared.
-                        object listCharge = reply.Charges.ListCharge.DutiesAndTaxes;
-                        bool fromListCharge = IsGreaterThanZero(listCharge);
+                        object listCharge = reply.Charges.ListCharge != null ? reply.Charges.ListCharge.DutiesAndTaxes : null;
+                        bool fromListCharge = listCharge != null && IsGreaterThanZero(listCharge);
                         if (fromListCharge)
                         {
                             reply.Charges.ListCharge.DutiesAndTaxes = new DutiesAndTaxes();
                         }
-                        object netCharge = reply.Charges.NetCharge.DutiesAndTaxes;
-                        bool fromNetCharge = IsGreaterThanZero(netCharge);
+                        object netCharge = reply.Charges.NetCharge != null ? reply.Charges.NetCharge.DutiesAndTaxes : null;
+                        bool fromNetCharge = netCharge != null && IsGreaterThanZero(netCharge);
                         if (fromNetCharge)
                         {
                             reply.Charges.NetCharge.DutiesAndTaxes = new DutiesAndTaxes();
@@ -911,10 +911,10 @@ namespace PriraVik.Desktop.Rating.Batches
 
             if (input.Packages.Count > 0 && input.LTLFreight.LTLLineItems.Count > 0)
             {
-                // LTL line item i is matched to package i, so this expects at least as many
-                // packages as line items, or the indexer throws. A package whose dimensions read
+                // LTL line item i is matched to package i, and line items beyond the last
+                // package are left unmatched. A package whose dimensions read
                 // 0x0x0 takes the line item's dimensions.
-                for (int i = 0; i < input.LTLFreight.LTLLineItems.Count; i++)
+                for (int i = 0; i < input.LTLFreight.LTLLineItems.Count && i < input.Packages.Count; i++)
                 {
                     if (!string.IsNullOrWhiteSpace(input.LTLFreight.LTLLineItems[i].Dimensions.DimensionString))
                     {
