@@ -42,8 +42,7 @@ namespace PriraVik.Desktop.Rating.Models
 				_CommoditiesInRequest = value;
 				OnPropertyChanged("CommoditiesInRequest");
 
-				// Totals are reset here but only recomputed on the next collection change, so a
-				// filled collection reads zero until then.
+				// Totals are reset here and then recomputed from the new collection, if any.
 				TotalShipmentWeight = 0.0M;
 				CommodityCount = 0;
 				TotalCustomsValue = default(decimal);
@@ -51,6 +50,7 @@ namespace PriraVik.Desktop.Rating.Models
 				if (_CommoditiesInRequest != null)
 				{
 					_CommoditiesInRequest.CollectionChanged += _CommoditiesInRequest_CollectionChanged;
+					_CommoditiesInRequest_CollectionChanged(_CommoditiesInRequest, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 				}
 			}
 		}
