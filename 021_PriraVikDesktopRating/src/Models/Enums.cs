@@ -254,9 +254,7 @@ namespace PriraVik.Desktop.Rating.Models
                 if (value != null && value.Length >= 0 && value.Width >= 0 && value.Height >= 0)
                 {
                     // Preset values are written to the backing fields, not the properties, so the
-                    // matching notifications are raised by hand below. SelectedWeightType and
-                    // SelectedCurrency are not in that list, so bound controls keep showing the
-                    // old unit and currency until something else refreshes them.
+                    // matching notifications are raised by hand below.
                     _Dimensions.Length = Convert.ToDecimal(value.Length);
                     _Dimensions.Width = Convert.ToDecimal(value.Width);
                     _Dimensions.Height = Convert.ToDecimal(value.Height);
@@ -275,6 +273,8 @@ namespace PriraVik.Desktop.Rating.Models
                     OnPropertyChanged("Dimensions");
                     OnPropertyChanged("Weight");
                     OnPropertyChanged("DeclaredValueAmount");
+                    OnPropertyChanged("SelectedWeightType");
+                    OnPropertyChanged("SelectedCurrency");
                 }
             }
         }
