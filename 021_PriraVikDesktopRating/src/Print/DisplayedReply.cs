@@ -55,7 +55,7 @@ namespace PriraVik.Desktop.Rating.Print
 							// branch and fall through to null.
 							if (Reply.Charges.MultiWeightCharge.NetCharge < Reply.Charges.NetCharge.NetCharge && Reply.Charges.MultiWeightCharge.NetCharge > 0.01M)
 								return Reply.Charges.MultiWeightCharge;
-							else if (Reply.Charges.MultiWeightCharge.NetCharge > Reply.Charges.NetCharge.NetCharge && Reply.Charges.MultiWeightCharge.NetCharge > 0.01M)
+							else if (Reply.Charges.NetCharge.NetCharge != 0 && Reply.Charges.MultiWeightCharge.NetCharge > Reply.Charges.NetCharge.NetCharge && Reply.Charges.MultiWeightCharge.NetCharge > 0.01M)
 								return Reply.Charges.NetCharge;
 							else if (Reply.Charges.NetCharge.NetCharge == 0 && Reply.Charges.MultiWeightCharge.NetCharge > 0.01M)
 								return Reply.Charges.MultiWeightCharge;
@@ -150,9 +150,9 @@ namespace PriraVik.Desktop.Rating.Print
 					{
 					case ServiceType.HomeDelivery:
 					case ServiceType.Ground:
-						// A delivery date containing 01/01/3001 is treated as having no real date,
+						// A delivery date on 01/01/3001 is treated as having no real date,
 						// so the ground transit day count is shown instead.
-						if (reply.TransitTime.DeliveryDate.ToString().Contains("01/01/3001")) return "End of " + reply.TransitTime.GroundTimeInTransit.ToString() + " business day(s)";
+						if (reply.TransitTime.DeliveryDate.Date == new DateTime(3001, 1, 1)) return "End of " + reply.TransitTime.GroundTimeInTransit.ToString() + " business day(s)";
 						return reply.TransitTime.DeliveryDate.ToString("ddd MMM dd, yyyy") + " " + reply.TransitTime.PublishedDeliveryTime;
 					default:
 						// Freight services check list, net, then multi-weight surcharges in that
@@ -175,7 +175,7 @@ namespace PriraVik.Desktop.Rating.Print
 										return "Guar. no charge: " + reply.TransitTime.DeliveryDate.ToString("ddd MM.dd.yyyy") + " " + reply.TransitTime.PublishedDeliveryTime;
 									}
 								}
-							if (reply.Charges.MultiWeightCharge.Surcharges.Count > 0)
+							if (reply.Charges.MultiWeightCharge != null && reply.Charges.MultiWeightCharge.Surcharges.Count > 0)
 								{
 								foreach (Surcharge s in reply.Charges.MultiWeightCharge.Surcharges)
 									{
@@ -186,7 +186,7 @@ namespace PriraVik.Desktop.Rating.Print
 							// A freight guarantee surcharge above zero on any charge gives the
 							// guaranteed wording.
 							if (reply.Charges.ListCharge.Surcharge_FREIGHT_GUARANTEE > 0 ||
-							reply.Charges.MultiWeightCharge.Surcharge_FREIGHT_GUARANTEE > 0 ||
+							(reply.Charges.MultiWeightCharge != null && reply.Charges.MultiWeightCharge.Surcharge_FREIGHT_GUARANTEE > 0) ||
 							reply.Charges.NetCharge.Surcharge_FREIGHT_GUARANTEE > 0)
 								{
 								return "Guaranteed on: " + reply.TransitTime.DeliveryDate.ToString("ddd MM.dd.yyyy") + " " + reply.TransitTime.PublishedDeliveryTime;
