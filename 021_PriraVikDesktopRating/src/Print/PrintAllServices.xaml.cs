@@ -381,7 +381,7 @@ namespace PriraVik.Desktop.Rating.Print
             this.SetCharges();
         }
 
-        public event RoutedPropertyChangedEventHandler<DateTime> OnRateTypeChanged
+        public event RoutedPropertyChangedEventHandler<PrintedRate> OnRateTypeChanged
         {
             add { AddHandler(RateTypeChangedEvent, value); }
             remove { RemoveHandler(RateTypeChangedEvent, value); }
@@ -477,7 +477,7 @@ namespace PriraVik.Desktop.Rating.Print
             this.SetCharges();
         }
 
-        public event RoutedPropertyChangedEventHandler<DateTime> OnRateRepliesChanged
+        public event RoutedPropertyChangedEventHandler<List<ShipmentReply>> OnRateRepliesChanged
         {
             add { AddHandler(RateRepliesChangedEvent, value); }
             remove { RemoveHandler(RateRepliesChangedEvent, value); }
@@ -512,7 +512,7 @@ namespace PriraVik.Desktop.Rating.Print
             this.SetCharges();
         }
 
-        public event RoutedPropertyChangedEventHandler<DateTime> OnShipmentChanged
+        public event RoutedPropertyChangedEventHandler<ShipmentLite> OnShipmentChanged
         {
             add { AddHandler(ShipmentChangedEvent, value); }
             remove { RemoveHandler(ShipmentChangedEvent, value); }
