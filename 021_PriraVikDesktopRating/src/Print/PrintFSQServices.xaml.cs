@@ -387,7 +387,7 @@ namespace PriraVik.Desktop.Rating.Print
         /// <summary>
         /// Occurs when [on rate replies changed].
         /// </summary>
-        public event RoutedPropertyChangedEventHandler<DateTime> OnRateRepliesChanged
+        public event RoutedPropertyChangedEventHandler<List<LORLEBEXRateReply>> OnRateRepliesChanged
         {
             add { AddHandler(RateRepliesChangedEvent, value); }
             remove { RemoveHandler(RateRepliesChangedEvent, value); }
@@ -436,7 +436,7 @@ namespace PriraVik.Desktop.Rating.Print
         /// <summary>
         /// Occurs when [on shipment changed].
         /// </summary>
-        public event RoutedPropertyChangedEventHandler<DateTime> OnShipmentChanged
+        public event RoutedPropertyChangedEventHandler<LORLEBEXRateRequest> OnShipmentChanged
         {
             add { AddHandler(ShipmentChangedEvent, value); }
             remove { RemoveHandler(ShipmentChangedEvent, value); }
