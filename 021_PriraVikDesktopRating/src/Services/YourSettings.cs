@@ -31,12 +31,12 @@ namespace PriraVik.Desktop.Rating.Services
             ModuleName = "Rates Module";
             EncryptedCollection = false;
             GlobalSettings = false;
-            // Key_YourName2 is registered here but no item is added for it below.
+            // Each registered key gets one item below.
             Keys = new string[] { Key_YourName, Key_YourName1, Key_YourName2 };
             AddItem(Key_YourName, "Your Key 1", ModuleName, false, "", "", SettingsImplementationLevel.UserLevelSettings, typeof(string),
                     null, false, false);
-            // Reuses Key_YourName, so the first two items share one key.
-            AddItem(Key_YourName, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.UserLevelSettings, typeof(string[]),
+            // Uses Key_YourName2, so the first two items have separate keys.
+            AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.UserLevelSettings, typeof(string[]),
                     menuItems, false, false);
             // The true argument differs from the other items, in the same position the other
             // settings classes pass false.
