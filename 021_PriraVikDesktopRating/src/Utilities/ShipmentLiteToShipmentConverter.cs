@@ -143,12 +143,12 @@ namespace PriraVik.Desktop.Rating.Utilities
 					if (isFSMSRate)
 					{
 						SmartPostServiceTypes servType = default(SmartPostServiceTypes);
-						if (s.Packages != null && s.Packages.Count > 0)
+						if (lite.Packages != null && lite.Packages.Count > 0)
 						{
-							// The service type is derived from the weight of the first package
-							// already on s. If s has no packages, servType stays at the enum
+							// The service type is derived from the weight of the first input
+							// package. If the input has no packages, servType stays at the enum
 							// default.
-							servType = ConvertSmartPostServiceToFSMS(lite.ServiceType, s.Packages[0].Weight);
+							servType = ConvertSmartPostServiceToFSMS(lite.ServiceType, lite.Packages[0].Weight);
 						}
 
 
