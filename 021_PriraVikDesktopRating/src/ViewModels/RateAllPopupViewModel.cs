@@ -169,6 +169,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 // after the popup is hidden.
                 Dispose();
             } 
+            else if (e.PropertyName == "WindowState" && WindowState == PopupWindowState.Minimized)
+            {
+                Dispose();
+            }
         }
 
         public PackageTypes PackageType
@@ -221,9 +225,9 @@ namespace PriraVik.Desktop.Rating.ViewModels
             set
             {
                 _Charges = value;
-                // LoadItems assigns Charges only from the first reply, and only while Charges is
-                // still null. The weights text is therefore built once per instance, unless
-                // Charges is set again from outside.
+                // LoadItems clears Charges and then assigns it from the first reply. The weights
+                // text is therefore built once per load, unless Charges is set again from
+                // outside.
                 DetermineTotalWeights();
             }
         }
@@ -272,9 +276,9 @@ namespace PriraVik.Desktop.Rating.ViewModels
             set
             {
                 _lblRateAllGroupHeader = value;
-                // The name raised here, "lblRateGroupHeader", is not the property name. Bindings
-                // to lblRateAllGroupHeader get no notice when this value changes.
-                OnPropertyChanged("lblRateGroupHeader");
+                // The name raised here is the property name, so bindings to lblRateAllGroupHeader
+                // are notified when this value changes.
+                OnPropertyChanged("lblRateAllGroupHeader");
             }
         }
 
@@ -728,6 +732,9 @@ namespace PriraVik.Desktop.Rating.ViewModels
 
                 //Clear Items every time we load, to show up to date rate information.
                 Items.Clear();
+                WebServiceMessages = string.Empty;
+                _Charges = null;
+                BilledWeightsList = string.Empty;
 
                 List<DisplayedRateInformation> freightItems = new List<DisplayedRateInformation>();
                 //Return early if there are no rates to process
@@ -814,9 +821,9 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                     int index;
                                     // The index in the text is 1-based, for example "index 2"
                                     // selects CommodityList[1]. ExtractNumber joins every digit in
-                                    // the text, so the check only guards against non-numeric text
-                                    // and a zero index.
-                                    if (int.TryParse(ExtractNumber(message.Text), out index) && index > 0 && Shipment.CommodityList.Count > 0)
+                                    // the text, so the check also keeps the index within the
+                                    // commodity list.
+                                    if (int.TryParse(ExtractNumber(message.Text), out index) && index > 0 && index <= Shipment.CommodityList.Count)
                                     {
                                         Commodity com = Shipment.CommodityList[index - 1];
                                         message.Text = string.Format("The commodity [{0}] in your list may have an invalid harmonized code.  Duties and Taxes can not be returned until this is corrected.", com.Description.ToUpper());
@@ -1046,9 +1053,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
         {
             var popup = _Container.Resolve<PrintRatePopupViewModel>() as PrintRatePopupViewModel;
 
-            // This requires Charges to be set. If LoadItems has seen no replies, Charges is null
-            // and this line throws.
-            if (IsNotTransitTime == false || String.IsNullOrWhiteSpace(Charges.NetRateBreakDown))
+            // If LoadItems has seen no replies, Charges is null and the charges print blank.
+            if (IsNotTransitTime == false || Charges == null || String.IsNullOrWhiteSpace(Charges.NetRateBreakDown))
             {
                 List<ShipmentReply> rates = new List<ShipmentReply>();
                 foreach (var rate in Rates)
