@@ -80,6 +80,18 @@ public partial class RatingViewModel : ViewModelBase, IRatingViewModel
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(
             delegate(object s, RunWorkerCompletedEventArgs args)
             {
+                if (args.Error != null)
+                {
+                    Message errMessage = new Message
+                    {
+                        Title = "Simple Rate Error",
+                        MessageContents = args.Error.Message
+                    };
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(errMessage);
+                    _Logger.Log(args.Error.ToString(), "Rates", Priority.Low, 0, TraceEventType.Exception);
+                    _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                    return;
+                }
                 // Stays true when every reply has Error set or when no replies came back at all.
                 bool noRatesFound = true;
                 string errorMessage = "";
@@ -350,6 +362,18 @@ public partial class RatingViewModel : ViewModelBase, IRatingViewModel
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(
             delegate(object s, RunWorkerCompletedEventArgs args)
             {
+                if (args.Error != null)
+                {
+                    Message errMessage = new Message
+                    {
+                        Title = "Error- LORLEBEXRatingViewModel.RateShipment",
+                        MessageContents = args.Error.Message
+                    };
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(errMessage);
+                    _Logger.Log(args.Error.ToString(), "Rates", Priority.Low, 0, TraceEventType.Exception);
+                    _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                    return;
+                }
                 // The popup gets both the request and the reply so it can show what was quoted.
                 LORLEBEXSpotQuotePopupViewModel popupViewModel = _Container.Resolve<LORLEBEXSpotQuotePopupViewModel>();
                 popupViewModel.LORLEBEXMessages = reply.Message;
