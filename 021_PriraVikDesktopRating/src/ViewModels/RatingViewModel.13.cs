@@ -227,10 +227,17 @@ namespace PriraVik.Desktop.Rating.ViewModels
 				}
 			};
 			// The completed handler runs on the thread that started the worker, here the UI
-			// thread. It adds c to Commodities even if DoWork threw, because args.Error is not
-			// checked.
+			// thread. It adds c to Commodities only when DoWork completed without an error.
 			worker.RunWorkerCompleted += (s, args) =>
 			{
+				if (args.Error != null)
+				{
+					Message message = new Message();
+					message.Title = "Commodity Error";
+					message.MessageContents = args.Error.Message;
+					_EventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
+					return;
+				}
 				Commodities.Add(c);
 			};
 			worker.RunWorkerAsync();
