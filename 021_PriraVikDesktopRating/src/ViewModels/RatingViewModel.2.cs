@@ -473,10 +473,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
         /// </summary>
         private async void LoadBatches(string callerName = "")
         {
+            // A fresh ID ties the opened status dialog to the cancel that closes it, so only
+            // this load's dialog is closed.
+            var processID = Guid.NewGuid().ToString();
             try {
-                // A fresh ID ties the opened status dialog to the cancel that closes it, so only
-                // this load's dialog is closed.
-                var processID = Guid.NewGuid().ToString();
                 var statusOpen = new OpenStatusEvent()
                 {
                     AllowCancel = false,
@@ -489,12 +489,13 @@ namespace PriraVik.Desktop.Rating.ViewModels
             var loadBatchesOper = _Container.Resolve<ILoadBatchesAsyncOperation>();
                 await loadBatchesOper.LoadBatches();
                 Batches = loadBatchesOper.Batches;
-                // The dialog is closed only on success. On failure the catch sets Message instead
-                // and leaves the dialog open.
+                // The dialog is closed here on success. On failure the catch closes it and sets
+                // Message.
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
             }
             catch (Exception ex)
             {
+                _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
                 Message = new PriraVik.Client.Infrastructure.Message { Title = "Batch Records" + System.Reflection.MethodBase.GetCurrentMethod().Name, MessageContents = ex.Message };
             }
         }
