@@ -619,7 +619,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         }
 
                         ScreenCollections.SenderCityNames = ctynames;
-                        if (this.AddressBookORIntegrationCityState_Sender.Trim() != string.Empty || this.AddressBookORIntegrationCityState_Sender != null)
+                        if (this.AddressBookORIntegrationCityState_Sender != null && this.AddressBookORIntegrationCityState_Sender.Trim() != string.Empty)
                         {
                             Shipment.Sender.CityName = this.AddressBookORIntegrationCityState_Sender;
                         }
