@@ -253,8 +253,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 }
                 else
                 {
-                    // Multiple rating builds exactly one RatingPackage. Each pass of the loops
-                    // below overwrites it, so the last mapped line wins.
+                    // For LTL, multiple rating builds exactly one RatingPackage. Each pass of the
+                    // LTL loop below overwrites it, so the last mapped line wins.
                     RatingPackage package = new RatingPackage();
                     if (ScreenInformation.SelectedShipmentType == ShipmentType.LTL_Freight)
                     {
@@ -325,10 +325,16 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     {
                         // Delete if we added any package earlier before loading this profile.
                         Packages.Clear();
-                        // Only the values of the last mapped package remain on the single package
-                        // that gets added.
+                        // Each mapped package is added as its own package.
+                        var isFirstItem = true;
                         foreach (var item in value.Packages)
                         {
+                            if (!isFirstItem)
+                            {
+                                Packages.Add(package);
+                                package = new RatingPackage();
+                            }
+                            isFirstItem = false;
                             package.NumberOfPackages = item.NumberOfPackages;
                             package.Weight = Convert.ToDecimal(item.Weight);
                             package.SelectedWeightType = item.WeightType;
@@ -355,8 +361,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                             }
                         }
                     }
-                    // Exactly one package is added in either multiple-rating branch, and then the
-                    // totals are recomputed from it.
+                    // The last package of either multiple-rating branch is added here, and then
+                    // the totals are recomputed.
                     Packages.Add(package);
                     CalculateTotals();
 
@@ -536,9 +542,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                 }
                                 _AlternateLTLBillingAddress = new LTLAlternateBillingAddressLite();
                                 ScreenInformation.SenderZip = senderProvider.CurrentSender.PostalCode;
-                                // Every entry is visited and the last one written wins. Any
-                                // non-matching entry after a match overwrites the chosen entry
-                                // with the sender's own City, State text.
+                                // Entries are visited until the first match. Each non-matching
+                                // entry before it writes the sender's own City, State text.
                                 for (int i = 0; i < ScreenCollections.SenderCityState.Count; i++)
                                 {
                                     string[] cityState = ScreenCollections.SenderCityState[i].Split(new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
@@ -548,6 +553,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                     {
                                         Shipment.Sender.LTLCityState = ScreenCollections.SenderCityState[i];
                                         ScreenInformation.SenderLTLCityState = ScreenCollections.SenderCityState[i];
+                                        break;
                                     }
                                     else
                                     {
@@ -617,7 +623,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                         }
                                         // The country is set before the city and state are
                                         // matched, presumably so SenderCityState reflects that
-                                        // country. The same last-entry-wins loop applies here.
+                                        // country. A similar matching loop applies here.
                                         if (replaceShippingAddress)
                                         {
                                             SetSenderCountry(senderProvider.CurrentSender.AdditionalAccounts[0].ShippingAddress.Country, false);
@@ -628,6 +634,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                                 {
                                                     Shipment.Sender.LTLCityState = ScreenCollections.SenderCityState[i];
                                                     ScreenInformation.SenderLTLCityState = ScreenCollections.SenderCityState[i];
+                                                    break;
                                                 }
                                                 else
                                                 {
