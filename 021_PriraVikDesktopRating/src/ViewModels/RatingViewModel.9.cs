@@ -410,10 +410,15 @@ namespace PriraVik.Desktop.Rating.ViewModels
 			});
 		}
 
+		private Action _TimeInTransitCleanup;
+
 		private void TimeInTransitExpressFreight(List<ShipmentReply> replies)
 		{
 			if (this.IncludeExpressFreightEnabled)
 			{
+				var firstPackage = this.Shipment.Packages[0];
+				var originalWeight = firstPackage.Weight;
+				this._TimeInTransitCleanup = () => firstPackage.Weight = originalWeight;
 				//force weight to be greater than 150 this is a requirement for express freight
 				this.Shipment.Packages[0].Weight = 300.00;
 				this.RateTimeInTransit(replies, ShipmentType.Express_Freight);
@@ -477,6 +482,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
 					lineItem.WeightType = WeightType.LB;
 
 					this.Shipment.LTLFreight.LTLLineItems.Add(lineItem);
+					var ltlLineItems = this.Shipment.LTLFreight.LTLLineItems;
+					this._TimeInTransitCleanup = () => ltlLineItems.Remove(lineItem);
 
 					this.RateTimeInTransit(replies, ShipmentType.Freight);
 				}
@@ -695,6 +702,11 @@ namespace PriraVik.Desktop.Rating.ViewModels
 
 				statusWindow.RunWorkerCompleted += (s, args) =>
 				{
+					if (this._TimeInTransitCleanup != null)
+					{
+						this._TimeInTransitCleanup();
+						this._TimeInTransitCleanup = null;
+					}
 
 					string message = "";
 					foreach (ShipmentReply reply in tempReplies)
