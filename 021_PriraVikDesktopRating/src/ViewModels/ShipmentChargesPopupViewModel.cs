@@ -502,19 +502,19 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 }
                 return;
             }
-            // Past the null check, ListCharge, NetCharge, MultiWeightCharge and OneRateCharge are
-            // all dereferenced without checks, so each one must be present whenever
-            // Charges.Charges is set.
+            // Past the null check, ListCharge and NetCharge are dereferenced without checks, so
+            // both must be present whenever Charges.Charges is set. MultiWeightCharge and
+            // OneRateCharge may be absent, and then their text shows no currency.
             ListCharge = "Currency: " + Charges.Charges.ListCharge.CurrencyType.ToString() + Environment.NewLine +
                 Charges.ListRateBreakDown;
             DetailChargesList = Charges.DetailChargesList;
             NetCharge = "Currency: " + Charges.Charges.NetCharge.CurrencyType.ToString() + Environment.NewLine +
                 Charges.NetRateBreakDown;
             DetailChargesNet = Charges.DetailChargesNet;
-            MWTCharge = "Currency: " + Charges.Charges.MultiWeightCharge.CurrencyType.ToString() + Environment.NewLine +
+            MWTCharge = "Currency: " + Charges.Charges.MultiWeightCharge?.CurrencyType.ToString() + Environment.NewLine +
                 Charges.MWTRateBreakDown;
             DetailChargesMWT = Charges.DetailChargesMWT;
-            OneRateCharge = "Currency: " + Charges.Charges.OneRateCharge.CurrencyType.ToString() + Environment.NewLine +
+            OneRateCharge = "Currency: " + Charges.Charges.OneRateCharge?.CurrencyType.ToString() + Environment.NewLine +
                 Charges.OneRateBreakDown;
             DetailChargesOneRate = Charges.DetailChargesOneRate;
 
