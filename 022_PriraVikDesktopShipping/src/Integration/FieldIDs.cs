@@ -2828,7 +2828,7 @@ namespace PriraVik.Desktop.Shipping.Integration
         /// <summary>
         /// Control Id for DangerousGoodsSaveButton.
         /// </summary>
-        public const string DangerousGoodsSaveButton = "Shipping_DangerousGoodsAccessible_3AE533EC-B3B1-4874-AB24-2ED22D5AA0E7";
+        public const string DangerousGoodsSaveButton = "Shipping_DangerousGoodsSaveButton_3AE533EC-B3B1-4874-AB24-2ED22D5AA0E7";
 
         /// <summary>
         /// Control Id for DryIceWeight.
@@ -3008,12 +3008,12 @@ namespace PriraVik.Desktop.Shipping.Integration
         /// <summary>
         /// Control Id for HoldAtLocationCancelButton.
         /// </summary>
-        public const string HoldAtLocationCancelButton = "Shipping_HoldAtLocationSaveButton_77D7BB37-06AF-470E-B19";
+        public const string HoldAtLocationCancelButton = "Shipping_HoldAtLocationCancelButton_77D7BB37-06AF-470E-B19";
 
         /// <summary>
         /// Control Id for HoldAtLocationClearButton.
         /// </summary>
-        public const string HoldAtLocationClearButton = "Shipping_HoldAtLocationSaveButton_77D7BB37-06AF-470E-B19";
+        public const string HoldAtLocationClearButton = "Shipping_HoldAtLocationClearButton_77D7BB37-06AF-470E-B19";
 
         /// <summary>
         /// Control Id for HomeDeliveryAppointmentOptionType.
