@@ -950,8 +950,8 @@ namespace PriraVik.Desktop.Shipping.Integration
         public const string HoldAtLocationState = "Shipping_HoldAtLocationState";
         public const string HoldAtLocationLookupButton = "Shipping_HoldAtLocationLookupButton";
         public const string HoldAtLocationSaveButton = "Shipping_HoldAtLocationSaveButton";
-        public const string HoldAtLocationCancelButton = "Shipping_HoldAtLocationSaveButton";
-        public const string HoldAtLocationClearButton = "Shipping_HoldAtLocationSaveButton";
+        public const string HoldAtLocationCancelButton = "Shipping_HoldAtLocationCancelButton";
+        public const string HoldAtLocationClearButton = "Shipping_HoldAtLocationClearButton";
         #endregion
 
         #region HOME DELIVERY APPOINTMENT DIALOG FIELDS
