@@ -161,13 +161,12 @@ namespace PriraVik.Desktop.Shipping.Models
             }
             set
             {
-                // A null value does not disable COD: it turns COD on with an amount of 0 and blank
-                // remittance details, unlike the constructor, which leaves it off with a null
-                // amount.
+                // A null value disables COD: it turns COD off with a null amount and blank
+                // remittance details, like the constructor.
                 if (value == null)
                 {
-                    this.IsEnabled = true;
-                    this.Amount = new decimal?(0M);
+                    this.IsEnabled = false;
+                    this.Amount = null;
                     this.CollectionType = (PriraVik.BusinessObjects.Shipping.CODCollectionType)0;
                     this.FreightChargeType = (PriraVik.BusinessObjects.Shipping.CODAddFreightCharges)0;
                     this.ECOD = false;
