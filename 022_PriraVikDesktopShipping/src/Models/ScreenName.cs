@@ -24,10 +24,10 @@ namespace PriraVik.Desktop.Shipping.Models
         public const string IPD_CREATE = "IPDCreate";
         public const string HANDLING_CHARGES = "AdditionalHandlingCharges";
         /// <summary>
-        /// Shares its value with HANDLING_CHARGES, so a lookup by either name reaches the same
+        /// Has its own value, so a lookup by this name reaches the delete shipment
         /// screen.
         /// </summary>
-        public const string DELETE_SHIPMENT = "AdditionalHandlingCharges";
+        public const string DELETE_SHIPMENT = "DeleteShipment";
         public const string PREASSIGNED_TRACKING_NUMBER = "PreassignedTrackingNumber";
         public const string CLOSE = "Close";
         public const string TRACKING_NUMBERS = "TrackingNumbers";
