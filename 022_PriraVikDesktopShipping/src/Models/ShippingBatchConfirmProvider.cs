@@ -167,8 +167,8 @@ namespace PriraVik.Desktop.Shipping.Models
                                 if (wizard is IShippingIntegration)
                                 {
                                     integration = (IShippingIntegration)wizard;
+                                    IntegrationReady = true;
                                 }
-                                IntegrationReady = true;
                             }
                             catch (Exception)
                             {
@@ -335,7 +335,7 @@ namespace PriraVik.Desktop.Shipping.Models
             data = new ShipmentWriteBackInformation();
             // When the lookup succeeded, the saved record is returned even on failure. Otherwise
             // an empty record is returned.
-            if (results.Count > 0) data = results[0];
+            if (results != null && results.Count > 0) data = results[0];
             batchReply.OutputObjects = new List<object>();
             batchReply.OutputObjects.Add(new ConfirmComplete() { Reply = reply, Request = csr, SavedShipmentInformation = data });
             return batchReply;
