@@ -180,9 +180,8 @@ namespace PriraVik.Desktop.Shipping.Models
                                 if (w is IShippingIntegration)
                                 {
                                     integration = (IShippingIntegration)w;
+                                    hasWizard  = true;
                                 }
-
-                                hasWizard  = true;
                             }
                             catch (Exception)
                             {
@@ -222,10 +221,12 @@ namespace PriraVik.Desktop.Shipping.Models
                     if (!string.IsNullOrEmpty(deleteItem.SenderID))
                     {
                         SetSender(newsender, _Container);
+                        senderSet = true;
                     }
                     else if (!string.IsNullOrEmpty(deleteItem.AccountNumber))
                     {
                         SetSender(newsender, _Container);
+                        senderSet = true;
                     }
 
                     // The search defaults to tracking number. The switch below only changes the
@@ -287,6 +288,7 @@ namespace PriraVik.Desktop.Shipping.Models
                                 }), null);
 
                                 while (waitingForChange) Thread.Sleep(10);
+                                senderSet = true;
                             }
                         }
 
