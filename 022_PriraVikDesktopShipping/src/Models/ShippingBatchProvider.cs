@@ -228,11 +228,13 @@ namespace PriraVik.Desktop.Shipping.Models
             br.BatchJobID = information.UniqueJobID;
             if (information.RowIndex.HasValue) br.RowIndex = (int)information.RowIndex.Value;
 
+            bool sendchg = false;
+            Sender ci = null;
             try
             {
                 // The working copy of the current sender is reset for every row, because GetSender
                 // and the SmartPost hub default read CurrentSender and not the container.
-                Sender ci = information.Container.Resolve<ICurrentSender>().CurrentSender;
+                ci = information.Container.Resolve<ICurrentSender>().CurrentSender;
                 CurrentSender = ci.CloneObject();
 
                 if (information.InputObject is Returns)
@@ -249,7 +251,7 @@ namespace PriraVik.Desktop.Shipping.Models
 
                     // Records whether SetSender switched the selected sender. If it did, the
                     // original sender is selected again at the end of the row.
-                    bool sendchg = false;
+                    sendchg = false;
                     string senderr = "";
                     // if there is a defined sender update the current sender to the definition
                     if (ship.Sender != null)
@@ -886,7 +888,7 @@ namespace PriraVik.Desktop.Shipping.Models
                                 rt.SpecialServices.OutboundTrackingNumber = ret.TrackingNumber[0].Number;
                             }
                             // The return takes the outbound packages when it has fewer of its own.
-                            if (rt.Packages.Count < ship.Packages.Count) rt.Packages = ship.Packages;
+                            if (rt.Packages.Count < ship.Packages.Count) rt.Packages = new List<Package>(ship.Packages);
                             //Set return as inputobject
                             information.InputObject = rt;
                             IntegrationBatchReply returnh = ProcessReturn(information);
@@ -927,14 +929,6 @@ namespace PriraVik.Desktop.Shipping.Models
                     br.Message = ret.messages;
                     br.InputObject = ship;
 
-                    // The sender that was selected before this row is selected again by name, so
-                    // the next row starts from the same sender.
-                    if (sendchg)
-                    {
-                        SenderAddress sender = new SenderAddress();
-                        sender.ID = ci.Name;
-                        SetSender(sender, information.Container);
-                    }
                     //END - Process the shipment object
                     //--------------------------------------------------------------
 
@@ -952,6 +946,17 @@ namespace PriraVik.Desktop.Shipping.Models
                 br.BatchJobID = information.UniqueJobID;
                 br.InputObject = information.InputObject;
                 br.Message = "Error: " + ex.Message.ToString();
+            }
+            finally
+            {
+                // The sender that was selected before this row is selected again by name, so
+                // the next row starts from the same sender.
+                if (sendchg)
+                {
+                    SenderAddress sender = new SenderAddress();
+                    sender.ID = ci.Name;
+                    SetSender(sender, information.Container);
+                }
             }
             return br;
         }
@@ -1164,7 +1169,7 @@ namespace PriraVik.Desktop.Shipping.Models
                 service.WebServiceSettings = information.WebServiceSettings;
                 // Multi-package email returns on the web services engine are rejected rather than
                 // split.
-                if (ship.Packages.Count > 1 && service.ToString().Contains("WebServices"))
+                if (ship.Returns.Packages.Count > 1 && service.ToString().Contains("WebServices"))
                 {
                     br.Error = true;
                     br.Message = "The Batch LANNEVEL with EMail Returns is not supported.";
@@ -1537,6 +1542,8 @@ namespace PriraVik.Desktop.Shipping.Models
                         fullreply.Messages.Add(r.Messages[i]);
                     }
                 }
+                else
+                {
                 fullreply.PackageCount = fullreply.PackageCount + r.PackageCount;
                 fullreply.DIMWeight = fullreply.DIMWeight + r.DIMWeight;
                 fullreply.Packages.Add(r.Packages[0]);
@@ -1563,6 +1570,7 @@ namespace PriraVik.Desktop.Shipping.Models
                 fullreply.Charges.NetCharge.TotalSurcharge = fullreply.Charges.NetCharge.TotalSurcharge + r.Charges.NetCharge.TotalSurcharge;
                 fullreply.Charges.NetCharge.TotalCustomerHandlingCharge = fullreply.Charges.NetCharge.TotalCustomerHandlingCharge + r.Charges.NetCharge.TotalCustomerHandlingCharge;
                 fullreply.Charges.NetCharge.TotalDiscountAmount = fullreply.Charges.NetCharge.TotalDiscountAmount + r.Charges.NetCharge.TotalDiscountAmount;
+                }
             }
 
             return fullreply;
