@@ -279,8 +279,8 @@ namespace PriraVik.Desktop.Shipping.Models
             this.ExportLicenseNumber = c.ExportLicenseInfo.LicenseNumber;
 
             // Country is not set before this call in this constructor, so with no match and no
-            // "US" entry it stays null, and GetItem and GetDatabaseItem would then read Code from
-            // a null Country.
+            // "US" entry it stays null, and GetItem and GetDatabaseItem then write no country
+            // code.
             SetCountry( c.CountryOfManufacture, _Countries);
 
             PriraVik.BusinessObjects.Shipping.UnitOfMeasure uom = PriraVik.BusinessObjects.Shipping.UnitOfMeasure.NONE;
@@ -376,7 +376,7 @@ namespace PriraVik.Desktop.Shipping.Models
         {
             PriraVik.BusinessObjects.Shipping.Commodity s = new PriraVik.BusinessObjects.Shipping.Commodity();
 
-            s.CountryOfManufacture = Country.Code;
+            s.CountryOfManufacture = Country == null ? null : Country.Code;
 
             s.CustomsValue = new PriraVik.BusinessObjects.Shipping.Money();
             // CustomsValue holds the line total, not the unit value; the Money object is always
@@ -424,7 +424,7 @@ namespace PriraVik.Desktop.Shipping.Models
         {
             PriraVik.BusinessObjects.Commodity s = new PriraVik.BusinessObjects.Commodity();
 
-            s.CountryOfManufacture = Country.Code;
+            s.CountryOfManufacture = Country == null ? null : Country.Code;
 
             s.CustomsValue = new PriraVik.BusinessObjects.Money();            
             if(TotalValue.HasValue)
