@@ -20,9 +20,9 @@ namespace PriraVik.Desktop.Shipping.Models
             }
             set
             {
-                // Only the hub properties raise change notifications, so a bound view does not
-                // refresh when the endorsement changes.
+                // Raises a change notification so a bound view refreshes when the endorsement changes.
                 _EndorsementType = value;
+                OnPropertyChanged("EndorsementType");
             }
         }
 
