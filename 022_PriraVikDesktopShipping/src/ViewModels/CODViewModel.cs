@@ -319,6 +319,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             set
             {
                 _Country = value;
+                if (COD != null)
+                {
+                    if (value == null)
+                        COD.Country = "";
+                    else
+                        COD.Country = value.Code;
+                }
                 OnPropertyChanged("Country");
             }
         }
