@@ -326,6 +326,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 				// This handler runs after every outcome, including "Nothing to Delete" and a
 				// caught exception. It always minimizes the popup and asks shipment history to
 				// refresh.
+				if (!string.IsNullOrEmpty(Error))
+				{
+					Message a = new Message();
+					a.Title = "Delete Error";
+					a.MessageContents = Error;
+					_EventAggregator.GetEvent<DisplayMessageEvent>().Publish(a);
+				}
 				this.WindowState = PopupWindowState.Minimized;
 				_EventAggregator.GetEvent<SearchShipmentHistoryEvent>().Publish("done");
 			};
