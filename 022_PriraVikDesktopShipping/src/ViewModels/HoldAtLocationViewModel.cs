@@ -294,13 +294,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                 });
                                 b.RunWorkerCompleted += new RunWorkerCompletedEventHandler((s, args) =>
                                 {
-                                    // Back on the UI thread; an error reply shows a message and
-                                    // does not open the selection popup.
-                                    if (reply.Error)
+                                    // Back on the UI thread; a worker exception or an error reply
+                                    // shows a message and does not open the selection popup.
+                                    if (args.Error != null || reply.Error)
                                     {
                                         var m = new Client.Infrastructure.Message();
                                         m.Title = "Error";
-                                        m.MessageContents = "Error finding locations: " + reply.Message;
+                                        m.MessageContents = "Error finding locations: " + (args.Error != null ? args.Error.Message : reply.Message);
                                         _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(m);
                                     }
                                     else
