@@ -217,10 +217,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 			{
                 _Country = value;
                 OnPropertyChanged("Country");
-                // Setting Country to null throws on value.Code after the field is already stored
-                // and the change raised. The FirstOrDefault lookups in LoadIOR and the IOR setter
-                // can pass null when the saved country code is not in Countries.
-                LoadStateList(value.Code);
+                // The FirstOrDefault lookups in LoadIOR and the IOR setter can pass null when the
+                // saved country code is not in Countries; the state list is then left as it is.
+                if (value != null)
+                    LoadStateList(value.Code);
             }
 		}
         #endregion
@@ -525,8 +525,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
 
         /// <summary>
-        /// Builds a new record from the screen fields on every read. If a step throws, for example
-        /// when Country is null, the record is returned with only the fields set before the
+        /// Builds a new record from the screen fields on every read. A null Country is sent as "".
+        /// If a step throws, the record is returned with only the fields set before the
         /// failure.
         /// </summary>
         public PriraVik.BusinessObjects.Shipping.ImporterOfRecord  IOR
@@ -549,7 +549,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     x.City = City;
                     x.CompanyName = Company;
 	                x.ContactName = Contact;
-	                x.Country = Country.Code;
+	                x.Country = Country != null ? Country.Code : "";
 	                x.Zip = PostalCode;
                     // A picked state wins only while the list is in use; otherwise the typed
                     // StateCode is sent. Picking "Select" sends "".
