@@ -124,6 +124,8 @@ namespace PriraVik.Desktop.Shipping.ViewModels
             }
         }
 
+        string _LoadJobGUID;
+
         private List<IPD> _Shipments;
 
         public List<IPD> Shipments
@@ -179,6 +181,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 }
 
                 string JobGUID = Guid.NewGuid().ToString();
+                _LoadJobGUID = JobGUID;
                 StatusCancel cancelData = new StatusCancel()
                 {
                     JobGUID = JobGUID
@@ -193,7 +196,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
                     // The worker assigns a new list to this captured variable, which the
                     // completion handler then reads. If the provider throws, the empty list made
-                    // here is what gets shown.
+                    // here is shown and the error is reported.
                     List<IPD> items = new List<IPD>();
 
                     bgWorker.DoWork += (sitem, args) =>
@@ -204,6 +207,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     };
                     // RunWorkerCompleted is raised on the thread that started the worker, so
@@ -211,7 +215,15 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     // StatusDialogCanceled publish carries the JobGUID created for this load.
                     bgWorker.RunWorkerCompleted += (sitem, args) =>
                     {
-                        Shipments = items;
+                        if (JobGUID == _LoadJobGUID)
+                        {
+                            if (args.Error != null)
+                            {
+                                Message errorMsg = new Message() { Title = "Error", MessageContents = args.Error.Message };
+                                _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(errorMsg);
+                            }
+                            Shipments = items;
+                        }
                         _eventaggregator.GetEvent<ApplicationWaitCompleted>().Publish("Opening Shipment");
                         _eventaggregator.GetEvent<StatusDialogCanceled>().Publish(cancelData);
                     };
@@ -472,7 +484,17 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                             };
                             bgWorker.RunWorkerCompleted += (sitem, args) =>
                             {
-                                if (reply.Error)
+                                _eventaggregator.GetEvent<ApplicationWaitCompleted>().Publish("Deleting Shipment");
+                                if (args.Error != null)
+                                {
+                                    Message errorResult = new Message()
+                                    {
+                                        Title = "Error deleting DirectDistribution shipment",
+                                        MessageContents = args.Error.Message
+                                    };
+                                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(errorResult);
+                                }
+                                else if (reply.Error)
                                 {
                                     String errs = "";
                                     foreach (PriraVik.BusinessObjects.Shipping.Message m in reply.Messages)
