@@ -39,11 +39,8 @@ namespace PriraVik.BusinessObjects.Pickup
         [FSMSEnumValue("CTN"),
         Description("Carton")]
         CTN,
-        /// <summary>
-        /// Case has no FSMSEnumValue, unlike every other kind here, so any lookup of the wire code
-        /// finds nothing for it.
-        /// </summary>
-        [Description("Case")]
+        [FSMSEnumValue("CAS"),
+        Description("Case")]
         CAS,
         [FSMSEnumValue("CHS"),
         Description("Chest")]
