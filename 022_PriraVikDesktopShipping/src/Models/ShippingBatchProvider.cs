@@ -1246,7 +1246,7 @@ namespace PriraVik.Desktop.Shipping.Models
                 ship.Returns.ReturnTags.IsEnabled = true;
                 
                 service.WebServiceSettings = information.WebServiceSettings;
-                if (ship.Packages.Count > 1 && service.ToString().Contains("WebServices"))
+                if (ship.Returns.Packages.Count > 1 && service.ToString().Contains("WebServices"))
                 {
                     br.Error = true;
                     br.Message = "The Batch LANNEVEL with Return Tags is not supported.";
