@@ -118,6 +118,7 @@ namespace PriraVik.Desktop.Shipping.Models
             Shipment interationShipment = new Shipment();
             bool IntegrationReady = false;
             bool ChangeSender = false;
+            Sender sender = null;
             string trackingNumber = "";
             bool needShipmentCreated = false;
             ConfirmShipment csr = new ConfirmShipment();
@@ -194,7 +195,7 @@ namespace PriraVik.Desktop.Shipping.Models
                     boshipment = (BatchConfirmItem)information.InputObject;
                     trackingNumber = boshipment.TrackingNumber;
 
-                    Sender sender = information.Container.Resolve<ICurrentSender>().CurrentSender;
+                    sender = information.Container.Resolve<ICurrentSender>().CurrentSender;
                     ShipmentSearchCriteria SearchCriteria = new ShipmentSearchCriteria();
                     SearchCriteria.searchField = PriraVik.BusinessObjects.Shipping.SearchType.TrackingNumber;
                     SearchCriteria.searchType = SearchQualifier.Equals;
@@ -254,6 +255,7 @@ namespace PriraVik.Desktop.Shipping.Models
 
                                 }));
                                 while (waitingForChange) Thread.Sleep(10);
+                                ChangeSender = true;
                             }
                         }
 
@@ -300,6 +302,7 @@ namespace PriraVik.Desktop.Shipping.Models
                     }
                     if (ChangeSender)
                     {
+                        ChangeSender = false;
                         SenderAddress address = new SenderAddress();
                         address.ID = sender.Name;
                         SetSender(address, information.Container);
@@ -330,7 +333,13 @@ namespace PriraVik.Desktop.Shipping.Models
                 batchReply.BatchJobID = information.UniqueJobID;
                 batchReply.InputObject = information.InputObject;
                 batchReply.Message = "Error: " + ex.Message.ToString();
-
+                // A row that fails after switching the sender selects the original sender again.
+                if (ChangeSender)
+                {
+                    SenderAddress address = new SenderAddress();
+                    address.ID = sender.Name;
+                    SetSender(address, information.Container);
+                }
             }
             data = new ShipmentWriteBackInformation();
             // When the lookup succeeded, the saved record is returned even on failure. Otherwise
