@@ -124,6 +124,7 @@ namespace PriraVik.Desktop.Shipping.Models
             DeleteShipment                         ds         = new DeleteShipment();
             bool                                   hasWizard  = false;
             bool                                   senderSet  = false;
+            Sender                                 originalSender = null;
             String                                 identifier = "";
             bool                                   isVoid     = false;
 
@@ -211,7 +212,7 @@ namespace PriraVik.Desktop.Shipping.Models
                     deleteItem                 = (BatchDeleteItem)information.InputObject;
                     identifier                 = deleteItem.Identifier;
 
-                    Sender originalSender      = information.Container.Resolve<ICurrentSender>().CurrentSender;
+                    originalSender             = information.Container.Resolve<ICurrentSender>().CurrentSender;
                     SenderAddress newsender    = new SenderAddress();
                     newsender.AccountNumber    = deleteItem.AccountNumber;
                     newsender.ID               = deleteItem.SenderID;
@@ -380,6 +381,7 @@ namespace PriraVik.Desktop.Shipping.Models
 
                     if (senderSet)
                     {
+                        senderSet            = false;
                         SenderAddress sa     = new SenderAddress();
                         sa.ID                = originalSender.Name;
                         SetSender(sa, information.Container);
@@ -427,6 +429,14 @@ namespace PriraVik.Desktop.Shipping.Models
                 reply_batch.BatchJobID            = information.UniqueJobID;
                 reply_batch.InputObject           = information.InputObject;
                 reply_batch.Message               = "Error: " + t.Message.ToString();
+
+                // A row that fails after switching the sender selects the original sender again.
+                if (senderSet)
+                {
+                    SenderAddress sa     = new SenderAddress();
+                    sa.ID                = originalSender.Name;
+                    SetSender(sa, information.Container);
+                }
             }
 
             // Each matched record gets its own reply entry, but all entries share the one delete
