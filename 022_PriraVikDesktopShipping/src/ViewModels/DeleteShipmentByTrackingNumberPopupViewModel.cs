@@ -29,7 +29,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 			IUnityContainer container,
 			ILogger logger,
 			IUserSecurityPermissions securityRegistry)
-			: base(view, container, "Delete Package", "Shipping", "AdditionalHandlingCharges", PopupWindowState.Minimized)
+			: base(view, container, "Delete Package", "Shipping", "DeleteShipment", PopupWindowState.Minimized)
 		{
 			ID = "";
 			Title = "";
