@@ -1486,12 +1486,10 @@ namespace PELVAVIO.NewInstall.GUI.ViewModels
 
         private void CleanFolder(string folder)
         {
-            if (File.Exists(folder))
+            if (!Directory.Exists(folder))
             {
-                // A path that is an existing file recurses with the same argument and never
-                // returns, so it ends in a stack overflow. Only pass directory paths. A missing
-                // directory makes Directory.GetFiles throw, and nothing here catches it.
-                CleanFolder(folder);
+                // A file path or a missing directory has nothing to clean.
+                return;
             }
             else
             {
