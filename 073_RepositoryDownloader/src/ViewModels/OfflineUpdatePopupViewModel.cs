@@ -196,9 +196,9 @@ namespace RepositoryDownloader.ViewModels
 
         private void CleanFolder(string folder)
         {
-            if (File.Exists(folder))
+            if (!Directory.Exists(folder))
             {
-                CleanFolder(folder);
+                return;
             }
             string[] files = Directory.GetFiles(folder);
             foreach (var file in files)
