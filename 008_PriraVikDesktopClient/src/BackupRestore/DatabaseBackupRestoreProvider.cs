@@ -116,18 +116,23 @@ namespace PriraVik.Desktop.Client.BackupRestore
         UpdateStatus("Stopping database...", info.JobID);
 
         // The LocalDB file is held open while the shared instance runs, so it is stopped before
-        // copying and restarted afterwards; if File.Copy throws, the instance is left stopped.
+        // copying and restarted afterwards, even if File.Copy throws.
         if (IsLocalDB)
           Database.StopLocalDBServer();
 
 
-        //Copy database to temp folder
-        File.Copy(dbFilePath, SettingFilePath + fileName);
-        msg.Append("Copied database file.\n");
-        //Start database shared instance
-
-        if (IsLocalDB)
-          Database.StartLocalDBServer();
+        try
+        {
+          //Copy database to temp folder
+          File.Copy(dbFilePath, SettingFilePath + fileName);
+          msg.Append("Copied database file.\n");
+        }
+        finally
+        {
+          //Start database shared instance
+          if (IsLocalDB)
+            Database.StartLocalDBServer();
+        }
 
         UpdateStatus("Starting database...", info.JobID);
         //Set database location as relative to settings file
