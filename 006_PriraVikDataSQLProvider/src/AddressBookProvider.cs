@@ -33,7 +33,7 @@ namespace PriraVik.Data.SQLProvider
 		private int _EncryptLength = 15;
 		/// <summary>
 		/// While true, FireDatabaseEvent and the added-address broadcast in Insert are skipped.
-		/// Only Import sets it, and nothing shown sets it back to false.
+		/// Only Import sets it, and only while its insert runs.
 		/// </summary>
 		private bool _Importing = false;
 
@@ -952,7 +952,14 @@ namespace PriraVik.Data.SQLProvider
 					AddressBookItem i = (AddressBookItem)a;
 					IAddressBookProvider dp = (IAddressBookProvider)this;
 					this._Importing = true;
-					dp.Insert(i, user, group);
+					try
+					{
+						dp.Insert(i, user, group);
+					}
+					finally
+					{
+						this._Importing = false;
+					}
 				}
 				else
 				{
