@@ -543,7 +543,14 @@ namespace PriraVik.Data.SQLProvider
             {
                 PriraVik.BusinessObjects.Commodity aa = (PriraVik.BusinessObjects.Commodity)a;
                 _Import = true;
-                Insert(aa, user, group);
+                try
+                {
+                    Insert(aa, user, group);
+                }
+                finally
+                {
+                    _Import = false;
+                }
             }
             else
             {
