@@ -500,29 +500,36 @@ namespace PriraVik.Data.SQLProvider
         public void Import(object a, int? user, int? group)
         {
 
-            // The import flag is set and never cleared here, so once Import runs, database events
-            // stay suppressed for the lifetime of this provider.
+            // The import flag is set for this call only and cleared in finally, so later
+            // database events from this provider are still published.
             _Import = true;
-            if (a == null)
-                throw new Exception("cannot null object into the data store");
-            // BoxItem is tested before DimensionItem, so an object that is both goes through the
-            // IBoxProvider Insert.
-            if (a is BoxItem)
+            try
             {
+                if (a == null)
+                    throw new Exception("cannot null object into the data store");
+                // BoxItem is tested before DimensionItem, so an object that is both goes through the
+                // IBoxProvider Insert.
+                if (a is BoxItem)
+                {
 
-                BoxItem item = (BoxItem)a;
-                ((IBoxProvider)this).Insert(item, user, group);
-            }
-            else if (a is DimensionItem)
-            {
-                DimensionItem item = (DimensionItem)a;
-                this.Insert(item, user, group);
-            }
-            else
-            {
-                LogItem("cannot import " + a.GetType().ToString() + " into a data store made for PriraVik.BusinessObjects.DimensionItem", Priority.High, TraceEventType.Error, 2);
-                throw new Exception("cannot import " + a.GetType().ToString() + " into a data store made for PriraVik.BusinessObjects.DimensionItem");
+                    BoxItem item = (BoxItem)a;
+                    ((IBoxProvider)this).Insert(item, user, group);
+                }
+                else if (a is DimensionItem)
+                {
+                    DimensionItem item = (DimensionItem)a;
+                    this.Insert(item, user, group);
+                }
+                else
+                {
+                    LogItem("cannot import " + a.GetType().ToString() + " into a data store made for PriraVik.BusinessObjects.DimensionItem", Priority.High, TraceEventType.Error, 2);
+                    throw new Exception("cannot import " + a.GetType().ToString() + " into a data store made for PriraVik.BusinessObjects.DimensionItem");
 
+                }
+            }
+            finally
+            {
+                _Import = false;
             }
         }
         #endregion
