@@ -85,8 +85,7 @@ namespace PriraVik.Data.SQLProvider
             try
             {
                 if (_eventaggregator == null) return;
-                // Once Import has set the flag it stays set for this instance, so later inserts,
-                // updates and deletes publish nothing either.
+                // Import sets the flag only while its insert runs.
                 if (_Import) return;
                 var eve = new DatabaseUpdatePayload();
                 eve.Action = action;
@@ -571,10 +570,17 @@ namespace PriraVik.Data.SQLProvider
             if (a is PriraVik.BusinessObjects.FSMSServer)
             {
                 PriraVik.BusinessObjects.FSMSServer t = (PriraVik.BusinessObjects.FSMSServer)a;
-                // Set before inserting and never reset, so this instance stops raising change
-                // events from here on.
+                // Set before inserting and reset afterwards, so only this insert raises no change
+                // event.
                 _Import = true;
-                Insert(t, user, group);
+                try
+                {
+                    Insert(t, user, group);
+                }
+                finally
+                {
+                    _Import = false;
+                }
             }
             else
             {
