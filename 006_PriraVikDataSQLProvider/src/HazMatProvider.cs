@@ -303,7 +303,14 @@ namespace PriraVik.Data.SQLProvider
             if (a is HazardousItem)
             {
                 _Import = true;
-                Insert((HazardousItem)a, user, group);
+                try
+                {
+                    Insert((HazardousItem)a, user, group);
+                }
+                finally
+                {
+                    _Import = false;
+                }
             }
             else
             {
