@@ -26,8 +26,7 @@ namespace PriraVik.Data.SQLProvider
         string _provider;
         ILogger _logger = null;
         /// <summary>
-        /// Once set by Import this flag is never cleared, so every later insert, update and delete
-        /// on this instance raises no change event.
+        /// Set by Import only while its insert runs, so that insert raises no change event.
         /// </summary>
         bool _Import = false;
         IEventAggregator _eventaggregator;
@@ -530,10 +529,17 @@ namespace PriraVik.Data.SQLProvider
             if(a is PriraVik.BusinessObjects.ReferenceItem)
             {
                 PriraVik.BusinessObjects.ReferenceItem obj = (PriraVik.BusinessObjects.ReferenceItem)a;
-                // Setting the flag here silences change events for this and all later calls on
-                // this provider instance.
+                // Setting the flag here silences change events for this call only; it is cleared
+                // afterwards.
                 _Import = true;
-                Insert(obj, user, group);
+                try
+                {
+                    Insert(obj, user, group);
+                }
+                finally
+                {
+                    _Import = false;
+                }
             }
             else
             {
