@@ -837,10 +837,17 @@ namespace PriraVik.Data.SQLProvider
             if (a is WebServicesUserCredentials)
             {
                 WebServicesUserCredentials b = (WebServicesUserCredentials)a;
-                // This switches off change notifications for this provider instance. Nothing here
-                // switches them back on.
+                // This switches off change notifications for this insert; they are switched back
+                // on afterwards.
                 _Import = true;
-                this.Insert(b, user, group);
+                try
+                {
+                    this.Insert(b, user, group);
+                }
+                finally
+                {
+                    _Import = false;
+                }
             }
             else
             {
