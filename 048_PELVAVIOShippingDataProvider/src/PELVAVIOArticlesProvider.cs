@@ -718,7 +718,14 @@ namespace PELVAVIO.Shipping.DataProvider
                 PELVAVIO.Shipping.BusinessObjects.PELVAVIOArticle p = (PELVAVIO.Shipping.BusinessObjects.PELVAVIOArticle)o;
                 // Suppresses the DatabaseUpdateEvent that Insert would otherwise publish.
                 _Importing = true;
-                Insert(p, user, group);
+                try
+                {
+                    Insert(p, user, group);
+                }
+                finally
+                {
+                    _Importing = false;
+                }
             }
             else
             {
