@@ -129,13 +129,15 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// Same pattern as the group seed: fixed "CHANGE_ME" password, then group membership.
+        /// Same pattern as the group seed: random initial password, then group membership.
         /// </summary>
         private void AddUserToGroup(ISecurityProvider s, string userName, string fullName, int group)
         {
             int user;
             System.Security.SecureString pass = new System.Security.SecureString();
-            foreach (char ch in "CHANGE_ME") { pass.AppendChar(ch); };
+            byte[] bytes = new byte[24];
+            using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create()) { rng.GetBytes(bytes); }
+            foreach (char ch in Convert.ToBase64String(bytes)) { pass.AppendChar(ch); };
             user = s.User_Add(userName, pass, fullName);
             s.UserGroup_Add(user, group);
         }
