@@ -50,14 +50,17 @@ namespace PriraVik.Desktop.Rating.AsyncOperations
         /// </summary>
         public async Task RebindAddressBook(string s)
         {
+            TaskCompletionSource<bool> completion = new TaskCompletionSource<bool>();
             await Task.Factory.StartNew(() =>
             {
                 IDispatcher _dispatcher = _Container.Resolve<IDispatcher>();
                 // The collections are rebuilt on the dispatcher thread because bound
                 // ObservableCollections must be changed on the UI thread. BeginInvoke does not
-                // wait, so the returned task can finish before the rebuild does.
+                // wait, so the method waits on a completion signal until the rebuild is done.
                 _dispatcher.BeginInvoke(() =>
                 {
+                    try
+                    {
                     ISharedAddressBook service = _Container.Resolve<ISharedAddressBook>();
                     if (service != null)
                     {
@@ -84,8 +87,16 @@ namespace PriraVik.Desktop.Rating.AsyncOperations
                         }
                         catch (Exception ex) { ex.Message.ToString(); }
                     }
+                    }
+                    catch (Exception ex)
+                    {
+                        completion.TrySetException(ex);
+                        return;
+                    }
+                    completion.TrySetResult(true);
                 });
             });
+            await completion.Task;
         }
 
 
