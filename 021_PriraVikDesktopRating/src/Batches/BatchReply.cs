@@ -413,9 +413,9 @@ namespace PriraVik.Desktop.Rating.Batches
                 if (service.ToString().ToUpper().Contains("FREIGHT"))
                 {
                     // A freight guarantee surcharge above zero on any of the list, multi-weight or
-                    // net charges marks the date as guaranteed. All three charge objects must be
-                    // present, because each is read without a null check.
-                    if (r.Charges.ListCharge.Surcharge_FREIGHT_GUARANTEE > 0 || r.Charges.MultiWeightCharge.Surcharge_FREIGHT_GUARANTEE > 0 || r.Charges.NetCharge.Surcharge_FREIGHT_GUARANTEE > 0)
+                    // net charges marks the date as guaranteed. The list and net charge objects
+                    // must be present; a missing multi-weight charge counts as no surcharge.
+                    if (r.Charges.ListCharge.Surcharge_FREIGHT_GUARANTEE > 0 || (r.Charges.MultiWeightCharge != null && r.Charges.MultiWeightCharge.Surcharge_FREIGHT_GUARANTEE > 0) || r.Charges.NetCharge.Surcharge_FREIGHT_GUARANTEE > 0)
                     {
                         // The date is written with the "ddd MM.dd.yyyy" format, for example "Fri
                         // 03.15.2024", followed by the published time.
