@@ -339,7 +339,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                     // A positive freight-guarantee surcharge in any one of the three charge sets
                     // is enough to mark the delivery as guaranteed.
                     if (r.Charges.ListCharge.Surcharge_FREIGHT_GUARANTEE > 0 ||
-                        r.Charges.MultiWeightCharge.Surcharge_FREIGHT_GUARANTEE > 0 ||
+                        (r.Charges.MultiWeightCharge != null && r.Charges.MultiWeightCharge.Surcharge_FREIGHT_GUARANTEE > 0) ||
                         r.Charges.NetCharge.Surcharge_FREIGHT_GUARANTEE > 0)
                     {
                         // The date is formatted as the abbreviated weekday followed by
