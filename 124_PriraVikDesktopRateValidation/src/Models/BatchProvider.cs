@@ -773,9 +773,9 @@ namespace PriraVik.Desktop.RateValidation.Models
 
 			if (input.Packages.Count > 0 && input.LTLFreight.LTLLineItems.Count > 0)
 			{
-				// Packages and LTL line items are paired by index, so Packages[i] must exist for
-				// every line item that has a dimension string.
-				for (int i = 0; i < input.LTLFreight.LTLLineItems.Count; i++)
+				// Packages and LTL line items are paired by index, and line items beyond the last
+				// package are left unmatched.
+				for (int i = 0; i < input.LTLFreight.LTLLineItems.Count && i < input.Packages.Count; i++)
 				{
 					if (!string.IsNullOrWhiteSpace(input.LTLFreight.LTLLineItems[i].Dimensions.DimensionString))
 					{
