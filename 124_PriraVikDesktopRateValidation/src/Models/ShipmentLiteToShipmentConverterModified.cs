@@ -171,9 +171,9 @@ namespace PriraVik.Desktop.RateValidation.Models
                     if (isFSMSRate)
                     {
                         SmartPostServiceTypes serviceType = SmartPostServiceTypes.NONE;
-                        if (s.Packages != null && s.Packages.Count > 0)
+                        if (lite.Packages != null && lite.Packages.Count > 0)
                         {
-                            serviceType = ConvertSmartPostServiceToFSMS(lite.ServiceType, s.Packages[0].Weight);
+                            serviceType = ConvertSmartPostServiceToFSMS(lite.ServiceType, lite.Packages[0].Weight);
                         }
                         s.SmartPost.IsEnabled = true;
                         s.SmartPost.ServiceType = serviceType;
