@@ -67,9 +67,8 @@ namespace PELVAVIO.NewInstall.GUI
                          SettingsImplementationLevel.System, typeof(System.String),
                          null, false, false);
 
-            // This item reuses Key_YourName, the key of the item above, so two settings share one
-            // key.
-            base.AddItem(Key_YourName, "Your Key 2 Selection", ModuleName,
+            // This item uses Key_YourName2, so it and the item above have separate keys.
+            base.AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName,
                          false, "Item 1", "",
                          SettingsImplementationLevel.System, typeof(string[]),
                          list, false, false);
