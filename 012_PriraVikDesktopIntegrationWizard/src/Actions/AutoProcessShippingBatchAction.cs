@@ -103,10 +103,10 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
         {
             if (st == null || st.GetType() != SettingType) return;
 
-            _uniqueId = "AutoBatchProcess_" + DateTime.Now.ToString("yyyy_MM_dd");
-
             IBatchShippingAutoProcessFlag flag = _Container.Resolve<IBatchShippingAutoProcessFlag>();
             if (flag.ProcessingShipments) return;
+
+            _uniqueId = "AutoBatchProcess_" + DateTime.Now.ToString("yyyy_MM_dd");
 
             CheckShippingOpen();
             while (_CheckingShippingStatus) System.Threading.Thread.Sleep(50);
