@@ -244,9 +244,6 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.Actions
             if (st == null)
                 return;
                 
-            // The ID depends only on the date, so every run on the same day shares one job ID.
-            _uniqueId = "PELVAVIO_AutoBatchProcess_" + DateTime.Now.ToString("yyyy_MM_dd");
-
             IBatchShippingAutoProcessFlag f = _Container.Resolve<IBatchShippingAutoProcessFlag>();
 
             // A batch is still running, so this trigger is dropped rather than queued.
@@ -256,6 +253,9 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.Actions
                 //simple do nothing
                 return;
             }
+
+            // The ID depends only on the date, so every run on the same day shares one job ID.
+            _uniqueId = "PELVAVIO_AutoBatchProcess_" + DateTime.Now.ToString("yyyy_MM_dd");
         
             CheckShippingOpen();
             // CheckShippingOpen already waits, so this loop normally exits straight away.
@@ -336,7 +336,8 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.Actions
 
                     }
 
-
+                    if (fileName == "")
+                        return;
                 }
                 else
                 {
@@ -359,7 +360,6 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.Actions
                 }
 
 
-                // If moveFile failed, fileName is "" and the batch is still started with it.
                 setProcessingID(_uniqueId);
 
                 var args = new BatchRunEventArgs();
