@@ -160,15 +160,14 @@ namespace PriraVik.Desktop.AddressVerification.Batch.Actions
         {
             if (st == null) return;
 
-            // One id per calendar day: every run on the same day shares
-            // "AutoBatchProcess_yyyy_MM_dd".
-            _uniqueId = "AutoBatchProcess_" + DateTime.Now.ToString("yyyy_MM_dd");
-
             var flag = _Container.Resolve<IBatchProcessingFlag>();
             // Skips while an earlier batch still holds the flag; it is set below and cleared by
             // Complete.
             if (flag.ProcessingAddresses) return;
 
+            // One id per calendar day: every run on the same day shares
+            // "AutoBatchProcess_yyyy_MM_dd".
+            _uniqueId = "AutoBatchProcess_" + DateTime.Now.ToString("yyyy_MM_dd");
 
             // Must not be called on the UI thread: the wait that follows spins until the
             // dispatcher clears _CheckingTrackingStatus.
@@ -252,6 +251,8 @@ namespace PriraVik.Desktop.AddressVerification.Batch.Actions
                         }
                     }
 
+                    if (file == "")
+                        return;
                 }
 
                 else
