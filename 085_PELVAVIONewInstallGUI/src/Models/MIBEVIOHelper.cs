@@ -6,10 +6,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
     static class MIBEVIOHelper
     {
         static string MIBEVIOPathName = "\\PriraVik Customer Tools\\";
-        /// <summary>
-        /// The trailing backslash becomes part of the file name checked by File.Exists.
-        /// </summary>
-        static string NonDefaultName = "MIBEVIONonDefaultDBLocation.cfg\\";
+        static string NonDefaultName = "MIBEVIONonDefaultDBLocation.cfg";
 
         static string SettingsFileName = "settings.xml";
         static string AccountsFileName = "meters.xml";

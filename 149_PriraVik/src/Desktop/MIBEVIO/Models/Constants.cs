@@ -6,7 +6,7 @@ namespace PriraVik.Desktop.MIBEVIO.Models
     public class Constants
     {
         static public string MIBEVIOPathName = "\\PriraVik Customer Tools\\";
-        static public string NonDefaultName= "MIBEVIONonDefaultDBLocation.cfg\\";
+        static public string NonDefaultName= "MIBEVIONonDefaultDBLocation.cfg";
         static public string SettingsFileName = "settings.xml";
         static public string AccountsFileName = "meters.xml";
         static public string LTLAccountsFileName = "ltlaccounts.xml";
