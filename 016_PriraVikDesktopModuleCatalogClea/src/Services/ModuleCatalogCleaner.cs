@@ -331,7 +331,7 @@ namespace PriraVik.Desktop.ModuleCatalogCleaner.Services
         }
 
         /// <summary>
-        /// activeVersion plays no part in choosing what is removed.
+        /// Past the newest toKeep versions, the active version is kept as well.
         /// </summary>
         public void CleanShells(int toKeep)
         {
@@ -366,6 +366,7 @@ namespace PriraVik.Desktop.ModuleCatalogCleaner.Services
                     for (int i = toKeep; i < versionsToRemove.Count(); i++)
                     {
                         var item = versionsToRemove[i];
+                        if (Convert.ToString(item.ShellVersion) == Convert.ToString(activeVersion)) continue;
                         Log("Cleaning up shell  version `" + (item.ShellVersion).ToString() + "`");
                         TryDelete(item.ShellCompressedFile);
                     }
