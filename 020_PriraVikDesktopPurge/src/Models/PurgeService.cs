@@ -202,9 +202,9 @@ namespace PriraVik.Desktop.Purge.Models
             DateTime purgeShippingBeforeDate = DateTime.Now.Date.AddDays(-PurgeSettings.ShippingPurgeInterval);
             DateTime purgePELVAVIOShippingBeforeDate = DateTime.Now.Date.AddDays(-PurgeSettings.PELVAVIOShippingPurgeInterval);            
 
-            // Fixed 14 days: run on the 20th, pickups inserted on or before midnight of the 6th
-            // are deleted.
-            DateTime purgePickupsBeforeDate = DateTime.Now.Date.AddDays(-14).Date; //pickups greater than 14 days old
+            // Run on the 20th with PickupsPurgeInterval 14, pickups inserted on or before midnight
+            // of the 6th are deleted.
+            DateTime purgePickupsBeforeDate = DateTime.Now.Date.AddDays(-PurgeSettings.PickupsPurgeInterval);
 
             worker.DoWork += (s, args) =>
             {
