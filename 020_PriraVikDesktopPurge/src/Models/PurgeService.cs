@@ -224,8 +224,8 @@ namespace PriraVik.Desktop.Purge.Models
                     {
                         // The cutoff is written as a month-first literal: month, day, four-digit
                         // year, then 00:00:00.
-                        string sql = "DELETE from OpenShipmentItems WHERE ShipDate <= '" + purgeShippingBeforeDate.ToString("MM/dd/yyyy HH:mm:ss") + "'";                        
-                        string sql2 = "DELETE from ShipmentItems WHERE ShipDate <= '" + purgeShippingBeforeDate.ToString("MM/dd/yyyy HH:mm:ss") + "'";
+                        string sql = "DELETE from OpenShipmentItems WHERE ShipDate <= '" + purgeShippingBeforeDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "'";                        
+                        string sql2 = "DELETE from ShipmentItems WHERE ShipDate <= '" + purgeShippingBeforeDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "'";
 
                         _Logger.Log("Purging OpenShipmentItems table. " + Environment.NewLine +  "Query: " + sql,
                               "Database Purge",
@@ -272,7 +272,7 @@ namespace PriraVik.Desktop.Purge.Models
                     try
                     {
                         // The PELVAVIO cutoff defaults to 90 days before today.
-                        string qry = "DELETE from PELVAVIOShipmentItems WHERE ShipDate <= '" + purgePELVAVIOShippingBeforeDate.ToString("MM/dd/yyyy HH:mm:ss") + "'";
+                        string qry = "DELETE from PELVAVIOShipmentItems WHERE ShipDate <= '" + purgePELVAVIOShippingBeforeDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "'";
 
                         _Logger.Log("Purging PELVAVIOShipmentItems table. " + Environment.NewLine + "Query: " + qry,
                              "Database Purge",
