@@ -91,9 +91,9 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Views
             FrameworkElement fe = (FrameworkElement)sender;
             if (fe.IsVisible)
             {
-                // Null here makes the unbox throw; the handler is removed only after a focus
+                // A null value counts as false; the handler is removed only after a focus
                 // attempt is made, so it keeps firing on every visibility change until then.
-                if ((bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+                if ((bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
                 {
                     fe.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(fe_IsVisibleChanged);
                     fe.Focus();

@@ -59,8 +59,7 @@ namespace PriraVik.Desktop.NewInstallWizard.Views
         private static void fe_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             FrameworkElement fe = (FrameworkElement)sender;
-            // The cast throws if the property was reset to null while the element was hidden.
-            if (fe.IsVisible && (bool)fe.GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (bool?)fe.GetValue(IsFocusedProperty) == true)
             {
                 // Unsubscribes only after focusing once while the property is true, so later
                 // visibility changes do not steal focus.
