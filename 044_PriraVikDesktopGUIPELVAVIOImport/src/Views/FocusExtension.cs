@@ -84,7 +84,7 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.Views
             FrameworkElement fe = (FrameworkElement)sender;
             // The handler detaches itself only after it has focused the element. While IsFocused
             // stays false it keeps listening.
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
                 fe.Focus();

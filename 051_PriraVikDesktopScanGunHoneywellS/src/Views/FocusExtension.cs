@@ -89,7 +89,7 @@ namespace PriraVik.Desktop.ScanGun.Honeywell.SF61.Views
             //if element is visible then focus
             if (fe.IsVisible)
             {
-                if ((bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+                if ((bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
                 {
                     fe.IsVisibleChanged -= fe_IsVisibleChanged;
                     fe.Focus();

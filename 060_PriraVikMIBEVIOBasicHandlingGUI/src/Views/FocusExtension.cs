@@ -83,7 +83,7 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.Views
         {
             FrameworkElement fe = (FrameworkElement)sender;
             // The handler stays attached until the element is both visible and flagged for focus.
-            if (fe.IsVisible == true && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible == true && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(fe_IsVisibleChanged);
                 fe.Focus();

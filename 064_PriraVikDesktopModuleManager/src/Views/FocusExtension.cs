@@ -55,7 +55,7 @@ namespace PriraVik.Desktop.ModuleManager.Views
             FrameworkElement element = (FrameworkElement)sender;
             // The handler unsubscribes only after it has applied the focus, so repeated visibility
             // changes while the property is false keep it attached.
-            if (element.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (element.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 element.IsVisibleChanged -= fe_IsVisibleChanged;
                 element.Focus();

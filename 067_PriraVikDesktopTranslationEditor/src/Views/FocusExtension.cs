@@ -90,7 +90,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.Views
             FrameworkElement fe = (FrameworkElement)sender;
             // The hook stays attached until the element is visible with IsFocused true, so it runs
             // on each visibility change until then.
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 // Remove the eventhandler..
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;

@@ -107,7 +107,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.Views
         {
             var element = (FrameworkElement)sender;
             // The handler unsubscribes once it gives focus, so it runs once per wait.
-            if (element.IsVisible && (bool) ((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (element.IsVisible && (bool?) ((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 element.IsVisibleChanged -= fe_IsVisibleChanged;
                 element.Focus();

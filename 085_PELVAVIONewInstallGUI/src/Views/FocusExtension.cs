@@ -83,7 +83,7 @@ namespace PELVAVIO.NewInstall.GUI.Views
             {
                 // The handler detaches itself only after focusing, so it keeps waiting while the
                 // property is false.
-                if ((bool)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
+                if ((bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
                 {
                     fe.IsVisibleChanged -= fe_IsVisibleChanged;
                     fe.Focus();

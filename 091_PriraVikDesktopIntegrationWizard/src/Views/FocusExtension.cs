@@ -72,7 +72,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Views
             var fe = (FrameworkElement)sender;
             // Unsubscribes only after focusing. A visibility change while the property is false
             // keeps the handler attached.
-            if (fe.IsVisible == true && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible == true && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
                 fe.Focus();

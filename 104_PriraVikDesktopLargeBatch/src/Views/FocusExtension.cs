@@ -77,7 +77,7 @@ namespace PriraVik.Desktop.LargeBatch.Views
         private static void fe_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             FrameworkElement fe = (FrameworkElement)sender;
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
                 fe.Focus();    // now we do the focus

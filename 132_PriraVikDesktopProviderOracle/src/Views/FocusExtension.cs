@@ -179,7 +179,7 @@ namespace PriraVik.Desktop.Provider.Oracle.Views
             {
                 // Only an element still flagged as focused takes focus when shown. The handler is
                 // removed only then, so others keep waiting.
-                if ((bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+                if ((bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
                 {
                     fe.IsVisibleChanged -= fe_IsVisibleChanged;
                     fe.Focus();

@@ -65,7 +65,7 @@ namespace PriraVik.Desktop.UserProfiles.GUI.Views
             var fe = (FrameworkElement)sender;
             // The visibility handler stays attached until the element is both visible and still
             // flagged focused.
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
                 fe.Focus();

@@ -75,7 +75,7 @@ namespace ToolboxCoreDatabase.Views
         static void fe_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             FrameworkElement fe = (FrameworkElement)sender;
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 // The handler unhooks itself only after focus is applied, so it keeps waiting
                 // while the flag is false.

@@ -77,7 +77,7 @@ namespace XMLFile.Views
             var fe = (FrameworkElement)sender;
             // The handler is removed only after a successful focus, so it keeps firing across hide
             // and show until the property is true while visible.
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
                 fe.Focus();

@@ -86,7 +86,7 @@ namespace PriraVik.Desktop.Import.SQL.Views
             FrameworkElement fe = (FrameworkElement)sender;
 
             // if the Framework element is now visible and we are trying to focus it
-            if (fe.IsVisible && (bool)fe.GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (bool?)fe.GetValue(IsFocusedProperty) == true)
             {
                 // unhook this event and set focus
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;

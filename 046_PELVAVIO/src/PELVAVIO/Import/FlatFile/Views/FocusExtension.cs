@@ -71,7 +71,7 @@ namespace PELVAVIO.Import.FlatFile.Views
         {
             FrameworkElement rOut = (FrameworkElement)sender;
             //Whenever the Controls visibility is changed this event is fired to whom attached this
-            if (rOut.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (rOut.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 //removing the event as soon it shows 
                 rOut.IsVisibleChanged -= fe_IsVisibleChanged;

@@ -72,7 +72,7 @@ namespace PriraVik.Desktop.Purge.Views
         private static void fe_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             FrameworkElement fe = (FrameworkElement)sender;
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 // Unsubscribes first so the retry happens only once per subscription.
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
