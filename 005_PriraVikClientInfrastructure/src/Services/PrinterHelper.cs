@@ -182,8 +182,7 @@ namespace PriraVik.Client.Infrastructure.Services
         }
 
         /// <summary>
-        /// Only local shares are formed here, always with this machine's name, even for connected
-        /// queues.
+        /// A connected queue's share is named with its print server, a local one with this machine.
         /// </summary>
         public string GetSharedName(string printerName)
         {
@@ -194,7 +193,9 @@ namespace PriraVik.Client.Infrastructure.Services
             {
                 if (print.Name.ToLower() == printerName.ToLower() && print.IsShared)
                 {
-                    return @"\\" + Environment.MachineName + "\\" + print.ShareName;
+                    return print.FullName.StartsWith(@"\\")
+                        ? @"\\" + print.FullName.Substring(2).Split(new char[] { '\\' })[0] + "\\" + print.ShareName
+                        : @"\\" + Environment.MachineName + "\\" + print.ShareName;
                 }
             }
             throw new Exception("The printer is not shared on the system.");
