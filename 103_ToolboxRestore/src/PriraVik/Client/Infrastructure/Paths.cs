@@ -792,7 +792,7 @@ namespace PriraVik.Client.Infrastructure
         {
             get
             {
-                return FormatTransactionStorePath(@"TransactionStoreSettings.XML");
+                return FormatTransactionStorePath(SettingsPath);
             }
         }
         public static string FormatTransactionStorePath(string s)

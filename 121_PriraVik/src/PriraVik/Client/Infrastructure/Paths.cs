@@ -292,7 +292,7 @@ namespace PriraVik.Client.Infrastructure {
         }
         public static string TransactionStorePath {
             get {
-                return FormatTransactionStorePath("TransactionStoreSettings.XML");
+                return FormatTransactionStorePath(SettingsPath);
             }
         }
         public static string FormatTransactionStorePath(string s) {

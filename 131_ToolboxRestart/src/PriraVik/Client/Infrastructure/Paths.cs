@@ -313,7 +313,7 @@ namespace PriraVik.Client.Infrastructure
         {
             get
             {
-                return FormatTransactionStorePath("TransactionStoreSettings.XML");
+                return FormatTransactionStorePath(SettingsPath);
             }
         }
 
