@@ -678,9 +678,9 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
         {
             if (package.SettingsModule)
             {
-                if (catalog.InstalledPackages.Count(k => { return k.InstallationPackageGroupID == package.InstallationPackageGroupID; }) > 0)
+                if (catalog.InstalledPackages.Count(k => { return k.SettingsModule && k.InstallationPackageGroupID == package.InstallationPackageGroupID; }) > 0)
                 {
-                    InstalledPackage current = catalog.InstalledPackages.Single(k => k.InstallationPackageGroupID == package.InstallationPackageGroupID);
+                    InstalledPackage current = catalog.InstalledPackages.First(k => k.SettingsModule && k.InstallationPackageGroupID == package.InstallationPackageGroupID);
                     current.Version = package.Version;
                     current.InstallDate = DateTime.Now;
                     current.PublishDate = package.PublishDate;
@@ -1680,7 +1680,7 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
                 {
                     pubDate = files.PublishDate.Value;
                 }
-                files.DownloadPath = files.DownloadPath.Replace("\\\\", "\\");
+                files.DownloadPath = (files.DownloadPath.StartsWith("\\\\") ? "\\" : "") + files.DownloadPath.Replace("\\\\", "\\");
                 string fileName = "v" + files.Version.ToString() + "-" + pubDate.ToString("yyyyMMdd_mmss") + ".ZIP";
                 string shellCompressedOutputFile = Paths.ShellPath + fileName;
                 if (File.Exists(shellCompressedOutputFile))
