@@ -95,7 +95,7 @@ namespace PriraVik.Client.Infrastructure
             var fe = (FrameworkElement)sender;
             // The handler is unsubscribed only once focus is applied, so it stays attached while
             // IsFocused is false.
-            if (fe.IsVisible && (bool)fe.GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (bool?)fe.GetValue(IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(fe_IsVisibleChanged);
                 fe.Focus();

@@ -99,7 +99,7 @@ namespace PriraVik.Desktop.Shipping.Views
             FrameworkElement fe = (FrameworkElement)sender;
             // Stays subscribed until the element is both visible and flagged; it is then removed
             // and focus is applied.
-            if (fe.IsVisible && (Boolean)((FrameworkElement)sender).GetValue(IsFocusedProperty))
+            if (fe.IsVisible && (Nullable<Boolean>)((FrameworkElement)sender).GetValue(IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(fe_IsVisibleChanged);
 
