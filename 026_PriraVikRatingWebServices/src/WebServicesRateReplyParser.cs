@@ -409,13 +409,12 @@ namespace PriraVik.Rating.WebServices
                                         charge.Tax.HarmonizedSalesTax = WebServices.Models.ConvertDataType.GetDecimal(t.Amount.Amount);
                                         break;
                                     case TaxType.GST:
-                                        // A second GST entry is added to the GST field and taken
-                                        // back out of TotalTaxes. Example: GST 5 then GST 3 gives
-                                        // GST 8 and TotalTaxes -3.
+                                        // A second GST entry is added to the GST field, which
+                                        // keeps TotalTaxes in step. Example: GST 5 then GST 3 gives
+                                        // GST 8 and TotalTaxes 8.
                                         if (charge.Tax.GoodsAndServicesSalesTax != 0)
                                         {
                                             charge.Tax.GoodsAndServicesSalesTax += WebServices.Models.ConvertDataType.GetDecimal(t.Amount.Amount);
-                                            charge.Tax.TotalTaxes -= WebServices.Models.ConvertDataType.GetDecimal(t.Amount.Amount);
                                         }
                                         else
                                         {
