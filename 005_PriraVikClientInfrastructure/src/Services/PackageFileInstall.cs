@@ -608,7 +608,7 @@ namespace PriraVik.Client.Infrastructure.Services
         {
             try
             {
-                string file = Paths.DatabaseSchemaUpdateFlagPath + DateTime.Now.ToString("MMddyyyyhhmmssfffff") + "_SchemaUpdate.CFG";
+                string file = Paths.DatabaseSchemaUpdateFlagPath + DateTime.Now.ToString("MMddyyyyhhmmssfffff") + "_" + assemblyName.Substring(0, assemblyName.LastIndexOf(".")) + "_SchemaUpdate.CFG";
                 if (dev)
                 {
                     file = Paths.SettingsPath + assemblyName + "__DEV_SchemaUpdate.CFG";

@@ -135,7 +135,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
 
                     try
                     {
-                        string moduleUpdatePath = Paths.SettingsPath + DateTime.Now.ToString("MMddyyyyhhmmssfffff") + "_SchemaUpdate.CFG";
+                        string moduleUpdatePath = Paths.SettingsPath + DateTime.Now.ToString("MMddyyyyhhmmssfffff") + "_" + package.AssemblyName.Substring(0, package.AssemblyName.LastIndexOf(".")) + "_SchemaUpdate.CFG";
                         string tempAssemblyClass = package.AssemblyName.Substring(0, package.AssemblyName.LastIndexOf("."));
                         File.WriteAllText(moduleUpdatePath, tempAssemblyClass);
                         FileIOSecurity.AdjustReadWriteFile(moduleUpdatePath);
@@ -287,7 +287,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
 
                 try
                 {
-                    string moduleUpdatePath = Paths.SettingsPath + DateTime.Now.ToString("MMddyyyyhhmmssfffff") + "_SchemaUpdate.CFG";
+                    string moduleUpdatePath = Paths.SettingsPath + DateTime.Now.ToString("MMddyyyyhhmmssfffff") + "_" + package.AssemblyName.Substring(0, package.AssemblyName.LastIndexOf(".")) + "_SchemaUpdate.CFG";
                     string tempAssemblyClass = package.AssemblyName.Substring(0, package.AssemblyName.LastIndexOf("."));
                     File.WriteAllText(moduleUpdatePath, tempAssemblyClass);
                     FileIOSecurity.AdjustReadWriteFile(moduleUpdatePath);

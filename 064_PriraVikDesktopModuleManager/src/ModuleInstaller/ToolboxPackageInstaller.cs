@@ -706,7 +706,7 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
         {
             try
             {
-                string fileName = Paths.DatabaseSchemaUpdateFlagPath + DateTime.Now.ToString("MMddyyyyhhmmssfffff") + "_SchemaUpdate.CFG";
+                string fileName = Paths.DatabaseSchemaUpdateFlagPath + DateTime.Now.ToString("MMddyyyyhhmmssfffff") + "_" + assemblyName.Substring(0, assemblyName.LastIndexOf(".")) + "_SchemaUpdate.CFG";
                 if (dev) { fileName = Paths.SettingsPath + assemblyName + "__DEV_SchemaUpdate.CFG"; }
                 var hydratedName = assemblyName.Substring(0, assemblyName.LastIndexOf(".")); //Strip the file extension
                 File.WriteAllText(fileName, hydratedName);

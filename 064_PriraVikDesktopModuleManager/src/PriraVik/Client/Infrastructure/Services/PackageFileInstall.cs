@@ -679,7 +679,7 @@ namespace PriraVik.Client.Infrastructure.Services
             try
             {
                 var migrationName = Paths.DatabaseSchemaUpdateFlagPath +
-                    DateTime.Now.ToString("MMddyyyyhhmmssfffff")
+                    DateTime.Now.ToString("MMddyyyyhhmmssfffff") + "_" + assemblyName.Substring(0, assemblyName.LastIndexOf("."))
                     + "_SchemaUpdate.CFG";
 
                 if (dev)
