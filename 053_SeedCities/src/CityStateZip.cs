@@ -190,7 +190,15 @@ namespace SeedCities
                                     args.Message = "Updating #" + recordCounter + "   " + city + ", " + country;
                                     _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(args);
 
-                                    db.RunNonQuery(sqlCommand);
+                                    // A row that fails is logged and skipped, so the rest of the load goes on.
+                                    try
+                                    {
+                                        db.RunNonQuery(sqlCommand);
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        LogItem("city not loaded: " + city + ", " + country + " " + ex.Message, Priority.Normal, TraceEventType.Critical);
+                                    }
 
                                 }
                                 else

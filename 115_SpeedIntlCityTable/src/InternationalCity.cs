@@ -161,7 +161,15 @@ namespace SpeedIntlCityTable
                                     sql = "INSERT INTO [Cities] ([Name],[CountryCode],[PostalCode],[StateCode],[DefaultCity]) VALUES ('" + city + "', '" + country + "','" + postal + "','',0);";
                                 e.Message = "Updating #" + count.ToString() + "   " + city + ", " + country;
                                 _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(e);
-                                db.RunNonQuery(sql);
+                                // A row that fails is logged and skipped, so the rest of the load goes on.
+                                try
+                                {
+                                    db.RunNonQuery(sql);
+                                }
+                                catch (Exception ex)
+                                {
+                                    LogItem("city not loaded: " + city + ", " + country + " " + ex.Message, PriraVik.Client.Infrastructure.Adapters.Logging.Priority.Medium, PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType.Critical, 1);
+                                }
                             }
                             else
                             {
