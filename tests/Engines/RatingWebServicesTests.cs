@@ -84,6 +84,46 @@ namespace PriraVik.Tests.Engines
         }
 
         [Fact]
+        public void TwoGstEntriesAddUpInTheTotalTaxes()
+        {
+            RateReply reply = new RateReply
+            {
+                HighestSeverity = NotificationSeverityType.SUCCESS,
+                Notifications = new Notification[0],
+                RateReplyDetails = new[]
+                {
+                    new RateReplyDetail
+                    {
+                        ServiceType = "PRIRAVIK_GROUND",
+                        RatedShipmentDetails = new[]
+                        {
+                            new RatedShipmentDetail
+                            {
+                                ShipmentRateDetail = new ShipmentRateDetail
+                                {
+                                    RateType = ReturnedRateType.PAYOR_ACCOUNT_PACKAGE,
+                                    TotalBaseCharge = new Money { Currency = "CAD", Amount = "10.00" },
+                                    TotalNetFreight = new Money { Currency = "CAD", Amount = "12.00" },
+                                    TotalNetPriraVikCharge = new Money { Currency = "CAD", Amount = "20.00" },
+                                    Taxes = new[]
+                                    {
+                                        new Tax { TaxType = TaxType.GST, Amount = new Money { Currency = "CAD", Amount = "5.00" } },
+                                        new Tax { TaxType = TaxType.GST, Amount = new Money { Currency = "CAD", Amount = "3.00" } }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            };
+
+            ShipmentReply rated = Assert.Single(new WebServicesRateReplyParser().ParseWebServiceReply(reply, GroundShipment()));
+
+            Assert.Equal(8.00M, rated.Charges.NetCharge.Tax.GoodsAndServicesSalesTax);
+            Assert.Equal(8.00M, rated.Charges.NetCharge.Tax.TotalTaxes);
+        }
+
+        [Fact]
         public void FailedRateReplyLeadsWithAnErrorEntry()
         {
             RateReply reply = new RateReply
