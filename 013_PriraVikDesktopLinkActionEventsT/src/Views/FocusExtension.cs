@@ -83,7 +83,7 @@ namespace PriraVik.Desktop.Link.ActionEvents.Tracking.Views
             FrameworkElement pFrameworkElement = (FrameworkElement)sender;
             // Unsubscribes once focus is given, so later hide and show cycles do not pull focus
             // back.
-            if (pFrameworkElement.IsVisible && (bool)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty))
+            if (pFrameworkElement.IsVisible && (bool?)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty) == true)
             {
                 // Stop the control from firing every time it is on / off the screen.
                 pFrameworkElement.IsVisibleChanged -= fe_IsVisibleChanged;

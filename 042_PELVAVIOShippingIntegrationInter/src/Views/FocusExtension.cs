@@ -79,8 +79,7 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.Views
             // listening.
             if (fe.IsVisible)
             {
-                // The null check comes first: if the property is null here, this cast throws.
-                if ((bool)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty) == true)
+                if ((bool?)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty) == true)
                 {
                     fe.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(fe_IsVisibleChanged);
                     fe.Focus();

@@ -88,7 +88,7 @@ namespace PriraVik.Desktop.Integration.GUI.Views
             var fe = (FrameworkElement)sender;
             // After focusing once, the handler removes itself, so later visibility changes do not
             // take focus again.
-            if (fe.IsVisible && (bool)fe.GetValue(FocusExtension.IsFocusedProperty))
+            if (fe.IsVisible && (bool?)fe.GetValue(FocusExtension.IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
                 fe.Focus();

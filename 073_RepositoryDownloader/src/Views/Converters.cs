@@ -199,7 +199,7 @@ namespace RepositoryDownloader.Views
             {
                 // Focus is applied only if the property is still true once visible. Otherwise the
                 // handler stays attached for the next visibility change.
-                bool isFocused = (bool)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty);
+                bool isFocused = (bool?)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty) == true;
                 if (isFocused)
                 {
                     fe.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(fe_IsVisibleChanged);

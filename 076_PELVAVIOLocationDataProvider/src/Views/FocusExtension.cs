@@ -85,8 +85,7 @@ namespace PELVAVIO.Location.DataProvider.Views
       DependencyPropertyChangedEventArgs e)
         {
             FrameworkElement fe = (FrameworkElement)sender;
-            // The cast throws if the property is null when the element becomes visible.
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty))
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty) == true)
             {
                 // Unsubscribed only after a successful focus, so a false value keeps the handler
                 // attached until the next time it becomes visible.

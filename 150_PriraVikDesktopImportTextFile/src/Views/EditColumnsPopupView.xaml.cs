@@ -119,7 +119,7 @@ namespace PriraVik.Desktop.Import.TextFile.Views
             FrameworkElement fe = (FrameworkElement)sender;
             // The handler stays attached until the element is visible and IsFocused is true, then
             // focuses once.
-            if (fe.IsVisible && (bool)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty))
+            if (fe.IsVisible && (bool?)((FrameworkElement)sender).GetValue(FocusExtension.IsFocusedProperty) == true)
             {
                 fe.IsVisibleChanged -= fe_IsVisibleChanged;
                 // Call the Focus only when the UI is visible
