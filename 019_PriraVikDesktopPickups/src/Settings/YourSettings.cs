@@ -42,11 +42,11 @@ namespace PriraVik.Desktop.Pickups.Settings
             this.Keys = new string[] { Key_YourName, Key_YourName1, Key_YourName2 };
             string[] items = new string[] { "Item 1", "Item 2", "Item 3" };
 
-            // The first two items share Key_YourName, so both definitions use the same key.
+            // The first two items have their own keys.
             AddItem(Key_YourName, "Your Key 1", ModuleName, false, "", "", SettingsImplementationLevel.RecipientAndAdministrator, typeof(string));          // Adds a setting
             // The string[] type with the items array makes this a drop-down; "Item 1" is the
             // default and must be one of the items.
-            AddItem(Key_YourName, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.RecipientAndAdministrator, typeof(string[]), items);  // Drop down list
+            AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.RecipientAndAdministrator, typeof(string[]), items);  // Drop down list
             // The true flag marks this value for password-style masked entry.
             AddItem(Key_YourName1, "Your Password Key", ModuleName, true, "", "", SettingsImplementationLevel.RecipientAndAdministrator, typeof(string));           // Password asterisks
         }

@@ -39,9 +39,9 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.Services
       Keys = new string[] { Key_YourName, Key_YourName1, Key_YourName2 };
       string[] testList = new string[] { "Item 1", "Item 2", "Item 3" };
 
-      // Both items use Key_YourName; Key_YourName2 is listed in Keys but gets no item.
+      // Each key in Keys gets one item.
       AddItem(Key_YourName, "Your Key 1", ModuleName, false, "", "", SettingsImplementationLevel.User, typeof(string), null);
-      AddItem(Key_YourName, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.User, typeof(string[]), testList);
+      AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.User, typeof(string[]), testList);
 
       // The true argument marks this single item as encrypted, even though the collection as a
       // whole is not.

@@ -36,10 +36,9 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.Services
 			Keys = new string[] { Key_YourName, Key_YourName1, Key_YourName2 };
 			string[] select = new string[] { "Item 1", "Item 2", "Item 3" };
 
-			// Two items are added under Key_YourName and none under Key_YourName2, so Keys and the
-			// added items do not match one to one.
+			// Each key in Keys gets one item below.
 			AddItem(Key_YourName, "Your Key 1", ModuleName, false, "", "", SettingsImplementationLevel.User, typeof(string), null, false, false);
-			AddItem(Key_YourName, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.User, typeof(string[]), select, false, false);
+			AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.User, typeof(string[]), select, false, false);
 			// The fourth argument is true only for this item, the password entry.
 			AddItem(Key_YourName1, "Your Password Key", ModuleName, true, "", "", SettingsImplementationLevel.User, typeof(string), null, false, false);
         }

@@ -47,10 +47,9 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.Settings
 			base.Keys = new string[] { Key_YourName,Key_YourName1, Key_YourName2 };
 
 			string[] list = new string[] { "Item 1", "Item 2", "Item 3" };
-			// Both items share Key_YourName and differ only by display name, so this key carries a
-			// text value and a selection from list defaulting to "Item 1".
+			// Each item has its own key: a text value, and a selection from list defaulting to "Item 1".
 			base.AddItem(Key_YourName, "Your Key 1", base.ModuleName, false, "", "", SettingsImplementationLevel.Customer, typeof(string), null, false, false);
-			base.AddItem(Key_YourName, "Your Key 2 Selection", base.ModuleName, false, "Item 1", "", SettingsImplementationLevel.Customer, typeof(string[]), list, false, false);
+			base.AddItem(Key_YourName2, "Your Key 2 Selection", base.ModuleName, false, "Item 1", "", SettingsImplementationLevel.Customer, typeof(string[]), list, false, false);
 
 			// The true flag sets this item apart from the others, which all pass false.
 			base.AddItem(Key_YourName1, "Your Password Key", base.ModuleName, true, "", "", SettingsImplementationLevel.Customer, typeof(string), null, false, false);

@@ -48,9 +48,9 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.Services
                 datatype: typeof(string),
                 measurecalc: false,
                 minmaxstep: false);
-            // This uses the same key as the text entry above, so both items share Key_YourName.
+            // This uses Key_YourName2, so it does not share the text entry's key.
             this.AddItem(
-                key: Key_YourName,
+                key: Key_YourName2,
                 displayname: "Your Key 2 Selection",
                 group: ModuleName,
                 encrypt: false,

@@ -44,7 +44,7 @@ namespace PELVAVIO.Shipping.ServiceAvailability.Services
                 SettingsImplementationLevel.EndUser, typeof(string), null, false, false);
             // A typeof(string[]) item uses Choice as its allowed values, with "Item 1" as the
             // default.
-            AddItem(Key_YourName, "Your Key 2 Selection", ModuleName, false, "Item 1", "",
+            AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName, false, "Item 1", "",
                SettingsImplementationLevel.EndUser, typeof(string[]), Choice, false, false);
 
             // The true argument here differs from the other items; this is the password entry.

@@ -49,7 +49,7 @@ namespace RepositoryDownloader.Services
 
             // The items array supplies the choices for this setting, and "Item 1" is its default
             // value.
-            base.AddItem(Key_YourName, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.Module, typeof(string[]), items, false, false);
+            base.AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.Module, typeof(string[]), items, false, false);
 
             base.AddItem(Key_YourName1, "Your Password Key", ModuleName, true, "", "", SettingsImplementationLevel.Module, typeof(string), null, false, false);
 

@@ -52,7 +52,7 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.Services
       string[] options = new string[] { "Item 1", "Item 2", "Item 3" };
 
       AddItem(Key_YourName, "Your Key 1", ModuleName, false, "", "", SettingsImplementationLevel.Client, typeof(string), null, false, false);
-      AddItem(Key_YourName, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.Client,
+      AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.Client,
         typeof(string[]), options, false, false);
 
       AddItem(Key_YourName1, "Your Password Key", ModuleName, true, "", "", SettingsImplementationLevel.Client,

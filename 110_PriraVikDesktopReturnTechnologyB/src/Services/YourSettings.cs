@@ -38,7 +38,7 @@ namespace PriraVik.Desktop.ReturnTechnology.Batch.Services
             string[] options = new[] { "Item 1", "Item 2", "Item 3" };
 
             base.AddItem(Key_YourName, "Your Key 1", base.ModuleName, false, "", "", SettingsImplementationLevel.Provider, typeof(System.String), null);
-            base.AddItem(Key_YourName, "Your Key 2 Selection", base.ModuleName, false, "Item 1", "", SettingsImplementationLevel.Provider, typeof(string[]), options);
+            base.AddItem(Key_YourName2, "Your Key 2 Selection", base.ModuleName, false, "Item 1", "", SettingsImplementationLevel.Provider, typeof(string[]), options);
             base.AddItem(Key_YourName1, "Your Password Key", base.ModuleName, true, "", "", SettingsImplementationLevel.Provider, typeof(System.String), null);
         }
     }

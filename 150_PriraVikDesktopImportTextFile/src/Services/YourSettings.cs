@@ -68,7 +68,7 @@ namespace PriraVik.Desktop.Import.TextFile.Services
             AddItem(Key_YourName, "Your Key 1", ModuleName, false, "", "", SettingsImplementationLevel.Local, typeof(System.String));
 
 
-            AddItem(Key_YourName, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.Local, typeof(System.String[]), list1);
+            AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.Local, typeof(System.String[]), list1);
 
 
             // This is the only item that passes true as the fourth argument, and it is the

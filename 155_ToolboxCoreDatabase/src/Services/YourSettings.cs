@@ -60,7 +60,7 @@ namespace ToolboxCoreDatabase.Services
       // so the items are added while the default provider is still set.
       AddItem(Key_YourName, "Your Key 1", ModuleName, false, "", "", SettingsImplementationLevel.All, typeof(string),
         null, false, false);
-      AddItem(Key_YourName, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.All, 
+      AddItem(Key_YourName2, "Your Key 2 Selection", ModuleName, false, "Item 1", "", SettingsImplementationLevel.All, 
         typeof(string[]), selectionValues, false, false);
       AddItem(Key_YourName1, "Your Password Key", ModuleName, true, "", "", SettingsImplementationLevel.All, typeof(string),
         null, false, false);
