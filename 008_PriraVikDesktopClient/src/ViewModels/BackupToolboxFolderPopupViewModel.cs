@@ -357,13 +357,13 @@ namespace PriraVik.Desktop.Client.ViewModels
         #region Private Methods
         /// <summary>
         /// Deletes only top-level files ending in .XML (any case); subfolders are not touched.
-        /// Throws if the folder does not exist.
+        /// A file path or a missing folder has nothing to clean.
         /// </summary>
         private void CleanFolder(string folder)
         {
-            if (File.Exists(folder))
+            if (!Directory.Exists(folder))
             {
-                CleanFolder(folder);
+                return;
             }
             foreach (string file in Directory.GetFiles(folder))
             {

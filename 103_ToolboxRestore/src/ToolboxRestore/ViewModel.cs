@@ -561,8 +561,8 @@ namespace ToolboxRestore {
 
   }
   private void CleanFolder(string folder) {
-   if (File.Exists(folder)) {
-    this.CleanFolder(folder);
+   if (!Directory.Exists(folder)) {
+    return;
    }
 
    foreach (string file in Directory.GetFiles(folder)) {
