@@ -1,24 +1,14 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
-using PriraVik.Client.Infrastructure;
-using PriraVik.Client.Infrastructure.Adapters.Logging;
-using PriraVik.Client.Infrastructure.Authentication;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
-using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Desktop.Rating.AsyncOperations;
-using PriraVik.Desktop.Rating.Models;
-using PriraVik.Desktop.Rating.Services;
-using PriraVik.Desktop.Rating.ViewModels;
-using PriraVik.Desktop.Rating.Views;
 using PriraVik.Rating.BusinessObjects.Models;
 using PriraVik.Tests.Rating021;
 using PriraVik.Tests.ScreenJobs;
@@ -30,12 +20,6 @@ namespace PriraVik.Tests.Mends93Rating
 {
     public class RatingMendTests
     {
-        private sealed class PopupView : IRateAllPopupView
-        {
-            public IViewModel ViewModel { get; set; }
-            public int DisplayIndex { get; set; }
-        }
-
         /// <summary>
         /// A UI thread as WPF's dispatcher has it: work begun on it runs when the thread next
         /// turns to its queue, not at once.
@@ -87,21 +71,8 @@ namespace PriraVik.Tests.Mends93Rating
             engine.Replies.Add(RateFromShippingTests.Reply(ServiceType.PriorityOvernight, 41.5m, 52m, new DateTime(2024, 5, 3)));
             var c = new UnityContainer();
             c.RegisterType<IIntegrationInteractionService, IntegationInteractionService>();
-            var events = new EventAggregator();
-            c.RegisterInstance<IEventAggregator>(events);
-            c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
-            c.RegisterType<IUserSecurityPermissions, UserSecurityPermissions>();
-            c.RegisterInstance<ITransactionStore>(new RateFromShippingTests.Store(engine));
-            c.RegisterType<IDispatcher, RateFromShippingTests.NoUiThread>();
-            c.RegisterType<IRateAllPopupView, PopupView>();
-            c.RegisterInstance<ISettingsContext>(new SettingsContext());
-            c.RegisterInstance<IUser>(new User());
-            c.RegisterType<ISettingsCollection, FSQSettings>(SettingsName.Name);
-            var sender = new CurrentSenderService();
-            sender.SetSender(new Sender { AccountNumber = "123456789", Country = "US", PostalCode = "38017", City = "Collierville", State = "TN" });
-            c.RegisterInstance<ICurrentSender>(sender);
-            var screen = new RatingViewModel(null, events, c, new EnterpriseLibraryLoggerAdapter(), new UserSecurityPermissions());
-            Assert.True(SpinWait.SpinUntil(() => screen.ScreenInformation.SenderZip == "38017", TimeSpan.FromSeconds(30)));
+            var screen = RatingScreenTests.Screen(c, engine);
+            var events = c.Resolve<IEventAggregator>();
             var us = new Country { Code = "US", Name = "United States" };
             screen.ScreenInformation.SelectedSenderCountry = us;
             screen.ScreenInformation.SelectedRecipientCountry = us;

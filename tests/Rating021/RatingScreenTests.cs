@@ -47,7 +47,7 @@ namespace PriraVik.Tests.Rating021
         }
 
         /// <summary>The rates screen as the program makes it, rating through the given engine.</summary>
-        private static RatingViewModel Screen(IUnityContainer c, RateFromShippingTests.Engine engine)
+        internal static RatingViewModel Screen(IUnityContainer c, RateFromShippingTests.Engine engine)
         {
             var events = new EventAggregator();
             c.RegisterInstance<IEventAggregator>(events);
