@@ -146,6 +146,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 {
                     // Replaces the bound list with a copy on the thread that started the worker.
                     PastShipments = items.ToList();
+                    _eventaggregator.GetEvent<ApplicationWaitCompleted>().Publish("Finding Shipments");
 
                 };
 
@@ -873,10 +874,12 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     if (latest.EEI.EEIFilingType == SEDEEIFilingType.AESCitation)
                     {
                         AESCitationUsed = true;
+                        FTRExemptionUsed = false;
                     }
                     else
                     {
                         FTRExemptionUsed = true;
+                        AESCitationUsed = false;
                         FTRExemptionType = latest.EEI.FTRExemptionType;
                     }
                 }
@@ -1051,7 +1054,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     }
                     if (proceed)
                     {
-                        reply = shipService.CreateIPDShipment(IPD);
+                        reply = shipService.CreateIPDShipment(ipd);
                     }
                     else
                     {
@@ -1066,6 +1069,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 // window stays open so the data can be corrected.
                 entryWorker.RunWorkerCompleted += (cItem, args) =>
                 {
+                    if (args.Error != null)
+                    {
+                        Message workerErr = new Message() { Title = "Error opening DirectDistribution shipment", MessageContents = args.Error.Message };
+                        _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(workerErr);
+                        _eventaggregator.GetEvent<ShippingStatusUpdateEvent>().Publish("DirectDistribution Shipment Create Error");
+                        return;
+                    }
                     if (reply.Error)
                     {
                         string messages = "";
@@ -1223,6 +1233,14 @@ namespace PriraVik.Desktop.Shipping.ViewModels
 
                 entryWorker.RunWorkerCompleted += (cItem, args) =>
                 {
+
+                    if (args.Error != null)
+                    {
+                        Message workerErr = new Message() { Title = "Error confirming DirectDistribution shipment", MessageContents = args.Error.Message };
+                        _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(workerErr);
+                        _eventaggregator.GetEvent<ApplicationWaitCompleted>().Publish("Confirming Shipment");
+                        return;
+                    }
 
                     if (reply.Error)
                     {
@@ -1395,6 +1413,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 // A shipment without a generated commercial invoice is treated as one that uses a
                 // total customs value.
                 TotalCustomsValueUsed = !value.CreateCommercialInvoice;
+                PriraVikGeneratedCI = value.CreateCommercialInvoice;
 
                 RateCurrencyType = value.RateCurrency;
                 CustomsCurrencyType = value.CustomsCurrency;
