@@ -720,6 +720,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 // setter this triggers a lookup by that name, which fills nothing unless an
                 // account carries that exact name.
                 _ThirdPartyAccountIDList.Insert(0, "[Select]");
+                ThirdPartyAccountIDList = new List<string>(_ThirdPartyAccountIDList);
                 ThirdPartyAccountID = _ThirdPartyAccountIDList[0];
 
 
@@ -903,7 +904,6 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     if (code.ToUpper() == country.Name.ToUpper())
                     {
                         code = country.Code;
-                        Country.Code = code.ToUpper();
                         break;
                     }
                 }
