@@ -234,6 +234,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 {
                     // When no labels were passed in, a single label is built from the form fields,
                     // but only if TrackingNumber is non-empty.
+                    var reprintLabels = Labels;
                     if (Labels.Count == 0 && TrackingNumber != "")
                     {
                         var label = new LabelReprint();
@@ -242,10 +243,11 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                         label.ShipDate = ShipDate;
                         label.Printers = Printers;
                         label.ReprintFromFile = LabelFilePrinting;
-                        Labels.Add(label);
+                        reprintLabels = new List<LabelReprint>();
+                        reprintLabels.Add(label);
                     }
 
-                    foreach (var label in Labels)
+                    foreach (var label in reprintLabels)
                     {
                         try
                         {
