@@ -568,12 +568,13 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     try
                     {
                         // Single throws when the code matches no country or more than one, and the
-                        // empty catch then keeps the previous Country. Because Country is set
+                        // catch then clears Country. Because Country is set
                         // first, its setter rebuilds _States before the State lookup below runs.
                         this.Country = _Countries.Single(k => k.Code == value.Producer.Country);
                     }
                     catch (Exception)
                     {
+                        this.Country = null;
                     }
 
                     try
