@@ -205,6 +205,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                 OnPropertyChanged("NetCharge");
                 OnPropertyChanged("ListCharge");
                 OnPropertyChanged("OneRate");
+                OnPropertyChanged("NetVisible");
+                OnPropertyChanged("ListVisible");
+                OnPropertyChanged("OneRateVisible");
             }
         }
         public string NetCharge
