@@ -45,6 +45,10 @@ namespace PriraVik.Desktop.Shipping.Views
             if (parameterString == null)
                 return System.Windows.DependencyProperty.UnsetValue;
 
+            // An unchecked button leaves the source as it is.
+            if (value is bool && (bool)value == false)
+                return System.Windows.Data.Binding.DoNothing;
+
             // The target type must be the enum type of the bound source.
             return System.Enum.Parse(targetType, parameterString);
         }
