@@ -177,18 +177,22 @@ namespace PriraVik.Desktop.TransEdit.Models
                     stream.Write(myWriteBuffer, 0, myWriteBuffer.Length);
 
                     List<Byte> dataBytes = new List<Byte>();
-                    // Each read appends the whole buffer, including any unfilled bytes, so the
-                    // reply is cut at the 99 record below.
+                    // Each read appends only the bytes it received, and the reply is cut at the
+                    // 99 record below.
                     Byte[] bytes = new byte[tcpClient.ReceiveBufferSize];
                     do
                     {
-                        stream.Read(bytes, 0, (int)bytes.Length);
-                        dataBytes.AddRange(bytes);
+                        int bytesRead = stream.Read(bytes, 0, (int)bytes.Length);
+                        dataBytes.AddRange(bytes.Take(bytesRead));
                     } while (stream.DataAvailable);
 
                     string dataOut = Encoding.ASCII.GetString(dataBytes.ToArray());
                     //Cut off everything after the 99 record
                     int pos = dataOut.IndexOf("99,\"\"");
+                    if (pos < 0)
+                    {
+                        return new NetworkStatus(false, "Incomplete reply from FSMS server.");
+                    }
                     // The 5 keeps the matched 99,"" marker itself in the reply.
                     dataOut = dataOut.Substring(0, pos + 5);
 
