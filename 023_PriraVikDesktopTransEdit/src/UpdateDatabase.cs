@@ -20,14 +20,13 @@ namespace PriraVik.Desktop.TransEdit
             try
             {
                 Configuration config = new Configuration();
-                DbMigrator initialMigrator = new DbMigrator(config);
                 DatabaseConnection dc = new DatabaseConnection();
                 dc.Load();
                 // Automatic migrations are enabled only for this run and turned off again after a
                 // successful update.
                 config.AutomaticMigrationsEnabled = true;
-                initialMigrator.Configuration.TargetDatabase = new DbConnectionInfo(dc.ConnectionString, dc.Provider);
-                config.TargetDatabase = initialMigrator.Configuration.TargetDatabase;
+                config.TargetDatabase = new DbConnectionInfo(dc.ConnectionString, dc.Provider);
+                DbMigrator initialMigrator = new DbMigrator(config);
                 initialMigrator.Update();
                 config.AutomaticMigrationsEnabled = false;
             }
