@@ -541,6 +541,7 @@ namespace PriraVik.Pickups.Data.SQLProvider.Providers
                     newItem.InsertDate = qItems[0].InsertDate;
                     newItem.RecordIndex = qItems[0].RecordIndex;
                     newItem.PickupDate = qItems[0].PickupDate;
+                    newItem.PickupTime = qItems[0].PickupTime;
                     newItem.Pickup = null;
                     newItem.State = qItems[0].State;
                     newItem.Zip = qItems[0].Zip;
