@@ -44,9 +44,9 @@ namespace PriraVik.Rating.WebServices
             ms = null;
             ms = new MemoryStream(Encoding.UTF8.GetBytes(ReplayString));
 
-            // The rebuilt message gets no size limit from int.MaxValue headers and default reader
-            // quotas, so a very large reply is bounded only by those default quotas.
-            newMessage = System.ServiceModel.Channels.Message.CreateMessage(System.Xml.XmlDictionaryReader.CreateTextReader(ms, new System.Xml.XmlDictionaryReaderQuotas()), int.MaxValue, reply.Version);
+            // The rebuilt message gets no size limit from int.MaxValue headers and maximum reader
+            // quotas, so a large reply is not rejected by the reader quotas.
+            newMessage = System.ServiceModel.Channels.Message.CreateMessage(System.Xml.XmlDictionaryReader.CreateTextReader(ms, System.Xml.XmlDictionaryReaderQuotas.Max), int.MaxValue, reply.Version);
 
             //Copy the Properties from olde to new.
             newMessage.Properties.CopyProperties(reply.Properties);
