@@ -60,6 +60,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
             catch (Exception ex)
             {
                 test = ex.Message;
+                throw;
             }
         }
 
