@@ -1028,7 +1028,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                                     flags.NonStandardPackage = writebackData.Shipment.SpecialService.NonStandardPackage.IsEnabled;
                                     flags.ORMD = writebackData.Shipment.SpecialService.ORMD.IsEnabled;
 
-                                    if (writebackData.Shipment.International.RequestedDocuments != null)
+                                    if (writebackData.Shipment.International != null && writebackData.Shipment.International.RequestedDocuments != null)
                                     {
                                         flags.PrintCertificateOfOrigin = writebackData.Shipment.International.RequestedDocuments.CertificateOfOrigin;
                                         flags.PrintCommercialInvoice = writebackData.Shipment.International.RequestedDocuments.CommercialInvoice;
