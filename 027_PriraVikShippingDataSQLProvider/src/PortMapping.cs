@@ -45,15 +45,15 @@ namespace PriraVik.Shipping.Data.SQLProvider
 
         /// <summary>
         /// The empty defaults for PostalCode and CountryCode fail their MinLength and Required
-        /// checks, so both must be set before validation passes. Optional codes also start as ""
-        /// rather than null.
+        /// checks, so both must be set before validation passes. Optional codes other than
+        /// StateCode also start as "" rather than null.
         /// </summary>
         public PortMapping()
         {
             PostalCode = "";
             CountryCode = "";
             InsertDate = DateTime.Now;
-            StateCode = "";
+            StateCode = null;
             CityName = "";
             Station = "";
             IORCode = "";
