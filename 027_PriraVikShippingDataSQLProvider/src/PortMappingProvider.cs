@@ -81,9 +81,15 @@ namespace PriraVik.Shipping.Data.SQLProvider
             // neither wrapped nor logged.
             u.CountryCode = u.CountryCode.ToUpper().Trim();
             u.PostalCode = u.PostalCode.ToUpper().Trim();
-            // Get matches by postal code prefix. An input of "12" can therefore match a stored
-            // "12345", and that row is overwritten.
-            List<PriraVik.BusinessObjects.Shipping.PortMapping> items = Get(u.CountryCode, u.PostalCode);
+            // Only a row with exactly the same postal code in the same country is updated.
+            List<PriraVik.BusinessObjects.Shipping.PortMapping> items = new List<PriraVik.BusinessObjects.Shipping.PortMapping>();
+            using (SQLProvider.PortMappingEntities _entities = new PortMappingEntities(Connection))
+            {
+                foreach (SQLProvider.PortMapping item in (from a in _entities.PortMappings where a.CountryCode == u.CountryCode && a.PostalCode == u.PostalCode select a).Take(1))
+                {
+                    items.Add(FormatItem(item));
+                }
+            }
             if (items.Count > 0)
             {
                 u.DatabaseID = items[0].DatabaseID;
