@@ -18,7 +18,6 @@ namespace PriraVik.Shipping.Data.SQLProvider
         {
             try
             {
-                var migrator = new System.Data.Entity.Migrations.DbMigrator(configuration);
                 PriraVik.Client.Infrastructure.Settings.DatabaseConnection dbc = new Client.Infrastructure.Settings.DatabaseConnection();
 
                 // Load must run before ConnectionString and Provider are read below.
@@ -30,8 +29,8 @@ namespace PriraVik.Shipping.Data.SQLProvider
 
                 // Points the migrator at the database from the user's saved connection settings
                 // rather than a config-file connection.
-                migrator.Configuration.TargetDatabase = new DbConnectionInfo(dbc.ConnectionString, dbc.Provider);
-                configuration.TargetDatabase = migrator.Configuration.TargetDatabase;
+                configuration.TargetDatabase = new DbConnectionInfo(dbc.ConnectionString, dbc.Provider);
+                var migrator = new System.Data.Entity.Migrations.DbMigrator(configuration);
 
                 migrator.Update();
                 configuration.AutomaticMigrationDataLossAllowed = false;
