@@ -45,26 +45,26 @@ namespace PriraVik.Shipping.LormeVik
                 s.Charges.ListCharge.Tax.HarmonizedSalesTax = s.Charges.ListCharge.Tax.HarmonizedSalesTax + pkg.Charges.ListCharge.Tax.HarmonizedSalesTax;
                 s.Charges.ListCharge.Tax.MexicoIVATax = s.Charges.ListCharge.Tax.MexicoIVATax + pkg.Charges.ListCharge.Tax.MexicoIVATax;
                 s.Charges.ListCharge.Tax.QuebecSalesTax = s.Charges.ListCharge.Tax.QuebecSalesTax + pkg.Charges.ListCharge.Tax.QuebecSalesTax;
-                foreach (Discount dis in s.Charges.ListCharge.Discounts)
+                foreach (Discount dis in pkg.Charges.ListCharge.Discounts)
                 {
-                    if (listDiscount.Select(e => e.Type == dis.Type).Count() > 0)
+                    if (listDiscount.Any(e => e.Type == dis.Type))
                     {
                         listDiscount.Single(e => e.Type == dis.Type).Amount = listDiscount.Single(e => e.Type == dis.Type).Amount + dis.Amount;
                     }
                     else
                     {
-                        listDiscount.Add(dis);
+                        listDiscount.Add(dis.CloneObject());
                     }
                 }
-                foreach (Surcharge sur in s.Charges.ListCharge.Surcharges)
+                foreach (Surcharge sur in pkg.Charges.ListCharge.Surcharges)
                 {
-                    if (listSurcharge.Select(e => e.Type == sur.Type).Count() > 0)
+                    if (listSurcharge.Any(e => e.Type == sur.Type))
                     {
                         listSurcharge.Single(e => e.Type == sur.Type).Amount = listSurcharge.Single(e => e.Type == sur.Type).Amount + sur.Amount;
                     }
                     else
                     {
-                        listSurcharge.Add(sur);
+                        listSurcharge.Add(sur.CloneObject());
                     }
                 }
 
@@ -81,33 +81,33 @@ namespace PriraVik.Shipping.LormeVik
                 s.Charges.NetCharge.Tax.MexicoIVATax = s.Charges.NetCharge.Tax.MexicoIVATax + pkg.Charges.NetCharge.Tax.MexicoIVATax;
                 s.Charges.NetCharge.Tax.QuebecSalesTax = s.Charges.NetCharge.Tax.QuebecSalesTax + pkg.Charges.NetCharge.Tax.QuebecSalesTax;
                 s.Charges.NetCharge.NetFreightCharge = s.Charges.NetCharge.NetFreightCharge + pkg.Charges.NetCharge.NetFreightCharge;
-                foreach (Discount dis in s.Charges.NetCharge.Discounts)
+                foreach (Discount dis in pkg.Charges.NetCharge.Discounts)
                 {
-                    if (netDiscount.Select(e => e.Type == dis.Type).Count() > 0)
+                    if (netDiscount.Any(e => e.Type == dis.Type))
                     {
                         netDiscount.Single(e => e.Type == dis.Type).Amount = netDiscount.Single(e => e.Type == dis.Type).Amount + dis.Amount;
                     }
                     else
                     {
-                        netDiscount.Add(dis);
+                        netDiscount.Add(dis.CloneObject());
                     }
                 }
-                foreach (Surcharge sur in s.Charges.NetCharge.Surcharges)
+                foreach (Surcharge sur in pkg.Charges.NetCharge.Surcharges)
                 {
-                    if (netSurcharge.Select(e => e.Type == sur.Type).Count() > 0)
+                    if (netSurcharge.Any(e => e.Type == sur.Type))
                     {
                         netSurcharge.Single(e => e.Type == sur.Type).Amount = netSurcharge.Single(e => e.Type == sur.Type).Amount + sur.Amount;
                     }
                     else
                     {
-                        netSurcharge.Add(sur);
+                        netSurcharge.Add(sur.CloneObject());
                     }
                 }
             }
             s.Charges.ListCharge.Discounts = listDiscount;
             s.Charges.ListCharge.Surcharges = listSurcharge;
-            s.Charges.NetCharge.Discounts = listDiscount;
-            s.Charges.NetCharge.Surcharges = listSurcharge;
+            s.Charges.NetCharge.Discounts = netDiscount;
+            s.Charges.NetCharge.Surcharges = netSurcharge;
         }
         public ShipmentReply ParseShipment(FSMSTransaction t, ShipmentReply LastShipment)
         {
@@ -408,7 +408,7 @@ namespace PriraVik.Shipping.LormeVik
                     args.TransactionProvider = "FXRS";
                     args.Transaction = transaction;
                     args.OutputTransaction = outputTransaction;
-                    args.OutputObject = outputTransaction;
+                    args.OutputObject = outputObject;
                     args.PackageIndex = index;
                     args.TransactionType = TransactionType.OpenShipments;
                     transactionProvider.AfterTransactionConvertedToObject(args);
@@ -1346,13 +1346,16 @@ namespace PriraVik.Shipping.LormeVik
                 // In this branch startingPackageNumber is still 0, so every package in s is sent
                 // with AddPackage. Each reply is differenced against the one before it, and
                 // tmpReply then moves forward.
+                Charges lastCharges = tmpReply.Charges;
                 for (int i = startingPackageNumber; i < s.Packages.Count; i++)
                 {
                     ShipmentReply r = new ShipmentReply();
                     r = AddPackage(s, ref server, myShipmentID, i);
-                    r.Charges = parseCharges(tmpReply.Charges, r.Charges);
+                    Charges currentCharges = r.Charges.CloneObject();
+                    r.Charges = parseCharges(lastCharges, r.Charges);
                     packages.Add(new PackageReply(r, s.Packages[i]));
                     tmpReply = r;
+                    lastCharges = currentCharges;
                 }
 
                 tmpReply.Packages = packages;
