@@ -52,9 +52,8 @@ namespace PriraVik.Shipping.LormeVik
             _eventAggregator = eventAggregator;
             GetActiveFSMS(null);
 
-            // Keeps the socket pointed at the server of whichever sender is selected later. Note
-            // that the label save path below is computed only once, at construction, and is not
-            // updated when the sender changes.
+            // Keeps the socket and the label save path pointed at the server of whichever sender
+            // is selected later.
             _eventAggregator.GetEvent<SelectedSenderChanged>().Subscribe(GetActiveFSMS);
 
             var curSender = _container.Resolve<ICurrentSender>();
@@ -112,6 +111,7 @@ namespace PriraVik.Shipping.LormeVik
                 ICurrentSender curSender = _container.Resolve<ICurrentSender>();
                 s = curSender.CurrentSender;
             }
+            _FSMSLabelFileSavePath = s.ActiveFSMSServer != null ? "\\\\" + s.ActiveFSMSServer.Address + "\\Labels" : "";
 
             // When the sender has no server linked at all, a placeholder address "UnknownServer"
             // with a 1 second timeout is used, so later requests fail fast instead of the engine
@@ -574,7 +574,7 @@ namespace PriraVik.Shipping.LormeVik
                     var message = new Message
                     {
                         Title = "Network Drive Connection Error",
-                        MessageContents = "Unable to connect to the labels folder on " + _socketServer.ConnectedFSMS
+                        MessageContents = "Unable to connect to the labels folder on " + (_socketServer != null ? _socketServer.ConnectedFSMS : null)
                     };
                     _eventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
                     reply.Error = true;
@@ -641,8 +641,8 @@ namespace PriraVik.Shipping.LormeVik
                         }
                     }
                 }
-                // Package events are published even when the reply has an error or NoEdit is set,
-                // because this loop is outside the error and edit check above.
+                // Package events are published only under the same error and edit check as above.
+                if (!reply.Error && confirmData.EditConfirmType != EditConfirmType.Confirm)
                 foreach (PackageReply package in reply.Packages)
                 {
                     var args = new ConfirmShipmentPayload
@@ -802,7 +802,7 @@ namespace PriraVik.Shipping.LormeVik
                     var message = new Message
                     {
                         Title = "Network Drive Connection Error",
-                        MessageContents = "Unable to connect to the labels folder on " + _socketServer.ConnectedFSMS
+                        MessageContents = "Unable to connect to the labels folder on " + (_socketServer != null ? _socketServer.ConnectedFSMS : null)
                     };
                     _eventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
                     reply.Error = true;
@@ -894,7 +894,7 @@ namespace PriraVik.Shipping.LormeVik
                     var message = new Message
                     {
                         Title = "Network Drive Connection Error",
-                        MessageContents = "Unable to connect to the labels folder on " + _socketServer.ConnectedFSMS
+                        MessageContents = "Unable to connect to the labels folder on " + (_socketServer != null ? _socketServer.ConnectedFSMS : null)
                     };
                     _eventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
                     reply.Error = true;
@@ -968,7 +968,7 @@ namespace PriraVik.Shipping.LormeVik
                     var message = new Message
                     {
                         Title = "Network Drive Connection Error",
-                        MessageContents = "Unable to connect to the labels folder on " + _socketServer.ConnectedFSMS
+                        MessageContents = "Unable to connect to the labels folder on " + (_socketServer != null ? _socketServer.ConnectedFSMS : null)
                     };
                     _eventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
                     reply.Error = true;
@@ -1062,11 +1062,8 @@ namespace PriraVik.Shipping.LormeVik
                     s.Service = service;
                 }
 
-                // This assignment runs for every service, so for SmartPost services s.Service ends
-                // up set to the SmartPost value as well, not ServiceType.None.
-                // SmartPost.IsEnabled, once set, also stays true for the services rated after it,
+                // SmartPost.IsEnabled, once set, stays true for the services rated after it,
                 // because the same Shipment object is reused for each rate.
-                s.Service = service;
 
                 m.Add(os.Rate(s, ref _socketServer));
             }
@@ -1273,7 +1270,7 @@ namespace PriraVik.Shipping.LormeVik
                     var message = new Message
                     {
                         Title = "Network Drive Connection Error",
-                        MessageContents = "Unable to connect to the labels folder on " + _socketServer.ConnectedFSMS
+                        MessageContents = "Unable to connect to the labels folder on " + (_socketServer != null ? _socketServer.ConnectedFSMS : null)
                     };
                     _eventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
                     reply.Error = true;
@@ -1472,6 +1469,9 @@ namespace PriraVik.Shipping.LormeVik
             catch (Exception e)
             {
                 _logger.Log(e.Message, "FSMS File Printing", Priority.High, 0, TraceEventType.Information);
+                status.Status = false;
+                status.Title = "Label File Printing Error";
+                status.Message = e.Message;
             }
 
             return status;
@@ -1584,6 +1584,8 @@ namespace PriraVik.Shipping.LormeVik
                     try
                     {
                         if (!Directory.Exists(backupPath)) Directory.CreateDirectory(backupPath);
+                        DateTime waitStart = DateTime.Now;
+                        while (!File.Exists(fullFilename) && DateTime.Now.Subtract(waitStart).TotalSeconds < printer.LabelPrinter.FilePrintTimeoutInSeconds) Thread.Sleep(50);
                         if (File.Exists(fullFilename)) File.Copy(fullFilename, backupPath + "\\" + Path.GetFileName(fullFilename));
                     }
                     catch
