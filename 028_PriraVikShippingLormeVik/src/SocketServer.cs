@@ -113,6 +113,7 @@ namespace PriraVik.Shipping.LormeVik
         public bool SendTransaction(FSMSTransaction tranIn, ref FSMSTransaction tranOut)
         {
             NetworkStatus status = new NetworkStatus(true, @"Success");
+            bool sent = true;
 
             string strTran = tranIn.FSMSTransacation;
 
@@ -183,21 +184,22 @@ namespace PriraVik.Shipping.LormeVik
                         {
                             do
                             {
-                                // The first Read blocks up to the timeout. Later reads happen only
-                                // while DataAvailable is true, so a reply that arrives in pieces
-                                // with a gap between them can end the loop early.
+                                // Each Read blocks up to the timeout. Reading goes on until the
+                                // reply end marker has arrived or the server closes the stream.
                                 stream.ReadTimeout = _timeout;
 
                                 int bytesRead = stream.Read(readData, 0, readData.Length);
                                 // Only the bytes actually read are kept, because the buffer is
                                 // reused and may still hold data from an earlier read.
                                 _returnData.AddRange(readData.Take(bytesRead));
+                                if (bytesRead == 0) break;
 
-                            } while (stream.DataAvailable);
+                            } while (stream.DataAvailable || Encoding.ASCII.GetString(_returnData.ToArray()).IndexOf("99,\"\"") < 0);
                         }
                         catch (Exception)
                         {
                             HandleCommuncationErrors(@"Unable to read the reply stream from the FSMS");
+                            Disconnect();
                             return false;
                         }
 
@@ -218,6 +220,7 @@ namespace PriraVik.Shipping.LormeVik
                         if (strReplyTran.Length < 10)
                         {
                             HandleCommuncationErrors(@"Invalid reply from the FSMS");
+                            Disconnect();
                             return false;
                         }
 
@@ -231,6 +234,7 @@ namespace PriraVik.Shipping.LormeVik
 
                     else
                     {
+                        sent = false;
                         if (stream.CanRead == false)
                         {
                             status = new NetworkStatus(false, @"Cannot read data from FSMS network stream.");
@@ -249,6 +253,7 @@ namespace PriraVik.Shipping.LormeVik
                 catch (Exception exc)
                 {
                     Debug.Print(@"SocketServer - SendTransaction: " + exc.Message);
+                    sent = false;
                     LogTransacation.Log(TransacationType.Response, _logger, _eventAggregator, @"Exception: " + exc.Message.ToString(), @"PriraVik Ship Manager Server", PriraVik.Shipping.LormeVik.ModuleName.Name, ConnectedFSMS.IP);
 
                     if (exc.Message == @"A connect request was made on an already connected socket")
@@ -274,7 +279,7 @@ namespace PriraVik.Shipping.LormeVik
             LogTransacation.Log(TransacationType.Response, _logger, _eventAggregator, tranOut, @"PriraVik Ship Manager Server", PriraVik.Shipping.LormeVik.ModuleName.Name, ConnectedFSMS.IP);
 
             Disconnect();
-            return true;
+            return sent;
         }
 
         /// <summary>
