@@ -70,9 +70,17 @@ namespace PriraVik.Shipping.LormeVik
 
             try
             {
+                string strPrefix = strField == "0" ? "" : "\"";
+                string strOldField = strField + ",\"" + strOldValue + "\"";
+                int intOldIndex = strTrans.IndexOf(strPrefix + strOldField);
+                if (intOldIndex != -1)
+                {
+                    intOldIndex += strPrefix.Length;
+                }
+
                 if (strNewValue == "")
                 {
-                    return strTrans.Replace(strField + ",\"" + strOldValue + "\"", "");
+                    return intOldIndex == -1 ? strTrans : strTrans.Remove(intOldIndex, strOldField.Length);
                 }
                 else
                 {
@@ -82,7 +90,7 @@ namespace PriraVik.Shipping.LormeVik
                     }
                     else
                     {
-                        return strTrans.Replace(strField + ",\"" + strOldValue + "\"", strField + ",\"" + strNewValue + "\"");
+                        return intOldIndex == -1 ? strTrans : strTrans.Remove(intOldIndex, strOldField.Length).Insert(intOldIndex, strField + ",\"" + strNewValue + "\"");
                     }
 
                 }
