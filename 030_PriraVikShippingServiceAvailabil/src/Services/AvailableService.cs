@@ -1020,13 +1020,13 @@ namespace PriraVik.Shipping.ServiceAvailability.Services
 
                     var add = true;
 
-                    if (eoption.OptionConstraints == null || eoption.OptionConstraints.Count < 1)
-                    {
-                        add = true;
-                    }
-                    else if (eoption.Type == PaymentTypes.Collect && request.Destination.CountryCode != request.Origin.CountryCode)
+                    if (eoption.Type == PaymentTypes.Collect && request.Destination.CountryCode != request.Origin.CountryCode)
                     {
                         add = false;
+                    }
+                    else if (eoption.OptionConstraints == null || eoption.OptionConstraints.Count < 1)
+                    {
+                        add = true;
                     }
                     else
                     {
