@@ -13,6 +13,7 @@ using Microsoft.Practices.Prism.Events;
 using Unity;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Exceptions;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.ViewModels;
@@ -68,7 +69,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 // for "File".
                 OnPropertyChanged(MethodBase.GetCurrentMethod().Name.Substring(4));
                 // Load parses the stored names against ObjectType, so ObjectType must be set
-                // before File. Otherwise Enum.Parse fails and the exception is swallowed in Load.
+                // before File. Otherwise Enum.Parse fails and Load reports the error.
                 Load();
             }
         }
@@ -283,7 +284,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                         foreach (var item in collection)
                         {
                             // A name that is not a member of ObjectType throws. The catch below
-                            // then ends the load, so only the items before that name are added.
+                            // then reports the failed load in a message.
                             Enum e = (Enum)Enum.Parse(ObjectType, item);
                             // Items are appended to whatever BlockedOptions already holds.
                             BlockedOptions.Add(e);
@@ -291,8 +292,13 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message
+                {
+                    Title = "Error",
+                    MessageContents = "Unable to read " + File + ": " + ex.Message
+                });
             }
         }
 
