@@ -267,7 +267,12 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 			}
 			catch (Exception ex)
 			{
-
+				Message message = new Message
+				{
+					Title = "Error",
+					MessageContents = "Unable to read " + this.File + ": " + ex.Message
+				};
+				_EventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
 			}
 
 			if (this.Options == null) this.Options = new ObservableCollection<OptionType<PaymentTypes>>();
