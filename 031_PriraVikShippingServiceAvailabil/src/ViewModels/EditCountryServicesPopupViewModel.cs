@@ -144,8 +144,8 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
         }
 
         /// <summary>
-        /// Options is not cleared here. A file entry whose ServiceType is already in the list is
-        /// skipped, so the first entry for each type wins.
+        /// Options is emptied before loading. A file entry whose ServiceType is already in the list
+        /// is skipped, so the first entry for each type wins.
         /// </summary>
         private void Load()
         {
@@ -157,6 +157,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
             ServiceCountryMapping countrymapping = new ServiceCountryMapping();
             SetFile();
+            Options = new ObservableCollection<ServiceOption>();
             ServiceOption express;
 
             // With no rule file for the country, the mapping stays empty and the list is built
