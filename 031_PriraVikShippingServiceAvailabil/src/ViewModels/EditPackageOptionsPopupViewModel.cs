@@ -231,13 +231,10 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 this.SelectedServiceOptionType = this.PackageType.ShipmentType;
                 if (this.PackageType.DestinationConstraints != null)
                 {
-                    // Calling SetConstraints again adds nothing new, because it skips codes
-                    // already in ConstrainedCountries.
+                    // Calling SetConstraints again rebuilds the same list.
                     this.SetConstraints(this.PackageType.DestinationConstraints);
-                    // Special-service limits are loaded only when the option has destination
-                    // constraints.
-                    this.SetSpecialServiceConstraints(this.PackageType.OptionConstraints);
                 }
+                this.SetSpecialServiceConstraints(this.PackageType.OptionConstraints);
             }
             else if (T == typeof(PaymentTypes) && this.PaymentType != null)
             {
@@ -247,19 +244,20 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
                 if (this.PaymentType.DestinationConstraints != null)
                 {
                     this.SetConstraints(this.PaymentType.DestinationConstraints);
-                    this.SetSpecialServiceConstraints(this.PaymentType.OptionConstraints);
                 }
+                this.SetSpecialServiceConstraints(this.PaymentType.OptionConstraints);
             }
         }
         /// <summary>
-        /// Adds to ConstrainedCountries without clearing it first, so countries from an earlier
-        /// option stay in the list. Codes with no match in CountryList are dropped, and duplicate
+        /// Clears ConstrainedCountries before filling it, so no countries from an earlier option
+        /// stay in the list. Codes with no match in CountryList are dropped, and duplicate
         /// codes are added only once. A null argument leaves the constraint type unchanged.
         /// </summary>
         private void SetConstraints(CountryConstraints o)
         {
             if (this.ConstrainedCountries == null)
             { this.ConstrainedCountries = new ObservableCollection<Country>(); }
+            this.ConstrainedCountries.Clear();
 
             if (o != null)
             {
@@ -283,17 +281,16 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
         /// <summary>
         /// Fills the list with fresh copies so that edits and deletes in the popup leave the
-        /// option's own list untouched until Save. A null list keeps the previous entries, while an
-        /// empty list clears them.
+        /// option's own list untouched until Save. A null or empty list clears the previous entries.
         /// </summary>
         private void SetSpecialServiceConstraints(List<SpecialServiceConstraint> o)
         {
+            if (this.SpecialServiceConstraints == null)
+            { this.SpecialServiceConstraints = new ObservableCollection<SpecialServiceConstraint>(); }
+
+            this.SpecialServiceConstraints.Clear();
             if (o != null)
             {
-                if (this.SpecialServiceConstraints == null)
-                { this.SpecialServiceConstraints = new ObservableCollection<SpecialServiceConstraint>(); }
-
-                this.SpecialServiceConstraints.Clear();
                 foreach (SpecialServiceConstraint _C in o)
                 {
                     // Only Constraint and Type are carried into the new item; any other members of
@@ -335,14 +332,16 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
         }
 
         /// <summary>
-        /// Writes the edited fields back to the selected option. DestinationConstraints must
-        /// already exist on the option, because it is dereferenced without a check.
+        /// Writes the edited fields back to the selected option. DestinationConstraints is
+        /// created when the option has none.
         /// </summary>
         private void Save()
         {
             if (this.OptionType == typeof(PaymentTypes) && this.PaymentType != null)
             {
 
+                if (this.PaymentType.DestinationConstraints == null)
+                { this.PaymentType.DestinationConstraints = new CountryConstraints(); }
                 if (this.ConstrainedCountries != null)
                 { this.PaymentType.DestinationConstraints.Code = this.ConstrainedCountryList; }
                 this.PaymentType.DestinationConstraints.Type = this.OriginConstraintType;
@@ -355,6 +354,8 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
             }
             else if (this.OptionType == typeof(PackageTypes) && this.PackageType != null)
             {
+                if (this.PackageType.DestinationConstraints == null)
+                { this.PackageType.DestinationConstraints = new CountryConstraints(); }
                 if (this.ConstrainedCountries != null)
                 { this.PackageType.DestinationConstraints.Code = this.ConstrainedCountryList; }
 
