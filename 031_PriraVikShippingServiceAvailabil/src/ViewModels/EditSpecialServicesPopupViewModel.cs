@@ -103,6 +103,10 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
         // name the binding expects.
         OnPropertyChanged(System.Reflection.MethodBase.GetCurrentMethod().Name.Substring(4));
         UpdateCaption();
+        if (_WorkingFolder != null)
+        {
+          SetWorkingFile();
+        }
 
         // Changing Service rebuilds the file path and loads it at once, so assign Folder before
         // Service or the first load reads from the default folder.
@@ -145,8 +149,9 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
     void SetFile()
     {
       File = _Folder + "SrvSpecialServices_" + PriraVik.BusinessObjects.EnumNames.MemberName(Service) + ".XML";
-      // Load appends to the existing Options rather than replacing them, so each call adds that
-      // file's entries to whatever is already listed.
+      // Load appends to the existing Options, so they are cleared first and only this file's
+      // entries are listed.
+      Options = new ObservableCollection<SpecialServiceOption>();
       Load();
     }
 
@@ -179,8 +184,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
     }
 
     /// <summary>
-    /// Uses the current Service, so if Service changes after WorkingFolder is set, WorkingFile
-    /// keeps the old service's name until WorkingFolder is assigned again.
+    /// Uses the current Service; it runs again when Service changes after WorkingFolder is set.
     /// </summary>
     void SetWorkingFile()
     {
