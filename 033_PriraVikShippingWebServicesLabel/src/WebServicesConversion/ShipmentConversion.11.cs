@@ -87,6 +87,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 			_ProfileService = ( ( Ship )sender ).Container.Resolve< IProfileSettingsService >();
 
 			string printerName = "";
+			PrintSaveType saveType = PrintSaveType.Print;
 			int numberOfCopies = 1;
 
 			if( shipmentDetail.ShipmentDocuments != null )
@@ -141,12 +142,14 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 								sdFileNameNoExt = Path.Combine( Paths.LabelsPath, shipment.ShipDate.ToString( "MMddyy" ) + shipmentDetail.MasterTrackingId.TrackingNumber );
 								sdFileNameNoExt += GetLabelFileExtension( printer.LabelPrinter.LabelType );
 								printerName = printer.LabelPrinter.LocalSaveFilePath;
+								saveType = printer.LabelPrinter.PrintOrSaveType;
 							}
 							else
 							{
 								sdFileNameNoExt = Path.Combine( Paths.DocumentPath, shipment.ShipDate.ToString( "MMddyy" ) + shipmentDetail.MasterTrackingId.TrackingNumber + "-" + sDoc.Type.ToString() + "." );
 								sdFileNameNoExt += sDoc.ImageType.ToString();
 								printerName = printer.BOLPrinter.SaveFilePath;
+								saveType = printer.BOLPrinter.PrintOrSaveType;
 							}
 						}
 						else if( ( ( SpecialServicesBaseObject )shipment.SpecialService.HazardousMaterials ).IsEnabled )
@@ -154,6 +157,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 							sdFileNameNoExt = Path.Combine( Paths.DocumentPath, shipment.ShipDate.ToString( "MMddyy" ) + shipmentDetail.MasterTrackingId.TrackingNumber + "-" + sDoc.Type.ToString() + "." );
 							sdFileNameNoExt += sDoc.ImageType.ToString();
 							printerName = printer.DGHazReportPrinter.SaveFilePath;
+							saveType = printer.DGHazReportPrinter.PrintOrSaveType;
 						}
 						else
 						{
@@ -164,6 +168,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 							sdFileNameNoExt = Path.Combine( Paths.DocumentPath, shipment.ShipDate.ToString( "MMddyy" ) + shipmentDetail.CompletedPackageDetails[ 0 ].TrackingIds[0].TrackingNumber + "-" + sDoc.Type.ToString() + "." );
 							sdFileNameNoExt += sDoc.ImageType.ToString();
 							printerName = printer.ReportPrinter.SaveFilePath;
+							saveType = printer.ReportPrinter.PrintOrSaveType;
 						}
 
 						FileStream msdFile = new FileStream( sdFileNameNoExt, FileMode.Create );
@@ -173,7 +178,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
 						msdFile.Close();
 						
 						// if the user has designated a secondary location for these reports, save there as well
-						if( printerName != "" && printer.LabelPrinter.PrintOrSaveType != PrintSaveType.Print && shipment.LTL.SpecialServices.AddressLabel.NumberOfCopies > 0 )
+						if( printerName != "" && saveType != PrintSaveType.Print && numberOfCopies > 0 )
 						{
 							//If it gets here, we need to save the label to the file path. Which we have above.
 							try
