@@ -172,10 +172,10 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         {
             webShipment.ShipTimestamp = shipment.ShipDate;
             List<WebShip.ShipmentProcessingOptionType> list = new List<WebShip.ShipmentProcessingOptionType>();
-            // The difference is taken from midnight today, and Convert.ToInt32 rounds the
-            // fractional days. Example: a ship date of tomorrow at 00:00 gives 1.0 days, which
-            // marks the shipment as future-day. A date of today gives 0, so nothing is added.
-            int shpDay = Convert.ToInt32((shipment.ShipDate - DateTime.Now.Date).TotalDays);
+            // The difference is taken between the dates alone, so the time of day does not count.
+            // Example: a ship date of tomorrow at any hour gives 1 day, which marks the shipment
+            // as future-day. A date of today gives 0, so nothing is added.
+            int shpDay = Convert.ToInt32((shipment.ShipDate.Date - DateTime.Now.Date).TotalDays);
             if (shpDay > 0)
             {
                 list.Add(WebShip.ShipmentProcessingOptionType.FUTURE_DAY_SHIPMENT);
