@@ -16,8 +16,8 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         /// <summary>
         /// Builds the list of documents to print and the format of each one, then writes that list
         /// to ShippingDocumentTypes at the end. Several blocks create the specification only when
-        /// it is null, so the order of the blocks matters. The HAZ-MAT block always replaces the
-        /// specification, so details set before it are dropped.
+        /// it is null, so the order of the blocks matters. The HAZ-MAT block also creates the
+        /// specification only when it is null, so details set before it are kept.
         /// </summary>
         private static void PopulateShippingDocumentSpecification(Shipment shipment, ref WebShip.RequestedShipment webShipment)
         {
@@ -95,13 +95,14 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             #endregion
             #region HAZ-MAT
             // Only the first package's hazardous-materials setting decides whether the OP_900 form
-            // is printed, and an empty package list throws here. This block replaces any
+            // is printed, and an empty package list throws here. This block keeps any
             // ShippingDocumentSpecification built in the international block above, so the
-            // commercial invoice and certificate of origin details set there are lost when both
+            // commercial invoice and certificate of origin details set there are kept when both
             // apply.
             if (shipment.SpecialService.HazardousMaterials.IsEnabled && shipment.Packages[0].SpecialServices.HazardousMaterials.PrintOP900)
             {
-                webShipment.ShippingDocumentSpecification = new WebShip.ShippingDocumentSpecification();
+                if (webShipment.ShippingDocumentSpecification == null)
+                    webShipment.ShippingDocumentSpecification = new WebShip.ShippingDocumentSpecification();
                 requestedDoocs.Add(RequestedShippingDocumentType.OP_900);
                 webShipment.ShippingDocumentSpecification.Op900Detail = new Op900Detail();
                 webShipment.ShippingDocumentSpecification.Op900Detail.Format = new ShippingDocumentFormat();
@@ -275,8 +276,8 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         #region Upload Customer Images
         /// <summary>
         /// Fills the static _customerImages array from the printer settings and uploads the
-        /// matching image files. With neither image selected, _customerImages is left unchanged, so
-        /// a value from an earlier shipment stays in place. This must run before
+        /// matching image files. With neither image selected, _customerImages is set to null, so
+        /// no value from an earlier shipment stays in place. This must run before
         /// PopulateShippingDocumentSpecification, which copies _customerImages into the document
         /// details.
         /// </summary>
@@ -293,6 +294,10 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             else if (shipment.International.RequestedDocuments.PrinterSettings.DigitialSignatureImageToBeUsed)
             {
                 _customerImages = new CustomerImageUsage[1];
+            }
+            else
+            {
+                _customerImages = null;
             }
 
             List<UploadImage> uploadImage = new List<UploadImage>();
