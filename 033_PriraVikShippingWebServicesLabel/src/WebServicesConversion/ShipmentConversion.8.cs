@@ -22,17 +22,16 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         }
         /// <summary>
         /// Fills customs clearance for international shipments only; domestic shipments return with
-        /// nothing changed. All customs fields are written inside the ImporterOfRecord non-null
-        /// block. When ImporterOfRecord is null, no customs detail is produced, not even the duties
-        /// payment or the customs value.
+        /// nothing changed. The importer-of-record fields are written only when ImporterOfRecord is
+        /// set and enabled; the other customs fields, including the duties payment and the customs
+        /// value, are written whether or not ImporterOfRecord is set.
         /// </summary>
         private static void PopulateCustomsClearanceDetail(PriraVik.BusinessObjects.Shipping.Shipment shipment, ref PriraVik.Shipping.WebServices.Labels.WebShip.RequestedShipment webShipment)
         {
             if (!shipment.International.IsEnabled)
                 return;
-            if (shipment.SpecialService.ImporterOfRecord != null)
             {
-                if (shipment.SpecialService.ImporterOfRecord.IsEnabled)
+                if (shipment.SpecialService.ImporterOfRecord != null && shipment.SpecialService.ImporterOfRecord.IsEnabled)
                 {
                     // CustomsClearanceDetail and its sub-objects are created the first time any
                     // block needs them. Later blocks then add to the same object instead of
@@ -186,8 +185,8 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 }
                 //ENDCommercial Invoice
                 if (webShipment.CustomsClearanceDetail == null) webShipment.CustomsClearanceDetail = new WebShip.CustomsClearanceDetail();
-                // Duties payment, document content and customs value are always written once the
-                // importer-of-record block is reached.
+                // Duties payment, document content and customs value are always written for
+                // international shipments.
                 webShipment.CustomsClearanceDetail.DutiesPayment = new WebShip.Payment();
                 webShipment.CustomsClearanceDetail.DutiesPayment.PaymentType = shipment.International.DutiesTaxesPayment.PaymentType.ToWebPaymentType();
                 webShipment.CustomsClearanceDetail.DutiesPayment.Payor = GetDutiesPayor(shipment);
