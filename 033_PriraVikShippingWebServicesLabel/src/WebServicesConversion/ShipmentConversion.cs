@@ -588,15 +588,15 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
         private static void AddMaskedData(WebShip.LabelMaskableDataType maskedDataItem, ref WebShip.RequestedShipment webShipment)
         {
             List<WebShip.LabelMaskableDataType> maskedDatas = new List<WebShip.LabelMaskableDataType>();
-            // Every exception is swallowed. If MaskedData is null, ToList throws and the request
-            // is left unchanged, with no error reported.
+            // Every exception is swallowed. If MaskedData is null, the list starts empty.
             try
             {
                 //If DTCCR Label has been requested
-                if (webShipment.LabelSpecification.CustomerSpecifiedDetail != null)
+                if (webShipment.LabelSpecification != null && webShipment.LabelSpecification.CustomerSpecifiedDetail != null)
                 {
                     // obtain the existing list
-                    maskedDatas = webShipment.LabelSpecification.CustomerSpecifiedDetail.MaskedData.ToList();
+                    if (webShipment.LabelSpecification.CustomerSpecifiedDetail.MaskedData != null)
+                        maskedDatas = webShipment.LabelSpecification.CustomerSpecifiedDetail.MaskedData.ToList();
 
                     // add the new item
                     maskedDatas.Add(maskedDataItem);
