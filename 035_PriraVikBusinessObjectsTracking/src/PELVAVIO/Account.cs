@@ -259,7 +259,7 @@ namespace PriraVik.BusinessObjects.Tracking.PELVAVIO
             SelectedDteRange = DateRangeType.NONE;
             SelectedDteTo = DateTime.Now;
             SelectedDaysToSearch = string.Empty;
-            SelectedLOD = DetailType.SUMMARY;
+            SelectedLOD = DetailType.COMPLETE;
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace PriraVik.BusinessObjects.Tracking.PELVAVIO
                 SelectedDteFrom = this.SelectedDteFrom,
                 SelectedDteRange = this.SelectedDteRange,
                 SelectedDteTo = this.SelectedDteTo,
-                SelectedLOD = DetailType.COMPLETE
+                SelectedLOD = this.SelectedLOD
             };
             return NewSettings;
         }
