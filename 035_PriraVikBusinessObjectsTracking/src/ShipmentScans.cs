@@ -313,10 +313,10 @@ namespace PriraVik.BusinessObjects.Tracking
         /// The scan4.
         /// </value>
         [Description("Event Scan 4")]
-        TrackScans Scan4
+        public TrackScans Scan4
         {
-            // This property has no public modifier, so it is private. Code outside the class,
-            // including bindings to public properties, cannot reach it.
+            // This property has a public modifier, like the other scans. Code outside the class,
+            // including bindings to public properties, can reach it.
             get
             {
                 return GetScan(3);
@@ -345,7 +345,7 @@ namespace PriraVik.BusinessObjects.Tracking
         /// The scan6.
         /// </value>
         [Description("Event Scan 6")]
-        TrackScans Scan6
+        public TrackScans Scan6
         {
             get
             {
@@ -375,7 +375,7 @@ namespace PriraVik.BusinessObjects.Tracking
         /// The scan8.
         /// </value>
         [Description("Event Scan 8")]
-        TrackScans Scan8
+        public TrackScans Scan8
         {
             get
             {
@@ -405,7 +405,7 @@ namespace PriraVik.BusinessObjects.Tracking
         /// The scan10.
         /// </value>
         [Description("Event Scan 10")]
-        TrackScans Scan10
+        public TrackScans Scan10
         {
             get
             {
@@ -615,7 +615,7 @@ namespace PriraVik.BusinessObjects.Tracking
         /// The scan24.
         /// </value>
         [Description("Event Scan 24")]
-        TrackScans Scan24
+        public TrackScans Scan24
         {
             get
             {
