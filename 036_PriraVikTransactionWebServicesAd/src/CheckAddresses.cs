@@ -42,10 +42,8 @@ namespace PriraVik.Transaction.WebServices.AddressVerification
                 // Resolve the current sender record to shipper account information.
                 ICurrentSender current = container.Resolve<ICurrentSender>();
 
-                // A missing sender or WS meter only flags the reply and does not return. The
-                // account lookup below then runs anyway, and if CurrentSender is null the
-                // NullReferenceException lands in the outer catch as a "General Exception"
-                // notification.
+                // A missing sender or WS meter flags the reply and returns before the account
+                // lookup, so no request is built or sent.
                 if (
                     (current.CurrentSender != null) && 
                     (current.CurrentSender.WebServicesMeter != null) && 
@@ -59,6 +57,7 @@ namespace PriraVik.Transaction.WebServices.AddressVerification
                     // One or more required items are missing, this is a fatal error.
                     reply.Error = true;
                     reply.Notifications.Add("Current sender is not web services enabled.  Please select a WS meter for this sender in the sender database.");
+                    return reply;
                 }
 
                 // Get the WebServices meter number from the account database.
