@@ -432,7 +432,7 @@ namespace PriraVik.Transaction.WebServices.Locator
 
                                             if (detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail != null)
                                             {
-                                                if (detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail.AdditionalDescriptions.Count() > 0)
+                                                if (detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail.AdditionalDescriptions != null && detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail.AdditionalDescriptions.Count() > 0)
                                                     location.Description = detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail.AdditionalDescriptions[0];
 
                                             }
@@ -446,7 +446,7 @@ namespace PriraVik.Transaction.WebServices.Locator
                                                 string sDesc = "";
                                                 if (detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail != null)
                                                 {
-                                                    if (detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail.AdditionalDescriptions.Count() > 1)
+                                                    if (detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail.AdditionalDescriptions != null && detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail.AdditionalDescriptions.Count() > 1)
                                                         sDesc = detail.LocationDetail.LocationContactAndAddress.AddressAncillaryDetail.AdditionalDescriptions[1];
 
                                                     if (sDesc.ToUpper().Contains("DROP BOX"))
