@@ -327,6 +327,7 @@ namespace PriraVik.Transaction.WebServices.Pickups
                             }
                             if (udt.FreightPickupDetail.LineItems[ctr].SpecialServicesRequested.CodDetail.CodCollectionAmount != null)
                             {
+                                _request.FreightPickupDetail.LineItems[ctr].SpecialServicesRequested.CodDetail.CodCollectionAmount = new Money();
                                 _request.FreightPickupDetail.LineItems[ctr].SpecialServicesRequested.CodDetail.CodCollectionAmount.Amount = udt.FreightPickupDetail.LineItems[ctr].SpecialServicesRequested.CodDetail.CodCollectionAmount.Amount;
                                 _request.FreightPickupDetail.LineItems[ctr].SpecialServicesRequested.CodDetail.CodCollectionAmount.Currency = udt.FreightPickupDetail.LineItems[ctr].SpecialServicesRequested.CodDetail.CodCollectionAmount.Currency.ToString();
                             }
