@@ -125,7 +125,7 @@ namespace PriraVik.Transaction.WebServices.Pickups
                     reply.CloseTime = webServicesReply.CloseTime;
                 }
 
-                if (reply.CloseTimeTypeSpecified)
+                if (webServicesReply.CloseTimeTypeSpecified)
                 {
                     reply.CloseTimeType = (CloseTimeType)(Enum.Parse(typeof(CloseTimeType), webServicesReply.CloseTimeType.ToString()));
                 }
@@ -135,7 +135,7 @@ namespace PriraVik.Transaction.WebServices.Pickups
                 // FAILURE notice.
                 reply.HighestSeverity = (NotificationSeverityType)(Enum.Parse(typeof(WebServicePickups.NotificationSeverityType), webServicesReply.HighestSeverity.ToString()));
 
-                if (reply.LocalTimeSpecified)
+                if (webServicesReply.LocalTimeSpecified)
                 {
                     reply.LocalTime = webServicesReply.LocalTime;
                 }
