@@ -69,7 +69,12 @@ namespace PriraVik.Transaction.WebServices.Pickups
                 request.ClientDetail = new WebServicePickups.ClientDetail();
                 request.ClientDetail.AccountNumber = udt.ClientDetail.AccountNumber;
                 request.ClientDetail.IntegratorId = udt.ClientDetail.IntegratorId;
-                request.ClientDetail.Localization = (WebServicePickups.Localization)Enum.Parse(typeof(WebServicePickups.Localization), udt.ClientDetail.Localization.ToString());
+                if (udt.ClientDetail.Localization != null)
+                {
+                    request.ClientDetail.Localization = new WebServicePickups.Localization();
+                    request.ClientDetail.Localization.LanguageCode = udt.ClientDetail.Localization.LanguageCode;
+                    request.ClientDetail.Localization.LocaleCode = udt.ClientDetail.Localization.LocaleCode;
+                }
                 request.ClientDetail.MeterInstance = udt.ClientDetail.MeterInstance;
                 request.ClientDetail.MeterNumber = udt.ClientDetail.MeterNumber;
                 if (udt.ClientDetail.RegionSpecified)
