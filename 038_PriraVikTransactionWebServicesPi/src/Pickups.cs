@@ -183,12 +183,14 @@ namespace PriraVik.Transaction.WebServices.Pickups
                             if (reply.CompletedFreightPickupDetail.LineItems[i].Destination.AdditionalDaysSpecified)
                                 processReply.CompletedFreightPickupDetail.LineItems[i].Destination.AdditionalDays = reply.CompletedFreightPickupDetail.LineItems[i].Destination.AdditionalDays;
 
-                            // Address is read without its own null check once ContactAndAddress is
-                            // present, so a contact-only destination throws here.
+                            // Address is copied only when the carrier supplied it, so a contact-only
+                            // destination keeps a null Address.
                             if (reply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress != null)
                             {
                                 processReply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress = new ContactAndAddress();
 
+                                if (reply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Address != null)
+                                {
                                 processReply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Address = new Address();
 
                                 processReply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Address.City = reply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Address.City;
@@ -214,6 +216,7 @@ namespace PriraVik.Transaction.WebServices.Pickups
                                         processReply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Address.StreetLines[j] = reply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Address.StreetLines[j];
                                     }
                                 }
+                                }
 
                                 if (reply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Contact != null)
                                 {
@@ -229,6 +232,7 @@ namespace PriraVik.Transaction.WebServices.Pickups
                                     processReply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Contact.Title = reply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Contact.Title;
                                     processReply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Contact.TollFreePhoneNumber = reply.CompletedFreightPickupDetail.LineItems[i].Destination.ContactAndAddress.Contact.TollFreePhoneNumber;
                                 }
+                            }
 
                                 processReply.CompletedFreightPickupDetail.LineItems[i].Destination.GatewayLocationId = reply.CompletedFreightPickupDetail.LineItems[i].Destination.GatewayLocationId;
                                 processReply.CompletedFreightPickupDetail.LineItems[i].Destination.InterlineCarrierCode = reply.CompletedFreightPickupDetail.LineItems[i].Destination.InterlineCarrierCode;
@@ -247,11 +251,11 @@ namespace PriraVik.Transaction.WebServices.Pickups
                                     }
                                 }
 
-                                // LocalDistance is dereferenced without a null check. A Distance
+                                // LocalDistance is checked for null first. A Distance
                                 // is created only when units or value was supplied, so an
                                 // unspecified distance stays null in the application reply rather
                                 // than becoming a zero distance.
-                                if (reply.CompletedFreightPickupDetail.LineItems[i].Destination.LocalDistance.UnitsSpecified || reply.CompletedFreightPickupDetail.LineItems[i].Destination.LocalDistance.ValueSpecified)
+                                if (reply.CompletedFreightPickupDetail.LineItems[i].Destination.LocalDistance != null && (reply.CompletedFreightPickupDetail.LineItems[i].Destination.LocalDistance.UnitsSpecified || reply.CompletedFreightPickupDetail.LineItems[i].Destination.LocalDistance.ValueSpecified))
                                 {
                                     processReply.CompletedFreightPickupDetail.LineItems[i].Destination.LocalDistance = new Distance();
                                     if(reply.CompletedFreightPickupDetail.LineItems[i].Destination.LocalDistance.UnitsSpecified)
@@ -275,7 +279,6 @@ namespace PriraVik.Transaction.WebServices.Pickups
 
                                 processReply.CompletedFreightPickupDetail.LineItems[i].SequenceNumber = reply.CompletedFreightPickupDetail.LineItems[i].SequenceNumber;
                                 processReply.CompletedFreightPickupDetail.LineItems[i].TotalTravelTime = reply.CompletedFreightPickupDetail.LineItems[i].TotalTravelTime;
-                            }
                         }
                     }
 
@@ -316,14 +319,16 @@ namespace PriraVik.Transaction.WebServices.Pickups
                             processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StateOrProvinceCode = reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StateOrProvinceCode;
                             processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.UrbanizationCode = reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.UrbanizationCode;
 
-                            // StreetLines is read without a null check here, so an origin address
-                            // with no street lines throws into the catch block.
+                            // StreetLines is copied only when the origin address has street lines.
+                            if (reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StreetLines != null)
+                            {
                             processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StreetLines = new string[reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StreetLines.Length];
 
 
                             for (int j = 0; j < reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StreetLines.Length; j++)
                             {
                                 processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StreetLines[j] = reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StreetLines[j];
+                            }
                             }
 
 
@@ -341,6 +346,7 @@ namespace PriraVik.Transaction.WebServices.Pickups
                                 processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Contact.Title = reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Contact.Title;
                                 processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Contact.TollFreePhoneNumber = reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Contact.TollFreePhoneNumber;
                             }
+                        }
 
                             processReply.CompletedFreightPickupDetail.Origin.GatewayLocationId = reply.CompletedFreightPickupDetail.Origin.GatewayLocationId;
                             processReply.CompletedFreightPickupDetail.Origin.InterlineCarrierCode = reply.CompletedFreightPickupDetail.Origin.InterlineCarrierCode;
@@ -356,7 +362,7 @@ namespace PriraVik.Transaction.WebServices.Pickups
                                 }
                             }
 
-                            if (reply.CompletedFreightPickupDetail.Origin.LocalDistance.UnitsSpecified || reply.CompletedFreightPickupDetail.Origin.LocalDistance.ValueSpecified)
+                            if (reply.CompletedFreightPickupDetail.Origin.LocalDistance != null && (reply.CompletedFreightPickupDetail.Origin.LocalDistance.UnitsSpecified || reply.CompletedFreightPickupDetail.Origin.LocalDistance.ValueSpecified))
                             {
                                 processReply.CompletedFreightPickupDetail.Origin.LocalDistance = new Distance();
 
@@ -381,10 +387,10 @@ namespace PriraVik.Transaction.WebServices.Pickups
                             processReply.CompletedFreightPickupDetail.TotalHandlingUnits = reply.CompletedFreightPickupDetail.TotalHandlingUnits;
                             processReply.CompletedFreightPickupDetail.TotalPieces = reply.CompletedFreightPickupDetail.TotalPieces;
 
-                            // TotalWeight is dereferenced without a null check and a Weight is
+                            // TotalWeight is checked for null first and a Weight is
                             // created only when units or value was given, matching the
                             // LocalDistance rule.
-                            if (reply.CompletedFreightPickupDetail.TotalWeight.UnitsSpecified || reply.CompletedFreightPickupDetail.TotalWeight.ValueSpecified)
+                            if (reply.CompletedFreightPickupDetail.TotalWeight != null && (reply.CompletedFreightPickupDetail.TotalWeight.UnitsSpecified || reply.CompletedFreightPickupDetail.TotalWeight.ValueSpecified))
                             {
                                 processReply.CompletedFreightPickupDetail.TotalWeight = new Weight();
                                 if(reply.CompletedFreightPickupDetail.TotalWeight.UnitsSpecified)
@@ -440,7 +446,6 @@ namespace PriraVik.Transaction.WebServices.Pickups
                                     processReply.TransactionDetail.Localization.LocaleCode = reply.TransactionDetail.Localization.LocaleCode;
                                 }
                             }
-                        }
                     }
                 }
 
