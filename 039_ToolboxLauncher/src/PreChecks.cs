@@ -46,6 +46,7 @@ namespace ToolboxLauncher
                 if (MessageBox.Show("There is an error In the machine.config file." + Environment.NewLine + "ToolBox Database functions will not work until it is repaired." + Environment.NewLine + Environment.NewLine + " Do you want to try and repair it?"
                     , "Question", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.No)
                 {
+                    dbError = true;
                     error += "Error Querying DB Factories. Repair was not attempted.";
                     return;
                 }
@@ -53,6 +54,7 @@ namespace ToolboxLauncher
                 RepairDBFactory.RepairDbFactory(out repairError);
                 if (repairError != "")
                 {
+                    dbError = true;
                     try
                     {
                         string fn = @"\PriraVik Client\InstallError.txt";
