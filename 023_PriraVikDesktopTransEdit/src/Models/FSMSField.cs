@@ -110,8 +110,8 @@ namespace PriraVik.Desktop.TransEdit.Models
         }
 
         /// <summary>
-        /// Converts through Int16, so text outside -32768..32767 overflows and falls back to 0,
-        /// e.g. "40000" gives 0.
+        /// Converts through Int32, so text outside the int range overflows and falls back to 0,
+        /// e.g. "3000000000" gives 0.
         /// </summary>
         public int ValueInt
         {
@@ -119,7 +119,7 @@ namespace PriraVik.Desktop.TransEdit.Models
             {
                 try
                 {
-                    return Convert.ToInt16( Value);
+                    return Convert.ToInt32( Value);
                 }
                 catch (Exception)
                 {
