@@ -186,6 +186,7 @@ namespace PriraVik.Beacon.GUI
             Key_DatabasePurgeWindow,
             Key_FileParserName,
             Key_ScaleParserName,
+            Key_DataSourcePath,
             Key_Country,
             Key_LogEnabled,
             Key_LogPath,
