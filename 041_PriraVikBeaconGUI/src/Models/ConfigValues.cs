@@ -1428,7 +1428,7 @@ namespace PriraVik.Beacon.GUI.Models
                 MaxThreads = Settings.GetSettingItem("Threads_Beacon_20160912").ValueInt;
                 // The Sender read here may be any text from the store, and Save later calls
                 // ToString on it, so it must not be left null.
-                Sender = Settings.GetSettingItem("Sender_Beacon_20160923").Value;
+                Sender = Settings.GetSettingItem("Sender_Beacon_20160923").Value ?? "";
                 ScanGunEnabled = Settings.GetSettingItem("ScanGun_20170413").ValueBool;
                 Scan_Default_POD = Settings.GetSettingItem("Scan_POD_20180523_NZ").ValueBool;
                 Scan_Default_PODEDR = Settings.GetSettingItem("SCAN_PODEDR_20180523_NZ").ValueBool;
@@ -1668,9 +1668,9 @@ namespace PriraVik.Beacon.GUI.Models
                 Settings.GetSettingItem("WeightUnits_Beacon_20160912").Value = this.WeightUnits.ToString();
                 Settings.GetSettingItem("PUX_DropBoxNumber_20180309").Value = PuxDropBoxNumber;
 
-                // PODRouteNumber must not be null here either. Neither the constructor nor Clear
-                // sets it, so it has to come from Load or the screen before Save.
-                Settings.GetSettingItem("Scan_PODRouteNumber_NZ_20180523").Value = this.PODRouteNumber.ToString();
+                // PODRouteNumber is written as "" when null. Neither the constructor nor Clear
+                // sets it, so it comes from Load or the screen before Save.
+                Settings.GetSettingItem("Scan_PODRouteNumber_NZ_20180523").Value = (this.PODRouteNumber ?? "").ToString();
                 Settings.GetSettingItem("Scan_POD_20180523_NZ").Value = this.Scan_Default_POD.ToString();
                 Settings.GetSettingItem("SCAN_PODEDR_20180523_NZ").Value = this.Scan_Default_PODEDR.ToString();
                 Settings.GetSettingItem("STAT14Scan_Beacon_20171018").Value = this.Scan_Default_STAT14.ToString();
