@@ -63,9 +63,9 @@ namespace PriraVik.Beacon.GUI
         {
             get
             {
-                // FullName includes version, culture and public key token, so the icon URI follows
-                // the assembly's runtime identity.
-                string myAssemblyName = Assembly.GetExecutingAssembly().FullName;
+                // The short assembly name is used, so the icon URI follows the assembly's
+                // runtime name.
+                string myAssemblyName = Assembly.GetExecutingAssembly().GetName().Name;
                 string PackpathToIcon = "Views/Images/Icon.png";
                 Uri oMicroChargeImagesURI = new Uri("pack://application:,,,/" + myAssemblyName + ";component/" + PackpathToIcon, UriKind.RelativeOrAbsolute);
 
