@@ -489,8 +489,9 @@ namespace PriraVik.Beacon.GUI.ViewModels
                                 // record whose DatabaseID equals ID).
                                 if (this.CanEditName)
                                 {
-                                    _Database.Insert(CurrentItem);
-                                    DatabaseItem pi = new DatabaseItem(this.CurrentItem,true);
+                                    ChargeableCode newItem = CurrentItem;
+                                    _Database.Insert(newItem);
+                                    DatabaseItem pi = new DatabaseItem(newItem,true);
                                     this.Items.Add(pi);
                                     pi.Owner = "Global";
                                 }
