@@ -496,8 +496,10 @@ namespace PriraVik.Beacon.GUI.ViewModels
                                     InsertProductIndex(reply, c);
                                     Decoding = false;
                                 }
+                                else if (_ManualShipmentEntry.TrackingNumber == track) Decoding = false;
                             }, TaskContinuationOptions.OnlyOnRanToCompletion);
                         }
+                        else Decoding = false;
                     }
                 }
                 else Decoding = false;
