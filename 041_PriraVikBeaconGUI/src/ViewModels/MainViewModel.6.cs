@@ -90,6 +90,13 @@ namespace PriraVik.Beacon.GUI.ViewModels
             w.RunWorkerCompleted += (s, args) =>
             {
                 this._EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                if (args.Error != null)
+                {
+                    this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Error(s)", MessageContents = args.Error.Message });
+                    this.ProcessingFile = false;
+                    return;
+                }
+
                 // orbut records that a single item asked for the popup through PUX, POD, default
                 // PUP or STAT68, so default HAL below does not turn it off.
                 bool orbut = false;
@@ -173,7 +180,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
 
             ICurrentSender currentSender = this._Container.Resolve<ICurrentSender>();
             // When this runs inside DoWork, the exception ends up in the worker's completion
-            // arguments. The completion handler still runs its decision afterwards.
+            // arguments. The completion handler then reports it and uploads nothing.
             if (currentSender.CurrentSender == null || currentSender.CurrentSender.WebServicesMeter == null || string.IsNullOrWhiteSpace(currentSender.CurrentSender.WebServicesMeter.Account))
             {
                 throw new Exception("Current sender is not web services enabled.  Please select a WS meter for this sender in the sender database.");
@@ -248,7 +255,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
                                 {
                                     o.Record.BaseServiceCode = "06";
                                 }
-                                else if (service.Contains("priority direct distribution"))
+                                else if (service.Contains("priority direct distribution") && !service.Contains("freight"))
                                 {
                                     o.Record.BaseServiceCode = "18";
                                 }
@@ -530,6 +537,10 @@ namespace PriraVik.Beacon.GUI.ViewModels
                     }
                     catch (Exception ex)
                     {
+                        // A task cancelled by the user is no error; every other failure is shown.
+                        List<string> errors = new AggregateException(ex).Flatten().InnerExceptions.Where(k => !(k is OperationCanceledException)).Select(k => k.Message).ToList();
+                        if (errors.Count > 0)
+                            Application.Current.Dispatcher.BeginInvoke(new Action(() => this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Error(s)", MessageContents = string.Join(Environment.NewLine, errors) })), null);
 
 
                     }
