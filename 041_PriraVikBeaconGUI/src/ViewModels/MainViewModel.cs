@@ -868,6 +868,8 @@ namespace PriraVik.Beacon.GUI.ViewModels
                             {
                                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
                                 ClearManualShipmentCommand.Execute(null);
+                                if (args.Error != null)
+                                    error += args.Error.Message.Replace(Environment.NewLine, "; ") + Environment.NewLine;
                                 if (error.Length > 0)
                                 {
                                     PriraVik.Client.Infrastructure.Message message = new PriraVik.Client.Infrastructure.Message
