@@ -152,6 +152,17 @@ namespace  PriraVik.Beacon.GUI.ViewModels
                 };
                 bw.RunWorkerCompleted += delegate (object s, RunWorkerCompletedEventArgs args)
                 {
+                    if (args.Error != null)
+                    {
+                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message()
+                        {
+                            Title = "Error",
+                            MessageContents = args.Error.Message
+                        });
+                        ProcessMessage = "Error: " + args.Error.Message;
+                        ProcessingFile = false;
+                        return;
+                    }
                     // An import-only run switches to the history tab and opens the file that was
                     // just imported.
                     if (p.ImportOnly)
