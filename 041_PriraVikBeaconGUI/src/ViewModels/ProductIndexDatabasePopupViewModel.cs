@@ -291,7 +291,7 @@ namespace PriraVik.Beacon.GUI.ViewModels
             List<ProductIndexMapping> itemz = new List<ProductIndexMapping>();
 
             // If Get throws, itemz stays the empty list. The completion handler still runs, so
-            // LoadingDatabase is reset and the table shows empty.
+            // the error is shown, LoadingDatabase is reset and the table stays empty.
             worker.DoWork += (s, args) =>
             {
                 itemz = this._Database.Get();
@@ -301,6 +301,13 @@ namespace PriraVik.Beacon.GUI.ViewModels
             // synchronization context, which keeps changes to Items on the UI thread.
             worker.RunWorkerCompleted += (s, args) =>
             {
+                if (args.Error != null)
+                {
+                    Message msg = new Message();
+                    msg.MessageContents = args.Error.Message;
+                    msg.Title = "Database Error";
+                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
+                }
 
                 foreach (var i in itemz)
                 {
@@ -551,8 +558,9 @@ namespace PriraVik.Beacon.GUI.ViewModels
                             {
                                 // The insert runs before the row is added, so if Insert throws,
                                 // the list is left unchanged and only the error message appears.
-                                _Database.Insert(this.CurrentItem);
-                                var di = new DatabaseItem(this.CurrentItem, true);
+                                var newPi = this.CurrentItem;
+                                _Database.Insert(newPi);
+                                var di = new DatabaseItem(newPi, true);
                                 this.Items.Add(di);
                                 di.Owner = "Global";
                             }
