@@ -162,19 +162,6 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.ViewModels
                     // null file name would throw on Trim.
                     DefaultFileName = DefaultFileName.Trim();
 
-                    // An empty output folder becomes a lone backslash. This makes the output
-                    // folder non-empty, so ValidationErrors reports it through the missing-folder
-                    // check rather than the empty-folder check.
-                    if (String.IsNullOrEmpty(OutputFolderName))
-                    {
-                        OutputFolderName += "\\";
-                    }
-
-                    if (String.IsNullOrEmpty(FolderName))
-                    {
-                        FolderName += "\\";
-                    }
-
                     // Collapsing doubled backslashes also cleans up paths joined with an extra
                     // separator. It runs once, so a run of three backslashes still leaves two.
                     FolderName = FolderName.Replace("\\\\", "\\");
@@ -209,9 +196,10 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.ViewModels
                         }
                         else
                         {
-                            // On insert the new id is not stored in DatabaseID, so the events
-                            // below publish -1 for a newly created action.
+                            // On insert the new id is stored in DatabaseID, so a later save
+                            // updates this action and the events below publish its id.
                             int temp = _EventSubItemProvider.Insert(action);
+                            _DatabaseID = temp;
                         }
 
                         if (DatabaseID.HasValue)
@@ -579,13 +567,16 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.ViewModels
                         DefaultFileName = _Mapping.SimpleFileFormat.DefaultFileName;
                         // The watch folder defaults to the directory of the default file with a
                         // trailing backslash, for example "C:\In\orders.csv" gives "C:\In\".
-                        FolderName = System.IO.Path.GetDirectoryName(DefaultFileName) + "\\";
-                        OutputFolderName = System.IO.Path.GetDirectoryName(DefaultFileName);
-                        // The output folder defaults to a "Processed" subfolder beside the default
-                        // file. Collapsing doubled backslashes matters when the directory already
-                        // ends in one, for example a drive root "C:\" gives "C:\\Processed\"
-                        // before the replace and "C:\Processed\" after it.
-                        OutputFolderName = (OutputFolderName + "\\Processed\\").Replace("\\\\", "\\").Trim();
+                        if (!String.IsNullOrEmpty(DefaultFileName))
+                        {
+                            FolderName = System.IO.Path.GetDirectoryName(DefaultFileName) + "\\";
+                            OutputFolderName = System.IO.Path.GetDirectoryName(DefaultFileName);
+                            // The output folder defaults to a "Processed" subfolder beside the
+                            // default file. Collapsing doubled backslashes matters when the
+                            // directory already ends in one, for example a drive root "C:\" gives
+                            // "C:\\Processed\" before the replace and "C:\Processed\" after it.
+                            OutputFolderName = (OutputFolderName + "\\Processed\\").Replace("\\\\", "\\").Trim();
+                        }
                         // The dialog filter follows the mapping's file type. CSV mappings whose
                         // file ends in .txt get the text filter, and other formats choose by the
                         // .xlsx extension.
