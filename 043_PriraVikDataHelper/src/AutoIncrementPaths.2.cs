@@ -42,7 +42,7 @@ namespace PriraVik.DataHelper
             bool found = false;
             foreach (string line in lines)
             {
-                if (line.StartsWith(ID))
+                if (line.StartsWith(ID + dash))
                 {
                     string[] parts = line.Split(new string[] { dash }, StringSplitOptions.None);
                     if (parts.Length > 1)
