@@ -23,7 +23,7 @@ namespace PriraVik.DataHelper.ExportSource
                     {
                         int fixedWidth = 0;
                         if (col.FixedWidth.HasValue) fixedWidth = col.FixedWidth.Value;
-                        colHeader += format(col.Mapping.OutputColumnName, fixedWidth);
+                        colHeader += format(col.Mapping == null ? "" : col.Mapping.OutputColumnName, fixedWidth);
                     }
                     sw.WriteLine(colHeader);
                 }
