@@ -38,7 +38,7 @@ namespace PriraVik.DataHelper.ExportSource
                         }
 
                  
-                            header += format(col.Mapping.OutputColumnName, length);
+                            header += format(col.Mapping == null ? "" : col.Mapping.OutputColumnName, length);
                     }
 
                     file.WriteLine(header);
