@@ -25,7 +25,7 @@ namespace PriraVik.DataHelper.ExportSource
                 header.Append("xmlns:x=\"urn:schemas-microsoft-com:office:excel\"").Append("\r");
                 header.Append("xmlns=\"http://www.w3.org/TR/REC-html40\">").Append("\r");
                 header.Append("<head>").Append("\r");
-                header.Append("<meta http-equiv=Content-Type content=\"text/html; charset=windows-1252\">").Append("\r");
+                header.Append("<meta http-equiv=Content-Type content=\"text/html; charset=utf-8\">").Append("\r");
                 header.Append("<meta name=ProgId content=Excel.Sheet>").Append("\r");
                 header.Append("<meta name=Generator content=\"Microsoft Excel 9\">").Append("\r");
                 header.Append("<link rel=File-List href=\"./test_files/filelist.xml\">").Append("\r");
@@ -252,7 +252,7 @@ namespace PriraVik.DataHelper.ExportSource
                                 // For example, the values A and B build `A`,`B`, before the
                                 // trailing comma is removed.
                                 exportedRow += quotingChar + value + quotingChar + delimiter;
-                                temp.Append("<td>").Append(value).Append("</td>").Append("\r");
+                                temp.Append("<td>").Append(System.Net.WebUtility.HtmlEncode(value)).Append("</td>").Append("\r");
                             }
                             temp.Append("</tr>").Append("\r");
 
