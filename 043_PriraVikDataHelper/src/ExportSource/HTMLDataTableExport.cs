@@ -24,7 +24,7 @@ namespace PriraVik.DataHelper.ExportSource
                 sb.Append("xmlns:x=\"urn:schemas-microsoft-com:office:excel\"").Append("\r");
                 sb.Append("xmlns=\"http://www.w3.org/TR/REC-html40\">").Append("\r");
                 sb.Append("<head>").Append("\r");
-                sb.Append("<meta http-equiv=Content-Type content=\"text/html; charset=windows-1252\">").Append("\r");
+                sb.Append("<meta http-equiv=Content-Type content=\"text/html; charset=utf-8\">").Append("\r");
                 sb.Append("<meta name=ProgId content=Excel.Sheet>").Append("\r");
                 sb.Append("<meta name=Generator content=\"Microsoft Excel 9\">").Append("\r");
                 sb.Append("<link rel=File-List href=\"./test_files/filelist.xml\">").Append("\r");
@@ -233,7 +233,7 @@ namespace PriraVik.DataHelper.ExportSource
                                 value = column.Mapping.GetValue(row, scriptedTranslations, savedTranslations);
                             }
                             Line = Line + c + value + c + d;
-                            ExportedRow.Append("<td>").Append(value).Append("</td>").Append("\r");
+                            ExportedRow.Append("<td>").Append(System.Net.WebUtility.HtmlEncode(value)).Append("</td>").Append("\r");
                             
                         }
                         ExportedRow.Append("</tr>").Append("\r");
