@@ -20,14 +20,19 @@ namespace PriraVik.DataHelper.ExportSource
             List<ExportColumn> cols = ExportFileColumns.Columns(source, settings);
             // The table name becomes the element name of each row in the written XML.
             DataTable xmlDataSource = new DataTable("Data");
+            List<System.Data.DataColumn> xmlColumns = new List<System.Data.DataColumn>();
 
             foreach (var col in cols)
             {
-                // Columns that share an output name become a single XML column. Each row still
-                // supplies one value per entry in cols, in cols order.
+                // Columns that share an output name become a single XML column that keeps the
+                // value of the first entry in cols with that name; later ones are skipped.
                 if (!xmlDataSource.Columns.Contains(col.Mapping.OutputColumnName))
                 {
-                    xmlDataSource.Columns.Add(col.Mapping.OutputColumnName);
+                    xmlColumns.Add(xmlDataSource.Columns.Add(col.Mapping.OutputColumnName));
+                }
+                else
+                {
+                    xmlColumns.Add(null);
                 }
             }
             if (source != null)
@@ -38,6 +43,7 @@ namespace PriraVik.DataHelper.ExportSource
                     List<string> values = new List<string>();
 
                     string exportedRow = "";
+                    DataRow newRow = xmlDataSource.NewRow();
                     foreach (var col in cols)
                     {
                         string value = "";
@@ -52,10 +58,12 @@ namespace PriraVik.DataHelper.ExportSource
                         }
                         exportedRow += quotingChar + value + quotingChar + delimiter;
                         values.Add(value);
+                        if (xmlColumns[values.Count - 1] != null)
+                        {
+                            newRow[xmlColumns[values.Count - 1]] = value;
+                        }
                     }
-                    // Values are added positionally, so the order of cols decides which column
-                    // each value lands in.
-                    xmlDataSource.Rows.Add(values.ToArray());
+                    xmlDataSource.Rows.Add(newRow);
 
                     // RowExported fires before the file is written, so a handler sees every row
                     // before any XML is on disk.
