@@ -219,14 +219,16 @@ namespace PriraVik.DataHelper.ImportSource
             if (sql.ToUpper().Contains("WHERE"))
             {
                 int newIdx = sql.ToUpper().IndexOf("WHERE") + 5; //'where' length
+                int tailIdx = ClauseTailIndex(sql, newIdx);
                 string s = sql.Substring(0, newIdx).Trim() + " ";
                 s = s + "(" + Column + "=?)" + " " + " AND ";
-                s = s + sql.Substring(newIdx).Trim();
-                sql = s;
+                s = s + "(" + sql.Substring(newIdx, tailIdx - newIdx).Trim() + "\n) " + sql.Substring(tailIdx).Trim();
+                sql = s.Trim();
             }
             else
             {
-                sql = sql.Trim() + " WHERE " + "(" + Column + "=?)";
+                int tailIdx = ClauseTailIndex(sql, 0);
+                sql = (sql.Substring(0, tailIdx).Trim() + "\nWHERE " + "(" + Column + "=?) " + sql.Substring(tailIdx).Trim()).Trim();
             }
             ret = Load(null, sql, value ?? "");
             if (ret.Rows.Count == 0)
@@ -235,6 +237,42 @@ namespace PriraVik.DataHelper.ImportSource
                 throw ex;
             }
             return ret;
+        }
+
+        /// <summary>
+        /// Returns the index where a GROUP BY or ORDER BY clause starts after the given position, or where the bracket
+        /// around that position closes, or the length of the query. Clauses inside brackets (sub queries) are skipped.
+        /// </summary>
+        private static int ClauseTailIndex(string sql, int start)
+        {
+            string upper = sql.ToUpper();
+            int depth = 0;
+            for (int i = start; i < upper.Length; i++)
+            {
+                if (upper[i] == '\'')
+                {
+                    i = upper.IndexOf('\'', i + 1);
+                    if (i < 0) { return upper.Length; }
+                }
+                else if (upper[i] == '-' && i + 1 < upper.Length && upper[i + 1] == '-')
+                {
+                    i = upper.IndexOf('\n', i);
+                    if (i < 0) { return upper.Length; }
+                }
+                else if (upper[i] == '(')
+                {
+                    depth++;
+                }
+                else if (upper[i] == ')' && --depth < 0)
+                {
+                    return i;
+                }
+                else if (depth == 0 && (upper[i] == ';' || string.CompareOrdinal(upper, i, "GROUP BY", 0, 8) == 0 || string.CompareOrdinal(upper, i, "ORDER BY", 0, 8) == 0))
+                {
+                    return i;
+                }
+            }
+            return upper.Length;
         }
     }
 }
