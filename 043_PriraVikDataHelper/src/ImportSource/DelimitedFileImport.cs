@@ -153,7 +153,7 @@ namespace PriraVik.DataHelper.ImportSource
                         string newLine = reader.ReadLine();
                         List<string> items = new List<string>();
                         // pull out all delimited values from a row 
-                        if ( _FileSettings.Qualifier != "" )
+                        if ( _FileSettings.Qualifier != "" && newLine.Length > 0 )
                         {
                             int len = _FileSettings.Qualifier.Length;
                             if (newLine.Substring(0,len) == _FileSettings.Qualifier )
