@@ -163,8 +163,8 @@ namespace PriraVik.DataHelper.ImportSource
                                     c.Count++;
                                     newColName = c.ColumnName + c.Count.ToString(); 
                                 }
-                                allRows2.Add(newColName, null);    
                             }
+                            allRows2.Add(newColName, null);    
                             dTable.Columns.Add(newColName);
                         }
                         else
@@ -252,7 +252,7 @@ namespace PriraVik.DataHelper.ImportSource
         }
 
         public IFileSettings FileSettings { get; set; }
-        public string FileName { get; set; }
+        public string FileName { get { return _fileName; } set { _fileName = value; } }
 
         public bool ParseByLinesAvailable
         {
