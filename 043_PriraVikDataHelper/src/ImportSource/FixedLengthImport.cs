@@ -251,7 +251,14 @@ namespace PriraVik.DataHelper.ImportSource
                         {
                             if (s.Length > 0)
                             {
-                                dtLocal.Columns.Add(s);
+                                string sOriginal = s;
+                                int iNum = 1;
+                                while (dtLocal.Columns.Contains(sOriginal))
+                                {
+                                    sOriginal = s + iNum.ToString();
+                                    iNum++;
+                                } //end while
+                                dtLocal.Columns.Add(sOriginal);
                             }
                             else
                             {
