@@ -39,10 +39,10 @@ namespace PriraVik.DataHelper.ImportTemplate
 
             try
             {
-                // Scans every type of every loaded assembly; GetTypes can throw on assemblies that
-                // fail to load, and any exception makes the method return false.
+                // Scans every loadable type of every loaded assembly; types that fail to load are
+                // skipped, and any other exception makes the method return false.
                 if (AppDomain.CurrentDomain.GetAssemblies()
-                .SelectMany(assembly => assembly.GetTypes(), (assembly, type) => new { assembly, type })
+                .SelectMany(assembly => LoadableTypes(assembly), (assembly, type) => new { assembly, type })
                 .Where(a => a.type.Namespace == name)
                 .Select(a => a.type).Any())
                     return true;
@@ -54,6 +54,18 @@ namespace PriraVik.DataHelper.ImportTemplate
             }
 
             return false;
+        }
+
+        private static IEnumerable<Type> LoadableTypes(System.Reflection.Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null);
+            }
         }
 
         /// <summary>
