@@ -25,7 +25,7 @@ namespace PriraVik.DataHelper.ImportTemplate
 
         /// <summary>
         /// True only if some loaded assembly has a type in exactly that namespace; "using X;" forms
-        /// are accepted. If any assembly's types cannot be listed, the whole check returns false.
+        /// are accepted. If an assembly's types cannot all be loaded, those that loaded are checked.
         /// </summary>
         public bool ValidNameSpace(string name)
         {
@@ -36,7 +36,7 @@ namespace PriraVik.DataHelper.ImportTemplate
 
             try
             {
-                var NameSpaceSearch = AppDomain.CurrentDomain.GetAssemblies().SelectMany(assembly => assembly.GetTypes(), (assembly, type) => new { assembly, type }).Where(a => a.type.Namespace == name).Select(a => a.type);
+                var NameSpaceSearch = AppDomain.CurrentDomain.GetAssemblies().SelectMany(assembly => LoadableTypes(assembly), (assembly, type) => new { assembly, type }).Where(a => a.type.Namespace == name).Select(a => a.type);
                 if (NameSpaceSearch.Any() == true) { return true; }
             } //end if
             catch (Exception ex)
@@ -45,6 +45,12 @@ namespace PriraVik.DataHelper.ImportTemplate
             } //end try catch
             return false;
         }//end method
+
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null); }
+        }
 
         /// <summary>
         /// Returns the compiled type and its generated class name. On failure it throws with the
