@@ -279,8 +279,7 @@ namespace PriraVik.DataHelper.ImportTemplate
                 ImportTemplate settings =
                 (ImportTemplate)serializer.Deserialize(xmlReader);
 
-                // Only the members listed here are copied from the file; script text, usings,
-                // language and the code base path keep their current values.
+                // Only the members listed here are copied from the file.
                 this.ImportFileName = settings.ImportFileName;
                 this.Name = settings.Name;
 
@@ -296,6 +295,12 @@ namespace PriraVik.DataHelper.ImportTemplate
                 this.ExcelSettings = settings.ExcelSettings;
 
                 this.ExportDataTypeAssembly = settings.ExportDataTypeAssembly;
+                this.ExportDataTypeCodeBasePath = settings.ExportDataTypeCodeBasePath;
+
+                this.Script_ModifyMethod = settings.Script_ModifyMethod;
+                this.Script_HelperMethods = settings.Script_HelperMethods;
+                this.Script_Usings = settings.Script_Usings;
+                this.Script_Language = settings.Script_Language;
             }
         }
 
