@@ -184,7 +184,7 @@ namespace PriraVik.DataHelper.ImportTemplate
         public string GetXML()
         {
             string strXml = "";
-            XmlSerializer xs = new XmlSerializer(typeof(ImportTemplate));
+            XmlSerializer xs = new XmlSerializer(typeof(ImportTemplate), new Type[] { GetType() });
             using (MemoryStream ms = new MemoryStream())
             {
                 xs.Serialize(ms, this);
@@ -206,7 +206,7 @@ namespace PriraVik.DataHelper.ImportTemplate
         {
             // DTDs are prohibited and no resolver is set, so the XML cannot pull in external
             // entities or files.
-            XmlSerializer xs = new XmlSerializer(typeof(ImportTemplate));
+            XmlSerializer xs = new XmlSerializer(typeof(ImportTemplate), new Type[] { GetType() });
             using (StringReader sr = new StringReader(xml))
             using (XmlReader xr = XmlReader.Create(sr, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
             {
@@ -224,6 +224,11 @@ namespace PriraVik.DataHelper.ImportTemplate
                 DatabaseSettings = itTemp.DatabaseSettings ;
                 ExcelSettings = itTemp.ExcelSettings;
                 ExportDataTypeAssembly = itTemp.ExportDataTypeAssembly;
+                ExportDataTypeCodeBasePath = itTemp.ExportDataTypeCodeBasePath;
+                Script_ModifyMethod = itTemp.Script_ModifyMethod;
+                Script_HelperMethods = itTemp.Script_HelperMethods;
+                Script_Usings = itTemp.Script_Usings;
+                Script_Language = itTemp.Script_Language;
             } //end using
         } //end method
     } //end class
