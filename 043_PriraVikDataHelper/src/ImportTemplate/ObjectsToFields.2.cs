@@ -288,8 +288,8 @@ namespace PriraVik.DataHelper.ImportTemplate
                         return msg;
                     }
                     // This uses the same name-based collection test as GetField. A set into a
-                    // collection returns "" at the end even when the nested SetField reported an
-                    // error, because that message is discarded.
+                    // list element returns the message from the nested SetField, so its errors
+                    // are reported to the caller.
                     if (pInfo2.PropertyType.FullName.Contains("Collection"))
                     {
                         object item_v = pInfo2.GetValue(o, null);
@@ -338,12 +338,12 @@ namespace PriraVik.DataHelper.ImportTemplate
                                 }
                                 object newitem = Activator.CreateInstance(genericTypes[0]);
                                 listObj.Add(newitem);
-                                SetField(ref newitem, v, DestinationPath);
+                                return SetField(ref newitem, v, DestinationPath);
                             }
                             else
                             {
                                 var item_1 = listObj[0];
-                                SetField(ref item_1, v, DestinationPath);
+                                return SetField(ref item_1, v, DestinationPath);
                             }
                         }
                     }
