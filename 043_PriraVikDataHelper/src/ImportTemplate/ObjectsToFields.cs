@@ -510,7 +510,7 @@ namespace PriraVik.DataHelper.ImportTemplate
                                         thislist.Add(newObj);
 
                                         // when we create it, we need to set it the value
-                                        SetField(ref newObj, v, DestinationPath);
+                                        return SetField(ref newObj, v, DestinationPath);
                                     }
                                 }
                                 else
@@ -519,7 +519,7 @@ namespace PriraVik.DataHelper.ImportTemplate
                                     object thisitem = thislist[0];
 
                                     // send this new object
-                                    SetField(ref thisitem, v, DestinationPath);
+                                    return SetField(ref thisitem, v, DestinationPath);
                                 }
                             }
                             
