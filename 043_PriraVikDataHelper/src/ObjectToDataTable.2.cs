@@ -75,7 +75,7 @@ namespace PriraVik.DataHelper
         /// <returns></returns>
         public static DataTable ObjectsToTable(List<object> objects, Type objectType)
         {
-            object o = Activator.CreateInstance(objectType);
+            object o = (objects != null && objects.Count > 0 && objects[0] != null) ? objects[0] : Activator.CreateInstance(objectType);
 
             if (objects != null && objects.Count > 0 && objects[0] != null)
             {
@@ -111,7 +111,10 @@ namespace PriraVik.DataHelper
                 {
                     Values.Clear();
                     object obj = o2;
-                    GetValues(ref obj, "", ref Values);
+                    if (obj != null)
+                    {
+                        GetValues(ref obj, "", ref Values);
+                    }
 
                     List<string> stringValues = new List<string>();
 
@@ -320,6 +323,8 @@ namespace PriraVik.DataHelper
             return o.ToString();
         }
         public const string Arrow = " ▷ ";
+        [ThreadStatic]
+        private static List<object> ancestors;
         public static void GetValues(ref object o, string item, ref List<ObjectValue> values, string DescriptionStart = "", string pathStart = "")
         {
             if (o == null)
@@ -339,7 +344,7 @@ namespace PriraVik.DataHelper
                 {
                     try
                     {
-                        foreach (KeyValuePair<string, object> kvp in (Dictionary<string, object>)t.GetProperty(info.Name).GetValue(o, null))
+                        foreach (System.Collections.DictionaryEntry kvp in (System.Collections.IDictionary)t.GetProperty(info.Name).GetValue(o, null))
                         {
                             ObjectValue val = new ObjectValue();
                             if (item == null || item.Trim() == "")
@@ -351,7 +356,7 @@ namespace PriraVik.DataHelper
                                 val.Path = item + "." + info.Name;
                             }
                             val.Path = val.Path + "." + kvp.Key;
-                            val.Value = kvp.Value.ToString();
+                            val.Value = kvp.Value == null ? "" : kvp.Value.ToString();
                             val.Description = info.Name;
                             values.Add(val);
                         }
@@ -524,9 +529,21 @@ namespace PriraVik.DataHelper
                         path = path.Trim();
                     }
 
-                    if (objectValue != null)
+                    if (ancestors == null)
                     {
-                        GetValues(ref objectValue, info.Name, ref values, newDescriptionStart, path);
+                        ancestors = new List<object>();
+                    }
+                    ancestors.Add(o);
+                    try
+                    {
+                        if (objectValue != null && !ancestors.Any(k => ReferenceEquals(k, objectValue)))
+                        {
+                            GetValues(ref objectValue, info.Name, ref values, newDescriptionStart, path);
+                        }
+                    }
+                    finally
+                    {
+                        ancestors.RemoveAt(ancestors.Count - 1);
                     }
                 }
             }
