@@ -26,6 +26,9 @@ public static class ObjectToDataTable
     /// </summary>
     public const string Arrow = " ▷ ";
 
+    [ThreadStatic]
+    private static List<object> _ancestors;
+
     /// <summary>
     /// Builds a one-row table from a single object. Collections are rejected and must go through
     /// ObjectsToTable instead.
@@ -114,7 +117,10 @@ public static class ObjectToDataTable
                 row.Clear();
 
                 object newO = o;
-                GetValues(ref newO, "", ref row);
+                if (newO != null)
+                {
+                    GetValues(ref newO, "", ref row);
+                }
                 List<string> ObjectValues = new List<string>();
 
                 // Cells are matched to columns by path, not by position. A path the columns lack
@@ -469,7 +475,19 @@ public static class ObjectToDataTable
                 // for it when it is null on the sample item.
                 if (o2 != null)
                 {
-                    GetValues(ref o2, info.Name, ref values, objTypeDescription, seperator);
+                    if (_ancestors == null) { _ancestors = new List<object>(); }
+                    _ancestors.Add(o);
+                    try
+                    {
+                        if (!_ancestors.Any(a => ReferenceEquals(a, o2)))
+                        {
+                            GetValues(ref o2, info.Name, ref values, objTypeDescription, seperator);
+                        }
+                    }
+                    finally
+                    {
+                        _ancestors.RemoveAt(_ancestors.Count - 1);
+                    }
                 }
             }
         }
