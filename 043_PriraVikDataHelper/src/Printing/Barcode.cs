@@ -263,7 +263,7 @@ namespace PriraVik.DataHelper.Printing
                 case Printing.BarcodeTypes.Standard2of5_Standard:
                     return PriraVik.Imaging.Barcodes.BarcodeTypes.Standard2of5;
                 default:
-                    return PriraVik.Imaging.Barcodes.BarcodeTypes.CodaBar;
+                    return PriraVik.Imaging.Barcodes.BarcodeTypes.Codabar;
             }
         }
         /// <summary>
