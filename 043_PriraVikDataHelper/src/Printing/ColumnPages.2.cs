@@ -79,15 +79,17 @@ namespace PriraVik.DataHelper.Printing
         {
             if ((c.Width + CurrentPageWidth) > Width)
             {
-                // A column wider than the page is narrowed to Width - 2 and marked TrimText. With
-                // Width 500, a 700 wide column becomes 498.
-                if (c.Width > Width)
+                // A column wider than the page less the line number gutter is narrowed to that
+                // space minus 2 and marked TrimText. With Width 500 and no line numbers, a 700 wide
+                // column becomes 498.
+                double gutter = LineNumbers ? 50 : 0;
+                if (c.Width + gutter > Width)
                 {
                     AddPage();
 
                     if (c.Width > 2)
                     {
-                        c.Width = Width - 2;
+                        c.Width = Width - gutter - 2;
                         c.TrimText = true;
                     }
                     AddItem(c);
