@@ -280,14 +280,14 @@ namespace PriraVik.DataHelper.Printing
                             {
                                 DateTime bb = (DateTime)aa;
                                 // A value at exactly midnight prints as a date only. Note that
-                                // "hh" is the 12 hour clock with no AM/PM.
+                                // "HH" is the 24 hour clock.
                                 if (bb.Hour == 0 && bb.Minute == 0)
                                 {
                                     display = bb.ToString("MM.dd.yyyy");
                                 }
                                 else
                                 {
-                                    display = bb.ToString("MM.dd.yyyy hh:mm");
+                                    display = bb.ToString("MM.dd.yyyy HH:mm");
                                 }
                             }
                             else if (aa is bool)
@@ -386,7 +386,7 @@ namespace PriraVik.DataHelper.Printing
                     teststart.Y = teststart.Y + this._rowHeight + _AdditionalRowHeight;
                     teststart.X = Horizcolumn_x;
                 }
-                // The footer uses "HH" (24 hour), unlike the "hh" used in cell values.
+                // The footer uses "HH" (24 hour), like the cell values.
                 string bottomOfReport = " created on " + _createTime.ToString("MM.dd.yyyy HH:mm");
                 var pageNumber = Text.FormatText("~  Page " + _PageNumber + "        " + bottomOfReport + "  ~", _rowFont);
                 teststart.Y = teststart.Y + this._rowHeight;
