@@ -319,7 +319,9 @@ namespace PriraVik.DataHelper.Printing
 								{
 									// The image goes through a temp .bmp file loaded by URI, and
 									// the file is queued for deletion in the finalizer.
-									string file = System.IO.Path.GetTempFileName().Replace(".tmp", ".bmp");
+									string tmpFile = System.IO.Path.GetTempFileName();
+									filesToDelete.Add(tmpFile);
+									string file = tmpFile.Replace(".tmp", ".bmp");
 									filesToDelete.Add(file);
 									img.Save(file);
 									height = img.Height;
