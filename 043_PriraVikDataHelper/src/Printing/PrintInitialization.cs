@@ -87,7 +87,7 @@ namespace PriraVik.DataHelper.Printing
             //---6. Print the pages created by the paginator in the landscape orientation
             try
             {
-                // Print failures are swallowed, so the caller gets no signal that nothing printed.
+                // Print failures are passed on to the caller, so it knows that nothing printed.
                 PrintQueue.CreateXpsDocumentWriter(defaultPrintQueue)
                         .Write(paginator, landscapeTicket);
             }
@@ -95,6 +95,7 @@ namespace PriraVik.DataHelper.Printing
             {
                 x.StackTrace.ToString();
                 x.Message.ToString();
+                throw;
             }
 
             #endregion formatting for PageOrientation Landscape in Printing
