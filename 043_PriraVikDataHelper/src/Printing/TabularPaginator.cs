@@ -189,6 +189,10 @@ namespace PriraVik.DataHelper.Printing
 			{
 				_rowsPerPage -= 2;
 			}
+			if (_rowsPerPage < 1)
+			{
+				_rowsPerPage = 1;
+			}
 
 
 		}
