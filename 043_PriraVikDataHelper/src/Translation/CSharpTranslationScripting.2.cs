@@ -174,7 +174,7 @@ namespace PriraVik.DataHelper.Translation
             {
                 fileLocations.Add(type.Assembly.Location);
                 compilerparams.ReferencedAssemblies.Add(type.Assembly.Location);
-                allUsings.Add(type.Assembly.GetName().Name);
+                allUsings.Add(type.Namespace);
             }
 
             //add needed references.
