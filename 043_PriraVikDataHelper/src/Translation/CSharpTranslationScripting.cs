@@ -110,7 +110,7 @@ namespace PriraVik.DataHelper.Translation
             {
                 compiledList.Add(t.Assembly.Location);
                 param.ReferencedAssemblies.Add(t.Assembly.Location);
-                usings2.Add(t.Assembly.GetName().Name);
+                usings2.Add(t.Namespace);
             }
             foreach (AssemblyName n in mainAssembly.GetReferencedAssemblies())
             {
@@ -212,11 +212,11 @@ namespace PriraVik.DataHelper.Translation
 
             usingsCode+="public string UniqueTranslationID" + Environment.NewLine;
             usingsCode += "{" + Environment.NewLine;
-            usingsCode += " get{ return \"" + uniqueID + "\";}";
+            usingsCode += " get{ return \"" + (uniqueID ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\";}";
             usingsCode += "}" + Environment.NewLine + Environment.NewLine + Environment.NewLine;
             usingsCode += "public string TranslationName" + Environment.NewLine;
             usingsCode += "{" + Environment.NewLine;
-            usingsCode += " get{ return \"" + translationName + "\";}";
+            usingsCode += " get{ return \"" + (translationName ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\";}";
             usingsCode += "}" + Environment.NewLine + Environment.NewLine + Environment.NewLine;
        
 
