@@ -187,7 +187,10 @@ namespace PriraVik.DataHelper.Translation
                 default:
                 DateTime checkDate = DateTime.Now;
                 DateTime outputDate = DateTime.Now;
-                    if (DateTime.TryParse(cv,out checkDate) && DateTime.TryParse(outputValue,out outputDate))
+                   double checkNum = 0;
+                   double outputNum = 0;
+                    // Numbers are told from dates without group separators, so a dotted date stays a date.
+                    if (!(Double.TryParse(cv, System.Globalization.NumberStyles.Float, null, out checkNum) && Double.TryParse(outputValue, System.Globalization.NumberStyles.Float, null, out outputNum)) && DateTime.TryParse(cv,out checkDate) && DateTime.TryParse(outputValue,out outputDate))
                     {
                         switch (this.ComparisonOperator)
                         {
@@ -201,8 +204,6 @@ namespace PriraVik.DataHelper.Translation
                                 return outputDate < checkDate;
                         }
                     }
-                   double checkNum = 0;
-                   double outputNum = 0;
                    if (Double.TryParse(cv, out checkNum) && Double.TryParse(outputValue, out outputNum))
                    {
                        switch (this.ComparisonOperator)
