@@ -189,7 +189,10 @@ namespace PriraVik.DataHelper.Translation
                     {
                         result = DateTime.Now;
                         result2 = DateTime.Now;
-                        if(DateTime.TryParse(lhs, out result) && DateTime.TryParse(outputValue, out result2))
+                        double dn;
+                        // Numbers are told from dates without group separators, so a dotted date stays a date.
+                        if(!(double.TryParse(lhs, System.Globalization.NumberStyles.Float, null, out dn) && double.TryParse(outputValue, System.Globalization.NumberStyles.Float, null, out dn))
+                            && DateTime.TryParse(lhs, out result) && DateTime.TryParse(outputValue, out result2))
                         {
                             switch (this.ComparisonOperator)
                             {
