@@ -93,7 +93,7 @@ namespace PriraVik.DataHelper.Translation
                     }
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception) { throw; }
 
             // Always false, because the getter always builds a new mapping; the fallback therefore
             // always runs.
