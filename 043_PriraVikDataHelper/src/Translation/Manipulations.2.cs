@@ -688,9 +688,9 @@ namespace PriraVik.DataHelper.Translation
 
             // If the whole trimmed value equals a key, ignoring case, that key's value is returned
             // alone and no partial replacement is done.
-            if (TextMappings.Count(k => k.Key.Trim().ToUpper() == newValue.Trim().ToUpper()) > 0)
+            if (TextMappings.Count(k => k.Key != null && k.Key.Trim().ToUpper() == newValue.Trim().ToUpper()) > 0)
             {
-                newValue = TextMappings.First(k => k.Key.Trim().ToUpper() == newValue.Trim().ToUpper()).Value;
+                newValue = TextMappings.First(k => k.Key != null && k.Key.Trim().ToUpper() == newValue.Trim().ToUpper()).Value;
                 return newValue;
             }
 
