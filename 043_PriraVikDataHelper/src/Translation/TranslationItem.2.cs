@@ -159,6 +159,7 @@ namespace PriraVik.DataHelper.Translation
                     case Manipulations.SavedTranslation:
                     case Manipulations.Concatenation:
                     case Manipulations.AddText:
+                    case Manipulations.KeepText:
                         return true;
                 }
                 return false;
@@ -660,7 +661,7 @@ namespace PriraVik.DataHelper.Translation
                         object hold = this.GetObject();
                         if (val == null || hold == null)
                         {
-                            return "";
+                            return val;
                         }
 
                         Trim t = (Trim)hold;
