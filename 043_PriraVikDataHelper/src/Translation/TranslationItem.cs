@@ -496,9 +496,9 @@ namespace PriraVik.DataHelper.Translation
 
 
 
-                        int val = 0;
+                        long val = 0;
 
-                        if (int.TryParse(tmp, out val))
+                        if (long.TryParse(tmp, out val))
                         {
                             var implied = GetObject();
                             if (implied != null)
