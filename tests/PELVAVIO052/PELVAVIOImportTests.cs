@@ -86,7 +86,7 @@ namespace PriraVik.Tests.PELVAVIO052
                 "NadID|ShortName|ContactName|ContactPrefered|AccountNumber|AddressTypeDescription|AccountType|Address1|Address2|Town|CompanyName|LocatedCountry|Postcode|County|Email|ContactEmail|ContactDialCode|ContactTelephone|DialCode|Telephone|VAT",
                 "1|ACME|Ann|0||Receiver|TNTUKNationalGL|1 High St||London|Acme Ltd|GB|EC1A 1BB||info@acme.example|ann@acme.example|||+44|20 7946 0000|",
                 "2|ACME|Bob|1||Receiver|TNTUKNationalGL|1 High St||London|Acme Ltd|GB|EC1A 1BB||info@acme.example||+44|20 7946 0001|||",
-                // A third contact of the company, not preferred: left out.
+                // A third contact of the company, not preferred: imported under its own ID too.
                 "4|ACME|Cid|0||Receiver|TNTUKNationalGL|1 High St||London|Acme Ltd|GB|EC1A 1BB||info@acme.example||||+44|20 7946 0002|",
                 "3|HOME||0|123456789|Sender|TNTUKNationalGL|2 Low Rd||Leeds|Home Co|GB|LS1 1AA||||||+44|113 496 0000|GB123",
             });
@@ -106,11 +106,11 @@ namespace PriraVik.Tests.PELVAVIO052
             vm.ImportCommand.Execute(null);
             Assert.True(shell.Shown.WaitOne(TimeSpan.FromSeconds(60)));
 
-            Assert.Contains("Addresses: Success-3 Failed-0", vm.LogEntries.Select(e => e.Message));
+            Assert.Contains("Addresses: Success-4 Failed-0", vm.LogEntries.Select(e => e.Message));
             Assert.Contains("Articles: Success-2 Failed-0", vm.LogEntries.Select(e => e.Message));
             var addresses = c.Resolve<ITNTAddressesProvider>();
             var receivers = addresses.Get(PELVAVIOAddressTypes.Receiver, null, null, true);
-            Assert.Equal(new[] { "ACME_ANN", "ACME_BOB" }, receivers.Select(a => a.ID).OrderBy(k => k));
+            Assert.Equal(new[] { "ACME_ANN", "ACME_BOB", "ACME_CID" }, receivers.Select(a => a.ID).OrderBy(k => k));
             Assert.Equal("ann@acme.example", receivers.Single(a => a.ID == "ACME_ANN").Email.Address);
             Assert.Equal("+44 20 7946 0001", receivers.Single(a => a.ID == "ACME_BOB").PhoneNumber.PhoneNumber);
             var sender = addresses.Get(PELVAVIOAddressTypes.Sender, null, null, true).Single();

@@ -312,6 +312,7 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
         private void Import(ImportFileInfo[] importObjects)
         {
             Exception exception = null;
+            Exception readException = null;
             var sw = new Stopwatch();
             foreach (ImportFileInfo import in importObjects)
             {
@@ -324,8 +325,8 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                             // made.
                             addressesProvider.Importing = true;
 
-                            // The out exception is overwritten by each file read, so after the
-                            // loop it only reflects the last file processed.
+                            // The out exception is overwritten by each file read, so it is
+                            // checked below the switch, once this file has been imported.
                             var addressItems = GetAddressItemsFromFile(import.FullPath, out exception);
                             foreach (var addressItem in addressItems)
                             {
@@ -502,6 +503,16 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                     default:
                         break;
                 }
+                // Each file read records its last row error in exception; it is kept for the
+                // caller so it is logged once every file has been imported.
+                if (exception != null)
+                {
+                    readException = exception;
+                }
+            }
+            if (readException != null)
+            {
+                throw readException;
             }
         }
 
@@ -860,20 +871,19 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                     string addressID = GetDataFromColumn("ShortName", header, cols);
                     string contactName = GetDataFromColumn("ContactName", header, cols);
                     // Example: rows "ACME"/"Ann" then "ACME"/"Bob". The second row renames the
-                    // first item to "ACME_Ann" and becomes "ACME_Bob". Since "ACME_Bob" is then
-                    // already in the list, the branch below keeps it only when its ContactPrefered
-                    // is "1".
+                    // first item to "ACME_Ann" and becomes "ACME_Bob", which the branch below
+                    // then records as a new ID.
                     if (addressIDs.Contains(addressID) && contactName.Length > 0)
                     {
                         PELVAVIOAddressItem ai = result.Where(a => a.ID == addressID).FirstOrDefault();
                         if (ai != null)
                         {
-                            // The renamed ID of the earlier item is not added to addressIDs; only
-                            // the original ShortName stays recorded for it.
+                            // The renamed ID of the earlier item is recorded too, so a later row
+                            // for the same contact counts as a repeat.
                             ai.ID = addressID + "_" + ai.Address.Contact;
+                            addressIDs.Add(ai.ID);
                         }
                         addressID = addressID + "_" + contactName;
-                        addressIDs.Add(addressID);
                     }
 
                     // A repeated ID is kept only when the row is marked as preferred, replacing
@@ -1066,12 +1076,13 @@ namespace PriraVik.Desktop.GUI.PELVAVIO.Import.ViewModels
                         {
                             try
                             {
-                                // Exceptions escaping Import are swallowed so the completion
-                                // handler always runs and the status dialog is closed.
+                                // Exceptions escaping Import are kept for the completion
+                                // handler, which always runs and closes the status dialog.
                                 Import(selectedImports);
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                exception = ex;
                             }
                         };
                     // The worker is started from the UI thread, so this handler runs there and can
