@@ -18,13 +18,12 @@ namespace Extensions
             if (dt1.Columns.Contains(primaryCol) && dt2.Columns.Contains(secondaryCol))
             {
                 DataTable targetTable = dt1.Clone();
-                // Columns of dt2 whose names already exist in dt1 are skipped, but the row values
-                // below still concatenate all of dt2's values, so duplicate names shift values
-                // against the column order.
+                // Columns of dt2 whose names already exist in dt1 are skipped, and the row values
+                // below take only the remaining dt2 columns, so values follow the column order.
                 targetTable.Columns.AddRange(dt2.Columns.OfType<DataColumn>().Select(dc => new DataColumn(dc.ColumnName, dc.DataType, dc.Expression, dc.ColumnMapping)).Where(dc => !targetTable.Columns.Contains(dc.ColumnName)).ToArray());
                 var joinedResult = from row1 in dt1.AsEnumerable()
                                    join row2 in dt2.AsEnumerable() on row1[primaryCol] equals row2[secondaryCol]
-                                   select row1.ItemArray.Concat(row2.ItemArray).DefaultIfEmpty().ToArray();
+                                   select row1.ItemArray.Concat(dt2.Columns.OfType<DataColumn>().Where(dc => !dt1.Columns.Contains(dc.ColumnName)).Select(dc => row2[dc])).DefaultIfEmpty().ToArray();
                 foreach (object[] values in joinedResult)
                     targetTable.Rows.Add(values);
                 return targetTable;
