@@ -232,7 +232,7 @@ namespace PELVAVIO.Import.FlatFile.ViewModels
         }
         /// <summary>
         /// Saves on a background worker behind a status dialog keyed by a new GUID; completion
-        /// closes that dialog, clears the form and minimizes the popup.
+        /// closes that dialog and, on success, clears the form and minimizes the popup.
         /// </summary>
         private void Save()
         {
@@ -266,7 +266,14 @@ namespace PELVAVIO.Import.FlatFile.ViewModels
             {
                 // Publishes the cancel with the same job GUID as the open event above.
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                if (args.Error != null)
+                {
+                    FlatFilePopupViewModel.ToLog("Error saving " + SourceName + Environment.NewLine + args.Error.Message);
+                    _Commands.DisplayMessage("Save Error", args.Error.Message);
+                    return;
+                }
                 Clear();
+                _DatabaseID = null;
                 WindowState = PopupWindowState.Min;
             };
             worker.RunWorkerAsync();
