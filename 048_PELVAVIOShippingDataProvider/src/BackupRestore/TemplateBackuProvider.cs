@@ -152,7 +152,7 @@ namespace PELVAVIO.Shipping.DataProvider.BackupRestore
 						// In Append mode a template with the same name is removed first, so a
 						// restore replaces it instead of duplicating it.
 						if (info.RestoreType == RestoreAppendOverwriteType.Append)
-							templateProvider.DeleteAsync(template.Name);
+							templateProvider.DeleteAsync(template.Name).GetAwaiter().GetResult();
 						var t1 = templateProvider.InsertAsync(template);
 						var templateInserted = t1.GetAwaiter().GetResult();
 						// A failed insert is only added to messages; status.Error stays false for
