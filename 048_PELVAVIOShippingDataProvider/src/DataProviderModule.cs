@@ -60,7 +60,7 @@ namespace PELVAVIO.Shipping.DataProvider
         /// <summary>
         /// Registers the data providers, creates the shared addresses instance, then adds backup
         /// entries. Any exception stops the method at the failing step, so later registrations are
-        /// not made. The exception goes no further than the catch.
+        /// not made. The exception is then rethrown to the caller.
         /// </summary>
         public void Initialize()
         {
@@ -122,6 +122,7 @@ namespace PELVAVIO.Shipping.DataProvider
             catch (Exception e)
             {
                 string s = e.Message;
+                throw;
             }
         }
         #endregion
