@@ -42,12 +42,14 @@ namespace PELVAVIO.Shipping.DataProvider.Migrations
         {
             try
             {
-                // RunNonQuery returns -1 when the statement fails, so only a positive row count
-                // counts as success.
-                int rows = RunNonQuery(sql);
-                if (rows > 0)
-                { LogMessage("Alter Database: " + sql); return true; }
-                return false;
+                // Schema statements report -1 rows even on success, so the statement is run here
+                // and only an exception counts as failure.
+                using (var context = new AllEntities(Connection))
+                {
+                    context.Database.ExecuteSqlCommand(sql);
+                }
+                LogMessage("Alter Database: " + sql);
+                return true;
             }
             catch (Exception ex)
             {
