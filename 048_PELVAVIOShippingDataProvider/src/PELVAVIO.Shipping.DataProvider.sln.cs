@@ -114,8 +114,7 @@ namespace PELVAVIO.Shipping.DataProvider
         private void FireDatabaseEvent(string DatabaseName, object item, DatabaseAction action)
         {
             // While an import is running no change events are published, so bulk imports do not
-            // flood listeners; once set, the flag is never cleared here, so later inserts, updates
-            // and deletes on this instance stay silent too.
+            // flood listeners; Import clears the flag once its insert finishes.
             if (_Importing)
                 return;
             try
@@ -126,10 +125,9 @@ namespace PELVAVIO.Shipping.DataProvider
                 upd.Action = action;
                 upd.DatabaseName = DatabaseName;
                 upd.Item = item;
-                // The type test and the cast name different types, so which items are reformatted
-                // depends on how these types relate; an item that passes the test but fails the
-                // cast throws, and the catch below drops the event.
-                if (item is PELVAVIOAddress)
+                // Article entities are reformatted into business articles before publishing; a
+                // failure here is caught below and drops the event.
+                if (item is PELVAVIOArticle)
                 {
                     upd.Item = FormatItem((PELVAVIOArticle)item);
                 }
@@ -393,7 +391,7 @@ namespace PELVAVIO.Shipping.DataProvider
 
         /// <summary>
         /// Results are merged from globals, then the user's own, then the listed groups; an entry
-        /// whose commodity ID is already present is skipped, so the first source wins, and the
+        /// whose article ID is already present is skipped, so the first source wins, and the
         /// final list is sorted by Code.
         /// </summary>
         public List<PELVAVIO.Shipping.BusinessObjects.PELVAVIOArticle> Get(int? User, List<int> Groups, bool returnGlobals)
@@ -412,8 +410,8 @@ namespace PELVAVIO.Shipping.DataProvider
                         foreach (var item in list.ToList())
                         {
                             // Duplicates are detected by comparing DatabaseID, which FormatItem
-                            // fills from the article ID, with the commodity ID.
-                            if (items.Count(k => k.DatabaseID == item.commodity.ID) < 1)
+                            // fills from the article ID, with the article ID.
+                            if (items.Count(k => k.DatabaseID == item.tntarticles.ID) < 1)
                             {
                                 item.tntarticles.Commodity = item.commodity;
                                 // Called without owner arguments, so articles in this list carry
@@ -434,7 +432,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     {
                         foreach (var item in list.ToList())
                         {
-                            if (items.Count(k => k.DatabaseID == item.commodity.ID) < 1)
+                            if (items.Count(k => k.DatabaseID == item.tntarticles.ID) < 1)
                             {
                                 item.tntarticles.Commodity = item.commodity;
                                 items.Add(FormatItem(item.tntarticles));
@@ -452,7 +450,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     {
                         foreach (var item in list.ToList())
                         {
-                            if (items.Count(k => k.DatabaseID == item.commodity.ID) < 1)
+                            if (items.Count(k => k.DatabaseID == item.tntarticles.ID) < 1)
                             {
                                 item.tntarticles.Commodity = item.commodity;
                                 items.Add(FormatItem(item.tntarticles));
@@ -672,10 +670,17 @@ namespace PELVAVIO.Shipping.DataProvider
             if (a is PELVAVIO.Shipping.BusinessObjects.PELVAVIOArticle)
             {
                 PELVAVIO.Shipping.BusinessObjects.PELVAVIOArticle d = (PELVAVIO.Shipping.BusinessObjects.PELVAVIOArticle)a;
-                // Set before Insert so the new article raises no DatabaseUpdateEvent; nothing in
-                // this class resets it afterwards.
+                // Set before Insert so the new article raises no DatabaseUpdateEvent; it is reset
+                // once the insert finishes.
                 _Importing = true;
-                Insert(d, user, group);
+                try
+                {
+                    Insert(d, user, group);
+                }
+                finally
+                {
+                    _Importing = false;
+                }
             }
             else
             {
