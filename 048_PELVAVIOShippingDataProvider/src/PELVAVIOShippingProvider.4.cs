@@ -315,12 +315,13 @@ namespace PELVAVIO.Shipping.DataProvider
                                 }
                                 else
                                 {
-                                    // With only one bound, the window covers the single value1
-                                    // day. For example, 5 March gives 4 March 23:59:59 to 5 March
-                                    // 23:59:59. Convert.ToDateTime returns DateTime.MinValue for
-                                    // null. AddDays(-1) on that value throws, and the outer catch
+                                    // With only one bound, the window covers the single day of
+                                    // whichever bound is set. For example, 5 March gives 4 March
+                                    // 23:59:59 to 5 March 23:59:59. With neither bound set,
+                                    // Convert.ToDateTime returns DateTime.MinValue for null.
+                                    // AddDays(-1) on that value throws, and the outer catch
                                     // reports it as a failure.
-                                    DateTime fromDate = Convert.ToDateTime(c.value1);
+                                    DateTime fromDate = Convert.ToDateTime(c.value1 ?? c.value2);
                                     fromDate = fromDate.AddDays(-1);
                                     fromDate = new DateTime(fromDate.Year, fromDate.Month, fromDate.Day, 23, 59, 59);
                                     DateTime toDate = fromDate.AddDays(1);
