@@ -6,7 +6,7 @@ namespace PELVAVIO.Shipping.DataProvider
     ///<summary>
     /// Represents a shipment template
     ///</summary>
-    public class PELVAVIOTemplate : BaseSecuredItem
+    public partial class PELVAVIOTemplate : BaseSecuredItem
     {
 
         ///<summary>
