@@ -182,7 +182,7 @@ namespace PELVAVIO.Shipping.DataProvider
 		/// <summary>
 		/// Casts the entity into an item, including the parsed Shipment. Null input gives null.
 		/// </summary>
-		private TemplateItem FormatItem(Object a)
+		private TemplateItem FormatItem(Object a, bool strict = false)
 		{
 			if (a == null)
 			{
@@ -202,7 +202,7 @@ namespace PELVAVIO.Shipping.DataProvider
 			ic.DatabaseID = i.ID;
 			ic.Name = i.Name;
 			ic.Reference = i.Reference;
-			ic.Shipment = FromXML(i.TemplateXML);
+			ic.Shipment = FromXML(i.TemplateXML, strict);
 
 			return ic;
 		}
@@ -298,10 +298,11 @@ namespace PELVAVIO.Shipping.DataProvider
 
 
 		/// <summary>
-		/// Null XML gives null. If parsing throws, the exception is swallowed and a new blank
-		/// Shipment is returned instead.
+		/// Null XML gives null, and the empty string that GetXML writes for a null shipment gives a
+		/// new blank Shipment; so does other XML that fails to parse, unless strict, when the
+		/// exception is passed on to the caller.
 		/// </summary>
-		private Shipment FromXML(string xml)
+		private Shipment FromXML(string xml, bool strict = false)
 		{
 			if (xml == null)
 				return null;
@@ -350,7 +351,8 @@ namespace PELVAVIO.Shipping.DataProvider
 				}
 				catch (Exception)
 				{
-
+					if (strict && xml.Length > 0)
+						throw;
 				}
 
 
@@ -361,6 +363,11 @@ namespace PELVAVIO.Shipping.DataProvider
 
 		#endregion
 
+
+		private static Expression<Func<PELVAVIOTemplate, bool>> AddScope(Expression<Func<PELVAVIOTemplate, bool>> scope, Expression<Func<PELVAVIOTemplate, bool>> s)
+		{
+			return scope == null ? s : scope.Or(s);
+		}
 
 		#region Internal Database operations
 
@@ -786,6 +793,9 @@ namespace PELVAVIO.Shipping.DataProvider
 					// restriction on the rows.
 					var predicate = PredicateBuilder.True<PELVAVIOTemplate>();
 
+					// Each search type adds a scope; a row in any of the scopes is kept.
+					Expression<Func<PELVAVIOTemplate, bool>> scope = null;
+
 					#region Appliy filter
 
 					foreach (Searchtypes searchType in types)
@@ -955,24 +965,21 @@ namespace PELVAVIO.Shipping.DataProvider
 						switch (searchType.t)
 						{
 							case PELVAVIOTemplatesProvider.searchType.Global:
-								predicate.And(k => k.GroupID == null);
-								predicate.And(k => k.UserID == null);
+								scope = AddScope(scope, k => k.GroupID == null && k.UserID == null);
 								break;
 							case PELVAVIOTemplatesProvider.searchType.Group:
 								// The value is type-checked before the cast, so a Group entry with
 								// any other value type adds nothing.
 								if (searchType.value is List<int>)
 								{
-									predicate.And(k => k.GroupID != null);
-									predicate.And(k => k.UserID == null);
-									var p = PredicateBuilder.True<PELVAVIOTemplate>();
+									var p = PredicateBuilder.False<PELVAVIOTemplate>();
 									foreach (int group in ((List<int>)searchType.value))
 									{
 										p = p.Or(k => k.GroupID == group);
 									}
 
 
-									predicate.And(p);
+									scope = AddScope(scope, p.And(k => k.GroupID != null).And(k => k.UserID == null));
 								}
 
 								break;
@@ -980,8 +987,7 @@ namespace PELVAVIO.Shipping.DataProvider
 								if (searchType.value is int)
 								{
 									int u = ((int)searchType.value);
-									predicate.And(k => k.UserID == u);
-									predicate.And(k => k.GroupID == null);
+									scope = AddScope(scope, k => k.UserID == u && k.GroupID == null);
 								}
 								break;
 						}
@@ -989,6 +995,9 @@ namespace PELVAVIO.Shipping.DataProvider
 
 
 					}
+
+					if (scope != null)
+						predicate = predicate.And(scope);
 
 					// Compiling the expression makes Where take a plain delegate, so the rows are
 					// loaded and the filter runs in memory rather than in SQL.
@@ -1116,8 +1125,12 @@ namespace PELVAVIO.Shipping.DataProvider
 
 					foreach (var s in results)
 					{
+						// A row whose XML cannot be read is logged and left as stored.
+						TemplateItem item;
+						try { item = FormatItem(s, true); }
+						catch (Exception e) { LogItem(e.Message, Priority.High, TraceEventType.Error, 2); continue; }
 
-						await UpdateAsync(FormatItem(s));
+						await UpdateAsync(item);
 
 					}
 				}
