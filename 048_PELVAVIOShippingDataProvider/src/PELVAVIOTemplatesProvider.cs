@@ -392,13 +392,13 @@ namespace PELVAVIO.Shipping.DataProvider
             List<int> itemsToDelete = new List<int>();
             Exception ex = null;
             // Deletes all rows with one SQL statement and no change tracking, so no entities are
-            // loaded. SQL Server Compact has no schemas, so the dbo prefix is dropped when the
-            // connection type name contains sqlce.
+            // loaded. SQL Server Compact and SQLite have no dbo schema, so the dbo prefix is dropped
+            // when the connection type name contains sqlce or sqlite.
             string sql = "DELETE FROM [dbo].[PELVAVIOTemplates]";
             // Connection builds a new, unopened connection here only so its provider type name can
             // be read.
             string dbType = Connection.GetType().ToString().ToLower();
-            if (dbType.Contains("sqlce"))
+            if (dbType.Contains("sqlce") || dbType.Contains("sqlite"))
             {
                 sql = "DELETE FROM [PELVAVIOTemplates]";
             }
@@ -740,6 +740,8 @@ namespace PELVAVIO.Shipping.DataProvider
                 using (PELVAVIOTemplatesEntities db = new PELVAVIOTemplatesEntities(Connection))
                 {
                     var predicate = PredicateBuilder.True<PELVAVIOTemplate>();
+                    var scope = PredicateBuilder.True<PELVAVIOTemplate>().And(k => false);
+                    if (types.Count == 0) types.Add(new Searchtypes { t = searchType.None });
 
                     foreach (Searchtypes st in types)
                     {
@@ -900,20 +902,17 @@ namespace PELVAVIO.Shipping.DataProvider
                         switch (st.t)
                         {
                             case searchType.Global:
-                                predicate.And(k => k.GroupID == null);
-                                predicate.And(k => k.UserID == null);
+                                scope = scope.Or(k => k.GroupID == null && k.UserID == null);
                                 break;
                             case searchType.Group:
                                 if (st.value is List<int>)
                                 {
-                                    predicate.And(k => k.GroupID != null);
-                                    predicate.And(k => k.UserID == null);
-                                    var predicateGroup = PredicateBuilder.True<PELVAVIOTemplate>();
+                                    var predicateGroup = PredicateBuilder.True<PELVAVIOTemplate>().And(k => false);
                                     foreach (int group in (List<int>)st.value)
                                     {
-                                        predicateGroup.Or(k => k.GroupID == group);
+                                        predicateGroup = predicateGroup.Or(k => k.GroupID == group);
                                     }
-                                    predicate.And(predicateGroup);
+                                    scope = scope.Or(predicateGroup.And(k => k.GroupID != null && k.UserID == null));
 
                                 }
                                 break;
@@ -921,16 +920,16 @@ namespace PELVAVIO.Shipping.DataProvider
                                 if (st.value is int)
                                 {
                                     int us = (int)st.value;
-                                    predicate.And(k => k.UserID == us);
-                                    predicate.And(k => k.GroupID == null);
+                                    scope = scope.Or(k => k.UserID == us && k.GroupID == null);
                                 }
                                 break;
                             case searchType.None:
-
+                                scope = scope.Or(k => true);
                                 break;
                         }
 
                     }
+                    predicate = predicate.And(scope);
                     // Compile turns the expression into a delegate, so this Where is the in-memory
                     // LINQ overload. Every template row, including its XML, is read from the
                     // database, and the filter then runs on the client under .NET string rules.
@@ -1008,6 +1007,8 @@ namespace PELVAVIO.Shipping.DataProvider
                 using (PELVAVIOTemplatesEntities db = new PELVAVIOTemplatesEntities(Connection))
                 {
                     var predicate = PredicateBuilder.True<PELVAVIOTemplate>();
+                    var scope = PredicateBuilder.True<PELVAVIOTemplate>().And(k => false);
+                    if (types.Count == 0) types.Add(new Searchtypes { t = searchType.None });
 
                     foreach (Searchtypes st in types)
                     {
@@ -1162,20 +1163,17 @@ namespace PELVAVIO.Shipping.DataProvider
                         switch (st.t)
                         {
                             case searchType.Global:
-                                predicate.And(k => k.GroupID == null);
-                                predicate.And(k => k.UserID == null);
+                                scope = scope.Or(k => k.GroupID == null && k.UserID == null);
                                 break;
                             case searchType.Group:
                                 if (st.value is List<int>)
                                 {
-                                    predicate.And(k => k.GroupID != null);
-                                    predicate.And(k => k.UserID == null);
-                                    var predicateGroup = PredicateBuilder.True<PELVAVIOTemplate>();
+                                    var predicateGroup = PredicateBuilder.True<PELVAVIOTemplate>().And(k => false);
                                     foreach (int group in (List<int>)st.value)
                                     {
-                                        predicateGroup.Or(k => k.GroupID == group);
+                                        predicateGroup = predicateGroup.Or(k => k.GroupID == group);
                                     }
-                                    predicate.And(predicateGroup);
+                                    scope = scope.Or(predicateGroup.And(k => k.GroupID != null && k.UserID == null));
 
                                 }
                                 break;
@@ -1183,17 +1181,17 @@ namespace PELVAVIO.Shipping.DataProvider
                                 if (st.value is int)
                                 {
                                     int us = (int)st.value;
-                                    predicate.And(k => k.UserID == us);
-                                    predicate.And(k => k.GroupID == null);
+                                    scope = scope.Or(k => k.UserID == us && k.GroupID == null);
                                 }
                                 break;
                             case searchType.None:
-
+                                scope = scope.Or(k => true);
                                 break;
                         }
 
 
                     }
+                    predicate = predicate.And(scope);
                     var query = db.PELVAVIOTemplates.Where(predicate.Compile()).Select(s => s);
                     List<PELVAVIOTemplate> results = query.ToList();
                     if (results != null)
