@@ -100,6 +100,7 @@ namespace PELVAVIO.Shipping.DataProvider
                      else if (item.Count > 0)
                      {
                          // If several rows share the name, the first returned is used.
+                         t = item[0];
                          id = _wsMeterNumber + FormatItem(item[0].ID);
                      }
                  }
