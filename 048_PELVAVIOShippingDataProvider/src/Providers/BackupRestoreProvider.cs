@@ -580,12 +580,13 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
             {
                 if (records != null)
                 {
+                    string fn = info.FolderPath + "\\" + FullFileName(FileName, info);
+
+                    if (File.Exists(fn)) File.Delete(fn);
+
                     if (records.Count > 0)
                     {
                         IList<V> mappedRecords = MapPropertiesToBackup<V>(records);
-                        string fn = info.FolderPath + FullFileName(FileName, info);
-
-                        if (File.Exists(fn)) File.Delete(fn);
 
                         StringBuilder sb = new StringBuilder();
                         using (StringWriter sw = new StringWriter(sb))
