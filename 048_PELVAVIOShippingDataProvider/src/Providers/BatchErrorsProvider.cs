@@ -561,7 +561,8 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
                                  a.ShipDate,
                                  a.State,
                                  a.UserID,
-                                 a.Zip
+                                 a.Zip,
+                                 a.Reference
                              };
 
                     if (wq != null)
@@ -587,6 +588,7 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
                                 _o2.Shipment = null;
                                 _o2.State = item.State;
                                 _o2.Zip = item.Zip;
+                                _o2.Reference = item.Reference != null ? item.Reference : "";
                                 _rList.Add(_o2);
                             }
                         }
@@ -615,7 +617,8 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
                                  a.ShipDate,
                                  a.State,
                                  a.UserID,
-                                 a.Zip
+                                 a.Zip,
+                                 a.Reference
                              };
 
                     if (wq != null)
@@ -641,6 +644,7 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
                                 _o2.Shipment = null;
                                 _o2.State = item.State;
                                 _o2.Zip = item.Zip;
+                                _o2.Reference = item.Reference != null ? item.Reference : "";
                                 _rList.Add(_o2);
                             }
                         }
