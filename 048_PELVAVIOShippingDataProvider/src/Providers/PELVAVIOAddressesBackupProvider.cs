@@ -68,7 +68,7 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
                     TaxID = backupItem.TaxID,
                     UserID = backupItem.UserID,
                     GroupID = backupItem.GroupID,
-                    PhoneNumber = { PhoneNumber = backupItem.PhoneNumber },
+                    PhoneNumber = { PhoneNumber = backupItem.PhoneNumber, Extension = backupItem.PhoneExtension },
                     Email = { Address = backupItem.EmailAddress },
                     FaxNumber = { PhoneNumber = backupItem.FaxNumber },
                     Address = backupItem.Address,
@@ -103,8 +103,7 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
                 newBackupItem.UserID = baseItem.UserID;
                 newBackupItem.GroupID = baseItem.GroupID;
                 newBackupItem.PhoneNumber = baseItem.PhoneNumber.PhoneNumber;
-                // The extension is written to the backup, but restore sets only PhoneNumber, so it
-                // comes back empty.
+                // The extension is written to the backup and restored with the phone number.
                 newBackupItem.PhoneExtension = baseItem.PhoneNumber.Extension;
                 newBackupItem.EmailAddress = baseItem.Email.Address;
                 newBackupItem.FaxNumber = baseItem.FaxNumber.PhoneNumber;
