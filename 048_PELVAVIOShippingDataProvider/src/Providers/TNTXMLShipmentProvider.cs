@@ -186,6 +186,10 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
                 result.Message = ex.Message;
                 result.DetailedError = FormatException(ex);
             }
+            else
+            {
+                result.Status = true;
+            }
             // ID, RecordID and Result echo the inputs whether or not the save worked; callers must
             // check Status.
             result.ID = id.ToString();
@@ -323,6 +327,10 @@ namespace PELVAVIO.Shipping.DataProvider.Providers
                 result.Status = false;
                 result.Message = ex.Message;
                 result.DetailedError = FormatException(ex);
+            }
+            else
+            {
+                result.Status = true;
             }
             result.ID = id.ToString();
             result.RecordID = id;
