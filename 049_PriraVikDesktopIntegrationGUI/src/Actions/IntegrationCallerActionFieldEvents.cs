@@ -174,6 +174,14 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
                     };
                 bworker.RunWorkerCompleted += (object s, RunWorkerCompletedEventArgs args) =>
                     {
+                        if (args.Error != null)
+                        {
+                            if (_Logger != null && _Logger.LoggingEnabled())
+                            {
+                                _Logger.Log("Error while looking up objects to import: " + args.Error.ToString(), "Link User Interface", PriraVik.Client.Infrastructure.Adapters.Logging.Priority.Medium, 55, PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType.Error);
+                            }
+                            return;
+                        }
 
                         // The message is shown only when several lookups all returned null and the
                         // setting asks for it.
