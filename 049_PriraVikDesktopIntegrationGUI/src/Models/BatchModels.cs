@@ -130,7 +130,8 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             {
                 _Required = value;
                 OnPropertyChanged("Required");
-                OnPropertyChanged("Required");
+                OnPropertyChanged("Mapped");
+                OnPropertyChanged("Text");
             }
         }
 
