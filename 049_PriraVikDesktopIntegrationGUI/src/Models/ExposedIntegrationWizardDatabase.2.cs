@@ -281,7 +281,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 {
                     LogItem("An integration mapping has not been created for this object type.", Priority.Medium, TraceEventType.Information, 1);
                 }
-                if (_Mappings.Count(k => k.MappingTypeGUID == IntegrationGUID) > 0)
+                if (_Mappings != null && _Mappings.Count(k => k.MappingTypeGUID == IntegrationGUID) > 0)
                 {
                     foreach (IntegrationChildMapping child in _Mappings.Where(k => k.MappingTypeGUID == IntegrationGUID))
                     {
@@ -617,7 +617,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                                 {
                                     sourcepath = item1.Source.SourceColumnName;
                                 }
-                                TrackingTable.Rows.Add(new object[] { sourcepath, item1.DestinationPath, value.ToString() });
+                                TrackingTable.Rows.Add(new object[] { sourcepath, item1.DestinationPath, Convert.ToString(value) });
                             }
                         }
                         ExportItem export = new ExportItem();
