@@ -54,6 +54,10 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             string valueString = "";
             string sourceNamePrimaryTable = "";
             string defaultFileName = "";
+            if (log == null)
+            {
+                log = new LoggingDataSet();
+            }
             Log("[Integration Get Object]", log);
 
             List<object> returnValues = new List<object>();
