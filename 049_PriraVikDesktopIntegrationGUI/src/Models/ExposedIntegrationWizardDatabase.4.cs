@@ -155,15 +155,20 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                         if (DumpMapping)
                         {
                             var Manips = mapping.Source.MappedColumn.Manipulations;
-                            // If GetValue throws here, the restore on the next-but-one line is
-                            // skipped and the mapping keeps an empty ManipulateData for every
-                            // later row, because the catch below only logs.
+                            // The restore runs in a finally block, so a throwing GetValue still
+                            // leaves the mapping with its own manipulations for later rows.
                             mapping.Source.MappedColumn.Manipulations = new PriraVik.DataHelper.Translation.ManipulateData();
                             // Manipulations are swapped out so the logged ReadValue is the raw
                             // column value before translation; they are restored straight after,
                             // so the real mapped value below still gets them.
-                            value = mapping.Source.GetValue(table.Rows[index], Translation.ScriptedTranslations, Translation.SavedTranslations);
-                            mapping.Source.MappedColumn.Manipulations = Manips;
+                            try
+                            {
+                                value = mapping.Source.GetValue(table.Rows[index], Translation.ScriptedTranslations, Translation.SavedTranslations);
+                            }
+                            finally
+                            {
+                                mapping.Source.MappedColumn.Manipulations = Manips;
+                            }
                         }
                         else
                         {
