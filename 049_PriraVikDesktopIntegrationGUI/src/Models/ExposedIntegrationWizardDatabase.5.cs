@@ -298,10 +298,10 @@ namespace PriraVik.Desktop.Integration.GUI.Models
             get
             {
                 // Returns the GUID of the first import mapping that is not a secondary pull. If
-                // every import mapping is a secondary pull, FirstOrDefault returns null and
-                // reading its GUID throws.
+                // every import mapping is a secondary pull, an empty string is returned.
                 if (_Mappings == null || _Mappings.Count(k => k.MappingType == ImportExport.Import) < 1) { return ""; }
-                return _Mappings.Where(k => k.MappingType == ImportExport.Import).FirstOrDefault(k => k.Mapping.SecondaryPull == false).MappingTypeGUID;
+                var importMapping = _Mappings.Where(k => k.MappingType == ImportExport.Import).FirstOrDefault(k => k.Mapping.SecondaryPull == false);
+                return importMapping == null ? "" : importMapping.MappingTypeGUID;
             }
         }
         /// <summary>
@@ -379,12 +379,12 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 search.MappedSearchValues = new List<WizardLookupField>();
                 foreach (KeyValuePair<string, object> k in keyToValue)
                 {
-                    // A null key value would throw on ToString. Each value is also sent under
+                    // A null key value is sent as an empty string. Each value is also sent under
                     // every additional field whose parent path matches the key.
-                    search.MappedSearchValues.Add(new WizardLookupField() { FieldID = k.Key, LookupValue = k.Value.ToString() });
+                    search.MappedSearchValues.Add(new WizardLookupField() { FieldID = k.Key, LookupValue = Convert.ToString(k.Value) });
                     foreach (AdditionalField f in secondaryPull.Mapping.AdditionalDataFields.Where(kl => kl.ParentSourceFieldPath == k.Key))
                     {
-                        search.MappedSearchValues.Add(new WizardLookupField() { FieldID = f.IntegrationKey, LookupValue = k.Value.ToString() });
+                        search.MappedSearchValues.Add(new WizardLookupField() { FieldID = f.IntegrationKey, LookupValue = Convert.ToString(k.Value) });
                     }
                 }
                 // A secondary mapping runs only when a batch-mergeable integration item has its
