@@ -62,8 +62,8 @@ namespace PriraVik.Desktop.Integration.GUI.Models
 
                 this.DefaultValues.Clear();
 
-                // The result is null when FieldDataType names no type that is loaded. The calls to
-                // IsEnum and GetField below then fail on that null.
+                // The result is null when FieldDataType names no type that is loaded. Such a field
+                // is then treated as a text field.
                 var t = GetType(this.Field.FieldDataType);
               
                 // A bool field gets a Yes/No drop-down. "true" is selected first, and only
@@ -85,7 +85,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                     this.ComparisonOperator = this.Comparisons[0];
                     
                 }
-                else if (t.IsEnum)
+                else if (t != null && t.IsEnum)
                 {
                     this.TextVisible = false;
                     this.DropDownVisible = true;
@@ -124,6 +124,7 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 {
                     this.TextVisible = true;
                     this.DropDownVisible = false;
+                    this.Comparisons = Enum.GetValues(typeof(LogicComparisons)).Cast<LogicComparisons>().ToList();
                 }
                 return;
                 
@@ -373,13 +374,14 @@ namespace PriraVik.Desktop.Integration.GUI.Models
 
             // Assigning Field runs its setter on the new item, which rebuilds DefaultValues, the
             // selection and Comparisons for the copied data type.
-            ret.Field = new IntegrationWizardField();
-            ret.Field.Description = this.Field.Description;
-            ret.Field.FieldName = this.Field.FieldName;
-            // Setting FieldDataType on an existing Field object does not rerun the setter. The
-            // clone's drop-down state therefore comes from the placeholder field's type, until
-            // DefaultValues is copied next.
-            ret.Field.FieldDataType = this.Field.FieldDataType;
+            var field = new IntegrationWizardField();
+            field.Description = this.Field.Description;
+            field.FieldName = this.Field.FieldName;
+            // The field is filled in before it is assigned, so the setter sees the copied data
+            // type. DefaultValues is then copied next.
+            field.FieldDataType = this.Field.FieldDataType;
+            ret.Field = field;
+            ret.ComparisonOperator = this.ComparisonOperator;
 
             if (this.DefaultValues != null)
             {
