@@ -136,8 +136,8 @@ namespace PriraVik.Desktop.Integration.GUI.Models
 
                     foreach (var it in e)
                     {
-                        // A null item throws here, and nothing catches it inside this constructor.
-                        this.Children.Add(new ObjectNode("[" + i + "]", it, it.GetType()));
+                        // A null item becomes a named leaf with no type.
+                        this.Children.Add(new ObjectNode("[" + i + "]", it));
                         i++;
                     }
                 }
