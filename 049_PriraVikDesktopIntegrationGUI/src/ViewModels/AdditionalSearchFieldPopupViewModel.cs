@@ -244,9 +244,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     IntegrationKey = value.IntegrationKey;
                     NotCustomCommandField = !value.CustomCommand;
 
-                    // A null Translations keeps the translation already held.
-                    if (value.Translations != null)
-                        Translation = value.Translations;
+                    // A null Translations starts the field with an empty translation.
+                    Translation = value.Translations ?? new ManipulateData();
 
                     if (value.CustomCommand)
                         IntegrationFieldLookup = false;
