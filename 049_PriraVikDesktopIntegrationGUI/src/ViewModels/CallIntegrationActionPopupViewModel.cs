@@ -284,7 +284,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
 							string MappingId = Guid.NewGuid().ToString();
 
-							// The new sub item is inserted straight away with a fresh GUID as its
+							// The sub item is stored straight away (inserted, or updated when it
+							// already exists) with a fresh GUID as its
 							// UniqueMappingID. Only then is that GUID handed to the mapping
 							// editor, so the step already points at the mapping the editor will
 							// create.
@@ -300,8 +301,17 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 							}
 							settings.ImportGUID = SelectedMappingOption.IntegrationGUID;
 							settings.UniqueMappingID = MappingId;
+							settings.AdditionalMappings.AddRange(SelectedMappings.Select(k => k.MappingUniqueID));
+							settings.DisplayNotFoundError = NotFound;
 							subitem.Item = settings;
-							subitemprovider.Insert(subitem);
+							if (DatabaseID != null)
+							{
+								subitemprovider.Update(subitem);
+							}
+							else
+							{
+								DatabaseID = subitemprovider.Insert(subitem);
+							}
 
 							IntegrationChildMapping selectedmapping = (IntegrationChildMapping)param;
 							EditMappingPopupViewModel vm = _Container.Resolve<EditMappingPopupViewModel>();
@@ -718,10 +728,6 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 					{
 						Field = _SelectField;
 					}
-					if (s.ImportGUID != null && s.ImportGUID.Trim() != "" && MappingOptions != null && MappingOptions.Count(k => k.IntegrationGUID == s.ImportGUID) > 0)
-					{
-						SelectedMappingOption = MappingOptions.FirstOrDefault(k => k.IntegrationGUID == s.ImportGUID);
-					}
 					if (!string.IsNullOrEmpty(s.UniqueMappingID))
 					{
 						idsToSet.Add(s.UniqueMappingID);
@@ -737,6 +743,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 								idsToSet.Add(id);
 							}
 						}
+					}
+					if (s.ImportGUID != null && s.ImportGUID.Trim() != "" && MappingOptions != null && MappingOptions.Count(k => k.IntegrationGUID == s.ImportGUID) > 0)
+					{
+						SelectedMappingOption = MappingOptions.FirstOrDefault(k => k.IntegrationGUID == s.ImportGUID);
 					}
 					NotFound = s.DisplayNotFoundError;
 				}
