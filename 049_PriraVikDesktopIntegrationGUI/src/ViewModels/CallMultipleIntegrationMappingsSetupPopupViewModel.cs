@@ -146,7 +146,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     DefaultUniqueMappingID = uniqueId
                                 };
 
-                                logicProvider.Insert(logicItem);
+                                DatabaseID = logicProvider.Insert(logicItem);
                             }
 
                             IntegrationChildMapping child = (IntegrationChildMapping)param;
@@ -340,9 +340,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
             // The remembered id must be non-blank and present in the filtered list. If several
             // mappings share it, the first one is taken.
-            if (idToSet != null && idToSet.Trim() != "" && AvailableMappings.Count(k => k.MappingUniqueID == idToSet) > 0)
+            if (idToSet != null && idToSet.Trim() != "" && AvailableMappings.Count(k => k != null && k.MappingUniqueID == idToSet) > 0)
             {
-                SelectedMapping = AvailableMappings.FirstOrDefault(k => k.MappingUniqueID == idToSet);
+                SelectedMapping = AvailableMappings.FirstOrDefault(k => k != null && k.MappingUniqueID == idToSet);
             }
         }
 
