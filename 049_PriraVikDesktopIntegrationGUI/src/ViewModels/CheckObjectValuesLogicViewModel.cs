@@ -256,7 +256,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         }
 
         /// <summary>
-        /// This does not empty an existing Fields list. It only makes sure the list exists and sets
+        /// This empties an existing Fields list, or creates it when missing, and sets
         /// Batch back to false.
         /// </summary>
         private void Clear()
@@ -264,6 +264,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             if (_Fields == null)
             {
                 Fields = new System.Collections.ObjectModel.ObservableCollection<UserEntryLogicField>();
+            }
+            else
+            {
+                Fields.Clear();
             }
             Batch = false;
         }
