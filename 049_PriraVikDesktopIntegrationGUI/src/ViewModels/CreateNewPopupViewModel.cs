@@ -340,6 +340,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                         try
                         {
                             //check if there is a cloning process
+                            if ((this._CloneDatabaseID != null) && ((Name == null) || (Name.Trim() == "")))
+                            {
+                                throw new Exception("Integration name can not be empty.");
+                            }
                             if (this._CloneDatabaseID != null)
                             {
                                 this.Clone();
