@@ -232,11 +232,11 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                     view.Caption = "Displaying: " + d.Key;
                 }
             }
-            else if (d.Object != null && d.Object.GetType().Name != "string")
+            else if (d.Object != null && d.Object.GetType().Name != "String")
             {
                 this.DisplayObject(d.Key, d.Object);
             }
-            else if (d.Type.ToUpper().Contains("STRING"))
+            else if (d.Object is string)
             {
                 DataTable t = new DataTable();
                 t.Columns.Add("Description");
