@@ -614,6 +614,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             set
             {
                 this._Mappings = value;
+                this.OnPropertyChanged("Mappings");
             }
         }
 
