@@ -332,7 +332,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 					// NOTE: Set output field and input field
 					if (MappingType == EditMappingType.Export)
 					{
-						if (value.Source.MappedColumn.SourceColumnName != null)
+						if (value.Source.MappedColumn != null && value.Source.MappedColumn.SourceColumnName != null)
 						{
 							// If no field matches, OutputField keeps its previous value and is not
 							// cleared.
@@ -342,8 +342,6 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 							}
 						}
 
-						// This null check comes after the SourceColumnName access above, so it
-						// cannot guard that earlier read.
 						if (value.Source.MappedColumn != null)
 						{
 							this.InputSourceField = value.DestinationPath;
