@@ -294,7 +294,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                 ColumnMapping = true;
 
-                if (AllowedImportFields.Count > 0)
+                if (AllowedImportFields != null && AllowedImportFields.Count > 0)
                 {
                     OutputField = AllowedImportFields[0];
                 }
@@ -1439,7 +1439,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
             {
                 // Payloads whose ID matches no mapping are ignored. Other open popups publish on
                 // the same event.
-                if (TranslationMappings.Count(k => k.UniqueMappingID == e.UniqueID) > 0)
+                if (TranslationMappings != null && TranslationMappings.Count(k => k.UniqueMappingID == e.UniqueID) > 0)
                 {
                     ImportMapping m = TranslationMappings.First(k => k.UniqueMappingID == e.UniqueID);
                     int index = TranslationMappings.IndexOf(m);
