@@ -54,6 +54,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 				AllowedExportFields.Clear();
 				if (this.MappingSource == null || this.MappingSource.Provider == null || this.MappingSource.Provider.ProviderType == null)
 				{
+					SetLoadingStatus(false);
 					return;
 				}
 				if (DefaultsOnlySource)
@@ -589,6 +590,11 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 			bw.RunWorkerCompleted += (s, args) =>
 			{
 				SetLoadingStatus(false);
+				if (args.Error != null)
+				{
+					Message m = new Message() { Title = "Error", MessageContents = args.Error.Message };
+					this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+				}
 			};
 			bw.RunWorkerAsync();
 			return;
@@ -620,7 +626,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 						BackgroundWorker bw = new BackgroundWorker();
 						// One processID covers the whole run. The status dialog opened here is
 						// closed with the same ID when the worker completes, even if the import
-						// failed, because the completion handler does not check args.Error.
+						// failed.
 						OpenStatusEvent arg = new OpenStatusEvent() { AllowCancel = false, JobGUID = processID, Message = "Process Import Profile", Title = "Importing Link Mapping" };
 						this._EventAggregator.GetEvent<StatusDialogOpen>().Publish(arg);
 						bw.DoWork += (s, args) =>
@@ -631,7 +637,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 						{
 							StatusCancel sc = new StatusCancel() { JobGUID = processID };
 							this._EventAggregator.GetEvent<StatusDialogCanceled>().Publish(sc);
-							Message m = new Message() { Title = "Import Complete", MessageContents = "Import Complete" };
+							Message m = args.Error != null ? new Message() { Title = "Error", MessageContents = "Error importing mappings: " + args.Error.Message } : new Message() { Title = "Import Complete", MessageContents = "Import Complete" };
 							this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
 						};
 						bw.RunWorkerAsync();
