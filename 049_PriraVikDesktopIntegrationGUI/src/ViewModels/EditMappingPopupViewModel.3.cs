@@ -166,11 +166,6 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 {
                     ImportSourceFields = new System.Collections.ObjectModel.ObservableCollection<ComboBoxRequiredField>();
                 }
-                // When the source is not simple, the method returns here. The finally-style steps
-                // below it still do not run, but LoadAdditionalFields after the outer try is also
-                // skipped.
-                if (!SimpleDataSource) { return; }
-
                 DataTable localSampleData = new DataTable();
 
                 if (SimpleDataSource)
