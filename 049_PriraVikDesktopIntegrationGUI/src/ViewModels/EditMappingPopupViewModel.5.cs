@@ -163,11 +163,11 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                             p.Mappings = mapping.Source.ConcatenatedColumns.Items;
                                         }
                                         p.TranslationID = mapping.UniqueMappingID;
-                                        // Reads ConcatenatedColumns without the null check used
-                                        // just above, so a mapping with no concatenation data
-                                        // reaches this line with a null Source or
-                                        // ConcatenatedColumns.
-                                        p.Translation = mapping.Source.ConcatenatedColumns.Translation;
+                                        // Reads ConcatenatedColumns only when present, as in the
+                                        // check just above, so a mapping with no concatenation
+                                        // data leaves Translation unset.
+                                        if (mapping.Source != null && mapping.Source.ConcatenatedColumns != null)
+                                            p.Translation = mapping.Source.ConcatenatedColumns.Translation;
                                         _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(p);
                                     }
 
@@ -182,7 +182,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                                         p.SampleData = SampleData;
                                         p.TranslationID = mapping.UniqueMappingID;
-                                        p.Translation = mapping.Source.ConcatenatedColumns.Translation;
+                                        if (mapping.Source != null && mapping.Source.ConcatenatedColumns != null)
+                                            p.Translation = mapping.Source.ConcatenatedColumns.Translation;
                                         _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(p);
                                     }
 
