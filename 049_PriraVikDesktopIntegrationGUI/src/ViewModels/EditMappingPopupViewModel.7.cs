@@ -405,15 +405,15 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 _MappingLoading = false;
 
                 // This turns stored integration keys back into the "Description   ~   intg
-                // key:Key" display form that the getter strips again. Every item's
-                // Source.MappedColumn must be non-null here.
+                // key:Key" display form that the getter strips again. Items with no
+                // Source.MappedColumn are skipped.
                 foreach (ImportMapping item in TranslationMappings)
                 {
 
                     //lets relace ai values
 
                     //are we replacing ai values?
-                    if (_AdditionalIntegrationData.Count(k => k.IntegrationKey == item.Source.MappedColumn.SourceColumnName) > 0)
+                    if (item.Source.MappedColumn != null && _AdditionalIntegrationData.Count(k => k.IntegrationKey == item.Source.MappedColumn.SourceColumnName) > 0)
                     {
                         try
                         {
