@@ -412,10 +412,10 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                 
 
-                // Action and logic lists are cleared before they are filled. EventItems is not
-                // cleared here.
+                // Action, logic and listener lists are cleared before they are filled.
                 ActionItems.Clear();
                 LogicItems.Clear();
+                EventItems.Clear();
 
                 foreach (WizardEventSubItem item in SubItems)
                 {
@@ -1408,7 +1408,13 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                             _EventAggregator.GetEvent<ReloadParentIntegrationEvent>().Publish(_IntegrationParentID);
                             WindowState = PopupWindowState.Closed;
                         }
-                        catch (Exception) { }
+                        catch (Exception ex)
+                        {
+                            PriraVik.Client.Infrastructure.Message m = new PriraVik.Client.Infrastructure.Message();
+                            m.Title = "Save Failed";
+                            m.MessageContents = "The event could not be saved. " + ex.Message;
+                            _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.DisplayMessageEvent>().Publish(m);
+                        }
                     },
                         param => true);
                 }
