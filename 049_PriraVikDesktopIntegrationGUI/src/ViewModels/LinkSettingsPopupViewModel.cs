@@ -276,12 +276,17 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                      });
                                 // BackgroundWorker raises RunWorkerCompleted on the
                                 // synchronization context that started it. The status dialog is
-                                // closed and then the popup, whether or not Save succeeded.
+                                // closed, then the popup closes if Save succeeded, or an error is shown.
                                 bw.RunWorkerCompleted +=
                                     new RunWorkerCompletedEventHandler(
                                         (s, args) =>
                                         {
                                             _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                                            if (args.Error != null)
+                                            {
+                                                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message { Title = "Error", MessageContents = args.Error.Message });
+                                                return;
+                                            }
                                             this.WindowState = PopupWindowState.Closed;
                                         });
                                 bw.RunWorkerAsync();
@@ -308,7 +313,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         }
         /// <summary>
         /// Writes three stores in this order: the global profile name (Global), the batch password
-        /// flag (Global), and the user profile name and its enabled flag (User, keyed by name).
+        /// flag (at the context level and name), and the user profile name and its enabled flag (User,
+        /// keyed by name).
         /// </summary>
         private void Save()
         {
@@ -347,7 +353,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                 // This is skipped when no batch profile settings resolve, so the flag is then not
                 // saved.
                 batchprofile.PasswordProtectBatchProfile = this.RequirePasswordOnBatch;
-                batchprofile.Save(SettingsImplementationLevel.Global, "");
+                batchprofile.Save(impl, name);
             }
 
             var baseSet = _Container.Resolve<MachineLevelIntegrationSettings>();
