@@ -93,10 +93,11 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                     if (this.Columns == null)
                     {
-                        // Recreated only if it was set to null. Existing entries are not cleared
+                        // Recreated only if it was set to null. Existing entries are cleared
                         // before the passes below add to it.
                         this.Columns = new ObservableCollection<DisplayedColumns>();
                     }
+                    this.Columns.Clear();
 
                     // First pass: keeps the existing display order, taking only displayed items
                     // whose path has a mapping.
