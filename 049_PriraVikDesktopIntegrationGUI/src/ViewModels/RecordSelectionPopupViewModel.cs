@@ -100,6 +100,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         {
             if (e.PropertyName == "WindowState" && this.WindowState == PopupWindowState.Normal)
             {
+                _selected = false;
                 BindDataGrid();
             }
             else if (e.PropertyName == "WindowState" && (this.WindowState == PopupWindowState.Minimized || this.WindowState == PopupWindowState.Closed || this.WindowState == PopupWindowState.Hidden))
