@@ -32,7 +32,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
         }
         public override bool Equals(object obj)
         {
-            if (this.DataSetColumnName == this.MappingName)
+            var other = obj as SortColumnName;
+            if (other != null && this.DataSetColumnName == other.DataSetColumnName && this.MappingName == other.MappingName)
                 return true;
 
             return base.Equals(obj);
