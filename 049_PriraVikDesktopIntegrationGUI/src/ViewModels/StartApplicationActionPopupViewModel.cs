@@ -538,7 +538,18 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                             info.WorkingDirectory = this._WorkingDirectory;
 
-                            System.Diagnostics.Process.Start(info);
+                            try
+                            {
+                                System.Diagnostics.Process.Start(info);
+                            }
+                            catch (Exception ex)
+                            {
+                                Message message = new Message();
+                                message.Title = "Run Application Error";
+                                message.MessageContents = "Error starting application: " + ex.Message;
+
+                                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(message);
+                            }
 
                         },
                         (param) =>
