@@ -426,7 +426,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                             // becomes empty instead of "test".
                             this.FocusStart = false;
                             this.Name = "";
-                            this.TimerzType = Models.TimerType.Interval;
+                            this.TimerType = this._Interval;
                             this.SelectedHours = "00";
                             this.SelectedMinutes = "00";
                             this.SelectedSeconds = "05";
