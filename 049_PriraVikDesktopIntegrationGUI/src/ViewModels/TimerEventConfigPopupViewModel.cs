@@ -125,9 +125,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
             Item.Item = this.Item;
             Item.Name = Name;
-            // These are fixed: a timer item is always stored with a Bypass join and as an Action.
+            // These are fixed: a timer item is always stored with a Bypass join and as an Event.
             Item.JoinType = SubItemJoinType.Bypass;
-            Item.ItemType = SubItemType.Action;
+            Item.ItemType = SubItemType.Event;
 
             return Item;
          }
