@@ -261,14 +261,18 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
       private bool _batch;
 
       /// <summary>
-      /// An existing Fields collection is kept with all its entries, and only a missing one is
-      /// created. Batch always goes back to false.
+      /// An existing Fields collection is emptied, and a missing one is created. The input boxes,
+      /// the join type and Batch are reset.
       /// </summary>
       private void Clear()
       {
          if (_Fields == null)
             Fields = new ObservableCollection<UserEntryLogicField>();
+         else
+            Fields.Clear();
 
+         ClearField();
+         JoinType = JoinOperation.None;
          Batch = false;
       }
 
