@@ -108,7 +108,7 @@ namespace PriraVik.Desktop.Integration.GUI.Views
                         }
 
                         // Scroll a lone new item into focus
-                        _dataGrid.ScrollIntoView(_dataGrid.SelectedItem);
+                        _dataGrid.ScrollIntoView(e.Row.Item);
                     };
                 // On resize, the grid scrolls to the last item. The Count check keeps an empty
                 // grid from indexing -1. For example, with 5 items, Items[4] is shown.
