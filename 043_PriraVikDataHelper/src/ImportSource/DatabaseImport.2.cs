@@ -179,7 +179,7 @@ namespace PriraVik.DataHelper.ImportSource
         /// <summary>
         /// Reloads only the rows where Column equals value. The filter goes right after the first
         /// WHERE, e.g. "SELECT * FROM T WHERE a=1" becomes "SELECT * FROM T WHERE (Col=?)  AND
-        /// a=1". The match is on the text "WHERE" anywhere in the SQL, even inside a name or a
+        /// (a=1)", and before a GROUP BY or ORDER BY of the query. The match is on the text "WHERE" anywhere in the SQL, even inside a name or a
         /// string.
         /// </summary>
         public DataTable LoadRows(string value, string Column)
@@ -190,14 +190,16 @@ namespace PriraVik.DataHelper.ImportSource
             if (sql.ToUpper().Contains("WHERE"))
             {
                 int pos = sql.ToUpper().IndexOf("WHERE")+5;
+                int tail = ClauseTailIndex(sql, pos);
                 string npart = sql.Substring(0, pos).Trim() + " ";
                 npart = npart + "(" + Column + "=?)  AND ";
-                npart += sql.Substring(pos).Trim();
-                sql = npart;
+                npart += "(" + sql.Substring(pos, tail - pos).Trim() + "\n) " + sql.Substring(tail).Trim();
+                sql = npart.Trim();
             }
             else
             {
-                sql = sql.Trim() + " WHERE (" + Column + "=?)";
+                int tail = ClauseTailIndex(sql, 0);
+                sql = (sql.Substring(0, tail).Trim() + "\nWHERE (" + Column + "=?) " + sql.Substring(tail).Trim()).Trim();
             }
 
             // A null value is sent as an empty string. Getting no rows back is treated as an
@@ -208,6 +210,42 @@ namespace PriraVik.DataHelper.ImportSource
                 throw new Exception("0 rows were returned from the data source using the following SQL:" + sql);
             }
             return _outVal;
+        }
+
+        /// <summary>
+        /// Index of a GROUP BY or ORDER BY outside brackets from start on, of the bracket that closes
+        /// around start, or the length of the query.
+        /// </summary>
+        private static int ClauseTailIndex(string sql, int start)
+        {
+            string upper = sql.ToUpper();
+            int depth = 0;
+            for (int i = start; i < upper.Length; i++)
+            {
+                if (upper[i] == '\'')
+                {
+                    i = upper.IndexOf('\'', i + 1);
+                    if (i < 0) { return upper.Length; }
+                }
+                else if (upper[i] == '-' && i + 1 < upper.Length && upper[i + 1] == '-')
+                {
+                    i = upper.IndexOf('\n', i);
+                    if (i < 0) { return upper.Length; }
+                }
+                else if (upper[i] == '(')
+                {
+                    depth++;
+                }
+                else if (upper[i] == ')' && --depth < 0)
+                {
+                    return i;
+                }
+                else if (depth == 0 && (upper[i] == ';' || string.CompareOrdinal(upper, i, "GROUP BY", 0, 8) == 0 || string.CompareOrdinal(upper, i, "ORDER BY", 0, 8) == 0))
+                {
+                    return i;
+                }
+            }
+            return upper.Length;
         }
     }
 }
