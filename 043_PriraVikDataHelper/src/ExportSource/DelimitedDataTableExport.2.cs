@@ -25,7 +25,7 @@ namespace PriraVik.DataHelper.ExportSource
                     string colHeader = "";
                     foreach (ExportColumn col in columns)
                     {
-                        colHeader += qualifier + col.Mapping.OutputColumnName + qualifier + delimeter;
+                        colHeader += qualifier + (col.Mapping == null ? "" : col.Mapping.OutputColumnName) + qualifier + delimeter;
                     }
                     // Removes the trailing delimiter added after the last column.
                     colHeader = colHeader.Substring(0, colHeader.Length - delimeter.Length);

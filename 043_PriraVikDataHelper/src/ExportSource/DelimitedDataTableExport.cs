@@ -45,7 +45,7 @@ namespace PriraVik.DataHelper.ExportSource
                         {
                           // With qualifier "'" and delimiter ",", columns Id and Name give
                           // 'Id','Name', before the trailing delimiter is removed.
-                          header +=  qualifier + column.Mapping.OutputColumnName + qualifier + delimiter;
+                          header +=  qualifier + (column.Mapping == null ? "" : column.Mapping.OutputColumnName) + qualifier + delimiter;
                         }
 
                         //remove last delimiter

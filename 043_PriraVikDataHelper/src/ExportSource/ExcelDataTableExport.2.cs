@@ -50,8 +50,7 @@ namespace PriraVik.DataHelper.ExportSource
                     int columnIndex = 1;
                     foreach (ExportColumn col in columns)
                     {
-                        // Headers require Mapping to be non-null, unlike the data cells.
-                        Cell c = createTextCell(columnIndex, index, col.Mapping.OutputColumnName);
+                        Cell c = createTextCell(columnIndex, index, col.Mapping == null ? "" : col.Mapping.OutputColumnName);
                         firstRow.AppendChild(c);
                         columnIndex = columnIndex + 1;
                     }

@@ -81,7 +81,7 @@ namespace PriraVik.DataHelper.ExportSource
 
                     foreach (ExportColumn column in columns)
                     {
-                        Cell cell = createTextCell(columnIndex, rowIndex , column.Mapping.OutputColumnName);
+                        Cell cell = createTextCell(columnIndex, rowIndex , column.Mapping == null ? "" : column.Mapping.OutputColumnName);
 
                         row.AppendChild(cell);
                         columnIndex++;
