@@ -218,9 +218,15 @@ namespace PriraVik.DataHelper.ImportSource
                         {
                             if(colName.Length > 0)
                             {
-                                // Duplicate header names are not renamed here, so a repeated name
-                                // makes Columns.Add throw.
-                                dataTable.Columns.Add(colName);
+                                // Duplicate header names get a numeric suffix, as in Load.
+                                string ColName4 = colName;
+                                int index = 1;
+                                while(dataTable.Columns.Contains(ColName4))
+                                {
+                                    ColName4 = colName + index.ToString();
+                                    index++;
+                                }
+                                dataTable.Columns.Add(ColName4);
                             }
                             else
                             {
