@@ -717,7 +717,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Models
             try
             {
                 if (AppDomain.CurrentDomain.GetAssemblies()
-                          .SelectMany(assembly => assembly.GetTypes(), (assembly, type) => new { assembly = assembly, type = type })
+                          .SelectMany(assembly => LoadableTypes(assembly), (assembly, type) => new { assembly = assembly, type = type })
                           .Where(a => a.type.Namespace == name).Select(a => a.type).Any())
                 {
                     return true;
@@ -728,6 +728,12 @@ namespace PriraVik.Desktop.Link.CSharpActions.Models
                 debug = fail.Message; 
             }
             return false;
+        }
+
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null); }
         }
     }
 }
