@@ -248,9 +248,9 @@ namespace PriraVik.DataHelper.ImportTemplate
         public string GetXML()
         {
             string ret = "";
-            // Serializes as the base ImportTemplate type, so subclass-only members such as the
-            // integration GUIDs are not written by this method.
-            XmlSerializer ser = new XmlSerializer(typeof(ImportTemplate));
+            // Serializes as the base ImportTemplate type; a batch, text or integration template is
+            // written with its own type and members.
+            XmlSerializer ser = new XmlSerializer(typeof(ImportTemplate), new Type[] { GetType() });
             using (MemoryStream memStr = new MemoryStream())
             {
                 ser.Serialize(memStr, this);
@@ -267,7 +267,7 @@ namespace PriraVik.DataHelper.ImportTemplate
 
         public void LoadXML(string xml)
         {
-            XmlSerializer serializer = new XmlSerializer(typeof(ImportTemplate));
+            XmlSerializer serializer = new XmlSerializer(typeof(ImportTemplate), new Type[] { GetType() });
             XmlReaderSettings readerSettings = new XmlReaderSettings();
             // DTDs are prohibited and no resolver is set, so a loaded file cannot pull in external
             // entities.
