@@ -74,16 +74,20 @@ public static class ObjectToDataTable
 
     /// <summary>
     /// Columns come from the first item when it is not null, otherwise from a fresh objectType
-    /// instance. Activator.CreateInstance runs in every case, so objectType needs a public
-    /// parameterless constructor even when items are given.
+    /// instance, so objectType needs a public parameterless constructor only when there is no
+    /// first item.
     /// </summary>
     public static DataTable ObjectsToTable(List<object> objects, Type objectType)
     {
-        object sampleObject = Activator.CreateInstance(objectType);
+        object sampleObject = null;
 
         if (objects != null && objects.Count > 0 && objects[0] != null)
         {
             sampleObject = objects[0];
+        }
+        else
+        {
+            sampleObject = Activator.CreateInstance(objectType);
         }
 
         List<ObjectValue> row = new List<ObjectValue>();
@@ -306,22 +310,21 @@ public static class ObjectToDataTable
             typeName = info.PropertyType.FullName;
             bool doImport = true;
 
-            // Only Dictionary<string, object> passes the cast. Other string-keyed dictionaries, or
-            // a null entry value, end in the catch, and entries already added stay. Each entry
+            // Any string-keyed dictionary is read; a null entry value becomes "". Each entry
             // becomes its own path, e.g. "Extra.Colour".
             if (typeName.StartsWith("System.Collections.Generic.Dictionary`2[[System.String,"))
             {
                 try
                 {
                     object value = objType.GetProperty(info.Name).GetValue(o, null);
-                    Dictionary<string, object> Dict = (Dictionary<string, object>)value;
-                    foreach (KeyValuePair<string, object> value2 in Dict)
+                    System.Collections.IDictionary Dict = (System.Collections.IDictionary)value;
+                    foreach (System.Collections.DictionaryEntry value2 in Dict)
                     {
                         ObjectValue oo2 = new ObjectValue();
                         if (item == null || item.Trim() == "") { oo2.Path = info.Name; } else { oo2.Path = item + "." + info.Name; }
 
                         oo2.Path = oo2.Path + "." + value2.Key;
-                        oo2.Value = value2.Value.ToString();
+                        oo2.Value = value2.Value == null ? "" : value2.Value.ToString();
                         oo2.Description = info.Name;
 
                         values.Add(oo2);
