@@ -270,7 +270,7 @@ namespace PriraVik.DataHelper.Printing
 							object o = row[columnLookup];
 							// These are the same formats Text uses to size columns. A value with
 							// hour and minute both 0 prints without a time; otherwise the time is
-							// on a 12-hour clock.
+							// on a 24-hour clock.
 							if (o is DateTime)
 							{
 								DateTime dt = (DateTime)o;
@@ -280,7 +280,7 @@ namespace PriraVik.DataHelper.Printing
 								}
 								else
 								{
-									s = dt.ToString("MM.dd.yyyy hh:mm");
+									s = dt.ToString("MM.dd.yyyy HH:mm");
 								}
 							}
 							else if (o is bool)

@@ -342,7 +342,7 @@ namespace PriraVik.DataHelper.Printing
                         }
                         else
                         {
-                            dave = bb.ToString("MM.dd.yyyy hh:mm");
+                            dave = bb.ToString("MM.dd.yyyy HH:mm");
                         }
                     }
                     else
@@ -388,7 +388,7 @@ namespace PriraVik.DataHelper.Printing
                         }
                         else
                         {
-                            dave = bb.ToString("MM.dd.yyyy hh:mm");
+                            dave = bb.ToString("MM.dd.yyyy HH:mm");
                         }
                     }
                     else

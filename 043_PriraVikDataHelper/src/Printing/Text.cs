@@ -48,7 +48,7 @@ namespace PriraVik.DataHelper.Printing
 						}
 						else
 						{
-							cellText = d.ToString("MM.dd.yyyy hh:mm");
+							cellText = d.ToString("MM.dd.yyyy HH:mm");
 						}
 					}
 					else
@@ -94,7 +94,7 @@ namespace PriraVik.DataHelper.Printing
 						}
 						else
 						{
-							cellText = d.ToString("MM.dd.yyyy hh:mm");
+							cellText = d.ToString("MM.dd.yyyy HH:mm");
 						}
 					}
 					else
