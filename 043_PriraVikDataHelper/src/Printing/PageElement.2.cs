@@ -327,9 +327,10 @@ namespace PriraVik.DataHelper.Printing
                                 {
                                     // Each barcode is written to a temp file that the finalizer
                                     // deletes. The .bmp file is separate from the .tmp file
-                                    // GetTempFileName creates, and that .tmp file is left in
-                                    // place.
-                                    string FilePath = System.IO.Path.GetTempFileName().Replace(".tmp", ".bmp");
+                                    // GetTempFileName creates, and both are deleted.
+                                    string TmpPath = System.IO.Path.GetTempFileName();
+                                    filesToDelete.Add(TmpPath);
+                                    string FilePath = TmpPath.Replace(".tmp", ".bmp");
                                     filesToDelete.Add(FilePath);
                                     img.Save(FilePath);
                                     height = img.Height;
