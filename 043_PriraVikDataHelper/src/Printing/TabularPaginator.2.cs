@@ -195,10 +195,14 @@ namespace PriraVik.DataHelper.Printing
             {
                 _rowsPerPage = 20;
             }
-            // If the estimate ends up 0 or below, PageCount divides by it and throws.
+            // At least one row goes on each page, so PageCount never divides by 0.
             if (_rowsPerPage > 0)
             {
                 _rowsPerPage -= 2; // give it a couple rows of margin - don't push it as much as it can----but leave some room
+            }
+            if (_rowsPerPage < 1)
+            {
+                _rowsPerPage = 1;
             }
         }
 
