@@ -73,12 +73,12 @@ namespace PriraVik.DataHelper.Translation
 
             generatedScript += "public string UniqueTranslationID" + Environment.NewLine;
             generatedScript += "{" + Environment.NewLine;
-            generatedScript += " get{ return \""+ uniqueID +"\";}";
+            generatedScript += " get{ return \""+ (uniqueID ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") +"\";}";
             generatedScript += "}" + Environment.NewLine + Environment.NewLine + Environment.NewLine;
 
             generatedScript += "public string TranslationName" + Environment.NewLine;
             generatedScript += "{" + Environment.NewLine;
-            generatedScript += " get{ return \"" + translationName + "\";}";
+            generatedScript += " get{ return \"" + (translationName ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\";}";
             generatedScript += "}" + Environment.NewLine + Environment.NewLine + Environment.NewLine;
 
 
