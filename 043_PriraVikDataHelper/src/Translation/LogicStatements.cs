@@ -106,8 +106,7 @@ namespace PriraVik.DataHelper.Translation
         }
         /// <summary>
         /// Returns the value of the first statement whose conditions hold, so list order is
-        /// priority order. Any exception while testing or reading a statement is swallowed, and the
-        /// failure mapping is used instead.
+        /// priority order. An exception while testing or reading a statement reaches the caller.
         /// </summary>
         public string Evaluate(DataRow row, List<CustomTranslation> scripts, List<SavedTranslation> saved)
         {
@@ -128,7 +127,7 @@ namespace PriraVik.DataHelper.Translation
                     }
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception) { throw; }
             if (FailureReturnDataColumn == null)
             {
                 return "";
