@@ -478,15 +478,15 @@ namespace PriraVik.DataHelper.Translation
             // the substring pass.
             foreach (ConversionItem ti in TextMappings)
             {
-                if (retVal.ToUpper() == ti.Key.ToUpper())
+                if (ti.Key != null && retVal.ToUpper() == ti.Key.ToUpper())
                 {
                     return ti.Value;
                 }
             }
             foreach (ConversionItem ti in TextMappings)
             {
-                // An empty key would match at every position, so it is skipped.
-                if (ti.Key == "")
+                // An empty key would match at every position, so it is skipped, as is a missing one.
+                if (string.IsNullOrEmpty(ti.Key))
                 {
                     continue;
                 }
