@@ -537,7 +537,7 @@ namespace PriraVik.DataHelper.Translation
                 case Manipulations.TrimItem:
                     {
                         var trimType = GetObject();
-                        if (tmp == null || trimType == null) { return ""; }
+                        if (tmp == null || trimType == null) { return tmp ?? ""; }
                         var implied = (Trim)trimType;
 
                         switch (implied.TrimingType)
