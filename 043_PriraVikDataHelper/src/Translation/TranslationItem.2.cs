@@ -624,8 +624,8 @@ namespace PriraVik.DataHelper.Translation
                         }
 
                         // Not a number, we leave.
-                        int temp = 0;
-                        if (int.TryParse(val, out temp))
+                        long temp = 0;
+                        if (long.TryParse(val, out temp))
                         {
                             object hold = this.GetObject();
                             if (hold != null)
