@@ -31,7 +31,7 @@ namespace PriraVik.Tests.DataHelper
             return table;
         }
 
-        static ExportColumn Column(string source, string output, int? width = null)
+        internal static ExportColumn Column(string source, string output, int? width = null)
         {
             var column = new ExportColumn { FixedWidth = width };
             column.Mapping.OutputColumnName = output;
