@@ -101,9 +101,8 @@ namespace PriraVik.Desktop.TransEdit.Models
                                 int x = 0;
                                 foreach (var item in list)
                                 {
-                                    // Items must be non-null, because GetType is called here
-                                    // outside any try.
-                                    this.Children.Add(new ObjectNode("[" + x + "]", item, item.GetType()));
+                                    // A null item becomes a leaf typed as object.
+                                    this.Children.Add(new ObjectNode("[" + x + "]", item, item == null ? typeof(object) : item.GetType()));
                                     x++;
                                 }
                             }
