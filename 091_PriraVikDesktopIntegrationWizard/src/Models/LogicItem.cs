@@ -75,10 +75,11 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models
                 }
                 else
                 {
-                    // Text fields leave Comparisons and SelectedValue as they were. SelectedValue
+                    // Text fields get every comparison back. SelectedValue is left as it was and
                     // is ignored while the drop-down is hidden.
                     TextVisible = true;
                     DropDownVisible = false;
+                    Comparisons = Enum.GetValues(typeof(PriraVik.DataHelper.Translation.LogicComparisons)).Cast<PriraVik.DataHelper.Translation.LogicComparisons>().ToList();
                 }
             }
         }
@@ -342,11 +343,14 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models
                 }
             }
             // Assigning Field runs its setter, which rebuilds the editor mode and defaults from
-            // the data type. FieldType is not copied, so the clone keeps "textbox".
-            retVal.Field = new Field();
-            retVal.Field.Description = this.Field.Description;
-            retVal.Field.FieldName = this.Field.FieldName;
-            retVal.Field.FieldDataType = this.Field.FieldDataType;
+            // the data type, so the field is filled in first. FieldType is not copied, so the
+            // clone keeps "textbox".
+            var field = new Field();
+            field.Description = this.Field.Description;
+            field.FieldName = this.Field.FieldName;
+            field.FieldDataType = this.Field.FieldDataType;
+            retVal.Field = field;
+            retVal.ComparisonOperator = this.ComparisonOperator;
 
             // The setter's default values are replaced with copies of the source's list.
             if (this.DefaultValues != null)
