@@ -337,7 +337,8 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
                                     }
 
                                     concat.SampleData = SampleData;
-                                    concat.Translation = mapping.Source.ConcatenatedColumns.Translation;
+                                    if (mapping.Source != null && mapping.Source.ConcatenatedColumns != null)
+                                        concat.Translation = mapping.Source.ConcatenatedColumns.Translation;
                                     concat.TranslationID = mapping.UniqueMappingID;
 
                                     this._EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(concat);

@@ -786,7 +786,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     }
                                     pay.SampleData = SampleData;
                                     pay.TranslationID = mapping.UniqueMappingID;
-                                    pay.Translation = mapping.Source.ConcatenatedColumns.Translation;
+                                    if (mapping.Source != null && mapping.Source.ConcatenatedColumns != null)
+                                        pay.Translation = mapping.Source.ConcatenatedColumns.Translation;
                                     _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(pay);
                                     break;
                                 case TranslationMappingType.Default:
@@ -1313,7 +1314,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     }
                                     pay.SampleData = SampleData;
                                     pay.TranslationID = mapping.UniqueMappingID;
-                                    pay.Translation = mapping.Source.ConcatenatedColumns.Translation;
+                                    if (mapping.Source != null && mapping.Source.ConcatenatedColumns != null)
+                                        pay.Translation = mapping.Source.ConcatenatedColumns.Translation;
 
                                     _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(pay);
                                     break;

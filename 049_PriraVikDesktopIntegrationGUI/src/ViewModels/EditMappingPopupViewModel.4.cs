@@ -375,11 +375,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                                     ps.Mappings = mapping.Source.ConcatenatedColumns.Items;
                                                 }
                                                 ps.TranslationID = mapping.UniqueMappingID;
-                                                // This reads ConcatenatedColumns without the null
-                                                // check used for Mappings just above, so a
-                                                // concatenated mapping is expected to have
-                                                // ConcatenatedColumns set.
-                                                ps.Translation = mapping.Source.ConcatenatedColumns.Translation;
+                                                if (mapping.Source != null && mapping.Source.ConcatenatedColumns != null)
+                                                    ps.Translation = mapping.Source.ConcatenatedColumns.Translation;
 
                                                 _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(ps);
                                             }
@@ -397,7 +394,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                                 ps.SampleData = this.SampleData;
 
                                                 ps.TranslationID = mapping.UniqueMappingID;
-                                                ps.Translation = mapping.Source.ConcatenatedColumns.Translation;
+                                                if (mapping.Source != null && mapping.Source.ConcatenatedColumns != null)
+                                                    ps.Translation = mapping.Source.ConcatenatedColumns.Translation;
                                                 _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(ps);
                                             }
                                             break;

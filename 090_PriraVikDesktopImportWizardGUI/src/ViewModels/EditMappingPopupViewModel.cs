@@ -597,7 +597,8 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                                                                            p1.Mappings = mapping.Source.ConcatenatedColumns.Items;
                                                                        }
                                                                        p1.SampleData = dt;
-                                                                       p1.Translation = mapping.Source.ConcatenatedColumns.Translation;
+                                                                       if (mapping.Source != null && mapping.Source.ConcatenatedColumns != null)
+                                                                           p1.Translation = mapping.Source.ConcatenatedColumns.Translation;
                                                                        p1.TranslationID = mapping.UniqueMappingID;
                                                                        _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(p1);
 

@@ -1018,10 +1018,8 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                                             pay.Mappings = mapping.Source.ConcatenatedColumns.Items;
                                         }
                                         pay.TranslationID = mapping.UniqueMappingID;
-                                        // ConcatenatedColumns is read here without a null check. A
-                                        // concatenation mapping that has lost its Concatenations
-                                        // object throws at this point.
-                                        pay.Translation = mapping.Source.ConcatenatedColumns.Translation;
+                                        if (mapping.Source != null && mapping.Source.ConcatenatedColumns != null)
+                                            pay.Translation = mapping.Source.ConcatenatedColumns.Translation;
                                         _EventAggregator.GetEvent<EditDataConcatenationEvent>().Publish(pay);
                                         break;
                                     case TranslationMappingType.Logic:
