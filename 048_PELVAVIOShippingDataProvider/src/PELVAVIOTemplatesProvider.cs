@@ -1319,7 +1319,11 @@ namespace PELVAVIO.Shipping.DataProvider
                         // Each call opens its own context and, outside an import, publishes one
                         // Update event per row. The returned DatabaseMessage is not inspected, so
                         // a row that fails is reported only through UpdateAsync's own logging.
-                        await UpdateAsync(FormatItem(item));
+                        // A row whose XML cannot be read is logged and left as stored.
+                        BusinessObjects.TemplateItem t;
+                        try { t = FormatItem(item, true); }
+                        catch (Exception e) { LogItem(e.Message, Priority.High, TraceEventType.Error, 2); continue; }
+                        await UpdateAsync(t);
                     }
                
                 }
@@ -1373,7 +1377,7 @@ namespace PELVAVIO.Shipping.DataProvider
         /// InvalidCastException. Unlike the list queries, null text columns stay null here, and
         /// Shipment is parsed from TemplateXML.
         /// </summary>
-        private BusinessObjects.TemplateItem FormatItem(object a)
+        private BusinessObjects.TemplateItem FormatItem(object a, bool strict = false)
         {
             if (a == null) return null;
             PELVAVIOTemplate item = new PELVAVIOTemplate();
@@ -1387,7 +1391,7 @@ namespace PELVAVIO.Shipping.DataProvider
             tItem.DatabaseID = item.ID;
             tItem.Name = item.Name;
             tItem.Reference = item.Reference;
-            tItem.Shipment = FromXML(item.TemplateXML);
+            tItem.Shipment = FromXML(item.TemplateXML, strict);
             return tItem;
         }
 
@@ -1450,12 +1454,11 @@ namespace PELVAVIO.Shipping.DataProvider
             return BusinessObjects.ReflectionCopy.ObjectAsXML(s);
         }
 
-        private BusinessObjects.Shipment FromXML(string xml)
+        private BusinessObjects.Shipment FromXML(string xml, bool strict = false)
         {
-            // Only a null column gives a null shipment. Text that cannot be parsed, including the
-            // empty string that GetXML writes for a null shipment, has its exception swallowed.
-            // The result is then a freshly constructed Shipment without the placeholder addresses
-            // below.
+            // Only a null column gives a null shipment. The empty string that GetXML writes for a
+            // null shipment gives a freshly constructed Shipment without the placeholder addresses
+            // below; so does other text that cannot be parsed, unless strict, when it throws.
             if (xml == null) return null;
             BusinessObjects.Shipment s = new BusinessObjects.Shipment();
             try
@@ -1493,7 +1496,7 @@ namespace PELVAVIO.Shipping.DataProvider
             }
             catch (Exception)
             {
-
+                if (strict && xml.Length > 0) throw;
             }
             return s;
         }
