@@ -419,7 +419,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     {
                         foreach (var item in results.ToList())
                         {
-                            if (allArticles.Count(k => k.DatabaseID == item.commodity.ID) < 1)
+                            if (allArticles.Count(k => k.DatabaseID == item.tntarticles.ID) < 1)
                             {
                                 item.tntarticles.Commodity = item.commodity;
                                 allArticles.Add(FormatItem(item.tntarticles));
@@ -440,7 +440,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     {
                         foreach (var item in results.ToList())
                         {
-                            if (allArticles.Count(k => k.DatabaseID == item.commodity.ID) < 1)
+                            if (allArticles.Count(k => k.DatabaseID == item.tntarticles.ID) < 1)
                             {
                                 item.tntarticles.Commodity = item.commodity;
                                 allArticles.Add(FormatItem(item.tntarticles));
@@ -461,7 +461,7 @@ namespace PELVAVIO.Shipping.DataProvider
                     {
                         foreach (var item in results.ToList())
                         {
-                            if (allArticles.Count(k => k.DatabaseID == item.commodity.ID) < 1)
+                            if (allArticles.Count(k => k.DatabaseID == item.tntarticles.ID) < 1)
                             {
                                 item.tntarticles.Commodity = item.commodity;
                                 allArticles.Add(FormatItem(item.tntarticles));
