@@ -448,13 +448,13 @@ namespace PriraVik.Desktop.BackupRestore.Services
             {
                 if (records != null)
                 {
+                    string outputFileName = info.FolderPath + "\\" + FullFileName(this.FileName, info);
+
+                    if (File.Exists(outputFileName)) File.Delete(outputFileName);
+
                     if (records.Count > 0)
                     {
                         var mapped = this.MapPropertiesToBackup<V>(records);
-
-                        string outputFileName = info.FolderPath + FullFileName(this.FileName, info);
-
-                        if (File.Exists(outputFileName)) File.Delete(outputFileName);
 
                         StringBuilder builder = new StringBuilder();
                         using (StringWriter sw = new StringWriter(builder))
