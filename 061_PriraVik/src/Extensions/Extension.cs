@@ -45,8 +45,8 @@ namespace Extensions
             if (dt1.Columns.Contains(primaryCol) && dt2.Columns.Contains(secondaryCol))
             {
                 var newTable = dt1.Clone();
-                // dt2 columns whose names already exist in dt1 are not added, so the concatenated
-                // row can hold more values than the new table has columns.
+                // dt2 columns whose names already exist in dt1 are not added, and the row values
+                // below take only the remaining dt2 columns, so values follow the column order.
                 var dc1 = dt2.Columns.OfType<DataColumn>().Select(
                     dc => new DataColumn( dc.ColumnName, dc.DataType, dc.Expression, dc.ColumnMapping ) ).Where( dc => ! newTable.Columns.Contains( dc.ColumnName ) );
                 newTable.Columns.AddRange(dc1.ToArray());
@@ -58,7 +58,7 @@ namespace Extensions
                          dt2.AsEnumerable(),
                          row1 => row1[primaryCol],
                          row2 => row2[secondaryCol],
-                         (row1, row2) => row1.ItemArray.Concat(row2.ItemArray).DefaultIfEmpty());
+                         (row1, row2) => row1.ItemArray.Concat(dt2.Columns.OfType<DataColumn>().Where(dc => !dt1.Columns.Contains(dc.ColumnName)).Select(dc => row2[dc])).DefaultIfEmpty());
 
                 foreach (var row in newRows)
                 {
