@@ -197,9 +197,15 @@ namespace PriraVik.Desktop.ImportExport.XMLFile.ViewModels
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(
                 delegate(object s, RunWorkerCompletedEventArgs args)
                 {
-                    // Runs whether or not the database call succeeded: the status dialog closes,
-                    // the fields clear and the popup hides.
+                    // The status dialog always closes; the fields clear and the popup hides only
+                    // when the database call succeeded.
                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                    if (args.Error != null)
+                    {
+                        ToLog("Error saving " + SourceName + Environment.NewLine + args.Error.Message);
+                        _Commands.DisplayMessage("Save Error", args.Error.Message);
+                        return;
+                    }
                     Clear();
                     this.WindowState = PopupWindowState.Hidden;
                 });
