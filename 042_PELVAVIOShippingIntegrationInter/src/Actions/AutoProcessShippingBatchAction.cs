@@ -391,34 +391,14 @@ namespace PELVAVIO.Shipping.IntegrationInteraction.Actions
         {
             get
             {
-                // Reads _BatchHelper on the UI dispatcher from a background worker and spins until
-                // the worker completes.
+                // Reads _BatchHelper on the UI dispatcher. As in CheckShippingOpen, Wait blocks the
+                // caller until rs has been assigned, whichever thread the action runs on.
                 PELVAVIO.Shipping.BusinessObjects.Services.IBatchHelper rs = null;
-                bool wait = true;
 
-                var w = new System.ComponentModel.BackgroundWorker();
-                w.DoWork += delegate(object s, DoWorkEventArgs args)
+                _Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    wait = true;
-
-                    // BeginInvoke is not awaited, so the worker can complete before rs has been
-                    // assigned.
-                    _Dispatcher.BeginInvoke(new Action(() =>
-                    {
-                        rs = _BatchHelper;
-                    }));
-
-                };
-
-                w.RunWorkerCompleted += new RunWorkerCompletedEventHandler(delegate(object s, RunWorkerCompletedEventArgs args)
-                {
-                    wait = false;
-                });
-
-                w.RunWorkerAsync();
-
-                while (wait)
-                    System.Threading.Thread.Sleep(80);
+                    rs = _BatchHelper;
+                })).Wait();
 
                 return rs;
 
