@@ -81,6 +81,8 @@ namespace PriraVik.Beacon.DataProvider.Providers
                     //Save entity
                     BeaconChargeableCode added  = context.ChargeableCodes.Add(C);
                     int r                       = context.SaveChanges();
+                    // The ID is only known after SaveChanges; the caller's code takes it.
+                    code.DatabaseID             = C.ID;
 
                     //Log that we added the entity
                     LogItem("Chargeable Code `" + C.ID + "` Added.");
