@@ -662,8 +662,9 @@ namespace PriraVik.Beacon.GUI.ViewModels
                             {
 
 
-                                _Database.Insert(CurrentItem);
-                                var z = new DatabaseItem(CurrentItem, true);
+                                var newCode = CurrentItem;
+                                _Database.Insert(newCode);
+                                var z = new DatabaseItem(newCode, true);
                                 Items.Add(z);
                                 z.Owner = "Global";
 

@@ -126,7 +126,9 @@ namespace PriraVik.Beacon.DataProvider.Providers
                     ///Save 
                     context.SaveChanges();
 
-                    // data.ID holds the identity value only after SaveChanges has run.
+                    // data.ID holds the identity value only after SaveChanges has run; the
+                    // caller's code takes it.
+                    code.DatabaseID = data.ID;
                     LogItem("Air bill type `" + data.ID + "` Added.", Priority.Medium, TraceEventType.Information, 1);
                 }
                 catch (Exception ex)
