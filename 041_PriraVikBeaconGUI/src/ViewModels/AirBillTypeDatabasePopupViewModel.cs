@@ -381,6 +381,13 @@ namespace PriraVik.Beacon.GUI.ViewModels
             // Once items are loaded go through and add them to the observable collection
             bw.RunWorkerCompleted += (s, args) =>
                 {
+                    if (args.Error != null)
+                    {
+                        Message msg = new Message();
+                        msg.MessageContents = args.Error.Message;
+                        msg.Title = "Database Error";
+                        _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
+                    }
                     // RunWorkerCompleted is raised on the UI thread when the worker was started
                     // from it, so the bound collection can be changed here. Every row is marked as
                     // Global.
@@ -395,8 +402,8 @@ namespace PriraVik.Beacon.GUI.ViewModels
                         Items.Add(z);
 
                     }
-                    // If Get throws, itemz stays the empty list created above. The list then ends
-                    // up empty and the flag is still cleared.
+                    // If Get throws, itemz stays the empty list created above. The error was shown
+                    // first, the list ends up empty and the flag is still cleared.
                     LoadingDatabase = false;
                 };
             bw.RunWorkerAsync();

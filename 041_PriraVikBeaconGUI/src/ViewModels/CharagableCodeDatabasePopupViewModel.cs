@@ -265,8 +265,8 @@ namespace PriraVik.Beacon.GUI.ViewModels
             worker.WorkerSupportsCancellation = true;
             LoadingDatabase = true;
             List<ChargeableCode> itemz = new List<ChargeableCode>();
-            // Only the provider read runs on the worker. If Get throws, itemz stays the empty list
-            // and the grid is left empty, but the flag is still cleared.
+            // Only the provider read runs on the worker. If Get throws, itemz stays the empty list,
+            // the error is shown and the grid is left empty, but the flag is still cleared.
             worker.DoWork += (s, args) =>
             {
                 itemz = _Database.Get();
@@ -275,6 +275,13 @@ namespace PriraVik.Beacon.GUI.ViewModels
             // thread that started the worker.
             worker.RunWorkerCompleted += (s, args) =>
             {
+                if (args.Error != null)
+                {
+                    Message msg = new Message();
+                    msg.MessageContents = args.Error.Message;
+                    msg.Title = "Database Error";
+                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
+                }
                 foreach (ChargeableCode item in itemz)
                 {
                     // Every loaded row is built with admin set to true and owner "Global".
