@@ -17,11 +17,10 @@ namespace PELVAVIO.Shipping.DataProvider
             try
             {
                 var configuration = new Migrations.Configuration();
-                var migrator = new System.Data.Entity.Migrations.DbMigrator(configuration);
                 DatabaseConnection connection = new DatabaseConnection();
                 connection.Load();
-                migrator.Configuration.TargetDatabase = new DbConnectionInfo(connection.ConnectionString, connection.Provider);
-                configuration.TargetDatabase = migrator.Configuration.TargetDatabase;
+                configuration.TargetDatabase = new DbConnectionInfo(connection.ConnectionString, connection.Provider);
+                var migrator = new System.Data.Entity.Migrations.DbMigrator(configuration);
                 migrator.Update();
             }
             catch (Exception ex)

@@ -20,16 +20,12 @@ namespace PriraVik.Integration.DataProvider
                
                     Configuration _Configuration = new Configuration();
         
-                DbMigrator o = new DbMigrator(_Configuration);
-
 
                 DatabaseConnection databaseConnection = new DatabaseConnection();
                 databaseConnection.Load();
                 ((DbMigrationsConfiguration)_Configuration).TargetDatabase = new System.Data.Entity.Infrastructure.DbConnectionInfo(databaseConnection.ConnectionString, databaseConnection.Provider);
 
-                // The migrator keeps its own configuration, so the target database is copied onto
-                // it before Update runs.
-                o.Configuration.TargetDatabase = _Configuration.TargetDatabase;
+                DbMigrator o = new DbMigrator(_Configuration);
 
 
                 o.Update();

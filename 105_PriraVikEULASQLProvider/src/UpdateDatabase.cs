@@ -10,7 +10,6 @@ namespace PriraVik.EULA.SQLProvider
         public void Update()
         {
             var configuration = new Migrations.Configuration();
-            DbMigrator migrator = new DbMigrator(configuration);
             DatabaseConnection settings = new DatabaseConnection();
             settings.Load();
 
@@ -19,8 +18,8 @@ namespace PriraVik.EULA.SQLProvider
             configuration.AutomaticMigrationsEnabled = true;
              // The target comes from the saved connection settings, not from the application's
              // config file.
-             migrator.Configuration.TargetDatabase = new DbConnectionInfo(settings.ConnectionString, settings.Provider);
-            configuration.TargetDatabase = migrator.Configuration.TargetDatabase;
+            configuration.TargetDatabase = new DbConnectionInfo(settings.ConnectionString, settings.Provider);
+            DbMigrator migrator = new DbMigrator(configuration);
             migrator.Update();
             configuration.AutomaticMigrationsEnabled = false;
         }

@@ -21,17 +21,14 @@ namespace PriraVik.Reporting.Service
             try 
             {
                 var configuration = new PriraVik.Reporting.Service.Migrations.Configuration();
-                var migrator = new System.Data.Entity.Migrations.DbMigrator(configuration);
                 // Settings are read fresh on each call, so the migration always targets the
                 // currently saved connection string and provider.
                 DatabaseConnection SQLConfig = new DatabaseConnection();
                 SQLConfig.Load();
 
                 //Get the database location and provider and apply it into the migration layers to ready it for update.
-                migrator.Configuration.TargetDatabase = new DbConnectionInfo(SQLConfig.ConnectionString, SQLConfig.Provider);
-                // The configuration and the migrator are pointed at the same target, so both work
-                // against the database that is being migrated.
-                configuration.TargetDatabase = migrator.Configuration.TargetDatabase;
+                configuration.TargetDatabase = new DbConnectionInfo(SQLConfig.ConnectionString, SQLConfig.Provider);
+                var migrator = new System.Data.Entity.Migrations.DbMigrator(configuration);
                 //The migration piece
                 migrator.Update();
             }
