@@ -27,10 +27,6 @@ namespace PriraVik.Pickups.Data.SQLProvider
             try
             {
 
-                // The migrator is created before the target is set, so its own Configuration is
-                // pointed at the database directly below.
-                var migrator = new DbMigrator(configuration);
-
                 var db = new DatabaseConnection();
                 db.Load();
 
@@ -38,9 +34,8 @@ namespace PriraVik.Pickups.Data.SQLProvider
                 // the model.
                 configuration.AutomaticMigrationsEnabled = true;
                 configuration.AutomaticMigrationDataLossAllowed = true;
-                migrator.Configuration.TargetDatabase = new DbConnectionInfo(db.ConnectionString, db.Provider);
-                // The target is copied back so the shared configuration matches the migrator's.
-                configuration.TargetDatabase = migrator.Configuration.TargetDatabase;
+                configuration.TargetDatabase = new DbConnectionInfo(db.ConnectionString, db.Provider);
+                var migrator = new DbMigrator(configuration);
 
                 migrator.Update();
                 // These flags are reset only on success; if Update throws they stay true on this

@@ -42,8 +42,6 @@ namespace PriraVik.Beacon.DataProvider
         {
             try
             {
-                var migrator = new DbMigrator(configuration);
-
                 ///Use the DatabaseConnect class to provide the connection string to the database.
                 BaseSettingClass config = new DatabaseConnection();
                 config.Load(SettingsImplementationLevel.Global, "");
@@ -56,9 +54,9 @@ namespace PriraVik.Beacon.DataProvider
 
                 // The target database comes from the global settings, not from a connection string
                 // in the application config file.
-                migrator.Configuration.TargetDatabase = new DbConnectionInfo(((DatabaseConnection)config).ConnectionString, ((DatabaseConnection)config).Provider);
+                configuration.TargetDatabase = new DbConnectionInfo(((DatabaseConnection)config).ConnectionString, ((DatabaseConnection)config).Provider);
 
-                configuration.TargetDatabase = migrator.Configuration.TargetDatabase;
+                var migrator = new DbMigrator(configuration);
 
                 ///Update the database to the latest model.
                 string[] pendingMigrations = new string[] { };

@@ -15,9 +15,6 @@ namespace PriraVik.Desktop.File.Translator.Entities
         {
             try
             {
-                // The target database is assigned after construction, from the same settings the
-                // context uses, so the migration and runtime data use one database.
-                var migrator = new System.Data.Entity.Migrations.DbMigrator(configuration);
                 PriraVik.Client.Infrastructure.Settings.DatabaseConnection settings = new PriraVik.Client.Infrastructure.Settings.DatabaseConnection();
                 settings.Load();
 
@@ -26,8 +23,8 @@ namespace PriraVik.Desktop.File.Translator.Entities
                 // applied and its data is dropped.
                 configuration.AutomaticMigrationsEnabled = true;
                 configuration.AutomaticMigrationDataLossAllowed = true;
-                migrator.Configuration.TargetDatabase = new System.Data.Entity.Infrastructure.DbConnectionInfo(settings.ConnectionString, settings.Provider);
-                configuration.TargetDatabase = migrator.Configuration.TargetDatabase;
+                configuration.TargetDatabase = new System.Data.Entity.Infrastructure.DbConnectionInfo(settings.ConnectionString, settings.Provider);
+                var migrator = new System.Data.Entity.Migrations.DbMigrator(configuration);
                 migrator.Update();
                 // These flags are reset only after a successful update. An exception leaves them
                 // set to true.

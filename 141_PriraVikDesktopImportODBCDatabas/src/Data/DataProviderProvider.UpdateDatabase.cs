@@ -23,7 +23,6 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.Data
                 // This uses the same configured connection as the data providers, so the schema
                 // that is migrated is the one they read.
                 Migrations.Configuration migrationConfiguration = new Migrations.Configuration();
-                DbMigrator migrator = new DbMigrator(migrationConfiguration);
 
                 //Get the connection string for the configured database
                 PriraVik.Client.Infrastructure.Settings.DatabaseConnection connectionString = new Client.Infrastructure.Settings.DatabaseConnection();
@@ -33,9 +32,9 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.Data
                 // a successful update.
                 migrationConfiguration.AutomaticMigrationsEnabled = true;
 
-                migrator.Configuration.TargetDatabase =
+                migrationConfiguration.TargetDatabase =
                     new DbConnectionInfo(connectionString.ConnectionString, connectionString.Provider);
-                migrationConfiguration.TargetDatabase = migrator.Configuration.TargetDatabase;
+                DbMigrator migrator = new DbMigrator(migrationConfiguration);
 
 
                 //Perform the migration
