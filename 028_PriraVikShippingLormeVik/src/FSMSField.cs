@@ -91,8 +91,8 @@ namespace PriraVik.Shipping.LormeVik
 
                 try
                 {
-                    // Converted through Int16, so values outside -32768..32767 give 0.
-                    i = Convert.ToInt16(this.Value);
+                    // Converted through Int32, so values outside the int range give 0.
+                    i = Convert.ToInt32(this.Value);
                 }
                 catch (Exception ex)
                 {

@@ -76,7 +76,7 @@ namespace PriraVik.Desktop.RateValidation.Models
             }
         }        
         /// <summary>
-        /// Converted through Int16, so anything outside -32768 to 32767 overflows and returns 0.
+        /// Converted through Int32, so anything outside the int range overflows and returns 0.
         /// </summary>
         public int ValueInt
         {
@@ -84,7 +84,7 @@ namespace PriraVik.Desktop.RateValidation.Models
             {
                 try
                 {
-                    return Convert.ToInt16(Value);
+                    return Convert.ToInt32(Value);
                 }
                 catch (Exception) { }
                 return 0;
