@@ -108,7 +108,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         item.IORCode = u.IORCode.Trim().ToUpper();
                         item.PostalCode = u.PostalCode.Trim().ToUpper();
                         item.ServiceCommitCode = u.ServiceCommitCode.Trim().ToUpper();
-                        item.StateCode = u.StateCode.Trim().ToUpper();
+                        item.StateCode = string.IsNullOrWhiteSpace(u.StateCode) ? null : u.StateCode.Trim().ToUpper();
                         item.Station = u.Station.Trim().ToUpper();
 
 
@@ -349,7 +349,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                     item.IORCode = u.IORCode.Trim().ToUpper();
                     item.PostalCode = u.PostalCode.Trim().ToUpper();
                     item.ServiceCommitCode = u.ServiceCommitCode.Trim().ToUpper();
-                    item.StateCode = u.StateCode.Trim().ToUpper();
+                    item.StateCode = string.IsNullOrWhiteSpace(u.StateCode) ? null : u.StateCode.Trim().ToUpper();
                     item.Station = u.Station.Trim().ToUpper();
                     // The update writes InsertDate. Insert does not set it, so new rows keep
                     // whatever default the database gives.
