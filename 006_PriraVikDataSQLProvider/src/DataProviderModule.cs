@@ -32,7 +32,7 @@ namespace PriraVik.Data.SQLProvider
         public void Initialize()
         {
             // Registrations run in order inside one try block. If one throws, every registration
-            // after it is skipped, and the module still reports it initialized.
+            // after it is skipped, and the module reports the failure.
             try
             {
                 // LocationProvider is registered under two interfaces. With no lifetime manager,
@@ -90,9 +90,9 @@ namespace PriraVik.Data.SQLProvider
             }
             catch (Exception ex)
             {
-                // The message is read into a local and then dropped, so failures leave no trace
-                // outside this method.
+                // The failure is thrown on, so the module loader logs it.
                 string s = ex.Message;
+                throw;
             }
         }
 

@@ -48,6 +48,7 @@ namespace PriraVik.Pickups.Data.SQLProvider
             {
                 
                 string s = ext.Message;
+                throw;
             }
         }
 

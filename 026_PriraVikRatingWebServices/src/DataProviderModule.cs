@@ -78,9 +78,9 @@ namespace PriraVik.Rating.WebServices
             }
             catch (System.Exception e)
             {
-                // Any failure during registration is swallowed here, so the module still reports
-                // as initialized even when the rate provider was never added to the store.
+                // Any failure during registration is thrown on, so the module loader reports it.
                 string message = e.Message;
+                throw;
             }
         }
 
