@@ -66,13 +66,15 @@ namespace PriraVik.Desktop.Databases.Models
                 {
                     do
                     {
-                        // Reading ends when no more bytes are waiting after a read. A 500 ms read
-                        // timeout makes a silent server throw instead of blocking.
+                        // Reading ends when the reply end marker has arrived or the server
+                        // closes the stream. A 500 ms read timeout makes a silent server throw
+                        // instead of blocking.
                         networkStream.ReadTimeout = 500;
                         int bytesRead = networkStream.Read(readBuffer, 0, readBuffer.Length);
                         mutableBuffer.AddRange(new ArraySegment<byte>(readBuffer, 0, bytesRead));
+                        if (bytesRead == 0) break;
 
-                    } while (networkStream.DataAvailable);
+                    } while (networkStream.DataAvailable || System.Text.Encoding.ASCII.GetString(mutableBuffer.ToArray()).IndexOf("99,\"\"") < 0);
                 }
                 catch (Exception)
                 {
