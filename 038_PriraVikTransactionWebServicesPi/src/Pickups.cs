@@ -307,6 +307,8 @@ namespace PriraVik.Transaction.WebServices.Pickups
                             processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress = new ContactAndAddress();
 
                             processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address = new Address();
+                            if (reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address != null)
+                            {
 
                             processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.City = reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.City;
                             processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.CountryCode = reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.CountryCode;
@@ -328,6 +330,7 @@ namespace PriraVik.Transaction.WebServices.Pickups
                             for (int j = 0; j < reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StreetLines.Length; j++)
                             {
                                 processReply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StreetLines[j] = reply.CompletedFreightPickupDetail.Origin.ContactAndAddress.Address.StreetLines[j];
+                            }
                             }
                             }
 
