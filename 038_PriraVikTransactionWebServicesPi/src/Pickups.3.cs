@@ -197,7 +197,7 @@ namespace PriraVik.Transaction.WebServices.Pickups
                     }
                 }
 
-                if (reply.RequestTimestampSpecified)
+                if (webServicesReply.RequestTimestampSpecified)
                 {
                     reply.RequestTimestamp = webServicesReply.RequestTimestamp;
                 }
