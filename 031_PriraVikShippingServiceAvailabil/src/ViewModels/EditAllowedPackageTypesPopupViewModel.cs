@@ -45,6 +45,10 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 				// carries the property name "Service".
 				OnPropertyChanged(MethodBase.GetCurrentMethod().Name.Substring(4));
 				this.UpdateCaption();
+				if (_WorkingFolder != null)
+				{
+					this.SetWorkingFile();
+				}
 				// Setting Service rebuilds the file path and reloads Options, so any unsaved edits
 				// in the list are discarded.
 				this.SetFile();
@@ -149,8 +153,7 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 		}
 		private void SetWorkingFile()
 		{
-			// Service should be set before WorkingFolder; otherwise the file name uses the enum's
-			// default value.
+			// It runs again when Service changes after WorkingFolder is set.
 			this.WorkingFile = this._WorkingFolder + "PkgRule_" + PriraVik.BusinessObjects.EnumNames.MemberName(this.Service) + ".XML";
 		}
 		public ICommand DeleteCommand

@@ -43,6 +43,10 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 				// Substring(4) strips "set_" so the event carries the property name.
 				OnPropertyChanged(MethodBase.GetCurrentMethod().Name.Substring(4));
 				this.UpdateCaption();
+				if (_WorkingFolder != null)
+				{
+					this.SetWorkingFile();
+				}
 				// Setting Service rebuilds the file path and reloads Options, which discards
 				// unsaved edits.
 				this.SetFile();

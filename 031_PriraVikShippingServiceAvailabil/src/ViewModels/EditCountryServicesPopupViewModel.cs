@@ -157,6 +157,10 @@ namespace PriraVik.Shipping.ServiceAvailability.Configuration.ViewModels
 
             ServiceCountryMapping countrymapping = new ServiceCountryMapping();
             SetFile();
+            if (WorkingFolder != null)
+            {
+                SetWorkingFile();
+            }
             Options = new ObservableCollection<ServiceOption>();
             ServiceOption express;
 
