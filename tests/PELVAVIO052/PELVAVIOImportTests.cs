@@ -74,6 +74,9 @@ namespace PriraVik.Tests.PELVAVIO052
             var shell = new Shell();
             var commands = (IApplicationCommands)shell.GetTransparentProxy();
             c.RegisterInstance(commands);
+            // The module adds its backup entries to the registry that the program registers first.
+            c.RegisterType<IUserSecurityPermissions, UserSecurityPermissions>();
+            c.RegisterType<IBackupRestoreRegistry, PriraVik.Desktop.Client.Services.BackupRegistry>(new Unity.Lifetime.ContainerControlledLifetimeManager());
             new DataProviderModule(c).Initialize();
             var articles = c.Resolve<ITNTArticlesProvider>();
             articles.Insert(new PELVAVIOArticle { Code = "A1", Description = "Old", OriginCountryCode = "GB", ItemValue = new PELVAVIOMoney() }, null, null);

@@ -2,9 +2,11 @@ using Microsoft.Practices.Prism.Events;
 using PELVAVIO.Shipping.BusinessObjects.DataProviders;
 using PELVAVIO.Shipping.BusinessObjects.Events;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Tests.DataProviders;
 using PriraVik.Tests.Infrastructure;
 using Unity;
+using Unity.Lifetime;
 using Xunit;
 using DataProviderModule = PELVAVIO.Shipping.DataProvider.DataProviderModule;
 
@@ -32,6 +34,9 @@ namespace PriraVik.Tests.PELVAVIO2
             events = new EventAggregator();
             c.RegisterInstance<IEventAggregator>(events);
             c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
+            // The module adds its backup entries to the registry that the program registers first.
+            c.RegisterType<IUserSecurityPermissions, UserSecurityPermissions>();
+            c.RegisterType<IBackupRestoreRegistry, PriraVik.Desktop.Client.Services.BackupRegistry>(new ContainerControlledLifetimeManager());
             new DataProviderModule(c).Initialize();
             return c.Resolve<ITNTConsignmentNumbersProvider>();
         }
