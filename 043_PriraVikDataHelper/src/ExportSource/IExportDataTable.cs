@@ -46,11 +46,16 @@ namespace PriraVik.DataHelper.ExportSource
             char d = ',';
             List<ExportColumn> Columns = ExportFileColumns.Columns(source, settings);
             System.Data.DataTable ExportTable = new System.Data.DataTable("Data");
+            List<ExportColumn> DupColumns = new List<ExportColumn>();
             foreach (ExportColumn col in Columns)
             { 
                 if (!ExportTable.Columns.Contains(col.Mapping.OutputColumnName))
                 {
                     ExportTable.Columns.Add(col.Mapping.OutputColumnName);
+                }
+                else
+                {
+                    DupColumns.Add(col);
                 }
             }
 
@@ -73,7 +78,10 @@ namespace PriraVik.DataHelper.ExportSource
                             value = column.Mapping.GetValue(row, scriptedTranslations, savedTranslations);
                         }
                         Line = Line + c + value + c + d;
-                        NewRow.Add(value);
+                        if (!DupColumns.Contains(column))
+                        {
+                            NewRow.Add(value);
+                        }
                     }
                     ExportTable.Rows.Add(NewRow.ToArray());
                     if (RowExported != null)
