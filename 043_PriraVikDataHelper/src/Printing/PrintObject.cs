@@ -54,6 +54,7 @@ namespace PriraVik.DataHelper.Printing
 			{
 				e.StackTrace.ToString();
 				e.Message.ToString();
+				throw;
 			}
 		}
 		/// <summary>

@@ -273,25 +273,32 @@ namespace PriraVik.Desktop.PrintWizard.GUI.Services
                     // The print type decides the cast. SingleDataTable needs a DataTable and
                     // Multiple needs a List<object>, otherwise the cast throws in the completed
                     // handler. Any other type prints nothing.
-                    switch (data.PrintObjectType)
+                    try
                     {
-                        case PrintData.PrintTypes.DataTable:
-                            {
-                                export.Print((DataTable)data.ItemToPrint, templateItem, data.PrinterName, templateItem.TitleFont, templateItem.RowFont, templateItem.HeaderFont, transList);
+                        switch (data.PrintObjectType)
+                        {
+                            case PrintData.PrintTypes.DataTable:
+                                {
+                                    export.Print((DataTable)data.ItemToPrint, templateItem, data.PrinterName, templateItem.TitleFont, templateItem.RowFont, templateItem.HeaderFont, transList);
+                                    break;
+                                }
+                            case PrintData.PrintTypes.Object:
+                                {
+                                    export.Print(data.ItemToPrint, templateItem, data.PrinterName, templateItem.TitleFont, templateItem.RowFont, templateItem.HeaderFont, transList);
+                                    break;
+                                }
+                            case PrintData.PrintTypes.ObjectList:
+                                {
+                                    export.Print((List<object>)data.ItemToPrint, templateItem, data.PrinterName, data.ItemType, templateItem.TitleFont, templateItem.RowFont, templateItem.HeaderFont, transList);
+                                    break;
+                                }
+                            default:
                                 break;
-                            }
-                        case PrintData.PrintTypes.Object:
-                            {
-                                export.Print(data.ItemToPrint, templateItem, data.PrinterName, templateItem.TitleFont, templateItem.RowFont, templateItem.HeaderFont, transList);
-                                break;
-                            }
-                        case PrintData.PrintTypes.ObjectList:
-                            {
-                                export.Print((List<object>)data.ItemToPrint, templateItem, data.PrinterName, data.ItemType, templateItem.TitleFont, templateItem.RowFont, templateItem.HeaderFont, transList);
-                                break;
-                            }
-                        default:
-                            break;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Print Error", MessageContents = "General print error: " + ex.Message });
                     }
                 };
                 worker.RunWorkerAsync();

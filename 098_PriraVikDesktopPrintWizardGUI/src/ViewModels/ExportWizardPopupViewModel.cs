@@ -242,19 +242,26 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
                     // mismatch between the two throws an InvalidCastException here, on the
                     // completion thread. A type matching no case prints nothing and shows no
                     // message.
-                    switch (this._PrintData.PrintObjectType)
+                    try
                     {
-                        case PrintData.PrintTypes.DataTable:
-                            export.Print((DataTable)(object)PrintData.ItemToPrint, template, SelectedPrinter, template.TitleFont, template.RowFont, template.HeaderFont,script);
-                            break;
-                        case PrintData.PrintTypes.Object:
-                            export.Print((object)PrintData.ItemToPrint, template, SelectedPrinter, template.TitleFont, template.RowFont, template.HeaderFont, script);
-                            break;
-                        case PrintData.PrintTypes.ObjectList:
-                            // Only the List overload is given the item type, since List<object>
-                            // carries no element type of its own.
-                            export.Print((List<object>)(object)PrintData.ItemToPrint, template,SelectedPrinter, _PrintData.ItemType, template.TitleFont, template.RowFont, template.HeaderFont, script);
-                            break;
+                        switch (this._PrintData.PrintObjectType)
+                        {
+                            case PrintData.PrintTypes.DataTable:
+                                export.Print((DataTable)(object)PrintData.ItemToPrint, template, SelectedPrinter, template.TitleFont, template.RowFont, template.HeaderFont,script);
+                                break;
+                            case PrintData.PrintTypes.Object:
+                                export.Print((object)PrintData.ItemToPrint, template, SelectedPrinter, template.TitleFont, template.RowFont, template.HeaderFont, script);
+                                break;
+                            case PrintData.PrintTypes.ObjectList:
+                                // Only the List overload is given the item type, since List<object>
+                                // carries no element type of its own.
+                                export.Print((List<object>)(object)PrintData.ItemToPrint, template,SelectedPrinter, _PrintData.ItemType, template.TitleFont, template.RowFont, template.HeaderFont, script);
+                                break;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Print Error", MessageContents = "General Error: " + ex.Message });
                     }
                 });
 
