@@ -45,10 +45,10 @@ namespace PriraVik.Tests.Engines
             Assert.Equal(5M, request.RequestedShipment.RequestedPackageLineItems[0].Weight.Value);
         }
 
-        [Fact]
-        public void RateReplyGivesOneRatedServiceWithItsCharges()
+        /// <summary>A successful reply rating ground with one payor-account rate.</summary>
+        private static RateReply GroundReply(string currency, string netFreight, string netCharge, params Tax[] taxes)
         {
-            RateReply reply = new RateReply
+            return new RateReply
             {
                 HighestSeverity = NotificationSeverityType.SUCCESS,
                 Notifications = new Notification[0],
@@ -64,17 +64,22 @@ namespace PriraVik.Tests.Engines
                                 ShipmentRateDetail = new ShipmentRateDetail
                                 {
                                     RateType = ReturnedRateType.PAYOR_ACCOUNT_PACKAGE,
-                                    TotalBaseCharge = new Money { Currency = "USD", Amount = "10.00" },
-                                    TotalNetFreight = new Money { Currency = "USD", Amount = "11.50" },
-                                    TotalNetPriraVikCharge = new Money { Currency = "USD", Amount = "12.34" }
+                                    TotalBaseCharge = new Money { Currency = currency, Amount = "10.00" },
+                                    TotalNetFreight = new Money { Currency = currency, Amount = netFreight },
+                                    TotalNetPriraVikCharge = new Money { Currency = currency, Amount = netCharge },
+                                    Taxes = taxes.Length == 0 ? null : taxes
                                 }
                             }
                         }
                     }
                 }
             };
+        }
 
-            List<ShipmentReply> replies = new WebServicesRateReplyParser().ParseWebServiceReply(reply, GroundShipment());
+        [Fact]
+        public void RateReplyGivesOneRatedServiceWithItsCharges()
+        {
+            List<ShipmentReply> replies = new WebServicesRateReplyParser().ParseWebServiceReply(GroundReply("USD", "11.50", "12.34"), GroundShipment());
 
             ShipmentReply rated = Assert.Single(replies);
             Assert.False(rated.Error);
@@ -86,36 +91,9 @@ namespace PriraVik.Tests.Engines
         [Fact]
         public void TwoGstEntriesAddUpInTheTotalTaxes()
         {
-            RateReply reply = new RateReply
-            {
-                HighestSeverity = NotificationSeverityType.SUCCESS,
-                Notifications = new Notification[0],
-                RateReplyDetails = new[]
-                {
-                    new RateReplyDetail
-                    {
-                        ServiceType = "PRIRAVIK_GROUND",
-                        RatedShipmentDetails = new[]
-                        {
-                            new RatedShipmentDetail
-                            {
-                                ShipmentRateDetail = new ShipmentRateDetail
-                                {
-                                    RateType = ReturnedRateType.PAYOR_ACCOUNT_PACKAGE,
-                                    TotalBaseCharge = new Money { Currency = "CAD", Amount = "10.00" },
-                                    TotalNetFreight = new Money { Currency = "CAD", Amount = "12.00" },
-                                    TotalNetPriraVikCharge = new Money { Currency = "CAD", Amount = "20.00" },
-                                    Taxes = new[]
-                                    {
-                                        new Tax { TaxType = TaxType.GST, Amount = new Money { Currency = "CAD", Amount = "5.00" } },
-                                        new Tax { TaxType = TaxType.GST, Amount = new Money { Currency = "CAD", Amount = "3.00" } }
-                                    }
-                                }
-                            }
-                        }
-                    }
-                }
-            };
+            RateReply reply = GroundReply("CAD", "12.00", "20.00",
+                new Tax { TaxType = TaxType.GST, Amount = new Money { Currency = "CAD", Amount = "5.00" } },
+                new Tax { TaxType = TaxType.GST, Amount = new Money { Currency = "CAD", Amount = "3.00" } });
 
             ShipmentReply rated = Assert.Single(new WebServicesRateReplyParser().ParseWebServiceReply(reply, GroundShipment()));
 
