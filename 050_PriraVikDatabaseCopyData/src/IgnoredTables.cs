@@ -15,7 +15,7 @@ namespace PriraVik.DatabaseCopy.Data
             get 
             {
                 // The defaults are added only the first time Items is read while the list is
-                // empty. Tables and RemoveIgnoredTables read the list as it is, so they see no
+                // empty. Tables reads the list as it is, so it sees no
                 // defaults until Items or a constructor has run.
                 if (_ignoredTables.Count == 0)
                 {
@@ -43,7 +43,8 @@ namespace PriraVik.DatabaseCopy.Data
         }
         public static string[] RemoveIgnoredTables(string[] tables)
         {
-            IQueryable<string> tablesToKeep = tables.AsQueryable().Where(val => !_ignoredTables.Contains(val));
+            string[] ignored = Items;
+            IQueryable<string> tablesToKeep = tables.AsQueryable().Where(val => !ignored.Contains(val));
             return tablesToKeep.ToArray();
         }
     }
