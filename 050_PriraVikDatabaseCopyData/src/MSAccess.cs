@@ -39,7 +39,7 @@ namespace PriraVik.DatabaseCopy.Data
             string serverName = (serverDirection == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.ServerName : databaseCopyModel.DestinationDatabase.ServerName);
             string password = (serverDirection == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.Password : databaseCopyModel.DestinationDatabase.Password);
             string username = (serverDirection == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.UserName : databaseCopyModel.DestinationDatabase.UserName);
-            string connectionString = string.Format("Provider={0};Data Source={1}", MSAccessProvider, serverName, password);
+            string connectionString = string.Format("Provider={0};Data Source={1};Jet OLEDB:Database Password={2}", MSAccessProvider, serverName, password);
 
             using (OleDbConnection connection = new OleDbConnection(connectionString))
             {
@@ -245,7 +245,7 @@ namespace PriraVik.DatabaseCopy.Data
                             // The target table's foreign keys are dropped first so its rows can be
                             // deleted. The returned scripts recreate them after all tables are
                             // copied.
-                            destinationForeignKeys = SMOHelper.DropForeignKeys(serverTarget.Databases[databaseCopyModel.DestinationDatabase.DatabaseName], t, false);
+                            destinationForeignKeys.AddRange(SMOHelper.DropForeignKeys(serverTarget.Databases[databaseCopyModel.DestinationDatabase.DatabaseName], t, false));
 
                             int deleteResult = SMOHelper.DeleteData(connTarget, tableInfo.MappingTableName, out exception);
                             if (exception != null)
@@ -443,7 +443,7 @@ namespace PriraVik.DatabaseCopy.Data
             string username = (serverDirectionType == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.UserName : databaseCopyModel.DestinationDatabase.UserName);
             string password = (serverDirectionType == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.Password : databaseCopyModel.DestinationDatabase.Password);
             // The file path is the Data Source. The password is passed to the provider.
-            string connectionString = string.Format("Provider={0};Data Source={1};Password={2}", MSAccessProvider, serverName, password);
+            string connectionString = string.Format("Provider={0};Data Source={1};Jet OLEDB:Database Password={2}", MSAccessProvider, serverName, password);
 
             return new OleDbConnection(connectionString);
         }
@@ -477,7 +477,7 @@ namespace PriraVik.DatabaseCopy.Data
                     if (row["TABLE_NAME"].ToString() == sourceTableName)
                     {
                         string indexName = row["INDEX_NAME"].ToString();
-                        Index index = indexes.Find(i => i.Name == indexName);
+                        Index index = indexes.Find(i => i.Name == indexName || ((bool)row["PRIMARY_KEY"] && i.IndexKeyType == IndexKeyType.DriPrimaryKey));
                         if (index == null)
                         {
                             index = new Index(destinationTable, row["INDEX_NAME"].ToString());
@@ -554,6 +554,8 @@ namespace PriraVik.DatabaseCopy.Data
             Table destinationTable = new Table(targetDatabase, destinationTableName);
             // GetIndexes closes connSource on exit, so the state check below has to reopen it.
             Index[] indexes = GetIndexes(connSource, sourceTableName, destinationTable, out exception);
+            if (exception != null)
+                return null;
 
             try
             {
@@ -725,7 +727,7 @@ namespace PriraVik.DatabaseCopy.Data
         public bool IsDatabaseInfoValid(string SourceServerName, string SourceAccessUserName, string SourceAccessPassword, out string exception)
         {
             exception = "";
-            string connectionString = string.Format("Provider={0};Data Source={1}", MSAccessProvider, SourceServerName);
+            string connectionString = string.Format("Provider={0};Data Source={1};Jet OLEDB:Database Password={2}", MSAccessProvider, SourceServerName, SourceAccessPassword);
             using (OleDbConnection connection = new OleDbConnection(connectionString))
             {
                 try
