@@ -205,9 +205,9 @@ namespace PriraVik.DatabaseCopy.Data
                             selectedTable.CurrentStatus = "Deleting target table rows...";
 
                             Table table = serverTarget.Databases[databaseCopyModel.DestinationDatabase.DatabaseName].Tables[selectedTable.MappingTableName];
-                            // Each call replaces the list. Only the scripts from the latest table
-                            // whose rows were deleted are run after the loop.
-                            dropForeignKeysScripts = SMOHelper.DropForeignKeys(serverTarget.Databases[databaseCopyModel.DestinationDatabase.DatabaseName], table, false);
+                            // Each call adds to the list, so the scripts from every table whose
+                            // rows were deleted are run after the loop.
+                            dropForeignKeysScripts.AddRange(SMOHelper.DropForeignKeys(serverTarget.Databases[databaseCopyModel.DestinationDatabase.DatabaseName], table, false));
                             var rowsDeleted = SMOHelper.DeleteData(sqlConnection, selectedTable.MappingTableName, out exception);
                             if (exception != null)
                             {
@@ -452,7 +452,7 @@ namespace PriraVik.DatabaseCopy.Data
                         isUnique = unique.Value;
                     }
 
-                    Index index = indexList.Find(i => i.Name == index_name);
+                    Index index = indexList.Find(i => i.Name == index_name || (isPrimaryKey && i.IndexKeyType == IndexKeyType.DriPrimaryKey));
                     if (index == null)
                     {
                         index = new Index(destinationTable, index_name);
@@ -562,8 +562,9 @@ namespace PriraVik.DatabaseCopy.Data
                 }
                 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                exception = ex;
                 return null;
             }
             finally
@@ -587,6 +588,7 @@ namespace PriraVik.DatabaseCopy.Data
             exception = null;
             var reader = default(SqlCeDataReader);
             List<ForeignKey> foreignKeys = new List<ForeignKey>();
+            var foreignKeysBySourceName = new Dictionary<string, ForeignKey>();
 
             try
             {
@@ -604,6 +606,7 @@ namespace PriraVik.DatabaseCopy.Data
 
                     INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS KCU2 
                         ON  KCU2.CONSTRAINT_NAME = RC.UNIQUE_CONSTRAINT_NAME 
+                        AND KCU2.ORDINAL_POSITION = KCU1.ORDINAL_POSITION 
                     WHERE KCU1.TABLE_NAME = @tableName";
                 var command = new SqlCeCommand(sqlStatment, connSource);
                 command.Parameters.AddWithValue("@tableName", sourceTableName ?? string.Empty);
@@ -624,7 +627,8 @@ namespace PriraVik.DatabaseCopy.Data
 
 
 
-                    ForeignKey fk = foreignKeys.Find(i => i.Name == fk_constraint_name);
+                    ForeignKey fk;
+                    foreignKeysBySourceName.TryGetValue(fk_constraint_name, out fk);
                     if (fk == null)
                     {
                         fk = new ForeignKey(destinationTable, fk_constraint_name);
@@ -643,7 +647,7 @@ namespace PriraVik.DatabaseCopy.Data
                         // name, and that name replaces the source name inside the constraint name
                         // too. For example, FK_Orders_Customers, with Customers mapped to Clients,
                         // becomes FK_Orders_Clients.
-                        fk.Name = fk.Name.Replace(fk_referenced_table_name, tableToMap.MappingTableName);
+                        fk.Name = fk_constraint_name.Replace(fk_referenced_table_name, tableToMap.MappingTableName);
                         fk.ReferencedTable = tableToMap.MappingTableName;
                     }
                     else
@@ -651,7 +655,11 @@ namespace PriraVik.DatabaseCopy.Data
                         fk.ReferencedTable = fk_referenced_table_name;
                     }
                     
-                    foreignKeys.Add(fk);
+                    if (!foreignKeys.Contains(fk))
+                    {
+                        foreignKeys.Add(fk);
+                        foreignKeysBySourceName.Add(fk_constraint_name, fk);
+                    }
 
                 }
 
