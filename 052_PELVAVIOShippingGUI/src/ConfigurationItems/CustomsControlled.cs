@@ -35,7 +35,7 @@ namespace PELVAVIO.Shipping.GUI.ConfigurationItems
         }
         public object DefaultValue
         {
-            get { return "";  }
+            get { return false;  }
         }
         public string LocalizedNameKey
         {
