@@ -248,9 +248,9 @@ namespace PELVAVIO.Shipping.GUI.Models
                     ClonedShipment.Packages.Add(package.CloneObject());
             }
 
-            // This replaces the quantity-based total from the collection handler with the number
-            // of package entries. For example, one package of quantity 3 gives 1 here.
-            ClonedShipment.TotalPackages = ClonedShipment.Packages.Count;
+            // The total is the sum of the cloned packages' quantities. For example, one package of
+            // quantity 3 gives 3 here.
+            ClonedShipment.CalcTotalPackages();
             ClonedShipment.Status = this.Status;
             // The copy is built with the SpecialServices constructor that takes an existing
             // instance, rather than by calling CloneObject.
