@@ -270,6 +270,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 			  List<string> packageIDs = docPrintStatus.PackagesToPrint;
 			  ProcessingInformation info = new ProcessingInformation()
 			  {
+				PrintAll = i.PrintAll,
 				ProcessType = i.ProcessType,
 				Shipment = originalShipment,
 				UniquePackageIDsToPrint = packageIDs
@@ -451,7 +452,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 			  UniquePackageIDsToPrint = i.UniquePackageIDsToPrint
 			};
 			ProcessingResults resultz = await ProcessShipment(processInfo);
-			if (results.CanceledBecauseOfTimeOut)
+			if (resultz.CanceledBecauseOfTimeOut)
 			{
 			  abortGroupProcessing = true;
 			}
@@ -562,6 +563,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 			{
 			  Shipment = returnShipment,
 			  GroupShipment = i.GroupShipment,
+			  ProcessType = i.ProcessType,
 			  TimeOut = i.TimeOut,
 			  UniquePackageIDsToPrint = returnPackageIDs
 			};
@@ -706,9 +708,8 @@ namespace PELVAVIO.Shipping.GUI.Services
 		  }
 		  if (allPiecesCompleted)
 		  {
-			// Requires GroupShipment and its RalriNia to be non-null whenever Returns is disabled,
-			// because the second operand is read unguarded.
-			if (shipment.Returns.Enabled || shipment.GroupShipment.RalriNia.Enabled)
+			// A missing GroupShipment or RalriNia counts as RalriNia not enabled.
+			if (shipment.Returns.Enabled || (shipment.GroupShipment != null && shipment.GroupShipment.RalriNia != null && shipment.GroupShipment.RalriNia.Enabled))
 			  shipment.Status = ShipmentStatus.DeliveryNotification;
 			else
 			  shipment.Status = ShipmentStatus.Shipped;
