@@ -65,10 +65,10 @@ namespace PELVAVIO.Shipping.GUI.Services
                 var configs = _Container.ResolveAll<ITNTConfigurationItem>();
                 if (configs != null && configs.Count() > 0)
                 {
-                    // A registered list that lacks this key makes config null, and the next line
-                    // throws.
+                    // A registered list that lacks this key makes config null, and the user is then
+                    // prompted by default.
                     var config = configs.FirstOrDefault(x => x.Key == "PELVAVIO_20190710_Consolidation_Prompt");
-                    return Convert.ToBoolean(_Configuration.GetValue(config.Key));
+                    return config == null || Convert.ToBoolean(_Configuration.GetValue(config.Key));
                 }
                 else return true;
             }  
@@ -88,7 +88,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                 if (configs != null && configs.Count() > 0)
                 {
                     var config = configs.FirstOrDefault(x => x.Key == "PELVAVIO_20190710_Consolidation_Enabled");
-                    return Convert.ToBoolean(_Configuration.GetValue(config.Key));
+                    return config != null && Convert.ToBoolean(_Configuration.GetValue(config.Key));
                 }
                 else return false;
             }
@@ -169,8 +169,8 @@ namespace PELVAVIO.Shipping.GUI.Services
                 if (ConsolidationPrompt && !batch)
                 {
                     // The dialog runs on a worker task and the continuation runs only if that task
-                    // completed. Only an explicit No clears consolidate, so Cancel, or a dialog
-                    // that threw, leaves the earlier true value in place.
+                    // completed. Only an explicit Yes keeps consolidate, so No, Cancel, or a dialog
+                    // that threw, clears it.
                     await
                     System.Threading.Tasks.Task.Run(() =>
                         {
@@ -195,7 +195,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                         })
                     .ContinueWith(antecedent =>
                     {
-                        if (status == DialogBoxStatus.No)
+                        if (status != DialogBoxStatus.Yes)
                             consolidate = false;
                         if (exOutput != null)
                         {
