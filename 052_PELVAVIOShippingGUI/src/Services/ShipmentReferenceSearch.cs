@@ -111,11 +111,16 @@ namespace PELVAVIO.Shipping.GUI.Services
                 // then fetched by DatabaseID.
                 var dbp = _ShippingProvider.GetAsync(searchResults.Result[0].DatabaseID).GetAwaiter().GetResult();
 
-                // If this fetch fails, the empty non-null object created at the top is returned,
-                // with no notification.
+                // If this fetch fails, the user is notified and null is returned.
                 if (dbp.Status)
                 {
                     res = dbp.Result;
+                }
+                else
+                {
+                    UpdateNotificationArea("Lookup Error", dbp.DetailedError);
+                    _EventAggregator.GetEvent<ClearMainFormEvent>().Publish(true);
+                    res = null;
                 }
             }
             return res;
@@ -257,6 +262,13 @@ namespace PELVAVIO.Shipping.GUI.Services
                 };
                 bw.RunWorkerCompleted += (object s, RunWorkerCompletedEventArgs args) =>
                 {
+                    if (args.Error != null)
+                    {
+                        UpdateNotificationArea("Lookup Error", "Error looking up order with Reference '" + reference + "'");
+                        _EventAggregator.GetEvent<ClearMainFormEvent>().Publish(true);
+                        _Logger.Log("LookupShipment" + Environment.NewLine + args.Error.Message, "PELVAVIO Shipping", Priority.None, 0, TraceEventType.Information);
+                        return;
+                    }
                     if (edit)
                     {
                         if(swi!=null)
