@@ -178,9 +178,9 @@ namespace PELVAVIO.Shipping.GUI.TypeConverters
 							break;
 					}
 					shipment.ConsignmentNumber = guiShipmentCopy.ConsignmentNumber;
-					// A non-empty consignment number marks it as pre-assigned; a null number also
-					// counts as pre-assigned.
-					shipment.PreAssignedConsignmentNumber = guiShipmentCopy.ConsignmentNumber != "";
+					// A non-empty consignment number marks it as pre-assigned; a null number does
+					// not count as pre-assigned.
+					shipment.PreAssignedConsignmentNumber = !string.IsNullOrEmpty(guiShipmentCopy.ConsignmentNumber);
 					shipment.Status = guiShipmentCopy.Status;
 					shipment.SystemID = guiShipmentCopy.SystemID;
 					shipment.Consolidated = guiShipmentCopy.Consolidated;
