@@ -619,10 +619,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                                     {
                                         CurrentBatchErrorItem = new BatchErrorItem();
 
-                                        // The count is read after the queued removal, and the
-                                        // placeholder-free grid with one row or none is treated as
-                                        // an emptied batch, so the list reloads with no selection.
-                                        if (!(BatchErrors.Count > 1))
+                                        // The count is read after the queued removal, and an
+                                        // empty grid is treated as an emptied batch, so the list
+                                        // reloads with no selection.
+                                        if (!(BatchErrors.Count > 0))
                                         {
                                             LoadBatchFailureList("");
                                         }
