@@ -476,9 +476,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         /// <param name="e">The <see cref="System.ComponentModel.PropertyChangedEventArgs"/> instance containing the event data.</param>
         private void _Discount_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            // A new amount triggers a recalculation only when it is above zero, so setting a
-            // charge back to zero leaves the last totals shown.
-            if (e.PropertyName.ToUpper() == "AMOUNT" && Discount.Amount > 0)
+            // Any new amount triggers a recalculation, so setting a charge back to zero also
+            // refreshes the totals shown.
+            if (e.PropertyName.ToUpper() == "AMOUNT")
             {
                 CalcTotalCharges();
             }
@@ -517,7 +517,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         /// <param name="e">The <see cref="System.ComponentModel.PropertyChangedEventArgs"/> instance containing the event data.</param>
         private void _FreightCharges_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (e.PropertyName.ToUpper() == "AMOUNT" && FreightCharges.Amount > 0)
+            if (e.PropertyName.ToUpper() == "AMOUNT")
             {
                 CalcTotalCharges();
             }
@@ -544,7 +544,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         /// <param name="e">The <see cref="System.ComponentModel.PropertyChangedEventArgs"/> instance containing the event data.</param>
         private void _Insurance_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (e.PropertyName.ToUpper() == "AMOUNT" && Insurance.Amount > 0)
+            if (e.PropertyName.ToUpper() == "AMOUNT")
             {
                 CalcTotalCharges();
             }
@@ -571,7 +571,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         /// <param name="e">The <see cref="System.ComponentModel.PropertyChangedEventArgs"/> instance containing the event data.</param>
         private void _OtherCharges_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (e.PropertyName.ToUpper() == "AMOUNT" && OtherCharges.Amount > 0)
+            if (e.PropertyName.ToUpper() == "AMOUNT")
             {
                 CalcTotalCharges();
             }
