@@ -136,7 +136,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
         /// <summary>
         /// The getter builds a new COD on every read with Enabled set to true and a null Amount
-        /// sent as 0. CollectionType is not copied into it.
+        /// sent as 0. CollectionType is copied into it.
         /// </summary>
         public COD COD
         {
@@ -147,6 +147,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 cod.Value = new PELVAVIOMoney();
                 cod.Value.Amount = Amount ?? 0;
                 cod.Value.Currency = CurrencyType;
+                cod.CollectionType = CollectionType;
                 return cod;
             }
             set
