@@ -349,7 +349,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                             if (param != null && param is System.Windows.Controls.DataGrid)
                             {
                                 System.Windows.Controls.DataGrid d = (System.Windows.Controls.DataGrid)param;
-                                Articles.RemoveAt(d.SelectedIndex);
+                                if (d.SelectedIndex >= 0) Articles.RemoveAt(d.SelectedIndex);
                             }
                         }, param => true);
                 }
@@ -524,6 +524,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                                 System.Windows.Controls.DataGrid d = (System.Windows.Controls.DataGrid)param;
                                 // The row is taken out of the list and a clone is loaded into the
                                 // form. It returns to the list only when it is added again.
+                                if (d.SelectedIndex < 0) return;
                                 PELVAVIOArticle art = Articles[d.SelectedIndex];
                                 Articles.Remove(art);
                                 EditArticle(art.CloneObject());
