@@ -136,6 +136,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 // articles table has the right columns even when no package has articles; that
                 // row's values are not copied into it.
                 DataTable _articles = _ObjectViewer.GetTableFromList(new List<object>() { new PELVAVIOArticle() });
+                _articles.Rows.Clear();
                 // Extra column that links each article row to its package, appended after the
                 // article columns.
                 _articles.Columns.Add("Package Index");
