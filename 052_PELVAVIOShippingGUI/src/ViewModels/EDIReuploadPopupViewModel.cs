@@ -478,13 +478,23 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 // message is built.
                 Application.Current.Dispatcher.BeginInvoke((Action)(() =>
                 {
+                    if (exOutput != null)
+                    {
+                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message
+                        {
+                            Title = PriraVik.Languages.Resources.Resources.Error,
+                            MessageContents = exOutput.Message
+                        });
+                        return;
+                    }
+                    if (!results.Status || results.Result.Count == 0) return;
                     var result = "";
                     var ediMessage = "";
                     var repMessage = "";
                     Message message;
 
                     // The request fields are only filled when consignments were found. Otherwise
-                    // every flag is false and the message only has the separating newline.
+                    // the checks above return before any message is built.
                     if (request.UploadEDI)
                     {
                         if (reply.EDIStatus.Count > 0)
