@@ -39,6 +39,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         private IUserSecurityPermissions _SecurityRegistry;
         private IServiceTypeList ServiceService;
         private PELVAVIOServiceType _CurrentService;
+        private string _EditedUniqueID;
         private ObservableCollection<PELVAVIOServiceOfferings> _Services;
         private ObservableCollection<PELVAVIOServiceOfferings> _BlockedServices;
         private RelayCommand _BlockCommand;
@@ -396,11 +397,24 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 PELVAVIOServicesExport l = ImportedServices;
                 if (File.Exists(fileToLoad))
                 {
-                    using (StreamReader reader = new StreamReader(fileToLoad))
-                    using (XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
+                    try
                     {
-                        XmlSerializer xmlSerializer = new XmlSerializer(l.GetType());
-                        l = ((PELVAVIOServicesExport)xmlSerializer.Deserialize(xmlReader));
+                        using (StreamReader reader = new StreamReader(fileToLoad))
+                        using (XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
+                        {
+                            XmlSerializer xmlSerializer = new XmlSerializer(l.GetType());
+                            l = ((PELVAVIOServicesExport)xmlSerializer.Deserialize(xmlReader));
+                        }
+                    }
+                    catch (InvalidOperationException ex)
+                    {
+                        _Commands.NotificationAreaMessage(ex.Message);
+                        return;
+                    }
+                    catch (XmlException ex)
+                    {
+                        _Commands.NotificationAreaMessage(ex.Message);
+                        return;
                     }
                 }
                 //reloads the view
@@ -571,11 +585,13 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         {
             if (T == null)
             {
+                _EditedUniqueID = null;
                 CurrentService = new PELVAVIOServiceType();
                 SetAllowed(new List<SpecialServiceTypes>());
             }
             else
             {
+                _EditedUniqueID = T.UniqueID;
                 CurrentService = T.ServiceType;
                 SetAllowed(T.AllowedSpecialServices);
             }
@@ -652,6 +668,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 // services, so the two reads in UpdateCommand produce separate objects that share
                 // CurrentService.
                 PELVAVIOServiceOfferings t = new PELVAVIOServiceOfferings();
+                if (_EditedUniqueID != null)
+                    t.UniqueID = _EditedUniqueID;
                 t.ServiceType = CurrentService;
                 t.AllowedSpecialServices = new List<SpecialServiceTypes>();
                 foreach (var s in SpecialServices.Where(k => k.Selected))
@@ -661,6 +679,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             set
             {
+                _EditedUniqueID = null;
                 if (value == null)
                 {
                     CurrentService = new PELVAVIOServiceType();
@@ -691,6 +710,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             // The clone gets a new UniqueID so that saving it through Update adds an entry instead
             // of replacing the source.
             n.UniqueID = Guid.NewGuid().ToString();
+            _EditedUniqueID = n.UniqueID;
 
             CurrentService = n.ServiceType;
             // Only the editor is filled from the clone; nothing is added to Services until
@@ -758,6 +778,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 if (_ClearItemCommand == null)
                     _ClearItemCommand = new RelayCommand(param =>
                     {
+                        _EditedUniqueID = null;
                         CurrentService = new PELVAVIOServiceType();
                         foreach (var s in SpecialServices)
                         {
