@@ -538,9 +538,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 						}
 					}).ContinueWith(antecedent =>
 					{
-						// Only an explicit No cancels. If the dialog throws, status keeps its
-						// Cancel default and consolidation goes ahead.
-						if (status == DialogBoxStatus.No)
+						// Only an explicit Yes proceeds. If the dialog throws, status keeps its
+						// Cancel default and consolidation is cancelled.
+						if (status != DialogBoxStatus.Yes)
 							consolidate = false;
 						if (exOutput != null) {
 							var method = MethodBase.GetCurrentMethod().Name;
