@@ -821,7 +821,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             bool wait = true;
             var guid = "ADDRESSBOOKMIGRATION";
             _adBookMigrationTask = new BackgroundWorker();
-            ((BackgroundWorker)_adBookMigrationTask).DoWork += async (s, args) =>
+            ((BackgroundWorker)_adBookMigrationTask).DoWork += (s, args) =>
             { 
                 try
                 {
@@ -864,7 +864,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                             item.ID = Guid.NewGuid().ToString();
                         }
 
-                        var result = await tntprovider.UpdateAddressAsync(item.ID, "Receivers Addresses", item);
+                        var result = tntprovider.UpdateAddressAsync(item.ID, "Receivers Addresses", item).GetAwaiter().GetResult();
                         if (!result.Status)
                         {
                             errorItems.Add(item);
@@ -943,8 +943,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             ((BackgroundWorker) _adBookMigrationTask).RunWorkerAsync();
 
-            // The worker's DoWork is an async void lambda, so IsBusy can go false at its first
-            // await. The loop therefore also waits on the wait flag, which only RunWorkerCompleted
+            // The loop waits on IsBusy and also on the wait flag, which only RunWorkerCompleted
             // clears. It pushes a progress message to the status dialog once a second until both
             // conditions end.
             while (wait || _adBookMigrationTask.IsBusy)
@@ -963,15 +962,14 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 			//Appears to finish faster than actual saving of the records
 			int consoleCount;
 			// This polls the address books once a second until they hold at least as many
-			// addresses as rows were counted. If some rows failed to save and the books never
-			// reach that count, this loop does not end.
+			// addresses as rows were saved without error.
 			do
 			{
 				ReadAddressBooks();
 				consoleCount = _ProfileService.AddressesBooks.Families.SelectMany(k => k.Addresses).Count();
 				await Task.Delay(1000);
 			}
-			while (consoleCount < count);
+			while (consoleCount < count - errorItems.Count);
 		}
 #endif
         #endregion
