@@ -165,7 +165,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 _Commands.DisplayMessage(Resources.Error, result.ErrorMesssage);
             }
             else if (!result.CanceledByLinkIntegration
-                && !result.Reply.FormattedReplyMessage().Contains("canceled by integration")
+                && !(result.Reply != null && result.Reply.FormattedReplyMessage().Contains("canceled by integration"))
                 && !(result.Error && result.Reply != null && result.Reply.DoNotDisplayError))
             {
                 if (result.Error)
