@@ -543,11 +543,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     if (ex != null)
                         throw ex;
 
-                    // The lists are cleared and then replaced from the result. Because the result
-                    // holds the same list references that DoWork assigned, the values come from
-                    // e.Result, not from the cleared lists.
-                    errors.Clear();
-                    errorItems.Clear();
+                    // The lists are reset to new instances and then replaced from the result, so
+                    // the values come from e.Result and the result's lists are left intact.
+                    errors = new List<string>();
+                    errorItems = new List<PELVAVIOAddressItem>();
                     if (e.Result != null)
                     {
                         BackgroundWorkerResult o = (BackgroundWorkerResult)e.Result;
@@ -603,14 +602,13 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 wait = false;
             };
 
-            worker.RunWorkerAsync();
+            Task.Run(() => worker.RunWorkerAsync());
 
 
             // Blocks the calling thread until RunWorkerCompleted sets wait to false, so the
             // migration finishes before LoadAfterStart publishes the "First Load" event.
-            // RunWorkerCompleted is raised on the thread that started the worker only when that
-            // thread has a synchronization context; if this ran on the UI thread, the handler
-            // could never run and this loop would never end. It is reached through a continuation
+            // The worker is started from a pool thread, so RunWorkerCompleted is raised on the
+            // thread pool and can run while this loop waits, even on the UI thread. It is reached through a continuation
             // task when not a popup, but directly from the constructor when IsPopup is true.
             while (wait)
                 System.Threading.Thread.Sleep(20);
