@@ -627,6 +627,11 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 };
                 worker.RunWorkerCompleted += (s, args) =>
                 {
+                    if (args.Error != null)
+                    {
+                        _Logger.Log("BatchPrintFromHold" + Environment.NewLine + args.Error.Message, "PELVAVIO Shipping", Priority.None, 0, TraceEventType.Critical);
+                        _Commands.DisplayMessage(PriraVik.Languages.Resources.Resources.Error, args.Error.Message);
+                    }
                     // Errors gathered during the batch are joined with no separator and shown in
                     // one message.
                     if (GroupShipmentErrors.Count > 0)
