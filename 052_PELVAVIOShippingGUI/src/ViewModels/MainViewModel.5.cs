@@ -75,6 +75,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 if (!proceed)
                 {
                     Log("Group Shipment Cancel", Priority.Medium);
+                    EnableDisableShipButtons(true);
                     return;
                 }
 
@@ -86,7 +87,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                 _worker.DoWork += (s, args) =>
                 {
-                    shipment.GroupShipment.GroupID = DateTime.Now.Date.ToString("MMddyyyyHHmmss");
+                    shipment.GroupShipment.GroupID = DateTime.Now.ToString("MMddyyyyHHmmss");
 
                     List<BusinessObjects.Address> receivers = new List<BusinessObjects.Address>();
 
@@ -196,6 +197,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 var errorMsg = MethodBase.GetCurrentMethod().Name;
                 _Logger.Log(errorMsg + Environment.NewLine + ex.Message, "PELVAVIO Shipping", Priority.High, 0, TraceEventType.Error);
                 _Commands.DisplayMessage(Resources.Resources.Error, ex.Message);
+                EnableDisableShipButtons(true);
             }
         }
 
@@ -225,6 +227,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             if (!integrationProceed)
             {
                 Log("before shipment leave screen canceled by integration", Priority.Medium);
+                EnableDisableShipButtons(true);
                 return;
             }
 
@@ -232,6 +235,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             System.Threading.Tasks.Task.Run(() =>
             {
+                try
+                {
                 // A new LedgerControlResult is created here, so the decision rests only on what
                 // its constructor sets.
                 LedgerControlResult noLedgerOnContinue = new LedgerControlResult();
@@ -264,6 +269,11 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     _Commands.DisplayMessage(Resources.Resources.Error, String.Join(Environment.NewLine, noLedgerOnContinue.Errors));
                 }
+                }
+                catch (Exception ex)
+                {
+                    asyncex = ex;
+                }
 
 
             }).ContinueWith(antecedent =>
@@ -288,6 +298,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     var errorMsg = MethodBase.GetCurrentMethod().Name;
                     _Logger.Log(errorMsg + Environment.NewLine + asyncex.Message, "PELVAVIO Shipping", Priority.High, 0, TraceEventType.Error);
                     _Commands.DisplayMessage(Resources.Resources.Error, asyncex.Message);
+                    EnableDisableShipButtons(true);
                 }
 
             }, TaskContinuationOptions.OnlyOnRanToCompletion);
@@ -900,12 +911,14 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                                 printAll = true;
 
 
-                            // Group shipping with an empty receiver list does nothing, and the
-                            // buttons stay disabled.
+                            // Group shipping with an empty receiver list ships nothing, and the
+                            // buttons are turned back on.
                             if (Shipment.GroupShipment.Enabled)
                             {
                                 if (Shipment.GroupShipment.ReceiverList.Count > 0)
                                     ShipGroupShipment();
+                                else
+                                    EnableDisableShipButtons(true);
                             }
                             else
                                 ShipShipment(printAll);
