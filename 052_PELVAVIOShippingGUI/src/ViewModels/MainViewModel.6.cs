@@ -97,8 +97,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 string sender = pelvavio.Sender.Country;
                 // An enabled pickup address replaces the sender as the origin country.
                 if (pelvavio.Pickup != null && pelvavio.Pickup.Enabled) sender = pelvavio.Pickup.Country;
+                // An enabled delivery address replaces the receiver as the destination country.
                 string rec = pelvavio.Receiver.Country;
-                if (pelvavio.Receiver != null && pelvavio.Receiver.Enabled) rec = pelvavio.Receiver.Country;
+                if (pelvavio.Delivery != null && pelvavio.Delivery.Enabled) rec = pelvavio.Delivery.Country;
                 // When the EU country list has not been loaded, the document flags are left as the
                 // profile set them.
                 if (_EUCountries != null)
@@ -539,10 +540,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 }
             }
             // Raises the HazMat change notifications so bindings pick up the changes made above.
-            if (Shipment != null && Shipment.SpecialServices.HazMat != null) Shipment.SpecialServices.HazMat.PropertyNotification();
+            if (Shipment != null && Shipment.SpecialServices != null && Shipment.SpecialServices.HazMat != null) Shipment.SpecialServices.HazMat.PropertyNotification();
             AllowedSpecialServices = sstl;
-            DeliveryTimes = dstl;
-            HazTypes = hstl;
+            DeliveryTimes = _AvailableService != null ? dstl : GetTimes(sstl);
+            HazTypes = _AvailableService != null ? hstl : GetHaz(sstl);
             // The hazardous section is shown only when at least one hazardous type is allowed.
             HazMatVisible = HazTypes != null && HazTypes.Count > 0;
         }
