@@ -223,12 +223,14 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                   }
                }).ContinueWith(antecedent =>
                {
-                  // An exception in the selection step is only logged. No print happens and the
-                  // ship buttons stay as they were.
+                  // An exception in the selection step is logged and shown. No print happens and
+                  // the ship buttons are enabled again.
                   if (exOutput != default(Exception))
                   {
                      var procString = System.Reflection.MethodBase.GetCurrentMethod().Name;
                      _Logger.Log(procString + Environment.NewLine + exOutput.Message, "PELVAVIO Shipping", Priority.None, 0, TraceEventType.Information);
+                     _Commands.DisplayMessage(Resources.Error, exOutput.Message);
+                     EnableDisableShipButtons(true);
                   }
                   else if (results.Cancel)
                   {
@@ -294,6 +296,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                            // sets it to true at the end of its continuation, whether or not the
                            // ship succeeded.
                            _OutboundWithReturnComplete = false;
+                           _CancelReturn = false;
                         }
 
                         // For returns-only shipments the outbound is skipped, and so is the wait
@@ -328,6 +331,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                                     return;
                                  }
                               }
+                              if (_CancelReturn)
+                                 return;
                            }
 
                            var PackagesToPrint = new List<string>();
@@ -419,6 +424,16 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             {
                var procString = System.Reflection.MethodBase.GetCurrentMethod().Name;
                _Logger.Log(procString + Environment.NewLine + exOutput.Message, "PELVAVIO Shipping", Priority.None, 0, TraceEventType.Information);
+               _CancelReturn = true;
+               if (!Shipment.GroupShipment.Enabled && !_IsBatchPrintFromHold)
+                  _Commands.DisplayMessage(Resources.Error, exOutput.Message);
+               else
+                  this.GroupShipmentErrors.Add(st.Receiver.CompanyName + ":" + Environment.NewLine + exOutput.Message + Environment.NewLine);
+               EnableDisableShipButtons(true);
+               if (!waitForReturn)
+                  _GroupShipmentComplete = true;
+               _OutboundWithReturnComplete = true;
+               return;
             }
             if (reply.Error)
             {
@@ -513,7 +528,11 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                   {
                      result = _PELVAVIOShippingProvider.UpdateAsync(st.DatabaseID.Value, st, false).GetAwaiter().GetResult();
                      if (!result.Status)
-                        throw new Exception(result.DetailedError);
+                     {
+                        var procString = System.Reflection.MethodBase.GetCurrentMethod().Name;
+                        _Logger.Log(procString + Environment.NewLine + result.DetailedError, "PELVAVIO Shipping", Priority.None, 0, TraceEventType.Information);
+                        _Commands.DisplayMessage(Resources.Error, result.DetailedError);
+                     }
                   }
                   else
                   {
