@@ -65,8 +65,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             if (s.Pickup != null && !s.Pickup.Enabled && s.Pickup.AddressHasData) s.Pickup.Enabled = true;
             if (s.Sender != null && !s.Sender.Enabled && s.Sender.AddressHasData) s.Sender.Enabled = true;
             if (s.Receiver != null && !s.Receiver.Enabled && s.Receiver.AddressHasData) s.Receiver.Enabled = true;
-            // Any ConsignmentNumber other than "" counts as preassigned, and that includes null.
-            s.PreAssignedConsignmentNumber = s.ConsignmentNumber != "" ? true : false;
+            // Any ConsignmentNumber other than null or "" counts as preassigned.
+            s.PreAssignedConsignmentNumber = !String.IsNullOrEmpty(s.ConsignmentNumber) ? true : false;
             if (s.InvoiceValue == null) s.InvoiceValue = new PELVAVIOMoney();
             // The invoice currency resolves to the default when the source gives no currency or an
             // unknown one.
