@@ -45,10 +45,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         #endregion CONSTRUCTOR
 
         /// <summary>
-        /// _Commands is never assigned in this class, so this property returns null unless it is
-        /// set elsewhere.
+        /// _Commands is resolved from the container on first use.
         /// </summary>
-        public IApplicationCommands Commands { get { return _Commands; } }
+        public IApplicationCommands Commands { get { if (_Commands == null) _Commands = _Container.Resolve<IApplicationCommands>(); return _Commands; } }
         private string _CurrencyType;
 
         public string CurrencyType
