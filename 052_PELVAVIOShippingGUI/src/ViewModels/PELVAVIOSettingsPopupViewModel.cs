@@ -207,7 +207,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             Dictionary<string, List<SettingItem>> Groups = new Dictionary<string, List<SettingItem>>();
 
             #region Create Group Keys
-            List<string> keys = Config.Select(k => k.TabName).Distinct().ToList();
+            List<string> keys = Config.Select(k => k.TabName).Where(k => k != null).Distinct().ToList();
             keys.Sort();
             foreach (string key in keys)
             {
@@ -404,6 +404,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     // Values are reloaded from storage after all writes so that later reads see
                     // what was saved.
                     _Config.LoadValues();
+                    if (errors != "") exOutput = new Exception(errors);
                 }
                 catch (Exception e) { exOutput = e; }
 
@@ -417,7 +418,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     string s = MethodBase.GetCurrentMethod().Name;
                     _Logger.Log(s + Environment.NewLine + exOutput.Message, "PELVAVIO Shipping", Priority.High, 0, TraceEventType.Information);
                 }
-                _Commands.NotificationAreaMessage("", false);
+                _Commands.NotificationAreaMessage(exOutput != null ? exOutput.Message : "", false);
             }, TaskContinuationOptions.OnlyOnRanToCompletion);
         }
 
