@@ -436,7 +436,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     // On success with close requested, listeners are told the edit is finished
                     // before the popup clears its shipment and closes.
-                    if (close) { 
+                    if (close && id != -42) { 
                         this.EventAggregator.GetEvent<EditTemplateDone>().Publish("");
                         Cancel();
                     }
