@@ -152,6 +152,15 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             }
             catch (Exception)
             {
+                // Choices that could not be read from this shipment fall back to unselected.
+                if (Shipment.Documents == null)
+                {
+                    ShipmentManifest = false;
+                    CommericalInvoice = false;
+                    ConsignmentNote = false;
+                }
+                ShowACSDocument = false;
+                ACSDocument = false;
             }
             Labels = newList;
         }
