@@ -730,7 +730,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
             // The edited copy takes the shipment sender's country, so the return address is edited
             // within the sender's country.
-            address = ReturnAddress.ConvertToAddressBookItem();
+            address = (ReturnAddress ?? new Address()).ConvertToAddressBookItem();
             address.Address.Country = Shipment.Sender.Country;
                 
             viewmodel.FromReturns = true;
@@ -966,8 +966,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         {
             get { return _Shipment; }
             // Setting Shipment rebuilds ServiceTypes and AllowedSpecialServices from the incoming
-            // shipment's AvailabilityRequest before _Shipment is replaced. The ServiceTypes setter
-            // reads the old Shipment.Service and writes the match back onto the old shipment. A
+            // shipment's AvailabilityRequest after _Shipment is replaced. The ServiceTypes setter
+            // reads the new Shipment.Service and writes the match back onto the new shipment. A
             // null value runs both builds with no request and then fails at the currency lookup,
             // because Shipment is null there.
             set
@@ -983,10 +983,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     request = value.AvailabilityRequest;
                 }
 
+                _Shipment = value;
+
                 PopulateServiceTypes(request);
                 PopulateSpecialServices(request);
-
-                _Shipment = value;
                 // Swaps the invoice currency for the CurrencyTypes instance with the same
                 // abbreviation, so a bound selector finds it by reference. If no entry matches,
                 // the currency becomes null.
