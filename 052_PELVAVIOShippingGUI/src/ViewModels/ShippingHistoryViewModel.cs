@@ -486,7 +486,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 }
             ).ContinueWith( antecedent =>
                 {
-                    if (shipment != null && shipment.Packages != null)
+                    if (shipment != null && shipment.Packages != null && _SelectedHistoryItem != null && _SelectedHistoryItem.DatabaseID == id)
                     {
                         if (Currency == null) Currency = new CountryCurrency();
                         // Currency comes from the loaded shipment, and SetTotalArticleString uses
@@ -495,6 +495,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                         Dispatcher.BeginInvoke((Action)(() =>
                         {
+                            if (_SelectedHistoryItem == null || _SelectedHistoryItem.DatabaseID != id) return;
                             foreach (Package package in shipment.Packages)
                             {
                                 SelectedItemPackages.Add(package);
@@ -1033,6 +1034,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                     // Only the first sort column is replayed. Rows tied on that column keep the
                     // order in which grid.Items listed them.
+                    grid.Dispatcher.Invoke((Action)(() =>
+                    {
                     if (grid.Items.SortDescriptions.Count > 0) //there was at least 1 column sorted
                     {
                         sortColumn = grid.Items.SortDescriptions[0].PropertyName;
@@ -1043,6 +1046,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     {
                         orderedItems.Add((ShipmentWriteBackInformation)o);
                     }
+                    }));
 
                     if (sortColumn != "")
                     {
@@ -1281,6 +1285,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             List<string> cons = new List<string>();
             CloseRequest request = new CloseRequest();
             CloseReply reply = new CloseReply();
+            Exception closeError = null;
             ITNTShip ship = _Container.Resolve<ITNTShip>();
             // One id ties together the status dialog opened here and the CloseStatus call in the
             // continuation.
@@ -1340,6 +1345,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 }
                 catch (Exception ex)
                 {
+                    closeError = ex;
                     _Logger.Log(Resources.Error + Environment.NewLine + ex.Message, "PELVAVIO Shipping", Priority.Medium, 0, TraceEventType.Error);
                     UpdateNotificationArea(Resources.Error, Resources.Error + Environment.NewLine + ex.Message);
                 }
@@ -1348,6 +1354,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
 
                     #region check for edi/reports errors
+                    if (closeError == null)
+                    {
                     string ediErrors = "";
                     // Only failed upload and print entries are collected, one per line. If none
                     // failed, the user sees CloseComplete instead.
@@ -1378,6 +1386,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     if (message == "") message = Resources.CloseComplete;
                     Message msg = new Message() { Title = Resources.EndOfDayClose, MessageContents = message };
                     _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
+                    }
 
                     #endregion
 
@@ -1535,7 +1544,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                                     ShipmentWriteBackInformation swi = (ShipmentWriteBackInformation)selectedItem;
                                     if (!swi.CanDelete || swi.ShipmentStatus == ShipmentStatus.PendingDeletion)
                                     {
-                                        break;// do nothing
+                                        continue;// do nothing
                                     }
 
                                     if (_itemsBeingDeleted == null) _itemsBeingDeleted = new Dictionary<int, ShipmentWriteBackInformation>();
