@@ -416,9 +416,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     _SetCultureCommand = new RelayCommand(param =>
                     {
-                        // CultureInfo throws when CultureToSet is null or not a known culture
-                        // name. Only the thread that runs the command is changed, not other
-                        // threads.
+                        // With no culture chosen nothing is changed. CultureInfo throws when
+                        // CultureToSet is not a known culture name. Only the thread that runs the
+                        // command is changed, not other threads.
+                        if (string.IsNullOrEmpty(CultureToSet)) return;
                         CultureInfo ci = new CultureInfo(CultureToSet);
                         Thread.CurrentThread.CurrentCulture = ci;
                         Thread.CurrentThread.CurrentUICulture = ci;
