@@ -48,7 +48,7 @@ namespace PELVAVIO.Shipping.GUI.Views.Converters
 			if ((value != null) && (targetType == typeof(decimal)))
 				{
 				string convert = value.ToString();
-				return String.Format(culture, "format", convert);      
+				return String.Format(culture, "{0}", convert);      
 				}
 			return "";
 
