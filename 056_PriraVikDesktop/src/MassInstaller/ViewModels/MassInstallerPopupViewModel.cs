@@ -439,11 +439,14 @@ namespace PriraVik.Desktop.MassInstaller.ViewModels
             // LocalDB is stopped while the settings folder is copied and started again before
             // zipping.
             Client.Infrastructure.Database.StopLocalDBServer();
+            string TmpBkpFolder;
+            try
+            {
             CreateOnlineCatalog();
             Notify(progressID, "Writing Online Catalog");
             // The stamp runs to fractions of a second, so repeated builds get separate temp
             // folders. Path already ends in a backslash, so the Replace collapses the doubled one.
-            string TmpBkpFolder = Path + @"\TmpBkp" + System.DateTime.Now.ToString("yyyyMMddHHmmss_fffff") + "\\";
+            TmpBkpFolder = Path + @"\TmpBkp" + System.DateTime.Now.ToString("yyyyMMddHHmmss_fffff") + "\\";
             TmpBkpFolder = TmpBkpFolder.Replace(@"\\", @"\").Trim();
             Notify(progressID, "Creating Folder: " + System.IO.Path.GetDirectoryName(TmpBkpFolder));
             Directory.CreateDirectory(TmpBkpFolder);
@@ -536,6 +539,12 @@ namespace PriraVik.Desktop.MassInstaller.ViewModels
             {
                 PriraVik.Desktop.MassInstaller.Models.AlterPaths.ModifyCatalogs(Client.Infrastructure.Paths.SettingsPath
                     , MovePath + "PriraVik Client\\", TmpBkpFolder);
+            }
+            }
+            catch
+            {
+                Client.Infrastructure.Database.StartLocalDBServer();
+                throw;
             }
             Notify(progressID, "Starting LocalDB Database");
             Client.Infrastructure.Database.StartLocalDBServer();
