@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Security.AccessControl;
+using System.Security.Principal;
 
 namespace CopyTemplates
 {
@@ -156,7 +157,7 @@ namespace CopyTemplates
                 // Each folder path already ends in a backslash, so joining adds a second one. For
                 // example "...\Visual C#\" + "\" + "A.zip" becomes "...\Visual C#\\A.zip", and
                 // this collapses it back to one backslash.
-                to = to.Replace("\\\\", "\\");
+                to = to.Substring(0, 2) + to.Substring(2).Replace("\\\\", "\\");
                 // File.Copy without overwrite throws if the target exists, so any earlier copy is
                 // removed first.
                 tryDelete(to);
@@ -174,7 +175,7 @@ namespace CopyTemplates
             try
             {
                 //set read-write status
-                FileSystemAccessRule access = new FileSystemAccessRule("Everyone", FileSystemRights.FullControl, AccessControlType.Allow);
+                FileSystemAccessRule access = new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow);
                 FileSecurity security = File.GetAccessControl(filename);
                 security.AddAccessRule(access);
                 File.SetAccessControl(filename, security);
