@@ -203,6 +203,12 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
 
                     cloneSettingsWorker.RunWorkerCompleted += (object s, RunWorkerCompletedEventArgs args) =>
                     {
+                        if( args.Error != null )
+                        {
+                            _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                            _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message { MessageContents = args.Error.Message, Title = "Error Copying Settings" });
+                            return;
+                        }
                         // The wizard is resolved and filled on the UI thread, after the file has
                         // been read in the background.
                         var wizard = _Container.Resolve<WizardPopupViewModel>();
@@ -265,6 +271,12 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
 
                         processSelectedHistoryItem.RunWorkerCompleted += (object s, RunWorkerCompletedEventArgs args) =>
                         {
+                            if( args.Error != null )
+                            {
+                                _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message { MessageContents = args.Error.Message, Title = "Error Loading Settings" });
+                                return;
+                            }
                             var wizard = _Container.Resolve<WizardPopupViewModel>();
                                 
                             wizard.Parent = this;
