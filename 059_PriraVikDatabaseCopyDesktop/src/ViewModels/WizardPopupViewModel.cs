@@ -614,6 +614,11 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
         public void SetDatabaseCopyModel(DatabaseCopyModel model)
         {
             this.DatabaseModel = model;
+            string sourceUserName = model.SourceDatabase.UserName;
+            string sourcePassword = model.SourceDatabase.Password;
+            string targetServerName = model.DestinationDatabase.ServerName;
+            string targetUserName = model.DestinationDatabase.UserName;
+            string targetPassword = model.DestinationDatabase.Password;
             if (model.SourceDatabase.Driver == DriverType.SQLServer)
             {
                 this.SourceDriver = DriverType.SQLServer;
@@ -621,7 +626,8 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
                 this.SourceDatabaseAuthentication = model.SourceDatabase.DatabaseAuthentication;
                 if (this.SourceDatabaseAuthentication == DatabaseAuthenticationType.SQLDatabaseAuthentication)
                 {
-                    this.SourceUserName = model.SourceDatabase.UserName;
+                    this.SourceUserName = sourceUserName;
+                    this.SourcePassword = sourcePassword;
                 }
                 this.SourceServerName = model.SourceDatabase.ServerName;
             }
@@ -662,15 +668,16 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
                 this.TargetDatabaseAuthentication = model.DestinationDatabase.DatabaseAuthentication;
                 if (this.TargetDatabaseAuthentication == DatabaseAuthenticationType.SQLDatabaseAuthentication)
                 {
-                    this.TargetUserName = model.DestinationDatabase.UserName;
+                    this.TargetUserName = targetUserName;
+                    this.TargetPassword = targetPassword;
                 }
-                this.TargetServerName = model.DestinationDatabase.ServerName;
+                this.TargetServerName = targetServerName;
             }
             else
             {
                 this.TargetDriver = DriverType.SQLCE;
                 this.TargetDatabaseAuthentication = DatabaseAuthenticationType.SQLDatabaseAuthentication;
-                this.TargetServerName = model.DestinationDatabase.ServerName;
+                this.TargetServerName = targetServerName;
             }
         }
 
@@ -1675,8 +1682,8 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
         /// <summary>
         /// A Toolbox source is mapped to a concrete driver from the stored settings.
         /// PELVAVIOExpressManager uses the SQL Server reader. The remaining driver values use the
-        /// Access reader. The count returned and the exception reported by GetTables are not
-        /// checked here.
+        /// Access reader. The count returned by GetTables is not checked here, and an exception
+        /// it reports is rethrown.
         /// </summary>
         private int InitializeSourceTableList(out TableInfo[] tables)
         {
@@ -1702,18 +1709,24 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
                 }
             }
 
+            int count;
             if (driver == DriverType.SQLServer || driver == DriverType.PELVAVIOExpressManager)
             {
-                return this._mssql.GetTables(DatabaseModel, ServerDirectionType.Source, out tables, out exception);
+                count = this._mssql.GetTables(DatabaseModel, ServerDirectionType.Source, out tables, out exception);
             }
             else if (driver == DriverType.SQLCE)
             {
-                return this._mssqlCE.GetTables(this.DatabaseModel, ServerDirectionType.Source, out tables, out exception);
+                count = this._mssqlCE.GetTables(this.DatabaseModel, ServerDirectionType.Source, out tables, out exception);
             }
             else
             {
-                return this._msAccess.GetTables(this.DatabaseModel, ServerDirectionType.Source, out tables, out exception);
+                count = this._msAccess.GetTables(this.DatabaseModel, ServerDirectionType.Source, out tables, out exception);
             }
+            if (exception != null)
+            {
+                throw exception;
+            }
+            return count;
         }
 
         /// <summary>
@@ -2009,7 +2022,17 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
                         // must open with the given password instead.
                         if (valid && !System.IO.File.Exists(TargetServerName))
                         {
-                            System.IO.FileInfo fi = new System.IO.FileInfo(TargetServerName);
+                            System.IO.FileInfo fi = null;
+                            try
+                            {
+                                fi = new System.IO.FileInfo(TargetServerName);
+                            }
+                            catch (System.Exception)
+                            {
+                                message = "Please enter a valid SQLCE file path.";
+                                valid = false;
+                                break;
+                            }
                             if (fi.Directory.Name.IndexOfAny(System.IO.Path.GetInvalidPathChars()) >= 0)
                             {
                                 message = "Please enter a valid SQLCE file path.";
@@ -2294,8 +2317,19 @@ namespace PriraVik.DatabaseCopy.Desktop.ViewModels
                                         worker.RunWorkerCompleted += (s, args) =>
                                         {
                                             // The status dialog is closed whether the load
-                                            // finished or threw. Load errors are not shown here.
+                                            // finished or threw. A load error is shown and the
+                                            // source table list is emptied.
                                             this._EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                                            if (args.Error != null)
+                                            {
+                                                this.SourceTables = new ObservableCollection<TableInfo>();
+                                                var Message = new Message
+                                                {
+                                                    MessageContents = args.Error.Message,
+                                                    Title = "Error retrieving tables"
+                                                };
+                                                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(Message);
+                                            }
                                         };
                                         worker.RunWorkerAsync();
                                         break;
