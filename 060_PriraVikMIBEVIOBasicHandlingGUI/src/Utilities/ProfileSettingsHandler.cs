@@ -279,10 +279,10 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.Utilities
 
             _ProfileItems = _Parser.ProfileSetString(_ProfileItems, _ProfileItem, "Trk_DfltSrchType_20160712", item.SelectedSearchType.ToString());
             // A single space is put in front of the search-days text before it is stored, so "+-15
-            // Days" is saved as " +-15 Days". The load side assigns the stored string unchanged,
-            // so the leading space comes back with it.
+            // Days" is saved as " +-15 Days". The load side strips leading spaces again, so the
+            // value read back matches the normal choices.
             string searchDay = item.SelectedSearchDays;
-            searchDay = searchDay.Insert(0, " ");
+            searchDay = searchDay.TrimStart().Insert(0, " ");
             _ProfileItems = _Parser.ProfileSetString(_ProfileItems, _ProfileItem, "Trk_SrchDays_20160712", searchDay);
         }
 
@@ -1912,9 +1912,9 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.Utilities
             #region Search Days
             if (_Parser.ProfileItemEnabled(_ProfileItems, "Trk_SrchDays_20160712"))
             {
-                // The stored text is used as is, including the leading space added on save. The
+                // The leading space added on save is removed from the stored text. The
                 // default below applies only when the key is not enabled.
-                _Track.SelectedSearchDays = _Parser.ProfileGetString(_ProfileItems, "Trk_SrchDays_20160712");
+                _Track.SelectedSearchDays = _Parser.ProfileGetString(_ProfileItems, "Trk_SrchDays_20160712").TrimStart();
             }
             else
                 _Track.SelectedSearchDays = "+-15 Days";
