@@ -409,9 +409,6 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.ViewModels
                         // container hands back. The profile items are built and saved afterwards.
                         appCommands.CallMethod("Save()", StartupViewModel);
                         SaveBasicSettings();
-                        // Requires the selected profile to have a DatabaseID. Null here makes
-                        // .Value throw.
-                        Save(SelectedDefaultProfile.DatabaseID.Value, _ProfileItems);
                         }, param => true );
                 return _StartupSaveCommand;
             }
@@ -530,7 +527,10 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.ViewModels
                     BuildTrackProfileItems(TrackSettingsList);
                 
             });
-            
+
+            // Requires the selected profile to have a DatabaseID; otherwise nothing is saved.
+            if (SelectedDefaultProfile != null && SelectedDefaultProfile.DatabaseID.HasValue)
+                Save(SelectedDefaultProfile.DatabaseID.Value, _ProfileItems);
         }
 
         private void BuildTrackProfileItems(List<TrackSettings> trackSettings)
@@ -623,17 +623,16 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.ViewModels
                 {
                     _EventAggregator.GetEvent<UserProfileReloadProfile>().Publish(profileID);
                 }));
-                // All per-item failures are raised together as one exception, one line per item
+                // Close the status dialog
+                _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+
+                // All per-item failures are reported together as one message, one line per item
                 // name.
                 if (error.Length > 0)
                 {
-                    Exception ex = new Exception(error);
-
-                    throw ex;
+                    WriteToLog(new List<string> { "Save method: " + error + Environment.NewLine });
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message { MessageContents = error, Title = "Saving Profile" });
                 }
-
-                // Close the status dialog
-                _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
             };
             _worker.RunWorkerAsync();
         }
@@ -672,7 +671,10 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.ViewModels
             // the real id before the code below runs.
             if (id < 0)
             {
+                Profile previousProfile = _SelectedDefaultProfile;
                 SetDefaultorCreateProfile();
+                if (_SelectedDefaultProfile != previousProfile)
+                    return;
             }
 
             // A fresh list is assigned before the background load. ImportSettings below runs after
