@@ -324,7 +324,7 @@ namespace PriraVik.Desktop.ImportExport.XMLFile
             List<Table> tables = search.RequestedTables; // Tables listed in criteria
             List<SelectionJoin> joins = search.Joins; // mapping of joins
             List<SelectionValue> values = search.Values; // datasource tables and values
-            Dictionary<String, String> filter = new Dictionary<string, string>();
+            List<KeyValuePair<string, string>> filter = new List<KeyValuePair<string, string>>();
             bool maxRow = false;
             int maxRowCount = 0;
 
@@ -343,9 +343,8 @@ namespace PriraVik.Desktop.ImportExport.XMLFile
                 // DataTable.Select syntax, e.g. O'Neil becomes 'O''Neil'.
                 string itemValueJoin = itemName + " = '" + (value.Values[0] + "").Replace("'", "''") + "'";
 
-                // Dictionary.Add throws when two values name the same table, so only one filter
-                // per table is allowed.
-                filter.Add(itemTable, itemValueJoin);
+                // Several values may name the same table; their filters are combined with AND.
+                filter.Add(new KeyValuePair<string, string>(itemTable, itemValueJoin));
             }
             
             if(search.RequestedTables.Count>2)
@@ -375,7 +374,8 @@ namespace PriraVik.Desktop.ImportExport.XMLFile
                 int i = 0;
                 foreach (var x in dTable.Columns)
                 {
-                    ds.Tables[table.Name].Columns[i].ColumnName = table.Name + sep + x;
+                    if (!x.ToString().StartsWith(table.Name + sep))
+                        ds.Tables[table.Name].Columns[i].ColumnName = table.Name + sep + x;
                     i++;
                 }
             }
@@ -394,7 +394,7 @@ namespace PriraVik.Desktop.ImportExport.XMLFile
                 {
                     if (joinedTable.TableName == key.Key)
                     {
-                        joinFilter = (joinFilter + joinedTable.TableName + sep + key.Value + "' AND ");
+                        joinFilter = (joinFilter + joinedTable.TableName + sep + key.Value + " AND ");
                     }
                 }
                 if (joinFilter.Length < 5)
@@ -403,9 +403,9 @@ namespace PriraVik.Desktop.ImportExport.XMLFile
                 }
                 else
                 {
-                    // Removes the trailing text after the last condition. For "T⇒A = 'x'' AND "
-                    // (length 15), Remove(9) leaves "T⇒A = 'x".
-                    joinFilter = joinFilter.Remove(joinFilter.Length - 1 - 5);
+                    // Removes the trailing " AND " after the last condition. For "T⇒A = 'x' AND "
+                    // (length 14), Remove(9) leaves "T⇒A = 'x'".
+                    joinFilter = joinFilter.Remove(joinFilter.Length - 5);
                 }
                 DataRow[] selectedRows = joinedTable.Select(joinFilter);
                 DataTable filteredTable = joinedTable.Clone();
@@ -515,9 +515,9 @@ namespace PriraVik.Desktop.ImportExport.XMLFile
                     // filters on other tables are ignored.
                     if (columnNames.Contains(key.Key + sep + cName))
                     {
-                        // The prefix uses preTable's name, which comes from the primary table, so
-                        // a filter on the secondary table targets a prefixed name from that table.
-                        joinFilter = (joinFilter + preTable.TableName + sep + key.Value + "' AND ");
+                        // The prefix uses the filter's own table name, so a filter on the
+                        // secondary table targets that table's prefixed column.
+                        joinFilter = (joinFilter + key.Key + sep + key.Value + " AND ");
                     }
                 }
                 if(joinFilter.Length<5)
@@ -525,7 +525,7 @@ namespace PriraVik.Desktop.ImportExport.XMLFile
                     joinFilter = "";
                 }else
                 {
-                    joinFilter = joinFilter.Remove(joinFilter.Length - 1 - 5);
+                    joinFilter = joinFilter.Remove(joinFilter.Length - 5);
                 }
 
                 DataRow[] selectedRows = preTable.Select(joinFilter);
