@@ -175,9 +175,10 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
                         }
                         catch (Exception ex)
                         {
-                            // A mapping that fails to load is dropped from the file while the rest
-                            // of the integration is still saved.
+                            // A mapping that fails to load fails the whole integration, which is
+                            // then reported by the outer handler and no file is written.
                             var msg = ex.Message;
+                            throw;
                         }
                     }
 
@@ -435,11 +436,12 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
                                 evnt.IntegrationID = thisid;
 
                                 var newEventID = eventProvider.Insert(evnt);
+                                if (eventItemBackupProvider != null && eventMapper.Items != null)
                                 foreach (SubItemBackup eventBackup in eventMapper.Items)
                                 {
-                                    // This dereferences the backup provider, which stays null when
-                                    // the resolved event provider does not implement the backup
-                                    // interface; any exception here lands in the per-file catch.
+                                    // Sub-items are restored only when the resolved event provider
+                                    // implements the backup interface and the backup stored them;
+                                    // any exception here lands in the per-file catch.
                                     eventItemBackupProvider.RestoreItem(eventBackup, newEventID);
                                 }
 
