@@ -503,6 +503,7 @@ namespace PriraVik.Integration.DataProvider
                 {
                     var userItems = (from k in db.Integrations
                                      where k.BatchOrIntegration == SearchString
+                                     && k.UserID == User
                                      select k).ToList();
                     foreach (var item in userItems)
                     {
@@ -521,6 +522,7 @@ namespace PriraVik.Integration.DataProvider
                 {
                     var groupItems = (from k in db.Integrations
                                       where k.BatchOrIntegration == SearchString
+                                      && k.GroupID.HasValue && Groups.Contains(k.GroupID.Value)
                                       select k);
                     foreach (var item in groupItems)
                     {
