@@ -68,9 +68,9 @@ namespace PriraVik.Integration.DataProvider
             // unless a one-character value replaces it before saving.
             ImportExport = "Unknwon";
             XML = null;
-            // -1 is not null, so the optional DataSourceID foreign key must be reset to null or a
-            // real ProviderID before saving.
-            DataSourceID = -1;
+            // The optional DataSourceID foreign key starts as null; set a real ProviderID to link a
+            // data source.
+            DataSourceID = null;
             IntegrationID = -1;
             Description = "";
             RelationshipXML = null;
