@@ -321,9 +321,9 @@ namespace PriraVik.Integration.DataProvider
                     case SubItemType.LogicItem:
                         var logicItem = new LogicItem();
                         logicItem.JoinType = l_event.JoinType;
-                        // Unlike LoadIntegrationEvents, which stores l_event.Item here, this
-                        // stores the whole WizardEventSubItem as the Setting.
-                        logicItem.Setting = l_event;
+                        // As in LoadIntegrationEvents, this stores l_event.Item as the
+                        // Setting.
+                        logicItem.Setting = l_event.Item;
                         l_item.LogicSettings.Add(logicItem);
                         break;
                 }
