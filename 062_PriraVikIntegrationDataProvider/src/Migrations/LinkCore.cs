@@ -112,8 +112,6 @@ namespace PriraVik.Integration.DataProvider.Migrations
             DropIndex("dbo.IntegrationWizardEvents", new[] { "IntegrationID" });
             DropIndex("dbo.Integrations", new[] { "GroupID" });
             DropIndex("dbo.Integrations", new[] { "UserID" });
-            DropIndex("dbo.ProviderSources", new[] { "GroupID" });
-            DropIndex("dbo.ProviderSources", new[] { "UserID" });
             DropIndex("dbo.IntegrationMappings", new[] { "IntegrationID" });
             DropIndex("dbo.IntegrationMappings", new[] { "DataSourceID" });
             DropTable("dbo.IntegrationWizardEventSubItems");
