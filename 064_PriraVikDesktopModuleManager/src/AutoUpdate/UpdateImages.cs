@@ -78,6 +78,7 @@ namespace PriraVik.Desktop.ModuleManager.AutoUpdate
                 }
 
                 var missingFiles = OnlineRepository.GetImageList();
+                List<OnlineImageItem> failedFiles = new List<OnlineImageItem>();
                 foreach (var image in missingFiles)
                 {
                     try
@@ -106,6 +107,7 @@ namespace PriraVik.Desktop.ModuleManager.AutoUpdate
                     catch (Exception)
                     {
                         // A failed download does not stop the rest of the images from downloading.
+                        failedFiles.Add(image);
                         continue;
                     }
                 }
@@ -115,12 +117,12 @@ namespace PriraVik.Desktop.ModuleManager.AutoUpdate
                     File.Delete(icat);
                 }
 
-                // Writes the full online list, including images whose download failed. The next
-                // run then treats those images as current.
+                // Writes the online list, leaving out images whose download failed. The next
+                // run then downloads those images again.
                 using (StreamWriter ioc = new StreamWriter(icat))
                 {
                     var serializer = new System.Xml.Serialization.XmlSerializer(list.GetType());
-                    serializer.Serialize(ioc, missingFiles);
+                    serializer.Serialize(ioc, missingFiles.Where(k => !failedFiles.Contains(k)).ToList());
                 }
                 FileIOSecurity.AdjustReadWriteFile(icat);
             }
