@@ -387,6 +387,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
             {
                 ClearSavedList();
                 _EventAggregator.GetEvent<DownloadItemsCompleted>().Publish(new List<DownloadFile>());
+                _Cancel = false;
             }
             else
             {
