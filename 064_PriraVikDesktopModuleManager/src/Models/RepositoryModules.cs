@@ -80,7 +80,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
         public string Message
         {
             get { return _Message; }
-            set { _Message = value; }
+            set { _Message = value; OnPropertyChanged(System.Reflection.MethodInfo.GetCurrentMethod().Name.Substring(4)); }
         }
 
         private int _TotalRepositoryCount;
@@ -374,6 +374,13 @@ namespace PriraVik.Desktop.ModuleManager.Models
                 // the final assignment below still goes through the dispatcher.
                 bw.RunWorkerCompleted += delegate(object s, System.ComponentModel.RunWorkerCompletedEventArgs args)
                 {
+                    if (args.Error != null)
+                    {
+                        this.Loaded = false;
+                        SetLoading(false);
+                        this.Message = "Error: " + args.Error.Message;
+                        return;
+                    }
                     
 
                     foreach (OnlineModule module in Modules.OrderBy(k => k.ModuleName))
@@ -574,7 +581,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
             catch (Exception ex)
             {
                 // Only errors raised before the worker starts reach here; exceptions thrown inside
-                // DoWork end up in the completion arguments, which are not checked.
+                // DoWork end up in the completion arguments, which the completion handler checks.
                 this.Loaded = false;
                 SetLoading(false);
                 this.Message = "Error: " + ex.Message;
