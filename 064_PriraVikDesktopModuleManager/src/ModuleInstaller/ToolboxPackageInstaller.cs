@@ -131,7 +131,7 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
 
                 _EventAggregator.GetEvent<ModuleManager.Events.StartedToInstallModule>().Publish("Decompressing Module Catalog");
                 List<DecompressedDownloadedFile> decompressedFiles = new List<DecompressedDownloadedFile>();
-                foreach (DownloadFile file in files)
+                foreach (DownloadFile file in files.Where(k => { return k.FileType == DownloadItemType.Module; }))
                 {
                     _EventAggregator.GetEvent<ModuleManager.Events.StartedToInstallModule>().Publish("Decompressing Module: " + file.Name);
                     //Decompress packages and load package settings.
@@ -1090,6 +1090,7 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
 
             foreach (DownloadFile file in item.Where(k => { return k.FileType == DownloadItemType.Help; }))
             {
+                stat = new InstallStatus();
                 try
                 {
                     _EventAggregator.GetEvent<ModuleManager.Events.StartedToInstallModule>().Publish("Installing " + file.Name + " Help File");
@@ -1207,6 +1208,7 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
 
             foreach (DownloadFile file in item.Where(k => { return k.FileType == DownloadItemType.EULA; }))
             {
+                stat = new InstallStatus();
                 _EventAggregator.GetEvent<ModuleManager.Events.StartedToInstallModule>().Publish("Installing " + file.Name + " EULA");
                 try
                 {
@@ -1333,6 +1335,7 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
 
             foreach (DownloadFile file in item.Where(k => { return k.FileType == DownloadItemType.Image; }))
             {
+                stat = new InstallStatus();
                 _EventAggregator.GetEvent<ModuleManager.Events.StartedToInstallModule>().Publish("Installing image: " + file.Name);
                 try
                 {
@@ -1380,7 +1383,6 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
                             FileIOSecurity.AdjustReadWriteFile(folder2);
                         }
                         catch (Exception e) { stat.Error = true; stat.Message = "Install failure image: " + fileName + ":  " + e.Message; sbLog.Append(stat.Message).Append(Environment.NewLine); }
-                        status.Add(stat);
                     } // end if file exists
                     else { throw new Exception(file.DownloadPath + " does not exist."); }
                     #endregion
