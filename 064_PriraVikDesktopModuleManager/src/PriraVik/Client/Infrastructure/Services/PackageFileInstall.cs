@@ -64,7 +64,7 @@ namespace PriraVik.Client.Infrastructure.Services
                 publishDate = files.PublishDate.Value;
             }
 
-            files.Files[0] = files.Files[0].Replace("\\\\", "\\");
+            files.Files[0] = (files.Files[0].StartsWith("\\\\") ? "\\" : "") + files.Files[0].Replace("\\\\", "\\");
 
             string fileName = "v" + files.Version + "-" + publishDate.ToString("yyyyMMdd_mmss") + ".ZIP";
 
@@ -275,6 +275,7 @@ namespace PriraVik.Client.Infrastructure.Services
             }
 
             var installedPackages = new List<string>();
+            var enabledPackageIDs = new List<string>();
 
 
             var installationGroup = Guid.NewGuid().ToString();
@@ -323,6 +324,7 @@ namespace PriraVik.Client.Infrastructure.Services
 
 
                     installedPackages.Add(installedPackage.ID);
+                    enabledPackageIDs.Add(m.PackageID);
                     AddInstalledPackage(installedPackage, catalog);
                     DisableAssemblies(m.FileName, m.ModuleName, catalog);
 
@@ -353,7 +355,7 @@ namespace PriraVik.Client.Infrastructure.Services
             //Delete old versions
             this.DeleteOldModules(catalog);
 
-            EnablePackageIDs(installedPackages, catalog);
+            EnablePackageIDs(enabledPackageIDs, catalog);
             catalog.Save();
             Thread.Sleep(1000);
             return s;
@@ -746,9 +748,9 @@ namespace PriraVik.Client.Infrastructure.Services
         {
             if (package.SettingsModule)
             {
-                if (catalog.InstalledPackages.Where(k => k.InstallationPackageGroupID == package.InstallationPackageGroupID).Count() > 0)
+                if (catalog.InstalledPackages.Where(k => k.SettingsModule && k.InstallationPackageGroupID == package.InstallationPackageGroupID).Count() > 0)
                 {
-                    var existing = catalog.InstalledPackages.Where(k => k.InstallationPackageGroupID == package.InstallationPackageGroupID).Single();
+                    var existing = catalog.InstalledPackages.Where(k => k.SettingsModule && k.InstallationPackageGroupID == package.InstallationPackageGroupID).First();
                     existing.Version = package.Version;
                     existing.InstallDate = DateTime.Now;
                     existing.PublishDate = package.PublishDate;
