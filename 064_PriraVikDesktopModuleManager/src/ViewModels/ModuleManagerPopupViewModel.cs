@@ -1017,6 +1017,8 @@ namespace PriraVik.Desktop.ModuleManager.ViewModels
             // Every call adds R_PropertyChanged to each repository again, so repeated loads of the
             // same list stack up duplicate handlers. Each DisplayWait change then raises
             // DisplayItemWait once per subscription.
+            if (Repositories == null)
+                return;
             foreach (var r in Repositories)
             {
                 r.PropertyChanged += R_PropertyChanged;
