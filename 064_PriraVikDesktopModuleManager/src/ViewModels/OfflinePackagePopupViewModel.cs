@@ -284,6 +284,8 @@ namespace PriraVik.Desktop.ModuleManager.ViewModels
                 // the old one while it changes would throw and end the loop.
                 foreach (InstallPackage p in Packages.Where(k => k.Selected))
                 {
+                  try
+                  {
                     // Routing is by name only: any package whose file name, taken without
                     // extension, contains "ToolboxShell" or "Shell.zip" goes to the shell
                     // installer. The extension is already stripped, so "Shell.zip" matches only
@@ -327,9 +329,17 @@ namespace PriraVik.Desktop.ModuleManager.ViewModels
                         }
                       }
                     }
+                  }
+                  catch (Exception ex)
+                  {
+                    results = results + "Failed to install " + p.Name + ": " + ex.Message + Environment.NewLine;
+                  }
                 }
               }
-              catch (Exception) { }
+              catch (Exception ex)
+              {
+                results = results + "Installation stopped: " + ex.Message + Environment.NewLine;
+              }
             });
             worker.RunWorkerCompleted += ((s, args) =>
             {
