@@ -288,21 +288,21 @@ namespace PriraVik.Desktop.ModuleManager.ViewModels
                         {
                            ModuleCatalog MC = new ModuleCatalog();
                            MC.Load();
-                           // Single throws unless exactly one module carries this PackageID. In
-                           // that case Save is skipped and the reload restores the stored state.
-                           Module SelectedModule = MC.Modules.Single(k => k.PackageID == item.PackageID);
-
-                           // Every module with the same FileName and AssemblyName is switched off
-                           // first. At most one version of an assembly is left enabled.
-                           foreach (Module opt in MC.Modules.Where(k => k.FileName == SelectedModule.FileName && k.AssemblyName == SelectedModule.AssemblyName))
+                           // Each module carrying this PackageID is handled in turn.
+                           foreach (Module SelectedModule in MC.Modules.Where(k => k.PackageID == item.PackageID))
                            {
-                              opt.Enabled = false;
+                              // Every module with the same FileName and AssemblyName is switched off
+                              // first. At most one version of an assembly is left enabled.
+                              foreach (Module opt in MC.Modules.Where(k => k.FileName == SelectedModule.FileName && k.AssemblyName == SelectedModule.AssemblyName))
+                              {
+                                 opt.Enabled = false;
+                              }
                            }
 
-                           // This is the same module object as SelectedModule, so the value set
+                           // These are the same module objects as above, so the value set
                            // here overrides the false written in the loop.
-                           Module nei = MC.Modules.Single(k => k.PackageID == item.PackageID);
-                           nei.Enabled = item.EnabledVersion;
+                           foreach (Module nei in MC.Modules.Where(k => k.PackageID == item.PackageID))
+                              nei.Enabled = item.EnabledVersion;
                            MC.Save();
                         });
 
