@@ -505,6 +505,11 @@ namespace PriraVik.Desktop.ModuleManager.ViewModels
                 };
                 bw.RunWorkerCompleted += (s, args) =>
                 {
+                    if (args.Error != null)
+                    {
+                        ShowListDownloadError(processID, args.Error);
+                        return;
+                    }
                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
                     OnPropertyChanged("TotalToDownload");
                     OnPropertyChanged("TotalDownloaded");
@@ -558,6 +563,11 @@ namespace PriraVik.Desktop.ModuleManager.ViewModels
 
                 bw.RunWorkerCompleted += (s, args) =>
                 {
+                    if (args.Error != null)
+                    {
+                        ShowListDownloadError(processID, args.Error);
+                        return;
+                    }
                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
                     OnPropertyChanged("TotalToDownload");
                     OnPropertyChanged("TotalDownloaded");
@@ -654,6 +664,15 @@ namespace PriraVik.Desktop.ModuleManager.ViewModels
                 bw.RunWorkerAsync();
             }
             #endregion
+        }
+
+        private void ShowListDownloadError(string processID, Exception error)
+        {
+            _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+            string st = CommunicationErrorMessage + System.Environment.NewLine + System.Environment.NewLine + error.Message;
+            Message messageEvent = new Message() { Title = "Communication Error", MessageContents = st };
+            _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.DisplayMessageEvent>().Publish(messageEvent);
+            WindowState = PopupWindowState.Closed;
         }
 
         private void StartDownload()
