@@ -1104,7 +1104,14 @@ namespace PriraVik.Desktop.Locator.ViewModels
                             };
                             bw.RunWorkerCompleted += (s, args) =>
                             {
-                                if (reply.Error)
+                                if (args.Error != null)
+                                {
+                                    Message msg = new Message();
+                                    msg.Title = "Location Service Error";
+                                    msg.MessageContents = args.Error.Message;
+                                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
+                                }
+                                else if (reply.Error)
                                 {
                                     Message msg = new Message();
                                     msg.Title = "Error";
