@@ -43,9 +43,9 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// An exception in the update block is logged and the step is still stamped as applied
-        /// below. The same holds when a provider is missing. Only the early return for an existing
-        /// seed skips the stamp.
+        /// An exception in the update block is logged and the step is not stamped, so it runs
+        /// again later. A missing provider is logged and the step is still stamped as applied
+        /// below. The early return for an existing seed also skips the stamp.
         /// </summary>
         public void Seed(string GUID)
         {
@@ -240,6 +240,7 @@ namespace PriraVik.Data.SQLProvider
                 GetWholeException(e, ref wholeMessage);
 
                 _logger.Log("Seed Error" + wholeMessage, "Shell", Priority.High, 556, TraceEventType.Critical);
+                return;
 
             }
 
