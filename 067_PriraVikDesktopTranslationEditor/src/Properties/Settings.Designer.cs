@@ -664,13 +664,16 @@ namespace PriraVik.Desktop.TranslationEditor.GUI
                     }
                 }
 
-                LI.Field = new PriraVik.DataHelper.ImportTemplate.Field();
-                LI.Field.Description = this.Field.Description;
-                LI.Field.EnumeratedValue = this.Field.EnumeratedValue;
-                LI.Field.FieldPath = this.Field.FieldPath;
-                LI.Field.FieldType = this.Field.FieldType;
-                LI.Field.KeyValuePairList = this.Field.KeyValuePairList;
-                LI.Field.Required = this.Field.Required;
+                PriraVik.DataHelper.ImportTemplate.Field fld = new PriraVik.DataHelper.ImportTemplate.Field();
+                fld.Description = this.Field.Description;
+                fld.EnumeratedValue = this.Field.EnumeratedValue;
+                fld.FieldPath = this.Field.FieldPath;
+                fld.FieldType = this.Field.FieldType;
+                fld.KeyValuePairList = this.Field.KeyValuePairList;
+                fld.Required = this.Field.Required;
+                LI.Field = fld;
+                LI.ComparisonOperator = this.ComparisonOperator;
+                LI.ComparisonValue = this.ComparisonValue;
 
                 if (this.Field2 != null)
                 {
