@@ -59,28 +59,23 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.Services
                 {
                     if (f.XML != null)
                     {
-                        SavedTranslation nST = new SavedTranslation();
-                        // DatabaseID comes from the store row, not from the XML. Backup clears it,
-                        // so only this value identifies the row for Delete.
-                        nST.DatabaseID = f.DatabaseID;
                         using (System.IO.StringReader reader = new System.IO.StringReader(f.XML))
                         {
                             XmlSerializer dumper = new XmlSerializer(typeof(SavedTranslation));
                             SavedTranslation ST = (SavedTranslation)dumper.Deserialize(reader);
-                            // Only the items, GUID, ID and name are copied onto the returned
-                            // object. Other fields of the deserialized object are not carried
-                            // over.
-                            nST.TranslationItems = ST.TranslationItems;
-                            nST.TranslationGUID = ST.TranslationGUID;
-                            nST.DatabaseID = f.DatabaseID;
-                            nST.TranslationName = ST.TranslationName;
-                            SavedTranslations.Add(nST);
+                            // The deserialized object is returned with the store DatabaseID
+                            // attached, so all of its fields are carried over. DatabaseID comes
+                            // from the store row, not from the XML. Backup clears it, so only
+                            // this value identifies the row for Delete.
+                            ST.DatabaseID = f.DatabaseID;
+                            SavedTranslations.Add(ST);
                         }
                     }
                 }
             }
             catch (Exception)
             {
+                throw;
             }
             return SavedTranslations;
         }
