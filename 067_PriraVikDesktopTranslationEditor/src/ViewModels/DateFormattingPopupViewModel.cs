@@ -216,11 +216,13 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
             set
             {
                 // The value must not be null. The backing fields are written directly, so the
-                // InputFormat and OutputFormat setters (and their change notifications) are not
-                // used here. Apply below still refreshes the preview.
+                // InputFormat and OutputFormat setters are not used here; their change
+                // notifications are raised below. Apply below still refreshes the preview.
                 _InputFormat = value.InputFormat;
                 _OutputFormat = value.OutputFormat;                
 
+                base.OnPropertyChanged("InputFormat");
+                base.OnPropertyChanged("OutputFormat");
                 this.FocusStart = true;
                 Apply();
             }
