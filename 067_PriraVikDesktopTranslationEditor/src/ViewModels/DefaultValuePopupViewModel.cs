@@ -160,8 +160,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
             {
 
                 // Runs on the UI thread after the 100 ms delay, so it sets only the focus flag
-                // that matches the type in effect when the delay ends; a null ObjectType would
-                // throw here.
+                // that matches the type in effect when the delay ends; a null ObjectType sets none.
                 if (ObjectType == typeof(bool))
                 {
                     FocusBool = true;
@@ -170,7 +169,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                 {
                     FocusText = true;
                 }
-                else if (ObjectType.IsEnum)
+                else if (ObjectType != null && ObjectType.IsEnum)
                 {
                     FocusEnum = true;
                 }
@@ -281,7 +280,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                     BoolValue = (bool)o;
                 }
             }
-            else if (ObjectType.IsEnum)
+            else if (ObjectType != null && ObjectType.IsEnum)
             {
                 string sValue = "";
                 if (o != null) sValue = o.ToString().Trim();
@@ -450,7 +449,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                             {
                                 FocusText = true;
                             }
-                            else if (ObjectType.IsEnum)
+                            else if (ObjectType != null && ObjectType.IsEnum)
                             {
                                 FocusEnum = true;
                             }
@@ -537,7 +536,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                             {
                                 pload.Value = BoolValue;
                             }
-                            else if (ObjectType.IsEnum)
+                            else if (ObjectType != null && ObjectType.IsEnum)
                             {
                                 // For an enum this may be null after Clear, so receivers must
                                 // accept a null value.
