@@ -260,9 +260,10 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                         break;
                     case TranslationMappingType.MappedColumn:
                         itm.Source.MappedColumn.Manipulations = _Translation;
-                        // FieldPath is read from the backing field directly. This needs a return
-                        // field to have been selected before a MappedColumn value is read.
-                        itm.Source.MappedColumn.SourceColumnName = _SelectedReturnField.FieldPath;
+                        // FieldPath is read from the backing field directly. The source column is
+                        // left unset when no return field has been selected.
+                        if (_SelectedReturnField != null)
+                            itm.Source.MappedColumn.SourceColumnName = _SelectedReturnField.FieldPath;
                         break;
                 }
                 return itm;
@@ -443,7 +444,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                                     // enum name is listed, and for bool fields, where "true" and
                                     // "false" are listed. Any other field type sends an empty
                                     // list.
-                                    if (ObjectFields.Count(k => k.FieldPath == SelectedReturnField.FieldPath) > 0)
+                                    if (SelectedReturnField != null && ObjectFields.Count(k => k.FieldPath == SelectedReturnField.FieldPath) > 0)
                                     {
                                         var @field = ObjectFields.FirstOrDefault(k => k.FieldPath == SelectedReturnField.FieldPath);
                                         if (@field.FieldType.IsEnum)
@@ -632,6 +633,27 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                                     vm.Fields = ObjectFields;
                                     vm.OutputFieldType = OutputFieldType;
                                     vm.GUID = newobj.UniqueID;
+                                    vm.DisplayDefaultsOnly = DisplayDefaultsOnly;
+                                    if (vm.Fields == null || vm.Fields.Count == 0)
+                                    {
+                                        if (Columns != null && Columns.Count > 0)
+                                        {
+                                            List<Field> list = new List<Field>();
+                                            foreach (string s in Columns)
+                                            {
+                                                list.Add(new Field
+                                                {
+                                                    Description = s,
+                                                    EnumeratedValue = false,
+                                                    FieldPath = s,
+                                                    FieldType = typeof(string),
+                                                    KeyValuePairList = false,
+                                                    Required = false
+                                                });
+                                            }
+                                            vm.Fields = list;
+                                        }
+                                    }
                                     vm.SetItem(newobj);
                                     // The clone is added to the end of the list straight away, and
                                     // its editor then opens under the clone's own UniqueID.
@@ -773,9 +795,9 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                                 // the order stays unchanged.
                                 var cur = Statements.IndexOf(Selected);
                                 // IndexOf returns -1 when Selected is not in the list. The check
-                                // above lets -1 through, so RemoveAt(-1) would throw before the
+                                // skips -1, since RemoveAt(-1) would throw before the
                                 // catch is reached.
-                                if (cur < Statements.Count)
+                                if (cur >= 0 && cur < Statements.Count)
                                 {
                                     var item = Statements[cur];
                                     Statements.RemoveAt(cur);
