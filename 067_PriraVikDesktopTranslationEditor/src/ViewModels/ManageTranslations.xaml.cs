@@ -734,6 +734,12 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                             worker.RunWorkerCompleted += (s, args) =>
                             {
                                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                                if (args.Error != null)
+                                {
+                                    Message em = new Message() { Title = "Save Error", MessageContents = args.Error.Message };
+                                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                                    return;
+                                }
                                 LoadTests();
                                 ClearCommand.Execute(null);
                                 _EventAggregator.GetEvent<Events.ReloadTranslationsEvent>().Publish("delete");
@@ -1314,7 +1320,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                             // The check switches on the lower-cased full type name, for example
                             // "system.decimal". Any selected type whose name has no case falls to
                             // default, shows the unsupported message and is marked failed.
-                            string type = SelectedCast.DataType.FullName.ToLower().Trim();
+                            string type = (Nullable.GetUnderlyingType(SelectedCast.DataType) ?? SelectedCast.DataType).FullName.ToLower().Trim();
 
                             // An empty result can never convert to a non-string type, so it fails
                             // straight away. For String, an empty result still passes.
@@ -1331,7 +1337,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                                 case "system.decimal":
                                     decimal d = decimal.Parse(result);
                                     break;
-                                case "system.int":
+                                case "system.int32":
                                     int dd = int.Parse(result);
                                     break;
                                 case "system.double":
