@@ -430,16 +430,21 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
             {
                 if (_SaveCommand == null)
                 {
-                    // With SaveOnClose the steps go to the database through Save. Otherwise they
-                    // are only published to the parent under ManipulationID. Either way the popup
-                    // closes, even if an exception was swallowed.
+                    // With SaveOnClose the steps go to the database through Save, whose worker
+                    // closes the popup once the row is written. Otherwise they are only published
+                    // to the parent under ManipulationID and the popup closes here. An exception
+                    // is shown instead and the popup stays open.
                     _SaveCommand = new RelayCommand(param =>
                     {
 
                         try
                         {
                             if (SaveOnClose)
+                            {
                                 Save();
+                                if (_SavedID > -1)
+                                    return;
+                            }
                             else
                             {
                                 Events.EditDataTranslationPayload evt = new Events.EditDataTranslationPayload();
@@ -450,7 +455,9 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                         }
                         catch (Exception ex)
                         {
-
+                            Message message = new Message { Title = "Save Error", MessageContents = ex.Message };
+                            _EventAggregator.GetEvent<Events.DisplayMessageEvent>().Publish(message);
+                            return;
                         }
 
                         WindowState = PopupWindowState.CLOSED;
@@ -547,6 +554,12 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                     backgroundWorker.RunWorkerCompleted += (s, args) =>
                     {
                         _EventAggregator.GetEvent<Events.StatusDialogCanceled>().Publish(new Events.StatusCancel() { JobGUID = processID });
+                        if (args.Error != null)
+                        {
+                            Message errMessage = new Message { Title = "Save Error", MessageContents = args.Error.Message };
+                            _EventAggregator.GetEvent<Events.DisplayMessageEvent>().Publish(errMessage);
+                            return;
+                        }
                         // After a database save the popup closes, its applied list is cleared, and
                         // the translation list is reloaded with the payload "delete".
                         WindowState = PopupWindowState.CLOSED;
@@ -1159,6 +1172,13 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
             {
 
           
+                if (args.Error != null)
+                {
+                    SaveOnClose = false;
+                    Message loadMessage = new Message { Title = "Load Error", MessageContents = args.Error.Message };
+                    _EventAggregator.GetEvent<Events.DisplayMessageEvent>().Publish(loadMessage);
+                    return;
+                }
                 // The applied list and the Translation setter's status events are bound to the UI,
                 // so the result is handed to the dispatcher instead of being applied on the
                 // worker's completion thread.
