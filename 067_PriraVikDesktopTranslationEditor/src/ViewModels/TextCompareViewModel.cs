@@ -225,10 +225,9 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                 {
                     try
                     {
-                        // The search text is trimmed and lowercased but the source is not, so the
-                        // matching is case-sensitive against the source: "abc" matches "xABC"? no;
-                        // "ABC" with search "abc" gives no match.
-                        var source = row[0].ToString();
+                        // The search text is trimmed and lowercased and the source is lowercased
+                        // too, so the matching ignores case: "ABC" with search "abc" matches.
+                        var source = row[0].ToString().ToLower();
                         // CompareItem is rebuilt for every row; a null SearchText throws here and
                         // the catch writes the error into that row.
                         var search = CompareItem.SearchText.Trim().ToLower();
