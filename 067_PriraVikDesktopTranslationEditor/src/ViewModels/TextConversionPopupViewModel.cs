@@ -328,7 +328,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                                     // A deleted old value is returned to the picker only if it
                                     // occurs in the sample data and is not already listed. This
                                     // keeps the picker free of duplicates and of typed-in values.
-                                    if (SampleData.Contains(oldvalue) && !UniqueOptions.Contains(oldvalue))
+                                    if (SampleData != null && SampleData.Contains(oldvalue) && !UniqueOptions.Contains(oldvalue))
                                     {
                                         UniqueOptions.Add(oldvalue);
                                     }
@@ -522,10 +522,9 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
         {
             if (TextReplacement == null)
                 InitilizeTextReplacement();
-            // Defaults are proposed only while the rule table is empty, so rules the user entered
+            // Rules are seeded only while the rule table is empty, so rules the user entered
             // or loaded are never overwritten when the output type changes.
-            if (TextReplacement.Rows.Count != 0)
-                return;
+            bool seedRules = TextReplacement.Rows.Count == 0;
             if (OutputFieldType != null)
             {
                 List<KeyValuePair<string, string>> values = new List<KeyValuePair<string, string>>();
@@ -555,14 +554,17 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                 {
                     // For a bool output, common yes/no spellings are seeded as rules. The list
                     // choices "True"/"False" are shown as "Yes"/"No".
-                    TextReplacement.Rows.Add(new string[] { "Yes", "True" });
-                    TextReplacement.Rows.Add(new string[] { "Y", "True" });
-                    TextReplacement.Rows.Add(new string[] { "T", "True" });
-                    TextReplacement.Rows.Add(new string[] { "1", "True" });
-                    TextReplacement.Rows.Add(new string[] { "No", "False" });
-                    TextReplacement.Rows.Add(new string[] { "N", "False" });
-                    TextReplacement.Rows.Add(new string[] { "F", "False" });
-                    TextReplacement.Rows.Add(new string[] { "No", "False" });
+                    if (seedRules)
+                    {
+                        TextReplacement.Rows.Add(new string[] { "Yes", "True" });
+                        TextReplacement.Rows.Add(new string[] { "Y", "True" });
+                        TextReplacement.Rows.Add(new string[] { "T", "True" });
+                        TextReplacement.Rows.Add(new string[] { "1", "True" });
+                        TextReplacement.Rows.Add(new string[] { "No", "False" });
+                        TextReplacement.Rows.Add(new string[] { "N", "False" });
+                        TextReplacement.Rows.Add(new string[] { "F", "False" });
+                        TextReplacement.Rows.Add(new string[] { "No", "False" });
+                    }
 
                     values.Add(new KeyValuePair<string, string>("True", "Yes"));
                     values.Add(new KeyValuePair<string, string>("False", "No"));
