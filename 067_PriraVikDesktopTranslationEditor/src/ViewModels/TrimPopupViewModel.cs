@@ -259,6 +259,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
             set
             {
                 _Trim = value;
+                this.OnPropertyChanged("Trim");
                 this.Apply();
             }
         }
