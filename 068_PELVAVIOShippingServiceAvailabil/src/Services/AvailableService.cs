@@ -150,7 +150,7 @@ namespace PELVAVIO.Shipping.ServiceAvailability.Services
             var specialServices = new List<SpecialServiceTypes>();
             // Only the first entry with a matching code supplies the options; an unknown code
             // gives an empty result.
-            if (_AllowedServices.AllowedTypes.Count(k => k.ServiceType.ServiceCode == request.ServiceType.ServiceCode) > 0)
+            if (curType != null && _AllowedServices.AllowedTypes.Count(k => k.ServiceType.ServiceCode == curType.ServiceCode) > 0)
             {
                 var t = _AllowedServices.AllowedTypes.First(km => km.ServiceType.ServiceCode == request.ServiceType.ServiceCode);
                 specialServices = t.AllowedSpecialServices;
