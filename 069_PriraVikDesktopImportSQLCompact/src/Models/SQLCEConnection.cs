@@ -50,6 +50,19 @@ namespace PriraVik.Desktop.Import.SQLCompact.Models
             return validationMessage;
         }
 
+        /// <summary>
+        /// Wraps a value in double quotes when it holds characters that would break the
+        /// connection string, doubling any embedded double quotes.
+        /// </summary>
+        private static string QuoteValue(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ';', '=', '"', '\'' }) < 0)
+            {
+                return value;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
+        }
+
         #endregion Public Methods
 
         #region Public Properties
@@ -110,7 +123,7 @@ namespace PriraVik.Desktop.Import.SQLCompact.Models
                 string connectionString = "";
                 // Data Source is always written, even when blank; Validate is what reports a
                 // missing file.
-                connectionString += "Data Source=" + DataSourceName + ";";
+                connectionString += "Data Source=" + QuoteValue(DataSourceName) + ";";
 
                 // A blank value or "Select" means no choice, and the keyword is omitted so the
                 // provider default applies.
@@ -146,7 +159,7 @@ namespace PriraVik.Desktop.Import.SQLCompact.Models
                 }
                 if (Password != null && Password.Trim() != "")
                 {
-                    connectionString += "Password=" + Password + ";";
+                    connectionString += "Password=" + QuoteValue(Password) + ";";
                 }
                 return connectionString;
 
