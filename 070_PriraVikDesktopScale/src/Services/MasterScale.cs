@@ -217,8 +217,13 @@ namespace PriraVik.Desktop.Scale.Services
 
                 if (!dimWeightResults.WeightRead)
                 {
-                    // WeightRead is set true even if the weighing device itself read no weight.
-                    scaleResults.WeightRead = true;
+                    // WeightRead and any error follow the weighing device's own reading.
+                    scaleResults.WeightRead = savedWeightResults.WeightRead;
+                    if (savedWeightResults.Error && !scaleResults.Error)
+                    {
+                        scaleResults.Error = true;
+                        scaleResults.Message = savedWeightResults.Message;
+                    }
                     scaleResults.Weight = savedWeightResults.Weight;
                     scaleResults.Units = savedWeightResults.Units;
                 }
