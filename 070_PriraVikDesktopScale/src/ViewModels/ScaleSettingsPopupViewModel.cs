@@ -374,7 +374,7 @@ namespace PriraVik.Desktop.Scale.ViewModels
 
         /// <summary>
         /// Writes the enabled flag and the two provider type names for this machine. Any exception
-        /// is swallowed, so a failed save gives no sign here.
+        /// is passed on to the calling command, which reports it.
         /// </summary>
         private void SaveParentSettings()
         {
@@ -413,7 +413,7 @@ namespace PriraVik.Desktop.Scale.ViewModels
 
                 _MasterScaleSettings.Save(implLevel, location);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
         }
 
         private ICommand _TestCommand;
