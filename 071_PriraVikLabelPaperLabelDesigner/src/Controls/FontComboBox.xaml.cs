@@ -22,6 +22,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
 		public FontComboBox()
 		{
 			this.InitializeComponent();
+			this.SetCurrentValue(SelectedFontProperty, new PriraVik.Label.PaperLabel.Fontz());
 			// Set Data
 			fontComboFast.ItemsSource = (from font in Fonts.SystemFontFamilies orderby font.ToString() select font);
 			fontComboFast.SelectionChanged += new SelectionChangedEventHandler(fontComboFast_SelectionChanged);
