@@ -52,7 +52,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
         /// </summary>
         private bool _imageLoaded;
         /// <summary>
-        /// Set just before one size handler writes the other size. The other handler then skips its
+        /// Set just before one size handler changes the other size. The other handler then skips its
         /// own rescaling once and clears the flag, so width and height don't keep rescaling each
         /// other.
         /// </summary>
@@ -169,7 +169,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                     // For example, width 200 to 300 gives fac 1.5, so height 120 becomes 180.
                     var fac = (Convert.ToDouble(e.NewValue)/Convert.ToDouble(e.OldValue));
                     var newHeight = DisplayedHeight*fac;
-                    _converting = true;
+                    _converting = Convert.ToInt32(newHeight) != DisplayedHeight;
                     // Convert.ToInt32 rounds halves to even, so 180.5 becomes 180 and 181.5
                     // becomes 182.
                     DisplayedHeight = Convert.ToInt32(newHeight);
@@ -205,7 +205,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                     }
                     var fac = (Convert.ToDouble(e.NewValue) / Convert.ToDouble(e.OldValue));
                     var newWidth = DisplayedWidth * fac;
-                    _converting = true;
+                    _converting = Convert.ToInt32(newWidth) != DisplayedWidth;
                     DisplayedWidth = Convert.ToInt32(newWidth);
                 }
             }
@@ -441,7 +441,6 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                 // continues.
                 if (result != null && result.Value)
                 {
-                    ImageBytes.Clear();
 
                     var initial = false;
                     if (ImageBytes == null || ImageBytes.Count < 1)
@@ -450,6 +449,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                         
                     }
                     System.Drawing.Image image = new Bitmap(dlg.FileName);
+                    ImageBytes.Clear();
                     var height = image.Height;
                     double originalHeight = height;
                     
