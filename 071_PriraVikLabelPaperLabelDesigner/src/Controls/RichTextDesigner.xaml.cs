@@ -202,7 +202,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
 
         private void _btnSupperScript_Click(object sender, RoutedEventArgs e)
         {
-            _richTextBox.Selection.ApplyPropertyValue(Inline.BaselineAlignmentProperty, BaselineAlignment.Subscript);
+            _richTextBox.Selection.ApplyPropertyValue(Inline.BaselineAlignmentProperty, BaselineAlignment.Superscript);
             _richTextBox.Focus();
         }
 
@@ -270,7 +270,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
 
                 bool foundParent = false;
 
-                foreach (Paragraph item in _richTextBox.Document.Blocks)
+                foreach (Paragraph item in _richTextBox.Document.Blocks.OfType<Paragraph>())
                 {
                     foreach (Inline line in item.Inlines)
                     {
