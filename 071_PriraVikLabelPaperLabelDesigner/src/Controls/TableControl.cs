@@ -35,8 +35,11 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
             RaiseEvent(evnt);
             // Column and additional-style collection changes on the new table trigger a redraw;
             // these handlers are attached here, after the routed event has been raised.
-            newValue.Columns.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(Columns_CollectionChanged);
-            newValue.AdditionalStyles.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(AdditionalStyles_CollectionChanged);
+            if (newValue != null)
+            {
+                newValue.Columns.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(Columns_CollectionChanged);
+                newValue.AdditionalStyles.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(AdditionalStyles_CollectionChanged);
+            }
         }
 
         void AdditionalStyles_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
@@ -119,13 +122,13 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                     ((BaseLabelItem)e.OldValue).PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(TableItem_PropertyChanged);
                 }
 
-                Draw();
-
                 //Listen to changes on new table
                 if (e.NewValue != null)
                 {
                     ((BaseLabelItem)e.NewValue).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(TableItem_PropertyChanged);
                 }
+
+                Draw();
             }
             catch (Exception ex)
             {
