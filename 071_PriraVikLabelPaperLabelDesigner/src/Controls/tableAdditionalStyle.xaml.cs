@@ -22,6 +22,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
         {
             InitializeComponent();
             this.OnStyleItemsChanged += new RoutedPropertyChangedEventHandler<ObservableCollection<AdditionalRowStyle>>(tableAdditionalStyle_OnStyleItemsChanged);
+            SetValue(StyleItemsProperty, new ObservableCollection<AdditionalRowStyle>());
         }
 
         private void tableAdditionalStyle_OnStyleItemsChanged(object sender, RoutedPropertyChangedEventArgs<ObservableCollection<AdditionalRowStyle>> e)
@@ -41,8 +42,8 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
 
         #region Dependency Properties
         /// <summary>
-        /// The default collection comes from the property metadata, so it is one instance shared by
-        /// every tableAdditionalStyle that has not been given its own StyleItems.
+        /// The metadata default is one shared instance, so each tableAdditionalStyle sets its own
+        /// collection in the constructor until it is given other StyleItems.
         /// </summary>
         public static DependencyProperty StyleItemsProperty =
             DependencyProperty.Register("StyleItems", typeof(ObservableCollection<AdditionalRowStyle>), typeof(tableAdditionalStyle),
