@@ -26,6 +26,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
         {
             InitializeComponent();
             this.OnColumnItemsChanged += new RoutedPropertyChangedEventHandler<ObservableCollection<ColumnItem>>(tableItemsControl_OnColumnItemsChanged);
+            this.SetCurrentValue(ColumnItemsProperty, new ObservableCollection<ColumnItem>());
        
             // Starts on the text type so that cmdAdd_Click has a Type to create from the first
             // click.
