@@ -247,12 +247,11 @@ namespace PriraVik.Label.PaperLabelDesigner.Printing
 
                 if (_layout.PageSize.PageOrientation == PageOrientation.Landscape)
                 {
-                    // The swap happens only when page 0 is requested. The swapped size stays in
-                    // _pageSize for later pages, and each further request for page 0 swaps it
-                    // again.
+                    // The landscape size is set again when page 0 is requested. It matches the
+                    // size from the constructor and stays in _pageSize for later pages.
                     if (pageNumber == 0)
                     {
-                        this.PageSize = new Size(_pageSize.Height, _pageSize.Width);
+                        this.PageSize = new Size(_layout.PageSize.Height * _layout.PageSize.DPI, _layout.PageSize.Width * _layout.PageSize.DPI);
                     }
                 }
 
