@@ -90,7 +90,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Printing
 
         /// <summary>
         /// Setting PageNumber to 0 on a new element does not change the value, so this is not
-        /// called. Page 0 then relies on the values the items already hold.
+        /// called. The constructor then applies page 0 to the items itself.
         /// </summary>
         private static void OnPageNumberChangedInvalidated(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -120,6 +120,10 @@ namespace PriraVik.Label.PaperLabelDesigner.Printing
             SetHandlers();
             Layout = layout;
             PageNumber = pageNumber;
+            if (pageNumber == 0)
+            {
+                PageElement_OnPageNumberChanged(this, new RoutedPropertyChangedEventArgs<int>(0, 0));
+            }
         }
 
         /// <summary>
