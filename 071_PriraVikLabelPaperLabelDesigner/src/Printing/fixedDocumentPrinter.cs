@@ -159,7 +159,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Printing
 
             // The name carries only the time of day, so runs at the same time on different days
             // get the same name.
-            string fileName = @"C:\temp_" + DateTime.Now.ToString("HHmmssfffff") + ".xps";
+            string fileName = Path.Combine(Path.GetTempPath(), "temp_" + DateTime.Now.ToString("HHmmssfffff") + ".xps");
 
             XpsDocument xpsd = new XpsDocument(fileName, System.IO.FileAccess.ReadWrite);
             XpsDocumentWriter xw = XpsDocument.CreateXpsDocumentWriter(xpsd);
@@ -169,7 +169,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Printing
             // Seconds and Milliseconds are components, not totals: 65.2 s is logged as 05:200,
             // while Ticks holds the whole span in 100 ns units. The file is overwritten on each
             // run.
-            File.WriteAllText(@"C:\time.txt", "ss:mmm.tttt\n" + t.Seconds.ToString("00") + ":" + t.Milliseconds.ToString("000") + ":" + t.Ticks.ToString());
+            File.WriteAllText(Path.Combine(Path.GetTempPath(), "time.txt"), "ss:mmm.tttt\n" + t.Seconds.ToString("00") + ":" + t.Milliseconds.ToString("000") + ":" + t.Ticks.ToString());
         }
     }
 }
