@@ -96,6 +96,7 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels {
                             db.Buttons.Yes = true;
                             db.Buttons.No = true;
                             DialogBoxStatus result = DialogBoxStatus.Canceled;
+                            var fileToDelete = SelectedFile;
                             // The confirmation dialog is shown from a worker thread. The delete
                             // runs in RunWorkerCompleted, which BackgroundWorker raises on the
                             // starting thread when that thread has a synchronization context.
@@ -108,7 +109,7 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels {
                             };
                             bw.RunWorkerCompleted += (s, args) => {
                                 if(result == DialogBoxStatus.Yes) {
-                                    this.DeleteProfile(SelectedFile);
+                                    this.DeleteProfile(fileToDelete);
                                 }
                             };
                             bw.RunWorkerAsync();
@@ -128,7 +129,7 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels {
             if (File.Exists(profile.FileName)) {
                 try {
                     File.Delete(profile.FileName);
-                    _EventAggregator.GetEvent<DeleteProfileEvent>().Publish(SelectedFile.Name);
+                    _EventAggregator.GetEvent<DeleteProfileEvent>().Publish(profile.Name);
                     // Reloading assigns Files anew, which raises its change notification so the
                     // list drops the deleted profile.
                     this.LoadFiles();
