@@ -988,6 +988,10 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels
             {
                 SettingsCommand.Execute(null);
             }
+            else
+            {
+                this.SetSettings(_settings);
+            }
         }
 
         private void LogInformation(string msg)
@@ -1232,6 +1236,7 @@ public bool RotatePage
 }
         public void LoadModel(string sFile)
         {
+            bool cleared = false;
             try
             {
                 _eventAggregator.GetEvent<ApplicationWaitStarted>().Publish("start");
@@ -1240,6 +1245,7 @@ public bool RotatePage
                 // leaves the current label as it was.
                 m.Load(sFile);
                 this.ClearLabel();
+                cleared = true;
 
                 // Taken only if that printer is installed. Otherwise the default printer chosen by
                 // ClearLabel stays selected.
@@ -1259,7 +1265,16 @@ public bool RotatePage
             }
             catch (Exception e)
             {
-                e.Message.ToString();
+                LogError("Open label failed: " + sFile + " " + e.Message);
+                if (cleared)
+                {
+                    this.ClearLabel();
+                }
+                _eventAggregator.GetEvent<ApplicationWaitCompleted>().Publish("stop");
+                Message msg = new Message();
+                msg.Title = "Error";
+                msg.MessageContents = "Error opening profile. Error: " + e.Message;
+                this._eventAggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
             }
         }
 
