@@ -178,7 +178,7 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels
                     }, param => {
                         // WPF re-evaluates this on CommandManager.RequerySuggested, so the enabled
                         // state follows changes to Item without an explicit refresh.
-                        if (Item.Item is TextItem || Item.Item is CheckItem || Item.Item is Barcode)
+                        if (Item != null && (Item.Item is TextItem || Item.Item is CheckItem || Item.Item is Barcode))
                         {
                             return true;
                         }
