@@ -46,7 +46,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Views
         private void Draw()
         {
             this.Children.Clear();
-            var b = BarcodeItem.GetBarcodeBase();
+            var b = BarcodeItem != null ? BarcodeItem.GetBarcodeBase() : null;
 
             if (b is BarcodeBase)
             {
@@ -109,6 +109,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Views
                     // BitmapImage may read it after EndInit.
                     var mem = new System.IO.MemoryStream();
                     l.GetImage().Save(mem, System.Drawing.Imaging.ImageFormat.Bmp);
+                    mem.Position = 0;
                     result.StreamSource = mem;
                     result.EndInit();
                     return result;
