@@ -63,7 +63,7 @@ namespace PriraVik.Label.PaperLabel
             writer.WriteAttributeString("Height", _Height.ToString());
             writer.WriteAttributeString("BarWidth", _BarWidth.ToString());
             writer.WriteAttributeString("IntgID", _integrationFieldID.ToString());
-            writer.WriteAttributeString("StaticText", _staticText.ToString());
+            writer.WriteAttributeString("StaticText", _staticText ?? string.Empty);
 
             base.WriteXml(writer);
             _font.WriteXml(writer);
@@ -85,6 +85,7 @@ namespace PriraVik.Label.PaperLabel
                 // TryParse writes its out value even when it fails. A missing attribute therefore
                 // replaces the constructor defaults with false, 0 or the zero enum value.
                 Enum.TryParse<BarcodeTypes>(reader["Type"], out _barcodeType);
+                _IntegrationFormattedText = BarcodeTestData.GetTestString(_barcodeType);
                 bool.TryParse(reader["CaptionEnabled"], out _captionText);
                 int.TryParse(reader["Height"], out _Height);
                 int.TryParse(reader["BarWidth"], out _BarWidth);
@@ -113,8 +114,13 @@ namespace PriraVik.Label.PaperLabel
             Barcode ok = new Barcode();
             ok.barcodeType = this.barcodeType;
             ok.barWidth = this.barWidth;
+            ok.captionTextShown = this.captionTextShown;
+            ok.Colors.PropertyChanged -= ok.Colors_PropertyChanged;
             ok.Colors = (Colors)this.Colors.Clone();
+            ok.Colors.PropertyChanged += ok.Colors_PropertyChanged;
+            ok.font.PropertyChanged -= ok.font_PropertyChanged;
             ok.font = (Fontz)this.font.Clone();
+            ok.font.PropertyChanged += ok.font_PropertyChanged;
             ok.height = this.height;
             ok.IntegrationFieldID = this.IntegrationFieldID;
             ok.isColorUsed = this.isColorUsed;
