@@ -69,7 +69,7 @@ namespace PriraVik.Label.PaperLabel
             Borders b = new Borders();
             b.Color = this.Color;
             b.isEnabled = this.isEnabled;
-            b.Thickness = this.Thickness;
+            b.Thickness = new Thicknezz(this.Thickness.Left, this.Thickness.Right, this.Thickness.Bottom, this.Thickness.Top);
             return b;
         }
 
