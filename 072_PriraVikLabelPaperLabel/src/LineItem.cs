@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Xml;
+using System.Globalization;
 
 
 namespace PriraVik.Label.PaperLabel
@@ -23,7 +24,7 @@ namespace PriraVik.Label.PaperLabel
             writer.WriteStartElement(n);
             // Packed as length, thickness and direction in that order, and ReadXml splits them
             // back by position. The defaults give "10,1," followed by the direction name.
-            writer.WriteAttributeString("Size", _length.ToString() + "," + _thickness.ToString() + "," + _direction.ToString());
+            writer.WriteAttributeString("Size", _length.ToString(CultureInfo.InvariantCulture) + "," + _thickness.ToString(CultureInfo.InvariantCulture) + "," + _direction.ToString());
 
             // Dash values are joined with commas and no leading separator. So {4, 2} becomes
             // "4,2", and an empty list writes an empty attribute.
@@ -31,9 +32,9 @@ namespace PriraVik.Label.PaperLabel
             foreach (double i in _DashSpacing)
             {
                 if (dash.Length > 0)
-                    dash = dash + "," + i.ToString();
+                    dash = dash + "," + i.ToString(CultureInfo.InvariantCulture);
                 else
-                    dash = i.ToString();
+                    dash = i.ToString(CultureInfo.InvariantCulture);
             }
 
             writer.WriteAttributeString("Dash", dash);
@@ -56,8 +57,8 @@ namespace PriraVik.Label.PaperLabel
             if (null != size)
             {
                 string[] sp = size.Split(new char[] { ',' });
-                double.TryParse(sp[0], out _length);
-                double.TryParse(sp[1], out _thickness);
+                double.TryParse(sp[0], NumberStyles.Float, CultureInfo.InvariantCulture, out _length);
+                double.TryParse(sp[1], NumberStyles.Float, CultureInfo.InvariantCulture, out _thickness);
                 Enum.TryParse<Direction>(sp[2], out _direction);
             }
 
@@ -71,7 +72,7 @@ namespace PriraVik.Label.PaperLabel
                 foreach (string s in sp2)
                 {
                     double d = 0;
-                    if (double.TryParse(s, out d))
+                    if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                         _DashSpacing.Add(d);
                 }
             }
