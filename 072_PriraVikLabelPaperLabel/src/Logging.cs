@@ -83,7 +83,13 @@ namespace PriraVik.Label.PaperLabel
             {
                 // Fallback write under a different source, with the default entry type and no
                 // category or id.
-                EventLog.WriteEntry("Priravik PickTicket ERROR", "Write Log Error: " + e.Message.ToString());
+                try
+                {
+                    EventLog.WriteEntry("Priravik PickTicket ERROR", "Write Log Error: " + e.Message.ToString());
+                }
+                catch (Exception)
+                {
+                }
             }
         }
     }
