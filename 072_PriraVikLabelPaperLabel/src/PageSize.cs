@@ -72,9 +72,9 @@ namespace PriraVik.Label.PaperLabel
 
         public object Clone()
         {
-            // Width and Height are not copied. They come from the PaperSize setter, which only
+            // Width and Height are copied after PaperSize, since the PaperSize setter only
             // sets them for Letter and Legal.
-            return new PageSize() {  DPI = this.DPI, Margin = (Margin)this.Margin.Clone(), PageOrientation = this.PageOrientation, PaperSize = this.PaperSize };
+            return new PageSize() {  DPI = this.DPI, Margin = (Margin)this.Margin.Clone(), PageOrientation = this.PageOrientation, PaperSize = this.PaperSize, Width = this.Width, Height = this.Height };
         }
 
         #endregion
