@@ -84,6 +84,8 @@ namespace PriraVik.Label.PaperLabel
 
             pl.Name = this.Name;
             pl.PageSize = (PageSize)this.PageSize.Clone();
+            pl.PrinterName = this.PrinterName;
+            pl.RotatePage = this.RotatePage;
 
 
             return pl;
