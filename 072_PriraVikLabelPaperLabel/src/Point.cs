@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Xml;
+using System.Globalization;
 
 namespace PriraVik.Label.PaperLabel
 {
@@ -28,7 +29,7 @@ namespace PriraVik.Label.PaperLabel
             string n = GetType().ToString();
             writer.WriteStartElement(n);
             // X comes first, then Y: X 3 and Y 4 give "3,4".
-            writer.WriteAttributeString("Point", _x.ToString() + "," + _y.ToString());
+            writer.WriteAttributeString("Point", _x.ToString(CultureInfo.InvariantCulture) + "," + _y.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 
@@ -44,8 +45,8 @@ namespace PriraVik.Label.PaperLabel
                 if (pointString != null)
                 {
                     string[] sp = pointString.Split(new char[] { ',' });
-                    double.TryParse(sp[0], out _x);
-                    double.TryParse(sp[1], out _y);
+                    double.TryParse(sp[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _x);
+                    double.TryParse(sp[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _y);
                 }
             }
         }
