@@ -1,6 +1,7 @@
 using System;
 
 using System.ComponentModel;
+using System.Globalization;
 using System.Xml.Serialization;
 using System.Xml;
 
@@ -29,7 +30,7 @@ namespace PriraVik.Label.PaperLabel
             writer.WriteStartElement(n);
             // Top comes first, then Left, the reverse of the property order, and ReadXml splits in
             // the same order. Top 2 and Left 5 give "2,5".
-            writer.WriteAttributeString("Position", (_top.ToString() + "," + _left.ToString()));
+            writer.WriteAttributeString("Position", (_top.ToString(CultureInfo.InvariantCulture) + "," + _left.ToString(CultureInfo.InvariantCulture)));
             writer.WriteEndElement();
 
         }
@@ -46,8 +47,8 @@ namespace PriraVik.Label.PaperLabel
                 if (position != null)
                 {
                     string[] sp = position.Split(new char[] { ',' });
-                    double.TryParse(sp[0], out _top);
-                    double.TryParse(sp[1], out _left);
+                    double.TryParse(sp[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _top);
+                    double.TryParse(sp[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _left);
                 }
             }
         }
