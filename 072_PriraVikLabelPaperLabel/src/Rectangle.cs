@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Xml;
+using System.Globalization;
 
 
 
@@ -24,7 +25,7 @@ namespace PriraVik.Label.PaperLabel
 
             writer.WriteStartElement(n);
             // Width, height and thickness in that order; the defaults give "25,25,1".
-            writer.WriteAttributeString("Size", _width.ToString() + "," + _height.ToString() + "," + _thickness.ToString());
+            writer.WriteAttributeString("Size", _width.ToString(CultureInfo.InvariantCulture) + "," + _height.ToString(CultureInfo.InvariantCulture) + "," + _thickness.ToString(CultureInfo.InvariantCulture));
 
             // Dash values are joined with commas and no leading separator, so an empty list writes
             // an empty attribute.
@@ -32,9 +33,9 @@ namespace PriraVik.Label.PaperLabel
             foreach (double i in _DashSpacing)
             {
                 if (dash.Length > 0)
-                    dash = dash + "," + i.ToString();
+                    dash = dash + "," + i.ToString(CultureInfo.InvariantCulture);
                 else
-                    dash = i.ToString();
+                    dash = i.ToString(CultureInfo.InvariantCulture);
             }
 
             writer.WriteAttributeString("Dash", dash);
@@ -54,8 +55,8 @@ namespace PriraVik.Label.PaperLabel
             if (size != null)
             {
                 string[] sp = size.Split(new char[] { ',' });
-                double.TryParse(sp[0], out _width);
-                double.TryParse(sp[1], out _height);
+                double.TryParse(sp[0], NumberStyles.Float, CultureInfo.InvariantCulture, out _width);
+                double.TryParse(sp[1], NumberStyles.Float, CultureInfo.InvariantCulture, out _height);
                 // Thickness is an int, so it is parsed as Int32 and a fractional value reads as 0.
                 Int32.TryParse(sp[2], out _thickness);
 
@@ -70,7 +71,7 @@ namespace PriraVik.Label.PaperLabel
                 foreach (string s in sp2)
                 {
                     double d = 0;
-                    if (double.TryParse(s, out d))
+                    if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                         _DashSpacing.Add(d);
                 }
             }
