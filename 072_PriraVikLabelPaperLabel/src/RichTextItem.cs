@@ -176,7 +176,10 @@ namespace PriraVik.Label.PaperLabel
                 byte[] fdbytes = Encoding.Unicode.GetBytes(strFlow);
                 xamlStream.Write(fdbytes, 0, fdbytes.Length);
                 xamlStream.Position = 0;
-                fd = XamlReader.Load(xamlStream) as FlowDocument;
+                if (IsSafeFlowDocumentXaml(strFlow))
+                {
+                    fd = XamlReader.Load(xamlStream) as FlowDocument;
+                }
             }
             int height = Convert.ToInt32(this.maxHeight);
             int width = Convert.ToInt32(this.maxWidth);
@@ -206,6 +209,34 @@ namespace PriraVik.Label.PaperLabel
                 imgdata = ms.ToArray();
             }
             return imgdata;
+        }
+
+        private static readonly HashSet<string> SafeXamlElements = new HashSet<string>(new string[] {
+            "FlowDocument", "Section", "Paragraph", "List", "ListItem", "Table", "TableColumn", "TableRowGroup",
+            "TableRow", "TableCell", "BlockUIContainer", "InlineUIContainer", "Run", "Span", "Bold", "Italic",
+            "Underline", "Hyperlink", "LineBreak", "Figure", "Floater", "TextBlock", "SolidColorBrush",
+            "TextDecoration", "TextDecorationCollection" });
+
+        public static bool IsSafeFlowDocumentXaml(string xaml)
+        {
+            const string presentationNs = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
+            const string xamlNs = "http://schemas.microsoft.com/winfx/2006/xaml";
+            using (XmlReader xr = XmlReader.Create(new StringReader(xaml)))
+            {
+                while (xr.Read())
+                {
+                    if (xr.NodeType != XmlNodeType.Element) continue;
+                    if (xr.NamespaceURI != presentationNs || !SafeXamlElements.Contains(xr.LocalName.Split('.')[0])) return false;
+                    while (xr.MoveToNextAttribute())
+                    {
+                        if (xr.NamespaceURI == "http://www.w3.org/2000/xmlns/") continue;
+                        if (xr.NamespaceURI == xamlNs) return false;
+                        if (xr.Value.StartsWith("{") && !xr.Value.StartsWith("{}") && xr.Value != "{x:Null}") return false;
+                    }
+                    xr.MoveToElement();
+                }
+            }
+            return true;
         }
 
         public void WriteXml(XmlWriter writer)
