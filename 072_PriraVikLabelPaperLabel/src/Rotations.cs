@@ -1,6 +1,7 @@
 using System;
 
 using System.ComponentModel;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
@@ -45,7 +46,7 @@ namespace PriraVik.Label.PaperLabel
         {
             string elementName = NameSpaceName.CleanName(this.GetType());
             writer.WriteStartElement(elementName);
-            writer.WriteAttributeString("Rotation", _rotateAngle.ToString() + "," + _centerPoint.X.ToString() + "," + _centerPoint.Y.ToString());
+            writer.WriteAttributeString("Rotation", _rotateAngle.ToString(CultureInfo.InvariantCulture) + "," + _centerPoint.X.ToString(CultureInfo.InvariantCulture) + "," + _centerPoint.Y.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 
@@ -60,9 +61,9 @@ namespace PriraVik.Label.PaperLabel
                     double x;
                     double y = 0;
                     string[] d = s.Split(new char[] { ',' });
-                    double.TryParse(d[0], out _rotateAngle);
-                    double.TryParse(d[1], out x);
-                    double.TryParse(d[2], out y);
+                    double.TryParse(d[0], NumberStyles.Float, CultureInfo.InvariantCulture, out _rotateAngle);
+                    double.TryParse(d[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x);
+                    double.TryParse(d[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
                     _centerPoint.X = x;
                     _centerPoint.Y = y;
                 }
