@@ -104,9 +104,12 @@ namespace PriraVik.Label.PaperLabel
                 _ID = reader["ID"];
                 Enum.TryParse<HorizontalAlignment>(reader["HorAlignment"], out _alignment);
 
-                reader.Read();
-                object item = XMLSerializerReadChildObject.Read(reader);
-                _item = item;
+                if (!reader.IsEmptyElement)
+                {
+                    reader.Read();
+                    object item = XMLSerializerReadChildObject.Read(reader);
+                    _item = item;
+                }
             }
         }
 
