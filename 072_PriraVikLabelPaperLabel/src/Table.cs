@@ -159,7 +159,7 @@ namespace PriraVik.Label.PaperLabel
             itm.ID = this.ID;
             itm.Padding = (Padding)this.Padding.Clone();
             // A template that is not ICloneable is shared between the original and the clone.
-            if (typeof(ICloneable).IsAssignableFrom(this.Template.GetType()))
+            if (this.Template != null && typeof(ICloneable).IsAssignableFrom(this.Template.GetType()))
             {
                 itm.Template = ((ICloneable)this.Template).Clone();
             }
@@ -886,6 +886,10 @@ namespace PriraVik.Label.PaperLabel
                                 ars.ReadXml(reader);
                                 _AdditionalStyles.Add(ars);
                             }
+                            else
+                            {
+                                reader.Read();
+                            }
                         }
 
                     }
@@ -1007,6 +1011,8 @@ namespace PriraVik.Label.PaperLabel
             tbl.isRotationUsed = this.isRotationUsed;
             tbl.MaxHeaderHeight = this.MaxHeaderHeight;
             tbl.MaxItemsPerPage = this.MaxItemsPerPage;
+            tbl.RowPadding = this.RowPadding;
+            tbl.DuplicateOnAllPages = this.DuplicateOnAllPages;
             tbl.Position = (Position)this.Position.Clone();
             tbl.Rotation = (Rotations)this.Rotation.Clone();
             tbl.UniqueId = this.UniqueId;
