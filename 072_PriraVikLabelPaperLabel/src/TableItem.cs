@@ -178,7 +178,7 @@ namespace PriraVik.Label.PaperLabel
                 ColorOverrideEnabled = this.ColorOverrideEnabled,
                 CellBackground = (Colour)this.CellBackground.Clone(),
                 FontOverrideEnabled = this.FontOverrideEnabled,
-                Font = this.Font,
+                Font = (Fontz)this.Font.Clone(),
                 BlankCellEnabled = this.BlankCellEnabled
             };
             return temp;
