@@ -69,16 +69,16 @@ namespace PriraVik.Label.PaperLabel
             {
                 // Read Base label properties from the Xml file.
                 int id = -1;
-                int mx = 50000;
-                int my = 50000;
+                double mx = 50000;
+                double my = 50000;
                 int? width = null;
                 TextWrapping wrap = TextWrapping.NoWrapping;
                 System.Windows.TextAlignment a = System.Windows.TextAlignment.Left;
                 int.TryParse(reader["IntgID"], out id);
                 this.staticTextStart = reader["StaticStartText"];
                 this.staticTextEnd = reader["StaticEndText"];
-                int.TryParse(reader["MaxWidth"], out mx);
-                int.TryParse(reader["MaxHeight"], out my);
+                double.TryParse(reader["MaxWidth"], out mx);
+                double.TryParse(reader["MaxHeight"], out my);
                 Enum.TryParse<TextWrapping>(reader["TextWrapping"], out wrap);
                 bool.TryParse(reader["IsPageNumber"], out this._pageNumberPlaceHolder);
                 try
@@ -120,7 +120,7 @@ namespace PriraVik.Label.PaperLabel
         /// </summary>
         public Object Clone()
         {
-            return new TextItem()
+            TextItem clone = new TextItem()
             {
                 Border = (Borders)this.Border.Clone(),
                 Colors = (Colors)this.Colors.Clone(),
@@ -146,6 +146,9 @@ namespace PriraVik.Label.PaperLabel
                 isOpacityUsed = this.isOpacityUsed,
 
             };
+            clone.Colors.PropertyChanged += new PropertyChangedEventHandler(clone.Colors_PropertyChanged);
+            clone.font.PropertyChanged += new PropertyChangedEventHandler(clone.font_PropertyChanged);
+            return clone;
         }
         #endregion
 
