@@ -77,8 +77,8 @@ namespace RepositoryDownloader.Models
          {
             try
             {
-               if (File.Exists(file.FileName))
-                  File.Delete(file.FileName);
+               if (File.Exists(file.DownloadPath))
+                  File.Delete(file.DownloadPath);
             }
             catch (Exception)
             {
