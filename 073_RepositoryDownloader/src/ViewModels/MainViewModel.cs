@@ -125,7 +125,7 @@ namespace RepositoryDownloader.ViewModels
                 {
                     _CopyErrorCommand = new RelayCommand(param =>
                     {
-                        Clipboard.SetText(DownloadErrors);
+                        if (!string.IsNullOrEmpty(DownloadErrors)) Clipboard.SetText(DownloadErrors);
                     },
                     param => true);
                 }
