@@ -445,7 +445,8 @@ namespace RepositoryDownloader.ViewModels
 
         /// <summary>
         /// Shows a status dialog the user cannot cancel and fetches the catalog on a worker thread.
-        /// On completion it closes the dialog, fills DownloadItems and starts the file downloads.
+        /// On completion it closes the dialog, fills DownloadItems and starts the file downloads, or
+        /// shows the error when the catalog step threw.
         /// </summary>
         private void DownloadUpdateList()
         {
@@ -485,6 +486,17 @@ namespace RepositoryDownloader.ViewModels
                 // closed in either case.
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
 
+                if (args.Error != null)
+                {
+                    Message errmsg = new Message()
+                    {
+                        Title = "Download Error",
+                        MessageContents = "Error downloading update catalog: " + args.Error.Message
+                    };
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(errmsg);
+                    return;
+                }
+
                 OnPropertyChanged("TotalToDownload");
                 OnPropertyChanged("TotalDownloaded");
                 // The existing collection is reused so bindings keep the same instance. Clearing
@@ -501,9 +513,9 @@ namespace RepositoryDownloader.ViewModels
         }
 
         /// <summary>
-        /// Does nothing if no catalog step has run. This completion handler only reports
-        /// cancellation. Success and error messages come from DownloadItemsCompleted through
-        /// DownloadComplete.
+        /// Does nothing if no catalog step has run. This completion handler reports cancellation
+        /// and an exception thrown by the download step. Success and per-file error messages come
+        /// from DownloadItemsCompleted through DownloadComplete.
         /// </summary>
         private void StartDownload()
         {
@@ -529,6 +541,16 @@ namespace RepositoryDownloader.ViewModels
                     {
                         Title = "Canceled",
                         MessageContents = "The update process has been canceled.  No updates will be installed at this time."
+                    };
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
+                    Cancel = false;
+                }
+                else if (args.Error != null)
+                {
+                    Message msg = new Message()
+                    {
+                        Title = "Download Error",
+                        MessageContents = "Error downloading updates: " + args.Error.Message
                     };
                     _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
                 }
