@@ -293,6 +293,16 @@ namespace PriraVik.Desktop.Import.MySQL.Models
             MySQLBuilder.UseCompression = UseCompression;
             MySQLBuilder.UseUsageAdvisor = UseUsageAdvisor;
             MySQLBuilder.UsePerformanceMonitor = UsePerformanceMonitor;
+            // None is the stored default and leaves the builder's own default (Preferred) in place.
+            if (MySqlSslMode != MySqlSslMode.None) { MySQLBuilder.SslMode = MySqlSslMode; }
+            MySQLBuilder.ConnectionProtocol = MySqlConnectionProtocol;
+            uint uValue;
+            int iValue;
+            if (ConnectionTimeout != null && uint.TryParse(ConnectionTimeout.Trim(), out uValue)) { MySQLBuilder.ConnectionTimeout = uValue; }
+            if (DefaultCommandTimeout != null && uint.TryParse(DefaultCommandTimeout.Trim(), out uValue)) { MySQLBuilder.DefaultCommandTimeout = uValue; }
+            if (DefaultTableCacheAge != null && int.TryParse(DefaultTableCacheAge.Trim(), out iValue)) { MySQLBuilder.DefaultTableCacheAge = iValue; }
+            if (KeepAlive != null && uint.TryParse(KeepAlive.Trim(), out uValue)) { MySQLBuilder.Keepalive = uValue; }
+            if (ProcedureCacheSize != null && uint.TryParse(ProcedureCacheSize.Trim(), out uValue)) { MySQLBuilder.ProcedureCacheSize = uValue; }
             if (BlobAsUTFExcludePattern != null)
             {
                 if (BlobAsUTFExcludePattern.Trim() != "") { MySQLBuilder.BlobAsUTF8ExcludePattern = BlobAsUTFExcludePattern; }
