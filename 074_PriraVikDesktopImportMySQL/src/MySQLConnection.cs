@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Globalization;
 using System.Xml.Serialization;
 using PriraVik.Client.Infrastructure.DataSource;
 using PriraVik.Desktop.Import.MySQL.Models;
@@ -181,16 +182,21 @@ namespace PriraVik.Desktop.Import.MySQL
 
             // Make sure required parameters were set
             if (search == null) throw new Exception("Database search criteria can not be empty or null");
+            string primaryTable = search.PrimaryTable;
             if ((search.PrimaryTable == null) || (search.PrimaryTable.Trim() == ""))
             {
                 if (search.RequestedTables.Count > 1)
                 {
                     throw new Exception("Primary table can not be null or empty when more than one table is selected.");
                 }
+                foreach (Table t in search.RequestedTables)
+                {
+                    primaryTable = t.Name;
+                }
             }
 
             // Build Select Query
-            string sql = "SELECT * FROM " + FormatTableName(search.PrimaryTable, true);
+            string sql = "SELECT * FROM " + FormatTableName(primaryTable, true);
 
             // fieldlist is not used yet, but will be for large tables
             string fieldlist = "";
@@ -262,11 +268,11 @@ namespace PriraVik.Desktop.Import.MySQL
                             DateTime minDate = convertedDate.AddDays(-1);
                             // A value on day D matches the whole calendar day: greater than D-1
                             // 23:59:59 and up to D 23:59:59. The time part of the input is
-                            // ignored. Both bounds use DateTime.ToString(), so their text follows
-                            // the current culture.
+                            // ignored. Both bounds are written as yyyy-MM-dd HH:mm:ss, whatever
+                            // the culture.
                             DateTime dateMax = new DateTime(minDate.Year, minDate.Month, minDate.Day, 23, 59, 59);
                             DateTime datenow = new DateTime(convertedDate.Year, convertedDate.Month, convertedDate.Day, 23, 59, 59);
-                            subFilter = "(" + cname + ">" + de + dateMax.ToString() + de + " AND " + cname + @" <= " + de + datenow.ToString() + de + ")";
+                            subFilter = "(" + cname + ">" + de + dateMax.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + de + " AND " + cname + @" <= " + de + datenow.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + de + ")";
 
                             if (subFilters.Length > 0) { subFilters = subFilters.Trim() + @" OR "; }
                             subFilters += subFilter;
@@ -280,9 +286,9 @@ namespace PriraVik.Desktop.Import.MySQL
                         string subFilter = "";
                         string fValue = "";
 
-                        // Only TRUE or YES (any case) search for 1. Every other value, including
-                        // "1", searches for 0.
-                        if ((s.ToUpper() == "TRUE") || (s.ToUpper() == "YES"))
+                        // Only TRUE or YES (any case) or "1" search for 1. Every other value
+                        // searches for 0.
+                        if ((s.ToUpper() == "TRUE") || (s.ToUpper() == "YES") || (s.Trim() == "1"))
                         {
                             fValue = "1";
                         }
@@ -302,19 +308,23 @@ namespace PriraVik.Desktop.Import.MySQL
                     {
                         string subFilter = "";
                         string qtChar = this.NumericEncloser.Trim();
+                        string fValue = s;
                         decimal numericValue;
-                        // A numeric-typed column searched with non-numeric text is compared as a
-                        // quoted, escaped string.
-                        if (!decimal.TryParse(s, out numericValue)) { qtChar = StringEncloser; }
+                        // Text that parses as a decimal under the current culture is written in
+                        // invariant form (no group separators, a dot for decimals). A numeric-typed
+                        // column searched with non-numeric text is compared as a quoted, escaped
+                        // string.
+                        if (decimal.TryParse(s, out numericValue)) { fValue = numericValue.ToString(CultureInfo.InvariantCulture); }
+                        else { qtChar = StringEncloser; }
 
-                        subFilter = "(" + cname + "=" + qtChar + EscapeValue(s) + qtChar + ")";
+                        subFilter = "(" + cname + "=" + qtChar + EscapeValue(fValue) + qtChar + ")";
                         if (subFilters.Length > 0) { subFilters = subFilters.Trim() + @" OR "; }
                         subFilters += subFilter;
                     }
                 }
 
                 if (filters.Length > 0) { filters = filters.Trim() + @" AND "; }
-                filters += subFilters;
+                filters += (subFilters.Length > 0) ? "(" + subFilters + ")" : subFilters;
             }
 
             if (filters.Length > 0) { sql = sql.Trim() + @" WHERE (" + filters + ")"; }
@@ -570,9 +580,8 @@ namespace PriraVik.Desktop.Import.MySQL
         }
 
         /// <summary>
-        /// The value is cut to the column Size first, and then every single quote is removed (not
-        /// escaped). So "O'Neil" is written as 'ONeil', and the result can end up shorter than
-        /// Size. null gives ''.
+        /// The value is cut to the column Size first, and then escaped. So "O'Neil" is stored as
+        /// O'Neil. null gives ''.
         /// </summary>
         private string formatString(object d, int? length = null)
         {
@@ -585,12 +594,13 @@ namespace PriraVik.Desktop.Import.MySQL
                 fString = fString.Substring(0, length.Value);
             }
 
-            return (StringEncloser + EscapeValue(fString.Replace(StringEncloser, "")) + StringEncloser);
+            return (StringEncloser + EscapeValue(fString) + StringEncloser);
         }
 
         /// <summary>
-        /// Text that parses as a decimal under the current culture is written exactly as given,
-        /// without quotes. Anything else is quoted and escaped as a string.
+        /// Text that parses as a decimal under the current culture is written without quotes in
+        /// invariant form (no group separators, a dot for decimals). Anything else is quoted and
+        /// escaped as a string.
         /// </summary>
         private string formatNumber(object d)
         {
@@ -603,7 +613,7 @@ namespace PriraVik.Desktop.Import.MySQL
                 return StringEncloser + EscapeValue(value) + StringEncloser;
             }
 
-            return value;
+            return numericValue.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
