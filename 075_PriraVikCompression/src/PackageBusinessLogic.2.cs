@@ -170,7 +170,7 @@ namespace PriraVik.Compression
             bool success = false;
             int attempts = 0;
             // Retries while the file is locked: up to 1500 tries with a 2 ms wait, about 3 s or
-            // more. After that the loop gives up silently and the part stays empty.
+            // more. After that the last IOException is rethrown.
             while (!success)
             {
                 try
@@ -195,7 +195,7 @@ namespace PriraVik.Compression
                     }
                     else
                     {
-                        success = true;
+                        throw;
                     }
                 }
             }
@@ -301,13 +301,12 @@ namespace PriraVik.Compression
             {
                 if (File.Exists(host.SourceDirectory + host.CompressedFileName))
                 {
-                    // Runs before the package is opened, so an overwrite deletes the destination
-                    // even if the archive turns out to be unreadable.
-                    this.HandleDestinationDirectory(host);
-
                     // Unzip the file
                     using (Package pkg = Package.Open(host.SourceDirectory + host.CompressedFileName, FileMode.Open, FileAccess.Read))
                     {
+                        // Runs after the package is opened, so an unreadable archive leaves the
+                        // destination untouched.
+                        this.HandleDestinationDirectory(host);
                         foreach (PackagePart part in pkg.GetParts())
                         {
                             // Part URIs are escaped and use "/", so they are unescaped and turned
@@ -341,10 +340,11 @@ namespace PriraVik.Compression
                             // Write out to disk the decompressed file
                             using (Stream outputStream = part.GetStream(FileMode.Open, FileAccess.Read))
                             {
-                                // OpenWrite does not truncate, so a longer existing file keeps its
-                                // trailing bytes.
+                                // OpenWrite does not truncate, so the length is set to 0 first and
+                                // a longer existing file keeps no trailing bytes.
                                 using (Stream stream = File.OpenWrite(fileRelativePath))
                                 {
+                                    stream.SetLength(0);
                                     this.CopyStream(outputStream, stream);
                                 }
                             }
