@@ -190,8 +190,8 @@ namespace PriraVik.Compression
             }
 
             // Retries on IOException, such as a file held by another process, with up to 1,500
-            // waits of 2 ms (about 3 s). After that the loop ends without throwing and the part
-            // keeps whatever was copied. Other exceptions propagate.
+            // waits of 2 ms (about 3 s). After that the last IOException is rethrown. Other
+            // exceptions propagate.
             bool completed = false;
             int x = 0;
             while (!completed)
@@ -219,7 +219,7 @@ namespace PriraVik.Compression
                     }
                     else
                     {
-                        completed = true;
+                        throw;
                     }
                 }
             }
@@ -360,8 +360,11 @@ namespace PriraVik.Compression
 
                             using (Stream source = part.GetStream(FileMode.Open, FileAccess.Read))
                             {
+                                // OpenWrite does not truncate, so the length is set to 0 first and
+                                // a longer existing file keeps no trailing bytes.
                                 using (Stream destination = File.OpenWrite(combinedFileName))
                                 {
+                                    destination.SetLength(0);
                                     CopyStream(source, destination);
                                 }
                             }
