@@ -122,7 +122,7 @@ namespace PELVAVIO.Location.DataProvider
                 // Literal characters in the mask that the code lacks are inserted. For example
                 // mask "AB-NNNN" with code "1234" is first cleaned to "AB1234". Because inserting
                 // lengthens the code, later positions keep lining up with the mask.
-                for (int i = 0; i < cleanCountryMask.Length; i++)
+                for (int i = 0; i < cleanCountryMask.Length && i < cleanPostalCode.Length; i++)
                 {
                     char c = cleanPostalCode[i];
                     char m = cleanCountryMask[i];
