@@ -543,6 +543,8 @@ WHERE(Cities.CountryCode = @CountryCode) AND (Cities.CountryMask in ({masksStrin
             if (row.PostalCodeStart == row.PostalCodeEnd) {// That means that this is a city result
               postalCode = row.PostalCodeStart;
               postalMasks[0] = new Tuple<string, string>(postalCode, GetMaskFromPostalCode(postalCode));
+            } else {
+              postalMasks[0] = new Tuple<string, string>("", "");
             }
           }
           foreach (var postalMask in postalMasks) {
