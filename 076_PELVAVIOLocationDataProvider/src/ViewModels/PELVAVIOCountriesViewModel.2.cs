@@ -1159,6 +1159,7 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
                 // States on the state tab are ordered by Name; the city tab orders them by
                 // DisplayName.
+                States.Clear();
                 foreach (var c in states.OrderBy(k => k.Name))
                 {
                     States.Add(c);
@@ -1357,6 +1358,8 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
         {
             // Focus is toggled false then true so the view moves focus back to the city name.
             this.FocusCityName = false;
+            this._CityID = null;
+            this.AddCityCommandButtonName = "Add";
             this.CityName = "";
             this.CityPostalCode = "";
             this.FocusCityName = true;
