@@ -1117,7 +1117,7 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
                     _CancelStateImportCommand = new RelayCommand((param) =>
                     {
 
-                        _EventAggregator.GetEvent<ImportCanceledEvent>().Publish(_ImportCountryGUID);
+                        _EventAggregator.GetEvent<ImportCanceledEvent>().Publish(_StateImportGUID);
                         _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = _StateImportGUID });
                     }
 , (param) =>
@@ -1396,6 +1396,7 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
             {
                 
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                States.Clear();
                 foreach (State c in states.OrderBy(k => k.Name))
                 {
                     States.Add(c);
@@ -1646,6 +1647,8 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
         {
             // Same false-then-true focus toggle as in ClearCountry.
             FocusCityName = false;
+            _CityID = null;
+            AddCityCommandButtonName = "Add";
             CityName = "";
             CityPostalCode = "";
             FocusCityName = true;
