@@ -269,6 +269,10 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
                             // Runs whether the work finished, returned early or threw, so the
                             // status dialog is always closed.
                             _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                            if (args.Error != null)
+                            {
+                                Commands.DisplayMessage(PELVAVIO.Location.DataProvider.Resources.Resources.Error, args.Error.Message);
+                            }
                         });
 
                         workerLoadData.RunWorkerAsync();
