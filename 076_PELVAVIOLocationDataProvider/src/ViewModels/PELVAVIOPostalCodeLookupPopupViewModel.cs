@@ -367,6 +367,11 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
                             // Runs whether DoWork returned early, finished or threw, so the status
                             // dialog always closes.
                             _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.StatusDialogCanceled>().Publish(new PriraVik.Client.Infrastructure.Events.StatusCancel() { JobGUID = processID });
+                            if (args.Error != null)
+                            {
+                                TestCities = new List<BusinessObjects.City>();
+                                Commands.DisplayMessage(Resources.Resources.Error, args.Error.Message);
+                            }
 
 
                         };
