@@ -368,8 +368,8 @@ namespace PELVAVIO.Location.DataProvider
 
         /// <summary>
         /// Formats the code, then returns the first candidate that finds a city. postalMask holds
-        /// the mask of the input as typed, and it is only replaced by a city's mask when it equals
-        /// the candidate mask.
+        /// the mask of the input as typed, and it is only replaced by a city's mask when that mask
+        /// equals the candidate mask.
         /// </summary>
         [Obsolete("Please use  'Tuple<string, string>[] EnsurePostalCodeinCorrectFormat(string countryCode, string postalCode, out Exception exception)'")]
         public string EnsurePostalCodeinCorrectFormat(string countryCode, string postalCode, out string postalMask, out Exception exception)
@@ -396,7 +396,7 @@ namespace PELVAVIO.Location.DataProvider
                 if (cities.Count > 0)
                 {
                     var postalCodeMask = GetMaskFromPostalCode(cities[0].PostalCode);
-                    if (postalMask != result.Item2)
+                    if (postalCodeMask != result.Item2)
                         continue;
                     postalMask = postalCodeMask;
                     return result.Item1;
@@ -1046,6 +1046,10 @@ namespace PELVAVIO.Location.DataProvider
                         {
                             postalCode = row.PostalCodeStart;
                             results[0] = new Tuple<string, string>(postalCode, GetMaskFromPostalCode(postalCode));
+                        }
+                        else
+                        {
+                            results[0] = new Tuple<string, string>("", "");
                         }
                     }
 
