@@ -1037,6 +1037,10 @@ namespace PELVAVIO.Location.DataProvider
 						pc = row.PostalCodeStart;
 						postalCodes[0] = new Tuple<string, string>(pc, GetMaskFromPostalCode(pc));
 					}
+					else if (string.IsNullOrEmpty(pc))
+					{
+						postalCodes[0] = new Tuple<string, string>("", "");
+					}
 
 					foreach (var postalPair in postalCodes)
 					{
