@@ -116,8 +116,8 @@ namespace PriraVik.Desktop.File.Translator.Link.TranslateFile
                 try
                 {
                     // The try covers only resolving services and starting the worker. Exceptions
-                    // thrown inside DoWork end up in args.Error, which the completed handler does
-                    // not read.
+                    // thrown inside DoWork end up in args.Error, which the completed handler
+                    // raises as the failure event.
                     IDataSourceTranslationProvider provider = _Container.Resolve<IDataSourceTranslationProvider>();
                     ITranslatFile run = _Container.Resolve<ITranslatFile>();
 
@@ -140,6 +140,13 @@ namespace PriraVik.Desktop.File.Translator.Link.TranslateFile
                     };
                     _bw.RunWorkerCompleted += (s, args) =>
                     {
+                        if (args.Error != null && Resolve())
+                        {
+                            var errVals = new Dictionary<string, object>();
+                            errVals.Add("LinkIOErrorMessage", args.Error.Message);
+                            errVals.Add("EventID", "LinkFileHasFailedTranslated_20160504");
+                            _Wizard.ProcessEvent("LinkFileHasFailedTranslated_20160504", errVals);
+                        }
                     };
                     _bw.RunWorkerAsync();
 
