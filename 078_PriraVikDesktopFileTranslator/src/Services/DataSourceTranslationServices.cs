@@ -168,7 +168,7 @@ namespace PriraVik.Desktop.File.Translator.Services
             }
         }
         /// <summary>
-        /// Both InputFile and OutputFile take info.OutputFile.
+        /// InputFile takes info.InputFile and OutputFile takes info.OutputFile.
         /// </summary>
         public void Run(TranslationRunInformation info)
         {
@@ -178,7 +178,7 @@ namespace PriraVik.Desktop.File.Translator.Services
                 DatabaseID = info.DatabaseID,
                 Notify = info.NotifyComplete,
                 OutputFile = info.OutputFile,
-                InputFile = info.OutputFile,
+                InputFile = info.InputFile,
                 AppendDate = info.AppendDate,
                 AdditionalKeys = info.AdditionalKeys
             });
