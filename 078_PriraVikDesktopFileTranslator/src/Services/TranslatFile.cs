@@ -126,10 +126,10 @@ namespace PriraVik.Desktop.File.Translator.Services
                 }
                 catch (Exception e)
                 {
-                    // If the success path already added "EventID" before throwing, this Add throws
-                    // a duplicate-key exception out of the catch block.
+                    // If the success path already added "EventID" before throwing, its value is
+                    // overwritten here rather than added again.
                     integrationDataList.Add("LinkIOErrorMessage", e.Message);
-                    integrationDataList.Add("EventID", "LinkFileHasFailedTranslated_20160504");
+                    integrationDataList["EventID"] = "LinkFileHasFailedTranslated_20160504";
                     _Wizard.ProcessEvent("LinkFileHasFailedTranslated_20160504", integrationDataList);
                 }
             }
