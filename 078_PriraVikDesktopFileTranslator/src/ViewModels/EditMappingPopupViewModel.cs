@@ -230,7 +230,10 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
                 _ExportBasicMapping = p.BasicMapping;
                 LoadExport();
 
-                SaveOnBackgroundThread();
+                if (_Export != null)
+                {
+                    SaveOnBackgroundThread();
+                }
             }
         }
 
@@ -248,7 +251,10 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
                 _ImportBasicMapping = p.BasicMapping;
                 LoadImport();
 
-                SaveOnBackgroundThread();
+                if (_Import != null)
+                {
+                    SaveOnBackgroundThread();
+                }
             }
         }
 
