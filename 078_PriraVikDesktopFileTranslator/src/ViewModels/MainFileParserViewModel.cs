@@ -2,6 +2,7 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
 {
     using PriraVik.Client.Infrastructure;
     using PriraVik.Client.Infrastructure.Adapters.Logging;
+    using PriraVik.Client.Infrastructure.Events;
     using PriraVik.Client.Infrastructure.Services;
     using PriraVik.DataSourceTranslation.BusinessObjects;
     using PriraVik.DataSourceTranslation.BusinessObjects.DataProviders;
@@ -135,8 +136,8 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
                 worker.WorkerSupportsCancellation = false;
 
                 // The provider query runs off the UI thread; the result replaces the empty list
-                // captured above, so if Get throws, the completed handler still runs and adds
-                // nothing.
+                // captured above, so if Get throws, the completed handler reports the error and
+                // adds nothing.
                 worker.DoWork += (s, args) =>
                 {
                     items = database.Get(this.Owner);
@@ -146,6 +147,14 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
                 // "Beta", "alpha" order follows the default string comparer.
                 worker.RunWorkerCompleted += (s, args) =>
                 {
+                    if (args.Error != null)
+                    {
+                        Message m = new Message();
+                        m.Title = "Error";
+                        m.MessageContents = args.Error.Message;
+                        this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+                        return;
+                    }
                     foreach (TranslationItem I in items.OrderBy(k => k.Name))
                     {
                         this.Items.Add(I);
@@ -217,10 +226,17 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
                                     run.TranslateFile(new TranslateFileData() { DatabaseID = item.DatabaseID.Value, Notify = notify, OutputFile = output });
                                 };
 
-                                // Nothing is done on completion, so an exception from
-                                // TranslateFile is captured by the worker and not reported here.
+                                // An exception from TranslateFile is captured by the worker and
+                                // shown to the user on completion.
                                 worker.RunWorkerCompleted += (s, args) =>
                                 {
+                                    if (args.Error != null)
+                                    {
+                                        Message m = new Message();
+                                        m.Title = "Error";
+                                        m.MessageContents = args.Error.Message;
+                                        this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+                                    }
                                 };
                                 worker.RunWorkerAsync();
                             }
