@@ -303,6 +303,7 @@ namespace PriraVik.Desktop.File.Translator.ViewModels {
             get {
                 if (_ClearCommand == null) {
                     _ClearCommand = new RelayCommand(param => {
+                        Clear();
                         base.FocusStart = false;
                         base.FocusStart = true;
                     }, param => true);
@@ -390,9 +391,9 @@ namespace PriraVik.Desktop.File.Translator.ViewModels {
                     }
 
                     this.AppendDate = options.AppendDate;
-                    // This writes the backing field directly, so no AppendTextType change
-                    // notification is raised here, unlike the other fields.
-                    this._AppendTextType = options.AppendTextTo;
+                    // This goes through the property, so an AppendTextType change notification
+                    // is raised here, like the other fields.
+                    this.AppendTextType = options.AppendTextTo;
                     this.NewName = options.FileName;
                     this.FolderName = options.FolderPath;
                     this.DeleteIfExists = options.Overwrite;
