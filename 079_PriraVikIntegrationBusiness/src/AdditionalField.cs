@@ -213,6 +213,7 @@ namespace PriraVik.Integration.Business
                 Translations = Translations.Clone(),
                 DataColumnMapping = this.DataColumnMapping,
                 ParentSourceFieldPath = ParentSourceFieldPath,
+                CustomCommand = _CustomCommand,
             };
         }
 
