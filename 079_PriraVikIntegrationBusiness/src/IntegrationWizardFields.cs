@@ -39,8 +39,8 @@ namespace PriraVik.Integration.Business
                             var typeName = data[2].Trim();
                             if (data.Length > 3)
                             {
-                                // Lowercased but not trimmed, so " TextBox" becomes " textbox".
-                                field.FieldType = data[3].ToLower();
+                                // Trimmed and lowercased, so " TextBox" becomes "textbox".
+                                field.FieldType = data[3].Trim().ToLower();
                             }
                             try
                             {
