@@ -21,10 +21,10 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
         public stackedPanelControl()
         {
             InitializeComponent();
-            // The grid is bound only in response to StackedItems being replaced. Until a
-            // collection is assigned, the grid shows nothing, even though the property has a
-            // default.
+            // The grid is bound only in response to StackedItems being replaced. Each control
+            // gets its own collection here, so the shared metadata default is never edited.
             OnStackedItemsChanged += new RoutedPropertyChangedEventHandler<ObservableCollection<StackedItem>>(stackedPanelControl_OnStackedItemsChanged);
+            SetCurrentValue(StackedItemsProperty, new ObservableCollection<StackedItem>());
             // Preselects text items so Add works before the user picks a type.
             cboAdd.SelectedValue = typeof(PriraVik.Label.PaperLabel.TextItem);
         }
@@ -144,8 +144,8 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
         }
 
         /// <summary>
-        /// This default collection instance is shared by every control that never sets
-        /// StackedItems.
+        /// The metadata default is one shared instance, so each control sets its own collection
+        /// in the constructor until it is given other StackedItems.
         /// </summary>
         public static DependencyProperty StackedItemsProperty = DependencyProperty.Register("StackedItems", typeof(ObservableCollection<StackedItem>), typeof(stackedPanelControl), new PropertyMetadata(new ObservableCollection<StackedItem>(), new PropertyChangedCallback(OnStackedItemsChangedInvalidated)));
         public ObservableCollection<StackedItem> StackedItems
