@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 using System.Xml;
 using System.Xml.Schema;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace PriraVik.Label.PaperLabel
 {
@@ -37,7 +38,7 @@ namespace PriraVik.Label.PaperLabel
             writer.WriteStartElement(localName);
             //custom writing starts!
             //write the width height thickness in
-            writer.WriteAttributeString("Size", _Width.ToString() + "," + _Height.ToString() + "," + _Thickness.ToString());
+            writer.WriteAttributeString("Size", _Width.ToString(CultureInfo.InvariantCulture) + "," + _Height.ToString(CultureInfo.InvariantCulture) + "," + _Thickness.ToString(CultureInfo.InvariantCulture));
 
             //write out dash spacing
             string dash = "";
@@ -46,11 +47,11 @@ namespace PriraVik.Label.PaperLabel
             {
                 if (dash.Length > 0)
                 {
-                    dash = dash + "," + d.ToString();
+                    dash = dash + "," + d.ToString(CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    dash = d.ToString();
+                    dash = d.ToString(CultureInfo.InvariantCulture);
                 }
             }
             writer.WriteAttributeString("Dash", dash);
@@ -69,8 +70,8 @@ namespace PriraVik.Label.PaperLabel
             if (baitAndSwitch != null)
             {
                 string[] array = baitAndSwitch.Split(',');
-                double.TryParse(array[0], out _Width);
-                double.TryParse(array[1], out _Height);
+                double.TryParse(array[0], NumberStyles.Float, CultureInfo.InvariantCulture, out _Width);
+                double.TryParse(array[1], NumberStyles.Float, CultureInfo.InvariantCulture, out _Height);
                 int.TryParse(array[2], out _Thickness); 
                 
            }
@@ -84,7 +85,7 @@ namespace PriraVik.Label.PaperLabel
                 foreach (string od in list)
                 {
                     double f = 0;
-                    if (double.TryParse(od, out f))
+                    if (double.TryParse(od, NumberStyles.Float, CultureInfo.InvariantCulture, out f))
                     {
                         _DashSpacing.Add(f);
                     }
