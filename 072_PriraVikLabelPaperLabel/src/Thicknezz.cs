@@ -2,6 +2,7 @@
 // with FormatString and read back with ParseString, in the manner of Padding.
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace PriraVik.Label.PaperLabel
 {
@@ -34,7 +35,7 @@ namespace PriraVik.Label.PaperLabel
         /// <summary>Order is left, right, top, bottom, as ParseString reads it.</summary>
         public string FormatString()
         {
-            return _left.ToString() + "," + _right.ToString() + "," + _top.ToString() + "," + _bottom.ToString();
+            return _left.ToString(CultureInfo.InvariantCulture) + "," + _right.ToString(CultureInfo.InvariantCulture) + "," + _top.ToString(CultureInfo.InvariantCulture) + "," + _bottom.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -48,10 +49,10 @@ namespace PriraVik.Label.PaperLabel
             string[] arr = s.Split(',');
             if (arr.Length > 3)
             {
-                double.TryParse(arr[0], out _left);
-                double.TryParse(arr[1], out _right);
-                double.TryParse(arr[2], out _top);
-                double.TryParse(arr[3], out _bottom);
+                double.TryParse(arr[0], NumberStyles.Float, CultureInfo.InvariantCulture, out _left);
+                double.TryParse(arr[1], NumberStyles.Float, CultureInfo.InvariantCulture, out _right);
+                double.TryParse(arr[2], NumberStyles.Float, CultureInfo.InvariantCulture, out _top);
+                double.TryParse(arr[3], NumberStyles.Float, CultureInfo.InvariantCulture, out _bottom);
             }
         }
 
