@@ -6,6 +6,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows;
 using System.ComponentModel;
+using System.Globalization;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Design.Serialization;
 using System.Xml.Schema;
@@ -427,7 +428,7 @@ namespace PriraVik.Label.PaperLabel
         /// </summary>
         public string FormatString()
         {
-            return _left.ToString() + "," + _right.ToString() + "," + _top.ToString() + "," + _bottom.ToString();
+            return _left.ToString(CultureInfo.InvariantCulture) + "," + _right.ToString(CultureInfo.InvariantCulture) + "," + _top.ToString(CultureInfo.InvariantCulture) + "," + _bottom.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -440,10 +441,10 @@ namespace PriraVik.Label.PaperLabel
             string[] arr = s.Split(new char[] { ',' });
             if (arr.Length > 3)
             {
-                double.TryParse(arr[0], out _left);
-                double.TryParse(arr[1], out _right);
-                double.TryParse(arr[2], out _top);
-                double.TryParse(arr[3], out _bottom);
+                double.TryParse(arr[0], NumberStyles.Float, CultureInfo.InvariantCulture, out _left);
+                double.TryParse(arr[1], NumberStyles.Float, CultureInfo.InvariantCulture, out _right);
+                double.TryParse(arr[2], NumberStyles.Float, CultureInfo.InvariantCulture, out _top);
+                double.TryParse(arr[3], NumberStyles.Float, CultureInfo.InvariantCulture, out _bottom);
             }
         }
 
