@@ -79,8 +79,8 @@ namespace PriraVik.Label.PaperLabel
             if (reader.MoveToContent() == XmlNodeType.Element && reader.LocalName == cleanname)
             {
                 int intgid = -1;
-                int mw = 50000;
-                int mh = 50000;
+                double mw = 50000;
+                double mh = 50000;
                 TextWrapping tw = TextWrapping.NoWrapping;
 
                 Enum.TryParse<CheckTypes>(reader["Type"], out this._checkType);
@@ -88,8 +88,8 @@ namespace PriraVik.Label.PaperLabel
                 int.TryParse(reader["IntgID"], out intgid);
                 this.staticTextStart = reader["StaticStartText"];
                 this.staticTextEnd = reader["StaticEndText"];
-                int.TryParse(reader["MaxWidth"], out mw);
-                int.TryParse(reader["MaxHeight"], out mh);
+                double.TryParse(reader["MaxWidth"], out mw);
+                double.TryParse(reader["MaxHeight"], out mh);
                 Enum.TryParse<TextWrapping>(reader["TextWrapping"], out tw);
 
                 this.IntegrationFieldId = intgid;
