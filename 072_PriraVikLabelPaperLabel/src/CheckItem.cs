@@ -24,7 +24,7 @@ namespace PriraVik.Label.PaperLabel
         /// </summary>
         public new object Clone()
         {
-            return new CheckItem()
+            CheckItem clone = new CheckItem()
             {
                 checkType = this.checkType,
                 checkWidth = this.checkWidth,
@@ -44,6 +44,9 @@ namespace PriraVik.Label.PaperLabel
                 Rotation = (Rotations)this.Rotation.Clone(),
                 UniqueId = this.UniqueId
             };
+            clone.Colors.PropertyChanged += new PropertyChangedEventHandler(clone.Colors_PropertyChanged);
+            clone.font.PropertyChanged += new PropertyChangedEventHandler(clone.font_PropertyChanged);
+            return clone;
         }
         #endregion
 

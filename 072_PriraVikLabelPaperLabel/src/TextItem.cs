@@ -386,7 +386,7 @@ namespace PriraVik.Label.PaperLabel
             }
         }
 
-        void font_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected void font_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {
@@ -409,7 +409,7 @@ namespace PriraVik.Label.PaperLabel
             }
         }
 
-        void Colors_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected void Colors_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {
