@@ -156,7 +156,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.Services
             // ===============================================
             // Prepare to restore, perform clean up if purge
             // ===============================================
-            if (info.RestoreType == RestoreAppendOverwriteType.Purge)
+            if (info.RestoreType == RestoreAppendOverwriteType.Purge && Directory.Exists(info.FolderPath) && Directory.GetFiles(info.FolderPath, "*" + ProviderSourceEnding).Length > 0)
             {
                 UpdateStatus("Purging old data translations", info.JobID);
                 foreach (DatabaseSettingFile i in ttList)
