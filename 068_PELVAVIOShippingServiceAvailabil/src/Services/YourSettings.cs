@@ -31,7 +31,7 @@ namespace PELVAVIO.Shipping.ServiceAvailability.Services
             EncryptedCollection = false;
             GlobalSettings = false;
 
-            // Key_YourName2 is listed in Keys but has no item added below.
+            // Each key listed in Keys has one item added below.
             Keys = new string[] { Key_YourName, Key_YourName1, Key_YourName2 };
 
             string[] Choice = {
