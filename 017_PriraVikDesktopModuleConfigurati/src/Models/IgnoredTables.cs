@@ -45,7 +45,8 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
         public static string[] RemoveIgnoredTables(string[] tables)
         {
             // Matching is exact and case-sensitive, input order is kept, and a null array throws.
-            IQueryable<string> filter = tables.AsQueryable().Where(val => !_ignoredTables.Contains(val));
+            string[] ignored = Items;
+            IQueryable<string> filter = tables.AsQueryable().Where(val => !ignored.Contains(val));
             return filter.ToArray();
         }
     }
