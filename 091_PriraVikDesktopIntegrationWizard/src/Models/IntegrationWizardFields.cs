@@ -36,7 +36,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models
 
                             if (items.Length > 3)
                             {
-                                newFld.FieldType = items[3].ToLower();
+                                newFld.FieldType = items[3].Trim().ToLower();
                             }
                             var strValue = "";
                             try
