@@ -11,7 +11,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models
         /// <summary>
         /// Reads IntgWizFlds.txt from the core library path. The first line is skipped as a header.
         /// Columns are name, description and data type, plus an optional field type, which is
-        /// lowercased but not trimmed. Rows with fewer than three columns are skipped. Commas
+        /// trimmed and lowercased. Rows with fewer than three columns are skipped. Commas
         /// always split columns, with no quoting. A missing file gives an empty list, and any
         /// exception returns the rows read so far, unsorted.
         /// </summary>
@@ -36,7 +36,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models
                             
                             if (items.Length > 3)
                             {
-                                newFld.FieldType = items[3].ToLower();
+                                newFld.FieldType = items[3].Trim().ToLower();
                             }
                             var strValue="";
                             try
