@@ -590,6 +590,13 @@ namespace PriraVik.Desktop.File.Translator.ViewModels
 
                     bgWorker.RunWorkerCompleted += (s, args) =>
                     {
+                        if (args.Error != null)
+                        {
+                            Message m = new Message();
+                            m.Title = "Error";
+                            m.MessageContents = args.Error.Message;
+                            _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+                        }
                     };
 
                     bgWorker.RunWorkerAsync();
