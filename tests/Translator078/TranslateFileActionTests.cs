@@ -45,8 +45,8 @@ namespace PriraVik.Tests.Translator078
     [Collection("Infrastructure settings folder")]
     public class TranslateFileActionTests
     {
-        private const string SettingsFiles = "CREATE TABLE [SettingsFiles] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, [Name] nvarchar(100) NOT NULL, [SettingType] nvarchar(100) NOT NULL, [SubType] nvarchar(100), [XML] ntext, [InsertDate] datetime NOT NULL, [UserID] int, [GroupID] int)";
-        private const string FileTranslations = "CREATE TABLE [FileTranslations] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, [ModifyDate] datetime NOT NULL, [Name] nvarchar(50) NOT NULL, [Owner] nvarchar(50) NOT NULL, [Description] nvarchar(255) NOT NULL, [ImportDataSourceType] nvarchar(1) NOT NULL, [ExportDataSourceType] nvarchar(1) NOT NULL, [ImportID] int NOT NULL, [ExportID] int NOT NULL, [AppendDate] bit NOT NULL, [UserID] int, [GroupID] int)";
+        internal const string SettingsFiles = "CREATE TABLE [SettingsFiles] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, [Name] nvarchar(100) NOT NULL, [SettingType] nvarchar(100) NOT NULL, [SubType] nvarchar(100), [XML] ntext, [InsertDate] datetime NOT NULL, [UserID] int, [GroupID] int)";
+        internal const string FileTranslations = "CREATE TABLE [FileTranslations] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, [ModifyDate] datetime NOT NULL, [Name] nvarchar(50) NOT NULL, [Owner] nvarchar(50) NOT NULL, [Description] nvarchar(255) NOT NULL, [ImportDataSourceType] nvarchar(1) NOT NULL, [ExportDataSourceType] nvarchar(1) NOT NULL, [ImportID] int NOT NULL, [ExportID] int NOT NULL, [AppendDate] bit NOT NULL, [UserID] int, [GroupID] int)";
 
         private readonly SettingsFolderFixture _folder;
 
@@ -56,7 +56,7 @@ namespace PriraVik.Tests.Translator078
         }
 
         /// <summary>What the shell and the modules (078, 090, 127, the Link engine) register.</summary>
-        private static IUnityContainer Program()
+        internal static IUnityContainer Program()
         {
             var c = new UnityContainer();
             c.RegisterInstance<IEventAggregator>(new EventAggregator());
@@ -87,7 +87,7 @@ namespace PriraVik.Tests.Translator078
             return c;
         }
 
-        private static int Save(string database, string name, object template, string subType)
+        internal static int Save(string database, string name, object template, string subType)
         {
             var xml = new StringWriter();
             new XmlSerializer(template.GetType()).Serialize(xml, template);
@@ -105,7 +105,7 @@ namespace PriraVik.Tests.Translator078
             return Convert.ToInt32(LocalDatabase.Scalar(database, "SELECT MAX(ID) FROM SettingsFiles"));
         }
 
-        private static ImportMapping Column(string source, string output)
+        internal static ImportMapping Column(string source, string output)
         {
             var mapping = new ImportMapping { DestinationDescription = output };
             mapping.Source.MappedColumn.SourceColumnName = source;
