@@ -236,7 +236,7 @@ namespace PriraVik.Desktop.BackupRestore.Services
                         bool ok = true;
                         if(databaseMethods.Purge.ReiterateItems_On_Purge)
                         {
-                            List<B> existingrecords = (List<B>)this.GetRecords<T, B>(database, databaseMethods.GetList, out errorMessage);
+                            IList<B> existingrecords = this.GetRecords<T, B>(database, databaseMethods.GetList, out errorMessage);
                             foreach (var rec in existingrecords)
                             {
                                 var records_to_remove = this.RecordPreExist<U>(rec, existingrecords);
