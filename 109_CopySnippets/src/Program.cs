@@ -86,7 +86,7 @@ namespace CopySnippets
                 // The folder path already ends in a backslash, so the join gives a doubled one.
                 // For example, "...My Code Snippets\" + "\" + "a.snippet" collapses to "...My Code
                 // Snippets\a.snippet".
-                destFileName = destFileName.Replace(@"\\", @"\");
+                destFileName = destFileName.Substring(0, 2) + destFileName.Substring(2).Replace(@"\\", @"\");
 
                 // File.Copy without overwrite throws if the target exists, so the old copy goes
                 // first. If the delete fails, the copy then fails and is reported as a copy error.
