@@ -109,7 +109,7 @@ namespace CopySnippets
         {
             try
             {
-                System.Security.AccessControl.FileSystemAccessRule rule = new System.Security.AccessControl.FileSystemAccessRule("Everyone", System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                System.Security.AccessControl.FileSystemAccessRule rule = new System.Security.AccessControl.FileSystemAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().Name, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
                 System.Security.AccessControl.FileSecurity security = System.IO.File.GetAccessControl(filename);
                 security.AddAccessRule(rule);
                 System.IO.File.SetAccessControl(filename, security);
