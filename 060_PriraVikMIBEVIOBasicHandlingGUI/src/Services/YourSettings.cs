@@ -31,8 +31,7 @@ namespace PriraVik.MIBEVIO.BasicHandling.GUI.Services
             this.EncryptedCollection = false;
             this.GlobalSettings = false;
 
-            // Keys lists Key_YourName2, although none of the AddItem calls below registers an item
-            // under it.
+            // Keys lists Key_YourName2, under which the choice list below registers its item.
             this.Keys = new string[] { Key_YourName, Key_YourName1, Key_YourName2 };
 
             var choices = new string[] { "Item 1", "Item 2", "Item 3" };
