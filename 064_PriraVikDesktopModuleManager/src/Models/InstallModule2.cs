@@ -253,9 +253,9 @@ namespace PriraVik.Desktop.ModuleManager.Models
                 InstalledPackages.Add(pkg.ID);
                 if (package.SettingsModule)
                 {
-                    if (catalog.InstalledPackages.Count(k => k.InstallationPackageGroupID == pkg.InstallationPackageGroupID) > 0)
+                    if (catalog.InstalledPackages.Count(k => k.SettingsModule && k.InstallationPackageGroupID == pkg.InstallationPackageGroupID) > 0)
                     {
-                        var settingsPackage = catalog.InstalledPackages.Single(k => k.InstallationPackageGroupID == pkg.InstallationPackageGroupID);
+                        var settingsPackage = catalog.InstalledPackages.First(k => k.SettingsModule && k.InstallationPackageGroupID == pkg.InstallationPackageGroupID);
                         settingsPackage.Version = package.ModuleVersion;
                         settingsPackage.InstallDate = DateTime.Now;
                         if (package.PublishDate.HasValue)
