@@ -254,6 +254,7 @@ namespace PriraVik.Client.Infrastructure.Services
             
             //Unpack module, fill list of ModuleInfo items
             List<string> installed = new List<string>();
+            List<string> enabledPackageIDs = new List<string>();
             string installationPackageGroupID = System.Guid.NewGuid().ToString();
             ModuleCatalog catalog = new ModuleCatalog();
             catalog.Load();
@@ -299,6 +300,7 @@ namespace PriraVik.Client.Infrastructure.Services
                     UpdateInstalledPackageGroupVersion(moduleID, highVersion, repositoryID, catalog);
                     //keep track so we can update the InstalledPackageGroup.
                     installed.Add(ipack.ID);
+                    enabledPackageIDs.Add(m.PackageID);
                     AddInstalledPackage(ipack, catalog);
                     DisableAssemblies(m.FileName, m.ModuleName, catalog);
                     WriteDatabaseSchemaUpdateFlag(m.AssemblyName, false);
@@ -323,7 +325,7 @@ namespace PriraVik.Client.Infrastructure.Services
                 AddInstalledPackageGroup(installed1, catalog);
             }
             DeleteOldModules(catalog);
-            EnablePackageIDs(installed, catalog);
+            EnablePackageIDs(enabledPackageIDs, catalog);
             catalog.Save();
             System.Threading.Thread.Sleep(1000);
             return ret;
