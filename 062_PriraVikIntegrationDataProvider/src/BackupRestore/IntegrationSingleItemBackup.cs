@@ -106,8 +106,8 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
 
             foreach (var item in _IntegrationMappingProvider.GetMappings(id))
             {
-                // A mapping that fails to load is dropped from the backup, and the backup goes on
-                // with the rest.
+                // A mapping that fails to load fails the backup, which the caller reports, so no
+                // incomplete file is written.
                 try
                 {
                     IntegrationChildMapping childMapping =  _IntegrationMappingProvider.Get(item.DatabaseID.Value);
@@ -133,6 +133,7 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
                 catch (Exception ex)
                 {
                     string err = ex.Message;
+                    throw;
                 }
             }
 
