@@ -325,8 +325,10 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
                 e.IntegrationID = integrationID;
 
                 int eventID = _IntegrationEventProvider.Insert(e);
-                // RestoreItem is called on the backup provider found above; that provider is only
-                // set when the sub-item provider implements the backup interface.
+                // RestoreItem is called on the backup provider found above; sub-items are restored
+                // only when the sub-item provider implements the backup interface and the backup
+                // stored them.
+                if (_SubItemBackupEventProvider != null && eitem.Items != null)
                 foreach ( var tmpBackupEvent in eitem.Items)
                 {
                     _SubItemBackupEventProvider.RestoreItem(tmpBackupEvent, eventID);
