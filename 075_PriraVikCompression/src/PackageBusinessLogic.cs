@@ -328,11 +328,12 @@ namespace PriraVik.Compression
             {
                 if (System.IO.File.Exists(host.SourceDirectory + host.CompressedFileName))
                 {
-                    // Clear/create/prepare the target directory
-                    HandleDestinationDirectory(host);
-
                     using (Package pkg = Package.Open(host.SourceDirectory + host.CompressedFileName, FileMode.Open, FileAccess.Read))
                     {
+                        // Clear/create/prepare the target directory once the archive is open, so
+                        // an unreadable archive leaves it untouched.
+                        HandleDestinationDirectory(host);
+
                         foreach (PackagePart part in pkg.GetParts())
                         {
                             // A part URI such as "/sub/a%20b.txt" becomes "\sub\a b.txt" under the
