@@ -464,7 +464,7 @@ namespace PELVAVIO.Location.DataProvider
 
 				// Mask letters other than N and A are fixed characters. One is inserted into p
 				// wherever the input differs at that position, so p can grow longer than m.
-				for (int i = 0; i < m.Length; i++)
+				for (int i = 0; i < m.Length && i < p.Length; i++)
 				{
 					var endChar = p[i];
 					var maskChar = m[i];
