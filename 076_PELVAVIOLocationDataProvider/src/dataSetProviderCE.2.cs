@@ -439,7 +439,7 @@ namespace PELVAVIO.Location.DataProvider
                 // The mask only has to fit the input length; GetPostalMaskCandidates has already
                 // kept only masks of matching length. Any mask character other than N or A is a
                 // literal, which is inserted when the input lacks it.
-                for (int i = 0; i < cleanMask.Length; i++)
+                for (int i = 0; i < cleanMask.Length && i < cleanPostal.Length; i++)
                 {
                     char c = cleanPostal[i];
                     char maskValue = cleanMask[i];
