@@ -407,8 +407,8 @@ namespace PELVAVIO.Location.DataProvider
 				return postalCode;
 			}
 
-			// The first candidate whose mask equals the input's own mask and that finds at least
-			// one city is returned; otherwise the first candidate. Each candidate costs one
+			// The first candidate that finds at least one city whose postal code has the
+			// candidate's mask is returned; otherwise the first candidate. Each candidate costs one
 			// City_Get.
 			foreach (var entry in postalCodes)
 			{
@@ -421,7 +421,7 @@ namespace PELVAVIO.Location.DataProvider
 					if (cities.Count > 0)
 					{
 						var p = this.GetMaskFromPostalCode(cities[0].PostalCode);
-						if (postalMask == entry.Item2)
+						if (p == entry.Item2)
 						{
 							postalMask = p;
 							return entry.Item1;
