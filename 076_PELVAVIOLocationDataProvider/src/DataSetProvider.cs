@@ -52,9 +52,10 @@ namespace PELVAVIO.Location.DataProvider {
     }
 
     /// <summary>
-    /// The out mask is the shape of the typed code. Returns the candidate whose mask equals that
-    /// shape when a city exists for it, and then gives the city's shape as the mask. Otherwise
-    /// returns the first candidate, or the typed code when formatting fails or yields nothing.
+    /// The out mask starts as the shape of the typed code. Returns the first candidate that finds
+    /// a city whose code has the candidate's mask, and then gives the city's shape as the mask.
+    /// Otherwise returns the first candidate, or the typed code when formatting fails or yields
+    /// nothing.
     /// </summary>
     [Obsolete("Please use  'Tuple<string, string>[] EnsurePostalCodeinCorrectFormat(string countryCode, string postalCode, out Exception exception)'")]
     internal static string EnsurePostalCodeinCorrectFormat(string countryCode, string postalCode, out string postalMask, out Exception exception) {
@@ -76,7 +77,7 @@ namespace PELVAVIO.Location.DataProvider {
         }, out exception);
         if (exception == null && cities.Count > 0) {
           var cityMask = GetMaskFromPostalCode(cities[0].PostalCode);
-          if (postalMask == tuple.Item2) {
+          if (cityMask == tuple.Item2) {
             postalMask = cityMask;
             return tuple.Item1;
           }
