@@ -118,7 +118,7 @@ namespace PELVAVIO.Location.DataProvider {
         // originals come back in the next loop.
         var maskString = mask.ToUpper().Replace(" ", "").Replace("-", "");
         var postalString = postalCode.ToUpper().Replace(" ", "").Replace("-", "");
-        for (int x = 0; x < maskString.Length; x++) {
+        for (int x = 0; x < maskString.Length && x < postalString.Length; x++) {
           char postChar = postalString[x];
           char maskChar = maskString[x];
 
