@@ -57,8 +57,8 @@ namespace PELVAVIO.Location.DataProvider
         }
 
         /// <summary>
-        /// Tries each normalised candidate against the city table and returns the first one whose
-        /// mask matches the entered code's own mask and that finds at least one city. Otherwise it
+        /// Tries each normalised candidate against the city table and returns the first one that
+        /// finds a city whose code has the candidate's mask. Otherwise it
         /// returns the first candidate, or the input unchanged when no candidates exist or the
         /// lookup failed.
         /// </summary>
@@ -80,9 +80,9 @@ namespace PELVAVIO.Location.DataProvider
                 if (cities.Count > 0)
                 {
                     string city0PostalMask = GetMaskFromPostalCode(cities[0].PostalCode);
-                    // The city's mask is worked out first but only used when the entered shape
-                    // equals the candidate mask.
-                    if (postalMask != mask.Item2) continue;
+                    // The candidate is taken only when the found city's code has the candidate's
+                    // mask.
+                    if (city0PostalMask != mask.Item2) continue;
                     else
                     {
                         postalMask = city0PostalMask;
