@@ -919,7 +919,7 @@ namespace PELVAVIO.Location.DataProvider.ViewModels
                 {
                     _CancelStateImportCommand = new RelayCommand((param) =>
                     {
-                        _EventAggregator.GetEvent<ImportCanceledEvent>().Publish(_ImportCountryGUID);
+                        _EventAggregator.GetEvent<ImportCanceledEvent>().Publish(_StateImportGUID);
                         _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = _StateImportGUID });
                     },
                                                       (param) => { return true; });
