@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Serialization;
+using Microsoft.Practices.Prism.Events;
+using MySql.Data.MySqlClient;
+using PriraVik.BusinessObjects;
+using PriraVik.Client.Infrastructure.DataSource;
+using PriraVik.Desktop.Import.MySQL;
+using Unity;
+using Xunit;
+using Settings = PriraVik.Desktop.Import.MySQL.Models.MySQLConnection;
+
+namespace PriraVik.Tests.Mends97H
+{
+    /// <summary>074's MySQL source: its connection settings and its reads and writes.</summary>
+    public class MySqlMends97HTests
+    {
+        [Fact]
+        public void TheConnectionStringCarriesTheChosenTimeoutsProtocolAndSslMode()
+        {
+            var settings = new Settings { TCPServer = "db", Port = "3306", ConnectionTimeout = "40", DefaultCommandTimeout = "90", KeepAlive = "5",
+                MySqlSslMode = MySqlSslMode.Required, MySqlConnectionProtocol = MySqlConnectionProtocol.Unix, UnixServer = "/run/mysqld.sock" };
+
+            var built = new MySqlConnectionStringBuilder(settings.GetConnectionString());
+            Assert.Equal(40u, built.ConnectionTimeout);
+            Assert.Equal(90u, built.DefaultCommandTimeout);
+            Assert.Equal(5u, built.Keepalive);
+            Assert.Equal(MySqlSslMode.Required, built.SslMode);
+            Assert.Equal(MySqlConnectionProtocol.Unix, built.ConnectionProtocol);
+            Assert.Equal("/run/mysqld.sock", built.Server);
+
+            // The stored default keeps the connector's own SSL default.
+            Assert.Equal(new MySqlConnectionStringBuilder().SslMode, new MySqlConnectionStringBuilder(new Settings { TCPServer = "db", Port = "3306" }.GetConnectionString()).SslMode);
+        }
+
+        private static void Run(string connectionString, string sql)
+        {
+            using (var connection = new MySqlConnection(connectionString))
+            using (var command = new MySqlCommand(sql, connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void AnApostropheIsStoredAndSeveralValuesOfOneColumnStayInsideTheOtherFilters()
+        {
+            // .ci/run sets PRIRAVIK_TEST_MYSQL to its local server; unset, the test returns at once.
+            string cs = Environment.GetEnvironmentVariable("PRIRAVIK_TEST_MYSQL");
+            if (string.IsNullOrEmpty(cs)) return;
+
+            Run(cs, "DROP TABLE IF EXISTS People97H; CREATE TABLE People97H (ID int NOT NULL, Name varchar(40))");
+
+            var server = new MySqlConnectionStringBuilder(cs);
+            var settings = new Settings { DataSourceName = "Test", Description = "Test", TCPServer = server.Server, Port = server.Port.ToString(),
+                UserID = server.UserID, Password = server.Password, Database = server.Database };
+            var sb = new StringBuilder();
+            using (var w = new StringWriter(sb)) new XmlSerializer(typeof(Settings)).Serialize(w, settings);
+            var source = new MySQLConnection(new EventAggregator(), new UnityContainer(), null);
+            source.Provider = new ProviderSource { Name = "Test", XML = sb.ToString().ToCharArray() };
+            Assert.Contains("People97H", source.TableNames);
+
+            source.Insert(new Dictionary<string, object> { { "People97H⇒ID", 1 }, { "People97H⇒Name", "O'Neil" } });
+            source.Insert(new Dictionary<string, object> { { "People97H⇒ID", 2 }, { "People97H⇒Name", "Bob" } });
+            Assert.Equal("O'Neil", (string)source.GetRecords("SELECT Name FROM People97H WHERE ID = 1").Rows[0]["Name"]);
+
+            // Name is O'Neil or Bob, and ID is 2: only Bob.
+            var search = new SelectionCriteria { PrimaryTable = "People97H" };
+            search.RequestedTables.Add(new Table { Name = "People97H" });
+            search.Values.Add(new SelectionValue { DataSourceName = "People97H", ColumName = "Name", Values = new List<string> { "O'Neil", "Bob" } });
+            search.Values.Add(new SelectionValue { DataSourceName = "People97H", ColumName = "ID", Values = new List<string> { "2" } });
+            DataRow row = source.GetRecords(search).Rows.Cast<DataRow>().Single();
+            Assert.Equal("Bob", (string)row["People97H⇒Name"]);
+        }
+    }
+}
