@@ -304,6 +304,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 
                 ProcessingInformation iNormal = new ProcessingInformation()
                 {
+                    PrintAll = i.PrintAll,
                     ProcessType = i.ProcessType,
                     Shipment = s,
                     UniquePackageIDsToPrint = packagesToPrint
