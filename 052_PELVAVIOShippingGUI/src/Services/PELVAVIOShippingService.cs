@@ -489,9 +489,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 
                 ProcessingResults pr = ProcessShipment(iProcess);
 
-                // This reads the group result, which nothing in this loop sets, not the
-                // per-receiver result pr.
-                if (result.CanceledBecauseOfTimeOut)
+                if (pr.CanceledBecauseOfTimeOut)
                 {
                     stopbyTimeOut = true;
                 }
