@@ -611,6 +611,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                 {
                     Shipment = returnsShipment,
                     GroupShipment = i.GroupShipment,
+                    ProcessType = i.ProcessType,
                     TimeOut = i.TimeOut,
                     UniquePackageIDsToPrint = returnUniquePackageIDs
                 };
