@@ -62,13 +62,15 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     if (config.Count() > 0)
                     {
-                        // Each key must be present. FirstOrDefault returns null for a missing key,
-                        // setting.Key then throws, and the catch abandons every setting after it.
+                        // A missing consolidation key leaves consolidation off and the prompt on.
+                        // Every other key must be present. FirstOrDefault returns null for a
+                        // missing key, setting.Key then throws, and the catch abandons every
+                        // setting after it.
                         ITNTConfigurationItem setting = config.FirstOrDefault(k => k.Key == "PELVAVIO_20190710_Consolidation_Enabled");
-                        Consolidate = Convert.ToBoolean(_Configuration.GetValue(setting.Key));
+                        Consolidate = setting != null && Convert.ToBoolean(_Configuration.GetValue(setting.Key));
 
                         setting = config.FirstOrDefault(k => k.Key == "PELVAVIO_20190710_Consolidation_Prompt");
-                        ConsolidationPrompt = Convert.ToBoolean(_Configuration.GetValue(setting.Key));
+                        ConsolidationPrompt = setting == null || Convert.ToBoolean(_Configuration.GetValue(setting.Key));
 
                         setting = config.FirstOrDefault(k => k.Key == "PELVAVIO_20190910_Allow_Sender_Edit");
                         AllowSenderEdit = Convert.ToBoolean(_Configuration.GetValue(setting.Key));
