@@ -585,7 +585,8 @@ namespace PriraVik.Desktop.Import.SQL.Models
         /// written only when its value is not blank and, for settings that have a default, differs
         /// from that default. For example, defaults with DataSource "srv" and InitialCatalog "db"
         /// give "Data Source=srv;Language=English;Initial Catalog=db;Integrated Security=True;".
-        /// Values are copied as they stand, without quoting.
+        /// Password and AttachDBFilename are quoted when they hold ';', '=' or a quote; other
+        /// values are copied as they stand.
         /// </summary>
         public string ConnectionString
         {
@@ -607,7 +608,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
                 }
                 if (!string.IsNullOrWhiteSpace(AttachDBFilename))
                 {
-                    connString = connString + "AttachDBFilename=" + AttachDBFilename + ";";
+                    connString = connString + "AttachDBFilename=" + QuoteValue(AttachDBFilename) + ";";
                 }
                 if((!string.IsNullOrWhiteSpace(ConnectionTimeout)) && ConnectionTimeout != "15")
                 {
@@ -683,7 +684,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
                 }
                 if(!string.IsNullOrWhiteSpace(Password))
                 {
-                    connString = connString + "Password=" + Password + ";";
+                    connString = connString + "Password=" + QuoteValue(Password) + ";";
                 }
                 if((!string.IsNullOrWhiteSpace(PersistSecurityInfo)) && PersistSecurityInfo != "False")
                 {
@@ -724,6 +725,19 @@ namespace PriraVik.Desktop.Import.SQL.Models
                 
                 return connString;
             }
+        }
+
+        /// <summary>
+        /// Wraps a value in double quotes when it holds characters that would break the
+        /// connection string, doubling any embedded double quotes.
+        /// </summary>
+        private static string QuoteValue(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ';', '=', '"', '\'' }) < 0)
+            {
+                return value;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>
