@@ -383,7 +383,20 @@ namespace PriraVik.DatabaseCopy.Data
         /// </summary>
         private string CreateConnectionString(string serverName, string sqlCEPassword)
         {
-          return  string.Format("Data Source={0};Password={1};Max Database Size=4091" , serverName, sqlCEPassword);
+          return  string.Format("Data Source={0};Password={1};Max Database Size=4091" , QuoteValue(serverName), QuoteValue(sqlCEPassword));
+        }
+
+        /// <summary>
+        /// Wraps a value in double quotes when it holds characters that would break the
+        /// connection string, doubling any embedded double quotes.
+        /// </summary>
+        private static string QuoteValue(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ';', '=', '"', '\'' }) < 0)
+            {
+                return value;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
         private SqlCeConnection GetSqlCeConnection(DatabaseCopyModel databaseCopyModel, ServerDirectionType serverDirectionType)
         {
