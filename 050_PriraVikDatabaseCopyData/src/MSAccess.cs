@@ -39,7 +39,7 @@ namespace PriraVik.DatabaseCopy.Data
             string serverName = (serverDirection == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.ServerName : databaseCopyModel.DestinationDatabase.ServerName);
             string password = (serverDirection == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.Password : databaseCopyModel.DestinationDatabase.Password);
             string username = (serverDirection == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.UserName : databaseCopyModel.DestinationDatabase.UserName);
-            string connectionString = string.Format("Provider={0};Data Source={1};Jet OLEDB:Database Password={2}", MSAccessProvider, serverName, password);
+            string connectionString = string.Format("Provider={0};Data Source={1};Jet OLEDB:Database Password={2}", MSAccessProvider, QuoteValue(serverName), QuoteValue(password));
 
             using (OleDbConnection connection = new OleDbConnection(connectionString))
             {
@@ -443,9 +443,22 @@ namespace PriraVik.DatabaseCopy.Data
             string username = (serverDirectionType == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.UserName : databaseCopyModel.DestinationDatabase.UserName);
             string password = (serverDirectionType == ServerDirectionType.Source ? databaseCopyModel.SourceDatabase.Password : databaseCopyModel.DestinationDatabase.Password);
             // The file path is the Data Source. The password is passed to the provider.
-            string connectionString = string.Format("Provider={0};Data Source={1};Jet OLEDB:Database Password={2}", MSAccessProvider, serverName, password);
+            string connectionString = string.Format("Provider={0};Data Source={1};Jet OLEDB:Database Password={2}", MSAccessProvider, QuoteValue(serverName), QuoteValue(password));
 
             return new OleDbConnection(connectionString);
+        }
+
+        /// <summary>
+        /// Wraps a value in double quotes when it holds characters that would break the
+        /// connection string, doubling any embedded double quotes.
+        /// </summary>
+        private static string QuoteValue(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ';', '=', '"', '\'' }) < 0)
+            {
+                return value;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>
@@ -727,7 +740,7 @@ namespace PriraVik.DatabaseCopy.Data
         public bool IsDatabaseInfoValid(string SourceServerName, string SourceAccessUserName, string SourceAccessPassword, out string exception)
         {
             exception = "";
-            string connectionString = string.Format("Provider={0};Data Source={1};Jet OLEDB:Database Password={2}", MSAccessProvider, SourceServerName, SourceAccessPassword);
+            string connectionString = string.Format("Provider={0};Data Source={1};Jet OLEDB:Database Password={2}", MSAccessProvider, QuoteValue(SourceServerName), QuoteValue(SourceAccessPassword));
             using (OleDbConnection connection = new OleDbConnection(connectionString))
             {
                 try
