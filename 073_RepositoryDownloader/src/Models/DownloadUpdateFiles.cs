@@ -196,13 +196,14 @@ namespace RepositoryDownloader.Models
             }
             // Published with the whole list, including canceled and failed items.
             _EventAggregator.GetEvent<DownloadItemsCompleted>().Publish(_itemsToDownload);
+            _Cancel = false;
          }
       }
 
       public void Cancel()
       {
-         // Checked before each item and inside the wait loop. Nothing shown here sets it back to
-         // false.
+         // Checked before each item and inside the wait loop. DownloadUpdates sets it back to
+         // false when the run ends.
          _Cancel = true;
       }
 
