@@ -206,7 +206,17 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
 
             //load translations from sql
             ISavedTranslations st = _Container.Resolve<ISavedTranslations>();
-            List<SavedTranslation> savedTranslations = st.LoadTranslations();
+            List<SavedTranslation> savedTranslations;
+            try
+            {
+                savedTranslations = st.LoadTranslations();
+            }
+            catch (Exception ex)
+            {
+                Message m = new Message() { Title = "Load Error", MessageContents = ex.Message };
+                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+                return;
+            }
 
             //merge
             TranslationMapping tm = new TranslationMapping();
@@ -1260,7 +1270,17 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
 
             //load translations from sql
             ISavedTranslations st = _Container.Resolve<ISavedTranslations>();
-            List<SavedTranslation> savedTranslations = st.LoadTranslations();
+            List<SavedTranslation> savedTranslations;
+            try
+            {
+                savedTranslations = st.LoadTranslations();
+            }
+            catch (Exception ex)
+            {
+                Message m = new Message() { Title = "Load Error", MessageContents = ex.Message };
+                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+                return;
+            }
 
             SettingFile sf = new SettingFile();
             sf.ObjectSubType = typeof(CustomTranslation).FullName;
