@@ -375,7 +375,7 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
             RaiseEvent(args);
             try
             {
-                if (newValue == "")
+                if (newValue == "" || !PriraVik.Label.PaperLabel.RichTextItem.IsSafeFlowDocumentXaml(newValue))
                     _richTextBox.Document = new FlowDocument();
                 else
                     _richTextBox.Document = (FlowDocument) XamlReader.Parse(newValue);
