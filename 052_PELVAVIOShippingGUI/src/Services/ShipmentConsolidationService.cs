@@ -131,7 +131,7 @@ namespace PELVAVIO.Shipping.GUI.Services
                     // When the incoming shipment already has a consignment number, only an
                     // existing shipment with that same number can be chosen. Without a number, the
                     // first existing shipment that validates is chosen.
-                    if (pelvavio.ConsignmentNumber != "")
+                    if (!String.IsNullOrEmpty(pelvavio.ConsignmentNumber))
                     {
                         if (pelvavio.ConsignmentNumber == s.ConsignmentNumber)
                         {
