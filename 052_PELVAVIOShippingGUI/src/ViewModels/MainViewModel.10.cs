@@ -497,7 +497,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 				consolidate = Services.ShipmentConsolidationService.ValidateConsolidation(pelvavio.CloneObject(), s.CloneObject());
 				if (consolidate) {
 					//must also check consignment number
-					if (pelvavio.ConsignmentNumber != "") {
+					if (!string.IsNullOrEmpty(pelvavio.ConsignmentNumber)) {
 						if (pelvavio.ConsignmentNumber == s.ConsignmentNumber) {
 							consolidate = true;
 							Index = getResult.Result.IndexOf(s);
