@@ -795,13 +795,13 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
         /// <summary>
         /// Looks up the consignment number in the shipping provider and waits synchronously for the
         /// result. The lookup is skipped only for a consolidated shipment that already has a
-        /// DatabaseID, or when the number is the empty string.
+        /// DatabaseID, or when there is no number (null or empty).
         /// </summary>
         public ValidationResponse ValidateDuplicateConsignmentNumber(Shipment shipment)
         {
             ValidationResponse response = new ValidationResponse();
 
-            if ((!shipment.Consolidated || !shipment.DatabaseID.HasValue) && shipment.ConsignmentNumber != "")
+            if ((!shipment.Consolidated || !shipment.DatabaseID.HasValue) && !string.IsNullOrEmpty(shipment.ConsignmentNumber))
             {
 
 
