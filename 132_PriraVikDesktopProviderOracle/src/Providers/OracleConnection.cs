@@ -291,11 +291,13 @@ namespace PriraVik.Desktop.Provider.Oracle.Providers
             }
             if ((TableNames.Count == 0)) throw new Exception("No table mappings exist in the file settings.  Please load settings or select a new data source.");
             if (search == null) throw new Exception("Database search criteria can not be empty or null");
+            String primaryTable = search.PrimaryTable;
             if (search.PrimaryTable == null || search.PrimaryTable.Trim() == "")
             {
                 if (search.RequestedTables.Count > 1) throw new Exception("Primary table can not be null or empty when more than one table is selected.");
+                foreach (var tbl in search.RequestedTables) primaryTable = tbl.Name;
             }
-            String command = "SELECT * FROM " + search.PrimaryTable;
+            String command = "SELECT * FROM " + primaryTable;
             // now were going to join the selected tables
             String Joins = "";
             if (search.Joins.Count > 0)
