@@ -60,14 +60,21 @@ namespace PriraVik.Desktop.Import.SQL {
 			// table or column missing from _Columns.
 			BuildSelectQueryAddColumnsToLookupTable(search, ref _Columns);
 
+			string primaryTable = search.PrimaryTable;
+			if(primaryTable == null || primaryTable.Trim() == "") {
+				foreach(Table table in search.RequestedTables) {
+					primaryTable = table.Name;
+				}
+			}
+
 			string sql = "";
 			//if we have a max row return, s
 			//set it to return the # of rows only
 			if(search.MaxRows > 0 ) {
-				sql = @"SELECT TOP " + search.MaxRows.ToString() +" * FROM " + FormatTableName(search.PrimaryTable);
+				sql = @"SELECT TOP " + search.MaxRows.ToString() +" * FROM " + FormatTableName(primaryTable);
 			}
 			else {
-				sql = @"SELECT * FROM " + FormatTableName(search.PrimaryTable);
+				sql = @"SELECT * FROM " + FormatTableName(primaryTable);
 			}
 
 			sql += BuildSelectQueryJoins(search);
