@@ -205,11 +205,16 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
                 throw new Exception("Database search criteria can not be empty or null");
             }
 
+            var primaryTable = search.PrimaryTable;
             if (search.PrimaryTable == null || search.PrimaryTable.Trim() == "")
             {
                 if (search.RequestedTables.Count > 1)
                 {
                     throw new System.Exception("Primary table can not be null or empty when more than one table is selected.");
+                }
+                foreach (var tbl in search.RequestedTables)
+                {
+                    primaryTable = tbl.Name;
                 }
             }
 
@@ -221,7 +226,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
                 SQL += "(";
             }
 
-            SQL += FormatTableName(search.PrimaryTable, _connection.Provider.SchemaNameRequiredOnFields);
+            SQL += FormatTableName(primaryTable, _connection.Provider.SchemaNameRequiredOnFields);
 
             _connection.Provider.TableNameRequiredOnFields = true;
 
