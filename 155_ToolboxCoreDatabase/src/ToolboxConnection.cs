@@ -373,12 +373,17 @@ namespace ToolboxCoreDatabase
                     throw new Exception("Database search criteria can not be empty or null");
                 }
                 // The primary table may be empty only when at most one table is requested.
+                string primaryTable = search.PrimaryTable;
                 if ((search.PrimaryTable == null) || (search.PrimaryTable.Trim() == ""))
                 {
                     //some tables don't need primary incase we are asking for one table.
                     if (search.RequestedTables.Count > 1)
                     {
                         throw new Exception("Primary table can not be null or empty when more than one table is selected.");  
+                    }
+                    foreach (Table T in search.RequestedTables)
+                    {
+                        primaryTable = T.Name;
                     }
                 }
 
@@ -393,7 +398,7 @@ namespace ToolboxCoreDatabase
                 {
                     sql = sql + "(";
                 }
-                sql = sql + FormatTableName(search.PrimaryTable);
+                sql = sql + FormatTableName(primaryTable);
 
                 string joinQuery = "";
                 if (bInitialPass == true)
