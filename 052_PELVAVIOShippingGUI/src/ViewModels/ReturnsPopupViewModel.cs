@@ -1111,7 +1111,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         /// <summary>
         /// Recomputes the allowed special services, hazmat types and delivery times from
         /// availability. Without an availability service, every SpecialServiceTypes value is
-        /// allowed and the hazmat and delivery lists are empty, which hides hazmat.
+        /// allowed and the hazmat and delivery lists are built from that full list.
         /// </summary>
         private void PopulateSpecialServices(AvailabilityRequest request = null)
         {
@@ -1158,8 +1158,8 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             }
 
             AllowedSpecialServices = specialSrvcs;
-            DeliveryTimes = deliveryTimes;            
-            HazTypes = hazTypes;
+            DeliveryTimes = _AvailableService != null ? deliveryTimes : GetTimes(specialSrvcs);
+            HazTypes = _AvailableService != null ? hazTypes : GetHaz(specialSrvcs);
             HazMatVisible = HazTypes != null && HazTypes.Count > 0;
         }
         
