@@ -622,6 +622,17 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
          }).ContinueWith(antecedent =>
          {
             CloseProgressBar(returnShipment.UniqueID);
+            if (exOutput != default(Exception))
+            {
+               var procString = System.Reflection.MethodBase.GetCurrentMethod().Name;
+               _Logger.Log(procString + Environment.NewLine + exOutput.Message, "PELVAVIO Shipping", Priority.None, 0, TraceEventType.Information);
+               if (!Shipment.GroupShipment.Enabled && !_IsBatchPrintFromHold)
+                  _Commands.DisplayMessage(Resources.Error, exOutput.Message);
+               else
+                  this.GroupShipmentErrors.Add(returnShipment.Returns.Receiver.CompanyName + ":" + Environment.NewLine + exOutput.Message + Environment.NewLine);
+               EnableDisableShipButtons(true);
+               return;
+            }
             // Success or failure is judged on the return reply, not on the outbound reply.
             if (reply.ReturnReply.Error)
             {
@@ -712,12 +723,6 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             if (!Shipment.GroupShipment.Enabled)
             {
                Clear(true, true);
-            }
-
-            if (exOutput != default(Exception))
-            {
-               var procString = System.Reflection.MethodBase.GetCurrentMethod().Name;
-               _Logger.Log(procString + Environment.NewLine + exOutput.Message, "PELVAVIO Shipping", Priority.None, 0, TraceEventType.Information);
             }
          }, TaskContinuationOptions.OnlyOnRanToCompletion);
          // Runs right after the task is queued, not when the continuation finishes, so group
