@@ -684,7 +684,11 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                      {
                         result = _PELVAVIOShippingProvider.UpdateAsync(returnShipment.DatabaseID.Value, returnShipment, false).GetAwaiter().GetResult();
                         if (!result.Status)
-                           throw new Exception(result.DetailedError);
+                        {
+                           var procString = System.Reflection.MethodBase.GetCurrentMethod().Name;
+                           _Logger.Log(procString + Environment.NewLine + result.DetailedError, "PELVAVIO Shipping", Priority.None, 0, TraceEventType.Information);
+                           _Commands.DisplayMessage(Resources.Error, result.DetailedError);
+                        }
                      }
                      else
                      {
