@@ -44,7 +44,7 @@ namespace PriraVik.Desktop.ModuleManager.Models
             {
                 try
                 {
-                    if (System.IO.File.Exists(d.FileName)) { System.IO.File.Delete(d.FileName); }
+                    if (System.IO.File.Exists(d.DownloadPath)) { System.IO.File.Delete(d.DownloadPath); }
                 }
                 catch (Exception) { }
             }
