@@ -257,9 +257,9 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
             }
             // Each item gets its own copy of the default font. Later edits to the item's font then
             // leave the panel default and other items unchanged.
-            if (newItem is TextItem) { ((TextItem)newItem).font = (Fontz)DefaultFont.Clone(); }
-            else if (newItem is CheckItem) { ((CheckItem)newItem).font = (Fontz)DefaultFont.Clone(); }
-            else if (newItem is Barcode) { ((Barcode)newItem).font = (Fontz)DefaultFont.Clone(); }
+            if (newItem is TextItem) { ViewModels.DesignerViewModel.CopyFont(DefaultFont, ((TextItem)newItem).font); }
+            else if (newItem is CheckItem) { ViewModels.DesignerViewModel.CopyFont(DefaultFont, ((CheckItem)newItem).font); }
+            else if (newItem is Barcode) { ViewModels.DesignerViewModel.CopyFont(DefaultFont, ((Barcode)newItem).font); }
             PriraVik.Label.PaperLabelDesigner.Controls.EditItem editForm = new PriraVik.Label.PaperLabelDesigner.Controls.EditItem(true);
             editForm.Item = newItem;
             editForm.ShowDialog();

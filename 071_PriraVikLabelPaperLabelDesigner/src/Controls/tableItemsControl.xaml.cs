@@ -274,14 +274,14 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                 ((BaseLabelItem)newItem).isPositionUsed = false;
                 ((BaseLabelItem)newItem).isRotationUsed = false;
             }
-            // Each new item gets its own Clone of DefaultFont rather than the DefaultFont
-            // reference itself, and so does the header below.
+            // Each new item's own font takes DefaultFont's values, so the handlers the item hooked
+            // to it stay in place. The header below gets its own Clone of DefaultFont.
             if (newItem is TextItem)
-                ((TextItem)newItem).font = (Fontz)this.DefaultFont.Clone();
+                ViewModels.DesignerViewModel.CopyFont(this.DefaultFont, ((TextItem)newItem).font);
             else if (newItem is CheckItem)
-                ((CheckItem)newItem).font = (Fontz)this.DefaultFont.Clone();
+                ViewModels.DesignerViewModel.CopyFont(this.DefaultFont, ((CheckItem)newItem).font);
             else if (newItem is Barcode)
-                ((Barcode)newItem).font = (Fontz)this.DefaultFont.Clone();
+                ViewModels.DesignerViewModel.CopyFont(this.DefaultFont, ((Barcode)newItem).font);
 
             ColumnItem col = new ColumnItem();
             col.Template = newItem;
@@ -329,11 +329,11 @@ namespace PriraVik.Label.PaperLabelDesigner.Controls
                 // Only text, check and barcode templates take the style font. Other template types
                 // keep theirs.
                 if (o.Template is TextItem)
-                    ((TextItem)o.Template).font = (Fontz)style.Font.Clone();
+                    ViewModels.DesignerViewModel.CopyFont(style.Font, ((TextItem)o.Template).font);
                 else if (o.Template is CheckItem)
-                    ((CheckItem)o.Template).font = (Fontz)style.Font.Clone();
+                    ViewModels.DesignerViewModel.CopyFont(style.Font, ((CheckItem)o.Template).font);
                 else if (o.Template is Barcode)
-                    ((Barcode)o.Template).font = (Fontz)style.Font.Clone();
+                    ViewModels.DesignerViewModel.CopyFont(style.Font, ((Barcode)o.Template).font);
             }
             
 

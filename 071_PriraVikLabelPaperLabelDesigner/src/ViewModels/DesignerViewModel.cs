@@ -666,11 +666,11 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels
                                         case LabelItemTypes.Barcode:
                                             o = new PriraVik.Label.PaperLabel.Barcode();
 
-                                            ApplyDefaultFont(((PriraVik.Label.PaperLabel.Barcode)o).font);
+                                            CopyFont(_defaultFont, ((PriraVik.Label.PaperLabel.Barcode)o).font);
                                             break;
                                         case LabelItemTypes.CheckItem:
                                             o = new PriraVik.Label.PaperLabel.CheckItem();
-                                            ApplyDefaultFont(((PriraVik.Label.PaperLabel.CheckItem)o).font);
+                                            CopyFont(_defaultFont, ((PriraVik.Label.PaperLabel.CheckItem)o).font);
                                             break;
                                         case LabelItemTypes.ImageItem:
                                             o = new PriraVik.Label.PaperLabel.ImageItem();
@@ -696,7 +696,7 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels
                                             break;
                                         case LabelItemTypes.TextItem:
                                             o = new PriraVik.Label.PaperLabel.TextItem();
-                                            ApplyDefaultFont(((PriraVik.Label.PaperLabel.TextItem)o).font);
+                                            CopyFont(_defaultFont, ((PriraVik.Label.PaperLabel.TextItem)o).font);
                                             break;
                                         case LabelItemTypes.ShipLabel:
                                             o = new PriraVik.Label.PaperLabel.PriraVikLabel();
@@ -1093,15 +1093,15 @@ namespace PriraVik.Label.PaperLabelDesigner.ViewModels
             }
         }
         /// <summary>
-        /// Copies the default font into the item's own font rather than assigning a new one, so the
-        /// change handlers the item hooked to its font stay in place.
+        /// Copies a font into the item's own font rather than assigning a new one, so the change
+        /// handlers the item hooked to its font stay in place.
         /// </summary>
-        private void ApplyDefaultFont(Fontz f)
+        internal static void CopyFont(Fontz from, Fontz f)
         {
-            f.FamilyName = _defaultFont.FamilyName; f.Size = _defaultFont.Size; f.Weight = _defaultFont.Weight;
-            f.Style = _defaultFont.Style; f.Strecth = _defaultFont.Strecth;
-            f.Decorations = (FontzTextDecoration)_defaultFont.Decorations.Clone();
-            f.Color = (Colour)_defaultFont.Color.Clone();
+            f.FamilyName = from.FamilyName; f.Size = from.Size; f.Weight = from.Weight;
+            f.Style = from.Style; f.Strecth = from.Strecth;
+            f.Decorations = (FontzTextDecoration)from.Decorations.Clone();
+            f.Color = (Colour)from.Color.Clone();
         }
         private void EditItem(object o)
         {
