@@ -1,16 +1,8 @@
 using System.Linq;
-using Microsoft.Practices.Prism.Events;
-using PELVAVIO.Location.DataProvider;
-using PELVAVIO.Location.DataProvider.Models;
-using PELVAVIO.Location.DataProvider.Services;
-using PriraVik.BusinessObjects;
-using PriraVik.Client.Infrastructure;
-using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using PriraVik.Tests.Infrastructure;
 using Unity;
-using Unity.Lifetime;
 using Xunit;
 
 namespace PriraVik.Tests.Mends97H
@@ -23,14 +15,7 @@ namespace PriraVik.Tests.Mends97H
 
         private static ILocationProvider Cities()
         {
-            var c = new UnityContainer();
-            c.RegisterInstance<IEventAggregator>(new EventAggregator());
-            c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
-            c.RegisterInstance<IApplicationCommands>(null);
-            c.RegisterType<IDispatcher, ToolboxDispatcher>();
-            c.RegisterType<ISQLCELocationProvider, dataSetProviderCE>(new ContainerControlledLifetimeManager());
-            c.RegisterType<ILocationProvider, CityGetLocationProviderMSSqlCE>();
-            return c.Resolve<ILocationProvider>();
+            return PELVAVIO3.PELVAVIOLocationTests.Container().Resolve<ILocationProvider>();
         }
 
         [Fact]

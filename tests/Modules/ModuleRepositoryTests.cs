@@ -37,7 +37,7 @@ namespace PriraVik.Tests.Modules
             _folder = folder;
         }
 
-        private static IUnityContainer Container()
+        internal static IUnityContainer Container()
         {
             var c = new UnityContainer();
             c.RegisterInstance<IEventAggregator>(new EventAggregator());
@@ -51,7 +51,7 @@ namespace PriraVik.Tests.Modules
         /// Modules/PackageCatalog.XML, and one package zip (package.config and its assembly) in
         /// Modules/Sample/.
         /// </summary>
-        private static OnlineModule WriteRepository(string root, string moduleID, string assembly)
+        internal static OnlineModule WriteRepository(string root, string moduleID, string assembly)
         {
             string stage = Path.Combine(root, "stage");
             Directory.CreateDirectory(stage);
@@ -73,7 +73,7 @@ namespace PriraVik.Tests.Modules
             return module;
         }
 
-        private static FolderRepository Folder(IUnityContainer c, string path)
+        internal static FolderRepository Folder(IUnityContainer c, string path)
         {
             var repository = new FolderRepository(c.Resolve<IEventAggregator>());
             repository.SetRepositorySettings(new ModuleRepositorySettingItem { ModulePath = path, Description = "Offline" });

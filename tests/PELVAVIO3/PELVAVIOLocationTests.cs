@@ -24,7 +24,7 @@ namespace PriraVik.Tests.PELVAVIO3
     {
         public PELVAVIOLocationTests(SettingsFolderFixture folder) { }
 
-        private static IUnityContainer Container()
+        internal static IUnityContainer Container()
         {
             var c = new UnityContainer();
             c.RegisterInstance<IEventAggregator>(new EventAggregator());
