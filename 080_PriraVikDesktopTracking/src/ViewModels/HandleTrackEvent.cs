@@ -393,6 +393,11 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                             // the WPF UI thread does.
                             _eventaggregator.GetEvent<StatusDialogCanceled>().Publish(statusCancel);
 
+                            if (args.Error!=null)
+                            {
+                                reply.Error=true;
+                                reply.Message=args.Error.Message;
+                            }
                             if (reply.Error)
                             {
                                 var mess=new Message()
@@ -668,6 +673,11 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                             // job's dialog closes.
                             _eventaggregator.GetEvent<StatusDialogCanceled>().Publish(statusCancel);
 
+                            if (args.Error!=null)
+                            {
+                                reply.Error=true;
+                                reply.Message=args.Error.Message;
+                            }
                             if (reply.Error)
                             {
                                 var mess=new Message
@@ -884,7 +894,16 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                     }
                     else if (t.IsPELVAVIO)
                     {
-                        if (responses==null)
+                        if (args.Error!=null)
+                        {
+                            var mess=new Message
+                            {
+                                Title="PELVAVIO Tracking Error ",
+                                MessageContents=args.Error.Message,
+                            };
+                            _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(mess);
+                        }
+                        else if (responses==null)
                         {
                             var mess=new Message
                             {
@@ -897,6 +916,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                         {
                             foreach(var resp in responses)
                             {
+                                if (resp.Error==null) continue;
                                 var r=new TrackReply
                                       {
                                           Status=new StatusDetail
@@ -908,6 +928,12 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                                       };
                                 reply.Add(r);
                             }
+                            var mess=new Message
+                            {
+                                Title="PELVAVIO Tracking Error ",
+                                MessageContents=string.Join(Environment.NewLine, reply.Select(x => x.Status.Description)),
+                            };
+                            _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(mess);
 
                         } 
                         else
