@@ -86,6 +86,9 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                     // The command is created on first access and reused on later reads.
                     _PrintCommand = new RelayCommand(delegate(object param)
                     {
+                        if (_SelectedResult == null)
+                            return;
+
                         List<object> ExportList = new List<object>();
 
                         // The first item carries only the tracking number in EventDescription so
@@ -95,7 +98,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                                                                 EventDescription = "PELVAVIO Tracking : " + _SelectedResult.TrackingNumber,
                                                             });
 
-                        // Unlike CopyCommand, this runs with no null check on _SelectedResult, and
+                        // Like CopyCommand, this does nothing when no result is selected, and
                         // the command can always execute.
                         foreach (TrackScans item in _SelectedResult.Scans.Scans)
                         {
@@ -151,10 +154,9 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                         if(_SelectedResult != null)
                         {
                             string copyMessage = _SelectedResult.TrackingNumber + "\n";
-                            // ShipDate is nullable and read through Value, so a reply without a
-                            // ship date throws here, unlike ScanDate below, which is checked
-                            // first.
-                            copyMessage += "Ship Date: " + _SelectedResult.ShipDate.Value.ToShortDateString() + "\n";
+                            // ShipDate is nullable and, like ScanDate below, is checked before
+                            // its Value is read.
+                            copyMessage += "Ship Date: " + (_SelectedResult.ShipDate != null ? _SelectedResult.ShipDate.Value.ToShortDateString() : "") + "\n";
                             copyMessage += "Delivery Date: " + _SelectedResult.ActualDeliveryDate.ToString() + "\n";
                             copyMessage += "Delivered: " + _SelectedResult.Delivered.ToString() + "\n";
                             copyMessage += "Scans\n" +
