@@ -354,8 +354,8 @@ namespace PriraVik.Desktop.Tracking.ViewModels
 
         /// <summary>
         /// Loads a stored notification into the slots. Each address is copied into a new
-        /// EmailAddress, so edits here do not touch tn's objects. A slot with no address of its
-        /// role in tn keeps whatever it held before.
+        /// EmailAddress, so edits here do not touch tn's objects. Every slot is emptied first, so a
+        /// slot with no address of its role in tn ends up empty.
         /// </summary>
         public void SetData(PriraVik.BusinessObjects.Tracking.TrackingNotification tn)
         {
@@ -368,6 +368,11 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             Message = tn.PersonalMessage;
             Name = tn.SenderName;
             Email = tn.SenderEmail;
+            this.Sender = EmptyAddress();
+            this.Recipient = EmptyAddress();
+            this.Broker = EmptyAddress();
+            this.Other1 = EmptyAddress();
+            this.Other2 = EmptyAddress();
             foreach (var address in tn.AllEmails)
             {
                 PriraVik.BusinessObjects.Tracking.EmailAddress email = new PriraVik.BusinessObjects.Tracking.EmailAddress();
@@ -453,6 +458,14 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             this.IDFocused = true;
         }
         
+        private static PriraVik.BusinessObjects.Tracking.EmailAddress EmptyAddress()
+        {
+            PriraVik.BusinessObjects.Tracking.EmailAddress empty = new PriraVik.BusinessObjects.Tracking.EmailAddress();
+            empty.Format = PriraVik.BusinessObjects.Tracking.EmailFormat.Unknown;
+            empty.Language = PriraVik.BusinessObjects.Tracking.EmailLanguage.English;
+            return empty;
+        }
+
         /// <summary>
         /// Maps a Tracking.EmailAddress to the service-side ShipAlertEmailAddress, enum by enum, by
         /// matching member names. A RecipientType, Format or Language value with no case leaves the
