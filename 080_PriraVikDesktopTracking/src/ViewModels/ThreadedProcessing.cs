@@ -213,7 +213,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             string[] files = System.IO.Directory.GetFiles(path, "*.pdf");
             // The output name is built from the path itself, so the result depends on the exact
             // form of path.
-            string full = path + "\\" + path + ".pdf.";
+            string full = System.IO.Path.Combine(path, new System.IO.DirectoryInfo(path).Name + ".pdf");
 
             using (PdfSharp.Pdf.PdfDocument outputDocument = new PdfSharp.Pdf.PdfDocument())
             {
