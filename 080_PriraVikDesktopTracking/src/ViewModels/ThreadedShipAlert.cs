@@ -86,7 +86,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             // This caps the whole process thread pool, not just these tasks, for the length of the
             // run. The limits read above are put back afterwards, even after a failure, because
             // the exception is caught before the restore.
-            ThreadPool.SetMaxThreads(NumberOfThreads, 1);
+            ThreadPool.SetMaxThreads(NumberOfThreads, completionThreads);
             try
             {
                 // Perform processing in multiple threads
