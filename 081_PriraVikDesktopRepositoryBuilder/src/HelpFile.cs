@@ -7,7 +7,7 @@ namespace PriraVik.Desktop.RepositoryBuilder
     /// Holds one help file's metadata. Every setter raises PropertyChanged with its own property
     /// name, so bound views refresh on each assignment.
     /// </summary>
-    public class HelpFile
+    public class HelpFile : INotifyPropertyChanged
     {
         #region NotifyPropertyChange
 
