@@ -89,7 +89,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.Models
                 {
                     // Files go into the current remote directory by name. Any existing remote copy
                     // is deleted first.
-                    using (var stream = new FileStream(fileSystemInfo.FullName, FileMode.Open))
+                    using (var stream = new FileStream(fileSystemInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         var remoteFilePath = remotePath + "/" + fileSystemInfo.Name;
                         var remoteFileName = fileSystemInfo.Name;
@@ -118,7 +118,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.Models
             int p = n + port.ToString().Length + 1;
             _server = ftpFolder.Substring(0, n);
             var server = _server.Replace("sftp://", "");
-            var ftppath = ftpFolder.Substring(p).Replace("/", "");
+            var ftppath = ftpFolder.Substring(p).Trim('/');
             // The SecureString password is converted to plain text for password authentication.
             _connectionInfo = new ConnectionInfo(server, port, userName, new PasswordAuthenticationMethod(userName, password.ToPlainString()));
             _client = new SftpClient(_connectionInfo);
@@ -127,7 +127,8 @@ namespace PriraVik.Desktop.RepositoryBuilder.Models
             if (!Directory.Exists(path))
                 throw new Exception("Folder to upload does not exists.");
 
-            ChangeCreateDirectory(ftppath);
+            foreach (var segment in ftppath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                ChangeCreateDirectory(segment);
             UploadDirectory(path, ftppath);
 
             _client.Disconnect();
