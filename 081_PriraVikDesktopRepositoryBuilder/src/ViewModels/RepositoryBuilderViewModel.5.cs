@@ -716,11 +716,24 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                                 r.Title = CurrentEULA.Name;
                                 r.UniqueEULAID = CurrentEULA.UniqueID;
                                 r.Version = new ModuleVersion(CurrentEULA.Version);
-                                EULAs.Add(r);
                                 // The library is flat and keyed by file name, so two EULAs with
-                                // the same download file name share a single target path.
+                                // the same download file name share a single target path, and
+                                // the later one replaces the file.
                                 var newFile = _EULALibraryPath + "\\" + r.DownloadFileName;
-                                File.Copy(CurrentEULA.FileName, newFile);
+                                try
+                                {
+                                    File.Copy(CurrentEULA.FileName, newFile, true);
+                                }
+                                catch (IOException ex)
+                                {
+                                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message()
+                                    {
+                                        Title = "File Error",
+                                        MessageContents = "Can't copy file: " + CurrentEULA.FileName + " " + ex.Message
+                                    });
+                                    return;
+                                }
+                                EULAs.Add(r);
                                 SaveEULAs();
                             }
                             else
@@ -870,7 +883,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                         foreach (var pk in pak)
                         {
 
-                            string fileToCheck = pak[0].ExtractFileName.Substring(0, pak[0].ExtractFileName.Length - 4);
+                            string fileToCheck = pk.ExtractFileName.Substring(0, pk.ExtractFileName.Length - 4);
                             // Checks run in this order, so a name listed in more than one group
                             // gets the first match.
                             if (_PELVAVIOCore.Contains(fileToCheck))
