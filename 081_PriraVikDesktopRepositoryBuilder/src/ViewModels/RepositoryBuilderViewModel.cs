@@ -342,7 +342,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
 
             // _CoreLibraryPath is joined by plain concatenation, so it must end with a path
             // separator.
-            string ShellFilePath = _CoreLibraryPath + "PriraVik.Langagues.zip";
+            string ShellFilePath = _CoreLibraryPath + "PriraVik.Languages.zip";
             if (File.Exists(ShellFilePath))
             {
                 // File.Copy without overwrite throws if the target exists, so any old file is
