@@ -244,6 +244,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
             });
 
             List<EulaItem> items = [];
+            bool downloadFailed = false;
 
             worker.DoWork += (s, args) =>
             {
@@ -252,7 +253,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                 {
                     items = repository.GetEULAList();
                 }
-                catch (Exception) { }
+                catch (Exception) { downloadFailed = true; }
             };
             worker.RunWorkerCompleted += (s, args) =>
             {
@@ -260,6 +261,17 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                 {
                     JobGUID = processID
                 });
+
+                if (downloadFailed)
+                {
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message()
+                    {
+                        Title = "EULA Download Error",
+                        MessageContents = "The EULA list could not be downloaded. The local catalog was left unchanged."
+                    });
+                    LoadEULAs();
+                    return;
+                }
 
                 // The list is cleared again here so it holds only the downloaded items, even if it
                 // was refilled while the download ran.
