@@ -249,9 +249,9 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                             // after the worker completes.
                             var payload = new Events.ModulesToInstallPayload();
 
-                            // DoWork runs off the UI thread and enumerates Packages directly. Any
-                            // exception ends the loop for the remaining packages, and the payload
-                            // keeps whatever was added before it.
+                            // DoWork runs off the UI thread and enumerates Packages directly. A
+                            // package that fails to read is logged, reported on the status dialog
+                            // and skipped, and the loop goes on with the remaining packages.
                             bwYes.DoWork += (s, args) =>
                             {
                                 try
@@ -261,6 +261,8 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                                             select p;
                                     foreach (InstallPackage pkg in k)
                                     {
+                                        try
+                                        {
                                         if (pkg.Name.Contains("ToolboxShell") || pkg.Name.Contains("Shell.zip") || pkg.Name.Contains("Toolbox Shell"))
                                         {
                                             DownloadFile d = new DownloadFile();
@@ -344,6 +346,16 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                                                     Message = "Found Module: " + d.Name + " ver. " + pkt.Version
                                                 });
                                             }
+                                        }
+                                        }
+                                        catch (Exception pkgEx)
+                                        {
+                                            _Logger.Log("Error reading " + pkg.Name + ": " + pkgEx, "RepositoryBuilder", severity: TraceEventType.Error);
+                                            _EventAggregator.GetEvent<StatusDialogUpdate>().Publish(new StatusUpdateMessage
+                                            {
+                                                JobGUID = processID,
+                                                Message = "Error reading " + pkg.Name + ": " + pkgEx.Message
+                                            });
                                         }
                                     }
 
