@@ -52,8 +52,8 @@ namespace PriraVik.Desktop.RepositoryBuilder.Views
             DependencyPropertyChangedEventArgs e)
         {
             var ctrl = obj as FrameworkElement;
-            // The command is kept in one static field shared by every element using this property,
-            // so the most recent assignment decides what runs.
+            // The static field holds the most recent assignment only; each element's own command
+            // is read from the element when Enter is pressed.
             command = e.NewValue as ICommand;
             // The handler is registered as a RoutedEventHandler, so ExecuteCommand checks for
             // KeyEventArgs itself before reading the key.
@@ -78,7 +78,11 @@ namespace PriraVik.Desktop.RepositoryBuilder.Views
                     // The sender is passed as the command parameter so the command can read the
                     // password. For any element other than a PasswordBox, the parameter is null.
                     var passwordBox = sender as PasswordBox;
-                    command.Execute(passwordBox);
+                    var elementCommand = GetEnterKeyDownCommand((DependencyObject)sender);
+                    if (elementCommand != null)
+                    {
+                        elementCommand.Execute(passwordBox);
+                    }
                 }
             }
         }
