@@ -651,7 +651,8 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
                                     }
                                     else if(results.Status == PriraVik.BusinessObjects.AddressVerificationSelection.Error)
                                     {
-                                        throw new Exception(results.Message);
+                                        PriraVik.Client.Infrastructure.Message msg = new PriraVik.Client.Infrastructure.Message { Title = PriraVik.Languages.Resources.Resources.CheckingAddress, MessageContents = results.Message };
+                                        _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
                                     }
                                 }));
 
