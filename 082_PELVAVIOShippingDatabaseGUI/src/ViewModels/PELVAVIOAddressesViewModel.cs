@@ -890,7 +890,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 				// AddAddress and the edit popup share one view model, and Clone is set to true for
 				// new entries here just as it is for duplicates.
 				tavm.Clone = true;
-				tavm.DatabaseUserType = _SelectedAddressBook;
+				tavm.DatabaseUserType = tmp_dt;
 				tavm.PELVAVIOAddressType = _AddressType;
 				tavm.AddAddress = true;
 
@@ -1164,7 +1164,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 					tavm.Countries = _Countries;
 					tavm.Clone = true;
 					tavm.AddAddress = true;
-					tavm.DatabaseUserType = _SelectedAddressBook;
+					tavm.DatabaseUserType = tmp_dt;
 					tavm.PELVAVIOAddressType = _AddressType;
 					tavm.AddressID = _SelectedAddress.Address.DatabaseID.Value;
 					_eventaggregator.GetEvent<OpenPopupWindow>().Publish(tavm);
@@ -1439,6 +1439,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 
 
 		ITNTAddressesProvider _AddressBook = null;
+		private bool _LoadPending = false;
 
 
 
@@ -1453,7 +1454,10 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 			CanAdd = false;
 
 			if (AddressBookLoading)
+			{
+				_LoadPending = true;
 				return;
+			}
 
 
 			_AddressBook = this._container.Resolve<ITNTAddressesProvider>();
@@ -1563,6 +1567,11 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 				// dispatcher.
 				AddressBookLoading = false;
 
+				if (_LoadPending)
+				{
+					_LoadPending = false;
+					Application.Current.Dispatcher.BeginInvoke(new Action(() => LoadAddressBook()));
+				}
 
 				if (exOutput != null)
 				{
