@@ -49,6 +49,8 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 
         private bool _LoadingDatabase;
 
+        private bool _ReloadPending;
+
         private string _ImportGUID;
 
         private bool _CanAdd;
@@ -456,9 +458,9 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
 
         private void LoadItems()
         {
-            // While a load is running, further requests are dropped, not queued. The flag is
-            // cleared only after the rows have been added on the UI thread.
-            if (LoadingDatabase) return;
+            // While a load is running, further requests are remembered and run once it ends. The
+            // flag is cleared only after the rows have been added on the UI thread.
+            if (LoadingDatabase) { _ReloadPending = true; return; }
             // Adding stays disabled until the permissions for the selected list are known.
             CanAdd = false;
             _Database = _container.Resolve<ITNTArticlesProvider>();
@@ -529,6 +531,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
                                 Items.Add(di);
                             }
                             LoadingDatabase = false;
+                            if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
                         }));
 
                         // Fetch errors are logged only. The list is then left empty, and the
