@@ -248,20 +248,32 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
         {
           SelectedIntegration = job.IntegrationName;
         }
+        else
+        {
+          SelectedIntegration = null;
+        }
 
         // When several senders share a name, the first one is selected.
         if( Senders.Count( k => k.Name == job.SenderName ) > 0 )
         {
           SelectedSender = Senders.FirstOrDefault( k => k.Name == job.SenderName );
         }
+        else
+        {
+          SelectedSender = null;
+        }
 
         JobDescription = job.JobDescription;
 
-        // Settings without an ID keep the ID generated in the constructor, so a new job still
-        // receives one.
+        // Settings without an ID get a newly generated ID, so a new job still receives its own
+        // one.
         if( !String.IsNullOrEmpty( job.UniqueID ) )
         {
           JobUniqueID = job.UniqueID;
+        }
+        else
+        {
+          GenerateJobID();
         }
 
         if( !String.IsNullOrEmpty( job.JobID ) )
@@ -398,6 +410,7 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
         else
         {
           SettingsVisible = false;
+          SettingsViewModel = null;
         }
       }
       else
