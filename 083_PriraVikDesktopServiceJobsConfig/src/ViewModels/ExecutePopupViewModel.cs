@@ -36,6 +36,7 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
         private bool _ExecuteVisible;
         private RelayCommand _ExecuteCommand;
         private Dictionary<JobSettings, IToolboxServiceJob> _RunningJobs;
+        private List<ItemValue> _RunningJobValues;
         private ServiceJob _Job;
         private RelayCommand _CancelCommand;
 
@@ -94,8 +95,8 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
                     _ExecuteCommand = new RelayCommand(param =>
                     {
                         Status = "";
-                        // Set back to true only in RunWorkerCompleted, so the button stays hidden
-                        // while jobs run.
+                        // Set back to true in RunWorkerCompleted, so the button stays hidden
+                        // while jobs run, or in the catch below when the run cannot start.
                         ExecuteVisible = false;
                         try
                         {
@@ -103,6 +104,7 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
                         }
                         catch (Exception ex)
                         {
+                            ExecuteVisible = true;
                             _Commands.DisplayMessage("Error", ex.Message);
                         }
                     }, canexecute =>
@@ -147,6 +149,7 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
             }
 
             ExecuteVisible = false;
+            _RunningJobValues = JobValues.ToList();
             List<Exception> exs = new List<Exception>();
             //run jobs
             BackgroundWorker bg = new BackgroundWorker();
@@ -231,7 +234,7 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
                 _EventAggregator.GetEvent<IntegrationChangeProfileByName>().Publish(settings.IntegrationName);
             }
 
-            foreach (var p in JobValues)
+            foreach (var p in _RunningJobValues)
             {
                 // Only values entered for this job. Load sets UniqueJobID from the same
                 // JobSettings.UniqueID.
@@ -315,7 +318,16 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
             Error = "";
             JobValues.Clear();
             
-            _Job = await LoadJobSettingsAsync();
+            try
+            {
+                _Job = await LoadJobSettingsAsync();
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+                _Commands.DisplayMessage("Error", ex.Message);
+                return;
+            }
             var allJobs = _Container.ResolveAll<IToolboxServiceJob>();
 
 
