@@ -42,7 +42,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
 
         public void Load()
         {
-            // PELVAVIOShipping is not copied and stays at its constructor value of true.
+            // Copies each saved feature flag onto this instance.
             if (FeaturesSaved)
             {
                 var installStatus = EncryptionHelper.ReadObject<InstallFeaturesModel>(path);
@@ -59,6 +59,7 @@ namespace PELVAVIO.NewInstall.GUI.Models
                 // Reads the backing field directly, which gives the same value as the property.
                 this.PickTicketDesigner = installStatus._PickTicketDesigner;
                 this.HistoryManager = installStatus.HistoryManager;
+                this.PELVAVIOShipping = installStatus.PELVAVIOShipping;
             }
         }
 
