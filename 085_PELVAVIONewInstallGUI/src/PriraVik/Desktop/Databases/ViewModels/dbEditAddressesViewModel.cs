@@ -479,24 +479,21 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     (
                         () =>
                         {
-                            // A selection with a two-letter state code changes the code on the
-                            // current State object and then picks the matching state.
+                            // A selection sets the country first, since the Country setter
+                            // reloads the state list; a two-letter state code then picks the
+                            // matching state.
                             if (results.Selected)
                             {
+                                SetCountry(results.CountryCode);
                                 if (results.StateCode != null && results.StateCode.Length == 2)
                                 {
-                                    State.Code = results.StateCode;
                                     SetState(results.StateCode);
                                 }
 
-                                // The code is written on the current Country object before
-                                // SetCountry replaces it with the one from the list.
-                                Country.Code = results.CountryCode ?? "";
                                 City = results.CityName ?? "";
                                 // Goes through the setter, so a city lookup also starts, besides
                                 // the explicit one on the next line.
                                 PostalCode = results.PostalCode;
-                                SetCountry(results.CountryCode);
                                 LookupCitySatePELVAVIO(results.CityName);
                             }
                         }
@@ -998,9 +995,14 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 }
                                 else if (results.Status == AddressVerificationSelection.Error)
                                 {
-                                    // This throw is in the completed handler, outside the try in
-                                    // the command, so that catch does not handle it.
-                                    throw new Exception(results.Message);
+                                    // The completed handler is outside the try in the command,
+                                    // so the error is shown as a message here.
+                                    Message Message = new Message
+                                    {
+                                        Title = Resources.DBCore.AddressBookError,
+                                        MessageContents = results.Message
+                                    };
+                                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(Message);
                                 }
                             });
                             bwMessageWorker.RunWorkerAsync();
@@ -1917,9 +1919,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 Address4 = "";
                 City = "";
                 PELVAVIOAccountType = PriraVik.BusinessObjects.Enums.PELVAVIOAccountType.None;
-                // Clear sets the type to Sender through the setter, so clearing the form asks for
-                // the password.
-                PELVAVIOAddressType = PriraVik.BusinessObjects.Enums.PELVAVIOAddressTypes.Sender;
+                // Clear leaves the address type as it is, so clearing the form asks for no
+                // password; Sender is set only through the setter, which asks for it.
                 PELVAVIOAccountNumber = "";
                 _PostalCode = "";
                 OnPropertyChanged("PostalCode");
@@ -2124,7 +2125,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 if (Country == null || Country.Code == "")
                 {
                     ErrorVal += Resources.DBCore.PELVAVIOAddressValidation_Country + Environment.NewLine;
-                    Country.Code = "";
+                    if (Country != null)
+                        Country.Code = "";
 
                 }
 
