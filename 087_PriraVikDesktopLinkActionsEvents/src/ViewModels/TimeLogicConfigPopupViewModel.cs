@@ -124,7 +124,7 @@ namespace PriraVik.Desktop.Link.ActionsEvents.Time.ViewModels
         private List<Operator> _TimeOperators;
         private List<JoinOperation> _Joins;
 
-        public Operator TimeOperator { get { return _TimeOperator; } set { _TimeOperator = value; } }
+        public Operator TimeOperator { get { return _TimeOperator; } set { _TimeOperator = value; OnPropertyChanged("TimeOperator"); } }
         public List<Operator> TimeOperators { get { return _TimeOperators; } set { _TimeOperators = value; OnPropertyChanged("TimeOperators"); } }
         public List<JoinOperation> Joins { get { return _Joins; } set { _Joins = value; } }
 
