@@ -91,21 +91,28 @@ namespace PELVAVIO.Shipping.EDI
 
 		public override string ToString()
 		{
-			// Joins the fields in the same order as the Header column list. Values are not quoted,
-			// so a comma inside any field shifts every later column.
-			string line = SubscriberKey + "," + EmailAddress
-				+ "," + FNAME + "," + LNAME + "," + CONS_NO + "," + FROM_COMPANY + "," + FROM_STREET
-				+ "," + FROM_CITY + "," + FROM_COUNTRY + "," + FROM_POSTCODE + "," + TO_COMPANY
-				+ "," + TO_STREET + "," + TO_CITY + "," + TO_COUNTRY + "," + TO_POSTCODE + "," + TO_EMAIL
-				+ "," + TO_TEL + "," + COLLECTION_DATE + "," + COUNTRY_LANG + "," + SHIPMENT_REFERENCE
-				+ "," + DESCRIPTION + "," + DYNAMIC_LINK + "," + LOCALE + "," + DELIVERY_DATE
-				+ "," + GOODS_TYPE + "," + WEIGHT + "," + PRICE_EX + "," + PRICE_INC + "," + INTERNATIONAL
-				+ "," + FROM_EMAIL + "," + FROM_TEL + "," + BOOKING_NO + "," + CONS_KEY + "," + WINDOW
-				+ "," + CONTACT_NAME + "," + CCAddress + "," + BCCAddress + "," + SEND_DATE + System.Environment.NewLine;
+			// Joins the fields in the same order as the Header column list. Values containing a comma,
+			// quote or line break are enclosed in quotes, with inner quotes doubled.
+			string line = Csv(SubscriberKey) + "," + Csv(EmailAddress)
+				+ "," + Csv(FNAME) + "," + Csv(LNAME) + "," + Csv(CONS_NO) + "," + Csv(FROM_COMPANY) + "," + Csv(FROM_STREET)
+				+ "," + Csv(FROM_CITY) + "," + Csv(FROM_COUNTRY) + "," + Csv(FROM_POSTCODE) + "," + Csv(TO_COMPANY)
+				+ "," + Csv(TO_STREET) + "," + Csv(TO_CITY) + "," + Csv(TO_COUNTRY) + "," + Csv(TO_POSTCODE) + "," + Csv(TO_EMAIL)
+				+ "," + Csv(TO_TEL) + "," + Csv(COLLECTION_DATE) + "," + Csv(COUNTRY_LANG) + "," + Csv(SHIPMENT_REFERENCE)
+				+ "," + Csv(DESCRIPTION) + "," + Csv(DYNAMIC_LINK) + "," + Csv(LOCALE) + "," + Csv(DELIVERY_DATE)
+				+ "," + Csv(GOODS_TYPE) + "," + Csv(WEIGHT) + "," + Csv(PRICE_EX) + "," + Csv(PRICE_INC) + "," + Csv(INTERNATIONAL)
+				+ "," + Csv(FROM_EMAIL) + "," + Csv(FROM_TEL) + "," + Csv(BOOKING_NO) + "," + Csv(CONS_KEY) + "," + Csv(WINDOW)
+				+ "," + Csv(CONTACT_NAME) + "," + Csv(CCAddress) + "," + Csv(BCCAddress) + "," + Csv(SEND_DATE) + System.Environment.NewLine;
 
 			return line;
 
 
+		}
+
+		private static string Csv(string value)
+		{
+			if (value == null) return "";
+			if (value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0) return value;
+			return "\"" + value.Replace("\"", "\"\"") + "\"";
 		}
 	}
 }
