@@ -18,7 +18,7 @@ namespace PELVAVIO.Shipping.EDI.ConfigurationItems
         /// The {0} placeholder is meant to take the consignment number through string formatting;
         /// the text is stored encrypted.
         /// </summary>
-        public object DefaultValue => "https://www.carrier.example/express/en_my/site/shipping-tools/tracking.html?cons={0}}&searchType=CON&source=share";
+        public object DefaultValue => "https://www.carrier.example/express/en_my/site/shipping-tools/tracking.html?cons={0}&searchType=CON&source=share";
         public bool Encrypted => true;
         public string LocalizedNameKey => "PELVAVIO_ASN_Email_Link";
         public HiddenValue TextVisible => HiddenValue.ClearText;
