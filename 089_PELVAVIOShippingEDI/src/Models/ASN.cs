@@ -100,7 +100,7 @@ namespace PELVAVIO.Shipping.EDI.Models
         /// </summary>
         private string AddQuotes(string s)
         {
-            return "\"" + s.Trim() + "\"";
+            return "\"" + s.Trim().Replace("\"", "\"\"") + "\"";
         }
         public override string ToString()
         {
