@@ -107,19 +107,19 @@ namespace PELVAVIO.Shipping.EDI.Models
 
 
         /// <summary>
-        /// Walks the record's public properties and matches a field by Name. Only the first field
+        /// Walks the record's public fields and matches a field by Name. Only the first field
         /// with that name is considered.
         /// </summary>
         public virtual void UpdateByFieldName(string fieldName, string NewValue)
         {
-            foreach (PropertyInfo property in this.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            foreach (FieldInfo property in this.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (property.GetType().IsGenericType &&
-                    property.GetType().GetGenericTypeDefinition() == typeof(IList<>))
+                if (property.FieldType.IsGenericType &&
+                    property.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                 {
-                    if (fieldName == property.Name)
+                    if (typeof(List<CRRecord>).IsAssignableFrom(property.FieldType))
                     {
-                        List<CRRecord> RecordCollection = (List<CRRecord>)property.GetValue(this, null);
+                        List<CRRecord> RecordCollection = (List<CRRecord>)property.GetValue(this);
                         foreach (var item in RecordCollection)
                         {
                             if (item is CRRecord)
