@@ -472,7 +472,7 @@ namespace PELVAVIO.Shipping.EDI.Models
                             FillZero = true,
                             LineNumberType = LineNumberType.Record01,
                             IsImpliedDecimal = false,
-                            PadType = Padding.Right,
+                            PadType = Padding.Left,
                             Validated = false,
                             PELVAVIOFieldName = "COLL_DT_MM",
                             Length = 2,
@@ -490,7 +490,7 @@ namespace PELVAVIO.Shipping.EDI.Models
                             FillZero = true,
                             LineNumberType = LineNumberType.Record01,
                             IsImpliedDecimal = false,
-                            PadType = Padding.Right,
+                            PadType = Padding.Left,
                             Validated = false,
                             PELVAVIOFieldName = "COLL_DT_DD",
                             Length = 2,
@@ -1611,7 +1611,7 @@ namespace PELVAVIO.Shipping.EDI.Models
                             Start = 560,
                             Stop = 561,
                             FieldNumber = (84),
-                            FieldValue = "71/88\tFill with spaces, PELVAVIO internal or future use"
+                            FieldValue = ""
                         };
                         break;
                     case 84: //562 - 563. 71/88	Fill with spaces, PELVAVIO internal or future use
