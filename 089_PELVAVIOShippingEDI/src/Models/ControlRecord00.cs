@@ -397,7 +397,7 @@ namespace PELVAVIO.Shipping.EDI.Models
                             FillZero = false,
                             LineNumberType = LineNumberType.Record00,
                             IsImpliedDecimal = false,
-                            PadType = Padding.Right,
+                            PadType = Padding.Left,
                             Validated = false,
                             PELVAVIOFieldName = "PATCH_NO",
                             Length = 3,
