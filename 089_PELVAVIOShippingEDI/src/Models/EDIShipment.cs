@@ -600,9 +600,9 @@ namespace PELVAVIO.Shipping.EDI.Models
 			#endregion
 
 			#region Rec03 Pickup
-			// The non-short-circuit & evaluates Pickup.Enabled even when Pickup is null.
+			// Pickup.Enabled is read only when Pickup is not null.
 			// Collection and delivery address records are never written for BlockGuid accounts.
-			if(shipment.Pickup != null & shipment.Pickup.Enabled & !isBlockGuid)
+			if(shipment.Pickup != null && shipment.Pickup.Enabled && !isBlockGuid)
 			{				
 				Record03C = new Record_03(Record03Type.C);
 				Record03C.UpdateByFieldName("TO_USER","");
@@ -645,7 +645,7 @@ namespace PELVAVIO.Shipping.EDI.Models
 			#endregion
 
 			#region Rec03 Delivery
-			if(shipment.Delivery != null & shipment.Delivery.Enabled & !isBlockGuid)
+			if(shipment.Delivery != null && shipment.Delivery.Enabled && !isBlockGuid)
 			{				
 				Record03D = new Record_03(Record03Type.D);
 				Record03D.UpdateByFieldName("TO_USER","");
