@@ -1671,7 +1671,7 @@ namespace PELVAVIO.Shipping.EDI.Models
                             };
                         this.RecordList.Add(_WKEDIField);
                         break;
-                    // Length 4 with Start 534 and Stop 547. Per the field comment, the allowed
+                    // Columns 534-537, 4 wide. Per the field comment, the allowed
                     // codes are A, ATR, ECO, EUR1, EUR2, EUR3, INV and N, and the longest of these
                     // is four characters.
                     case 68:
@@ -1687,7 +1687,7 @@ namespace PELVAVIO.Shipping.EDI.Models
                                                  , PELVAVIOFieldName = "CERT_ORIG_CD"
                                                  , Length = 4
                                                  , Start = 534
-                                                 , Stop = 547
+                                                 , Stop = 537
                                                  , FieldNumber = 69
                                                  , FieldValue = ""
                             };
