@@ -30,14 +30,14 @@ namespace PELVAVIO.Shipping.EDI.Models
 
         public virtual void UpdateByFieldName(string fieldName, string NewValue)
         {
-            foreach (PropertyInfo property in this.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            foreach (FieldInfo property in this.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (property.GetType().IsGenericType &&
-                    property.GetType().GetGenericTypeDefinition() == typeof(IList<>))
+                if (property.FieldType.IsGenericType &&
+                    property.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                 {
-                    if (fieldName == property.Name)
+                    if (property.FieldType == typeof(List<CRRecord>))
                     {
-                        List<CRRecord> RecordCollection = (List<CRRecord>)property.GetValue(this, null);
+                        List<CRRecord> RecordCollection = (List<CRRecord>)property.GetValue(this);
                         foreach (var item in RecordCollection)
                         {
                             if (item is CRRecord)
