@@ -105,6 +105,11 @@ namespace PELVAVIO.Shipping.EDI.Services
             string EncryptedData = File.ReadAllText(FileName);
             String DecryptedData = "";
             var result = DecryptData(EncryptedData, out DecryptedData);
+            if (!result)
+            {
+                WriteCloseLog("Decryption failed for file " + FileName, TraceEventType.Error);
+                return new DropProviderUploadStatus { ProviderType = this.ToString(), Status = false };
+            }
 
             var encryptedStream = new MemoryStream();
             using (StreamWriter writer = new StreamWriter(encryptedStream))
