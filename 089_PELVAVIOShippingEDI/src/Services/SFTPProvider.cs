@@ -210,7 +210,7 @@ namespace PELVAVIO.Shipping.EDI.Services
         {
             // A stream upload is written to a fresh temp file first. A path upload uses the
             // caller's file directly.
-            string tempFilePath = Path.GetTempFileName();
+            string tempFilePath = parm.UploadType == EDIUploadFileType.Stream ? Path.GetTempFileName() : parm.UploadFilePath;
             if (parm.UploadType == EDIUploadFileType.Stream)
             {
                 File.WriteAllBytes(tempFilePath, parm.EDIStream.ToArray());
@@ -250,6 +250,10 @@ namespace PELVAVIO.Shipping.EDI.Services
                     status.Status = false;
                     status.Message = "Please check proxy settings in the PriraVik Automation Toolbox Network Icon.";
                     WriteCloseLog("Proxy settings are null, but check box is checked in Toolbox Network settings.");
+                    if (parm.UploadType == EDIUploadFileType.Stream)
+                    {
+                        File.Delete(tempFilePath);
+                    }
                     return status;
                     }
 
@@ -374,6 +378,13 @@ namespace PELVAVIO.Shipping.EDI.Services
                 string msg = TNTEDIProviders.EdiFailed + Environment.NewLine + TNTEDIProviders.RetryAndContactCTsupport + Environment.NewLine;
                 status.ProviderType = this.ToString();
                 status.Message = msg;
+            }
+            finally
+            {
+                if (parm.UploadType == EDIUploadFileType.Stream)
+                {
+                    File.Delete(tempFilePath);
+                }
             }
             return status;
         }
