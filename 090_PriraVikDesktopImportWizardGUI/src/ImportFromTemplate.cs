@@ -658,8 +658,8 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                 ImportBasic();
 
                 // The loaded table is kept only when the caller asked for it. Otherwise it is
-                // disposed and cleared.
-                if (!_ReturnDataTable)
+                // disposed and cleared, unless an import is still reading it.
+                if (!_ReturnDataTable && !_Importing)
                 {
                     if (_ImportedDataTable != null)
                     {
@@ -981,6 +981,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
             #region Pass Settings
 
             _JobID = run.ProcessUniqueID;
+            _Cancel = false;
             _AddlData = run.AdditionalDatasouceDataType;
             _importType = run.ImportDataType;
             _dataSource = run.StorageProvider;
@@ -1023,7 +1024,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
 
             Import();
 
-            if (!_ReturnDataTable)
+            if (!_ReturnDataTable && !_Importing)
             {
                 if (_ImportedDataTable != null)
                 {
@@ -1046,6 +1047,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
             #endregion status updates
             #region Pass Settings
             _JobID = jobID;
+            _Cancel = false;
             _AddlData = additionalDataSourceDataType;
             _importType = importType;
             _dataSource = importableSource;
