@@ -61,8 +61,8 @@ namespace PriraVik.Desktop.ImportWizard.GUI.Models
 
         /// <summary>
         /// Focused is not copied and starts false. SelectionValues shares the same array. FieldType
-        /// is assigned last, so its setter runs after the copies: a Date clone gets Value reset to
-        /// now, and a YesNo clone gets a fresh Yes/No array.
+        /// is assigned before Value, so a Date clone keeps its copied Value, and a YesNo clone gets
+        /// a fresh Yes/No array.
         /// </summary>
         public AdditionalField CloneObject()
         {
@@ -74,8 +74,8 @@ namespace PriraVik.Desktop.ImportWizard.GUI.Models
                 Description = _Description,
                 IntegrationLookupKey = _IntegrationLookupKey,
                 SelectionValues = _SelectionValues,
-                Value = _Value,
-                FieldType = _FieldType
+                FieldType = _FieldType,
+                Value = _Value
             };
         }
 
