@@ -47,6 +47,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.Services
 
         public DialogBoxPayload ImportGroup(string jobID)
         {
+            _Wait = true;
             // The popup is created and published on the UI dispatcher. BeginInvoke only queues
             // that work and returns at once, so the wait below starts before the popup exists.
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
