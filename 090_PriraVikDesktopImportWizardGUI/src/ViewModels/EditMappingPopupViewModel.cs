@@ -580,6 +580,10 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                                                            {
                                                                ImportMapping mapping = (ImportMapping)param;
 
+                                                               if (SampleData == null)
+                                                               {
+                                                                   SampleData = new DataTable();
+                                                               }
                                                                DataTable dt = SampleData;
                                                                // Sub-editors get at most the first 300 sample rows.
                                                                if (SampleData.Rows.Count > 300)
@@ -610,6 +614,8 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                                                                        pAI.UniqueID = mapping.UniqueMappingID;
                                                                        pAI.Item.AppendedText = mapping.Source.AutoIncrementItem.AppendedText;
                                                                        pAI.Item.Enabled = true;
+                                                                       pAI.Item.AppendLeadingZeros = mapping.Source.AutoIncrementItem.AppendLeadingZeros;
+                                                                       pAI.Item.UniqueID = mapping.Source.AutoIncrementItem.UniqueID;
                                                                        pAI.Item.StartingIndex = mapping.Source.AutoIncrementItem.StartingIndex;
                                                                        pAI.Item.TextAppendingType = mapping.Source.AutoIncrementItem.TextAppendingType;
                                                                        _EventAggregator.GetEvent<EditAutoIncrementEvent>().Publish(pAI);
@@ -623,9 +629,10 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                                                                            p2.Columns.Add(dc.ColumnName);
                                                                        }
 
-                                                                       if (OutputField != null)
+                                                                       Field destField = _ImportFields.FirstOrDefault(k => k.FieldPath == mapping.DestinationPath);
+                                                                       if (destField != null)
                                                                        {
-                                                                           p2.OutputType = OutputField.FieldType;
+                                                                           p2.OutputType = destField.FieldType;
                                                                        }
                                                                        p2.SampleData = dt;
                                                                        p2.MappingType = ImportExport.Import;
