@@ -163,10 +163,10 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                 IImportFromTemplate import = _Container.Resolve<IImportFromTemplate>();
                 import.RunImport(id, _ImportEventData.StorageProvider, _ImportEventData.ImportDataType, _ImportEventData.ImportGUID, _ImportEventData.AdditionalDatasouceDataType, _ImportEventData.WaitForExitBlockingMessage, basic);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-                
+                Message m = new Message() { Title = "Run Error", MessageContents = "Error running import:\n" + ex.Message };
+                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
             }
             
         }
@@ -393,8 +393,8 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
 
                         // Only the two queries run on the worker thread. The parameters were
                         // captured above on the UI thread. An exception thrown here does not reach
-                        // the catch below. In that case itemz and basic keep their empty starting
-                        // lists, and the completion handler shows an empty grid.
+                        // the catch below. In that case the completion handler shows the error as a
+                        // message.
                         backgroundWorker.DoWork += (s, args) =>
                         {
                         
@@ -405,6 +405,13 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                         backgroundWorker.RunWorkerCompleted += (s, args) =>
                         {
                             _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+
+                            if (args.Error != null)
+                            {
+                                Message em = new Message() { Title = "Error", MessageContents = args.Error.Message };
+                                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                                return;
+                            }
 
                             // Items is cleared again here because it was already cleared before
                             // the query, and another load may have finished in between. Completion
@@ -692,7 +699,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
         {
             
 
-            if (this.SelectedList.SelectedType == DatabasesType.GlobalUserGroup)
+            if (this.SelectedList != null && this.SelectedList.SelectedType == DatabasesType.GlobalUserGroup)
             {
                 LoadSavedIntegrations();
             }
