@@ -51,7 +51,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Actions
                 {
                     // Outside the wizard, the action returns before showing anything, because the
                     // result can only be sent back to the wizard engine. If resolution throws, the
-                    // exception is swallowed and the dialog is still shown.
+                    // exception is swallowed and the action returns without showing the dialog.
                     var eng = _Container.Resolve<ISelectedIntegration>();
                     if (eng.IsWizard)
                     {
@@ -66,6 +66,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Actions
                 catch (Exception)
                 {
                     //ignore as we can only back populate the wizard engine
+                    return;
                 }
 
                 DialogBoxSettings dsettings = ((DialogBoxSettings)st);
