@@ -62,12 +62,12 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Events
                     string suppliedFieldName = "";
                     string suppliedEventListenID = "";
 
-                    // Keys are matched regardless of case through ToUpper. A later key that
+                    // Keys are matched regardless of case through ToUpperInvariant. A later key that
                     // differs only in case overwrites an earlier one. Null values keep the empty
                     // default.
                     foreach (KeyValuePair<string, object> val in Values)
                     {
-                        switch (val.Key.ToUpper())
+                        switch (val.Key.ToUpperInvariant())
                         {
                             case "FIELDID":
                                 {
