@@ -45,7 +45,10 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models
         {
             List<Field> temp = new List<Field>();
             if (QuickSearch == null)
+            {
                 QuickSearch = "";
+                return;
+            }
             else
             {
                 // This is an AND search. The text is split on spaces and lowercased, and a field
