@@ -417,7 +417,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                                 // the list has 2 items, and Insert at 2 appends it, so it stays
                                 // last.
                                 int selectedIndex = LogicItems.IndexOf(SelectedItem);
-                                if (selectedIndex < LogicItems.Count)
+                                if (selectedIndex >= 0 && selectedIndex < LogicItems.Count)
                                 {
                                     Models.LogicItem item = LogicItems[selectedIndex];
                                     LogicItems.RemoveAt(selectedIndex);
@@ -631,7 +631,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                         {
                             try
                             {
-                                if (Description == null || Description == null)
+                                if (string.IsNullOrEmpty(Description))
                                 {
 
                                     FocusStart = false;
@@ -642,7 +642,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                                     };
                                     _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
                                     FocusStart = true;
-
+                                    return;
                                 }
                                 IIntegrationWizardEventSubItemProvider _subitemprovider = _Container.Resolve<IIntegrationWizardEventSubItemProvider>();
                                 WizardEventSubItem item = this.DatabaseItem;
