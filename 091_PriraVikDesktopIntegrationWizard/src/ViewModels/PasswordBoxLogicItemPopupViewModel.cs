@@ -110,10 +110,10 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
         }
         public int? EventParentID { get; set; }
         /// <summary>
-        /// This reports the dialog box settings type, while Item builds and accepts
+        /// This reports the password box settings type, which Item builds and accepts:
         /// PasswordBoxLogicItemSettings.
         /// </summary>
-        public Type ItemType { get { return typeof(DialogBoxLogicItemSettings); } }
+        public Type ItemType { get { return typeof(PasswordBoxLogicItemSettings); } }
         public SubItemType SubItemType { get { return SubItemType.Logic; } }
         public string ValidationErrors { get { return ""; } }
         public object Item
