@@ -151,6 +151,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                         {
                             if (Actions == null)
                                 Actions = new ObservableCollection<FieldActionSetting>();
+                            Actions.Clear();
                             FieldActionSetting f = new FieldActionSetting();
                             f.AllFields = Fields;
                             f.QuickSearch = "";
@@ -416,7 +417,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                                 // The list always keeps at least one step. Deleting the last one
                                 // leaves a fresh blank step.
                                 if (this.Actions.Count < 1)
-                                    this.Actions.Add(new FieldActionSetting());
+                                    this.Actions.Add(new FieldActionSetting() { AllFields = Fields, QuickSearch = "" });
                             }
                         },
                         param => true
