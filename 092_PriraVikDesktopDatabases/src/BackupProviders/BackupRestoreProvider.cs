@@ -409,6 +409,7 @@ namespace PriraVik.Desktop.Databases.BackupProviders
                     catch (Exception ex)
                     {
                         sb.Append("Restore error (" + fileName + ") " + ex.Message).Append("\n");
+                        status.Error = true;
                     }
                 }
                 // Items files are processed only after all profile files, so a profile restored by
