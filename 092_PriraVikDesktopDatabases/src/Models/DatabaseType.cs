@@ -36,7 +36,8 @@ namespace PriraVik.Desktop.Databases.Models
             {
                 _addressType = value;
 
-                OnPropertyChanged("DatabaseType");
+                OnPropertyChanged("SelectedType");
+                OnPropertyChanged("DisplayName");
             }
         }
 
