@@ -250,7 +250,7 @@ namespace PriraVik.Desktop.Databases.Models
                 f = (from fx in Fields
                      where fx.FieldNumber == Number
                      && fx.RecurranceNumber == Recurrance
-                     select fx).Single();
+                     select fx).SingleOrDefault();
 
                 if (f == null)
                 {
