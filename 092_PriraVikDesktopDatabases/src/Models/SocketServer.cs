@@ -40,7 +40,8 @@ namespace PriraVik.Desktop.Databases.Models
             string strResult = "";
 
             // A connection made by an earlier call is reused. Otherwise a fresh one is opened.
-            if (!socketConnected)
+            if (!socketConnected || !tcpClient.Connected
+                || (tcpClient.Client.Poll(0, SelectMode.SelectRead) && tcpClient.Client.Available == 0))
             {
                 if (!Connect())
                 {
