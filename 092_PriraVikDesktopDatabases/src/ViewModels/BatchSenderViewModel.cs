@@ -415,11 +415,11 @@ namespace PriraVik.Desktop.Databases.ViewModels {
         // async load
         // IE - Just fire and forget
         private async void LoadBatches(string callerName = "") {
+            // A separate GUID ties the status dialog's open and close events together. It is
+            // unrelated to the batch processing GUID.
+            string processID = Guid.NewGuid().ToString();
             try {
 
-                // A separate GUID ties the status dialog's open and close events together. It is
-                // unrelated to the batch processing GUID.
-                string processID = Guid.NewGuid().ToString();
                 var openStatusWindowData = new OpenStatusEvent {
                     AllowCancel = false,
                     JobGUID = processID,
@@ -438,6 +438,10 @@ namespace PriraVik.Desktop.Databases.ViewModels {
 
             } catch (Exception ex) {
                 string msg = ex.Message.ToString();
+                _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                var newMsg = new Message { Title = "Error-" + nameof(LoadBatches), MessageContents = msg };
+                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(newMsg);
+                _Logger.Log(ex.ToString(), "Databases", Priority.High, 0, TraceEventType.Information);
             }
         }      
         #endregion
