@@ -201,8 +201,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
         void LoadItems(string loadID = "")
         {
-            // A call made while a load is running is dropped, not queued. That includes one made
-            // by a selection change during the load.
+            // A call made while a load is running is dropped, not queued. A selection change
+            // during the load is reloaded when that load finishes.
             if (LoadingDatabase) return;
             // Stays false if the provider or the selection is missing, so the add button stays off
             // in those cases.
@@ -239,6 +239,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
             // handler adds nothing and still resets LoadingDatabase.
             List<BO.Broker> brokers = new List<BO.Broker>();
             LoadingDatabase = true;
+            DatabaseType loadedSelection = SelectedSecuredList;
             worker.DoWork += (s, args) =>
             {
 
@@ -265,6 +266,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
             worker.RunWorkerCompleted += (s, args) =>
             {
+                if (args.Error != null)
+                {
+                    Message m = new Message();
+                    m.MessageContents = args.Error.Message.ToString();
+                    m.Title = "Database Error";
+                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+                }
                 foreach (BO.Broker bc in brokers)
                 {
                     bool editable = item.GlobalUserGroupEditable(SelectedSecuredList.SelectedType,
@@ -300,6 +308,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     Items.Add(dItem);
                 }
                 LoadingDatabase = false;
+                if (loadedSelection != SelectedSecuredList) LoadItems();
             };
             worker.RunWorkerAsync();
         }
@@ -1183,6 +1192,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
                             ImportInProgress = false;
                             ImportMessage = "";
                             CancelCommandVisible = true;
+                            if (args.Error != null)
+                            {
+                                Message m = new Message();
+                                m.MessageContents = args.Error.Message.ToString();
+                                m.Title = "Database Error";
+                                _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+                            }
                             // Reloads so the grid reflects the purge.
                             LoadItems();
                         };
