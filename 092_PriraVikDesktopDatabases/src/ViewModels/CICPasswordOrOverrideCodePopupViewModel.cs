@@ -354,8 +354,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     _CancelCommand = new RelayCommand(
                         (param) =>
                         {
-                            // The flag is left unchanged, so unless an earlier attempt succeeded,
-                            // the state handler publishes IsValid = false.
+                            // The flag is cleared first, so the state handler publishes
+                            // IsValid = false.
+                            this._passwordWasVaid = false;
                             base.WindowState = PopupWindowState.Visible;
                         },
                         (param) => true);
