@@ -374,8 +374,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
 		private void LoadItems()
 		{
 			// A load already running makes this call return, so a second selection change while
-			// loading does not start another worker; LoadingDatabase is only reset in the
-			// completion handler.
+			// loading does not start another worker; the completion handler resets LoadingDatabase
+			// and loads again when the selection changed meanwhile.
 			if (LoadingDatabase) return;
 			this.CanAdd = false;
 			this._Database = _container.Resolve<ICommodityProvider>();
@@ -402,6 +402,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 			bw.WorkerSupportsCancellation = true;
 			List<Commodity> itemz = new List<Commodity>();
 
+			DatabaseType loadedList = this.SelectedSecuredList;
 			this.LoadingDatabase = true;
 			bw.DoWork += (object s, DoWorkEventArgs args) =>
 			{
@@ -442,6 +443,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
 				}
 				this.LoadingDatabase = false;
+				if (loadedList != this.SelectedSecuredList) this.LoadItems();
 			};
 			bw.RunWorkerAsync();
 
@@ -1076,10 +1078,11 @@ namespace PriraVik.Desktop.Databases.ViewModels
 			{
 				return _Currency;
 			}
-			// Unlike the other properties, setting Currency raises no change notification.
+			// Like the other properties, setting Currency raises a change notification.
 			set
 			{
 				_Currency = value;
+				this.OnPropertyChanged("Currency");
 			}
 		}
 		public decimal? UnitValue
