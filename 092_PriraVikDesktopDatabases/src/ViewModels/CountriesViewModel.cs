@@ -912,6 +912,12 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                     bw.RunWorkerCompleted += (s1, args) =>
                                     {
                                         _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                                        if (args.Error != null)
+                                        {
+                                            PriraVik.Client.Infrastructure.Message showError = new Message { Title = "Error", MessageContents = args.Error.Message };
+                                            _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(showError);
+                                            return;
+                                        }
                                         // The list is reloaded from the provider after the save,
                                         // so ordering and stored values come from the store.
                                         // ClearCountry then returns the form to "Add" mode.
@@ -1599,9 +1605,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                 city.CityName = CityName;
                                 city.Country = CityCountry;
                                 if (CityStateEntryVisible)
-                                    city.State = new State(); // no postal aware states anymore.
-                                else
                                     city.State = CityState;
+                                else
+                                    city.State = new State(); // no postal aware states anymore.
                                 city.PostalCode = CityPostalCode;
                                 city.DatabaseID = _CityID;
                                 // CityNotPostalAware overrides any typed postal code with the
