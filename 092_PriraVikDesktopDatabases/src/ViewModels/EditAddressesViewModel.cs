@@ -466,20 +466,18 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 {
                     if (result.Selected)
                     {
+                        SetCountry(result.CountryCode);
+
                         // Only two-letter state codes are applied. A missing or longer code leaves
-                        // the current State as it is.
+                        // the State that the country change above selected.
                         if (result.StateCode != null && result.StateCode.Length == 2)
                         {
-                            State.Code = result.StateCode;
                             SetState(result.StateCode);
                         }
-
-                        Country.Code = result.CountryCode ?? "";
 
                         City = result.CityName ?? "";
 
                         PostalCode = result.PostalCode;
-                        SetCountry(result.CountryCode);
 
                         LookupCitySatePELVAVIO(result.CityName);
                     }
@@ -969,7 +967,11 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                     }
                                     else if (results.Status == BusinessObjects.AddressVerificationSelection.Error)
                                     {
-                                        throw new Exception(results.Message);
+                                        _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(new Message
+                                        {
+                                            Title = DBCore.CheckingAddress,
+                                            MessageContents = results.Message
+                                        });
                                     }
                                 };
 
