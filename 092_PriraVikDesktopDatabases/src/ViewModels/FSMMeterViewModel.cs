@@ -959,6 +959,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                  _States.Insert(0, s);
                 State = s;
             }
+            if (_States.Count == 0) State = new PriraVik.BusinessObjects.State();
             if (_States.Count == 0) StateEditable = true; else StateEditable = false;
         }
         private List<Country> _Countries;
