@@ -510,7 +510,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
         private void LoadItems(string loadingID = "")
         {
-            // A call made while a load is running is dropped, not queued.
+            // A call made while a load is running is dropped, not queued. A scope change made
+            // during the load triggers a reload when that load completes.
             if (this.LoadingDatabase)
                 return;
             // Add stays disabled if this method returns early because the provider is not found or
@@ -549,13 +550,14 @@ namespace PriraVik.Desktop.Databases.ViewModels
             worker.WorkerReportsProgress = true;
             worker.WorkerSupportsCancellation = true;
             List<FSMSServer> itemz = new List<FSMSServer>();
+            DatabaseType scope = this.SelectedSecuredList;
             this.LoadingDatabase = true;
 
             // Each scope passes a different user, group list and flag to Get. Only Group uses the
             // selected entry's ID; the others take their ids from sItem.
             worker.DoWork += (s, args) =>
             {
-                switch (this.SelectedSecuredList.SelectedType)
+                switch (scope.SelectedType)
                 {
                     case DatabaseTypes.Global:
                         itemz = this._Database.Get(null, new List<int>(), true);
@@ -565,7 +567,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                         break;
                     case DatabaseTypes.Group:
                         List<int> grps = new List<int>();
-                        grps.Add(this._SelectedSecuredList.ID);
+                        grps.Add(scope.ID);
                         itemz = this._Database.Get(null, grps, false);
                         break;
                     case DatabaseTypes.User:
@@ -578,6 +580,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
             // are shown. LoadingDatabase is still reset below.
             worker.RunWorkerCompleted += (s, args) =>
             {
+                if (scope != this.SelectedSecuredList)
+                {
+                    this.LoadingDatabase = false;
+                    this.LoadItems();
+                    return;
+                }
+
                 foreach (var obj in itemz)
                 {
                     bool Editable = sItem.GlobalUserGroupEditable(this.SelectedSecuredList.SelectedType, obj.UserID, obj.GroupID);
@@ -1175,6 +1184,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     }
                     catch (Exception ex)
                     {
+                        return;
                     }
 
                     try
