@@ -96,10 +96,12 @@ namespace PriraVik.Desktop.Databases.ViewModels
 			try
 			{
 				Task<DatabaseMessages<List<AddressGroup>>> t = _Database.GetAsync(null, null);
-				// OnlyOnRanToCompletion skips this continuation when the load task faults or is
-				// cancelled, so reading r.Result here never rethrows the task's own exception.
+				// The continuation also runs when the load task faults or is cancelled; reading
+				// r.Result then rethrows, and the error is logged and shown below.
 				t.ContinueWith((r) =>
 				{
+					try
+					{
 					if (r != null)
 					{
 						DatabaseMessages<List<AddressGroup>> db_result = r.Result;
@@ -127,10 +129,19 @@ namespace PriraVik.Desktop.Databases.ViewModels
 						}
 					}
 
+					}
+					catch (Exception ex)
+					{
+						Exception err = (ex is AggregateException) ? ex.GetBaseException() : ex;
+						_Logger.Log("LoadGroupList" + Environment.NewLine + err.Message, "Databases", Priority.None, 0, TraceEventType.Error);
+
+						_Commands.DisplayMessage(Resources.DBCore.Error, err.Message);
+					}
+
 					// This runs on the continuation thread and can run before the dispatched
 					// refill has added the items.
 					LoadingDatabase = false;
-				}, TaskContinuationOptions.OnlyOnRanToCompletion);
+				}, TaskContinuationOptions.None);
 			}
 			catch (Exception ex)
 			{
