@@ -495,6 +495,16 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
                 bw.RunWorkerCompleted += (s, args) =>
                 {
+                    if (args.Error != null)
+                    {
+                        LoadingDatabase = false;
+                        Message em = new Message();
+                        em.MessageContents = args.Error.Message;
+                        em.Title = "Database Error";
+                        _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                        return;
+                    }
+
                     foreach (var p in workitems)
                     {
                         // Each row's edit flag depends on the selected view and the row's own
