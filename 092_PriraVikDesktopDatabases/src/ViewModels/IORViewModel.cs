@@ -45,6 +45,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
             _Items;
         private bool
             _LoadingDatabase;
+        private bool
+            _ReloadPending;
         private string
             _ImportGUID;
         private bool
@@ -807,9 +809,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
         private void LoadItems(string loadID = "")
         {
-            // A call made while a load is running is dropped, not queued. LoadingDatabase is
-            // cleared only in the completion handler.
-            if (LoadingDatabase) return;
+            // A call made while a load is running is queued and runs once that load completes.
+            // LoadingDatabase is cleared only in the completion handler.
+            if (LoadingDatabase) { _ReloadPending = true; return; }
             // Add stays disabled until the provider is found and the permissions for the selected
             // source are read. It stays disabled if the provider is missing.
             CanAdd = false;
@@ -906,6 +908,11 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     Items.Add(databaseitem);
                 }
                 LoadingDatabase = false;
+                if (_ReloadPending)
+                {
+                    _ReloadPending = false;
+                    LoadItems();
+                }
             };
 
             worker.RunWorkerAsync();
