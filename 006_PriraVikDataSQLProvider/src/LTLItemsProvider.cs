@@ -737,6 +737,7 @@ namespace PriraVik.Data.SQLProvider
                     // The row's ID is assigned only by SaveChanges, so the event and the log line
                     // must come after it.
                     db.SaveChanges();
+                    item.DatabaseID = dbitem.ID;
                     FireDatabaseEvent(dbitem, DatabaseAction.Insert);
                     LogItem("LTL Item `" + dbitem.ID.ToString() + "` Added.");
                 }

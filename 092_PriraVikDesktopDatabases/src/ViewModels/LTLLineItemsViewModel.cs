@@ -685,7 +685,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                         _PurgeID = Guid.NewGuid().ToString();
                         PurgeDatabasePopupViewModel p = _container.Resolve<PurgeDatabasePopupViewModel>();
                         p.PurgeID = _PurgeID;
-                        p.DatabaseName = "Dimensions";
+                        p.DatabaseName = "Freight Line Items";
                         p.SetDatabase(SelectedSecuredList.ID, SelectedSecuredList.SelectedType);
                         _eventaggregator.GetEvent<OpenPopupWindow>().Publish(p);
 
@@ -707,8 +707,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
             {
                 if (p.EventID == _PurgeID)
                 {
-                    // Purges go through the dimensions provider, cast to its importable interface.
-                    IImportableProvider database = (IImportableProvider)_container.Resolve<IDimensionProvider>();
+                    // Purges go through the freight line items provider, cast to its importable interface.
+                    IImportableProvider database = (IImportableProvider)_container.Resolve<IFreightLineItemsProvider>();
                     int? UserId = null;
                     int? GroupId = null;
                     bool Global = false;
@@ -1207,8 +1207,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                         groupID = _SelectedSecuredList.ID;
                                         break;
                                 }
-                                _FreightProvider.Insert(CurrentItem, userID, groupID);
-                                DatabaseItem d = new DatabaseItem(CurrentItem,true);
+                                PriraVikFreightLineItem newItem = CurrentItem;
+                                _FreightProvider.Insert(newItem, userID, groupID);
+                                DatabaseItem d = new DatabaseItem(newItem,true);
                                 // In the combined view, new rows show "User" as the owner; other
                                 // views show the selected source's name.
                                 if (_SelectedSecuredList.SelectedType == DatabaseTypes.GlobalUserGroup)
