@@ -198,8 +198,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     _OkayCommand = new RelayCommand(param =>
                     {
                         // Checked again because the command's CanExecute always returns true.
-                        // ConfirmText is null until the user types, and Trim would then throw.
-                        string confirm = ConfirmText.Trim().ToUpper();
+                        // ConfirmText is null until the user types, so it is read as empty then.
+                        string confirm = (ConfirmText ?? "").Trim().ToUpper();
                         if (confirm == "CONFIRM" || confirm == "YES" || confirm == "PROCEED")
                         {
                             PurgeDatabasePayload payload = new PurgeDatabasePayload();
