@@ -336,6 +336,15 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 // changed after the worker has finished.
                 t.RunWorkerCompleted += (s, args) =>
                 {
+                    LoadingDatabase = false;
+                    if (args.Error != null)
+                    {
+                        Message msg = new Message();
+                        msg.MessageContents = args.Error.Message;
+                        msg.Title = "Database Error";
+                        this._eventaggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
+                        return;
+                    }
                     foreach (var rItem in itemz)
                     {
                         var Editable = sItem.GlobalUserGroupEditable(SelectedSecuredList.SelectedType, rItem.UserID, rItem.GroupID);
