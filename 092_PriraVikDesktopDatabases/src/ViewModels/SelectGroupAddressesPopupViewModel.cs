@@ -173,6 +173,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     // dispatcher call, so the list is left unchanged.
                     result.ContinueWith(r =>
                     {
+                        try
+                        {
                         if (r != null)
                         {
                             var dbResult = r.Result;
@@ -193,6 +195,12 @@ namespace PriraVik.Desktop.Databases.ViewModels
                                     GroupAddresses.Add(item);
                                 }
                             }), null);
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            _Logger.Log("LoadGroup" + System.Environment.NewLine + ex.Message, "Databases", Priority.Low, 0, TraceEventType.Error);
+                            _Dispatcher.BeginInvoke((Action)(() => { _Commands.DisplayMessage(DBCore.Error, ex.Message); }), null);
                         }
                     }, TaskContinuationOptions.OnlyOnRanToCompletion);
 
@@ -410,7 +418,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
             set
             {
                 _SearchType = value;
-                OnPropertyChanged("SearchField");
+                OnPropertyChanged("SearchType");
 
                 if (value == AddressSearchType.None)
                 {
