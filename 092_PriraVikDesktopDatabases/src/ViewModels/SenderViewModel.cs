@@ -489,6 +489,11 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 // an empty list.
                 bg.RunWorkerCompleted += (s, args) =>
                 {
+                   if (Items == null || _SecuredSourceList == null)
+                   {
+                       LoadingDatabase = false;
+                       return;
+                   }
                    foreach(Sender ADB in items)
                    {
                         bool editable = sItem.GlobalUserGroupEditable(this.SelectedSecuredList.SelectedType, ADB.UserID, ADB.GroupID);
