@@ -39,6 +39,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
         private ObservableCollection<DatabaseItem> _Items;
 
         private bool _LoadingDatabase = false;
+        private bool _ReloadPending = false;
 
         private string _ImportGUID;
 
@@ -780,12 +781,15 @@ namespace PriraVik.Desktop.Databases.ViewModels
         /// <summary>
         /// Loads the records for the selected scope in the background and wraps each as a
         /// DatabaseItem row with an owner label and an edit flag. A call made while a load is
-        /// running returns at once and is not queued.
+        /// running returns at once, and one reload runs when that load completes.
         /// </summary>
         private void LoadItems(string loadID = "")
         {
             if (LoadingDatabase == true)
+            {
+                _ReloadPending = true;
                 return;
+            }
 
             // Adding stays off if the method returns before the security check below.
             CanAdd = false;
@@ -881,6 +885,11 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     Items.Add(newItem);
                 }
                 LoadingDatabase = false;
+                if (_ReloadPending)
+                {
+                    _ReloadPending = false;
+                    LoadItems();
+                }
             };
             InventoryLoader.RunWorkerAsync();
         }
@@ -1538,11 +1547,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
             {
                 // Clears first, which also resets edit mode, so callers that enter edit mode must
                 // set their flags after this setter returns. City is set before PostalCode so that
-                // the postal lookup gets the stored city as its original value. That lookup runs
-                // against the country ClearEntry left, because the stored country is applied last.
-                // The state is set before the country. For a record from another country, SetState
-                // finds no match and keeps a code-only State. LoadStateList then restores that
-                // State when the new country has a state list.
+                // the postal lookup gets the stored city as its original value. The stored country
+                // is applied first, so SetState searches that country's state list and the postal
+                // lookup runs against that country.
                 ClearEntry();
 
                 AccountName = value.Name;
@@ -1551,10 +1558,10 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
                 Address1 = value.Address.Address1;
                 Address2 = value.Address.Address2;
+                SetCountry(value.Address.Country);
                 City = value.Address.City;
                 SetState(value.Address.State);
                 PostalCode = value.Address.PostalCode;
-                SetCountry(value.Address.Country);
                 Company = value.Address.Company;
                 Contact = value.Address.Contact;
                 if (value.PhoneNumber != null)
