@@ -50,6 +50,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 		private bool _CityServiceEnabled;
 		private ICityService _CityService;
 		private List<State> _FullStateList;
+		private bool _ReloadPending;
 
 		#endregion
 
@@ -546,6 +547,11 @@ namespace PriraVik.Desktop.Databases.ViewModels
 					}
 
 				LoadingDatabase = false;
+				if (_ReloadPending)
+					{
+					_ReloadPending = false;
+					LoadItems();
+					}
 				};
 				w.RunWorkerAsync();
 
@@ -619,9 +625,14 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
 		private void LoadItems(string loadingID = "")
 			{
-			// A load requested while another load is running is dropped, not queued. LoadSenders
-			// sets the same flag.
-			if (LoadingDatabase) return;
+			// A load requested while another load is running is queued and runs when that load
+			// completes. LoadSenders sets the same flag.
+			if (LoadingDatabase)
+				{
+				CanAdd = false;
+				_ReloadPending = true;
+				return;
+				}
 
 			// Add stays disabled until security for the selected scope has been read. It also
 			// stays disabled when the provider or the scope is missing.
@@ -724,6 +735,11 @@ namespace PriraVik.Desktop.Databases.ViewModels
 				}
 
 			LoadingDatabase = false;
+			if (_ReloadPending)
+				{
+				_ReloadPending = false;
+				LoadItems();
+				}
 			};
 
 			w.RunWorkerAsync();
