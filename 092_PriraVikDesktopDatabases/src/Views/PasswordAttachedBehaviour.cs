@@ -11,8 +11,8 @@ namespace PriraVik.Desktop.Databases.Views
     class PasswordAttachedBehaviour
     {
         /// <summary>
-        /// One static field serves every element this is attached to, so the command set most
-        /// recently is the one executed.
+        /// Holds the command set most recently; the command executed is read from the element
+        /// that raised the key event.
         /// </summary>
         private static ICommand command;
         public static readonly DependencyProperty EnterKeyDownCommandProperty =
@@ -49,7 +49,9 @@ namespace PriraVik.Desktop.Databases.Views
                     keyArgs.Handled = true;
                     var box = sender as PasswordBox;
                     // If the sender is not a PasswordBox, the parameter is null.
-                    command.Execute(box);
+                    var current = GetEnterKeyDownCommand((DependencyObject)sender);
+                    if (current != null)
+                        current.Execute(box);
                 }
             }
         }
