@@ -147,8 +147,8 @@ namespace PriraVik.Transaction.ReturnsTechnology.Services
         /// <summary>
         /// Credentials match the first extended-information key containing RT_PASSWORD or
         /// RT_USERNAME. A missing key yields a default pair with a null Value, so the placeholder
-        /// "NotSetInSender" is used. If an exception occurs, the settings return with whatever was
-        /// set before it, possibly null URLs.
+        /// "NotSetInSender" is used. The URLs are set first, so if an exception occurs it is logged
+        /// and the settings return with the URLs set but possibly null credentials.
         /// </summary>
         OAuthSettings GetSettings()
         {
@@ -156,9 +156,6 @@ namespace PriraVik.Transaction.ReturnsTechnology.Services
              OAuthSettings returnValue = new OAuthSettings();
             try
             {
-                List<KeyValuePair<string, string>> senderinformation = _CurrentSender.CurrentSender.SenderExtendedInformation;
-                returnValue.Password = senderinformation.FirstOrDefault(k => k.Key.Contains("RT_PASSWORD")).Value ?? "NotSetInSender";
-                returnValue.Username = senderinformation.FirstOrDefault(k => k.Key.Contains("RT_USERNAME")).Value ?? "NotSetInSender";
                 // Token and upload URLs are chosen together, so both always point at the same
                 // environment.
                 if (production)
@@ -171,10 +168,13 @@ namespace PriraVik.Transaction.ReturnsTechnology.Services
                     returnValue.TokenUrl = "https://api-sandbox.supplychain.example/api/sandbox/fsc/oauth2/token";
                     returnValue.UploadURL = "https://api-sandbox.supplychain.example/api/sandbox/v1/items";
                 }
+                List<KeyValuePair<string, string>> senderinformation = _CurrentSender.CurrentSender.SenderExtendedInformation;
+                returnValue.Password = senderinformation.FirstOrDefault(k => k.Key.Contains("RT_PASSWORD")).Value ?? "NotSetInSender";
+                returnValue.Username = senderinformation.FirstOrDefault(k => k.Key.Contains("RT_USERNAME")).Value ?? "NotSetInSender";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Log("Error reading Returns Technology sender settings. Error: " + ex.Message + " Error Source: " + ex.Source);
             }
             return returnValue;
 
