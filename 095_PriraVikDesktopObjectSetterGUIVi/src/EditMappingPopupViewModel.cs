@@ -213,6 +213,7 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
             }
             else if (e.PropertyName == "WindowState" && this.WindowState == PopupWindowState.Visible)
             {
+                _canSave = false;
                 // LoadDataType runs on a worker thread so the status dialog stays responsive; the
                 // dialog is closed by the completed handler using the same JobGUID.
                 BackgroundWorker wkr = new BackgroundWorker();
@@ -361,7 +362,8 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
                                     {
                                         load.Columns.Add(col.ColumnName);
                                     }
-                                    load.OutputType = this.OutputField.FieldType;
+                                    Field destField = _ImportFields == null ? null : _ImportFields.FirstOrDefault(k => k.FieldPath == mapping.DestinationPath);
+                                    load.OutputType = destField != null ? destField.FieldType : typeof(string);
                                     load.SampleData = this.SampleData;
                                     load.MappingType = ImportExport.Import;
                                     load.LogicStatement = mapping.Source.LogicItem;
@@ -375,7 +377,7 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
                                     // path is not among the loaded fields, for example when
                                     // LoadDataType returned early.
                                     Type type = typeof(string);
-                                    if (_ImportFields.Count(k => k.FieldPath == mapping.DestinationPath) > 0)
+                                    if (_ImportFields != null && _ImportFields.Count(k => k.FieldPath == mapping.DestinationPath) > 0)
                                     {
                                         type = _ImportFields.Where(k => k.FieldPath == mapping.DestinationPath).ToList()[0].FieldType;
                                     }
@@ -386,7 +388,7 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
                                     break;
                                 case TranslationMappingType.Direct:
                                     Type type2 = typeof(string);
-                                    if (_ImportFields.Count(k => k.FieldPath == mapping.DestinationPath) > 0)
+                                    if (_ImportFields != null && _ImportFields.Count(k => k.FieldPath == mapping.DestinationPath) > 0)
                                     {
                                         type2 = _ImportFields.Where(k => k.FieldPath == mapping.DestinationPath).ToList()[0].FieldType;
                                     }
@@ -996,7 +998,7 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
             }
             if (QuickSearch != null && QuickSearch.Trim() != "")
             {
-                UpdateImportFields();
+                Application.Current.Dispatcher.BeginInvoke(new Action(() => UpdateImportFields()));
 
             }
             else
