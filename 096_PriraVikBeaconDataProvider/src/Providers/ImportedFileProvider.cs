@@ -221,6 +221,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
                 r = new ImportedRecord();
 
             r.Barcode = a.Barcode;
+            r.RecordBarcodeCount = a.BarcodeCount;
             r.BaseServiceCode = a.BaseServiceCode;
             // Null text columns come back as empty strings and are trimmed, so callers never get
             // null for these fields.
@@ -792,6 +793,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
 
                     db.ScanResults.Add(pr);
                     db.SaveChanges();
+                    ret = pr.ID;
                 }
                 catch (Exception e)
                 {
