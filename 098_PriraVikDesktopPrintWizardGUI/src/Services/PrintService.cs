@@ -261,9 +261,13 @@ namespace PriraVik.Desktop.PrintWizard.GUI.Services
                     this._EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
 
                     // This runs after RunPrint has returned, so the try/catch in RunPrint does not
-                    // wrap it. The message ends with whatever DoWork collected in err.
+                    // wrap it; the error is shown here. The message ends with whatever DoWork
+                    // collected in err.
                     if (templateItem == null)
-                        throw new Exception("Unable to load print template. " + err);
+                    {
+                        this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Print Error", MessageContents = "General print error: Unable to load print template. " + err });
+                        return;
+                    }
 
                     // The item type always comes from the caller and replaces what the stored
                     // template held.
