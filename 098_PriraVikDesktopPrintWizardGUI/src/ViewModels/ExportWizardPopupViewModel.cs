@@ -228,10 +228,15 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
                                        });
                     if (template == null)
                     {
-                        // This throw happens inside RunWorkerCompleted, after Run has returned, so
-                        // the catch in Run never sees it. The text in err is the only detail of
-                        // why the load failed.
-                        throw new Exception("Unable to load print template. " + err);
+                        // This runs inside RunWorkerCompleted, after Run has returned, so the
+                        // error is shown here. The text in err is the only detail of why the
+                        // load failed.
+                        this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message()
+                        {
+                            Title = "Print Error",
+                            MessageContents = "General Error: Unable to load print template. " + err
+                        });
+                        return;
                     }
                     // The type stamped on the template comes from _PrintData at completion time,
                     // not at the moment Run was called. If PrintData is replaced while the worker
