@@ -139,7 +139,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.SEEDS
 				NumericEncloser = "",
 				StoredProcedureAllowed = true,
 				StringEncloser = "'",
-				DateFormat = "yyyy-MM-dd-hh.mm.ss",
+				DateFormat = "yyyy-MM-dd-HH.mm.ss",
 				DateEncloser = "'",
 				TableNameRequiredOnFields = true,
 				TableQualifier = "",
