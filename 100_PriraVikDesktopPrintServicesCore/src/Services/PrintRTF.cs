@@ -78,14 +78,18 @@ namespace PriraVik.Desktop.PrintServicesCore.Services
                         sizeA = new Size(pageSize.Width.Value, pageSize.Height.Value);
                     }
 
-                    double pageMarginXAxis = (850 - sizeA.Width) / 2;
-                    double pageMarginYAxis = (1100 - sizeA.Height) / 2;
+                    // Fixed margins in 1/96 inch, whatever the page size.
+                    double pageMarginXAxis = 17;
+                    double pageMarginYAxis = 22;
 
                     // Set on the user ticket because that is the ticket handed to Write below.
                     printQueue.UserPrintTicket.CopyCount = document.Copies;
                     // Portrait leaves whatever orientation the user ticket already carries.
                     if (document.Orientation == PrintOrientation.Landscape)
+                    {
                         printQueue.UserPrintTicket.PageOrientation = System.Printing.PageOrientation.Landscape;
+                        sizeA = new Size(sizeA.Height, sizeA.Width);
+                    }
 
                     Size sizeMargin = new Size(pageMarginXAxis, pageMarginYAxis);
                     DocumentPaginator IDocPaginatorSource = ((IDocumentPaginatorSource)myFlowDoc).DocumentPaginator;
