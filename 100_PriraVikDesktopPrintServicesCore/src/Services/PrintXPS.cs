@@ -66,6 +66,8 @@ namespace PriraVik.Desktop.PrintServicesCore.Services
                 //before the 'PrintDialog' can be created the par thread needs to be STA
                 Thread staThread = new Thread(() =>
                 {
+                  try
+                  {
                     LocalPrintServer printServer = new LocalPrintServer();
                     System.Printing.PrintQueueCollection pqcPrinters = printServer.GetPrintQueues();
                     System.Printing.PrintQueue printq = null;
@@ -124,6 +126,20 @@ namespace PriraVik.Desktop.PrintServicesCore.Services
                     doc.Close();
                     docSeq = null;
                     doc = null;
+                  }
+                  catch (Exception threadException)
+                  {
+                    var threadError = "Printing of File (" + document.FileName + ") on printer (" + document.PrinterName + ") failed.  " +
+                    threadException.Message.ToString();
+
+                    Log(threadError, TraceEventType.Error);
+
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        _EventAggregator.GetEvent<NotificationAreaEvent>().Publish(
+                            new NotificationAreaPayload { Color = Colors.Red, Text = threadError });
+                    }));
+                  }
                 });
                 // PrintDialog needs an STA thread. The thread is not marked as background, so the
                 // process stays alive until the print finishes.
