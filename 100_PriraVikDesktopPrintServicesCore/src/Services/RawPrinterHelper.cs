@@ -245,16 +245,25 @@ namespace PriraVik.Desktop.PrintServicesCore.Services
             // mapping there are replaced.
             IntPtr pBytes;
             Int32 dwCount;
-            // How many characters are in the string?
-            dwCount = szString.Length;
             // Assume that the printer is expecting ANSI text, and then convert
             // the string to ANSI text.
             pBytes = Marshal.StringToCoTaskMemAnsi(szString);
+            dwCount = AnsiByteCount(pBytes, szString);
 
             // Send the converted ANSI string to the printer.
             PrintStatus ps = SendBytesToPrinter(szPrinterName, pBytes, dwCount, DocumentName);
             // Freed with FreeCoTaskMem to match the StringToCoTaskMemAnsi allocation.
             Marshal.FreeCoTaskMem(pBytes); return ps;
+        }
+
+        // Bytes in the converted ANSI buffer, keeping the zero bytes of embedded '\0' characters.
+        private static int AnsiByteCount(IntPtr pBytes, string szString)
+        {
+            int zeros = 0;
+            foreach (char c in szString) if (c == '\0') zeros++;
+            int n = 0;
+            while (Marshal.ReadByte(pBytes, n) != 0 || zeros-- > 0) n++;
+            return n;
         }
     }
   }
