@@ -19,7 +19,7 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.Models
         public const string StringEncloser = "'";
         public const string DateEncoloser = "#";
         public const string NumericEncloser = "";
-        public const string DateFormat = "MM/dd/yyyy hh:mm:ss";
+        public const string DateFormat = "MM/dd/yyyy HH:mm:ss";
         public const string BoolEncloser = "";
 
 
