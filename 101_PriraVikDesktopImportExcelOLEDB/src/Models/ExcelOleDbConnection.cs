@@ -42,7 +42,12 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.Models
         public void SetFile(string f)
         {
             if (f == null || f.Trim() == "") return;
-            if (_connection != null) _connection.FileName = f;
+            if (_connection != null)
+            {
+                _connection.FileName = f;
+                _Tables.Clear();
+                _Columns.Clear();
+            }
         }
         #endregion
 
@@ -239,10 +244,9 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.Models
                             // range is > 03/14 23:59:59 and <= 03/15 23:59:59, so any time on that
                             // day matches.
                             string cap = "#";
-                            // The "hh" pattern is a 12-hour clock without AM/PM, so 23:59:59 is
-                            // written as 11:59:59; the boundaries then fall near midday rather
-                            // than at midnight.
-                            string df = "MM/dd/yyyy hh:mm:ss";
+                            // The "HH" pattern is a 24-hour clock, so 23:59:59 is written as is and
+                            // the boundaries fall at midnight.
+                            string df = "MM/dd/yyyy HH:mm:ss";
                             var bottom = result.AddDays(-1);
                             var bottomdate = new DateTime(bottom.Year, bottom.Month, bottom.Day, 23, 59, 59);
                             var topdate = new DateTime(result.Year, result.Month, result.Day, 23, 59, 59);
@@ -523,12 +527,12 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.Models
                 if (_d.HasValue) dt = _d.Value;
             }
             string field = "";
-            // This condition is always false, so the fixed 12-hour pattern at line 459 is always
+            // This condition is always false, so the fixed 24-hour pattern below is always
             // used.
-            if ("MM/dd/yyyy hh:mm:ss".Trim() == "") field = "#" + dt.ToString() + "#";
+            if ("MM/dd/yyyy HH:mm:ss".Trim() == "") field = "#" + dt.ToString() + "#";
             else
             {
-                field = "#" + dt.ToString("MM/dd/yyyy hh:mm:ss") + "#";
+                field = "#" + dt.ToString("MM/dd/yyyy HH:mm:ss") + "#";
             }
             return field; //add hash ## for Access
         }
@@ -637,8 +641,8 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.Models
                 _LastAccessTime = DateTime.Now;
                 if (_Tables == null) _Tables = new Dictionary<string, DatabaseTable>();
                 List<string> list;
-                // The table list is cached after the first read and never refreshed, so changing
-                // the file through SetFile keeps the previous sheet names.
+                // The table list is cached after the first read; changing the file through
+                // SetFile clears the cache so the new sheet names are read.
                 if (_Tables.Count > 0) list = _Tables.Select(k => k.Key).ToList();
                 else 
                 {
