@@ -284,6 +284,10 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.ViewModels
                _FileName               = value.FileName;               
                _Version                = value.Version;
                _SheetName              = value.WorkSheetName;               
+               OnPropertyChanged("ColumnHeaders");
+               OnPropertyChanged("FileName");
+               OnPropertyChanged("Version");
+               OnPropertyChanged("SheetName");
                
             }
          }
@@ -458,10 +462,19 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.ViewModels
                            
                         };
                         // This runs on the UI thread once the save finishes. It closes the status
-                        // dialog, blanks the form and hides the popup.
+                        // dialog; a failed save shows its error and keeps the form, a good one
+                        // blanks the form and hides the popup.
                         bg.RunWorkerCompleted += delegate(object s, RunWorkerCompletedEventArgs args)
                         {
                            _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID} );
+                           if (args.Error != null)
+                           {
+                              Message errormessage = new Message();
+                              errormessage.Title           = "Database Error";
+                              errormessage.MessageContents = "Error" + args.Error.Message;
+                              _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(errormessage);
+                              return;
+                           }
                            this.ClearCommand.Execute(null);
                            WindowState = PopupWindowState.Hide;
                         };
