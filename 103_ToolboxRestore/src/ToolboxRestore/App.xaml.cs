@@ -2,6 +2,7 @@ using System.Windows;
 
 namespace ToolboxRestore {
  public partial class App : System.Windows.Application {
+  private static System.Threading.Mutex instanceMutex;
   /// <summary>
   /// notRunning is true only when this call created the Global mutex named after the executable
   /// file. An existing mutex of that name marks a second instance in any session.
@@ -13,6 +14,7 @@ namespace ToolboxRestore {
    bool notRunning;
    System.Threading.Mutex appinstance = new System.Threading.Mutex(true,"Global\\"+ name, out notRunning);
    if (notRunning) appinstance.ReleaseMutex();
+   instanceMutex = appinstance;
 
    return !notRunning;
   }
