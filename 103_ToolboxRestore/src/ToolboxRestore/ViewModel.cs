@@ -276,7 +276,7 @@ namespace ToolboxRestore {
    return path;
   }
   /// <summary>
-  /// Runs on a worker thread. The order is: confirm, clear settings, extract to temp, copy into
+  /// Runs on a worker thread. The order is: confirm, extract to temp, clear settings, copy into
   /// settings, remove temp, then offer to start. Answering No changes nothing. Errors are shown
   /// here and are not rethrown, so the command's error stays empty.
   /// </summary>
@@ -288,6 +288,7 @@ namespace ToolboxRestore {
     if (file == null || !File.Exists(file.FilePath)) throw new Exception("Toolbox install file does not exist.");
     string dest = Paths.SettingsPath;
     bool CopyFiles = false;
+    bool ClearSettings = false;
     if (System.IO.Directory.Exists(dest)) {
      // The prompt shows the backup Name when one is set, and the file path otherwise.
      string bk = file.FilePath.Trim().Replace(@"\\", @"\");
@@ -298,7 +299,7 @@ namespace ToolboxRestore {
      var result = System.Windows.MessageBox.Show("Are you sure you would like to restore `" + bk + "` into the Toolbox folder `" + destFolder + "`?\nAll existing files and settings will be removed.", "Delete Old Version", MessageBoxButton.YesNo);
      if (result == MessageBoxResult.Yes) {
       CopyFiles = true;
-      DeleteToolboxFolder(dest);
+      ClearSettings = true;
      }
     } else {
      // With no settings folder there is nothing to overwrite, so the restore goes ahead without
@@ -316,6 +317,7 @@ namespace ToolboxRestore {
 
      this.Notify(this.processId, "Extracting backup to: " + CleanPath(copyFolder) + ". This may take up to 5 minutes.");
      ZipFile.ExtractToDirectory(file.FilePath, copyFolder);
+     if (ClearSettings) DeleteToolboxFolder(dest);
      string destFolder = dest;
      CopyFolder(copyFolder, dest);
      this.TryDeleteFolder(copyFolder);
