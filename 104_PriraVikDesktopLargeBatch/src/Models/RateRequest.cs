@@ -148,6 +148,7 @@ namespace PriraVik.Desktop.LargeBatch.Models
             catch (Exception ex)
             {
                 s = ex.Message;
+                Error = s;
             }
         }
     }
