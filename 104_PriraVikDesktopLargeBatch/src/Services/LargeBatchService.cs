@@ -97,7 +97,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
             this._EventAggregator.GetEvent<ExitApplicationNotification>().Unsubscribe(Exit);
 
             while (_WorkerQueue.Count > 0) System.Threading.Thread.Sleep(10);
-            _database.CloseConnection();
+            if (_database != null) _database.CloseConnection();
         }
         private void Log(string msg)
         {
@@ -345,10 +345,14 @@ namespace PriraVik.Desktop.LargeBatch.Services
         public void ProcessDatabase(IDataLayer database)
         {
             Exception pending = null;
+            bool ownsRun = false;
             try
             {
                 database.Open();
                 ProcessingDatabase = true;
+                // _Processing is cleared at the end of a run, or when this run fails.
+                if (_Processing) throw new Exception("Can not process request.  Processing another request at this time.");
+                ownsRun = true;
                 _cancelPressed = false;
 
                 // _Cancel must be false before the writer task starts, or ProcessQueue would find
@@ -359,9 +363,6 @@ namespace PriraVik.Desktop.LargeBatch.Services
                 this._RecordCount = 0;
                 this._ProcessedAlready = 0;
                 this._AverageTime = 0;
-
-                // _Processing is cleared only at the end of a run that finishes without throwing.
-                if (_Processing) throw new Exception("Can not process request.  Processing another request at this time.");
 
                 // At most one writer task exists. A new one is started only when there is none or
                 // the previous one has finished.
@@ -490,6 +491,11 @@ namespace PriraVik.Desktop.LargeBatch.Services
             {
                 System.Diagnostics.Debug.WriteLine("LGB Process Error: " + o.Message);
                 pending = o;
+                if (ownsRun)
+                {
+                    _Cancel = true;
+                    _Processing = false;
+                }
             }
             ProcessingDatabase = true;
             // The original exception is kept as the inner exception.
@@ -574,6 +580,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
             catch (Exception ex)
             {
                 Log(ex.Message);
+                AddItemToWorkerQueue(new List<object>() { new ListManagerData() { Reference = reference, ErrorFlag = true, ErrorMessage = ex.Message } });
             }
         }
 
@@ -821,8 +828,8 @@ namespace PriraVik.Desktop.LargeBatch.Services
                                     // SPODPath is joined without a separator, so it must end with
                                     // one. For example, "C:\Letters\" + "123" + "__" + "A" +
                                     // ".PDF" gives "C:\Letters\123__A.PDF".
-                                    string pPath = _jobData.SPODPath.Trim() + result.TrackingNumber.Trim() + "__" + reply_unique + ".PDF";
                                     if (result.TrackingNumber == "") result.TrackingNumber = td.TrackingNumber;
+                                    string pPath = _jobData.SPODPath.Trim() + result.TrackingNumber.Trim() + "__" + reply_unique + ".PDF";
                                     if (result.Letter != null && result.Letter.Length > 0)
                                     {
                                         try
@@ -893,9 +900,11 @@ namespace PriraVik.Desktop.LargeBatch.Services
             }
             catch (Exception ex)
             {
-                // Any failure in tracking is swallowed. If Track itself threw, the row is neither
-                // counted nor queued.
+                // Any failure in tracking is swallowed, and the row is queued with the error so the
+                // writer marks it failed. If Track itself threw, the row is not counted.
                 trackIDMessage = ex.Message;
+                td.Error = ex.Message;
+                AddItemToWorkerQueue(new List<object>() { td });
             }
         }
         private void ProcessAddress(BatchAVReply av)
@@ -1142,6 +1151,21 @@ namespace PriraVik.Desktop.LargeBatch.Services
                                 // Skip on syntax
                             }
                             _EventAggregator.GetEvent<NotificationAreaEvent>().Publish(new NotificationAreaPayload() { ReadMoreText = "[Database Error]", ReadMoreTextTitle = "Database Error", Text = ex.Message });
+                        }
+                    }
+                    else if (o[0].GetType() == typeof(TrackData))
+                    {
+                        try
+                        {
+                            foreach (object item in o)
+                            {
+                                TrackData td = (TrackData)item;
+                                _database.UpdateShipmentError(td.TrackingNumber, td.Error);
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            _EventAggregator.GetEvent<NotificationAreaEvent>().Publish(new NotificationAreaPayload() { ReadMoreText = ex.Message, ReadMoreTextTitle = "Database Error" });
                         }
                     }
                     else if (o[0].GetType() == typeof(RateRequest))
