@@ -35,7 +35,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
             {
                 this.LastUpdate = DateTime.Now;
                 this.Records = uc.Records;
-                this.Processed = uc.Records;
+                this.Processed = uc.Processed;
                 this.AverageSpeed = uc.AverageSpeed;
             }
         }
