@@ -390,7 +390,7 @@ namespace PriraVik.Desktop.LargeBatch.Services
                     // The time stamp keeps file names distinct per second. The Replace collapses
                     // the doubled separator that appears when DataFolder already ends in a
                     // backslash.
-                    newPath = (newPath + newFile + "_DalsavelBatch_" + DateTime.Now.ToString("yyyy-MM-dd HHmmss") + ".SDF").Replace("\\\\", "\\").Trim();
+                    newPath = (newPath.StartsWith("\\\\") ? "\\" : "") + (newPath + newFile + "_DalsavelBatch_" + DateTime.Now.ToString("yyyy-MM-dd HHmmss") + ".SDF").Replace("\\\\", "\\").Trim();
                 }
 
                 
