@@ -428,12 +428,13 @@ namespace PriraVik.Desktop.LargeBatch.ViewModels
                 // caught inside the task, so the OnlyOnRanToCompletion continuation always runs.
                 Exception exx = null;
 
+                // The job is registered as running before its database is set and started.
+                _RunningBatchJobs.AddJob(job);
+
                 Task.Run(() =>
                 {
                     try
                     {
-                        // The job is registered as running before its database is set and started.
-                        _RunningBatchJobs.AddJob(job);
                         job.SetDatabase(JobData.Path);
                         job.Start();
                     }
@@ -493,7 +494,7 @@ namespace PriraVik.Desktop.LargeBatch.ViewModels
             {
                 Exception ex = null;
 
-                Task.Run(() =>
+                Application.Current.Dispatcher.InvokeAsync(() =>
                 {
                     try
                     {
@@ -506,7 +507,7 @@ namespace PriraVik.Desktop.LargeBatch.ViewModels
                     {
                         ex = e0;
                     }
-                })
+                }).Task
                 .ContinueWith(antecedent =>
                 {
                     if (ex != null)
@@ -878,12 +879,19 @@ namespace PriraVik.Desktop.LargeBatch.ViewModels
                                 // A name clash in the data folder gets an "imp_" prefix and a
                                 // MMddyyyy_mmHHss_fffff_ stamp, so "jobs.sdf" becomes
                                 // "imp_<stamp>_jobs.sdf". The source file is copied, not moved.
-                                if (File.Exists(DataFolder + "\\" + filename))
+                                try
                                 {
-                                    filename = "imp_" + DateTime.Now.ToString("MMddyyyy_mmHHss_fffff_") + filename;
+                                    if (File.Exists(DataFolder + "\\" + filename))
+                                    {
+                                        filename = "imp_" + DateTime.Now.ToString("MMddyyyy_mmHHss_fffff_") + filename;
+                                    }
+                                    File.Copy(openFileDialog1.FileName, DataFolder + "\\" + filename);
+                                    LoadBatches();
                                 }
-                                File.Copy(openFileDialog1.FileName, DataFolder + "\\" + filename);
-                                LoadBatches();
+                                catch (Exception ex1)
+                                {
+                                    _Commands.DisplayMessage("Import Error", ex1.Message);
+                                }
                             }
                         },
                         param => true
