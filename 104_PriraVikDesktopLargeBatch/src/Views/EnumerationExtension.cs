@@ -49,7 +49,7 @@ namespace PriraVik.Desktop.LargeBatch.Views
 
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            var enumValues = Enum.GetValues(EnumType);
+            var enumValues = Enum.GetValues(Nullable.GetUnderlyingType(EnumType) ?? EnumType);
 
             return (from object enumValue in enumValues
                     select new EnumerationMember
@@ -63,7 +63,7 @@ namespace PriraVik.Desktop.LargeBatch.Views
         {
             // Uses the [Description] text on the enum field if present, and otherwise the value's
             // name.
-            var descriptionAttribute = EnumType.GetField(enumValue.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault() as DescriptionAttribute;
+            var descriptionAttribute = enumValue.GetType().GetField(enumValue.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault() as DescriptionAttribute;
 
             return descriptionAttribute != null
                 ? descriptionAttribute.Description
