@@ -259,6 +259,7 @@ namespace PriraVik.EULA.SQLProvider.Providers
         private AcceptedEULA FormatItem(Entities.EULAAcceptance s)
 		{
 			AcceptedEULA item = new AcceptedEULA();
+			item.DatabaseID = s.ID;
 			item.AcceptedDate = s.AcceptDate;
 			item.EULAGroupID = s.EULAGroupID;
 			item.EULAID = s.EULAID;
