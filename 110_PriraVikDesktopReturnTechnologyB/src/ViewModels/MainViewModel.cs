@@ -441,9 +441,9 @@ namespace PriraVik.Desktop.ReturnTechnology.Batch.ViewModels
         /// </summary>
         private async void LoadBatches(string callerName = "")
         {
+            var processID = Guid.NewGuid().ToString();
             try
             {
-                var processID = Guid.NewGuid().ToString();
                 //Notify to open modal dialog to prevent user interaction
                 OpenStatusEvent openStatusWindowData = new OpenStatusEvent() { AllowCancel = false, JobGUID = processID, Message = "Loading Batch Profiles", Title = "Loading Batches" };
                 this._EventAggregator.GetEvent<StatusDialogOpen>().Publish(openStatusWindowData);
@@ -458,6 +458,10 @@ namespace PriraVik.Desktop.ReturnTechnology.Batch.ViewModels
             catch (Exception ex)
             {
                 var msg = ex.Message.ToString();
+                this._EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                Message oErrorMessage = new Message() { Title = "Error-LoadBatches", MessageContents = msg };
+                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(oErrorMessage);
+                _Logger.Log(ex.ToString(), "Returns Tech Upload", Priority.Normal, 0, PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType.Error);
             }
         }
 
