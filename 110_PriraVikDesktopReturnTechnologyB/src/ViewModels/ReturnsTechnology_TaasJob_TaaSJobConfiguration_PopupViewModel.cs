@@ -64,7 +64,7 @@ namespace PriraVik.Desktop.ReturnTechnology.Batch.ViewModels
         {
             _Settingz = ConfigurationSerialization<ReturnsTechnology_TaasJob_TaaSJobSettings>.Deserialize(s);
         }
-        public string SettingsTypeName => typeof(ReturnsTechnologyTaaSJobSettings).FullName;
+        public string SettingsTypeName => typeof(ReturnsTechnology_TaasJob_TaaSJobSettings).FullName;
 
         /// <summary>
         /// Serializes a new settings object built from the current selection, so the XML reflects
