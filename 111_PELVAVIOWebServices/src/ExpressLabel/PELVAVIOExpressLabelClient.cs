@@ -185,8 +185,8 @@ namespace PELVAVIO.WebServices.ExpressLabel
 
                     string valueToEncode = string.Format("{0}:{1}", _UserName,_Password);
                     // The Basic credential is the Base64 of "user:password", built with
-                    // Encoding.Unicode bytes.
-                    string authorization = Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(valueToEncode));
+                    // Encoding.UTF8 bytes.
+                    string authorization = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(valueToEncode));
 
                     client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/x-www-form-urlencoded"));
                     client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", authorization);
@@ -265,6 +265,11 @@ namespace PELVAVIO.WebServices.ExpressLabel
                     || string.IsNullOrWhiteSpace(consignment.ConsignmentIdentity.ConsignmentNumber))
                 {
                     errorMsgs.Add(PriraVik.Languages.Resources.PELVAVIOWebServices.VALIDATE_NOCONSIGNMENTNUMBER_MESSAGE);
+                }
+
+                if (consignment.ConsignmentIdentity == null)
+                {
+                    continue;
                 }
 
                 if (consignment.ConsignmentIdentity != null && !string.IsNullOrWhiteSpace(consignment.ConsignmentIdentity.CustomerReference))
