@@ -41,7 +41,7 @@ namespace PriraVik.Client.Infrastructure.Transaction
 
     /// <summary>
     /// Configuration element for the behavior. Every behavior it creates receives the logger passed
-    /// to this element's constructor.
+    /// to this element's constructor, if one was passed.
     /// </summary>
     public class SimpleBehaviorExtensionElement : System.ServiceModel.Configuration.BehaviorExtensionElement
     {
@@ -49,6 +49,10 @@ namespace PriraVik.Client.Infrastructure.Transaction
         /// Logging Object
         /// </summary>
         private ILogger _Logger;
+
+        public SimpleBehaviorExtensionElement()
+        {
+        }
 
         public SimpleBehaviorExtensionElement(ILogger logger)
         {
