@@ -42,15 +42,16 @@ namespace PriraVik.Client.Infrastructure.Transaction
             if (_Logger != null)
             {
                 string req = request.ToString();
-                // Adding 10, the length of "<s:Header>", starts the slice just after the opening
-                // tag, so it holds only the header's inner content.
-                int indexOfHeader = req.IndexOf("<s:Header>") + 10;
+                // The slice starts just after the opening tag, which may carry attributes, so it
+                // holds only the header's inner content. A self-closing or absent header gives none.
+                int startOfHeader = req.IndexOf("<s:Header");
+                int indexOfHeader = startOfHeader < 0 ? -1 : req.IndexOf('>', startOfHeader) + 1;
                 int endIndex = req.IndexOf("</s:Header>");
-                string header = req.Substring(indexOfHeader, endIndex-indexOfHeader);
+                string header = (startOfHeader >= 0 && endIndex >= indexOfHeader) ? req.Substring(indexOfHeader, endIndex-indexOfHeader) : "";
                 // The header contents are cut from the logged text, and only the empty header tags
                 // remain.
-                var Message = "SOAP Request Message: " + Environment.NewLine + request.ToString()
-                    .Replace(header,"");
+                var Message = "SOAP Request Message: " + Environment.NewLine + (header.Length > 0 ? request.ToString()
+                    .Replace(header,"") : request.ToString());
                 // Masks Password values with or without a namespace prefix. For example,
                 // <a:Password>x</a:Password> is logged as <a:Password>*****</a:Password>.
                 Message = Regex.Replace(Message, @"<(\w+:)?Password>[^<]*</(\w+:)?Password>", "<$1Password>*****</$2Password>");
