@@ -135,7 +135,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
             addr.Address.PostalCode = a.PostalCode ?? "";
             addr.Address.Country = a.Country ?? "";
             addr.TaxID = a.TaxID ?? "";
-            addr.AccountNumber = a.AccountNumber ?? "";
+            addr.PELVAVIOAccountNumber = a.AccountNumber ?? "";
             addr.PELVAVIOAccountType = EnumHelpers.ConvertPELVAVIOAccountType(a.AccountType);
             addr.PELVAVIOAddressType = EnumHelpers.ConvertPELVAVIOAddressType(a.AddressType);
             addr.DatabaseID = a.DatabaseID;
@@ -245,8 +245,8 @@ namespace PELVAVIO.Shipping.BusinessObjects
         /// </summary>
         public Address CloneObject()
         {
-            // Only US and CA keep the State in the clone, which differs from the conversions that
-            // also keep MX. Routing must be non-null or CloneObject throws.
+            // The clone keeps the State for every country, which differs from the conversions that
+            // keep it only for US, CA and MX. Routing must be non-null or CloneObject throws.
             Address c = new Address();
             c.ID = ID ?? "";
             c.CompanyName = CompanyName ?? "";
@@ -257,8 +257,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
             c.Address2 = Address2 ?? "";
             c.Address3 = Address3 ?? "";
             c.City = City ?? "";
-            if (Country != null && (Country == "US" || Country == "CA"))
-                c.State = State ?? "";
+            c.State = State ?? "";
             c.PostalCode = PostalCode ?? "";
             c.Country = Country ?? "";
             // The enum round trip through ToString and Parse gives the same value back.
