@@ -11,8 +11,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
     public class DimensionConverter : TypeConverter
     {
         /// <summary>
-        /// Only CanConvertFrom lists DimensionItem, yet ConvertFrom has no branch for it and goes
-        /// to the base converter; PELVAVIOBoxItem has a branch but is not listed here.
+        /// PELVAVIOBoxItem has a branch in ConvertFrom but is not listed here.
         /// </summary>
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
@@ -87,6 +86,14 @@ namespace PELVAVIO.Shipping.BusinessObjects
             else if (value.GetType() == typeof(PriraVik.BusinessObjects.Dimensions))
             {
                 PriraVik.BusinessObjects.Dimensions b = value as PriraVik.BusinessObjects.Dimensions;
+                d.Height = b.Height;
+                d.Length = b.Length;
+                d.Width = b.Width;
+                returnObject = d;
+            }
+            else if (value.GetType() == typeof(PriraVik.BusinessObjects.DimensionItem))
+            {
+                PriraVik.BusinessObjects.DimensionItem b = value as PriraVik.BusinessObjects.DimensionItem;
                 d.Height = b.Height;
                 d.Length = b.Length;
                 d.Width = b.Width;
