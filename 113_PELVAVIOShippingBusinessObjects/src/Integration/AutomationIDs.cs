@@ -16,7 +16,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration
         public const string PELVAVIO_LINK_BATCH_RUN = "PELVAVIO_LINK_BATCH_RUN";
         public const string PELVAVIO_LINK_BATCH_EDIT = "PELVAVIO_LINK_BATCH_EDIT";
         public const string PELVAVIO_LINK_BATCH_CLEAR = "PELVAVIO_LINK_BATCH_CLEAR";
-        public const string PELVAVIO_LINK_BATCH_CANCEL = "PELVAVIO_LINK_BATCH_CLEAR";
+        public const string PELVAVIO_LINK_BATCH_CANCEL = "PELVAVIO_LINK_BATCH_CANCEL";
         public const string PELVAVIO_LINK_INTEGRATION_ID = "PELVAVIO_LINK_INTEGRATION_ID";
 
         public const string PELVAVIO_USER_PROFILE = "PELVAVIO_USER_PROFILE";
