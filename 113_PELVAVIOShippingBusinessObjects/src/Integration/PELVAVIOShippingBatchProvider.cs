@@ -198,9 +198,8 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration {
                 response.Error = true;
                 response.InputObject = shipment;
                 response.OutputObjects.Add(shippingResult);
-                // This uses .Value, unlike the ?? fallback elsewhere, so it throws when RowIndex
-                // is null.
-                response.RowIndex = item.RowIndex.Value;
+                // This uses the same ?? fallback as elsewhere, so a null RowIndex gives -42.
+                response.RowIndex = item.RowIndex ?? -42;
                 response.Message = Resources.CanceledByLinkIntegration;
 
                 return response;
@@ -283,7 +282,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration {
                 response.Error = true;
                 response.InputObject = shipment;
                 response.OutputObjects.Add(shippingResult);
-                response.RowIndex = item.RowIndex.Value;
+                response.RowIndex = item.RowIndex ?? -42;
                 response.Message = validation.Messages[0].Message;
                 Log("Start error record insertion");
                 _BatchErrorProvider.Insert(new BatchErrorItem(shipment) { BatchID = item.UniqueJobID, BatchTypeID = item.BatchID, Error = shippingResult.FormattedReplyMessage(), RecordIndex = response.RowIndex }, _BatchHelper.UserID, _BatchHelper.GroupID);
@@ -469,7 +468,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration {
                             returnDbReply = _ShipmentDatabaseProvider.UpdateAsync((int)returnShipment.DatabaseID, returnShipment, false).GetAwaiter().GetResult();
                             Log("END Return Shipment Update");
 
-                            if (!dbReply.Status) throw new Exception(dbReply.DetailedError);
+                            if (!returnDbReply.Status) throw new Exception(returnDbReply.DetailedError);
                         }
                         else {
                             if (returnShipment.DatabaseID != null) {
@@ -483,7 +482,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Integration {
                                 Log("End Return Shipment Update");
                             }
                             if (!returnDbReply.Status) {
-                                returnShipment.DatabaseID = dbReply.RecordID;
+                                returnShipment.DatabaseID = returnDbReply.RecordID;
                                 shippingResult.ReplyMessages.Add(new PELVAVIOMessage(Resources.DatabaseError, MessageType.Error));
                             }
                         }
