@@ -81,6 +81,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.LinkActions
                         // touched on the UI thread.
                         System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
+                            setWait(EventID);
                         }), null);
                     };
                     p.RunWorkerAsync();
