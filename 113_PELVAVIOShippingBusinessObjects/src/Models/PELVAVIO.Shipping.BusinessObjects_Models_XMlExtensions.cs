@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Reflection;
 using System.Xml.Serialization;
 using PELVAVIO.Shipping.BusinessObjects.Models;
 
@@ -59,11 +60,25 @@ namespace PELVAVIO.Shipping.BusinessObjects.Models
                 using (StringReader sr = new StringReader(XML))
                 {
                     XmlSerializer s = new XmlSerializer(o.GetType());
-                    // Deserialize creates a new object, and assigning it to the parameter o does
-                    // not change the caller's object, so the parsed values are never applied to
-                    // it.
-                    o = s.Deserialize(sr);
+                    // Deserialize creates a new object, so its public members are copied onto
+                    // the caller's object.
+                    CopyMembers(s.Deserialize(sr), o);
                 }
+            }
+        }
+
+        private static void CopyMembers(object source, object target)
+        {
+            if (source == null) return;
+            Type t = target.GetType();
+            foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (p.CanRead && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0)
+                    p.SetValue(target, p.GetValue(source, null), null);
+            }
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!f.IsInitOnly) f.SetValue(target, f.GetValue(source));
             }
         }
 
