@@ -8,6 +8,7 @@ using PriraVik.Client.Infrastructure.Auth;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PELVAVIO.Shipping.BusinessObjects.Services;
 using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Invoices;
 using PELVAVIO.Shipping.BusinessObjects.ConfigurationItems;
 using PriraVik.Client.Infrastructure.Integration;
@@ -92,8 +93,8 @@ namespace PELVAVIO.Shipping.BusinessObjects
 
                 _container.RegisterType<IPrinters, ToolboxPrinters>(new ContainerControlledLifetimeManager());
                 // Forces the shared printers instance to be built at load; any failure in its
-                // constructor lands in the catch below and silently skips every registration after
-                // this line.
+                // constructor lands in the catch below, which logs it and skips every registration
+                // after this line.
                 _container.Resolve<IPrinters>();
 
                 _container.RegisterType<IEDISettingsProvider, EDISettingsProvider>();
@@ -239,9 +240,16 @@ namespace PELVAVIO.Shipping.BusinessObjects
             }
             catch (Exception ex)
             {
-                // The message is copied to a local and never used, so a failure here is swallowed
-                // with no log and no rethrow.
+                // The failure is written to the program's log and not rethrown, so the module still
+                // loads with only the registrations made before it.
                 var e = ex.Message;
+                try
+                {
+                    _container.Resolve<ILogger>().Log("PELVAVIO Business Objects module initialization failed: " + ex, "PELVAVIO Business Objects", Priority.High, 0, TraceEventType.Error);
+                }
+                catch
+                {
+                }
             }
             
         }
