@@ -1,4 +1,5 @@
 using PriraVik.Client.Infrastructure;
+using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 using PriraVik.Client.Infrastructure.Services;
 using Microsoft.Practices.Prism;
@@ -51,7 +52,8 @@ namespace PELVAVIO.Shipping.BusinessObjects
 
         /// <summary>
         /// All registrations run in one try block, in order. If any step throws, the steps after it
-        /// are not run, and the exception does not leave this method. A registration therefore only
+        /// are not run, and the exception is written to the program's log and does not leave this
+        /// method, so the program still starts. A registration therefore only
         /// takes effect if every step above it succeeded.
         /// </summary>
         public void Initialize()
@@ -238,6 +240,13 @@ namespace PELVAVIO.Shipping.BusinessObjects
             catch (Exception ex)
             {
                 String s = ex.Message;
+                try
+                {
+                    _container.Resolve<ILogger>().Log("PELVAVIO Business Objects module initialization failed: " + ex, "PELVAVIO Business Objects", Priority.High, 0, TraceEventType.Error);
+                }
+                catch
+                {
+                }
             }
 
 
