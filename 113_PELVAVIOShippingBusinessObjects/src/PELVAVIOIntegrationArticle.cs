@@ -32,6 +32,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 }
             }
             //Calculate declared value
+            if (article.CustomsValue == null) article.CustomsValue = new PELVAVIOMoney();
             if (article.CustomsValue.Amount < Convert.ToDecimal(0.000001))
             {
                 if (article.ItemValue != null && (double)article.ItemValue.Amount > 0 && article.Quantity > 0)
