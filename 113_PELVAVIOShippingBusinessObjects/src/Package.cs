@@ -213,7 +213,9 @@ namespace PELVAVIO.Shipping.BusinessObjects
             this.Articles = new List<PELVAVIOArticle>();
             this.PackagingDescription = "";
             this.Weight = null;
+            this.TotalWeight = null;
             this.Volume = null;
+            this.TotalVolume = null;
             this.Reference = "";
             // Each Clear call issues a new GUID, so clearing a package also gives it a new
             // identity.
