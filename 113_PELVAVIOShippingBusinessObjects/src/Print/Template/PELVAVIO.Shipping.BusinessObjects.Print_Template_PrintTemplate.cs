@@ -267,14 +267,12 @@ namespace PELVAVIO.Shipping.BusinessObjects.Print.Template
         /// </value>
         public PageOrientationType? PageOrientation
         {
-            // Although the property type is nullable, the getter calls .Value, so reading it while
-            // unset throws instead of returning null; check PageOrientationSpecified first.
-            get => this._PageOrientation.Value;
+            // Reading it while unset returns null; PageOrientationSpecified tells whether it is set.
+            get => this._PageOrientation;
             set
             {
-                // Assigning null throws here for the same reason, so once set, the orientation
-                // cannot be cleared through this property.
-                this._PageOrientation = value.Value;
+                // Assigning null clears the orientation.
+                this._PageOrientation = value;
                 this.OnPropertyChanged(nameof(this.PageOrientation));
             }
         }
