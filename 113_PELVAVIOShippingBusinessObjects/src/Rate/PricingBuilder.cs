@@ -611,8 +611,8 @@ namespace PELVAVIO.Shipping.BusinessObjects.Rate
             try
             {
                 // The API manager is resolved from the container on every call. Any failure here,
-                // in building, in sending or in parsing, is swallowed by the catch below, and the
-                // caller then gets an empty RateReply.
+                // in building, in sending or in parsing, is caught below, and the caller then gets
+                // a RateReply flagged as an error with the exception message.
                 this._RateService = _Container.Resolve<PELVAVIO.Shipping.BusinessObjects.Providers.ITNTPricingAPIManager>();
 
                 PELVAVIO.Shipping.BusinessObjects.Rate.Request.PriceRequest request = BuildPriceRequest(shipment);
@@ -623,12 +623,14 @@ namespace PELVAVIO.Shipping.BusinessObjects.Rate
                 if(priceReply != null)
                     reply = ParsePriceResponse(priceReply);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                reply.Error = true;
+                reply.ReplyMessages.Add(new PELVAVIOMessage(ex.Message, MessageType.Error));
             }
           
-            // Always non-null. It is either the parsed reply or a fresh RateReply with no messages
-            // and no rates.
+            // Always non-null. It is either the parsed reply, a fresh RateReply with no messages
+            // and no rates, or a RateReply flagged as an error.
             return reply;
             
         }
