@@ -263,11 +263,12 @@ namespace PELVAVIO.Shipping.BusinessObjects
                 try
                 {
                     // Any property whose type name contains "List", except PackingList types, is
-                    // read but never assigned. Such properties keep whatever value the new
-                    // object's constructor gave them.
+                    // given a new list of the same type holding the same items. A null source list
+                    // leaves whatever value the new object's constructor gave it.
                     if (prop.PropertyType.FullName.Contains("List") && !prop.PropertyType.FullName.Contains("PackingList"))
                     {
                         var value = prop.GetValue(copyFrom);
+                        if (value != null) prop.SetValue(copyTo, Activator.CreateInstance(prop.PropertyType, value));
                     }
                     else if (prop.PropertyType.IsClass && (prop.PropertyType != typeof(string)))
                     {
