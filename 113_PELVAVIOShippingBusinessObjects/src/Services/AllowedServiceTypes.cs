@@ -106,8 +106,9 @@ namespace PELVAVIO.Shipping.BusinessObjects.Services
         /// <summary>
         /// This method is async void, so callers can't await it. The three fetches run one after
         /// another and replace the fields as they go, which means a reader can briefly see new
-        /// offerings alongside old blocked lists. Each fetch falls back to an empty list on its own
-        /// when it fails.
+        /// offerings alongside old blocked lists. A failed fetch of the offerings or blocked special
+        /// services falls back to an empty list; a failed fetch of the blocked services is logged
+        /// and keeps the previous list.
         /// </summary>
         private async void Load(string s)
         {
@@ -129,19 +130,23 @@ namespace PELVAVIO.Shipping.BusinessObjects.Services
             {
                 _BlockedSpecial = new List<SpecialServiceTypes>();
             }
-            // The blocked services list is cleared before the fetch. If the fetch fails, it stays
-            // empty.
-            _BlockedServices = new List<PELVAVIOServiceType>();
+            // The blocked services list is replaced only when the fetch succeeds. If the fetch
+            // fails, the previous list is kept.
+            List<PELVAVIOServiceType> blocked = new List<PELVAVIOServiceType>();
 
             try
             {
                 List<PELVAVIOServiceOfferings> ofers = await _ServiceList.GetBlockedAsync();
                 foreach (PELVAVIOServiceOfferings m in ofers)
                 {
-                    _BlockedServices.Add(m.ServiceType);
+                    blocked.Add(m.ServiceType);
                 }
+                _BlockedServices = blocked;
             }
-            catch (System.Exception ) { }
+            catch (System.Exception ex)
+            {
+                if (_Logger != null) _Logger.Log("Loading blocked service types failed: " + ex.Message, "PELVAVIO Business Objects", Priority.High, 0, TraceEventType.Error);
+            }
         }
     }
 }
