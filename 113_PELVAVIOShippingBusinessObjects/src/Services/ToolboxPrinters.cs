@@ -218,19 +218,22 @@ namespace PELVAVIO.Shipping.BusinessObjects.Services
                            
             }
 
-            ret.ReportPrinter.PrintOrSaveType = _Printers.ReportSavePrintType;
-
-            // A report save path is only applied in the two modes that both save a PDF and print.
-            // An empty path leaves SaveFilePath at its default.
-            if ((ret.ReportPrinter.PrintOrSaveType == PriraVik.BusinessObjects.Enums.PrintSaveType.SaveTypePDFAndPrint 
-                || ret.ReportPrinter.PrintOrSaveType == PriraVik.BusinessObjects.Enums.PrintSaveType.SaveTypePrintAndPDF)
-                    && _Printers.ReportSaveUNCPath != "")
+            if (_Printers != null)
             {
-                ret.ReportPrinter.SaveFilePath = _Printers.ReportSaveUNCPath;
+                ret.ReportPrinter.PrintOrSaveType = _Printers.ReportSavePrintType;
+
+                // A report save path is only applied in the two modes that both save a PDF and print.
+                // An empty path leaves SaveFilePath at its default.
+                if ((ret.ReportPrinter.PrintOrSaveType == PriraVik.BusinessObjects.Enums.PrintSaveType.SaveTypePDFAndPrint 
+                    || ret.ReportPrinter.PrintOrSaveType == PriraVik.BusinessObjects.Enums.PrintSaveType.SaveTypePrintAndPDF)
+                        && _Printers.ReportSaveUNCPath != "")
+                {
+                    ret.ReportPrinter.SaveFilePath = _Printers.ReportSaveUNCPath;
+                }
+                ret.ReportPrinter.QueueName = _Printers.ReportPrinterQueueName;
+                ret.ReportPrinter.SystemPrintQueue = _Printers.ReportPrinterQueue;
+                ret.ReportPrinter.PrinterUNC = _Printers.ReportPrinterPath;
             }
-            ret.ReportPrinter.QueueName = _Printers.ReportPrinterQueueName;
-            ret.ReportPrinter.SystemPrintQueue = _Printers.ReportPrinterQueue;
-            ret.ReportPrinter.PrinterUNC = _Printers.ReportPrinterPath;
 
 
             Version v = typeof(PriraVik.Client.Infrastructure.Services.PrinterSettings).Assembly.GetName().Version;
@@ -251,7 +254,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Services
                 ret.DetailedManifestPrinter = ret.ReportPrinter.CloneObject();
                 ret.PDFManifestPrinter = ret.ReportPrinter.CloneObject();
             }
-            else
+            else if (_Printers != null)
             {
                 ret.RalriNiaLabelPrinter = FormatPrinter(_Printers.PELVAVIO_MedPackLabelPrinter);
                 // This replaces the label printer assembled above, so on newer versions none of
