@@ -99,18 +99,18 @@ namespace PELVAVIO.Shipping.BusinessObjects.Services
         }
 
         /// <summary>
-        /// A missing column does not fail the row. The field's text becomes "Error: " plus the
-        /// message and ends up inside the address.
+        /// A missing column does not fail the row. The field's text becomes empty. Any other
+        /// failure is passed on so that SearchAddresses sets Error on the reply.
         /// </summary>
         private string GetField(DataRow r, string name)
         {
             try
             {
-                return r[name].ToString();
+                return r.Table.Columns.Contains(name) ? r[name].ToString() : "";
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return "Error: " + ex.Message;
+                throw;
             }
         }
     }
