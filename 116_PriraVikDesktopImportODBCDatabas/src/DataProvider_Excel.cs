@@ -158,7 +158,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.SEEDS
             vdb.Insert(AccessFile(id));
             //System Database - Driver ID *VERB
             vdb.Insert(DriverID(id));
-            //Exclusive - Default Directory *VERB
+            //DefaultDir - Default Directory *VERB
             vdb.Insert(DefaultDirectory(id));
             //ReadOnly - Default Driver Options Read Only - 0 - To allow write operations, 1 - To protect the documents only/optional*VERB
             vdb.Insert(Readonly(id));
@@ -200,7 +200,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.SEEDS
                 Encrypt = false,
                 Required = true,
                 FolderBrowser = true,
-                Verb = "Exclusive"
+                Verb = "DefaultDir"
             };
         }
 
