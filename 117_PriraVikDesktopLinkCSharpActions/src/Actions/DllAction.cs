@@ -102,9 +102,9 @@ namespace PriraVik.Desktop.Link.CSharpActions.Actions
                         }
                         else
                         {
-                            // Unlike the other log calls, this one does not check _Logger or
+                            // Like the other log calls, this one checks _Logger and
                             // LoggingEnabled first.
-                            _Logger.Log("Type `" + cs.CompliedInstance.GetType().FullName + "` instance was previously created and is being used." + Environment.NewLine + item.ClassName, "Link",
+                            if (_Logger != null && _Logger.LoggingEnabled()) _Logger.Log("Type `" + cs.CompliedInstance.GetType().FullName + "` instance was previously created and is being used." + Environment.NewLine + item.ClassName, "Link",
                  Priority.Medium, 123,
                   TraceEventType.Information);
                         }
