@@ -153,7 +153,10 @@ namespace PriraVik.Desktop.Link.CSharpActions.Actions
                             else
                             {
                                 //it was run before....
-                                _Logger.Log("Type `" + s.CompliedInstance.GetType().FullName + "` instance was previously created and is being used." + Environment.NewLine + actionSettings.ClassName, "Link", Priority.Low, 123, TraceEventType.Verbose);
+                                if (_Logger != null && _Logger.LoggingEnabled())
+                                {
+                                    _Logger.Log("Type `" + s.CompliedInstance.GetType().FullName + "` instance was previously created and is being used." + Environment.NewLine + actionSettings.ClassName, "Link", Priority.Low, 123, TraceEventType.Verbose);
+                                }
                             }
 
 
