@@ -482,7 +482,7 @@ namespace PriraVik.Desktop.Link.CSharpActions
                                             this.updateMessage("Loading Existing Link script: " + cSharpA.ClassName);
                                             results.assembly = Assembly.LoadFile(pathName);
                                             
-                                            results.assemblyType = results.assembly.GetType();
+                                            results.assemblyType = results.assembly.GetType(existingClass);
 
                                             
 
