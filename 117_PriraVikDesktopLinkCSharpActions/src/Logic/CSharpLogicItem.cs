@@ -120,7 +120,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Logic
                         }
                         else
                         {
-                            _Logger.Log("Type `" + cs.CompliedInstance.GetType().FullName + "` instance was previously created and is being used." + Environment.NewLine + actionSettings.ClassName, "Link",
+                            if (_Logger != null && _Logger.LoggingEnabled()) _Logger.Log("Type `" + cs.CompliedInstance.GetType().FullName + "` instance was previously created and is being used." + Environment.NewLine + actionSettings.ClassName, "Link",
                  Priority.Medium, 123,
                   TraceEventType.Information);
                         }
