@@ -210,6 +210,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Models
         
             script += "// Method properties are pulled from the dictionary" + Environment.NewLine;
   
+            if (o.ActionType.Properties != null)
             foreach (CSharpScriptProperty p in o.ActionType.Properties )
             {
                 string cid = p.ObjectConstantID;
@@ -244,6 +245,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Models
             }             
                         
             script += "// Set the method properties that are pulled from the dictionary" + Environment.NewLine;
+            if (o.ActionType.Properties != null)
             foreach (CSharpScriptProperty p in o.ActionType.Properties)
             {       
                 string cid = p.ObjectConstantID;
