@@ -194,11 +194,12 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
                             bw.RunWorkerCompleted += (s, args) =>
                             {
                                  // The status dialog is closed before any launch. If CreateScript
-                                 // threw, solutionPath is still empty, so Process.Start is given
-                                 // an empty string when launching is enabled.
+                                 // threw, its error is shown in Message and nothing is launched.
                                  _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
 
-                                 if (LaunchVisualStudio)
+                                 if (args.Error != null)
+                                     Message = args.Error.Message;
+                                 else if (LaunchVisualStudio)
                                      System.Diagnostics.Process.Start(solutionPath);
                                  
 
