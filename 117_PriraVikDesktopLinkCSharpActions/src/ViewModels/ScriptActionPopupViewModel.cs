@@ -1079,9 +1079,9 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 						Models.Paths.TryDeleteFile(Models.Paths.BuiltScriptPath);
 						UpdateNotification(processID, "Rebuilding all integration scripts");
 						// A full rebuild through ComplieOnBackgroundThreadWithoutBlocking starts
-						// only when RebuildOnSave is false. When it is true, the status line is
+						// only when RebuildOnSave is true. When it is false, the status line is
 						// just cleared.
-						if (!RebuildOnSave)
+						if (RebuildOnSave)
 						{
 							UpdateNotificationArea("Rebuilding all integration scripts.  This may take a few minutes.", "", "");
 							ComplieOnBackgroundThreadWithoutBlocking();
@@ -1096,15 +1096,20 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 					{
 						string s1 = "";
 						s1 = e1.Message;
-						// Blank
+						CloseNotification(processID);
+						System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+						{
+							_EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Database Error", MessageContents = "Error saving action item: " + s1 });
+						}));
+						throw;
 					}
 				}).ContinueWith(antecedent =>
 				{
 					System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
 					{
 						// This continuation reads DatabaseID.Value, so it relies on the task
-						// having set or kept an id. The catch inside the task swallows errors, so
-						// this continuation always runs.
+						// having set or kept an id. The catch inside the task reports errors and
+						// rethrows, so this continuation runs only after a successful save.
 						_EventAggregator.GetEvent<LogicItemSavedEvent>().Publish(DatabaseID.Value);
 						_EventAggregator.GetEvent<ActionItemSavedEvent>().Publish(DatabaseID.Value);
 						CloseNotification(processID);
