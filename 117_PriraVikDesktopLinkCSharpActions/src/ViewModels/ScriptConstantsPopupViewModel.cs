@@ -60,8 +60,9 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 				if (WindowState == PopupWindowState.open)
 				{
 					List<ScriptConstant> constants = new List<ScriptConstant>();
-					// Loading runs off the UI thread. Any failure is swallowed, so the list just
-					// stays as it was.
+					string loadError = null;
+					// Loading runs off the UI thread. Any failure is reported and the window is
+					// closed, so the list cannot be saved over the stored constants.
 					Task.Run(() =>
 					{
 						try
@@ -70,13 +71,20 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 							scriptService.Load();
 							constants = scriptService.Get();
 						}
-						catch(Exception) { }
+						catch(Exception ex) { loadError = ex.Message ?? ""; }
 					}).ContinueWith(antecedent =>
 					{
 						// Changes to the ObservableCollection go through the dispatcher because
 						// WPF bindings need them on the UI thread.
 						Application.Current.Dispatcher.BeginInvoke(new Action(() =>
 						{
+							if (loadError != null)
+							{
+								_Commands.NotificationAreaMessage("Error loading constants: " + loadError);
+								WindowState = PopupWindowState.closed;
+								return;
+							}
+
 							if (Constants == null)
 								Constants = new ObservableCollection<ScriptConstant>();
 
