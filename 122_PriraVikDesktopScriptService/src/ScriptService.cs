@@ -4,6 +4,7 @@ namespace PriraVik.Desktop.ScriptService
     using System.ComponentModel;
     using System.Reflection;
     using System.Text;
+    using System.Text.RegularExpressions;
     using PriraVik.Client.Infrastructure.Services;
     using System.Collections.Generic;
     using System.Data;
@@ -13,6 +14,8 @@ namespace PriraVik.Desktop.ScriptService
     /// </summary>
     public class ScriptService : IGenerateCSharpScript
     {
+        [ThreadStatic]
+        private static HashSet<Type> typesInProgress;
       
         /// <summary>
         /// Recursive script generation function.
@@ -37,11 +40,12 @@ namespace PriraVik.Desktop.ScriptService
                     sb.Append("int currentRow=0;").Append(Environment.NewLine);
                     foreach (DataColumn column in table.Columns)
                     {
-                        // The variable name drops spaces and the ⇒ character, but the indexer
+                        // The variable name drops spaces, the ⇒ character and any other character
+                        // not allowed in a name, but the indexer
                         // keeps the real column name: column "Unit Price" on obj gives var
                         // colUnitPrice = obj.Rows[currentRow]["Unit Price"];. Column names that
                         // differ only in those characters give the same variable name.
-                        sb.Append("var col").Append(column.ColumnName.Replace(" ", "").Replace("⇒","").Trim()).Append(" = ").Append(outputObject).Append(".Rows[currentRow]").Append("[\"").Append(column.ColumnName).Append("\"];").Append(Environment.NewLine);
+                        sb.Append("var col").Append(Regex.Replace(column.ColumnName.Replace(" ", "").Replace("⇒","").Trim(), @"[^\w]", "")).Append(" = ").Append(outputObject).Append(".Rows[currentRow]").Append("[\"").Append(column.ColumnName).Append("\"];").Append(Environment.NewLine);
                     }
                 }
                 return;
@@ -107,7 +111,7 @@ namespace PriraVik.Desktop.ScriptService
                 else if (fullName.StartsWith("System.Collections"))
                 {
                     // Any type named under System.Collections lands here, generic or not, and gets
-                    // a parameterless new only when null.
+                    // a parameterless new only when null, or a comment when the type is an interface.
                     sb.Append(System.Environment.NewLine).Append(System.Environment.NewLine).Append("// ---- init collection -----").Append(Environment.NewLine);
                     if (property.PropertyType.FullName.Contains("KeyValuePair"))
                     {
@@ -134,7 +138,14 @@ namespace PriraVik.Desktop.ScriptService
                     {
                         sb.Append("Error: failure building out type: " + property.PropertyType.ToString());
                     }
-                    sb.Append("  ").Append(myObject).Append(" = new ").Append(sType).Append("();").Append(System.Environment.NewLine);
+                    if (property.PropertyType.IsInterface)
+                    {
+                        sb.Append("  // ").Append(myObject).Append(" is an interface type ").Append(sType).Append("; assign a concrete collection.").Append(System.Environment.NewLine);
+                    }
+                    else
+                    {
+                        sb.Append("  ").Append(myObject).Append(" = new ").Append(sType).Append("();").Append(System.Environment.NewLine);
+                    }
                     sb.Append("}").Append(Environment.NewLine);
                 }
                 else if (property.PropertyType.IsEnum && property.PropertyType.IsPublic)
@@ -282,7 +293,7 @@ namespace PriraVik.Desktop.ScriptService
                 {
                     // Only classes outside the System namespace reach here, nested classes
                     // included. A null member is created with a parameterless new, then the same
-                    // walk runs on its type.
+                    // walk runs on its type unless that type is already being walked.
                     if (canRead)
                     {
                         if (outputObject.Trim().ToLower().Contains("packages"))
@@ -295,12 +306,26 @@ namespace PriraVik.Desktop.ScriptService
                         sb.Append("//--------------------------------------------------------").Append(System.Environment.NewLine);
                         sb.Append(" if (" + myObject + " == null)").Append(System.Environment.NewLine);
                         sb.Append("{").Append(System.Environment.NewLine).Append("  ");
-                        sb.Append(myObject + " = new " + property.PropertyType.ToString() + "();").Append(System.Environment.NewLine);
+                        sb.Append(myObject + " = new " + property.PropertyType.ToString().Replace("+", ".") + "();").Append(System.Environment.NewLine);
                         sb.Append("}").Append(System.Environment.NewLine);
                         // Recursion passes no value, so deeper levels never write DataTable column
                         // reads.
                         string combinedOutputProperty = outputObject + "." + property.Name;
-                        GetString(property.PropertyType, ref sb, combinedOutputProperty);
+                        if (typesInProgress == null)
+                        {
+                            typesInProgress = new HashSet<Type>();
+                        }
+                        if (typesInProgress.Add(property.PropertyType))
+                        {
+                            try
+                            {
+                                GetString(property.PropertyType, ref sb, combinedOutputProperty);
+                            }
+                            finally
+                            {
+                                typesInProgress.Remove(property.PropertyType);
+                            }
+                        }
                     }
                 }
             }
@@ -325,9 +350,9 @@ namespace PriraVik.Desktop.ScriptService
             // No value is passed, so for a DataTable type the block holds only the cast.
             string script = "void SomeMethodTakingSaidObject(object o) " + Environment.NewLine + "{" + Environment.NewLine + 
                             Environment.NewLine +
-                            "if (o != null && o.GetType() == typeof(" + t.FullName + "))" + Environment.NewLine + "{" + Environment.NewLine + 
+                            "if (o != null && o.GetType() == typeof(" + t.FullName.Replace("+", ".") + "))" + Environment.NewLine + "{" + Environment.NewLine + 
                             Environment.NewLine +
-                            "var obj = (" + t.FullName + ")o;" + Environment.NewLine +
+                            "var obj = (" + t.FullName.Replace("+", ".") + ")o;" + Environment.NewLine +
                             sb.ToString() + Environment.NewLine + Environment.NewLine +
                             "} // end of if not null and type match" + Environment.NewLine + Environment.NewLine + Environment.NewLine +
                             "} // end of test method" + Environment.NewLine;
