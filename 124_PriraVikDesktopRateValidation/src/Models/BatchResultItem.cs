@@ -1250,7 +1250,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                 // value is negative, safe is negative, so no difference passes the next test.
                 var safe = ed2 * v;
                 // The percentage is relative to the WS value. When the WS value is 0 this division
-                // yields an infinite result, which the branch below reports under its own wording.
+                // yields an infinite result, which the branch below reports as a difference.
                 var percentageChecker = (d / Convert.ToDouble(d2)) * 100;
                 // The percentage text is formatted with the current culture's decimal separator.
                 var percentages = "(" + percentageChecker.ToString("0.00") + "%)";
@@ -1258,7 +1258,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                 // every mismatch takes this branch.
                 if(safe == 0)
                 {
-                    return item +":WS value = 0" + d.ToString() + percentages;
+                    return item + ": difference " + d.ToString() + percentages;
                 }
                 // The comparison is inclusive, so a difference exactly equal to safe counts as
                 // valid.
