@@ -108,6 +108,7 @@ namespace PriraVik.Desktop.RateValidation.Models
 
             set
             {
+                _RateZone = value;
                 if(value != null)
                 {
                     // Writes the zone back into Rates without one leading zero: "05" becomes "5"
@@ -117,7 +118,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                     {
                         Rates.RateZone = value.Substring(1);
                     }
-                    OnPropertyChanged("Rates.RateZone");
+                    OnPropertyChanged("RateZone");
                 }
             }
         }
