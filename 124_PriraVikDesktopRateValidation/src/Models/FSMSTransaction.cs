@@ -336,13 +336,15 @@ namespace PriraVik.Desktop.RateValidation.Models
             //if field is to be modified, supply new value in strNewValue
 
             string strOldField = GetField(strTrans, strField);
+            // The quote put before the text lets field 0, which starts it, match like the others.
+            string strQuoted = "\"" + strTrans;
             try
             {
                 if (strNewValue == "")
                 {
-                    return strTrans.Replace(strField + ",\"" + strOldField + "\"", "");
+                    return strQuoted.Replace("\"" + strField + ",\"" + strOldField + "\"", "\"").Substring(1);
                 }
-                if (strTrans.IndexOf("\"" + strField + ",\"") == -1)
+                if (strQuoted.IndexOf("\"" + strField + ",\"") == -1)
                 {
                     // A new field is inserted just before the end marker, keeping the closing
                     // quote of the field before it.
@@ -350,7 +352,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                 }
                 else
                 {
-                    return strTrans.Replace(strField + ",\"" + strOldField + "\"", strField + ",\"" + strNewValue + "\"");
+                    return strQuoted.Replace("\"" + strField + ",\"" + strOldField + "\"", "\"" + strField + ",\"" + strNewValue + "\"").Substring(1);
                 }
             }
             catch (Exception)
