@@ -193,6 +193,8 @@ namespace PriraVik.Desktop.RateValidation.Models
 			PropertyInfo[] infos = oType.GetProperties();
 			foreach (PropertyInfo info in infos)
 			{
+				if (info.GetIndexParameters().Length > 0)
+					continue;
 				var name = info.PropertyType.FullName;
 				bool importable = true;
 				if (name.StartsWith("System.Collections.Generic.Dictionary`2[[System.String,"))
