@@ -399,7 +399,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                                         object gha=Activator.CreateInstance(genarg[0]);
                                         plist.Add(gha);
 
-                                        SetField(ref gha, v, DestinationPath);
+                                        return SetField(ref gha, v, DestinationPath);
                                     }
                                 }
                                 else
@@ -410,7 +410,7 @@ namespace PriraVik.Desktop.RateValidation.Models
                                     object gha=plist[0];
                                     // The write persists only because list items are reference
                                     // types. A struct item would come back boxed as a copy.
-                                    SetField(ref gha, v, DestinationPath);
+                                    return SetField(ref gha, v, DestinationPath);
                                 }
                             }
                         }
