@@ -269,9 +269,7 @@ namespace PELVAVIO.Shipping.GUI.Models
         public DatabaseTypes SelectedType
         {
             get { return _addressType; }
-            // Raises "DatabaseType", not "SelectedType". Bindings to SelectedType or to
-            // DisplayName are therefore not notified.
-            set { _addressType = value; OnPropertyChanged("DatabaseType"); }
+            set { _addressType = value; OnPropertyChanged("SelectedType"); OnPropertyChanged("DisplayName"); }
         }
 
         private string _name;
