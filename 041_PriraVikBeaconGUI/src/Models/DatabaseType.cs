@@ -18,7 +18,8 @@ namespace PriraVik.Beacon.GUI.Models
             set
             {
                 _addressType = value;
-                OnPropertyChanged("DatabaseType");
+                OnPropertyChanged("SelectedType");
+                OnPropertyChanged("DisplayName");
             }
         }
 
