@@ -251,7 +251,7 @@ namespace PriraVik.Shipping.LormeVik
                 f = (from fx in Fields
                      where fx.FieldNumber == Number
                      && fx.RecurranceNumber == Recurrance
-                     select fx).Single();
+                     select fx).SingleOrDefault();
 
                 if (f == null)
                 {
