@@ -442,13 +442,13 @@ namespace PriraVik.Desktop.AddressVerification.Batch.ViewModels
         /// <summary>
         /// Loads the batch profiles behind a status dialog. The dialog is opened and later closed
         /// with the same new job ID, and AllowCancel is false, so the load cannot be cancelled from
-        /// it. Exceptions are swallowed.
+        /// it. A failure closes the dialog and is shown and logged.
         /// </summary>
         private async void LoadBatches(string callerName = "")
         {
+            string processID = Guid.NewGuid().ToString();
             try
             {
-                string processID = Guid.NewGuid().ToString();
                 var openStatusWindowData = new OpenStatusEvent
                 {
                     AllowCancel = false,
@@ -465,8 +465,12 @@ namespace PriraVik.Desktop.AddressVerification.Batch.ViewModels
                 this.SelectedBatch = loadBatchesOper.SelectedBatch;
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                Message errorMessage = new Message() { Title = "Error-" + nameof(LoadBatches), MessageContents = exc.Message };
+                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(errorMessage);
+                _Logger.Log(exc.ToString(), "Batch Address Checker", Priority.High);
             }
         }
 
