@@ -999,10 +999,10 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
 
             // A country with no known states leaves the list empty and lets the user type the
-            // state freely. State is not reset in that case.
+            // state freely, starting from a blank State.
             if (c < 1)
             {
-
+                State = new BO.State();
                 StateEditable = true;
             }
             else
