@@ -420,6 +420,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
 			// so Items can be changed directly from this handler.
 			bw.RunWorkerCompleted += (object s, RunWorkerCompletedEventArgs args) =>
 			{
+				if (args.Error != null)
+				{
+					Message loadError = new Message();
+					loadError.MessageContents = args.Error.Message;
+					loadError.Title = "Database Error";
+					_eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+				}
 				// Owner is the display name of the matching user or group in the secured list. An
 				// item whose user or group is not in that list gets a marker text and is still
 				// shown.
