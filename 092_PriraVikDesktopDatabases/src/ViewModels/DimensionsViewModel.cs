@@ -701,6 +701,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
             };
             bw.RunWorkerCompleted += (s, args) =>
             {
+                if (args.Error != null)
+                {
+                    Message loadError = new Message();
+                    loadError.MessageContents = args.Error.Message;
+                    loadError.Title = "Database Error";
+                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+                }
                 foreach (BoxItem di in itemz)
                 {
                     // The edit right is decided per row from its owning user or group, so in the
