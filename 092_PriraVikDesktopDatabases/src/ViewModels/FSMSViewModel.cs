@@ -576,10 +576,17 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 }
             };
 
-            // If DoWork throws, the exception goes to args.Error and itemz stays empty, so no rows
-            // are shown. LoadingDatabase is still reset below.
+            // If DoWork throws, the error is shown and itemz stays empty, so no rows are shown.
+            // LoadingDatabase is still reset below.
             worker.RunWorkerCompleted += (s, args) =>
             {
+                if (args.Error != null)
+                {
+                    Message loadError = new Message();
+                    loadError.MessageContents = args.Error.Message;
+                    loadError.Title = "Database Error";
+                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+                }
                 if (scope != this.SelectedSecuredList)
                 {
                     this.LoadingDatabase = false;
