@@ -873,10 +873,17 @@ namespace PriraVik.Desktop.Databases.ViewModels
                         #endregion
                 }
             };
-            // RunWorkerCompleted also runs if Get threw. Items then stays empty and the loading
-            // flag is still cleared.
+            // RunWorkerCompleted also runs if Get threw. The error is then shown, Items stays empty
+            // and the loading flag is still cleared.
             worker.RunWorkerCompleted += (s, args) =>
             {
+                if (args.Error != null)
+                {
+                    Message loadError = new Message();
+                    loadError.MessageContents = args.Error.Message;
+                    loadError.Title = "Database Error";
+                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+                }
                 foreach (ImporterOfRecord item in items)
                 {
                     // Each row gets its own edit right, because a GlobalUserGroup list mixes
