@@ -1012,6 +1012,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
             // get a fixed access label instead of a name.
             bgLoad.RunWorkerCompleted += (s, args) =>
             {
+                if (args.Error != null)
+                {
+                    Message loadError = new Message();
+                    loadError.MessageContents = args.Error.Message;
+                    loadError.Title = "Database Error";
+                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+                }
                 // Return the dimensions
                 Dimensions = dimensionz;
 
