@@ -850,6 +850,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
             // here rather than in DoWork because Items is bound to the view.
             InventoryLoader.RunWorkerCompleted += (s, args) =>
             {
+                if (args.Error != null)
+                {
+                    Message loadError = new Message();
+                    loadError.MessageContents = args.Error.Message;
+                    loadError.Title = "Database Error";
+                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+                }
                 foreach (ThirdPartyAccount f in itemz)
                 {
                     bool userGroupEditable = send.GlobalUserGroupEditable(_SelectedSecuredList.SelectedType, f.UserID, f.GroupID);
