@@ -698,6 +698,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
 			};
 			w.RunWorkerCompleted += delegate (object s, RunWorkerCompletedEventArgs args)
 			{
+			if (args.Error != null)
+				{
+				Message loadError = new Message();
+				loadError.MessageContents = args.Error.Message;
+				loadError.Title = "Database Error";
+				_eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+				}
 			foreach (var x in items)
 				{
 				var gc = sItem.GlobalUserGroupEditable(SelectedSecuredList.SelectedType, x.UserID, x.GroupID);
