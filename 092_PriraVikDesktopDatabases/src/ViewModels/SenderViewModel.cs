@@ -485,8 +485,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 });
                 // This runs back on the thread that started the worker, which is why Items, an
                 // ObservableCollection bound to the view, is filled here and not in DoWork. If
-                // DoWork threw, the lists are still the empty ones made above, so the screen shows
-                // an empty list.
+                // DoWork threw, the error is shown and the lists are still the empty ones made
+                // above, so the screen shows an empty list.
                 bg.RunWorkerCompleted += (s, args) =>
                 {
                    if (Items == null || _SecuredSourceList == null)
@@ -494,6 +494,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
                        LoadingDatabase = false;
                        return;
                    }
+                    if (args.Error != null)
+                    {
+                        Message loadError = new Message();
+                        loadError.MessageContents = args.Error.Message;
+                        loadError.Title = "Database Error";
+                        _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+                    }
                    foreach(Sender ADB in items)
                    {
                         bool editable = sItem.GlobalUserGroupEditable(this.SelectedSecuredList.SelectedType, ADB.UserID, ADB.GroupID);
