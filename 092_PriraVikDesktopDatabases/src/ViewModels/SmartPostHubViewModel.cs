@@ -266,13 +266,21 @@ namespace PriraVik.Desktop.Databases.ViewModels
             bw.DoWork += delegate (object s, DoWorkEventArgs args)
             {
                // If Get throws, the exception goes to args.Error and itemz keeps its initial empty
-               // list. The completed handler then adds nothing and still clears LoadingDatabase.
+               // list. The completed handler then shows the error, adds nothing and still clears
+               // LoadingDatabase.
                itemz = _Database.Get();
 
 
             };
             bw.RunWorkerCompleted += delegate (object s, RunWorkerCompletedEventArgs args)
             {
+                if (args.Error != null)
+                {
+                    Message loadError = new Message();
+                    loadError.MessageContents = args.Error.Message;
+                    loadError.Title = "Database Error";
+                    _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+                }
                 foreach (SmartPostHub a in itemz)
                 {
                     DatabaseItem d = new DatabaseItem(a, true);
