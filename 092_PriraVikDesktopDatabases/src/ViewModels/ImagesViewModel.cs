@@ -307,6 +307,13 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 };
                 bw.RunWorkerCompleted += delegate (object s, RunWorkerCompletedEventArgs args)
                 {
+                    if (args.Error != null)
+                    {
+                        Client.Infrastructure.Message loadError = new Client.Infrastructure.Message();
+                        loadError.MessageContents = args.Error.Message;
+                        loadError.Title = "Database Error";
+                        _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(loadError);
+                    }
                     foreach (ImageItem i in itemz)
                     {
                         // Editability is decided for each row from its owner, not once for the
