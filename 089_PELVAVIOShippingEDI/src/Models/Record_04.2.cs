@@ -637,8 +637,7 @@ namespace PELVAVIO.Shipping.EDI.Models
 
 
                     // Columns 259-260. The customs document date is split into four two-column
-                    // parts: century, year, month and day. These four parts set FillZero, but
-                    // their padding is Right.
+                    // parts: century, year, month and day, each with zero fill.
                     case 22:
                         _WKEDIField = new EDI_Field
                             {
@@ -696,7 +695,7 @@ namespace PELVAVIO.Shipping.EDI.Models
                                                  , FillZero = true
                                                  , LineNumberType = LineNumberType.Record04
                                                  , IsImpliedDecimal = false
-                                                 , PadType = Padding.Right
+                                                 , PadType = Padding.Left
                                                  , Validated = false
                                                  , PELVAVIOFieldName = "CUSTDOC_DT_M"
                                                  , Length = 2
@@ -720,7 +719,7 @@ namespace PELVAVIO.Shipping.EDI.Models
                                                  , FillZero = true
                                                  , LineNumberType = LineNumberType.Record04
                                                  , IsImpliedDecimal = false
-                                                 , PadType = Padding.Right
+                                                 , PadType = Padding.Left
                                                  , Validated = false
                                                  , PELVAVIOFieldName = "CUSTDOC_DT_D"
                                                  , Length = 2
