@@ -122,8 +122,12 @@ namespace PELVAVIO.Shipping.EDI.Services
             // directory.
             var encyptedData = File.ReadAllText(orgFileName);
             string decryptedData = "";
-            // A failed decryption leaves decryptedData empty, so an empty file is still written.
             var b = DecryptData(encyptedData, out decryptedData);
+            if (!b)
+            {
+                WriteCloseLog("Decryption failed for file " + orgFileName, PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType.Error);
+                return new DropProviderUploadStatus { ProviderType = this.ToString(), Status = false };
+            }
                
             var strm = new MemoryStream();
 
