@@ -935,7 +935,7 @@ namespace PELVAVIO.Shipping.EDI.Models
 			var asn = new ASN();
 
 			var eAddress = shipment.SpecialServices.EmailAlerts.Recipient ? shipment.Receiver.EmailAddress.Trim() : "";
-			var eAddressDelivery = shipment.SpecialServices.EmailAlerts.Delivery ? shipment.Delivery.EmailAddress.Trim() : "";
+			var eAddressDelivery = shipment.SpecialServices.EmailAlerts.Delivery && shipment.Delivery != null ? shipment.Delivery.EmailAddress.Trim() : "";
 			var eAddressSender = shipment.SpecialServices.EmailAlerts.Sender ? shipment.Sender.EmailAddress.Trim() : "";
 			// No row is added when none of the selected parties has an e-mail address.
 			if (string.IsNullOrEmpty(eAddress + eAddressDelivery + eAddressSender)) return;
