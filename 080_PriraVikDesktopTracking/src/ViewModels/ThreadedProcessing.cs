@@ -73,11 +73,11 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             // The current maximums are saved first so they can be restored after the downloads
             // finish.
             ThreadPool.GetMaxThreads(out minCompPortThreads, out minIOCompPortThreads);
-            // The pool's worker cap is set to NumberOfThreads and the I/O cap to 1 for the whole
-            // process while this runs, which throttles every other pool user too; SetMaxThreads
-            // returns false without changing anything if the value is below the minimum thread
+            // The pool's worker cap is set to NumberOfThreads for the whole process while this
+            // runs, which throttles every other pool user too; the I/O cap is kept. SetMaxThreads
+            // returns false without changing anything if a value is below the minimum thread
             // count.
-            ThreadPool.SetMaxThreads(NumberOfThreads, 1);  //set the thread pool to single threaded
+            ThreadPool.SetMaxThreads(NumberOfThreads, minIOCompPortThreads);
 
             try
             {   
@@ -317,7 +317,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
             // NumberOfThreads, so an already larger pool is left as it is.
             if (minCompPortThreads < NumberOfThreads)   //lest normal operations slow to a crawl then bump up the number of threads!
             {
-                ThreadPool.SetMaxThreads(NumberOfThreads, 1);  //set the thread pool to single threaded
+                ThreadPool.SetMaxThreads(NumberOfThreads, minIOCompPortThreads);
             }
 
             try
