@@ -1068,20 +1068,14 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
 
             List<SeedItem> seedItems = new List<SeedItem>();
 
-            // DoWork runs on a thread-pool thread and only reassigns the captured local list. Any
-            // exception is discarded, so seedItems stays the empty list created above and the
-            // completion handler then clears Seeds and saves an empty catalogue.
+            // DoWork runs on a thread-pool thread and only reassigns the captured local list. An
+            // exception reaches the completion handler in args.Error, which shows it and leaves
+            // Seeds and the local catalogue as they were.
             bw.DoWork += delegate(object s, DoWorkEventArgs args)
             {
-                try
-                {
-                    // Seeds are ordered by PublishDate, oldest first, before they reach the UI
-                    // collection.
-                    seedItems = repository.GetSeedList().OrderBy(k => k.PublishDate).ToList();
-                }
-                catch (Exception ex)
-                {
-                }
+                // Seeds are ordered by PublishDate, oldest first, before they reach the UI
+                // collection.
+                seedItems = repository.GetSeedList().OrderBy(k => k.PublishDate).ToList();
             };
 
             // This handler runs on the UI thread when the worker was started from it, so Seeds can
@@ -1095,6 +1089,11 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                     JobGUID = processID
                 }
                 );
+                if (args.Error != null)
+                {
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message(args.Error.Message, "Download Error"));
+                    return;
+                }
                 if (Seeds == null)
                 {
                     Seeds = new ObservableCollection<SeedItem>();
@@ -1147,9 +1146,8 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
 
             List<OnlineCoreLibraryItem> helpItems = new List<OnlineCoreLibraryItem>();
 
-            // No catch here. An exception ends up in args.Error, which is never read, and
-            // helpItems stays empty, so CoreLibrary is cleared and SaveCoreRepository writes the
-            // empty list.
+            // No catch here. An exception ends up in args.Error, which the completion handler
+            // shows; the local catalogue is then not rewritten.
             bw.DoWork += delegate (object s, DoWorkEventArgs args)
            {
                helpItems = repository.GetCoreLibraryList();
@@ -1162,6 +1160,11 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                    JobGUID = processID
                }
                );
+               if (args.Error != null)
+               {
+                   _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message(args.Error.Message, "Download Error"));
+                   return;
+               }
                CoreLibrary.Clear();
                // Ordered by FileName. The second Clear guards against items added since the first
                // Clear above.
@@ -1200,13 +1203,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
 
             bw.DoWork += delegate (object s, DoWorkEventArgs args)
             {
-                try
-                {
-                    helpItems = repository.GetImageList();
-                }
-                catch (Exception ex)
-                {
-                }
+                helpItems = repository.GetImageList();
             };
 
             bw.RunWorkerCompleted += delegate (object s, RunWorkerCompletedEventArgs args)
@@ -1216,6 +1213,12 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                     JobGUID = processID
                 }
                 );
+                if (args.Error != null)
+                {
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message(args.Error.Message, "Download Error"));
+                    LoadImageFile();
+                    return;
+                }
                 Images.Clear();
                 // Images are ordered by FileName, and the downloaded list replaces the local
                 // catalogue through SaveImages.
@@ -1247,14 +1250,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
 
             bw.DoWork += delegate (object s, DoWorkEventArgs args)
             {
-               
-                try
-                {
-                    shellItems = repository.GetShellList();
-                }
-                catch (Exception ex)
-                {
-                }
+                shellItems = repository.GetShellList();
             };
 
 
@@ -1266,6 +1262,11 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels
                     JobGUID = processID
                 }
                 );
+                if (args.Error != null)
+                {
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message(args.Error.Message, "Download Error"));
+                    return;
+                }
                 if (Shells == null)
                 {
                     Shells = new ObservableCollection<ShellRepositoryItem>();

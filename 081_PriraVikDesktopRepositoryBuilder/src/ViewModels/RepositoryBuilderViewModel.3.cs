@@ -37,19 +37,15 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels {
 
             bw.DoWork += new DoWorkEventHandler(
                     delegate (object s, DoWorkEventArgs args) {
-                        try {
-                            // If either fetch throws, the error is swallowed and the lists stay as
-                            // the empty ones created above, so the completed handler clears the
-                            // repository and package lists and saves them empty.
-                            modules = repository.GetModuleList();
-                            packages = repository.GetPackageList().OrderBy(k => k.Name).ToList();
-                            foreach (OnlineModule module in modules) {
-                                // Newest version first, so the first entry of each module's
-                                // Versions is the latest.
-                                module.Versions = module.Versions.OrderByDescending(k => k.Version).ToList();
-                            }
-
-                        } catch (Exception ex) {
+                        // If either fetch throws, the error reaches the completed handler in
+                        // args.Error, which shows it and leaves both lists and catalogues as they
+                        // were.
+                        modules = repository.GetModuleList();
+                        packages = repository.GetPackageList().OrderBy(k => k.Name).ToList();
+                        foreach (OnlineModule module in modules) {
+                            // Newest version first, so the first entry of each module's
+                            // Versions is the latest.
+                            module.Versions = module.Versions.OrderByDescending(k => k.Version).ToList();
                         }
                     });
 
@@ -57,6 +53,10 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels {
             delegate (object s, RunWorkerCompletedEventArgs args) {
                 // Publishing the cancel event with the same id closes the dialog opened above.
                 _EventAggregator.GetEvent<Client.Infrastructure.Events.StatusDialogCanceled>().Publish(new Client.Infrastructure.Events.StatusCancel() { JobGUID = processID });
+                if (args.Error != null) {
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message(args.Error.Message, "Download Error"));
+                    return;
+                }
 
                 // Runs on the UI thread, so the bound collections are filled here rather than in
                 // DoWork.
@@ -77,7 +77,7 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels {
         }
         /// <summary>
         /// Help is cleared before the fetch starts, so the view is empty while downloading; a
-        /// failed fetch leaves it empty and saves that.
+        /// failed fetch is shown and the local catalogue is read back.
         /// </summary>
         private void DownloadHelpList(IWebRepository repository) {
             if (this.Help == null) {
@@ -99,15 +99,17 @@ namespace PriraVik.Desktop.RepositoryBuilder.ViewModels {
 
             bw.DoWork += new DoWorkEventHandler(
                     delegate (object s, DoWorkEventArgs args) {
-                        try {
-                            helpItems = repository.GetHelpList();
-                        } catch (Exception ex) {
-                        }
+                        helpItems = repository.GetHelpList();
                     });
 
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(
             delegate (object s, RunWorkerCompletedEventArgs args) {
                 _EventAggregator.GetEvent<Client.Infrastructure.Events.StatusDialogCanceled>().Publish(new Client.Infrastructure.Events.StatusCancel() { JobGUID = processID });
+                if (args.Error != null) {
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message(args.Error.Message, "Download Error"));
+                    LoadHelpFile();
+                    return;
+                }
 
                 this.Help.Clear();
                 foreach (var helpItem in helpItems) {
