@@ -1362,8 +1362,11 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                 // the catch around the setup code.
                 worker.RunWorkerCompleted += (s, args) =>
                 {
-
-
+                    if (args.Error != null)
+                    {
+                        Message errorMessage = new Message { Title = "Error- PELVAVIO Track Request ", MessageContents = args.Error.Message };
+                        _eventAggregator.GetEvent<DisplayMessageEvent>().Publish(errorMessage);
+                    }
 
                     // The order of resultItems is the order of the rows. Within each response, any
                     // error row comes first, followed by one row per consignment.
