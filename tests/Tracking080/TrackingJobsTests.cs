@@ -55,7 +55,7 @@ namespace PriraVik.Tests.Tracking080
             public string SerializeObject<T>(object obj) { return ""; }
         }
 
-        private static HandleTrackEvent Handler(UnityContainer c, EventAggregator events, object provider)
+        internal static HandleTrackEvent Handler(UnityContainer c, EventAggregator events, object provider)
         {
             c.RegisterInstance<IEventAggregator>(events);
             if (!c.IsRegistered<ILogger>()) c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
