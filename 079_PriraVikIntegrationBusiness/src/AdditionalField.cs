@@ -196,9 +196,8 @@ namespace PriraVik.Integration.Business
 
         /// <summary>
         /// Initializer order matters. DataColumnMapping is read through its getter, so a non-lookup
-        /// field clones with "" instead of its stored mapping. FieldType is assigned after Value,
-        /// so its setter overwrites a Date clone's Value with the current time and gives a YesNo
-        /// clone a new Yes/No array.
+        /// field clones with "" instead of its stored mapping. FieldType is assigned before Value,
+        /// so a Date clone keeps its copied Value, and a YesNo clone gets a new Yes/No array.
         /// </summary>
         public AdditionalField CloneObject()
         {
@@ -208,8 +207,8 @@ namespace PriraVik.Integration.Business
                 Description = _Description,
                 IntegrationLookupKey = _IntegrationLookupKey,
                 SelectionValues = _SelectionValues,
-                Value = _Value,
                 FieldType = _FieldType,
+                Value = _Value,
                 Translations = Translations.Clone(),
                 DataColumnMapping = this.DataColumnMapping,
                 ParentSourceFieldPath = ParentSourceFieldPath,
