@@ -741,6 +741,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     ai.UniqueID = mapping.UniqueMappingID;
                                     ai.Item.AppendedText = mapping.Source.AutoIncrementItem.AppendedText;
                                     ai.Item.Enabled = true;
+                                    ai.Item.AppendLeadingZeros = mapping.Source.AutoIncrementItem.AppendLeadingZeros;
+                                    ai.Item.UniqueID = mapping.Source.AutoIncrementItem.UniqueID;
                                     ai.Item.StartingIndex = mapping.Source.AutoIncrementItem.StartingIndex;
                                     ai.Item.TextAppendingType = mapping.Source.AutoIncrementItem.TextAppendingType;
                                     _EventAggregator.GetEvent<EditAutoIncrementEvent>().Publish(ai);
@@ -1286,6 +1288,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     ai.UniqueID = mapping.UniqueMappingID;
                                     ai.Item.AppendedText = mapping.Source.AutoIncrementItem.AppendedText;
                                     ai.Item.Enabled = true;
+                                    ai.Item.AppendLeadingZeros = mapping.Source.AutoIncrementItem.AppendLeadingZeros;
+                                    ai.Item.UniqueID = mapping.Source.AutoIncrementItem.UniqueID;
                                     ai.Item.StartingIndex = mapping.Source.AutoIncrementItem.StartingIndex;
                                     ai.Item.TextAppendingType = mapping.Source.AutoIncrementItem.TextAppendingType;
                                     _EventAggregator.GetEvent<EditAutoIncrementEvent>().Publish(ai);

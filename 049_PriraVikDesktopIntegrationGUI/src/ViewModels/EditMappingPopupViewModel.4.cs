@@ -304,6 +304,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                             // The payload always marks the counter as enabled,
                                             // whatever the stored item says.
                                             p.Item.Enabled = true;
+                                            p.Item.AppendLeadingZeros = mapping.Source.AutoIncrementItem.AppendLeadingZeros;
+                                            p.Item.UniqueID = mapping.Source.AutoIncrementItem.UniqueID;
                                             p.Item.StartingIndex = mapping.Source.AutoIncrementItem.StartingIndex;
                                             p.Item.TextAppendingType = mapping.Source.AutoIncrementItem.TextAppendingType;
                                             _EventAggregator.GetEvent<EditAutoIncrementEvent>().Publish(p);

@@ -84,6 +84,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     e.UniqueID = mapping.UniqueMappingID;
                                     e.Item.AppendedText = mapping.Source.AutoIncrementItem.AppendedText;
                                     e.Item.Enabled = true;
+                                    e.Item.AppendLeadingZeros = mapping.Source.AutoIncrementItem.AppendLeadingZeros;
+                                    e.Item.UniqueID = mapping.Source.AutoIncrementItem.UniqueID;
                                     e.Item.StartingIndex = mapping.Source.AutoIncrementItem.StartingIndex;
                                     e.Item.TextAppendingType = mapping.Source.AutoIncrementItem.TextAppendingType;
                                     _EventAggregator.GetEvent<EditAutoIncrementEvent>().Publish(e);
