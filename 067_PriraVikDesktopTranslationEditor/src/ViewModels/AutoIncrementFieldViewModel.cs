@@ -202,6 +202,7 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                             // Saving always marks the auto-increment as enabled.
                             payload.Item.Enabled = true;
                             payload.Item.AppendLeadingZeros = this.AppendLeadingZeros;
+                            if (this.Payload.Item != null) payload.Item.UniqueID = this.Payload.Item.UniqueID;
                             _EventAggregator.GetEvent<SaveAutoIncrementEvent>().Publish(payload);
                             this.WindowState = Client.Infrastructure.PopupWindowState.Hidden;
                         },
