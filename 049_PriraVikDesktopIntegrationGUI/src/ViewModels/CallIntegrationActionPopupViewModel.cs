@@ -232,8 +232,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 			if (QuickSearch == null)
 			{
 				// The setter calls back into this method; the second pass takes the else branch
-				// and rebuilds the list.
+				// and rebuilds the list, so this pass stops here.
 				QuickSearch = "";
+				return;
 			}
 			else
 			{
