@@ -60,6 +60,10 @@ namespace CopySnippets
                 copy(file, folder2015);
                 copy(file, folder2017);
                 copy(file, folder2017B);
+                copy(file, folder2018);
+                copy(file, folder2019);
+                copy(file, folder2020);
+                copy(file, folder2021);
                 
                 Console.WriteLine();
                 Console.WriteLine("Press Any Key To Exit...");
