@@ -257,7 +257,7 @@ namespace PriraVik.Desktop.LargeBatch.TaaSJob
     
                 // When DataFolder already ends in a backslash, the doubled separator is collapsed.
                 // The timestamp is in yyyy-MM-dd HHmmss form, so the file name contains a space.
-                finaldbpath = (finaldbpath + sanitized_JobName + "_DalsavelBatch_" + DateTime.Now.ToString("yyyy-MM-dd HHmmss") + ".SDF").Replace(@"\\", @"\").Trim();
+                finaldbpath = (finaldbpath.StartsWith(@"\\") ? @"\" : "") + (finaldbpath + sanitized_JobName + "_DalsavelBatch_" + DateTime.Now.ToString("yyyy-MM-dd HHmmss") + ".SDF").Replace(@"\\", @"\").Trim();
             }
 
 
