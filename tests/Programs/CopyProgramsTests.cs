@@ -35,7 +35,7 @@ namespace PriraVik.Tests.Programs
         }
 
         [Fact]
-        public void CopySnippets_ReplacesSnippetsIn2010To2017FoldersOnly()
+        public void CopySnippets_ReplacesSnippetsInEveryEditorFolderThatExists()
         {
             string root = NewRoot("CopySnippets.exe");
             Write(root, "prop.snippet", "new");
@@ -49,7 +49,7 @@ namespace PriraVik.Tests.Programs
 
             Assert.Equal(new[] { "prop.snippet" }, Names(root, snippets2017));
             Assert.Equal("new", File.ReadAllText(Path.Combine(root, snippets2017, "prop.snippet")));
-            Assert.Empty(Names(root, snippets2019));
+            Assert.Equal(new[] { "prop.snippet" }, Names(root, snippets2019));
         }
 
         /// <summary>
