@@ -38,6 +38,7 @@ namespace PriraVik.Desktop.RateValidation.Models
 		Profile _SelectedRatingProfile = new Profile();
 		DefaultProfile _DefaultProfile = new DefaultProfile();
 		ShipmentLiteToShipmentConverterModified _Converter = new ShipmentLiteToShipmentConverterModified();
+		ConditionalWeakTable<ShipmentLite, PackageLite> _AddedPackages = new ConditionalWeakTable<ShipmentLite, PackageLite>();
 
 		/// <summary>
 		/// Logging failures are swallowed so that diagnostics can never interrupt rating. Until the
@@ -731,7 +732,7 @@ namespace PriraVik.Desktop.RateValidation.Models
 			// Totals are spread evenly across packages. For example, 30 weight and 300 declared
 			// value over 3 packages gives 10 and 100 per package. The guard prevents division by
 			// zero. A first package with dimensions is reused; otherwise a new package is appended
-			// next to any existing ones.
+			// next to any existing ones, once per shipment, and reused on later passes.
 			if (input.TotalPackages > 0 && input.TotalWeight > 0)
 			{
 				if (input.Packages.Count > 0 &&
@@ -744,12 +745,18 @@ namespace PriraVik.Desktop.RateValidation.Models
 				}
 				else
 				{
-					PackageLite item = new PackageLite();
+					PackageLite item;
+					if (!_AddedPackages.TryGetValue(input, out item) || !input.Packages.Any(p => ReferenceEquals(p, item)))
+					{
+						item = new PackageLite();
+						input.Packages.Add(item);
+						_AddedPackages.Remove(input);
+						_AddedPackages.Add(input, item);
+					}
 					item.NumberOfPackages = input.TotalPackages;
 					item.Weight = input.TotalWeight / input.TotalPackages;
 					item.WeightType = input.WeightType;
 					item.SpecialServices.DeclaredValueAmount = input.TotalDeclaredValueAmount / input.TotalPackages;
-					input.Packages.Add(item);
 				}
 			}
 
