@@ -128,15 +128,15 @@ namespace PriraVik.Desktop.Rating.Batches
             set
             {
                 // A leading "0" is stripped on Rates.RateZone itself, so "05" becomes "5".
-                // _RateZone is never assigned, so the getter always returns null. A non-null value
-                // here requires Rates to be set already.
+                // A non-null value here requires Rates to be set already.
+                _RateZone = value;
                 if (value != null)
                 {
                     if (value.StartsWith("0"))
                     {
                         Rates.RateZone = value.Substring(1);
                     }
-                    OnPropertyChanged("Rates.RateZone");
+                    OnPropertyChanged("RateZone");
                 }
 
 
