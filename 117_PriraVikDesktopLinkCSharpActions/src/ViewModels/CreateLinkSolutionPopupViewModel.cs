@@ -514,6 +514,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 
 
                 cMethod = cMethod + "// Method properties are pulled from the dictionary" + Environment.NewLine;
+                if (current.ActionType.Properties != null)
                 foreach (CSharpScriptProperty property in current.ActionType.Properties)
                 {
                     string constantID = property.ObjectConstantID;
@@ -581,6 +582,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
                 }
 
                 cMethod = cMethod + "// Set the method properties that are pulled from the dictionary" + Environment.NewLine;
+                if (current.ActionType.Properties != null)
                 foreach (CSharpScriptProperty property in current.ActionType.Properties)
                 {
                     string constantID = property.ObjectConstantID;
