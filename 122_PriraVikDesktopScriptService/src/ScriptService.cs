@@ -387,9 +387,9 @@ namespace PriraVik.Desktop.ScriptService
 
                 }
                 // Exact type match again: a derived instance in InputObjectName skips its block.
-                sb.Append("if (").Append(item.InputObjectName).Append(" != null && ").Append(item.InputObjectName).Append(".GetType() ==  typeof(").Append(item.type.FullName).Append(")").Append(")").Append(Environment.NewLine);
+                sb.Append("if (").Append(item.InputObjectName).Append(" != null && ").Append(item.InputObjectName).Append(".GetType() ==  typeof(").Append(item.type.FullName.Replace("+", ".")).Append(")").Append(")").Append(Environment.NewLine);
                 sb.Append("{").Append(Environment.NewLine).Append(Environment.NewLine);
-                sb.Append("var ").Append(item.OutputObjectName).Append(" = (").Append(item.type.FullName).Append(")").Append(item.InputObjectName).Append(";").Append(Environment.NewLine);
+                sb.Append("var ").Append(item.OutputObjectName).Append(" = (").Append(item.type.FullName.Replace("+", ".")).Append(")").Append(item.InputObjectName).Append(";").Append(Environment.NewLine);
                 // Value matters only on the DataTable path; for other types it has no effect.
                 GetString(item.type, ref sb, item.OutputObjectName, item.Value);
                 sb.Append("}").Append(Environment.NewLine).Append(Environment.NewLine).Append(Environment.NewLine);
