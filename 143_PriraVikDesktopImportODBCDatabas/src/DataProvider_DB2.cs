@@ -133,7 +133,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.SEEDS
                 StoredProcedureAllowed = true,
                 StringEncloser = "'",
                 DriverKeyWords = new[] { "IBM DB2 ODBC DRIVER", "IBM DB2", "DB2" },
-                DateFormat = "yyyy-MM-dd-hh.mm.ss",
+                DateFormat = "yyyy-MM-dd-HH.mm.ss",
                 DateEncloser = "'",
                 TableNameRequiredOnFields = true,
                 TableQualifier = "",
