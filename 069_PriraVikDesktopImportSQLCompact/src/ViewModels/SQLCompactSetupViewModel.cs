@@ -329,6 +329,12 @@ namespace PriraVik.Desktop.Import.SQLCompact.ViewModels
                                     {
                                         JobGUID = processID
                                     });
+                                    if (args.Error != null)
+                                    {
+                                        Message em = new Message() { Title = "Database Error", MessageContents = "Error" + args.Error.Message };
+                                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                                        return;
+                                    }
 
 
                                     // Runs on the UI thread after the save. It resets only
