@@ -660,12 +660,18 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.ViewModels
                                      database.Insert(sn);
                                  }
                              };
-                            // This runs even if Insert or Update threw, because the worker's
-                            // exception goes into args.Error, which is not read here. The outer
-                            // catch handles only failures during setup.
+                            // This runs even if Insert or Update threw; the worker's exception
+                            // is in args.Error and is shown here. The outer catch handles only
+                            // failures during setup.
                             worker.RunWorkerCompleted += (s, args) =>
                             {
                                 this._EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                                if (args.Error != null)
+                                {
+                                    Message em = new Message() { Title = "Database Error", MessageContents = "Error" + args.Error.Message };
+                                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                                    return;
+                                }
                                 this.Clear();
                                 this.WindowState = PopupWindowState.Closed;
                             };
