@@ -246,6 +246,12 @@ namespace PriraVik.Desktop.Provider.Oracle.ViewModels
                                 AddWorker.RunWorkerCompleted += (s, args) =>
                                 {
                                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                                    if (args.Error != null)
+                                    {
+                                        Message em = new Message() { Title = "Database Error", MessageContents = "Error" + args.Error.Message };
+                                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                                        return;
+                                    }
                                     // After a save the form is reset and the window returned to
                                     // maximized.
                                     ClearCommand.Execute(null);
