@@ -422,6 +422,12 @@ namespace PriraVik.Desktop.Import.SQL.ViewModels
                                                 StatusCancel _stat = new StatusCancel();
                                                 _stat.JobGUID = processID;
                                                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(_stat);
+                                                if (args.Error != null)
+                                                {
+                                                    Message em = new Message() { Title = "Database Error", MessageContents = "Error" + args.Error.Message };
+                                                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                                                    return;
+                                                }
                                                 // After saving, the form is reset to an empty
                                                 // connection and the popup is minimized, ready for
                                                 // the next source. Execute is called on the cached
