@@ -629,9 +629,8 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
                                     }
                                     
                                 });
-                            // The status dialog is closed and the form cleared and minimized
-                            // whatever happened in DoWork. An exception from Insert/Update only
-                            // reaches args.Error, which is not checked.
+                            // The status dialog is closed either way; the form is cleared and
+                            // minimized only when Insert/Update succeeded, else args.Error is shown.
                             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(
                                 delegate(object s, RunWorkerCompletedEventArgs args)
                                 {
@@ -640,6 +639,12 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
                                         JobGUID = processID
                                     };
                                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(endStatus);
+                                    if (args.Error != null)
+                                    {
+                                        Message em = new Message() { Title = "Database Error", MessageContents = "Error" + args.Error.Message };
+                                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                                        return;
+                                    }
 
                                     this.ClearCommand.Execute(null);
                                     this.WindowState = Client.Infrastructure.PopupWindowState.Minimized;
