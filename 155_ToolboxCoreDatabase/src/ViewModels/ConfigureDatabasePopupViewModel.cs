@@ -190,13 +190,19 @@ namespace ToolboxCoreDatabase.ViewModels
                                    
                                     
                                 };
-                                // This runs whether the work succeeded or threw, so the status
-                                // dialog and the popup both close either way.
+                                // This runs whether the work succeeded or threw; the status
+                                // dialog closes either way, the popup only after a save.
                                 worker.RunWorkerCompleted += (s, args) =>
                                 {
 
 
                                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                                    if (args.Error != null)
+                                    {
+                                        Message em = new Message() { Title = "Database Error", MessageContents = "Error" + args.Error.Message };
+                                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                                        return;
+                                    }
                                     // When started from the UI thread, the completed event is
                                     // raised back on it, so the window state changes there.
                                     WindowState = PopupWindowState.Close;
