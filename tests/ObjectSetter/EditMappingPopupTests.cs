@@ -12,7 +12,7 @@ namespace PriraVik.Tests.ObjectSetter
     /// <summary>095's Edit Object Mapping popup, with a view that only holds its view model.</summary>
     public class EditMappingPopupTests
     {
-        private class PlainView : IEditMappingPopupView
+        internal class PlainView : IEditMappingPopupView
         {
             public IViewModel ViewModel { get; set; }
             public int DisplayIndex { get; set; }
