@@ -35,6 +35,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
         private bool _FocusName = false;
         private bool _FocusLength = false;
         private bool _LoadingDatabase = false;
+        private bool _ReloadPending;
         private string _ImportGUID;
         private bool _CanAdd = false;
         private bool _CanEdit = false;
@@ -639,9 +640,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
         private void LoadItems(string loadID = "")
         {
-            // Skips the request while an earlier background load is still running. A selection
-            // change made during that time does not trigger a reload of its own.
-            if (LoadingDatabase) return;
+            // Holds the request while an earlier background load is still running. A selection
+            // change made during that time reloads once that load ends.
+            if (LoadingDatabase) { _ReloadPending = true; return; }
             Items.Clear();
             CanAdd = false;
             
@@ -744,6 +745,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     Items.Add(ed);
                 }
                 LoadingDatabase = false;
+                if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
             };
             bw.RunWorkerAsync();
         }

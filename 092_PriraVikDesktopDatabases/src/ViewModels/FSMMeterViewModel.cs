@@ -222,8 +222,8 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
                 }
                 List<PriraVik.BusinessObjects.Sender> itemz = new List<PriraVik.BusinessObjects.Sender>();
-                // While LoadingDatabase is true, LoadItems returns at once. A list change made
-                // during the sender fetch therefore does not reload Items.
+                // While LoadingDatabase is true, LoadItems waits. A list change made during the
+                // sender fetch reloads Items once the fetch ends.
                 LoadingDatabase = true;
                 b.DoWork += (s, args) =>
                 {
@@ -238,6 +238,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                         Senders.Add(item);
                     }
                     LoadingDatabase = false;
+                    if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
                 };
                 b.RunWorkerAsync();
 			}
@@ -328,9 +329,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
         /// </summary>
         private void LoadItems(string loadingID = "")
         {
-            // Only one load runs at a time. A call made while a load is running is dropped rather
-            // than queued.
-            if (LoadingDatabase) return;
+            // Only one load runs at a time. A call made while a load is running is remembered and
+            // runs once that load ends.
+            if (LoadingDatabase) { _ReloadPending = true; return; }
             CanAdd = false;
 
             _Database = _container.Resolve<IFSMCafeAccountProvider>();
@@ -429,6 +430,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                             Items.Add(d);
                         }
                         LoadingDatabase = false;
+                        if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
                     };
                     b.RunWorkerAsync();
                 }
@@ -450,6 +452,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
             set { _CanAdd = value; OnPropertyChanged("CanAdd"); }
         }
         private bool _LoadingDatabase;
+        private bool _ReloadPending;
         public bool LoadingDatabase
         {
             get { return _LoadingDatabase; }

@@ -33,6 +33,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
         private IUserSecurityPermissions _securityRegistry; 
         private ObservableCollection<DatabaseItem> _Items;
         private bool _LoadingDatabase;
+        private bool _ReloadPending;
         private String _ImportGUID;
         private bool _CanAdd;
         private bool _CanEdit;
@@ -426,9 +427,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
         /// </summary>
         private void LoadItems(String loadID = "")
         {
-            // A request that arrives while a load is running is dropped, not queued.
+            // A request that arrives while a load is running is remembered and run once it ends.
             // LoadingDatabase is reset only in RunWorkerCompleted.
-            if (LoadingDatabase) return;
+            if (LoadingDatabase) { _ReloadPending = true; return; }
             CanAdd = false;
 
 
@@ -502,6 +503,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                         em.MessageContents = args.Error.Message;
                         em.Title = "Database Error";
                         _eventaggregator.GetEvent<DisplayMessageEvent>().Publish(em);
+                        if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
                         return;
                     }
 
@@ -547,6 +549,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     }
 
                     LoadingDatabase = false;
+                    if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
                 };
                 bw.RunWorkerAsync();
             }

@@ -234,6 +234,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
         // If we are loading the databse
         private bool _LoadingDatabase = false;
+        private bool _ReloadPending;
         public bool LoadingDatabase
         {
             get
@@ -302,7 +303,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
         private DatabaseType _SelectedSecuredList;
         /// <summary>
         /// Any new selection reloads the list for that source. If a load is already running, that
-        /// reload is skipped.
+        /// reload runs once it ends.
         /// </summary>
         public DatabaseType SelectedSecuredList
         {
@@ -926,12 +927,12 @@ namespace PriraVik.Desktop.Databases.ViewModels
 
         /// <summary>
         /// Reloads Items for the selected source on a worker thread. Providers are resolved again
-        /// on every call. A call made while a load is running returns without doing anything, so
-        /// the caller gets no reload for that call.
+        /// on every call. A call made while a load is running is remembered and runs once that
+        /// load ends.
         /// </summary>
         private void LoadItems(string loadID = "")
         {
-            if (LoadingDatabase) return;
+            if (LoadingDatabase) { _ReloadPending = true; return; }
 
             Items.Clear();
             // Adding is turned off until the security check below decides it.
@@ -1062,6 +1063,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 // Cleared only here, so if a load never completes, every later LoadItems call
                 // returns early.
                 LoadingDatabase = false;
+                if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
 
             };
             bgLoad.RunWorkerAsync();

@@ -36,6 +36,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
         private bool _CanAdd = false;
         private bool _CanEdit = false;
         private bool _LoadingDatabase = false;
+        private bool _ReloadPending;
 
         public ReferencesViewModel(IReferencesView view, IEventAggregator eventaggregator, IUnityContainer container, ILogger logger, IUserSecurityPermissions securityRegistry)
             : base(view, container, "References Database")
@@ -278,9 +279,9 @@ namespace PriraVik.Desktop.Databases.ViewModels
             if (this.SelectedSecuredList == null)
                 return;
 
-            // While a load is running, further calls return without reloading. A filter or owner
-            // change made during a load is not shown until the next load.
-            if (LoadingDatabase) return;
+            // While a load is running, further calls are remembered and run once it ends, so a
+            // filter or owner change made during a load is shown when that load finishes.
+            if (LoadingDatabase) { _ReloadPending = true; return; }
 
             this._Database = _container.Resolve<IReferenceProvider>();
             if (this._Database != null)
@@ -343,6 +344,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                         msg.MessageContents = args.Error.Message;
                         msg.Title = "Database Error";
                         this._eventaggregator.GetEvent<DisplayMessageEvent>().Publish(msg);
+                        if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
                         return;
                     }
                     foreach (var rItem in itemz)
@@ -375,6 +377,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                         this.Items.Add(d);
                     }
                     LoadingDatabase = false;
+                    if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
                 };
                 t.RunWorkerAsync();
             }

@@ -383,7 +383,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
         public ObservableCollection<DatabaseType> SecuredSourceList { get { return _SecuredSourceList; } set { _SecuredSourceList = value; OnPropertyChanged("SecuredSourceList"); } }
         /// <summary>
         /// Changing the selected list always reloads Items. While a load is already running, the
-        /// reload is dropped by the LoadingDatabase guard in LoadItems.
+        /// reload waits in LoadItems and runs once that load ends.
         /// </summary>
         public DatabaseType SelectedSecuredList { get { return _SelectedSecuredList; } set { _SelectedSecuredList = value; OnPropertyChanged("SelectedSecuredList"); LoadItems(); } }
         #endregion
@@ -414,14 +414,14 @@ namespace PriraVik.Desktop.Databases.ViewModels
                 }
         }
         /// <summary>
-        /// Returns at once while a load is still running, so a second call made during a load is
-        /// dropped rather than queued. loadID is not used in the body.
+        /// Returns at once while a load is still running; a second call made during a load is
+        /// remembered and runs once that load ends. loadID is not used in the body.
         /// </summary>
         void LoadItems(string loadID = "")
        {
            // LoadingDatabase is set to true only on the path that starts the worker. The early
            // returns above that point leave it false, so a later call can still run.
-           if (LoadingDatabase) return;
+           if (LoadingDatabase) { _ReloadPending = true; return; }
             CanAdd = false;
             _Database = _container.Resolve<ISenderProvider>();
             IFSMSServerProvider fsmsDatabase = _container.Resolve<IFSMSServerProvider>();
@@ -541,6 +541,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
                     // Reset only in the completed handler. That handler runs even when DoWork
                     // threw, so LoadItems cannot get stuck refusing to run.
                     LoadingDatabase = false;
+                    if (_ReloadPending) { _ReloadPending = false; LoadItems(); }
                 };
                    
                 bg.RunWorkerAsync();
@@ -678,6 +679,7 @@ namespace PriraVik.Desktop.Databases.ViewModels
         }
 
         bool _LoadingDatabase;
+        bool _ReloadPending;
 
 
         public ObservableCollection<DatabaseItem> Items
