@@ -47,9 +47,8 @@ namespace PELVAVIO.Shipping.Database.GUI.Models
             set
             {
                 _addressType = value;
-                // Raises "DatabaseType", not "SelectedType", so bindings to SelectedType are not
-                // refreshed by this setter.
-                OnPropertyChanged("DatabaseType");
+                OnPropertyChanged("SelectedType");
+                OnPropertyChanged("DisplayName");
             }
         }
 
@@ -91,8 +90,8 @@ namespace PELVAVIO.Shipping.Database.GUI.Models
         }
 
         /// <summary>
-        /// Computed from the scope and Name without raising its own change notice; User and Group
-        /// show as "User: Name" or "Group: Name".
+        /// Computed from the scope and Name; its change notice is raised by SelectedType. User and
+        /// Group show as "User: Name" or "Group: Name".
         /// </summary>
         public string DisplayName
         {
