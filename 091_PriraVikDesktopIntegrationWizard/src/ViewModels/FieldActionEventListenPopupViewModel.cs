@@ -64,7 +64,10 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
         {
             var tempcurrent = new List<PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models.Field>();
             if (QuickSearch == null)
+            {
                 QuickSearch = "";
+                return;
+            }
             else
             {
                 string[] searchWords = QuickSearch.Trim().ToLower().Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
