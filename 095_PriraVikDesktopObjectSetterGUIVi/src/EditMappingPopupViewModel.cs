@@ -351,6 +351,8 @@ namespace PriraVik.Desktop.ObjectSetter.GUI.ViewModels
 
                                     p.Item.AppendedText = mapping.Source.AutoIncrementItem.AppendedText;
                                     p.Item.Enabled = true;
+                                    p.Item.AppendLeadingZeros = mapping.Source.AutoIncrementItem.AppendLeadingZeros;
+                                    p.Item.UniqueID = mapping.Source.AutoIncrementItem.UniqueID;
                                     p.Item.StartingIndex = mapping.Source.AutoIncrementItem.StartingIndex;
                                     p.Item.TextAppendingType = mapping.Source.AutoIncrementItem.TextAppendingType;
 
