@@ -312,7 +312,8 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                             break;
                                         case TranslationMappingType.Logic:
                                             // For export, the columns offered are the source field
-                                            // names and the output type comes from OutputField.
+                                            // names and the output type is string, the type of the
+                                            // export column, as when the mapping is added.
                                             // For import, the columns come from the sample data
                                             // and the output type comes from the mapping's
                                             // destination type string.
@@ -322,7 +323,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
                                                 ps.Columns.AddRange(this.ImportSourceFields.Select(k => k.FieldName).ToArray());
 
-                                                ps.OutputType = this.OutputField.FieldType;
+                                                ps.OutputType = typeof(string);
                                                 ps.SampleData = this.SampleData;
                                                 ps.MappingType = ImportExport.Export;
 

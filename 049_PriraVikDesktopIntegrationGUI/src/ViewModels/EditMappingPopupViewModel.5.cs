@@ -96,7 +96,7 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                                     {
                                         var p = new EditLogicStatementPayload();
                                         p.Columns.AddRange(ImportSourceFields.Select(s =>s.FieldName).ToArray());
-                                        p.OutputType = OutputField.FieldType;
+                                        p.OutputType = typeof(string);
                                         p.SampleData = SampleData;
                                         p.MappingType = PriraVik.Client.Infrastructure.Events.ImportExport.Export;
                                         p.LogicStatement = mapping.Source.LogicItem;
