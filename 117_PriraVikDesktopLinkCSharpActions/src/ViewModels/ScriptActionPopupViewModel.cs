@@ -608,6 +608,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 								var h = _Container.Resolve<IGenerateCSharpScript>();
 								List<ScriptOutputItem> inputObjects = new List<ScriptOutputItem>();
 								var o = ScriptOptions;
+								if (SelectedActionType.Properties != null)
 								foreach (CSharpScriptProperty csscp1 in SelectedActionType.Properties)
 								{
 									inputObjects.Add(new ScriptOutputItem() { InputObjectName = csscp1.ObjectCastName, OutputObjectName = csscp1.ObjectCastName, type = GetTypes.ReturnType(csscp1.ObjectTypeFullName), Value = null });
