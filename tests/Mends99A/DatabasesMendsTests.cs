@@ -37,11 +37,6 @@ namespace PriraVik.Tests.Mends99A
             return container;
         }
 
-        private static void WaitFor(System.Func<bool> done)
-        {
-            for (int i = 0; i < 100 && !done(); i++) System.Threading.Thread.Sleep(50);
-        }
-
         [Fact]
         public void FreightLineItemPurgeClearsLineItemsAndKeepsBoxes()
         {
@@ -51,14 +46,14 @@ namespace PriraVik.Tests.Mends99A
             boxes.Insert(new DimensionItem { ID = "Small box", Length = 10, Width = 10, Height = 10 }, null, null);
             lines.Insert(new PriraVikFreightLineItem { Name = "Pallet" }, null, null);
             var screen = container.Resolve<LTLLineItemsViewModel>();
-            WaitFor(() => !screen.LoadingDatabase);
+            ServiceJobs083.ServiceJobsConfigurationTests.WaitFor(() => !screen.LoadingDatabase);
 
             PurgeDatabasePopupViewModel popup = null;
             container.Resolve<IEventAggregator>().GetEvent<OpenPopupWindow>().Subscribe(p => popup = (PurgeDatabasePopupViewModel)p, true);
             screen.PurgeCommand.Execute(null);
             popup.ConfirmText = "CONFIRM";
             popup.OkayCommand.Execute(null);
-            WaitFor(() => lines.Get(null, new List<int>(), true).Count == 0);
+            ServiceJobs083.ServiceJobsConfigurationTests.WaitFor(() => lines.Get(null, new List<int>(), true).Count == 0);
 
             Assert.Empty(lines.Get(null, new List<int>(), true));
             Assert.Single(boxes.Get(null, new List<int>(), true));

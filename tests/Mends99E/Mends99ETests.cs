@@ -43,12 +43,6 @@ namespace PriraVik.Tests.Mends99E
             return c;
         }
 
-        static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 200 && !done(); i++) Thread.Sleep(25);
-            Assert.True(done());
-        }
-
         [Fact]
         public void ExecuteButtonComesBackWhenTheRunCannotStart()
         {
@@ -66,12 +60,12 @@ namespace PriraVik.Tests.Mends99E
             var popup = Container().Resolve<EditJobItemPopupViewModel>();
             popup.SetJob(new JobSettings { UniqueID = "TaaS-9", SenderName = "Main", JobDescription = "Old" });
             popup.WindowState = PopupWindowState.Show;
-            WaitFor(() => popup.JobUniqueID == "TaaS-9" && popup.SelectedSender != null && popup.SelectedSender.Name == "Main");
+            ServiceJobs083.ServiceJobsConfigurationTests.WaitFor(() => popup.JobUniqueID == "TaaS-9" && popup.SelectedSender != null && popup.SelectedSender.Name == "Main");
 
             popup.WindowState = PopupWindowState.Hide;
             popup.SetJob(new JobSettings());
             popup.WindowState = PopupWindowState.Show;
-            WaitFor(() => popup.JobDescription == "" && popup.SelectedSender != null && popup.SelectedSender.DatabaseID == -1);
+            ServiceJobs083.ServiceJobsConfigurationTests.WaitFor(() => popup.JobDescription == "" && popup.SelectedSender != null && popup.SelectedSender.DatabaseID == -1);
 
             Assert.NotEqual("TaaS-9", popup.JobUniqueID);
             Assert.StartsWith("TaaS-", popup.JobUniqueID);

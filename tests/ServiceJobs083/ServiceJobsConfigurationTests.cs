@@ -48,7 +48,7 @@ namespace PriraVik.Tests.ServiceJobs083
             return c;
         }
 
-        static void WaitFor(Func<bool> done)
+        internal static void WaitFor(Func<bool> done)
         {
             for (int i = 0; i < 200 && !done(); i++) Thread.Sleep(25);
             Assert.True(done());
