@@ -69,6 +69,10 @@ namespace PriraVik.Desktop.RateValidation.Models
                 }
                 return propertyReply;
             }
+            finally
+            {
+                socket.Close();
+            }
 
             return propertyReply;
         }
