@@ -237,10 +237,10 @@ namespace PriraVik.Desktop.RateValidation.Services
                     mr.DatabaseID = _wsDatabase.Insert(cred, null, null);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 mr.Error = true;
-                mr.Message = "Web Services Meter Provider `IWebServicesMeterCreate` could not be resolved.  Please verify that the module is loaded into the framework.";
+                mr.Message = mr.Message + ex.Message;
             }
             return mr;
         }
