@@ -47,26 +47,6 @@ namespace PriraVik.Desktop.RateValidation.Services
                 k = new RVASettings();
             }
             var provider = _container.Resolve<ISettingFileProvider>();
-            try
-            {
-                // All stored records of this type are deleted first so only the new one remains; a
-                // failure here is ignored and the save still runs.
-                List<DatabaseSettingFile> deleteItems = provider.GetItems(k.GetType().FullName, k.GetType().Name, null, new List<int>(), true);
-                if (deleteItems.Count > 0)
-                {
-                    foreach (DatabaseSettingFile item in deleteItems)
-                    {
-                        if (item.DatabaseID.HasValue)
-                        {
-                            provider.Delete(item.DatabaseID.Value);
-                        }
-                    }
-                }
-            }
-            catch (Exception x)
-            {
-                // don't want it to kill the backend if it is down for a while
-            }
             // Exceptions from this write are not caught and reach the caller.
             provider.SaveSingletonFile(new SingletonDatabaseSettingFile
             {
