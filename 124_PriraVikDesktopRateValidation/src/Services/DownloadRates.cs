@@ -156,9 +156,12 @@ namespace PriraVik.Desktop.RateValidation.Services
                 if (nextItem.Status == FSMSStatus.Error && ((nextItem.StatusTime < DateTime.Now.AddHours(-1))))
                 {
                     // Each such entry needs a sender with the same meter and account; with none,
-                    // First throws InvalidOperationException.
-                    Sender s = senders.First(lk => lk.FSMSMeter == nextItem.FSMSMeter && lk.AccountNumber == nextItem.AccountNumber);
-                    results += Download(s, types);
+                    // the entry is skipped.
+                    Sender s = senders.FirstOrDefault(lk => lk.FSMSMeter == nextItem.FSMSMeter && lk.AccountNumber == nextItem.AccountNumber);
+                    if (s != null)
+                    {
+                        results += Download(s, types);
+                    }
                 }
                 
             }
