@@ -45,7 +45,7 @@ namespace PriraVik.Desktop.RateValidation.Services
 
             // Matching is by meter first, then by account. The first match is kept, other matches
             // are dropped, and the kept item moves to the end of the list.
-            if (_Status.Count(i => i.FSMSMeter == s.FSMSMeter) > 0)
+            if (!string.IsNullOrEmpty(s.FSMSMeter) && _Status.Count(i => i.FSMSMeter == s.FSMSMeter) > 0)
             {
                 FSMSRateStatusItem existingStatus = _Status.First(i => i.FSMSMeter == s.FSMSMeter);
                 _Status.RemoveAll(i => i.FSMSMeter == s.FSMSMeter);
@@ -60,7 +60,7 @@ namespace PriraVik.Desktop.RateValidation.Services
                 }
                 _Status.Add(existingStatus);
             }
-            else if (_Status.Count(i => i.AccountNumber == s.AccountNumber) > 0)
+            else if (!string.IsNullOrEmpty(s.AccountNumber) && _Status.Count(i => i.AccountNumber == s.AccountNumber) > 0)
             {
                 FSMSRateStatusItem existingStatus = _Status.First(i => i.AccountNumber == s.AccountNumber);
                 _Status.RemoveAll(i => i.AccountNumber == s.AccountNumber);
