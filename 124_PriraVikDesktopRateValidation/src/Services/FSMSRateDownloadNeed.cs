@@ -60,7 +60,7 @@ namespace PriraVik.Desktop.RateValidation.Services
             try
             {
                 if (i == null) { return; }
-                RateDownloadNeeds n = Get();
+                RateDownloadNeeds n = Load();
                 ISettingFileProvider p = _Container.Resolve<ISettingFileProvider>();
                 foreach (FSMSDownloadItem toRemove in i)
                 {
@@ -129,7 +129,7 @@ namespace PriraVik.Desktop.RateValidation.Services
                 {
                     throw new Exception("Cannot add NULL FSMS Download Item.");
                 }
-                RateDownloadNeeds n = Get();
+                RateDownloadNeeds n = Load();
                 ISettingFileProvider p = _Container.Resolve<ISettingFileProvider>();
                 // This must come before the scan, which compares on DownloadType.
                 if (item.DownloadType == DownloadType.NONE)
@@ -287,6 +287,29 @@ namespace PriraVik.Desktop.RateValidation.Services
                 _ServiceLogger.Log("Error: " + e.Message + Environment.NewLine + "Method: " + System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             return n;
+        }
+
+        /// <summary>
+        /// Reads the stored list and lets lookup errors reach the caller, so a failed read is
+        /// never saved back as an empty list.
+        /// </summary>
+        private RateDownloadNeeds Load()
+        {
+            ISettingFileProvider p = _Container.Resolve<ISettingFileProvider>();
+            // Nothing stored yet (the first save) starts from an empty list.
+            if (p.GetItemNames(typeof(RateDownloadNeeds).FullName, typeof(RateDownloadNeeds).Name, null, new List<int>(), true).Count(k => k.Name == FILE_NAME) == 0)
+            {
+                return new RateDownloadNeeds();
+            }
+            return p.GetSingletonFile<RateDownloadNeeds>(
+                       new SingletonDatabaseFile()
+                       {
+                           FileName = FILE_NAME,
+                           GroupID = null,
+                           UserID = null,
+                           SettingSubType = typeof(RateDownloadNeeds).Name
+                       }
+                   );
         }
 
         /// <summary>
