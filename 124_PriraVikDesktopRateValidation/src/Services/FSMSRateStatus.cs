@@ -67,21 +67,32 @@ namespace PriraVik.Desktop.RateValidation.Services
             FSMSRatingStatus n = new FSMSRatingStatus(); ;
             try
             {
-                n = _Container.Resolve<ISettingFileProvider>().GetSingletonFile<FSMSRatingStatus>(
-                           new SingletonDatabaseFile()
-                           {
-                               FileName = FILE_NAME,
-                               GroupID = null,
-                               UserID = null,
-                               SettingSubType = n.GetType().Name
-                           }
-                       );
+                n = Load();
 
             }
             catch (Exception)//shhh
             {
             }
             return n;
+        }
+
+        private FSMSRatingStatus Load()
+        {
+            ISettingFileProvider p = _Container.Resolve<ISettingFileProvider>();
+            // Nothing stored yet (the first save) starts from an empty status.
+            if (p.GetItemNames(typeof(FSMSRatingStatus).FullName, typeof(FSMSRatingStatus).Name, null, new List<int>(), true).Count(k => k.Name == FILE_NAME) == 0)
+            {
+                return new FSMSRatingStatus();
+            }
+            return p.GetSingletonFile<FSMSRatingStatus>(
+                       new SingletonDatabaseFile()
+                       {
+                           FileName = FILE_NAME,
+                           GroupID = null,
+                           UserID = null,
+                           SettingSubType = typeof(FSMSRatingStatus).Name
+                       }
+                   );
         }
 
 
@@ -127,7 +138,7 @@ namespace PriraVik.Desktop.RateValidation.Services
             {
                 return;
             }
-            FSMSRatingStatus n = Get();
+            FSMSRatingStatus n = Load();
             n.AddStatus(status);
             Save(n);
 
@@ -143,7 +154,7 @@ namespace PriraVik.Desktop.RateValidation.Services
             {
                 return;
             }
-            FSMSRatingStatus n = Get();
+            FSMSRatingStatus n = Load();
             foreach (FSMSRateStatusItem rs in status)
             {
                 if (rs != null)
@@ -281,12 +292,12 @@ namespace PriraVik.Desktop.RateValidation.Services
             }
             else
             {
-                if (CurrentStatus.Count(i => i.AccountNumber == item.AccountNumber) > 0)
+                if (CurrentStatus.Count(i => String.IsNullOrEmpty(i.FSMSMeter) && i.AccountNumber == item.AccountNumber) > 0)
                 {
 
-                    FSMSRateStatusItem t = CurrentStatus.First(i => i.AccountNumber == item.AccountNumber);
-                    CurrentStatus.RemoveAll(i => i.AccountNumber == item.AccountNumber);
-                    PastStatus.RemoveAll(k => k.AccountNumber == item.AccountNumber);
+                    FSMSRateStatusItem t = CurrentStatus.First(i => String.IsNullOrEmpty(i.FSMSMeter) && i.AccountNumber == item.AccountNumber);
+                    CurrentStatus.RemoveAll(i => String.IsNullOrEmpty(i.FSMSMeter) && i.AccountNumber == item.AccountNumber);
+                    PastStatus.RemoveAll(k => String.IsNullOrEmpty(k.FSMSMeter) && k.AccountNumber == item.AccountNumber);
                     PastStatus.Add(t);
                 }
             }
