@@ -217,8 +217,8 @@ namespace PriraVik.Desktop.RateValidation.ViewModels
             }
 
             _statusDialogProcessID = Guid.NewGuid().ToString();
-            // DownloadType is read when the task runs, not when the command fires. The empty catch
-            // means the task always ends in RanToCompletion, so the continuation that closes the
+            // DownloadType is read when the task runs, not when the command fires. The catch reports
+            // any error and means the task always ends in RanToCompletion, so the continuation that closes the
             // dialog always runs, even when the download fails.
             Task.Run(() =>
             {
@@ -232,9 +232,18 @@ namespace PriraVik.Desktop.RateValidation.ViewModels
                     OpenStatusDialog( statusMessage,  "Downloading Rates", _statusDialogProcessID);
                     fsms.Download(cur.CurrentSender, types);
                 }
-                catch (Exception)
+                catch (Exception exe)
                 {
-
+                    _Logger.Log(exe.ToString(), "Rate Health Check", Priority.High, 0, TraceEventType.Error);
+                    var SMessage = new Message()
+                    {
+                        Title = $@"Error-{nameof(DownloadRates)}",
+                        MessageContents = exe.Message
+                    };
+                    this._Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(SMessage);
+                    }));
                 }
             }).ContinueWith(antecedent =>
             {
