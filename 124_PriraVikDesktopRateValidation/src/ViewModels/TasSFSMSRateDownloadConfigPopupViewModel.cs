@@ -273,7 +273,7 @@ namespace PriraVik.Desktop.RateValidation.ViewModels
     {
       get
       {
-        return typeof(RVASettings).FullName;
+        return typeof(FSMSRateDownloadConfiguration).FullName;
       }
     }
 
