@@ -28,7 +28,8 @@ namespace PriraVik.Networking
             int smtpPort = 25,
             bool SSL = false) 
         {
-            MailMessage message = new MailMessage();
+            using (MailMessage message = new MailMessage())
+            {
             SmtpClient mailer = new SmtpClient(smtpServer);
 
             message.From = new MailAddress(from);
@@ -68,6 +69,7 @@ namespace PriraVik.Networking
             // Failures throw to the caller. This class does not report errors through a return
             // value.
             mailer.Send(message);
+            }
         }
     }
 }
