@@ -246,7 +246,7 @@ namespace PriraVik.Networking.FTP
             }
             else
             {
-                return FTPDownload(server, remoteFilePath, credentials, proxy, out exception);
+                return FTPDownload(server, localRemotePath, credentials, proxy, out exception);
             }
         }
 
@@ -308,13 +308,13 @@ namespace PriraVik.Networking.FTP
 
                 using (FtpWebResponse response = (FtpWebResponse)ftpMessage.GetResponse())
                 {
-                    using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    using (MemoryStream reader = new MemoryStream())
                     {
+                        response.GetResponseStream().CopyTo(reader);
                         // An empty response writes no file but still returns true.
-                        if (!reader.EndOfStream)
+                        if (reader.Length > 0)
                         {
-                            string LinesFromFile = "";
-                            LinesFromFile        = reader.ReadToEnd();
+                            byte[] LinesFromFile = reader.ToArray();
 
                             try
                             {
@@ -331,7 +331,7 @@ namespace PriraVik.Networking.FTP
                                 return false;
                             }
 
-                            File.WriteAllText(strOutputFile, LinesFromFile);
+                            File.WriteAllBytes(strOutputFile, LinesFromFile);
                         }
                     }
                 }
@@ -360,7 +360,7 @@ namespace PriraVik.Networking.FTP
             }
             else
             {
-                return FTPUpload(server, remoteFilePath, credentials, proxy, out exception);
+                return FTPUpload(server, localRemotePath, credentials, proxy, out exception);
             }
         }
 
