@@ -318,6 +318,11 @@ namespace PriraVik.Desktop.Export.GUI.BackupRestore
                     }
                     break;
                 case RestoreLevel.User:
+                    if (!info.SecurityID.HasValue)
+                    {
+                        return new BackupRestoreStatus()
+                        { Error = true, Message = "User ID can not be NULL when a user is selected.\n" };
+                    }
                     userId = info.SecurityID;
                     break;
             }
