@@ -78,6 +78,7 @@ namespace PriraVik.Desktop.Export.GUI
 
             ExportTemplate template = new ExportTemplate();
             ISettingFileProvider settingsFileStore = _Container.Resolve<ISettingFileProvider>();
+            var uiContext = SynchronizationContext.Current;
             BackgroundWorker worker = new BackgroundWorker();
             worker.WorkerReportsProgress = true;
             worker.WorkerSupportsCancellation = true;
@@ -154,13 +155,19 @@ namespace PriraVik.Desktop.Export.GUI
                     }
                     else //prompt user for default filename...                    
                     {                    
-                        // The dialog is shown from inside DoWork, so it opens on the worker thread
-                        // and not the UI thread.
-                        var dialog = new SaveFileDialog();
-                        dialog.Title = "Save Export File";
-                        dialog.FileName = exportFile;
-                        dialog.Filter = filter;
-                        var diagResult = dialog.ShowDialog();
+                        // The dialog is shown through the caller's synchronization context, so it
+                        // opens on the UI thread and not the worker thread.
+                        SaveFileDialog dialog = null;
+                        bool? diagResult = null;
+                        SendOrPostCallback showDialog = state =>
+                        {
+                            dialog = new SaveFileDialog();
+                            dialog.Title = "Save Export File";
+                            dialog.FileName = exportFile;
+                            dialog.Filter = filter;
+                            diagResult = dialog.ShowDialog();
+                        };
+                        if (uiContext != null) uiContext.Send(showDialog, null); else showDialog(null);
                         if (diagResult.HasValue && diagResult.Value == true)
                         {
                             var selectedfile = dialog.FileName;
