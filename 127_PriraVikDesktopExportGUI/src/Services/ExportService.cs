@@ -298,7 +298,8 @@ namespace PriraVik.Desktop.Export.GUI.Services
                         // The timestamp is placed directly between the name and the extension,
                         // with no separator. For example, C:\out\report.csv becomes C:\out\report
                         // followed by yyyyMMdd_HHmmss, then .csv.
-                        updateFileName = Path.GetDirectoryName(data.DefaultFileName) + @"\";
+                        string directory = Path.GetDirectoryName(data.DefaultFileName);
+                        updateFileName = string.IsNullOrEmpty(directory) ? "" : directory + @"\";
                         updateFileName += Path.GetFileNameWithoutExtension(data.DefaultFileName);
                         updateFileName += DateTime.Now.ToString("yyyyMMdd_HHmmss");
                         updateFileName += Path.GetExtension(data.DefaultFileName);
