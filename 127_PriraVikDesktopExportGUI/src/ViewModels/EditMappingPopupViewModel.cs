@@ -1751,6 +1751,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                                         }
                                         else if (MappingScreen)
                                         {
+                                            MappingScreen = false;
                                             WelcomeScreen = true;
                                         }
                                     }
