@@ -92,6 +92,7 @@ namespace PriraVik.Transaction.WebServices.Tracking
                         WebServicesTracking.TrackReply webReply = trackShipment(r, acct, pagingToken, pagingCount);
                         if (pagingToken == null) pagingToken = "";
                         allerrors += " " + pagingToken;
+                        pagingToken = "";
 
 
                         //var errors from reply or just the standard priravik blurb
@@ -509,7 +510,7 @@ namespace PriraVik.Transaction.WebServices.Tracking
                                                     tmpscan = tmpscan + FinalScan.FormattedScan + "|";
                                                 }
 
-                                                tmpscan = tmpscan.Substring(0, tmpscan.Length - 2);
+                                                if (tmpscan.Length > 0) tmpscan = tmpscan.Substring(0, tmpscan.Length - 1).TrimEnd();
 
                                                 reply.AllScans = tmpscan;
                                             }
@@ -532,7 +533,7 @@ namespace PriraVik.Transaction.WebServices.Tracking
                                             {
                                                 if (tDetail.StatusDetail.Code == "DL") reply.Delivered = true;                                            }
 
-                                            if (reply.DuplicateTrackingNumber)
+                                            if (reply.DuplicateTrackingNumber && reply.UniqueIdentifier != "")
                                             {
                                                 //need to rerun tracking to get the correct one.
                                                 r.UniqueIdentifier = reply.UniqueIdentifier;
