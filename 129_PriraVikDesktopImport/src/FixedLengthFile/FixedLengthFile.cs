@@ -327,12 +327,17 @@ namespace PriraVik.Desktop.Import.FixedLengthFile
 
                     int currentRow = 0;
                     bool loop = true;
+                    string header = HeaderLine(settings.Fields);
+                    bool firstLine = true;
                     // Non-short-circuit '&' evaluates both sides, with no side effect here. 'loop'
                     // becomes false once MaxRows lines have been parsed, so reading stops early.
                     while (!sr.EndOfStream & loop)
                     {
                         string line = sr.ReadLine();
-                        if (line != null && line.Trim() != "")
+                        // The field-name line that SetFile writes at the top of a new file is not data.
+                        bool isHeader = firstLine && line == header;
+                        firstLine = false;
+                        if (line != null && line.Trim() != "" && !isHeader)
                         {
                             string[] data = GetData(line, settings.Fields);
                             if (data != null)
@@ -581,6 +586,18 @@ namespace PriraVik.Desktop.Import.FixedLengthFile
         private string CleanTableName(string Table)
         {
             return Table.Replace(" ", "");
+        }
+
+        private string HeaderLine(IEnumerable<FixedLengthField> fields)
+        {
+            string line = "";
+            foreach (FixedLengthField l in fields)
+            {
+                string fieldName = l.FieldName;
+                if (fieldName.Length > l.FieldLength) fieldName = fieldName.Substring(0, l.FieldLength);
+                line += fieldName.PadRight(l.FieldLength);
+            }
+            return line;
         }
 
         /// <summary>
