@@ -209,8 +209,8 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.Models
                     bool Continue = true;
                     int RecordCount = 0;
 
-                    // The loop stops at end of stream or when a RowRead handler sets
-                    // ContinueReading to false.
+                    // The loop stops at end of stream, when a RowRead handler sets
+                    // ContinueReading to false, or when MaxRows lines have been read.
                     while (!sr.EndOfStream & Continue)
                     {
                         string line = sr.ReadLine();
@@ -246,8 +246,8 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.Models
                                 Continue = e.ContinueReading;
 
                                 if (Continue == true)
-                                    if (MaxRows != null && MaxRows > RecordCount)
-                                        Continue = true;
+                                    if (MaxRows != null && MaxRows <= RecordCount + 1)
+                                        Continue = false;
 
                             }
                         }
@@ -271,8 +271,8 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.Models
                             Continue = e.ContinueReading;
 
                             if (Continue == true)
-                                if (MaxRows != null && MaxRows > RecordCount)
-                                    Continue = true;
+                                if (MaxRows != null && MaxRows <= RecordCount + 1)
+                                    Continue = false;
                         }
 
                         // Counts every line read after the header, whether it matched or not.
@@ -297,9 +297,16 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.Models
                 fstream = null;
             }
 
-            // Removes the first row of the result. With no rows this throws outside the try above,
-            // so that error is not wrapped.
-            data.Rows.RemoveAt(0);
+            // The field-name line that SetFile writes at the top of a new file is not data.
+            string header = "";
+            foreach (FixedLengthField f in _fixedLengthFileSettings.Fields)
+            {
+                string fieldName = f.FieldName ?? "";
+                if (fieldName.Length > f.FieldLength) fieldName = fieldName.Substring(0, f.FieldLength);
+                header += fieldName.PadRight(f.FieldLength);
+            }
+            if (data.Rows.Count > 0 && string.Join("\n", data.Rows[0].ItemArray) == string.Join("\n", GetData(header)))
+                data.Rows.RemoveAt(0);
            
             return data;
         }
@@ -336,9 +343,16 @@ namespace PriraVik.Desktop.Import.FixedLengthFile.Models
                         {
                             if (s.Length > 0)
                             {
-                                // Header names are added as they are, so a repeated non-blank name
-                                // makes Columns.Add throw.
-                                data.Columns.Add(s);
+                                // A repeated name gets a number added, as in Load.
+                                string cName = s;
+                                int y = 1;
+                                while (data.Columns.Contains(cName))
+                                {
+                                    cName = s + y.ToString();
+                                    y++;
+                                }
+
+                                data.Columns.Add(cName);
                             }
                             else
                             {
