@@ -32,7 +32,8 @@ namespace PriraVik.Desktop.Import.FixedLengthFiles.SharedControls
             set
             {
                 SetValue(ColsProperty, value);
-                this.Cols.CollectionChanged += Cols_CollectionChanged;
+                if (this.Cols != null)
+                    this.Cols.CollectionChanged += Cols_CollectionChanged;
             }
         }
 
@@ -49,10 +50,11 @@ namespace PriraVik.Desktop.Import.FixedLengthFiles.SharedControls
             // Each newly assigned collection replaces all existing columns, keeping the
             // collection's order.
             datavGrid.Columns.Clear();
-            foreach (DataGridColumn col in e.NewValue as IEnumerable<DataGridColumn>)
-            {
-                datavGrid.Columns.Add(col);
-            }
+            if (e.NewValue != null)
+                foreach (DataGridColumn col in e.NewValue as IEnumerable<DataGridColumn>)
+                {
+                    datavGrid.Columns.Add(col);
+                }
         }
 
         #endregion
