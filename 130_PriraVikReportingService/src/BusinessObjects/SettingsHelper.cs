@@ -54,21 +54,21 @@ namespace PriraVik.Reporting.Service.BusinessObjects
                 if (tempSettings.TransmitTime == TimeSpan.FromMinutes(0))
                 {
                     // A zero TransmitTime means none was generated yet. The random time is saved
-                    // at once so it stays fixed across restarts.
+                    // below so it stays fixed across restarts.
                     Settings.TransmitTime = RandomTimeSpan();
-                    SaveSettings(logger);
                 } else Settings.TransmitTime = tempSettings.TransmitTime;
                 Settings.ReportingServiceEnabled = tempSettings.ReportingServiceEnabled;
                 Settings.LastTransmitDate = tempSettings.LastTransmitDate;
                 Settings.LastUpdateDate = tempSettings.LastUpdateDate;
                 Settings.MigrationPostponeCount = tempSettings.MigrationPostponeCount;
                 Settings.SQLCEMigrated = tempSettings.SQLCEMigrated;
-                // An empty UniqueID gets a new GUID, saved immediately so the device keeps one ID.
+                // An empty UniqueID gets a new GUID, saved below so the device keeps one ID.
                 if (tempSettings.UniqueID == "")
                 {
                     Settings.UniqueID = System.Guid.NewGuid().ToString();
-                    SaveSettings(logger);
                 } else Settings.UniqueID = tempSettings.UniqueID;
+                if (tempSettings.TransmitTime == TimeSpan.FromMinutes(0) || tempSettings.UniqueID == "")
+                    SaveSettings(logger);
             }
             catch (Exception ex)
             {
