@@ -15,7 +15,7 @@ namespace PriraVik.Reporting.Service.Migrations
         public override void Down()
         {
             AlterColumn("dbo.ReportingServiceUploads", "ProcessingType", c => c.Int(nullable: false));
-            AlterColumn("dbo.ReportingServiceUploads", "Source", c => c.Int(nullable: false));
+            AlterColumn("dbo.ReportingServiceUploads", "Source", c => c.String(nullable: false, maxLength: 40));
         }
     }
 }
