@@ -48,6 +48,7 @@ namespace PriraVik.Reporting.Service
 			t.Message = Message;
 			t.ModuleName = ModuleName;
             t.ModuleVersion = ModuleVersion;
+            t.IntegrationOrBatch = IntegrationOrBatch;
 			t.Transactions = Transactions;
 			return t;
 		}
