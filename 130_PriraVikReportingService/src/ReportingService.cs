@@ -51,6 +51,7 @@ namespace PriraVik.Reporting.Service
         private bool _LinkIntegrations = false;
         private bool _BatchProcessing = false;
         private List<TransactionWritebackInformation> _WritebacksToQueque;
+        private readonly object _WritebacksLock = new object();
         private TransactionWritebackInformation _CurrentShipmentWriteback;
         private string _MachineUniqueID;
         private bool _PriraVikUser;
@@ -390,6 +391,7 @@ namespace PriraVik.Reporting.Service
                                     Priority.Highest, 0, TraceEventType.Error);
                     }
                 }
+                device = null;
             }
 
             return device;
@@ -679,7 +681,7 @@ namespace PriraVik.Reporting.Service
                     }
                     else
                     {
-                        _WritebacksToQueque.Add(wb);   // save 
+                        AddWriteback(wb);   // save 
                     }
                 }
                 catch (Exception ex)
@@ -703,13 +705,14 @@ namespace PriraVik.Reporting.Service
                 {
                     // PELVAVIO writebacks are built on Receive, not Send, because the module data only
                     // arrives with the response. For other enabled data, whatever
-                    // _CurrentShipmentWriteback holds is queued, and it is not reset on this path.
+                    // _CurrentShipmentWriteback holds is queued once, and it is then reset.
                     if (e.ReportingServiceData.ModuleName == "PELVAVIO Shipping" || e.ReportingServiceData.ModuleName == "PELVAVIO Rating")
                     {
                         _CurrentShipmentWriteback = BuildPELVAVIOWriteback(e.ReportingServiceData, e.TransacationSource);
                         _CurrentShipmentWriteback.AccountNumber = _CurrentSender.CurrentSender.AccountNumber;
                     }
-                    _WritebacksToQueque.Add(_CurrentShipmentWriteback);
+                    if (!String.IsNullOrEmpty(_CurrentShipmentWriteback.ModuleName)) AddWriteback(_CurrentShipmentWriteback);
+                    _CurrentShipmentWriteback = new TransactionWritebackInformation();
                 }
                 else if (_CurrentShipmentWriteback.ModuleName == "Shipping")
                 {
@@ -718,7 +721,7 @@ namespace PriraVik.Reporting.Service
                         // Special Dangerous Goods Fix because DG plugin only calls ShipApi twice for Shipment and Label
                         if (GetField(e.Transacation, "3") == "")
                         {
-                            _WritebacksToQueque.Add(_CurrentShipmentWriteback);
+                            AddWriteback(_CurrentShipmentWriteback);
                         }
                     }
                     else if (e.Transacation.ToUpper().StartsWith("<?XML"))
@@ -729,13 +732,13 @@ namespace PriraVik.Reporting.Service
                         // Only a response whose text starts with SUCCESS confirms the shipment.
                         if (receive.InnerText.StartsWith("SUCCESS"))
                         {
-                            _WritebacksToQueque.Add(_CurrentShipmentWriteback);
+                            AddWriteback(_CurrentShipmentWriteback);
                         }
                     }
                     else if (e.Transacation.ToUpper().StartsWith("<SOAP"))
                     {
                         // No response triggers success
-                        _WritebacksToQueque.Add(_CurrentShipmentWriteback);
+                        AddWriteback(_CurrentShipmentWriteback);
                     }
                     // Reset TransactionWritebackInformation
                     _CurrentShipmentWriteback = new TransactionWritebackInformation();
@@ -1259,8 +1262,11 @@ namespace PriraVik.Reporting.Service
 
             // Items move from the list to the concurrent queue, so the worker never reads the list
             // that event handlers keep appending to.
-            QueueItemsWriteback(_WritebacksToQueque);
-            _WritebacksToQueque.Clear();
+            lock (_WritebacksLock)
+            {
+                QueueItemsWriteback(_WritebacksToQueque);
+                _WritebacksToQueque.Clear();
+            }
             // write data to tables on a separate thread
             System.ComponentModel.BackgroundWorker bw = new System.ComponentModel.BackgroundWorker();
             bw.WorkerReportsProgress = true;
@@ -1333,6 +1339,14 @@ namespace PriraVik.Reporting.Service
         }
 
         #region Queue Writeback
+        private void AddWriteback(TransactionWritebackInformation item)
+        {
+            lock (_WritebacksLock)
+            {
+                _WritebacksToQueque.Add(item);
+            }
+        }
+
         private void QueueItemsWriteback(List<TransactionWritebackInformation> items)
         {
             foreach (TransactionWritebackInformation item in items)
@@ -1787,9 +1801,9 @@ namespace PriraVik.Reporting.Service
             _WriteBackItems = null;
             _WritebacksToQueque = null;
             _CurrentShipmentWriteback = null;
-            Accounts.Clear();
+            Accounts?.Clear();
             Accounts = null;
-            InstalledModules.Clear();
+            InstalledModules?.Clear();
             InstalledModules = null;
         }
         #endregion
