@@ -89,8 +89,7 @@ namespace PriraVik.Reporting.Service
                     mySettings.Meter = writeback.MeterNumber;
                     // Cut to at most 50 characters, e.g. a 60-character name keeps its first 50.
                     mySettings.ModuleName = CheckLength(writeback.ModuleName, 50);
-                    // Stored upper-cased. Get(twi) compares Source directly, so case matters when
-                    // matching.
+                    // Stored upper-cased, and Get(twi) upper-cases it the same way before matching.
                     mySettings.Source = writeback.Transaction.TransactionSource.ToString().ToUpper();
                     mySettings.Service = CheckLength(writeback.Transaction.Service.ToString(), 50);
                     // A count of zero or less is stored as 1.
@@ -267,9 +266,10 @@ namespace PriraVik.Reporting.Service
             using (Infrastructure.AllEntities entity = new Infrastructure.AllEntities(Connection))
             {
                 var day = DateTime.Now.Date;
+                var source = twi.Transaction.TransactionSource.ToString().ToUpper();
                 query = entity.ReportingServiceUpload.Where(a => a.UniqueID == twi.UniqueID
                     && a.ModuleName == twi.ModuleName
-                     && a.Source == twi.Transaction.TransactionSource
+                     && a.Source == source
                      && a.Service == twi.Transaction.Service
                      && a.RalriNia == twi.RalriNia
                      && a.ReturnLabel == twi.ReturnLabel
@@ -290,7 +290,7 @@ namespace PriraVik.Reporting.Service
                         var salt = PriraVik.Data.SQLProvider.DBEncryptionHelper.CreateNewSalt(injection, 9);
                         storeAccount = PriraVik.Data.SQLProvider.DBEncryptionHelper.Decrypt(entry.AccountNumber, salt);
                     }
-                    else storeAccount = twi.AccountNumber;
+                    else storeAccount = entry.AccountNumber;
                     if (storeAccount == twi.AccountNumber)
                     {
                         ret = entry;
