@@ -43,6 +43,7 @@ namespace PriraVik.Reporting.Service
                     if (ex.Message.Contains("There is already an object named 'IntegrationMappings' in the database."))
                     { e = "Pre-production database changes have loaded.  If you wish to not receive this error going forward please have Toolbox recreate your database from the migrations.\n\n" + e; }
                 }
+                throw new Exception(e, ex);
             }
 
              
