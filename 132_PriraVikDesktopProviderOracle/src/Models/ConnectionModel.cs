@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Linq;
 using System.Text;
 
@@ -231,11 +232,13 @@ namespace PriraVik.Desktop.Provider.Oracle.Models
             if (result == "")
             {
                 StringBuilder sb = new StringBuilder();
-                // Example: user u, password p, host db1, port 1521 and SID ORCL give "User Id = u;
-                // Password = p; Data Source = (DESCRIPTION =
+                // Example: user u, password p, host db1, port 1521 and SID ORCL give "User Id=u;
+                // Password=p; Data Source = (DESCRIPTION =
                 // (ADDRESS=(PROTOCOL=TCP)(HOST=db1)(PORT=1521))(CONNECT_DATA=(SID=ORCL)));".
-                sb.Append("User Id = " + _User + "; ");
-                sb.Append("Password = " + _Password + "; ");
+                DbConnectionStringBuilder.AppendKeyValuePair(sb, "User Id", _User);
+                sb.Append(";");
+                DbConnectionStringBuilder.AppendKeyValuePair(sb, "Password", _Password);
+                sb.Append("; ");
                 sb.Append("Data Source = (DESCRIPTION = (ADDRESS=(PROTOCOL=TCP)(HOST=" + _HostName + ")");
                 sb.Append("(PORT=" + _Port.ToString() + "))");
                 sb.Append("(CONNECT_DATA=(");
