@@ -36,6 +36,7 @@ namespace PriraVik.Desktop.Restart.Services
         private bool _RestartEnabled = true;
 
         private DateTime? _CountDown = null;
+        private bool _RestartCancelled = false;
 
         public RestartService(IEventAggregator eventAggregator, IUnityContainer container, ILogger logger)
         {
@@ -111,6 +112,7 @@ namespace PriraVik.Desktop.Restart.Services
             {
                 // For example, a prompt at 01:42:10 sets a deadline of 01:47:10.
                 _CountDown = DateTime.Now.AddMinutes(_countdownWaitInMinutes);
+                _RestartCancelled = false;
                 PromptReboot();
             }
             else
@@ -118,11 +120,15 @@ namespace PriraVik.Desktop.Restart.Services
                 if (_CountDown != null)
                 {
                     // When the deadline passes, the restart goes ahead whatever the dialog state,
-                    // unless Cancel has cleared the countdown.
+                    // unless Cancel was chosen.
                     if (_CountDown < DateTime.Now)
                     {
                         _CountDown = null;
-                        _EventAggregator.GetEvent<ExitRestartApplication>().Publish("Yes we should reboot");
+                        if (!_RestartCancelled)
+                        {
+                            _EventAggregator.GetEvent<ExitRestartApplication>().Publish("Yes we should reboot");
+                        }
+                        _RestartCancelled = false;
                     }
                 }
             }
@@ -148,15 +154,15 @@ namespace PriraVik.Desktop.Restart.Services
             });
             bw.RunWorkerCompleted+= new RunWorkerCompletedEventHandler( (s, args) =>
             {
-                // Yes restarts at once. Cancel clears the countdown, so nothing happens until the
-                // next day's window. No leaves the countdown running.
+                // Yes restarts at once. Cancel keeps the countdown but skips its restart, so nothing
+                // happens until the next day's window. No leaves the countdown running.
                 switch (status)
                 {
                     case DialogBoxStatus.Yes:
                         _EventAggregator.GetEvent<ExitRestartApplication>().Publish("Yes we should reboot");
                         break;
                     case DialogBoxStatus.Cancel:
-                        _CountDown = null;
+                        _RestartCancelled = true;
                         break;
                     default:
                         break;
