@@ -230,7 +230,7 @@ namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels
                 {
                     _AddCommand = new RelayCommand(
                                         param => { On_Add(param); },
-                                        param => { return true; });
+                                        param => { return this.SelectedSecuredListToAddTo != null; });
                 }
 
                 return _AddCommand;
