@@ -300,11 +300,8 @@ namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels
                                 };
                                 SaveConfirmation.RunWorkerCompleted += (s, args) =>
                                 {
-                                    if (saveApproval == DialogBoxStatus.Yes)
+                                    if (saveApproval == DialogBoxStatus.Yes && Profile.DatabaseID.HasValue)
                                     {
-                                        // Profile.DatabaseID.Value throws when the profile has no
-                                        // database ID, and that throw is outside the command's try
-                                        // block here.
                                         Save(Profile.DatabaseID.Value);
                                     }
                                 };
@@ -401,6 +398,14 @@ namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels
                 {
                     // Always closes the status dialog first, whether or not the save ran or threw.
                     _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                    if (args.Error != null)
+                    {
+                        Message saveErrorContents = new Message();
+                        saveErrorContents.Title = "Error";
+                        saveErrorContents.MessageContents = "Database error\n" + args.Error.Message;
+                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(saveErrorContents);
+                        return;
+                    }
                     // Only a profile with a database ID triggers the reload and minimises the
                     // popup; otherwise the popup stays open.
                     if (this.Profile.DatabaseID.HasValue)
@@ -478,7 +483,7 @@ namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels
 
             // Throwing here, after the events, means listeners still reload whatever was saved;
             // when called from a BackgroundWorker the exception ends up in the completed arguments
-            // and is not shown by the private Save.
+            // and the private Save shows it.
             if (errors.Length > 0)
             {
                 Exception ex = new Exception(errors);
@@ -539,6 +544,15 @@ namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels
                         // Closes the loading status dialog before values are pushed into the
                         // groups.
                         _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel { JobGUID = processID });
+                        if (args.Error != null)
+                        {
+                            Message loadErrorContents = new Message();
+                            loadErrorContents.Title = "Error";
+                            loadErrorContents.MessageContents = "Database error\n" + args.Error.Message;
+                            _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(loadErrorContents);
+                            WindowState = PopupWindowState.Minimize;
+                            return;
+                        }
                         foreach (SettingsGroup sg in Items)
 	                    {
 		                    sg.SetValues(_items);
