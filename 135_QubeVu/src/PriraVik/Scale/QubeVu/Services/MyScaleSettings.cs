@@ -48,8 +48,8 @@ namespace PriraVik.Scale.QubeVu.Services
                  Description: "IP of QubeVu",
                  Region: ModuleName,
                  Encrypted: false,
-                 ValueString: @"IP",
-                 ValueInt: @"169.254.1.1",
+                 ValueString: @"169.254.1.1",
+                 ValueInt: "",
                  Implementation: SettingsImplementationLevel.Local,
                  ItemType: typeof(string),
                  ItemTypeOptions: null);
