@@ -250,8 +250,8 @@ namespace PriraVik.Transaction.WebServices.Subscription
 
                     // Station lookup goes by the subscriber postal code, not the billing one used
                     // for the meter.
-                    string zipToLookup = request.Subscriber.PostalCode;
-                    string countryToLookup = request.Subscriber.Country;
+                    string zipToLookup = request.TestMeter ? _testZip : request.Subscriber.PostalCode;
+                    string countryToLookup = request.TestMeter ? _testCountry : request.Subscriber.Country;
 
                     if(request.TestMeter)
                     {
