@@ -236,7 +236,7 @@ namespace PriraVik.Desktop.Link.ActionEvents.IO.ViewModels
         /// </summary>
         public Type ItemType
         {
-            get { return typeof(FileExistsInFolderSettings); }
+            get { return typeof(CheckFileSizeSettings); }
         }
 
         /// <summary>
