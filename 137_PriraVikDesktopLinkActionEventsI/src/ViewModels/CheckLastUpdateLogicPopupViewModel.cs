@@ -318,7 +318,7 @@ namespace PriraVik.Desktop.Link.ActionEvents.IO.ViewModels
 
         public Type ItemType
         {
-            get { return typeof(FileExistsInFolderSettings); }
+            get { return typeof(CompareLastUpdateTime); }
         }
 
         public SubItemType SubItemType
