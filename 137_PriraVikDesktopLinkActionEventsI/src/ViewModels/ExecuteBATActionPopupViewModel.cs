@@ -145,7 +145,7 @@ namespace PriraVik.Desktop.Link.ActionEvents.IO.ViewModels
                             var tempFile = Path.GetTempFileName() + ".bat";
                             File.WriteAllText(tempFile, batfile);
 
-                            var proc = new ProcessStartInfo("cmd.exe", "/c " + tempFile);
+                            var proc = new ProcessStartInfo("cmd.exe", "/c \"" + tempFile + "\"");
                             proc.CreateNoWindow = false;
                             // UseShellExecute must be false for CreateNoWindow to apply; with both
                             // false, the test always opens a visible console.
@@ -347,7 +347,7 @@ namespace PriraVik.Desktop.Link.ActionEvents.IO.ViewModels
                 }
             }
         }
-        public Type ItemType { get { return typeof(FileMoveActionSettings); } }
+        public Type ItemType { get { return typeof(BatchFileActionSettings); } }
         public string ValidationErrors
         {
             get
