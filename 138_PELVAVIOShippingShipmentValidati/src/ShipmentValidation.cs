@@ -207,7 +207,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
 
                                         if (shipment.DeliveryInstructions.ToUpper().Contains(cod.ToUpper().Trim()))
                                         {
-                                            shipment.DeliveryInstructions = "CONTRA ______REEMBOLSO<COD_value> < COD_currency >".Replace("<COD_value> <COD_currency>",
+                                            shipment.DeliveryInstructions = "CONTRA ______REEMBOLSO<COD_value> < COD_currency >".Replace("<COD_value> < COD_currency >",
                                                 shipment.SpecialServices.COD.Value.Amount.ToString() + " " + shipment.SpecialServices.COD.Value.Currency.CurrencyAbbrev);
                                         }
                                         else
@@ -232,7 +232,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
 
                                         if (shipment.DeliveryInstructions.ToUpper().Contains(cod.ToUpper().Trim()))
                                         {
-                                            shipment.DeliveryInstructions = "CONTRA ______REEMBOLSO<COD_value> < COD_currency >".Replace("<COD_value> <COD_currency>",
+                                            shipment.DeliveryInstructions = "CONTRA ______REEMBOLSO<COD_value> < COD_currency >".Replace("<COD_value> < COD_currency >",
                                                 shipment.SpecialServices.COD.Value.Amount.ToString() + " " + shipment.SpecialServices.COD.Value.Currency.CurrencyAbbrev);
                                         }
                                         else
@@ -287,7 +287,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                             }
                             else if (!specialInstructions.Contains(sSpecialInstructionsTerritoryCode))
                             {
-                                specialInstructions = sSpecialInstructionsTerritoryCode;
+                                specialInstructions += sSpecialInstructionsTerritoryCode;
                             }
                             break;
                         case "LQ":
@@ -1230,7 +1230,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
                 }
                 else
                 {
-                    if (c.CustomsValue == null || c.CustomsValue.Amount == decimal.Zero)
+                    if (c.CustomsValue != null && c.CustomsValue.Amount == decimal.Zero)
                     {
                         c.CustomsValue.Amount = Convert.ToDecimal(c.Quantity) * c.ItemValue.Amount;
                     }
@@ -1851,7 +1851,7 @@ namespace PELVAVIO.Shipping.ShipmentValidation.Services
             {
 
                 var svc = _AllowedServices.AllowedTypes.Where(x => x.ServiceType.ProductCode == service.ProductCode);
-                if (svc != null)
+                if (svc.Any())
                 {
                     return true;
                 }
