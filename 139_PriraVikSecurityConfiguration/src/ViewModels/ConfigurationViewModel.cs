@@ -247,8 +247,11 @@ namespace PriraVik.Security.Configuration.ViewModels
             
         }
 
+        private int _groupLoadVersion;
+
         private void SelectedGroupChange(int i)
         {
+            int version = ++_groupLoadVersion;
             // The lists are cleared at once, so the previous group's members never show beside the
             // new group while the fetch is running.
             GroupsUsers.Clear();
@@ -275,6 +278,10 @@ namespace PriraVik.Security.Configuration.ViewModels
 
             worker.RunWorkerCompleted += (s, args) =>
             {
+                if (version != _groupLoadVersion)
+                {
+                    return;
+                }
                 foreach (var u in users)
                 {
                         Models.User usr = new Models.User();
@@ -1582,7 +1589,7 @@ namespace PriraVik.Security.Configuration.ViewModels
                                 List<RoleViewModel> roles = GroupsNonRoles.Where(k => k.IsSelected).ToList();
                                 foreach(RoleViewModel role in roles)
                                 {
-                                    _SecurityProvider.GroupRole_Add(role.ID, group.ID, GroupsNonRoles.Count - 1);
+                                    _SecurityProvider.GroupRole_Add(role.ID, group.ID, GroupsRoles.Count);
                                     GroupsNonRoles.Remove(role);
                                     role.IsSelected = false;
                                     GroupsRoles.Add(role);
@@ -1801,9 +1808,9 @@ namespace PriraVik.Security.Configuration.ViewModels
                             {
                                 // The cast throws for any parameter that is not a UserModel. The
                                 // catch below reports that exception.
-                                _UserToBeEditing = (Security.Configuration.Models.UserModel)param;
+                                var user = (Security.Configuration.Models.UserModel)param;
                                 ResetPasswordPopupViewModel plvm = _container.Resolve<ResetPasswordPopupViewModel>();
-                                plvm.UserName = _UserToBeEditing.UserName;
+                                plvm.UserName = user.UserName;
                                 _eventaggregator.GetEvent<OpenPopupWindow>().Publish(plvm);
                             }
                             catch (Exception e0)
@@ -2246,6 +2253,7 @@ namespace PriraVik.Security.Configuration.ViewModels
                                         }
                                         else
                                         {
+                                            _SecurityProvider.User_Update(_UserToBeEditing.ID, User_Name, User_FullName);
                                             _SecurityProvider.User_Update(User_Name, pw, User_FullName);
                                         }
 
