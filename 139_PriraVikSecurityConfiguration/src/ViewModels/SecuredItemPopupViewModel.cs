@@ -178,6 +178,8 @@ namespace PriraVik.Security.Configuration.ViewModels
             OnPropertyChanged("AllowedItemsVisibility");
             OnPropertyChanged("DefaultTextValue");
             OnPropertyChanged("DefaultsAllowed");
+            OnPropertyChanged("AllowedItemsVisibilityDefaultValue");
+            OnPropertyChanged("FieldStateVisible");
         }
 
         /// <summary>
