@@ -301,6 +301,8 @@ namespace PriraVik.Desktop.Import.SQL
             {
                 var serializer = new XmlSerializer(typeof(SQLServerConnection));
                 _connection = (SQLServerConnection)serializer.Deserialize(xmlReader);
+                _Columns = new Dictionary<string, List<DatabaseColumn>>();
+                _Tables = new Dictionary<string, DatabaseTable>();
                 _LastAccessTime = System.DateTime.Now;
                 // The builder is recreated on every settings load so it uses the new connection.
                 _builder = new SQLServerQueryBuilder();
