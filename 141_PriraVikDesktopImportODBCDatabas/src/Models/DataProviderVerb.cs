@@ -285,7 +285,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.Models
                 AllowedValues.Add("");
             }
             // Values follow the blank entry in sorted order, e.g. {"b","a"} becomes "", "a", "b".
-            foreach (var val in verb.AllowedValues.OrderBy(k => k))
+            foreach (var val in (verb.AllowedValues ?? new List<string>()).OrderBy(k => k))
             {
                 AllowedValues.Add(val);
             }
