@@ -282,25 +282,27 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.Models
                 Open(connection);
                 //sets the sql statement and connects
                 var command = new OdbcCommand();
-                // "where 1=0" returns no rows, so only the result's schema is read.
-                command.CommandText = "select * from " + tableName + " where 1=0";
-                command.CommandType = System.Data.CommandType.Text;
-                command.Connection = connection;
-                ToLog(command.CommandText);
-                var dataReader = command.ExecuteReader();
-                var schemaTable = dataReader.GetSchemaTable();
-                foreach (DataRow row in schemaTable.Rows)
+                using (command)
                 {
-                    var c = new DatabaseColumn();
-                    c.ColumnName = row["ColumnName"].ToString();
-                    c.DataType = row.Field<Type>("DataType");
-                    c.Size = row.Field<int>("ColumnSize");
-                    columns.Add(c);
+                    // "where 1=0" returns no rows, so only the result's schema is read.
+                    command.CommandText = "select * from " + tableName + " where 1=0";
+                    command.CommandType = System.Data.CommandType.Text;
+                    command.Connection = connection;
+                    ToLog(command.CommandText);
+                    var dataReader = command.ExecuteReader();
+                    using (dataReader)
+                    {
+                        var schemaTable = dataReader.GetSchemaTable();
+                        foreach (DataRow row in schemaTable.Rows)
+                        {
+                            var c = new DatabaseColumn();
+                            c.ColumnName = row["ColumnName"].ToString();
+                            c.DataType = row.Field<Type>("DataType");
+                            c.Size = row.Field<int>("ColumnSize");
+                            columns.Add(c);
+                        }
+                    }
                 }
-
-                command = null;
-                dataReader = null;
-                schemaTable = null;
             }
             catch (Exception ex)
             {
