@@ -228,7 +228,10 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
 
             SQL += FormatTableName(primaryTable, _connection.Provider.SchemaNameRequiredOnFields);
 
+            var tableNameRequired = _connection.Provider.TableNameRequiredOnFields;
             _connection.Provider.TableNameRequiredOnFields = true;
+            try
+            {
 
             var Joining = "";
 
@@ -396,6 +399,11 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
                     SQL = SQL.Trim() + " WHERE (" + Criteria + ")";
                 }
             }
+            }
+            finally
+            {
+                _connection.Provider.TableNameRequiredOnFields = tableNameRequired;
+            }
             if (search.MaxRows != null)
             {
                 if (_connection.Provider.Driver.ToLower().Contains("oracle"))
@@ -434,7 +442,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
             foreach(System.Data.DataColumn c in dt.Columns)
             {
                 var added = false;
-                foreach(var tbl in _Columns)
+                foreach(var tbl in _Columns.Where(k => k.Key == search.PrimaryTable || search.RequestedTables.Any(r => r.Name == k.Key)))
                 {
                     foreach(var tcol in tbl.Value)
                     {
@@ -447,7 +455,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
                 }
                 if(!added)
                 {
-                    c.ColumnName = GetColumnNames(c.ColumnName);
+                    c.ColumnName = GetColumnNames(c.ColumnName, search);
                 }
             }
             return dt;
@@ -465,7 +473,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
             }
         }
 
-        private string GetColumnNames(string s)
+        private string GetColumnNames(string s, SelectionCriteria search)
         {
             var list = new List<string>();
             var c = "";
@@ -475,7 +483,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
             var i = 0;
             if (int.TryParse(s.Substring(s.Length - 1), out i))
             {
-                foreach(var t in _Columns)
+                foreach(var t in _Columns.Where(k => k.Key == search.PrimaryTable || search.RequestedTables.Any(r => r.Name == k.Key)))
                 {
                     foreach(var d in t.Value)
                     {
@@ -523,11 +531,10 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
                 }
             }
 
-            var collist = "";
-            var values = "";
-
             foreach (var tbl in tables)
             {
+                var collist = "";
+                var values = "";
                 var tb = new KeyValuePair<string, DatabaseTable>();
 
                 if (_Tables.Count(k => k.Key == tbl) < 1)
@@ -683,7 +690,8 @@ namespace PriraVik.Desktop.Import.ODBCDatabase
             DateTime date = new DateTime(1900, 1, 1);
             if (d is string)
             {
-                DateTime.TryParse(d.ToString(), out date);
+                if (!DateTime.TryParse(d.ToString(), out date))
+                    date = new DateTime(1900, 1, 1);
             }
             else if (d is DateTime)
             {
