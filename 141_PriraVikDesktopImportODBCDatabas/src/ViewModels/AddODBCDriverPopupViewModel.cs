@@ -252,23 +252,23 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
             this.BoolFormat = "true|false";
             // Same false-then-true FocusStart pulse as on maximize.
             FocusStart = false;
-            // Most backing fields are set directly, so only BoolFormat, SemiColon and
-            // SchemaNameRequired raise change notifications during Clear.
-            _BooleanEncloser = "";
-            _DateEncloser = "'";
-            _DateFormat = "MM/dd/yyyy";
-            _DriverKeyword = "";
-            _DriverName = "";
-            _InsertAllowed = true;
-            _Name = "";
-            _NumericEncloser = "";
-            _StringEncloser = "'";
-            _TableNameRequired = true;
-            _TableQualifier = "'";
+            // Fields are set through their properties, so each reset raises a change
+            // notification during Clear.
+            this.BooleanEncloser = "";
+            this.DateEncloser = "'";
+            this.DateFormat = "MM/dd/yyyy";
+            this.DriverKeyword = "";
+            this.DriverName = "";
+            this.InsertAllowed = true;
+            this.Name = "";
+            this.NumericEncloser = "";
+            this.StringEncloser = "'";
+            this.TableNameRequired = true;
+            this.TableQualifier = "'";
             // Every clear starts a new profile identity. A profile loaded afterwards overwrites it
             // with its stored GUID.
             _UniqueID = Guid.NewGuid().ToString();
-            _UpdateAllowed = true;
+            this.UpdateAllowed = true;
             FocusStart = true;
             this.SemiColon = true;
             SchemaNameRequired = true;
@@ -487,7 +487,8 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
             bw.RunWorkerCompleted += (s, args) =>
             {
                 // Runs after DoWork finishes, whether or not it threw. It closes the status
-                // dialog, hides the popup and publishes ReloadProvidersEvent so subscribers can
+                // dialog. If DoWork threw, the error is shown and the popup stays open; otherwise
+                // it hides the popup and publishes ReloadProvidersEvent so subscribers can
                 // reload their provider lists.
                 PriraVik.Client.Infrastructure.Events.StatusCancel statusCancel = new Client.Infrastructure.Events.StatusCancel()
                 {
@@ -495,6 +496,11 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
                 };
 
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(statusCancel);
+                if (args.Error != null)
+                {
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Error", MessageContents = args.Error.Message });
+                    return;
+                }
                 this.WindowState = PopupWindowState.Minimized;
                 _EventAggregator.GetEvent<ReloadProvidersEvent>().Publish("");
             };
