@@ -109,9 +109,13 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
             bg.RunWorkerCompleted += (s, args) =>
             {
                 // The dialog is closed before the results are checked. If the read throws,
-                // VerbItems is still the empty list, so the list stays empty and no message is
-                // shown.
+                // the list stays empty and a message is shown.
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                if (args.Error != null)
+                {
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Loading Verbs", MessageContents = "Loading Verbs failed: " + args.Error.Message });
+                    return;
+                }
                 foreach (VerbItem v in VerbItems)
                 {
                     Verbs.Add(v);
@@ -148,8 +152,8 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
                     if (param != null && param is VerbItem)
                     {
                         VerbItem item = (VerbItem)param;
-                        // The row leaves the list before the database delete runs, and nothing
-                        // puts it back if the delete fails.
+                        // The row leaves the list before the database delete runs, and is put
+                        // back if the delete fails.
                         Verbs.Remove(item);                        
                         IDataProviderProvider dataprovider = _Container.Resolve<IDataProviderProvider>();
                         IDataProviderVerbProvider verb = _Container.Resolve<IDataProviderVerbProvider>();
@@ -183,6 +187,11 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
                         bg.RunWorkerCompleted += (s, args) =>
                         {
                             _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });                            
+                            if (args.Error != null)
+                            {
+                                Verbs.Add(item);
+                                _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message() { Title = "Deleting Verb", MessageContents = "Deleting Verb failed: " + args.Error.Message });
+                            }
                         };
                         bg.RunWorkerAsync();
                     }
