@@ -190,7 +190,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
         private void LoadVerb(int id)
         {
             // The id is set before Clear, but Clear sets DatabaseID back to null, so a load that
-            // fails leaves _DatabaseID as null.
+            // fails restores _DatabaseID in its completion handler.
             _DatabaseID = id;
             Clear();
             IDataProviderProvider dataprovider = _Container.Resolve<IDataProviderProvider>();
@@ -215,21 +215,31 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
             openstatusevent.Title = "Loading Verb";
             _EventAggregator.GetEvent<StatusDialogOpen>().Publish(openstatusevent);
             VerbItem providerverb = new VerbItem();
+            string error = "";
             bg.DoWork += (s, args) =>
             {
                 try
                 {
-                    // If Get throws, the error is swallowed and the blank VerbItem created above
-                    // is applied instead. The form then ends up empty with no message.
+                    // If Get throws, the message is kept and reported when the work completes.
                     providerverb = verb.Get(id);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    error = ex.Message;
                 }                
             };
             bg.RunWorkerCompleted += (s, args) =>
             {
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
+                if (error != null && error.Trim() != "")
+                {
+                    _DatabaseID = id;
+                    Message m = new Message();
+                    m.Title = "Database Error";
+                    m.MessageContents = "Error loading verb:" + error;
+                    _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+                    return;
+                }
                 // Writing through the property setter goes through the notifying properties, so
                 // the bound view refreshes on the UI thread.
                 verbItem = providerverb;                
