@@ -283,6 +283,12 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
                 // closed.
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
 
+                if (args.Error != null)
+                {
+                    ShowError("Loading Providers", args.Error);
+                    return;
+                }
+
                 // This runs on the thread that started the worker, which is why the bound
                 // collection can be changed here; names "b", "A", "c" come out as "A", "b", "c".
                 Providers.Clear();
@@ -351,11 +357,30 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
             {
                 _EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
 
+                if (args.Error != null)
+                {
+                    ShowError("Deleting Provider", args.Error);
+                    return;
+                }
+
                 // Removal matches the instance the command received from the list.
                 Providers.Remove(toDelete);
             };
             bwworker.RunWorkerAsync();
 
+        }
+
+        private void ShowError(string title, Exception error)
+        {
+            var db = new DialogBox { Title = title, Message = error.Message };
+            db.Buttons.Yes = true;
+
+            BackgroundWorker bw = new BackgroundWorker();
+            bw.DoWork += (s, args) =>
+            {
+                _Container.Resolve<PriraVik.Client.Infrastructure.Services.DialogBoxService>().Show(db);
+            };
+            bw.RunWorkerAsync();
         }
 
         #endregion
