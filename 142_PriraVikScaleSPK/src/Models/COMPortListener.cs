@@ -62,6 +62,8 @@ namespace PriraVik.Scale.SPK.Models
             try
             {
                 _portToListenOn.Open();
+                _portToListenOn.DataReceived -= SerialDataReceivedEventHandler;
+                _portToListenOn.DataReceived += SerialDataReceivedEventHandler;
                 _isListening = true;
             }
             catch (Exception e)
