@@ -57,7 +57,7 @@ namespace PriraVik.Scale.SPK.Models
     public static class SPKDataParser
     {
         /// <summary>
-        /// Reads dimensions between the letters L and W, W and H, and H and V, and the weight from
+        /// Reads dimensions between the letters L and W, W and H, and H and the first I or V, and the weight from
         /// the text after the first S.
         /// </summary>
         public static ScaleResults Parse(string dataToParse)
@@ -68,7 +68,7 @@ namespace PriraVik.Scale.SPK.Models
             string sW = ParseDataBetween(dataToParse, "W", "H");
             int width = (int) Math.Round(Convert.ToDouble(sW), 0, MidpointRounding.AwayFromZero);
 
-            string sH = ParseDataBetween(dataToParse, "H", "V");
+            string sH = ParseDataBetween(dataToParse, "H", "[IV]");
             int heigt = (int) Math.Round(Convert.ToDouble(sH), 0, MidpointRounding.AwayFromZero);
 
             string sWeight;
@@ -140,10 +140,10 @@ namespace PriraVik.Scale.SPK.Models
         private static string ParseDataBetween(string data, string start, string end)
         {
             string result = "";
-            // start and end go into the pattern unescaped, so they must be characters with no
-            // regex meaning. The lookarounds leave both letters out of the result, and the match
-            // cannot cross a '}'.
-            Regex regexObj = new Regex(@"(?<=" + start + ")[^}]*(?=" + end + ")");
+            // start and end go into the pattern unescaped, so they are read as regex patterns.
+            // The lookarounds leave both out of the result, the match stops at the first end,
+            // and it cannot cross a '}'.
+            Regex regexObj = new Regex(@"(?<=" + start + ")[^}]*?(?=" + end + ")");
             Match matchResult = regexObj.Match(data);
 
             if (matchResult.Success)
