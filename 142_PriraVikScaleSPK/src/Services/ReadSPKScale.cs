@@ -127,7 +127,7 @@ namespace PriraVik.Scale.SPK.Services
 
         ~ReadSPKScale()
         {
-            Stop();
+            if (_comListener != null) Stop();
         }
 
         private void Read()
