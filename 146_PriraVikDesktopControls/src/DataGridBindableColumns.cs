@@ -42,10 +42,12 @@ namespace PriraVik.Desktop.Controls
         public static void ColsPropertyChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
             DataGridBindableColumns dataGrid = o as DataGridBindableColumns;
-            // Columns are cleared and refilled in Cols order. A null new value makes the foreach
-            // throw.
+            // Columns are cleared and refilled in Cols order. A null new value leaves them empty.
             dataGrid.Columns.Clear();
-            foreach (DataGridColumn column in e.NewValue as IEnumerable<DataGridColumn>)
+            IEnumerable<DataGridColumn> newColumns = e.NewValue as IEnumerable<DataGridColumn>;
+            if (newColumns == null)
+                return;
+            foreach (DataGridColumn column in newColumns)
                 dataGrid.Columns.Add(column);
         }
 
