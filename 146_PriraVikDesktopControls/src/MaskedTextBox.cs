@@ -82,7 +82,7 @@ namespace PriraVik.Desktop.Controls
             {
                 MaskedTextProvider provider =
                     new MaskedTextProvider(c.Mask);
-                provider.Set((string)value);
+                provider.Set((string)value ?? "");
                 return provider.ToDisplayString();
             }
             else
