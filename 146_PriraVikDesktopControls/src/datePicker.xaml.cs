@@ -94,7 +94,7 @@ namespace PriraVik.Desktop.Controls
             try
             {
                 string sD = txtDate.Text.Trim();
-                if (sD.Trim() != "")
+                if (sD.Trim() != "" && sD != SelectedDate.ToString("MM.dd.yyyy"))
                 {
                     System.DateTime dt1 = System.DateTime.Parse(sD);
                     SetDate(dt1);
@@ -112,8 +112,8 @@ namespace PriraVik.Desktop.Controls
             {
                 txtDate.BorderBrush = _oldBrush;
                 // The dots are literal, so the month comes first. Month 3, day 7 shows as
-                // 03.07.<year>. Re-reading it in txtDate_LostFocus depends on the culture's
-                // day/month order.
+                // 03.07.<year>. txtDate_LostFocus does not re-read this text while it still
+                // matches SelectedDate.
                 txtDate.Text = dt.ToString("MM.dd.yyyy");
                 // This raises the change callback, which calls SetDate again with the same value.
                 // The repeated value fires no further callback, so the recursion stops after one
