@@ -54,7 +54,7 @@ namespace PELVAVIO.Shipping.ShippingProvider
 		public void Initialize()
 		{
 			// If a registration throws, none of the registrations after it in this block are made,
-			// and the exception does not leave Initialize.
+			// and the exception is passed on to the caller of Initialize.
 			try
 			{
 				//PELVAVIO Online Shipping Provider
@@ -140,8 +140,9 @@ namespace PELVAVIO.Shipping.ShippingProvider
 			}
 			catch (Exception ex)
 			{
-				// Only the message is read here; the exception goes no further.
+				// The message is read here and the exception is rethrown to the module loader.
 				string errStr = ex.Message;
+				throw;
 			}
 		}
 
