@@ -585,7 +585,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
             }
             else if (docType == DocumentType.RETURNLABEL)
             {
-                pi.DocumentFormatType = DetermineDocumentFormatType(shipment.Printers.ReturnLabelPrinter.LabelType, false);
+                if (shipment.Printers.ReturnLabelPrinter != null)
+                {
+                    pi.DocumentFormatType = DetermineDocumentFormatType(shipment.Printers.ReturnLabelPrinter.LabelType, false);
+                }
             }
             else if (docType == DocumentType.LAROSELABEL)
             {
