@@ -738,7 +738,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 if (executedProviders.Count() > 0)
                 {
                     ITNTConfigurationItem t = executedProviders.FirstOrDefault(e => e.Name == v);
-                    output = _Configuration.GetValue(t.Key).ToString();
+                    if (t != null)
+                    {
+                        output = _Configuration.GetValue(t.Key).ToString();
+                    }
                 }
             }
 
