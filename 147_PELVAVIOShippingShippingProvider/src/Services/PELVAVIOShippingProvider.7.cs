@@ -735,8 +735,8 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 
 		
 		/// <summary>
-		/// Returns a new Shipment at once. The loaded clone is assigned on a background task, and
-		/// errors are only logged.
+		/// Waits for the background task that loads the clone and returns it. Errors are only
+		/// logged, and a new Shipment is returned then.
 		/// </summary>
 		public Shipment GetShipment(string ConsignmentNumber)
 		{
@@ -767,7 +767,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 					this.Log(msg + Environment.NewLine + exOutput.Message, Priority.Medium, TraceEventType.Information, 0);
 				}
 
-			}, TaskContinuationOptions.OnlyOnRanToCompletion);
+			}, TaskContinuationOptions.OnlyOnRanToCompletion).Wait();
 
 			return shipment;
 		}
@@ -802,7 +802,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 					this.Log(msg + Environment.NewLine + exOutput.Message, Priority.Medium, TraceEventType.Information, 0);
 				}
 
-			}, TaskContinuationOptions.OnlyOnRanToCompletion);
+			}, TaskContinuationOptions.OnlyOnRanToCompletion).Wait();
 
 			return shipment;
 		}
