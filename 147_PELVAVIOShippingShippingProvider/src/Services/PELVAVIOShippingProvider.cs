@@ -551,9 +551,9 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                         if (asnfiles.Length > 0)
                         {
                             string asnpath = Path.GetDirectoryName(decryptedfilename) + "\\ASN" + Path.GetFileName(decryptedfilename) + ".csv";
-                            // File.Copy throws if the target already exists, so saving twice to
-                            // the same folder fails at this line.
-                            File.Copy(asnfiles[0], asnpath);
+                            // An existing target is overwritten, so saving twice to the same
+                            // folder replaces the earlier ASN copy.
+                            File.Copy(asnfiles[0], asnpath, true);
                             fileStatus.Message += "ASN copied to " + asnpath + Environment.NewLine;
 
                         }
@@ -693,9 +693,8 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     string encfilefullpath = item.FullName;
                     // Expects at least six underscore-separated parts, with account at index 1,
                     // country at index 2 and trading partner at index 5 before the extension. It
-                    // splits the full path, so an underscore in the folder path moves these
-                    // indexes.
-                    string[] filenamesplit = encfilefullpath.Split('_');
+                    // splits only the file name, so the folder path does not move these indexes.
+                    string[] filenamesplit = Path.GetFileName(encfilefullpath).Split('_');
                     string accnumber = filenamesplit[1];
                     string countryCode = filenamesplit[2];
                     string[] remfilenamesplit = filenamesplit[5].Split('.');
@@ -704,18 +703,25 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     string filename = Path.GetFileName(encfilefullpath.Replace(".enc", "").Replace(request.ManifestID + "-", ""));
                     string encdata = File.ReadAllText(encfilefullpath);
                     string decrypteddata = "";
-                    // The result is not checked, so a failed decryption still uploads whatever
-                    // decrypteddata holds.
+                    // A failed decryption is recorded as a failed upload and nothing is sent.
                     bool decryptionStatus = DecryptData(encdata, out decrypteddata);
+                    if (!decryptionStatus)
+                    {
+                        c.EDIStatus.Add(new DropProviderUploadStatus { ProviderType = "Decrypt File", Status = false, Message = "Not able to decrypt " + encfilefullpath });
+                        fileUploaded = false;
+                        UpdateShipmentStatus(request.ManifestID, ShipmentStatus.ERROR);
+                        continue;
+                    }
                     MemoryStream str = new MemoryStream();
-                    // Disposing the writer also closes str, so the stream is already closed when
-                    // it reaches UploadAll.
+                    // Disposing the writer also closes str, so its bytes are copied into a fresh
+                    // stream before it reaches UploadAll.
                     using (StreamWriter writer = new StreamWriter(str))
                     {
                         writer.Write(decrypteddata);
                         writer.Flush();
                         str.Seek(0, SeekOrigin.Begin);
                     }
+                    str = new MemoryStream(str.ToArray());
                     EDIUploadParameters p = new EDIUploadParameters
                     {
                         AccountNumber = accnumber,
