@@ -751,7 +751,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
 
             if (decimalValue.HasValue)
             {
-                returnValue = decimalValue.ToString();
+                returnValue = decimalValue.Value.ToString(CultureInfo.InvariantCulture);
             }
 
             returnValue = "|" + (!string.IsNullOrWhiteSpace(returnValue) ? returnValue : " ");
