@@ -187,12 +187,11 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 ConvertPackages(ref con, shipment, packageIDsToPrint);
 
                 //COD
-                if (shipment.SpecialServices.COD != null && shipment.SpecialServices.COD.Value != null && shipment.SpecialServices.COD.Value.Amount > 0)
+                if (shipment.SpecialServices != null && shipment.SpecialServices.COD != null && shipment.SpecialServices.COD.Value != null && shipment.SpecialServices.COD.Value.Amount > 0)
                 {
-                    string amount = shipment.SpecialServices.COD.Value.Amount.ToString();
-                    // The amount is formatted with the current culture, so a separator other than
-                    // "." is only rewritten when exactly two digits follow it. "12,5" or a whole
-                    // amount such as "1234" passes through as it is.
+                    string amount = Convert.ToString(shipment.SpecialServices.COD.Value.Amount, CultureInfo.InvariantCulture);
+                    // The amount is formatted with the invariant culture, so the decimal separator
+                    // is always "." and a whole amount such as "1234" passes through as it is.
                     if (amount.Length > 3)
                     {
                         int placeHolder;
@@ -200,9 +199,8 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                         if (!ndpTest)
                         {
                             // Only a non-digit in the third-from-last position is taken as the
-                            // decimal separator. Replace swaps every occurrence of that character,
-                            // so with "," as separator "1,234,56" becomes "1.234.56". Amounts of
-                            // three characters or fewer are sent unchanged.
+                            // decimal separator. Amounts of three characters or fewer are sent
+                            // unchanged.
                             amount = amount.Replace(amount.Substring(amount.Length - 3, 1), ".");
                         }
                     }
@@ -572,7 +570,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                                     }
                                     else
                                     {
-                                        conNote.PieceLabels[i].Barcode.Value = BuildUKLabelBarcodeValue(cl, i + 1);
+                                        conNote.PieceLabels[i].Barcode.Value = BuildUKLabelBarcodeValue(cl, Convert.ToInt32(conNote.PieceLabels[i].PieceNumber));
                                     }
                                 }
                                 break;
