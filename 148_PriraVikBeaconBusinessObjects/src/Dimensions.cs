@@ -22,6 +22,7 @@ namespace PriraVik.Beacon.BusinessObjects
             tmp.Length = Length;
             tmp.Width = Width;
             tmp.Height = Height;
+            tmp.Divisor = Divisor;
             // The unit is copied by name through Enum.Parse, which gives back the same enum value.
             tmp.UnitOfMeasure = (PriraVik.BusinessObjects.Enums.DimensionMeasurementType)Enum.Parse(typeof(PriraVik.BusinessObjects.Enums.DimensionMeasurementType), _UnitOfMeasure.ToString());
             return tmp;
