@@ -1206,6 +1206,12 @@ namespace PriraVik.Beacon.BusinessObjects
 
 		void _ChargeableCode_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
 		{
+			if (e.OldItems != null)
+				foreach (ChargeableCode code in e.OldItems)
+					code.PropertyChanged -= new PropertyChangedEventHandler(k_PropertyChanged);
+			if (e.NewItems != null)
+				foreach (ChargeableCode code in e.NewItems)
+					code.PropertyChanged += new PropertyChangedEventHandler(k_PropertyChanged);
 			OnPropertyChanged("ChargeableCodesFormatted");
 		}
 
