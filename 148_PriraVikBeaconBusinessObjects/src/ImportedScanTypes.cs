@@ -294,6 +294,9 @@ namespace PriraVik.Beacon.BusinessObjects
                     case "POD":
                         this.POD = true;
                         break;
+                    case "POD EDR":
+                        PODEDR = true;
+                        break;
                     // The text codes are zero-padded ("DEX07", "DEX08") while the properties are
                     // not (DEX7, DEX8).
                     case "DEX07":
