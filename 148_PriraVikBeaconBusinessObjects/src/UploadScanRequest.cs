@@ -283,6 +283,7 @@ namespace PriraVik.Beacon.BusinessObjects
             PUX23 = new PUX23();
             PUX26 = new PUX26();
             PUX46 = new PUX46();
+            SipScan = new SIP();
             DEX01Scan = new DEX01();
             DEX03Scan = new DEX03();
 
