@@ -2659,6 +2659,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
             catch (Exception ex)
             {
                 String Return = ex.Message;
+                Logger(itemRate, _logger, ex, " BuildRate-InsertMapping: ");
             }
         }
     }
