@@ -404,13 +404,11 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                         string residentialColumnName = string.Empty;
                         if (itemTransit.ColumnHeaders)
                         {
-                            // The column name is built from ColumnNamesList as it stood before the
-                            // next line refills it. If no earlier step filled it, for example when
-                            // the sender zip came from a default, the list is still empty,
-                            // ElementAtOrDefault gives null, and the name becomes just
+                            // The header list is read again first, and the column name is built
+                            // from it. An index past the end gives null, and the name becomes just
                             // "SimpleSource⇒".
-                            residentialColumnName = "SimpleSource⇒" + ColumnNamesList.ElementAtOrDefault(Convert.ToInt32(itemTransit.Residential));
                             ColumnNamesList = DetermineColumnNames(itemTransit);
+                            residentialColumnName = "SimpleSource⇒" + ColumnNamesList.ElementAtOrDefault(Convert.ToInt32(itemTransit.Residential));
                             residentialConvert.conversionColumnName = ColumnNamesList.ElementAtOrDefault(Convert.ToInt32(itemTransit.Residential));
 
                             residentialConvert.custValues = GetColumnValues(itemTransit, residentialConvert.conversionColumnName, Convert.ToInt32(itemTransit.Residential));
@@ -569,14 +567,14 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
             Mapping.SimpleFileFormat = simple;
             try
             {
-                // An insert failure is caught and its message kept in a local only. It is not
-                // written to the migration log, and the parent integration inserted earlier stays
-                // in place.
+                // An insert failure is caught and written to the migration log. The parent
+                // integration inserted earlier stays in place.
                 x = MappingProvider.Insert(Mapping);
             }
             catch (System.Exception ex)
             {
                 string msg = ex.Message;
+                Logger(itemTransit, customLog, ex, " BuildTransit-MappingInsert: ");
             }
         }//end buildTransitBatch
 
