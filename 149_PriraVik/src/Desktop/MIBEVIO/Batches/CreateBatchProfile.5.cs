@@ -150,7 +150,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                     MappedColumn = new DataColumn()
                     {
                         Manipulations = new ManipulateData(),
-                        SourceColumnName =  "SimpleSource?x_ship_to_zip"
+                        SourceColumnName =  simpleSourceTitle + "x_ship_to_zip"
                     }
                 },
                 UniqueMappingID = Guid.NewGuid().ToString(),
@@ -205,7 +205,7 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
                     {
                             TranslationItems = titems
                     },
-                        SourceColumnName =    "SimpleSource?SVCC"
+                        SourceColumnName =    simpleSourceTitle + "SVCC"
                     }
                 },
                 UniqueMappingID = Guid.NewGuid().ToString(),
