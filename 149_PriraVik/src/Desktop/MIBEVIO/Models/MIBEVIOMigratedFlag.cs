@@ -8,7 +8,7 @@ namespace PriraVik.Desktop.MIBEVIO.Models
     /// </summary>
     public static class MIBEVIOMigratedFlag
     {
-        private const string MIBEVIOPath = @"C:\ProgramData\PriraVik Customer Tools\";
+        private const string MIBEVIOPath = @"C:\ProgramData\PriraVik Customer Tools\MIBEVIOMigrated.txt";
 
         /// <summary>
         /// Any failure to read or write is swallowed. The getter then reports false, which reads
