@@ -53,9 +53,8 @@ namespace PriraVik.Desktop.MIBEVIO.Models
                 {
                     using (StreamReader sr = new StreamReader(Paths.CustomPath))
                     {
-                        // The whole file is returned as written, so trailing whitespace or a
-                        // newline stays part of the path.
-                        string path = sr.ReadToEnd();
+                        // Surrounding whitespace and newlines are trimmed from the file content.
+                        string path = sr.ReadToEnd().Trim();
 
                         if (!string.IsNullOrWhiteSpace(path))
                             return path;
@@ -181,16 +180,16 @@ namespace PriraVik.Desktop.MIBEVIO.Models
                     {
                         if (colHdrs && cnt != 0)
                         {
-                            // RemoveEmptyEntries shifts later columns left when a field is empty:
-                            // "a,,c" with idx 1 gives "c", not an empty value.
-                            colValue = line.Split(delimiters, StringSplitOptions.RemoveEmptyEntries)[idx];
+                            // Empty fields are kept so columns stay in place:
+                            // "a,,c" with idx 1 gives an empty value, not "c".
+                            colValue = line.Split(delimiters, StringSplitOptions.None)[idx];
 
                             if (!columnValues.Contains(colValue))
                                 columnValues.Add(colValue);
                         }
                         else if (!(colHdrs))
                         {
-                            colValue = line.Split(delimiters, StringSplitOptions.RemoveEmptyEntries)[idx];
+                            colValue = line.Split(delimiters, StringSplitOptions.None)[idx];
 
                             if (!columnValues.Contains(colValue))
                                 columnValues.Add(colValue);                        
