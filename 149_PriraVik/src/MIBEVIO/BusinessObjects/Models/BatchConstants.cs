@@ -108,7 +108,7 @@ namespace PriraVik.MIBEVIO.BusinessObjects.Models
         public const string Shipment_LTLFreight_LTLLineItems_HazMatFlag = "Shipment ⇒ LTL Freight ⇒ LTL Line Items ⇒ HazMat Flag";
         public const string Shipment_LTLFreight_SpecialServices_LiftgateAtDelivery = "Shipment ⇒ LTL Freight ⇒ Special Services ⇒ Lift Gate At Delivery";
         public const string Shipment_LTLFreight_SpecialServices_LiftgateAtPickup = "Shipment ⇒ LTL Freight ⇒ Special Services ⇒ Lift Gate At Pickup";
-        public const string Shipment_LTLFreight_SpecialServices_FreezableProtection = "Shipment ⇒ LTL Freight ⇒ Special Services ⇒ Freezable Protectio";
+        public const string Shipment_LTLFreight_SpecialServices_FreezableProtection = "Shipment ⇒ LTL Freight ⇒ Special Services ⇒ Freezable Protection";
         public const string Shipment_LTLFreight_SpecialServices_CallBeforeDelivery = "Shipment ⇒ LTL Freight ⇒ Special Services ⇒ Call Before Delivery";
         public const string Shipment_LTLFreight_SpecialServices_LimitedAccessDelivery = "Shipment ⇒ LTL Freight ⇒ Special Services ⇒ Limited Access Delivery";
         public const string Shipment_LTLFreight_SpecialServices_LimitedAccessPickup = "Shipment ⇒ LTL Freight ⇒ Special Services ⇒ Limited Access Pickup";
