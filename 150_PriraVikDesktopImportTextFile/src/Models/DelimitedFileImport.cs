@@ -145,7 +145,7 @@ namespace PriraVik.Desktop.Import.TextFile.Models
                 System.Text.Encoding enc = System.Text.Encoding.UTF8;
 
                 //ANSI files are converted to a UTF-8 encoded stream for proper parsing
-                if (_FileSettings.FileType == Constants.ANSI)
+                if (_FileSettings.FileType == Constants.ANSI && stream is FileStream)
                 {
                     // Decided by the settings' FileType, not by this class's FileType property.
                     // After conversion the reader below always decodes as UTF-8.
@@ -549,9 +549,9 @@ namespace PriraVik.Desktop.Import.TextFile.Models
                 string qualifier = _FileSettings.Qualifier;
                 // Splits on a delimiter only when an even number of qualifiers follow it to the
                 // end of the line, that is, outside qualified text. With a comma and ", the line
-                // a,"b,c",d gives a, "b,c", d. Delimiter and qualifier are inserted unescaped, so
-                // they are read as regex syntax. The pattern is only used when a qualifier is set.
-                string Pattern = delimiter + "(?=(?:[^" + qualifier + "]*" + qualifier + "[^" + qualifier + "]*" + qualifier + ")*[^" + qualifier + "]*$)";
+                // a,"b,c",d gives a, "b,c", d. The qualifier is inserted unescaped, so it is
+                // read as regex syntax. The pattern is only used when a qualifier is set.
+                string Pattern = System.Text.RegularExpressions.Regex.Escape(delimiter) + "(?=(?:[^" + qualifier + "]*" + qualifier + "[^" + qualifier + "]*" + qualifier + ")*[^" + qualifier + "]*$)";
 
 
                 //Count of the number of columns in column header
