@@ -107,7 +107,7 @@ namespace PriraVik.Desktop.AddressVerification.Batch
             _container.RegisterType<IAutoBatchSetupPopupView, AutoBatchSetupPopupView>();
 
             // Single object instances
-            _container.RegisterType<IBatchProcessingFlag, BatchProcessingFlag>();
+            _container.RegisterType<IBatchProcessingFlag, BatchProcessingFlag>(new ContainerControlledLifetimeManager());
 
             // View Models
             _container.RegisterType<IMainViewModel, MainViewModel>();
