@@ -180,8 +180,8 @@ namespace PriraVik.Desktop.AddressVerification.Batch.ViewModels
                                            {
                                                FolderName += "\\";
                                            }
-                                           FolderName = FolderName.Replace(@"\\", @"\");
-                                           OutputFolderName = OutputFolderName.Replace(@"\\", @"\");
+                                           FolderName = CollapseSeparators(FolderName);
+                                           OutputFolderName = CollapseSeparators(OutputFolderName);
 
                                            if (ValidationErrors.Length > 0)
                                            {
@@ -684,6 +684,16 @@ namespace PriraVik.Desktop.AddressVerification.Batch.ViewModels
         #endregion
 
         #region Methods
+        /// <summary>
+        /// Collapses doubled backslashes while keeping a leading network share prefix.
+        /// </summary>
+        private static string CollapseSeparators(string path)
+        {
+            if (path.StartsWith(@"\\"))
+                return @"\" + path.Substring(1).Replace(@"\\", @"\");
+            return path.Replace(@"\\", @"\");
+        }
+
         /// <summary>
         /// Loads the saved batches and the one to preselect. An exception escaping an async void
         /// method would be raised on the dispatcher, so every failure is caught here. After a
