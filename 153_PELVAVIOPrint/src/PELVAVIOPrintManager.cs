@@ -151,10 +151,11 @@ namespace PELVAVIO.Print
              
             if (configItems != null &&  configItems.Count() > 0)
             {
-                // FirstOrDefault yields null when no item has this name, and reading Key from it
-                // then throws.
+                // FirstOrDefault yields null when no item has this name, and the value then stays
+                // empty.
                 var configItem = configItems.FirstOrDefault(c => c.Name == v);
-                value = _Configuration.GetValue(configItem.Key).ToString();
+                if (configItem != null && _Configuration != null)
+                    value = _Configuration.GetValue(configItem.Key).ToString();
             }
             
             return value;
@@ -185,7 +186,8 @@ namespace PELVAVIO.Print
                 // Convert.ToBoolean accepts only "True" or "False" in any case; any other text
                 // throws, and the outer catch turns that into one error response for the whole
                 // call.
-                bool useNewTemplate = Convert.ToBoolean(GetConfigurationItemValue("Use New Template"));  
+                string useNewTemplateValue = GetConfigurationItemValue("Use New Template");
+                bool useNewTemplate = !string.IsNullOrEmpty(useNewTemplateValue) && Convert.ToBoolean(useNewTemplateValue);
            
                 foreach (PELVAVIO.Shipping.BusinessObjects.Print.PrintItem tempPrintRequest in requests)
                 {
