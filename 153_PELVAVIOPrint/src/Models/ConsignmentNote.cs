@@ -641,9 +641,7 @@ namespace PELVAVIO.Print.Models
             private string cITYField;
 
             /// <summary>
-            /// Sender and collection have PROVINCE, but receiver and delivery do not. A PROVINCE
-            /// element under RECEIVER or DELIVERY is skipped as an unknown element and is lost on
-            /// load.
+            /// Sender, collection, receiver and delivery all have PROVINCE.
             /// </summary>
             private string pROVINCEField;
 
@@ -1012,7 +1010,7 @@ namespace PELVAVIO.Print.Models
         {
 
             /// <summary>
-            /// The receiver has VAT and ACCOUNT but no PROVINCE. It is a separate type from the
+            /// The receiver has VAT and ACCOUNT. It is a separate type from the
             /// other address classes with no shared base, so address-printing code needs one path
             /// per type.
             /// </summary>
@@ -1026,6 +1024,7 @@ namespace PELVAVIO.Print.Models
 
             private string cITYField;
 
+            private string pROVINCEField;
 
             private string pOSTCODEField;
 
@@ -1107,6 +1106,17 @@ namespace PELVAVIO.Print.Models
                 }
             }
 
+            public string PROVINCE
+            {
+                get
+                {
+                    return this.pROVINCEField;
+                }
+                set
+                {
+                    this.pROVINCEField = value;
+                }
+            }
 
             public string POSTCODE
             {
@@ -1216,7 +1226,7 @@ namespace PELVAVIO.Print.Models
         {
 
             /// <summary>
-            /// The delivery address has VAT but no ACCOUNT and no PROVINCE. Where delivery goes to
+            /// The delivery address has VAT but no ACCOUNT. Where delivery goes to
             /// the receiver's address, the XML still has to repeat the fields, because nothing here
             /// falls back to RECEIVER when DELIVERY is empty.
             /// </summary>
@@ -1229,6 +1239,8 @@ namespace PELVAVIO.Print.Models
             private string sTREETADDRESS3Field;
 
             private string cITYField;
+
+            private string pROVINCEField;
 
             private string pOSTCODEField;
 
@@ -1302,6 +1314,18 @@ namespace PELVAVIO.Print.Models
                 set
                 {
                     this.cITYField = value;
+                }
+            }
+
+            public string PROVINCE
+            {
+                get
+                {
+                    return this.pROVINCEField;
+                }
+                set
+                {
+                    this.pROVINCEField = value;
                 }
             }
 

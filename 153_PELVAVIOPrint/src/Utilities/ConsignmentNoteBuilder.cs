@@ -200,6 +200,7 @@ namespace PELVAVIO.Print.Utilities
             string receiver_address = receiver_address_2 != "" & receiver_address_3 != "" ? receiver_address_2 + ", " + receiver_address_3 : receiver_address_2 + receiver_address_3;
             gfx.DrawString(receiver_address, _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 142d, XStringFormats.TopLeft);
             gfx.DrawString(myConsignmentNote.CONSIGNMENT.RECEIVER.CITY != null ? myConsignmentNote.CONSIGNMENT.RECEIVER.CITY : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 155d, XStringFormats.TopLeft);
+            gfx.DrawString(myConsignmentNote.CONSIGNMENT.RECEIVER.PROVINCE != null ? myConsignmentNote.CONSIGNMENT.RECEIVER.PROVINCE : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 165d, XStringFormats.TopLeft);
             gfx.DrawString(myConsignmentNote.CONSIGNMENT.RECEIVER.CONTACTNAME != null ? myConsignmentNote.CONSIGNMENT.RECEIVER.CONTACTNAME : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 65d, 175d, XStringFormats.TopLeft);
 
             gfx.DrawString(myConsignmentNote.CONSIGNMENT.RECEIVER.POSTCODE != null ? myConsignmentNote.CONSIGNMENT.RECEIVER.POSTCODE : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 240d, 155d, XStringFormats.TopLeft);
@@ -238,11 +239,11 @@ namespace PELVAVIO.Print.Utilities
             gfx.DrawString("Date : ", _Utilities.GetFont("Arial", 7, "Bold"), XBrushes.Black, 217d, 375d, XStringFormats.TopLeft);
 
             gfx.DrawString(myConsignmentNote.CONSIGNMENT.SERVICE != null ? myConsignmentNote.CONSIGNMENT.SERVICE : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 280d, XStringFormats.TopLeft);
-            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION1, _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 290d, XStringFormats.TopLeft);
-            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION2.ToString() != null ? myConsignmentNote.CONSIGNMENT.OPTION2.ToString() : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 300d, XStringFormats.TopLeft);
-            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION3.ToString() != null ? myConsignmentNote.CONSIGNMENT.OPTION3.ToString() : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 310d, XStringFormats.TopLeft);
-            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION4.ToString() != null ? myConsignmentNote.CONSIGNMENT.OPTION4.ToString() : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 320d, XStringFormats.TopLeft);
-            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION5.ToString() != null ? myConsignmentNote.CONSIGNMENT.OPTION5.ToString() : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 330d, XStringFormats.TopLeft);
+            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION1 != null ? myConsignmentNote.CONSIGNMENT.OPTION1 : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 290d, XStringFormats.TopLeft);
+            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION2 != null ? myConsignmentNote.CONSIGNMENT.OPTION2.ToString() : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 300d, XStringFormats.TopLeft);
+            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION3 != null ? myConsignmentNote.CONSIGNMENT.OPTION3.ToString() : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 310d, XStringFormats.TopLeft);
+            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION4 != null ? myConsignmentNote.CONSIGNMENT.OPTION4.ToString() : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 320d, XStringFormats.TopLeft);
+            gfx.DrawString(myConsignmentNote.CONSIGNMENT.OPTION5 != null ? myConsignmentNote.CONSIGNMENT.OPTION5.ToString() : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, 50d, 330d, XStringFormats.TopLeft);
             // A missing flag prints no goods line at all. "N" prints the non-dangerous line, and
             // any other value prints "DANGEROUS GOODS". The check is case-sensitive.
             if (myConsignmentNote.CONSIGNMENT.DANGEROUSGOODS != null)
@@ -325,6 +326,7 @@ namespace PELVAVIO.Print.Utilities
                 Y_START_L = Y_START_L + 10;
 
                 gfx.DrawString("Province :", _Utilities.GetFont("Arial", 7, "Bold"), XBrushes.Black, page.Width / 2 + 3d, Y_START_L, XStringFormats.TopLeft);
+                gfx.DrawString(myConsignmentNote.CONSIGNMENT.DELIVERY.PROVINCE != null ? myConsignmentNote.CONSIGNMENT.DELIVERY.PROVINCE : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, page.Width / 2 + 3d + 50d, Y_START_L, XStringFormats.TopLeft);
                 gfx.DrawString("Location :", _Utilities.GetFont("Arial", 7, "Bold"), XBrushes.Black, page.Width / 2 + 3d + 170d, Y_START_L, XStringFormats.TopLeft);
                 gfx.DrawString(myConsignmentNote.CONSIGNMENT.DELIVERY.COUNTRY != null ? myConsignmentNote.CONSIGNMENT.DELIVERY.COUNTRY : "", _Utilities.GetFont("Arial", 7, "Regular"), XBrushes.Black, page.Width / 2 + 3d + 210d, Y_START_L, XStringFormats.TopLeft);
                 Y_START_L = Y_START_L + 10;
