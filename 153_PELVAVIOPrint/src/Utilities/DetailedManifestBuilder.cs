@@ -680,13 +680,13 @@ namespace PELVAVIO.Print.Utilities
             strBuilder.Append(_Utilities.FillString(noOfPieces, 5, true, " "));
 
             // Weight
-            string weight = consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value : " ";
+            string weight = consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT != null && consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value : " ";
             if (weight.Trim() != "")
             {
-                // The weight text is parsed with the current thread culture but written back with
-                // the en-US culture and two decimals. For example, "2.5" under en-US is written as
+                // The weight text has commas changed to dots and is parsed and written back with
+                // the en-US culture and two decimals. For example, "2.5" is written as
                 // "2.50", making the decimal point stable in the payload.
-                double weightNumber = Convert.ToDouble(weight);
+                double weightNumber = Convert.ToDouble(weight.Replace(",", "."), CultureInfo.GetCultureInfo("en-US"));
                 strBuilder.Append(_Utilities.FillString((weightNumber.ToString("0.00", CultureInfo.GetCultureInfo("en-US"))), 7, true, " "));
             }
             else
@@ -851,9 +851,9 @@ namespace PELVAVIO.Print.Utilities
             strBuilder.Append("|" + noOfPC);
 
             // Weight
-            strBuilder.Append("|" + (consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value : " "));
+            strBuilder.Append("|" + (consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT != null && consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value : " "));
             // Volume
-            strBuilder.Append("|" + (consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value : " "));
+            strBuilder.Append("|" + (consignmentBatch.CONSIGNMENT[i].TOTALVOLUME != null && consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value : " "));
 
             string serviceOption = GetServiceOption(consignmentBatch.CONSIGNMENT[i].SERVICE != null && consignmentBatch.CONSIGNMENT[i].SERVICE != "" ? consignmentBatch.CONSIGNMENT[i].SERVICE.Trim() : " ");
             strBuilder.Append("|" + serviceOption);
@@ -873,8 +873,10 @@ namespace PELVAVIO.Print.Utilities
             strBuilder.Append("|" + "N");
 
 
-            // These collection fields read HEADER.COLLECTION directly, with no check for it being
-            // absent, unlike the drawn manifest.
+            // These collection fields are read only when HEADER.COLLECTION exists, as in the
+            // drawn manifest.
+            if (consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION != null)
+            {
             strBuilder.Append("|" + (consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.COMPANYNAME != null && consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.COMPANYNAME != "" ? consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.COMPANYNAME : " "));
 
             strBuilder.Append("|" + (consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.STREETADDRESS1 != null && consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.STREETADDRESS1 != "" ? consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.STREETADDRESS1 : " "));
@@ -892,6 +894,11 @@ namespace PELVAVIO.Print.Utilities
             strBuilder.Append("|" + (consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.CONTACTNAME != null && consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.CONTACTNAME != "" ? consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.CONTACTNAME : " "));
 
             strBuilder.Append("|" + (consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.CONTACTTELEPHONE != null && consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.CONTACTTELEPHONE != "" ? consignmentBatch.CONSIGNMENT[i].HEADER.COLLECTION.CONTACTTELEPHONE : " "));
+            }
+            else
+            {
+                strBuilder.Append("| | | | | | | | | ");
+            }
 
             if (consignmentBatch.CONSIGNMENT[i].DELIVERY != null)
             {
@@ -1030,9 +1037,9 @@ namespace PELVAVIO.Print.Utilities
                         string vol = "0" + Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator + "000";
                         variablePiece.Add("|" + vol);
                     }
-                    // Package weight is read without a null check on WEIGHT, while volume and the
-                    // dimensions have one.
-                    variablePiece.Add("|" + (consignmentBatch.CONSIGNMENT[i].PACKAGE[j].WEIGHT.Value != null && consignmentBatch.CONSIGNMENT[i].PACKAGE[j].WEIGHT.Value != "" ? consignmentBatch.CONSIGNMENT[i].PACKAGE[j].WEIGHT.Value : " "));
+                    // Package weight, like volume and the dimensions, is checked for a missing
+                    // element.
+                    variablePiece.Add("|" + (consignmentBatch.CONSIGNMENT[i].PACKAGE[j].WEIGHT != null && consignmentBatch.CONSIGNMENT[i].PACKAGE[j].WEIGHT.Value != null && consignmentBatch.CONSIGNMENT[i].PACKAGE[j].WEIGHT.Value != "" ? consignmentBatch.CONSIGNMENT[i].PACKAGE[j].WEIGHT.Value : " "));
 
                     if (consignmentBatch.CONSIGNMENT[i].PACKAGE[j].HEIGHT != null && !String.IsNullOrWhiteSpace(consignmentBatch.CONSIGNMENT[i].PACKAGE[j].HEIGHT.Value))
                     {
@@ -1089,8 +1096,8 @@ namespace PELVAVIO.Print.Utilities
                 // keeps its eight-field shape.
                 variablePiece.Add("|" + "1");
                 variablePiece.Add("|" + (consignmentBatch.CONSIGNMENT[i].GOODSDESC1 != null && consignmentBatch.CONSIGNMENT[i].GOODSDESC1 != "" ? consignmentBatch.CONSIGNMENT[i].GOODSDESC1 : " "));
-                variablePiece.Add("|" + (consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value : " "));
-                variablePiece.Add("|" + (consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value : " "));
+                variablePiece.Add("|" + (consignmentBatch.CONSIGNMENT[i].TOTALVOLUME != null && consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALVOLUME.Value : " "));
+                variablePiece.Add("|" + (consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT != null && consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != null && consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value != "" ? consignmentBatch.CONSIGNMENT[i].TOTALWEIGHT.Value : " "));
                 variablePiece.Add("|" + "0.001");
                 variablePiece.Add("|" + "0.001");
                 variablePiece.Add("|" + "0.001");
