@@ -681,7 +681,7 @@ namespace PELVAVIO.Print.Utilities
             }
 
             // The row elements are the template's own objects and are moved down after each row.
-            // Their positions carry over from page to page within this call, and they remain
+            // Their positions are reset at the first row of each later page, and they remain
             // changed on the template afterwards.
             List<TemplateElement> newElements = regionArticles.Elements;
             int startingPositionY = 0;
@@ -713,10 +713,10 @@ namespace PELVAVIO.Print.Utilities
                 #region Iterate number of Iterations per page
                 foreach (var tempArticlelineItem in subsequentArticlesForPage)
                 {
-                    // Once the rows have passed the usable height, the elements are reset to 30
-                    // units below the top of the articles region. Their spacing relative to the
-                    // topmost element is kept.
-                    if (startingPositionY >= heightLeftOnPageForIteration)
+                    // At the first row of each later page, or once the rows have passed the usable
+                    // height, the elements are reset to 30 units below the top of the articles
+                    // region. Their spacing relative to the topmost element is kept.
+                    if (startingPositionY >= heightLeftOnPageForIteration || (currentPageNumberThatWeAreProcessing > 1 && object.ReferenceEquals(tempArticlelineItem, subsequentArticlesForPage[0])))
                     {
                         startingPositionY = 0;
                         // Min throws on an empty element list; the Row region is expected to have
@@ -738,11 +738,11 @@ namespace PELVAVIO.Print.Utilities
                             {
                                 if (yStartDifferenceFromLowestStartingPosition == 0)
                                 {
-                                    singleArticleElement.StartingPositionY = regionArticles.StartingPosition.Y + 30;
+                                    singleArticleElement.EndingPositionY = regionArticles.StartingPosition.Y + 30 + (singleArticleElement.EndingPositionY - lowestStartingPositionY);
                                 }
                                 else
                                 {
-                                    singleArticleElement.StartingPositionY = regionArticles.StartingPosition.Y + 30 + yStartDifferenceFromLowestStartingPosition;
+                                    singleArticleElement.EndingPositionY = regionArticles.StartingPosition.Y + 30 + (singleArticleElement.EndingPositionY - lowestStartingPositionY);
                                 }
                             }
                         }
@@ -923,9 +923,10 @@ namespace PELVAVIO.Print.Utilities
             }
             else
             {
-                // Integer truncation of the double quotient; for example, 3500 / 1600 gives 2.
-                int numberOfPagesWithMiddle = Convert.ToInt32(totalLength / heightLeftOnPageForIterationWithOutBottom);
-                int lengthOfAllMiddles = totalLength * (numberOfPagesWithMiddle - 1);
+                // Whole pages without the bottom regions, plus one for the last page; for example,
+                // 3500 / 1600 gives 2 + 1 = 3.
+                int numberOfPagesWithMiddle = Convert.ToInt32(Math.Floor(totalLength / heightLeftOnPageForIterationWithOutBottom)) + 1;
+                int lengthOfAllMiddles = totalLength - Convert.ToInt32(heightLeftOnPageForIterationWithOutBottom * (numberOfPagesWithMiddle - 1));
                 if (lengthOfAllMiddles < heightLeftOnPageForIterationWithBottom)
                 {
                     return numberOfPagesWithMiddle;
@@ -1572,11 +1573,11 @@ namespace PELVAVIO.Print.Utilities
                             {
                                 if (yStartDifferenceFromLowestStartingPosition == 0)
                                 {
-                                    singleArticleElement.StartingPositionY = regionArticles.StartingPosition.Y + 30;
+                                    singleArticleElement.EndingPositionY = regionArticles.StartingPosition.Y + 30 + (singleArticleElement.EndingPositionY - lowestStartingPositionY);
                                 }
                                 else
                                 {
-                                    singleArticleElement.StartingPositionY = regionArticles.StartingPosition.Y + 30 + yStartDifferenceFromLowestStartingPosition;
+                                    singleArticleElement.EndingPositionY = regionArticles.StartingPosition.Y + 30 + (singleArticleElement.EndingPositionY - lowestStartingPositionY);
                                 }
                             }
                         }
