@@ -120,11 +120,11 @@ namespace PELVAVIO.Print.Utilities
 
                     for (int iCons = 0; iCons < myObject.CONSIGNMENT.PACKAGE.Length; iCons++)
                     {
-                        // Once the page is full, this package is left for the next page to resume
-                        // at.
+                        // Once the page is full, the next page resumes at an unfinished package,
+                        // or past one that was finished exactly.
                         if (rowCount == perPage)
                         {
-                            skip++;
+                            if (!overRows) skip++;
                             break;
                         }
 
@@ -269,15 +269,15 @@ namespace PELVAVIO.Print.Utilities
                                         gfx = GetInvoiceTotals(myObject, myPage, gfx, myPrintRequest.ExtendedFields);
                                     }
                                 }
-                                // The page is full. overRows makes the next page resume at
-                                // articleCount within the current package instead of restarting
-                                // it.
+                                // The page is full. overRows, set only while the package still has
+                                // articles left, makes the next page resume at articleCount within
+                                // the current package instead of restarting it.
+                                rowCount++;
                                 if (rowCount == perPage)
                                 {
-                                    overRows = true;
+                                    overRows = articleCount < myObject.CONSIGNMENT.PACKAGE[iCons].ARTICLE.Length;
                                     break;
                                 }
-                                rowCount++;
                             }
                         }
 
@@ -764,7 +764,7 @@ namespace PELVAVIO.Print.Utilities
             gfx.DrawString(myObject.CONSIGNMENT.HEADER.SENDER.VAT != null ? myObject.CONSIGNMENT.HEADER.SENDER.VAT : "", _Utilities.GetFont("Arial", 8, "Regular"), XBrushes.Black, 425, 144, XStringFormats.TopLeft);
 
             gfx.DrawString("Receiver VAT Number:", _Utilities.GetFont("Arial", 10, "Underline"), XBrushes.Black, 7 + (page.Width / 2) - 2, 157, XStringFormats.TopLeft);
-            gfx.DrawString(myObject.CONSIGNMENT.RECEIVER.VAT != null ? myObject.CONSIGNMENT.RECEIVER.VAT : "", _Utilities.GetFont("Arial", 8, "Regular"), XBrushes.Black, 425, 159, XStringFormats.TopLeft);
+            gfx.DrawString(myObject.CONSIGNMENT.RECEIVER != null && myObject.CONSIGNMENT.RECEIVER.VAT != null ? myObject.CONSIGNMENT.RECEIVER.VAT : "", _Utilities.GetFont("Arial", 8, "Regular"), XBrushes.Black, 425, 159, XStringFormats.TopLeft);
 
             // A grey band at 355–370 holds the column titles. Their x positions must match the row
             // drawing in GetInvoice.
