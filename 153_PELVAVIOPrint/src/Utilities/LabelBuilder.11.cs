@@ -125,9 +125,9 @@ namespace PELVAVIO.Print.Utilities
                             if (intLoop == (result.consignment[intLoopconsignment].pieceLabelData.Length - 1))
                             {
                                 List<object> myResult = SaveLabelSingle(document, myPrintRequest, myAZPLTemplateData, myAEPLTemplateData, result, intLoopconsignment, _DateString, _TimeString, intLoop);
-                                // The list returned by SaveLabelSingle takes the place of the
-                                // accumulated list, not its contents appended to it.
-                                myPrintedItem = myResult;
+                                // The contents of the list returned by SaveLabelSingle are
+                                // appended to the accumulated list.
+                                myPrintedItem.AddRange(myResult);
                             }
                         }
                     }
