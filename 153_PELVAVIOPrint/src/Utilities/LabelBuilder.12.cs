@@ -263,11 +263,11 @@ namespace PELVAVIO.Print.Utilities
                                     if (attName == "weightdisplay")
                                     {
                                         // The last two characters are cut from the command,
-                                        // measured on the raw element text, and the command then
+                                        // measured on the cleaned command text, and the command then
                                         // ends in R (reverse) for highlighted or N (normal),
-                                        // followed by the quoted value. For example, a raw command
+                                        // followed by the quoted value. For example, a cleaned command
                                         // of length 20 keeps its first 18 characters.
-                                        dictionaryLine = dictionaryLine.Substring(0, element.Value.Length - 2);
+                                        dictionaryLine = dictionaryLine.Substring(0, dictionaryLine.Length - 2);
                                         if (fieldValues[1].ToLower() == "highlighted")
                                         {
                                             eplDictionary.Add("var" + eplDictionaryIndexVariable, dictionaryLine + "R,\"" + fieldValues[0] + "\"");
