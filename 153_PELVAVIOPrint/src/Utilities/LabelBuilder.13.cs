@@ -39,10 +39,10 @@ namespace PELVAVIO.Print.Utilities
                     // gives ^FO at Y 200.
                     int startingY = (e.StartingPositionY - e.Height);
                     string Data = "^FO" + e.StartingPositionX.ToString() + "," + startingY.ToString();
-                    // ">;" at the start of the field data selects a barcode subset. The
+                    // The field data is the value as it is. The
                     // interpretation line is turned off (N), so no human-readable text is printed
                     // under the bars.
-                    Data += "^BY3^B3N,N," + e.Height.ToString() + ",N,N" + "^FD>;" + Value + "^FS";
+                    Data += "^BY3^B3N,N," + e.Height.ToString() + ",N,N" + "^FD" + Value + "^FS";
                     sb.AppendLine(Data);
                 }
             }
@@ -135,7 +135,7 @@ namespace PELVAVIO.Print.Utilities
         /// <summary>
         /// Used with ^FH, where an underscore followed by hex digits stands for one character.
         /// ASCII characters pass through unchanged, and every other character becomes "_" plus its
-        /// hex code in lowercase. Example: "é" (U+00E9) becomes "_e9".
+        /// code page 1252 byte as two lowercase hex digits. Example: "é" (U+00E9) becomes "_e9".
         /// </summary>
         private string BuildZPLDataHexString(string value)
         {
@@ -148,7 +148,7 @@ namespace PELVAVIO.Print.Utilities
                 if (character < 128)
                     sb.Append(character);
                 else
-                    sb.Append("_" + string.Format("{0:x}", (ushort) character));
+                    sb.Append("_" + Encoding.GetEncoding(1252).GetBytes(new[] { character })[0].ToString("x2"));
             }
 
             return sb.ToString();
