@@ -59,9 +59,11 @@ namespace PELVAVIO.Print.Utilities {
                 gfx.RotateAtTransform(RotationTypeHelper.GetNumberOfDegreesConversion(e.RotationType), new XPoint(startingPositionX, startingPositionYpdf));
 
                 XRect strRec = new XRect(startingPositionX, startingPositionYpdf, (float)strWidth, (float)strHeight);
-                // Rotated text is drawn over a white rectangle the size of the measured string.
-                // This hides any shape beneath it, including the black box behind reversed text.
-                gfx.DrawRectangle(XBrushes.White, strRec);
+                // Rotated text is drawn over a white rectangle the size of the measured string,
+                // unless it is reversed or highlighted, so the black box behind it stays visible.
+                if (!((e.PrintReversedSpecified && e.PrintReversed) || isHighlighted)) {
+                    gfx.DrawRectangle(XBrushes.White, strRec);
+                }
                 gfx.DrawString(value, _Utilities.GetFont(fontFace, fontSize, fontStyle), fontColor, strRec, XStringFormats.TopLeft);
 
                 gfx.RotateAtTransform(-RotationTypeHelper.GetNumberOfDegreesConversion(e.RotationType), new XPoint(startingPositionX, startingPositionYpdf));
@@ -623,10 +625,10 @@ namespace PELVAVIO.Print.Utilities {
 
          
                 if (rotate == RotationType.NinetyDegrees || rotate == RotationType.TwoHundredSeventyDegrees) {
-                    // For rotated PDF417 the left edge is set from the width alone, and any
-                    // incoming left value, including the half-width shift made by the caller, is
-                    // dropped. The top is raised by 1.5 times the already enlarged image height.
-                    left = width * 1.375;
+                    // For rotated PDF417 the caller's half-width shift is replaced by an offset of
+                    // 1.375 times the width from the element's left edge. The top is raised by 1.5
+                    // times the already enlarged image height.
+                    left += width * 1.375 - width / 2;
                     top -= (image.Height * 1.5);
                 }
             }
