@@ -242,9 +242,9 @@ namespace PELVAVIO.Print.Utilities
             {
                 str += "N,";
                 }
-            // The value is quoted as it is. A double quote inside the value would end the EPL
-            // string early.
-            str += "\"" + value + "\"";
+            // The value is quoted, with backslashes and double quotes inside it escaped, so the
+            // EPL string ends only at its closing quote.
+            str += "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
             sb.AppendLine(str);
         }
 
@@ -600,7 +600,8 @@ namespace PELVAVIO.Print.Utilities
                         if (obj == null)
                         {
                             value = value.Trim();
-                            value = value.Substring(0, value.Length - 1);
+                            if (value.Length > 0)
+                                value = value.Substring(0, value.Length - 1);
                         }
                     }
                     else
