@@ -36,10 +36,9 @@ namespace PELVAVIO.Print.Utilities
                 if (_propertyObject != null)
                 {
                     string fieldLabel = v.Value.Split(Convert.ToChar("."))[1];
-                    // Strips the property name, brackets and field label so only the index digits
-                    // remain. For example, "items[2].name" becomes "[2].name", then "2].name",
-                    // then "2name", and finally "2".
-                    string index = v.Value.Replace(propertyName, "").Replace("[", "").Replace("].", "").Replace(fieldLabel, "");
+                    // Takes the text between the first "[" and the first "]" as the index. For
+                    // example, "items[2].name" gives "2".
+                    string index = v.Value.Substring(v.Value.IndexOf('[') + 1, v.Value.IndexOf(']') - v.Value.IndexOf('[') - 1);
                     // Convert.ToInt32 throws if what is left after stripping is not a whole
                     // number.
                     _propertyObject = _Reflection.GetPropertyValueFromListObjectByIndex(_propertyObject, Convert.ToInt32(index), fieldLabel);
