@@ -50,7 +50,7 @@ namespace PELVAVIO.Print.Utilities
                     // The file is opened with the default sharing for FileMode.Open, so a template
                     // held open elsewhere for writing makes this throw and drops to the built-in
                     // layout.
-                    var myFileStreamEpl = new FileStream(fileConfigEpl, FileMode.Open);
+                    var myFileStreamEpl = new FileStream(fileConfigEpl, FileMode.Open, FileAccess.Read);
                     var myStreamReader = new StreamReader(myFileStreamEpl);
 
                     xmlConfigEpl = myStreamReader.ReadToEnd();
