@@ -170,8 +170,8 @@ namespace PELVAVIO.Print.Utilities
             stringBuilder.Append(@"			<!--- Destination depot will be joined with dueDayOfMonth -->");
             // Both barcode elements share one name so the same value feeds the Code 39 bars (^B3,
             // 220 dots high, text line off) and the readable copy printed beneath at y 1147. The
-            // ">;" prefix stays in the CDATA and precedes the data.
-            stringBuilder.Append(@"			<zplInstruction display=""Y"" maxLength="""" type=""variable"" end=""^FS"" name=""barcode""><![CDATA[^FO130,905^BY3^B3N,N,220,N,N^FD>;]]></zplInstruction>");
+            // data follows ^FD directly with no prefix.
+            stringBuilder.Append(@"			<zplInstruction display=""Y"" maxLength="""" type=""variable"" end=""^FS"" name=""barcode""><![CDATA[^FO130,905^BY3^B3N,N,220,N,N^FD]]></zplInstruction>");
             stringBuilder.Append(@"			<zplInstruction display=""Y"" maxLength="""" type=""variable"" end=""^FS"" name=""barcode""><![CDATA[^FT320,1147^A0N,23,32^FD]]></zplInstruction>");
             stringBuilder.Append(@"			<zplInstruction display=""Y"" maxLength="""" type=""variable"" end=""^FS"" name=""specialInstructions""><![CDATA[^FT24,891^A0N,25,20^FD]]></zplInstruction>");
             stringBuilder.Append(@"			<zplInstruction display=""Y"" maxLength="""" type=""variable"" end=""^FS"" name=""infToolBox""><![CDATA[^FT64,1179^A0N,17,19^FD]]></zplInstruction>");
