@@ -108,8 +108,8 @@ namespace PELVAVIO.Print.Utilities
             // Shares the Dest/Depot row with the captions lit16 and lit17 at x 435 and starts to
             // their right at x 520.
             string_Parametrization_EPL_UK.Append("    <EplInstruction display=\"Y\" maxLength=\"\" type=\"Variable\" Name=\"DDdepotCodeDDdueDayOfMonth\"><![CDATA[A0520,0758,0,4,2,3,N,]]></EplInstruction>");
-            // The horizontal multiplier here is 0, unlike every other caption, which uses 1.
-            string_Parametrization_EPL_UK.Append("    <EplInstruction display=\"Y\" type=\"Literal\" Name=\"lit18\"><![CDATA[A0016,0838,0,1,0,1,N,\"Special Instructions:\"]]></EplInstruction>");
+            // The horizontal multiplier here is 1, like every other caption.
+            string_Parametrization_EPL_UK.Append("    <EplInstruction display=\"Y\" type=\"Literal\" Name=\"lit18\"><![CDATA[A0016,0838,0,1,1,1,N,\"Special Instructions:\"]]></EplInstruction>");
             // maxLength 60 keeps the instructions on the single band between line9 at y 830 and
             // line10 at y 895.
             string_Parametrization_EPL_UK.Append("    <EplInstruction display=\"Y\" maxLength=\"60\" type=\"Variable\" Name=\"specialInstructions\"><![CDATA[A0016,0853,0,2,1,2,N,]]></EplInstruction>");
