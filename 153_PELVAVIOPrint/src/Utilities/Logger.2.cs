@@ -67,7 +67,7 @@ namespace PELVAVIO.Print.Utilities
 
                 streamWriter.WriteLine("Message: " + ex.Message);
                 streamWriter.WriteLine("Source: " + ex.Source);
-                streamWriter.WriteLine("StackTrace: " + ex.StackTrace.ToString());
+                streamWriter.WriteLine("StackTrace: " + ex.StackTrace);
                 streamWriter.WriteLine("");
                 streamWriter.WriteLine("DocumentReference: " + request.DocumentReference);
                 streamWriter.WriteLine("PrintItemType: " + request.PrintItemType);
