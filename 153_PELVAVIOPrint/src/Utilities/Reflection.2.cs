@@ -133,10 +133,10 @@ namespace PELVAVIO.Print.Utilities
                     obj = GetPropertyByXMLElementAttributeValue(o, attributeValue, oType, p);
                     if (obj != null) { break; }
 
-                    // The property's type is treated as a nested class unless its full name starts
-                    // with "System". Lists are List<T> and therefore begin with "System", so they
-                    // fall to the else branch.
-                    if (string.Compare(p.PropertyType.ToString().Substring(0, 6), "System") != 0)
+                    // The property's type is treated as a nested class unless it is an array or its
+                    // full name starts with "System". Lists are List<T> and therefore begin with
+                    // "System", so they fall to the else branch.
+                    if (!p.PropertyType.IsArray && string.Compare(p.PropertyType.ToString().Substring(0, 6), "System") != 0)
                     {
                         obj = GetPropertyFromSubClass(o, attributeValue, oType, p);
                         if (obj != null) { break; }
@@ -201,7 +201,7 @@ namespace PELVAVIO.Print.Utilities
                 {
                     string name = p.Name;
 
-                    if (string.Compare(p.PropertyType.ToString().Substring(0, 6), "System") != 0)
+                    if (!p.PropertyType.IsArray && string.Compare(p.PropertyType.ToString().Substring(0, 6), "System") != 0)
                     {
                         object[] propAttrs = p.GetCustomAttributes(true);
                         foreach (object propAttr in propAttrs)
@@ -212,7 +212,7 @@ namespace PELVAVIO.Print.Utilities
                                 if (xea.ElementName == attributeValue)
                                 {
                                     object objTemp = oType.InvokeMember(p.Name, System.Reflection.BindingFlags.GetProperty, null, o, null);
-                                    obj = GetXmlTextPropertyValue(objTemp);
+                                    obj = objTemp != null ? GetXmlTextPropertyValue(objTemp) : null;
                                     break;
                                 }
                             }
@@ -526,6 +526,7 @@ namespace PELVAVIO.Print.Utilities
                 {
                     foreach (var p in pp)
                     {
+                        if (p.GetIndexParameters().Length > 0) { continue; }
                         // Any property whose type name contains "Collections" is treated as a
                         // nested list, and its value must not be null.
                         if (p.PropertyType.ToString().Contains("Collections"))
@@ -566,7 +567,7 @@ namespace PELVAVIO.Print.Utilities
                     else if (string.Compare(props[j].PropertyType.ToString().Substring(0, 6), "System") != 0)
                     {
                         object obj2 = oType.InvokeMember(props[j].Name, System.Reflection.BindingFlags.GetProperty, null, o, null);
-                        obj = this.GetPropertyValueFromObject(obj2, name);
+                        obj = obj2 != null ? this.GetPropertyValueFromObject(obj2, name) : null;
                         if (obj != null) { break; }
                     }
                 }
@@ -601,7 +602,7 @@ namespace PELVAVIO.Print.Utilities
                     else if (string.Compare(props[j].PropertyType.ToString().Substring(0, 6), "System") != 0)
                     {
                         object obj2 = oType.InvokeMember(props[j].Name, System.Reflection.BindingFlags.GetProperty, null, o, null);
-                        obj = this.GetPropertyValueFromObject(obj2, name);
+                        obj = obj2 != null ? this.GetPropertyValueFromObject(obj2, name) : null;
                         if (obj != null) { break; }
                     }
                 }
