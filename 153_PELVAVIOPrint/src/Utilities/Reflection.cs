@@ -164,7 +164,7 @@ namespace PELVAVIO.Print.Utilities
 
                     // List<T> type names also begin with "System", so lists skip this branch and
                     // reach the else-if below.
-                    if (string.Compare(property.PropertyType.ToString().Substring(0, 6), "System") != 0)
+                    if (string.Compare(property.PropertyType.ToString().Substring(0, 6), "System") != 0 && !property.PropertyType.IsArray)
                     // If string.Compare(property.PropertyType.ToString().Substring(0, 6), "System") != 0 then the property is an object not one of the basic data types
                     {
 
@@ -264,7 +264,7 @@ namespace PELVAVIO.Print.Utilities
 
                     string propertyName = property.Name;
 
-                    if (string.Compare(property.PropertyType.ToString().Substring(0, 6), "System") != 0)
+                    if (string.Compare(property.PropertyType.ToString().Substring(0, 6), "System") != 0 && !property.PropertyType.IsArray)
                     // If string.Compare(property.PropertyType.ToString().Substring(0, 6), "System") != 0 then the property is an object not one of the basic data types
                     {
                         object[] attributes = property.GetCustomAttributes(true);
@@ -282,7 +282,8 @@ namespace PELVAVIO.Print.Utilities
                                     object propertyValue = objectType.InvokeMember(property.Name,
                                         BindingFlags.GetProperty, null, o, null);
 
-                                    returnedPropertyValue = GetXmlTextPropertyValue(propertyValue);
+                                    if (propertyValue != null)
+                                        returnedPropertyValue = GetXmlTextPropertyValue(propertyValue);
                                     break;
 
                                 }
@@ -592,7 +593,7 @@ namespace PELVAVIO.Print.Utilities
 
 
         /// <summary>
-        /// Every property is read before its name is compared, so getters run even for properties
+        /// Every property except an indexer is read before its name is compared, so getters run even for properties
         /// that are passed over. The name comparison is case-sensitive. A direct name match ends
         /// the search even when its value is null.
         /// </summary>
@@ -610,6 +611,9 @@ namespace PELVAVIO.Print.Utilities
                 {
 
                     string propertyName = property.Name;
+
+                    if (property.GetIndexParameters().Length > 0)
+                        continue;
 
                     object propertyValue = objectType.InvokeMember(property.Name,
 
@@ -806,7 +810,8 @@ namespace PELVAVIO.Print.Utilities
                         {
 
                             object propertyValue = GetPropertyValueFromObject(genericList[i], property.Name);
-                            listReturn.AddRange(GetAllPropertyValuesFromGenericListAsString(propertyValue));
+                            if (propertyValue != null)
+                                listReturn.AddRange(GetAllPropertyValuesFromGenericListAsString(propertyValue));
 
                         }
                         else
@@ -971,7 +976,8 @@ namespace PELVAVIO.Print.Utilities
 
                                 BindingFlags.GetProperty, null, o, null);
 
-                            propertyValue = GetPropertyValueFromObject(value, name);
+                            if (value != null)
+                                propertyValue = GetPropertyValueFromObject(value, name);
 
                             if (propertyValue != null)
 
