@@ -142,10 +142,10 @@ namespace PELVAVIO.Print.Utilities
                     // TOTALWEIGHT itself is dereferenced before the null check, so the check only
                     // covers its Value.
                     val = (myObject.CONSIGNMENT[i].TOTALWEIGHT.Value != null ? myObject.CONSIGNMENT[i].TOTALWEIGHT.Value : "");
-                    // The weight is parsed with the machine's current culture. A decimal separator
-                    // that does not match the culture either throws or is read as a different
-                    // number. An empty value throws.
-                    grandTotalWeight = grandTotalWeight + Double.Parse(val, CultureInfo.CurrentCulture);
+                    // The weight has commas changed to dots and is parsed with the invariant
+                    // culture, so "2.5" and "2,5" both read as 2.5 whatever the machine's culture.
+                    // An empty value throws.
+                    grandTotalWeight = grandTotalWeight + Double.Parse(val.Replace(",", "."), CultureInfo.InvariantCulture);
                     gfx.DrawString(val, _Utilities.GetFont("Arial", 6, "Regular"), XBrushes.Black, new XRect(new XPoint(95, row_y_axis), new XPoint(gfx.PageSize.Width, gfx.PageSize.Height - 20)), XStringFormats.TopLeft);
                     val = (myObject.CONSIGNMENT[i].CUSTOMERREF != null ? myObject.CONSIGNMENT[i].CUSTOMERREF : "");
                     // The widths 20, 28, 27 and 30 are passed to GetSubstring for reference,
