@@ -353,12 +353,11 @@ namespace PELVAVIO.Print.XPS
                 }
 
                 string fontname = e.Font.ToString().Split('_')[0];
-                // Splits the enum name on '_' into family, point size and style, so every font
-                // member used here needs at least three parts. Helvetica_12 has only two, so index
-                // 2 throws IndexOutOfRangeException for it. The size is points scaled to
+                // Splits the enum name on '_' into family, point size and style; the style part
+                // may be absent, as in Helvetica_12, and is then empty. The size is points scaled to
                 // device-independent pixels: 18 / 72 * 96 = 24.
                 double fontsize = (System.Convert.ToDouble(e.Font.ToString().Split('_')[1])) / 72 * DPI;
-                string fontstyle = e.Font.ToString().Split('_')[2];
+                string fontstyle = e.Font.ToString().Split('_').Length > 2 ? e.Font.ToString().Split('_')[2] : string.Empty;
                 System.Windows.FontStyle fstyle = System.Windows.FontStyles.Normal;
                 System.Windows.FontWeight fweight = System.Windows.FontWeights.Normal;
                 // The style part is matched without regard to case; only BOLD, ITALIC and
@@ -441,10 +440,10 @@ namespace PELVAVIO.Print.XPS
             {
                 // The element's Width is used as the stroke thickness, e.g. 200 / 2.87 ≈ 69.7.
                 double thick = e.Width / this.XPSConversionRatio;
-                // Start minus end gives the offset from the start point, so this sample line (x 15
-                // to 300) has X2 of about -99.3 and draws leftwards from its own left origin.
-                double height = (e.StartingPositionY - e.EndingPositionY) / this.XPSConversionRatio;
-                double width = (e.StartingPositionX - e.EndingPositionX) / this.XPSConversionRatio;
+                // End minus start gives the offset from the start point, so this sample line (x 15
+                // to 300) has X2 of about 99.3 and draws rightwards from its own left origin.
+                double height = (e.EndingPositionY - e.StartingPositionY) / this.XPSConversionRatio;
+                double width = (e.EndingPositionX - e.StartingPositionX) / this.XPSConversionRatio;
 
                 double top = e.StartingPositionY / this.XPSConversionRatio;
                 double left = e.StartingPositionX / this.XPSConversionRatio;
