@@ -315,6 +315,11 @@ namespace ToolboxCoreDatabase
 
             }
 
+            if (rowException != null)
+            {
+                throw rowException;
+            }
+
             // The old entry is removed first because Dictionary.Add throws on a duplicate key,
             // which lets a table be reloaded.
             if (_Columns.ContainsKey(TableName))
@@ -322,11 +327,6 @@ namespace ToolboxCoreDatabase
                 _Columns.Remove(TableName);
             }
             _Columns.Add(TableName, colCollection);
-
-            if (rowException != null)
-            {
-                throw rowException;
-            }
 
             return colCollection;
 
