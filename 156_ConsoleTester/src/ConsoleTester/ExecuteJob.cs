@@ -152,7 +152,7 @@ namespace ConsoleTester
                                     {
                                         ConstantName = myValuePair.Key,
                                         DataType = myValuePair.Value,
-                                        JobID = item.UniqueID,
+                                        JobID = findJob.UniqueID,
                                         JobName = findJob.Name,
                                         Value = ""
                                     };
@@ -160,6 +160,7 @@ namespace ConsoleTester
                                 }
                             }
                         }
+                        break;
                     }
                     else
                         throw new Exception("unable to find job `" + jobUniqueID + "`");
@@ -248,9 +249,9 @@ namespace ConsoleTester
             {
                 taskParameters.Add(itemValue.ConstantName, itemValue.Value);
             }
-            // Returns inside the first iteration, so only the first entry of job.Jobs is run. If
-            // that entry has no registered job it throws. False is returned only when job.Jobs is
-            // empty.
+            // Every entry of job.Jobs is run in turn. If an entry has no registered job it throws.
+            // The last entry's result is returned, false when job.Jobs is empty.
+            var ran = false;
             foreach (var job_params in job.Jobs)
             {
                 if (items.Count(k => k.UniqueID == job_params.JobID) > 0)
@@ -262,12 +263,12 @@ namespace ConsoleTester
                     var RunJobAsyncawaiter = RunJob(job_params, currentJob, taskParameters).GetAwaiter();
 
                     // execute
-                    return RunJobAsyncawaiter.GetResult();
+                    ran = RunJobAsyncawaiter.GetResult();
                 }
                 else
                     throw new Exception("Job with unique id: " + job_params.UniqueID + " not found.");
             }
-            return false;
+            return ran;
         }
 
 
