@@ -254,7 +254,7 @@ namespace PriraVik.BusinessObjects.ServiceJobs.Services
                 | BindingFlags.NonPublic | BindingFlags.GetProperty;
 
             //Check for empty value --------------------------------------
-            if ((value == null))
+            if ((owner == null))
             {
                 throw new Exception("property is null");
             }
