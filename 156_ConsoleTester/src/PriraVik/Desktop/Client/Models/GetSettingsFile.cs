@@ -65,11 +65,11 @@ namespace PriraVik.Desktop.Client.Models
                     break;                
             }
 
-            // SearchLocal is always true, whatever the local argument holds.
+            // SearchLocal follows the local argument.
             GetSavedSettingsFiles ReadFiles = new GetSavedSettingsFiles() {
                 Groups = group,
                 SearchGlobal = global,
-                SearchLocal = true,
+                SearchLocal = local,
                 SettingSubType = subType != null ? subType.FullName : null,
                 SettingType = settingType.FullName,
                 UserID = userid
