@@ -97,7 +97,7 @@ namespace PriraVik.Desktop.RateValidation.Services
             {
                 return;
             }
-            RateDownloadStatus s = Get();
+            RateDownloadStatus s = Load();
             // Keeps at most six entries per meter: at six, the last matching one, the oldest under
             // newest-first order, is removed before adding.
             if (s.Status.Count(l => l.Meter == status.Meter) >= 6)
@@ -136,13 +136,28 @@ namespace PriraVik.Desktop.RateValidation.Services
             RateDownloadStatus newItem = new RateDownloadStatus();
             try
             {
-                newItem = _Container.Resolve<ISettingFileProvider>().GetSingletonFile<RateDownloadStatus>(new SingletonDatabaseFile { FileName = FILE_NAME, SettingSubType = newItem.GetType().Name });
+                newItem = Load();
             }
             catch (Exception x)
             {
                 // Create the default setting object
             }
             return newItem;
+        }
+
+        /// <summary>
+        /// Reads the stored record and lets lookup errors reach the caller, so a failed read is
+        /// never saved back as an empty history.
+        /// </summary>
+        private RateDownloadStatus Load()
+        {
+            ISettingFileProvider p = _Container.Resolve<ISettingFileProvider>();
+            // Nothing stored yet (the first save) starts from an empty record.
+            if (p.GetItemNames(typeof(RateDownloadStatus).FullName, typeof(RateDownloadStatus).Name, null, new List<int>(), true).Count(k => k.Name == FILE_NAME) == 0)
+            {
+                return new RateDownloadStatus();
+            }
+            return p.GetSingletonFile<RateDownloadStatus>(new SingletonDatabaseFile { FileName = FILE_NAME, SettingSubType = typeof(RateDownloadStatus).Name });
         }
 
         public void Clear()
