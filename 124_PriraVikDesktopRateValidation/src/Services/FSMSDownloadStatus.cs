@@ -193,10 +193,8 @@ namespace PriraVik.Desktop.RateValidation.Services
                 k = new RateDownloadStatus();
             }
             var provider = _Container.Resolve<ISettingFileProvider>();
-            // The old record is deleted before writing so only one remains; if the write then
-            // throws, the old status is already gone. Each save publishes the reload event twice,
-            // once from Clear.
-            Clear();
+            // The stored record is overwritten in place (or written new when there is none), so
+            // the old status stays when the write throws.
             provider.SaveSingletonFile(new SingletonDatabaseSettingFile
             {
                 FileName = FILE_NAME,
