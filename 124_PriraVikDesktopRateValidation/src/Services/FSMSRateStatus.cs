@@ -97,8 +97,7 @@ namespace PriraVik.Desktop.RateValidation.Services
 
 
         /// <summary>
-        /// The reload event is published even when deletion failed. Save calls this too, so one
-        /// Save publishes the event twice.
+        /// The reload event is published even when deletion failed.
         /// </summary>
         public void Clear()
         {
@@ -223,8 +222,8 @@ namespace PriraVik.Desktop.RateValidation.Services
                 k = new FSMSRatingStatus();
             }
             ISettingFileProvider p = _Container.Resolve<ISettingFileProvider>();
-            Clear();
-
+            // The stored record is overwritten in place (or written new when there is none), so
+            // the old status stays when the write throws.
             p.SaveSingletonFile(
                 new SingletonDatabaseSettingFile
                 {
