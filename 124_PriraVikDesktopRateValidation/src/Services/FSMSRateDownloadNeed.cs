@@ -204,8 +204,9 @@ namespace PriraVik.Desktop.RateValidation.Services
         }
 
         /// <summary>
-        /// Clear runs first so the singleton lookup in Get finds only this copy. A null list is
-        /// stored as an empty one. Exceptions here reach the caller's catch.
+        /// The stored list is overwritten in place (or written new when there is none), so it
+        /// stays when the write throws. A null list is stored as an empty one. Exceptions here
+        /// reach the caller's catch.
         /// </summary>
         private void Save(RateDownloadNeeds k)
         {
@@ -214,8 +215,6 @@ namespace PriraVik.Desktop.RateValidation.Services
                 k = new RateDownloadNeeds();
             }
             ISettingFileProvider p = _Container.Resolve<ISettingFileProvider>();
-            Clear();
-
             p.SaveSingletonFile(
                 new SingletonDatabaseSettingFile
                 {
