@@ -408,7 +408,7 @@ namespace PriraVik.Desktop.RateValidation.ViewModels
 
         /// <summary>
         /// Downloads only the single DownloadType that is currently selected. The constructor sets
-        /// this to NONE. If Download throws, status stays empty and an empty message is shown.
+        /// this to NONE. If Download throws, its error message is shown.
         /// </summary>
         private void DownloadRatez(Sender sender)
         {
@@ -426,7 +426,7 @@ namespace PriraVik.Desktop.RateValidation.ViewModels
             };
             getrates.RunWorkerCompleted += (s, args) =>
             {
-                _Commands.DisplayMessage("Download Status", status);
+                _Commands.DisplayMessage("Download Status", args.Error != null ? args.Error.Message : status);
 
             };
             getrates.RunWorkerAsync();
