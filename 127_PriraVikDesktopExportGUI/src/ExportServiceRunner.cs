@@ -402,6 +402,7 @@ namespace PriraVik.Desktop.Export.GUI
 
 
             ISettingFileProvider settingsFileStore = _Container.Resolve<ISettingFileProvider>();
+            var uiContext = SynchronizationContext.Current;
             BackgroundWorker worker = new BackgroundWorker();
             worker.WorkerReportsProgress = true;
             worker.WorkerSupportsCancellation = true;
@@ -463,13 +464,19 @@ namespace PriraVik.Desktop.Export.GUI
                     }
                     else //prompt user for default filename...                    
                     {                    
-                        // The dialog is shown from inside DoWork, so it opens on the worker thread
-                        // and not the UI thread.
-                        var dialog = new SaveFileDialog();
-                        dialog.Title = "Save Export File";
-                        dialog.FileName = exportFile;
-                        dialog.Filter = filter;
-                        var diagResult = dialog.ShowDialog();
+                        // The dialog is shown through the caller's synchronization context, so it
+                        // opens on the UI thread and not the worker thread.
+                        SaveFileDialog dialog = null;
+                        bool? diagResult = null;
+                        SendOrPostCallback showDialog = state =>
+                        {
+                            dialog = new SaveFileDialog();
+                            dialog.Title = "Save Export File";
+                            dialog.FileName = exportFile;
+                            dialog.Filter = filter;
+                            diagResult = dialog.ShowDialog();
+                        };
+                        if (uiContext != null) uiContext.Send(showDialog, null); else showDialog(null);
                         if (diagResult.HasValue && diagResult.Value == true)
                         {
                             var selectedfile = dialog.FileName;
@@ -732,6 +739,7 @@ namespace PriraVik.Desktop.Export.GUI
             ExportTemplate template = new ExportTemplate();
             IDataSourceSettingFileProvider database = _Container.Resolve<IDataSourceSettingFileProvider>();
             ISettingFileProvider settingsFileStore = _Container.Resolve<ISettingFileProvider>();
+            var uiContext = SynchronizationContext.Current;
             BackgroundWorker worker = new BackgroundWorker();
             worker.WorkerReportsProgress = true;
             worker.WorkerSupportsCancellation = true;
@@ -811,18 +819,23 @@ namespace PriraVik.Desktop.Export.GUI
                         {
 
                             //otherwise, show the select file dialog...and load the file selected
-                            var dialog = new SaveFileDialog();
-                            dialog.Title = "Save Export File";
-                            dialog.FileName = fileSource.DefaultFile;
-                            if (fileSource.FileFilter != null && fileSource.FileFilter.Trim() != "")
-                                dialog.Filter = fileSource.FileFilter;
-                            else
-                                dialog.Filter = "All Files (*.*)|*.*";
+                            // (on the UI thread, through the caller's synchronization context)
+                            SaveFileDialog dialog = null;
+                            bool? result2 = null;
+                            SendOrPostCallback showDialog = state =>
+                            {
+                                dialog = new SaveFileDialog();
+                                dialog.Title = "Save Export File";
+                                dialog.FileName = fileSource.DefaultFile;
+                                if (fileSource.FileFilter != null && fileSource.FileFilter.Trim() != "")
+                                    dialog.Filter = fileSource.FileFilter;
+                                else
+                                    dialog.Filter = "All Files (*.*)|*.*";
 
-                            dialog.OverwritePrompt = false;
-
-
-                            var result2 = dialog.ShowDialog();
+                                dialog.OverwritePrompt = false;
+                                result2 = dialog.ShowDialog();
+                            };
+                            if (uiContext != null) uiContext.Send(showDialog, null); else showDialog(null);
                             if (result2.HasValue && result2.Value == true)
                             {
                                 var selectedfile = dialog.FileName;
