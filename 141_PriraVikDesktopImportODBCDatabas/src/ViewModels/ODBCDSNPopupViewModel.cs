@@ -442,6 +442,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
             set
             {
                 _ConnectionName = value;
+                base.OnPropertyChanged("ConnectionName");
             }
         }
         private int? _DatabaseID;
