@@ -397,7 +397,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 if (shipment.Returns.InvoiceValue != null)
                 {
                     var amount = shipment.Returns.InvoiceValue.Amount;
-                    invoiceValue = amount.ToString("0.00");
+                    invoiceValue = amount.ToString("0.00", CultureInfo.InvariantCulture);
                 }
             }
             else
@@ -405,7 +405,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 if (shipment.InvoiceValue != null)
                 {
                     var amount = shipment.InvoiceValue.Amount;
-                    invoiceValue = amount.ToString("0.00");
+                    invoiceValue = amount.ToString("0.00", CultureInfo.InvariantCulture);
                 }
             }
             shipmentBarcode.Append("|" + (!string.IsNullOrWhiteSpace(invoiceValue) ? invoiceValue : "0.00"));
@@ -669,10 +669,8 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                         returnString.Append("|" + (i + 1));
                         var packageDesc = ShortenString(shipment.Packages[i].PackagingDescription, 20);
                         returnString.Append("|" + (!string.IsNullOrWhiteSpace(packageDesc) ? packageDesc : " "));
-                        // The volume default is only used when Volume is null. It is built from
-                        // the current culture's separator, while the customs value below is fixed
-                        // to en-US. The decimal separators in one record can therefore differ.
-                        returnString.Append(BuildPDF417DecimalValue(shipment.Packages[i].Volume, "0" + Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator + "000"));
+                        // The volume default is only used when Volume is null.
+                        returnString.Append(BuildPDF417DecimalValue(shipment.Packages[i].Volume, "0.000"));
                         returnString.Append(BuildPDF417DecimalValue(shipment.Packages[i].Weight));
                         if (shipment.Packages[i].Dimensions != null)
                         {
@@ -707,8 +705,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
             else
             {
                 // With no packages, a single synthetic package is built from the shipment totals,
-                // with 0.001 placeholder dimensions. The invoice amount is printed with the
-                // current culture. Slots 2-5 are then padded blank.
+                // with 0.001 placeholder dimensions. Slots 2-5 are then padded blank.
                 returnString.Append("|1");
                 returnString.Append("|" + (!string.IsNullOrWhiteSpace(shipment.GoodDescription) ? shipment.GoodDescription : " "));
                 returnString.Append(BuildPDF417DecimalValue(shipment.TotalVolume));
@@ -720,7 +717,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Utilities
                 var articleTotal = string.Empty;
                 if (shipment.InvoiceValue != null)
                 {
-                    articleTotal = shipment.InvoiceValue.Amount.ToString();
+                    articleTotal = shipment.InvoiceValue.Amount.ToString(CultureInfo.InvariantCulture);
                 }
                 returnString.Append("|" + (!string.IsNullOrWhiteSpace(articleTotal) ? articleTotal : " "));
                 // Packages 2 - 5, which are empty.
