@@ -736,7 +736,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                     }
                     else if (isReturn)
                     {
-                        labelType = DetermineDocumentFormatType(shipment.Printers.ReturnLabelPrinter.LabelType);
+                        if (shipment.Printers.ReturnLabelPrinter != null)
+                        {
+                            labelType = DetermineDocumentFormatType(shipment.Printers.ReturnLabelPrinter.LabelType);
+                        }
                     }
                     else // normal
                     {
