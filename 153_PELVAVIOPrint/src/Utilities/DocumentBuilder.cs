@@ -1553,7 +1553,7 @@ namespace PELVAVIO.Print.Utilities
                 #region Iterate number of Iterations per page
                 foreach (var tempArticlelineItem in subsequentArticlesForPage)
                 {
-                    if (startingPositionY >= heightLeftOnPageForIteration)
+                    if (startingPositionY >= heightLeftOnPageForIteration || (currentPageNumberThatWeAreProcessing > 1 && object.ReferenceEquals(tempArticlelineItem, subsequentArticlesForPage[0])))
                     {
                         startingPositionY = 0;
                         int lowestStartingPositionY = newElements.ToArray().Select(y => y.StartingPositionY).Min();
