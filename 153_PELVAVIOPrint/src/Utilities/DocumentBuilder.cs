@@ -1250,8 +1250,10 @@ namespace PELVAVIO.Print.Utilities
                 // The rotation is undone after drawing, so only this string is rotated.
                 gfx.RotateAtTransform(e.RotationType.GetNumberOfDegreesConversion(), new PdfSharp.Drawing.XPoint(translateX, translateY));
                 XRect r = new PdfSharp.Drawing.XRect(translateX, translateY, (float)valueStringWidth, (float)valueStringheight);
-                // A white box is painted behind rotated text so it hides anything drawn under it.
-                gfx.DrawRectangle(XBrushes.White, r);
+                // A white box is painted behind rotated text so it hides anything drawn under it,
+                // unless the text is reversed or highlighted, so the black box behind it stays visible.
+                if (!((e.PrintReversedSpecified && e.PrintReversed) || (isHighlighted)))
+                    gfx.DrawRectangle(XBrushes.White, r);
                 gfx.DrawString(value, _Utilities.GetFont(fontSelected, fontSize, fontType), brush, r, XStringFormats.TopLeft);
                 gfx.RotateAtTransform(-(e.RotationType.GetNumberOfDegreesConversion()), new PdfSharp.Drawing.XPoint(translateX, translateY));
             }
