@@ -280,8 +280,9 @@ namespace PELVAVIO.Print.Utilities
                                     else
                                     {
                                         // The value is appended in quotes directly after the
-                                        // cleaned command prefix.
-                                        eplDictionary.Add("var" + eplDictionaryIndexVariable, dictionaryLine + "\"" + fieldValues[0] + "\"");
+                                        // cleaned command prefix, with backslashes and double
+                                        // quotes inside it escaped.
+                                        eplDictionary.Add("var" + eplDictionaryIndexVariable, dictionaryLine + "\"" + fieldValues[0].Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
                                     }
 
                                     eplDictionaryIndexVariable++;
