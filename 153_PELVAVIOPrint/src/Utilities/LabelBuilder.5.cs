@@ -180,7 +180,7 @@ namespace PELVAVIO.Print.Utilities
 					// Reader and stream are closed by hand rather than in a using block, so an
 					// exception during ReadToEnd skips both Close calls and leaves the file handle
 					// open until finalization.
-					FileStream ArchC = new FileStream(myXmlConfigHeader, FileMode.Open);
+					FileStream ArchC = new FileStream(myXmlConfigHeader, FileMode.Open, FileAccess.Read);
 					StreamReader ReaderC = new StreamReader(ArchC);
 					string xmlString;
 					xmlString = ReaderC.ReadToEnd();
