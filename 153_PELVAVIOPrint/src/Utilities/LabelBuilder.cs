@@ -99,7 +99,7 @@ namespace PELVAVIO.Print.Utilities
                 // and account type is returned instead, so callers always receive some XML.
                 if (File.Exists(myPath))
                 {
-                    FileStream myFile = new FileStream(myPath, FileMode.Open);
+                    FileStream myFile = new FileStream(myPath, FileMode.Open, FileAccess.Read);
                     StreamReader myReader = new StreamReader(myFile);
 
                     string myXml = myReader.ReadToEnd();
