@@ -58,7 +58,7 @@ namespace PELVAVIO.Print.Utilities
 
                 logFile.WriteLine("Message: " + ex.Message);
                 logFile.WriteLine("Source: " + ex.Source);
-                logFile.WriteLine("StackTrace: " + ex.StackTrace.ToString());
+                logFile.WriteLine("StackTrace: " + ex.StackTrace);
 
                 logFile.WriteLine("");
 
