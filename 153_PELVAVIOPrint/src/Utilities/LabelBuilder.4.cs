@@ -215,7 +215,7 @@ namespace PELVAVIO.Print.Utilities
             xmlDocumentConfigEpl.Append("    <EplInstruction display=\"Y\" maxLength=\"\" type=\"Variable\" Name=\"DeliveryTownDeliveryPostcode\"><![CDATA[A0016,0742,0,2,1,1,N,]]></EplInstruction>");
             xmlDocumentConfigEpl.Append("    <EplInstruction display=\"Y\" maxLength=\"\" type=\"Variable\" Name=\"DeliveryCountry\"><![CDATA[A0395,0592,0,3,1,1,N,]]></EplInstruction>");
             // SI
-            xmlDocumentConfigEpl.Append("    <EplInstruction display=\"Y\" type=\"Literal\" Name=\"lit18\"><![CDATA[A0016,0838,0,1,0,1,N,\"Special Instructions:\"]]></EplInstruction>");
+            xmlDocumentConfigEpl.Append("    <EplInstruction display=\"Y\" type=\"Literal\" Name=\"lit18\"><![CDATA[A0016,0838,0,1,1,1,N,\"Special Instructions:\"]]></EplInstruction>");
             xmlDocumentConfigEpl.Append("    <EplInstruction display=\"Y\" maxLength=\"60\" type=\"Variable\" Name=\"specialInstructions\"><![CDATA[A0016,0853,0,2,1,2,N,]]></EplInstruction>");
             // barcode
             xmlDocumentConfigEpl.Append("    <EplInstruction display=\"Y\" maxLength=\"\" type=\"Variable\" Name=\"barcode\"><![CDATA[B0110,0900,0,3,0003,0009,0210,N,]]></EplInstruction>");
