@@ -93,7 +93,7 @@ namespace PELVAVIO.Print.Utilities
 			t.Append("    <EplInstruction display=\"Y\" type=\"Literal\" Name=\"lit17\"><![CDATA[A0435,0791,0,1,1,1,N,\"Depot\"]]></EplInstruction>");
 			t.Append("    <!--- Destination depot will be joined with dueDayOfMonth -->");
 			t.Append("    <EplInstruction display=\"Y\" maxLength=\"\" type=\"Variable\" Name=\"DDdepotCodeDDdueDayOfMonth\"><![CDATA[A0520,0758,0,4,2,3,N,]]></EplInstruction>");
-			t.Append("    <EplInstruction display=\"Y\" type=\"Literal\" Name=\"lit18\"><![CDATA[A0016,0838,0,1,0,1,N,\"Special Instructions:\"]]></EplInstruction>");
+			t.Append("    <EplInstruction display=\"Y\" type=\"Literal\" Name=\"lit18\"><![CDATA[A0016,0838,0,1,1,1,N,\"Special Instructions:\"]]></EplInstruction>");
 			t.Append("    <EplInstruction display=\"Y\" maxLength=\"60\" type=\"Variable\" Name=\"specialInstructions\"><![CDATA[A0016,0853,0,2,1,2,N,]]></EplInstruction>");
 			// Two entries share the name barcode, one drawing the bars and one printing the
 			// human-readable text beneath at y 1115. A lookup by name that stops at the first
