@@ -216,7 +216,7 @@ namespace PELVAVIO.Print.Utilities
                     if (returnedPropertyValue != null)
                         break;
 
-                    if (string.Compare(property.PropertyType.ToString().Substring(0, 6), "System") != 0)
+                    if (string.Compare(property.PropertyType.ToString().Substring(0, 6), "System") != 0 && !property.PropertyType.IsArray)
                     // If string.Compare(property.PropertyType.ToString().Substring(0, 6), "System") != 0 then the property is an object not one of the basic data types
                     {
 
