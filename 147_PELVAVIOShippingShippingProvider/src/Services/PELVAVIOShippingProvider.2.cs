@@ -633,9 +633,10 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                 CreateCloseManifest(shipments, DocumentType.SUMMARYMANIFEST, ref printRequests, ref reply);
                 CreateCloseManifest(shipments, DocumentType.DETAILEDMANIFEST, ref printRequests, ref reply, request.PDF417Type);
 
-                // Convert.ToBoolean throws on text that is neither "True" nor "False"; a null
-                // value gives false.
-                bool useNewTemplate = Convert.ToBoolean(GetConfigurationItemValue("Use New Template"));
+                // Convert.ToBoolean throws on text that is neither "True" nor "False"; an empty
+                // value, when no item has this name, gives false.
+                string useNewTemplateValue = GetConfigurationItemValue("Use New Template");
+                bool useNewTemplate = !string.IsNullOrEmpty(useNewTemplateValue) && Convert.ToBoolean(useNewTemplateValue);
                 if (useNewTemplate)
                 {
                     CreateCloseManifest(shipments, DocumentType.PDFMANIFEST, ref printRequests, ref reply, request.PDF417Type);
