@@ -585,8 +585,8 @@ namespace PriraVik.Desktop.Import.SQL.Models
         /// written only when its value is not blank and, for settings that have a default, differs
         /// from that default. For example, defaults with DataSource "srv" and InitialCatalog "db"
         /// give "Data Source=srv;Language=English;Initial Catalog=db;Integrated Security=True;".
-        /// Password and AttachDBFilename are quoted when they hold ';', '=' or a quote; other
-        /// values are copied as they stand.
+        /// Free-text values (names, server, catalog, user, password and file path) are quoted when
+        /// they hold ';', '=' or a quote; other values are copied as they stand.
         /// </summary>
         public string ConnectionString
         {
@@ -596,7 +596,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
 
                 if(!string.IsNullOrWhiteSpace(ApplicationName))
                 { 
-                    connString = connString + "Application Name=" + ApplicationName + ";";
+                    connString = connString + "Application Name=" + QuoteValue(ApplicationName) + ";";
                 }
                 if((!string.IsNullOrWhiteSpace(ApplicationIntent)) && ApplicationIntent != "ReadOnly")
                 {
@@ -631,7 +631,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
                     connString = connString + "Context Connection=" + ContextConnection + ";";
                 }
                 // Written without a blank check, so this key is always present.
-                connString = connString + "Data Source=" + DataSource + ";";
+                connString = connString + "Data Source=" + QuoteValue(DataSource) + ";";
                 
                 if(!string.IsNullOrWhiteSpace(Language))
                 {
@@ -647,11 +647,11 @@ namespace PriraVik.Desktop.Import.SQL.Models
                 }
                 if(!string.IsNullOrWhiteSpace(FailoverPartner))
                 {
-                    connString = connString + "Failover Partner=" + FailoverPartner + ";";
+                    connString = connString + "Failover Partner=" + QuoteValue(FailoverPartner) + ";";
                 }
                 if(!string.IsNullOrWhiteSpace(InitialCatalog))
                 {
-                    connString = connString + "Initial Catalog=" + InitialCatalog + ";";
+                    connString = connString + "Initial Catalog=" + QuoteValue(InitialCatalog) + ";";
                 }
                 // Written whenever set, including the default "True".
                 if(!string.IsNullOrWhiteSpace(IntegratedSecurity))
@@ -712,7 +712,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
                 }
                 if(!string.IsNullOrWhiteSpace(UserID))
                 {
-                    connString = connString + "User ID=" + UserID + ";";
+                    connString = connString + "User ID=" + QuoteValue(UserID) + ";";
                 }
                 if((!string.IsNullOrWhiteSpace(UserInstance)) && UserInstance != "False")
                 {
@@ -720,7 +720,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
                 }
                 if(!string.IsNullOrWhiteSpace(WorkstationID))
                 {
-                    connString = connString + "Workstation ID=" + WorkstationID + ";";
+                    connString = connString + "Workstation ID=" + QuoteValue(WorkstationID) + ";";
                 }
                 
                 return connString;
