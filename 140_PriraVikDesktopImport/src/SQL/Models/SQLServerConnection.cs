@@ -829,10 +829,9 @@ namespace PriraVik.Desktop.Import.SQL.Models
 
             if (!string.IsNullOrWhiteSpace(_ConnectionTimeout))
             {
-                // Convert.ToInt64 throws FormatException for non-numeric text and
-                // OverflowException beyond the Int64 range. Such input leaves Validate as an
-                // exception rather than as a message.
-                if ((Convert.ToInt64(_ConnectionTimeout) < 0) ||  (Convert.ToInt64(_ConnectionTimeout) > 2147483647)) //2147483647 = (2^31)-1;
+                // Text that is not a whole number within the Int64 range is reported as out of
+                // range rather than raised as an exception.
+                if (OutOfRange(_ConnectionTimeout, 0, 2147483647)) //2147483647 = (2^31)-1;
                 {
                     validated = validated + "Connection Timeout value must be between 0 and 2147483647 seconds. Leave value blank for default, 15 seconds.\n";
                 }
@@ -840,7 +839,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
 
             if ((_ConnectionTimeout != null) && !string.IsNullOrWhiteSpace(_ConnectionLifetime))
             {
-                if ((Convert.ToInt64(_ConnectionLifetime) < 0) || (Convert.ToInt64(_ConnectionLifetime) > 2147483647)) //2147483647 = (2^31)-1;
+                if (OutOfRange(_ConnectionLifetime, 0, 2147483647)) //2147483647 = (2^31)-1;
                 {
                     validated = validated + "Connection Lifetime value must be between 0 and 2147483647 seconds. Leave value blank for default, maximum.\n";
                 }    
@@ -848,7 +847,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
 
             if (!string.IsNullOrWhiteSpace(_ConnectRetryCount))
             {
-                if ((Convert.ToInt64(_ConnectRetryCount) < 0) || (Convert.ToInt64(_ConnectRetryCount) > 255))
+                if (OutOfRange(_ConnectRetryCount, 0, 255))
                 {
                     validated = validated + "Connect Retry Count value must be between 0 and 255. Leave value blank for default. Leave value blank for default, 1.\n";
                 }    
@@ -856,7 +855,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
 
             if (!string.IsNullOrWhiteSpace(_ConnectRetryInterval))
             {
-                if ((Convert.ToInt64(_ConnectRetryInterval) < 1) || (Convert.ToInt64(_ConnectRetryInterval) > 60))
+                if (OutOfRange(_ConnectRetryInterval, 1, 60))
                 {
                     validated = validated + "Connect Retry Interval value must be between 1 and 60. Leave value blank for default. Leave value blank for default, 1.\n";
                 }    
@@ -866,7 +865,7 @@ namespace PriraVik.Desktop.Import.SQL.Models
             {
                 // The minimum must be strictly below the maximum: 0 and 100 pass, while 10 and 10
                 // fail. The check runs only when both values are filled.
-                if (Convert.ToInt64(_MinPoolSize) >= Convert.ToInt64(_MaxPoolSize))
+                if (OutOfRange(_MinPoolSize, long.MinValue, long.MaxValue) || OutOfRange(_MaxPoolSize, long.MinValue, long.MaxValue) || Convert.ToInt64(_MinPoolSize) >= Convert.ToInt64(_MaxPoolSize))
                 {
                     validated = validated + "Max Pool Size must be greater than Min Pool Size. Leave both values blank for default, 100 max 0 min.\n";
                 }    
@@ -876,12 +875,18 @@ namespace PriraVik.Desktop.Import.SQL.Models
             {
                 // For example, 4096 passes, 4100 fails because 4100 % 8 = 4, and 256 fails because
                 // it is below 512.
-                if (((Convert.ToInt64(_PacketSize) % 8 != 0 || (Convert.ToInt64(_PacketSize) < 512) || (Convert.ToInt64(_PacketSize) > 32768))))
+                if (OutOfRange(_PacketSize, 512, 32768) || Convert.ToInt64(_PacketSize) % 8 != 0)
                 {
                     validated = validated + "Packet Size value must be between 512 and 32768, and in byte format (divisible by 8). Leave value blank for default, 8000.\n";
                 }    
             }
             return validated;
+        }
+
+        private static bool OutOfRange(string value, long min, long max)
+        {
+            long number;
+            return !long.TryParse(value, out number) || number < min || number > max;
         }
 
         #endregion
