@@ -164,7 +164,7 @@ namespace PriraVik.Desktop.Import.SQL {
 					foreach(string v in val.Values) {
 						DateTime t;
 						// Values that do not parse as dates add no condition; if none parse, this
-						// column contributes an empty string to the WHERE text.
+						// column adds nothing to the WHERE text.
 						if(DateTime.TryParse(v, out t)) {
 							DateTime day = t.AddDays(-1);
 							DateTime start = new DateTime(day.Year, day.Month, day.Day, 23, 59, 59);
@@ -173,7 +173,7 @@ namespace PriraVik.Desktop.Import.SQL {
 							// while midnight of D goes to the previous day's window and 23:59:59
 							// of D still counts here.
 							DateTime end = new DateTime(t.Year, t.Month, t.Day, 23, 59, 59);
-							string conSql = "(" + fcol + ">" + DateEncloser + start.ToString() + DateEncloser + " AND " + fcol + " <= " + DateEncloser + end.ToString() + DateEncloser + ")";
+							string conSql = "(" + fcol + ">" + DateEncloser + start.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + DateEncloser + " AND " + fcol + " <= " + DateEncloser + end.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + DateEncloser + ")";
 							if(subsql.Length > 0) {
 								subsql = subsql.Trim() + " OR ";
 							}
@@ -221,6 +221,9 @@ namespace PriraVik.Desktop.Import.SQL {
 					}
 				}
 
+				if(subsql.Length == 0) {
+					continue;
+				}
 				// Conditions for one column are OR'ed, and each column's group is AND'ed with the
 				// others.
 				if(wContent.Length > 0) {
@@ -297,9 +300,12 @@ namespace PriraVik.Desktop.Import.SQL {
 				}
 
 				// Both lists begin with a comma, which Substring(1) removes; at least one mapped
-				// column is needed, or Substring throws. Each pass assigns sql again, so the value
-				// returned is the one built for the last table in Tables.
-				sql = "Insert INTO " + FormatTableName(tbl) + "(" + columns.Substring(1) + ") VALUES (" + values.Substring(1) + ")";
+				// column is needed, or Substring throws. Each pass appends its statement to sql,
+				// so the value returned holds one insert per table in Tables.
+				if(sql.Length > 0) {
+					sql += "; ";
+				}
+				sql += "Insert INTO " + FormatTableName(tbl) + "(" + columns.Substring(1) + ") VALUES (" + values.Substring(1) + ")";
 			}
 			return sql;
 		}
@@ -453,11 +459,11 @@ namespace PriraVik.Desktop.Import.SQL {
 			}
 			string sVal = d.ToString();
 			// Text longer than the column size is cut to that size; single quotes are then
-			// removed, not escaped.
+			// doubled so the value stays one literal.
 			if(length.HasValue && sVal.Length > length.Value) {
 				sVal = sVal.Substring(0, length.Value);
 			}
-			return StringEncloser + sVal.Replace(StringEncloser, "") + StringEncloser;
+			return StringEncloser + sVal.Replace(StringEncloser, StringEncloser + StringEncloser) + StringEncloser;
 		}
 
 		private string formatNumber(object d) {
@@ -470,16 +476,18 @@ namespace PriraVik.Desktop.Import.SQL {
 					return "0";
 				}
 			}
-			// Non-string values are written with ToString in the current culture.
-			return d.ToString();
+			// Non-string values are written with ToString in the invariant culture.
+			return Convert.ToString(d, CultureInfo.InvariantCulture);
 		}
 
 		private string formatDate(object d) {
-			// Unparseable or other-typed values fall back to 1900-01-01; TryParse also leaves
-			// DateTime.MinValue on failure.
+			// Unparseable or other-typed values fall back to 1900-01-01; a failed TryParse is
+			// reset to that date.
 			DateTime date = new DateTime(1900, 1, 1);
 			if(d is string) {
-				DateTime.TryParse(d.ToString(), out date);
+				if(!DateTime.TryParse(d.ToString(), out date)) {
+					date = new DateTime(1900, 1, 1);
+				}
 			}
 			else if(d is DateTime) {
 				date = (DateTime)d;
@@ -492,7 +500,7 @@ namespace PriraVik.Desktop.Import.SQL {
 					date = dt.Value;
 				}
 			}
-			return DateEncloser + date.ToString() + DateEncloser;
+			return DateEncloser + date.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) + DateEncloser;
 		}
 
 		private string formatBoolField(object value) {
