@@ -432,12 +432,13 @@ namespace PriraVik.Desktop.MIBEVIO.Batches
             {
                 // If this insert fails, the integration record saved above has no mapping. The
                 // next call with the same name then finds that integration and returns before
-                // adding one. The exception is caught and not logged or rethrown.
+                // adding one. The exception is written to the migration log, not rethrown.
                 mappingID = mappingProvider.Insert(mapping);
             }
             catch (Exception ex)
             {
                 string sex = ex.Message;
+                Logger(itemTrack, Log, ex, " BuildTrack-MappingInsert: ");
             }
         }
     }
