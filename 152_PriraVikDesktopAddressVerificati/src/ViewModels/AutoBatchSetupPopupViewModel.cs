@@ -622,7 +622,7 @@ namespace PriraVik.Desktop.AddressVerification.Batch.ViewModels
                                            // cancelled.
                                            if(FolderName == null || FolderName.Trim() == "")
                                                FolderName = System.IO.Path.GetDirectoryName(DefaultFileName);
-                                           FolderName = FolderName.Replace(@"\\", @"\").Trim();
+                                           FolderName = CollapseSeparators(FolderName).Trim();
                                            string oldFolder = FolderName;
                                            string title = "Select Folder";
                                            OpenFolder folder = new OpenFolder();
@@ -660,7 +660,7 @@ namespace PriraVik.Desktop.AddressVerification.Batch.ViewModels
                                            // collapses to "C:\Data\Processed\".
                                            if(OutputFolderName == null || OutputFolderName.Trim() == "")
                                                OutputFolderName = FolderName + "\\Processed\\";
-                                           OutputFolderName = OutputFolderName.Replace(@"\\", @"\").Trim();
+                                           OutputFolderName = CollapseSeparators(OutputFolderName).Trim();
                                            string oldFolder = OutputFolderName;
                                            string title = "Select Output Folder";
                                            OpenFolder folder = new OpenFolder();
