@@ -37,9 +37,9 @@ namespace PriraVik.Desktop.NewInstallWizard.Models
                 {
                     using (StreamReader sr = new StreamReader(CustomPath))
                     {
-                        // The whole file content is returned as the path, including any trailing
-                        // newline.
-                        string fileData = sr.ReadToEnd();
+                        // The file content is returned as the path, with surrounding whitespace
+                        // and newlines trimmed.
+                        string fileData = sr.ReadToEnd().Trim();
                         if (!string.IsNullOrWhiteSpace(fileData))
                             return fileData;
                     }
