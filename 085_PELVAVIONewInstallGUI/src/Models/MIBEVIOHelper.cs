@@ -33,8 +33,8 @@ namespace PELVAVIO.NewInstall.GUI.Models
                 {
                     using (StreamReader sr = new StreamReader(CustomPath, true))
                     {
-                        var s = sr.ReadToEnd();
-                        // The file content is returned as is, including any trailing newline.
+                        var s = sr.ReadToEnd().Trim();
+                        // The file content is returned with surrounding whitespace and newlines trimmed.
                         if (!string.IsNullOrWhiteSpace(s))
                             return s;
                     }
