@@ -1121,8 +1121,8 @@ namespace PriraVik.Desktop.Client.Services
 		{
 			if (path.StartsWith(".")) path = path.Substring(1).Trim();
 			BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.GetProperty;
-			// A null value is rejected, so no property can be cleared through this method.
-			if (value == null) throw new Exception("property is null");
+			// A null owner is rejected; a null value clears the property.
+			if (owner == null) throw new Exception("property is null");
 			string[] arr = path.Split('.');
 			if (arr.Length == 0) throw new Exception("Property not found");
 			PropertyInfo info = owner.GetType().GetProperty(arr[0], flags);
