@@ -267,7 +267,7 @@ namespace PriraVik.Tests.Scales
                 new SetupView(), c.Resolve<IEventAggregator>(), c, c.Resolve<ILogger>(), null);
 
             setup.WindowState = PriraVik.Client.Infrastructure.PopupWindowState.Maximized;
-            WaitFor(() => setup.COMPort != null);
+            WaitFor(() => setup.NewLineChar != null); // the last value the load sets
             setup.Enabled = true;
             setup.COMPort = "/dev/ttySF61";
             setup.SaveCommand.Execute(null);
