@@ -228,7 +228,8 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
 							shipment.Documents.RalriNiaCommercialInvoice = true;
 						}
 
-						bool doNotPrintRalriniaCI = Convert.ToBoolean(GetConfigurationItemValue("Do Not Print Ralrinia CI"));
+						string doNotPrintRalriniaCIValue = GetConfigurationItemValue("Do Not Print Ralrinia CI");
+						bool doNotPrintRalriniaCI = !string.IsNullOrEmpty(doNotPrintRalriniaCIValue) && Convert.ToBoolean(doNotPrintRalriniaCIValue);
 						if (doNotPrintRalriniaCI && shipment.Documents.RalriNiaCommercialInvoice)
 						{
 							shipment.Documents.RalriNiaCommercialInvoice = false;
