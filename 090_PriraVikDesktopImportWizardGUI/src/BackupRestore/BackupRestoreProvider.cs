@@ -291,6 +291,10 @@ namespace PriraVik.Desktop.ImportWizard.GUI.BackupRestore
                     }
                     break;
                 case RestoreLevel.USER:
+                    if (!info.SecurityID.HasValue)
+                    {
+                        return new BackupRestoreStatus { Error = true, Message = "User ID can not be NULL when a user is selected.\n" };
+                    }
                     userID = info.SecurityID;
                     break;
             }
