@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 using Microsoft.Practices.Prism.Events;
@@ -16,6 +17,7 @@ using Unity;
 using Unity.Lifetime;
 using Xunit;
 using Manifest = PELVAVIO.Print.Models.DetailedManifest;
+using Invoice = PELVAVIO.Print.Models.Invoice;
 using Account = PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Request.Account;
 using ContactAddress = PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Request.ContactAddress;
 
@@ -133,6 +135,31 @@ namespace PriraVik.Tests.PELVAVIO2
             Assert.Equal(2, responses.Count);
             Assert.NotNull(responses[0].Error);
             Assert.NotNull(responses[1].Error);
+        }
+
+        [Fact]
+        public void AnInvoiceOfTwentyArticlesInOnePackageIsBuilt()
+        {
+            var articles = Enumerable.Range(1, 20).Select(i => new Invoice.CONSIGNMENTBATCHCONSIGNMENTPACKAGEARTICLE
+            {
+                ITEMS = "1", INVOICEVALUE = "10.00", DESCRIPTION = "Part " + i,
+                WEIGHT = new Invoice.CONSIGNMENTBATCHCONSIGNMENTPACKAGEARTICLEWEIGHT { Value = "1", units = "kg" },
+            }).ToArray();
+            var batch = new Invoice.CONSIGNMENTBATCH
+            {
+                CONSIGNMENT = new Invoice.CONSIGNMENTBATCHCONSIGNMENT
+                {
+                    CONNUMBER = "GE123456785", CURRENCY = "GBP",
+                    HEADER = new Invoice.CONSIGNMENTBATCHCONSIGNMENTHEADER { SHIPMENTDATE = "05/03/2024", SENDER = new Invoice.CONSIGNMENTBATCHCONSIGNMENTHEADERSENDER { COMPANYNAME = "Sender Ltd", CITY = "London", COUNTRY = "GB" } },
+                    RECEIVER = new Invoice.CONSIGNMENTBATCHCONSIGNMENTRECEIVER { COMPANYNAME = "Receiver GmbH", CITY = "Berlin", COUNTRY = "DE" },
+                    TOTALWEIGHT = new Invoice.CONSIGNMENTBATCHCONSIGNMENTTOTALWEIGHT { Value = "20", units = "kg" },
+                    PACKAGE = new[] { new Invoice.CONSIGNMENTBATCHCONSIGNMENTPACKAGE { ITEMS = "1", ARTICLE = articles } },
+                },
+            };
+
+            List<PrintResponse> responses = PrintManager().GetPrintDocuments(new List<PrintItem> { Item(DocumentType.INVOICE, DocumentFormatType.PDF, Base64(typeof(Invoice.CONSIGNMENTBATCH), batch)) });
+
+            Assert.Null(responses[0].Error);
         }
 
         private static string Pdf(object data)
