@@ -59,7 +59,7 @@ namespace PriraVik.BusinessObjects.Locator
                     }
                 }
 
-                return ImportValues as Dictionary<string, object>;
+                return ImportValues;
             }
 
         }
