@@ -58,12 +58,12 @@ namespace PriraVik.BusinessObjects.Shipping
             {
                 List<ShipmentAlert> Alerts = new List<ShipmentAlert>();
 
-                if ((_Sender != null) && (_Sender.Email.Length > 0)) Alerts.Add((ShipmentAlert)_Sender.CloneObject());
-                if ((_Recipient != null) && (_Recipient.Email.Length > 0)) Alerts.Add((ShipmentAlert)_Recipient.CloneObject());
-                if ((_Broker != null) && (_Broker.Email.Length > 0)) Alerts.Add((ShipmentAlert)_Broker.CloneObject());
-                if ((_Other1 != null) && (_Other1.Email.Length > 0)) Alerts.Add((ShipmentAlert)_Other1.CloneObject());
-                if ((_Other2 != null) && (_Other2.Email.Length > 0)) Alerts.Add((ShipmentAlert)_Other2.CloneObject());
-                if ((_Other3 != null) && (_Other3.Email.Length > 0)) Alerts.Add((ShipmentAlert)_Other3.CloneObject());
+                if ((_Sender != null) && (_Sender.Email.Length > 0)) Alerts.Add(_Sender.CloneObject());
+                if ((_Recipient != null) && (_Recipient.Email.Length > 0)) Alerts.Add(_Recipient.CloneObject());
+                if ((_Broker != null) && (_Broker.Email.Length > 0)) Alerts.Add(_Broker.CloneObject());
+                if ((_Other1 != null) && (_Other1.Email.Length > 0)) Alerts.Add(_Other1.CloneObject());
+                if ((_Other2 != null) && (_Other2.Email.Length > 0)) Alerts.Add(_Other2.CloneObject());
+                if ((_Other3 != null) && (_Other3.Email.Length > 0)) Alerts.Add(_Other3.CloneObject());
                 return Alerts;
             }
         }
