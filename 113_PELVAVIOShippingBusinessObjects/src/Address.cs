@@ -39,11 +39,11 @@ namespace PELVAVIO.Shipping.BusinessObjects
             _Country = a.Country ?? "";
             _TaxID = a.TaxID ?? "";
             _AccountNumber = a.AccountNumber ?? "";
-            _AccountType = (PELVAVIOAccountType)a.AccountType;
+            _AccountType = a.AccountType;
             Enabled = a.Enabled;
-            _DatabaseID = (int)a.DatabaseID;
+            _DatabaseID = a.DatabaseID;
             _Routing = a.Routing;
-            _AddressType = (PELVAVIOAddressTypes)a.AddressType;
+            _AddressType = a.AddressType;
             _CellPhoneNumber = a.CellPhoneNumber;
             _LookupCityFromPostal = a._LookupCityFromPostal; 
         }
@@ -453,7 +453,7 @@ namespace PELVAVIO.Shipping.BusinessObjects
 		public PELVAVIOAddressTypes AddressType
         {
             get { return _AddressType; }
-            set { _AddressType = (PELVAVIOAddressTypes)value; OnPropertyChanged("AddressType"); OnPropertyChanged("Formatted"); }
+            set { _AddressType = value; OnPropertyChanged("AddressType"); OnPropertyChanged("Formatted"); }
         }
 
         string _AccountNumber;
