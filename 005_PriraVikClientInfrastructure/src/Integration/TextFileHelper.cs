@@ -25,7 +25,7 @@ namespace PriraVik.Client.Infrastructure.Integration
         public DataTable GetRows(string seachValue)
         {
             DataTable table = new DataTable("Results");
-            DataTable table2 = new DataTable();
+            DataTable resultTable = new DataTable();
             StreamReader reader = null;
             try
             {
@@ -38,8 +38,8 @@ namespace PriraVik.Client.Infrastructure.Integration
                 // "TAB" in any case, padded with spaces, is accepted as a name for the tab
                 // character.
                 if (this.Delimiter.ToUpper().Trim() == "TAB") this.Delimiter = "\t";
-                int num = 0;
-                List<string> list = new List<string>();
+                int columnCount = 0;
+                List<string> headers = new List<string>();
                 if (this.ColumnHeaders == true)
                 {
                     string rowData = reader.ReadLine();
@@ -66,20 +66,20 @@ namespace PriraVik.Client.Infrastructure.Integration
                     }
                     // Header names are trimmed and upper-cased, so IndexName matching is
                     // case-insensitive.
-                    string[] strArray = rowData.Split(new string[] { this.Qualifier + this.Delimiter + this.Qualifier }, StringSplitOptions.None);
-                    num = strArray.Length;
-                    foreach (string str3 in strArray)
+                    string[] headerFields = rowData.Split(new string[] { this.Qualifier + this.Delimiter + this.Qualifier }, StringSplitOptions.None);
+                    columnCount = headerFields.Length;
+                    foreach (string header in headerFields)
                     {
-                        list.Add(str3.Trim().ToUpper());
+                        headers.Add(header.Trim().ToUpper());
                     }
                 }
-                List<string[]> list2 = new List<string[]>();
+                List<string[]> matchedRows = new List<string[]>();
                 // With headers, IndexName is a column name. Without headers it must parse as a
                 // zero-based column number. A negative result aborts.
-                int @int = -1;
+                int indexColumn = -1;
                 if (this.ColumnHeaders == true)
                 {
-                    @int = list.IndexOf(this.IndexName.ToUpper().Trim());
+                    indexColumn = headers.IndexOf(this.IndexName.ToUpper().Trim());
                 }
                 else
                 {
@@ -89,118 +89,118 @@ namespace PriraVik.Client.Infrastructure.Integration
                     {
                         if (int.TryParse(this.IndexName, out data))
                         {
-                            @int = data;
+                            indexColumn = data;
                         }
                     }
                 }
-                if (@int < 0) throw new Exception("Invalid column index for comparing.  Ensure the column name or index is correct.");
-                int num3 = 0;
-                bool flag = true;
-                while (!reader.EndOfStream && flag)
+                if (indexColumn < 0) throw new Exception("Invalid column index for comparing.  Ensure the column name or index is correct.");
+                int matchCount = 0;
+                bool keepReading = true;
+                while (!reader.EndOfStream && keepReading)
                 {
-                    List<string> list5;
-                    string str5 = reader.ReadLine();
-                    if (this.Qualifier != "" && str5.Length < this.Qualifier.Length) continue;
+                    List<string> fields;
+                    string line = reader.ReadLine();
+                    if (this.Qualifier != "" && line.Length < this.Qualifier.Length) continue;
 
                     
-                    list5 = new List<string>();
+                    fields = new List<string>();
                     
                     if (this.Qualifier != "")
                     {
                         int qlen = this.Qualifier.Length;
 
-                        if (str5.Substring(0, qlen) == this.Qualifier)
+                        if (line.Substring(0, qlen) == this.Qualifier)
                         {
-                            str5 = str5.Substring(qlen);
-                            if (str5.Length < qlen) continue;
+                            line = line.Substring(qlen);
+                            if (line.Length < qlen) continue;
                         }
 
-                        int strStart = str5.Length - qlen;
-                        string End = str5.Substring(strStart);
+                        int strStart = line.Length - qlen;
+                        string End = line.Substring(strStart);
                         if (End == this.Qualifier)
                         {
-                            str5 = str5.Substring(0, strStart);
+                            line = line.Substring(0, strStart);
                         }
                     
                     }
 
-                    string[] strArray2 = str5.Split(new string[] { this.Qualifier + this.Delimiter + this.Qualifier }, StringSplitOptions.None);
+                    string[] lineFields = line.Split(new string[] { this.Qualifier + this.Delimiter + this.Qualifier }, StringSplitOptions.None);
 
                     // Tracks the widest row, so there are enough columns for every matched row.
-                    if (strArray2.Length > num)
+                    if (lineFields.Length > columnCount)
                     {
-                        num = strArray2.Length;
+                        columnCount = lineFields.Length;
                     }
 
-                    foreach (string str7 in strArray2){
+                    foreach (string field in lineFields){
                     
-                        string str8 = str7;
+                        string fieldValue = field;
                         if (this.Qualifier.Length > 0)
                         {
                             // Removes any leftover qualifier characters inside a field after the
                             // split.
-                            str8 = str8.Replace(this.Qualifier, "");
+                            fieldValue = fieldValue.Replace(this.Qualifier, "");
                         }
-                        str8 = str8.Trim();
-                        list5.Add(str8);
+                        fieldValue = fieldValue.Trim();
+                        fields.Add(fieldValue);
                     }
 
                     // Rows too short to have the index column are skipped rather than failing.
-                    if (list5.Count > @int)
+                    if (fields.Count > indexColumn)
                     {
                         
-                        string str9 = list5[@int];
-                        if (str9.ToUpper().Trim() == seachValue.Trim().ToUpper())
+                        string indexValue = fields[indexColumn];
+                        if (indexValue.ToUpper().Trim() == seachValue.Trim().ToUpper())
                         {
-                            list2.Add(list5.ToArray());
+                            matchedRows.Add(fields.ToArray());
                             // Stops reading after the first match when asked; the count only
                             // covers the rows kept.
-                            if (this.ReturnAfterFirstFind == true) flag = false;
-                            num3++;
+                            if (this.ReturnAfterFirstFind == true) keepReading = false;
+                            matchCount++;
                         }
                     }
                     
                 }
                 reader.Close();
                 reader.Dispose();
-                List<DuplicateColumns> list4 = new List<DuplicateColumns>();
+                List<DuplicateColumns> headerCounts = new List<DuplicateColumns>();
 
 
-                foreach (string str6 in list)
+                foreach (string header in headers)
                 {
                     // A repeated header gets its per-name count as a suffix. Two NAME headers
                     // become NAME and NAME2, because DataTable rejects duplicate column names.
-                    if (list4.Count(k => (k.ColumnName == str6)) > 0)
+                    if (headerCounts.Count(k => (k.ColumnName == header)) > 0)
                     {
-                        string str7 = "col";
-                        foreach (DuplicateColumns column in list4)
+                        string columnName = "col";
+                        foreach (DuplicateColumns column in headerCounts)
                         {
-                            if (column.ColumnName == str6)
+                            if (column.ColumnName == header)
                             {
                                 column.Count++;
-                                str7 = column.ColumnName + column.Count.ToString();
+                                columnName = column.ColumnName + column.Count.ToString();
                             }
                         }
-                        table2.Columns.Add(str7);
+                        resultTable.Columns.Add(columnName);
                     }
                     else
                     {
-                        table2.Columns.Add(str6);
-                        list4.Add(new DuplicateColumns(str6));
+                        resultTable.Columns.Add(header);
+                        headerCounts.Add(new DuplicateColumns(header));
                     }
                 }
-                int num4 = table2.Columns.Count;
+                int columnNumber = resultTable.Columns.Count;
                 // Extra columns for rows wider than the header are numbered from the current
                 // column count, starting at 1 when there are no headers.
-                if (num4 == 0) num4 = 1;
-                while (table2.Columns.Count < num)
+                if (columnNumber == 0) columnNumber = 1;
+                while (resultTable.Columns.Count < columnCount)
                 {
-                    table2.Columns.Add("Column" + num4.ToString());
-                    num4++;
+                    resultTable.Columns.Add("Column" + columnNumber.ToString());
+                    columnNumber++;
                 }
-                foreach (string[] strArray3 in list2)
+                foreach (string[] row in matchedRows)
                 {
-                    table2.Rows.Add(strArray3);
+                    resultTable.Rows.Add(row);
                 }
             }
             catch (Exception ex)
@@ -212,7 +212,7 @@ namespace PriraVik.Client.Infrastructure.Integration
                 throw exception;
             }
 
-            return table2;
+            return resultTable;
         }
     }
 }
