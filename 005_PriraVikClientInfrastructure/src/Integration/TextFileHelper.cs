@@ -32,8 +32,7 @@ namespace PriraVik.Client.Infrastructure.Integration
                 reader = new StreamReader(this.FileName);
                 if (reader.EndOfStream)
                 {
-                    Exception exception = new Exception("Error loading text file: file returned an End Of Stream before any reading could occur.");
-                    throw exception;
+                    throw new Exception("Error loading text file: file returned an End Of Stream before any reading could occur.");
                 }
                 // "TAB" in any case, padded with spaces, is accepted as a name for the tab
                 // character.
@@ -208,8 +207,7 @@ namespace PriraVik.Client.Infrastructure.Integration
                 // Every failure, including the invalid-index one above, is rethrown with a common
                 // prefix. The original exception is not attached.
                 if (reader != null) reader.Dispose();
-                Exception exception = new Exception("Error loading text file: " + ex.Message.ToString());
-                throw exception;
+                throw new Exception("Error loading text file: " + ex.Message.ToString());
             }
 
             return resultTable;
