@@ -196,7 +196,7 @@ public static class ObjectToDataTable
                 {
                     // Column pieces with a blank source name add nothing, and neither does a null
                     // field value.
-                    if (i.ColumnValue.SourceColumnName != null && ((string)i.ColumnValue.SourceColumnName).Trim() != "")
+                    if (i.ColumnValue.SourceColumnName != null && i.ColumnValue.SourceColumnName.Trim() != "")
                     {
 
                         // DataRow to Columns or any object to properties

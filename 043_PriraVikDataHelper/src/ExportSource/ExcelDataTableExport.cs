@@ -194,7 +194,7 @@ namespace PriraVik.DataHelper.ExportSource
                 // maps to Z.
                 modulo = (dividend - 1) % 26;
                 columnName = Convert.ToChar(65 + modulo).ToString() + columnName;
-                dividend = (int)((dividend - modulo) / 26);
+                dividend = (dividend - modulo) / 26;
             }
 
             return columnName;

@@ -150,7 +150,7 @@ namespace PriraVik.DataHelper.Translation
                     Columns = { "Junk" },
                     Rows = { r }
                 };
-                return tblNew.Rows[0] as DataRow;
+                return tblNew.Rows[0];
             }
         }
 

@@ -48,7 +48,7 @@ namespace PriraVik.DataHelper.Translation
             char c;
             foreach (char ss in value)
             {
-                c = (Char)ss;
+                c = ss;
                 switch (c)
                 {
                     case '0':

@@ -606,9 +606,9 @@ namespace PriraVik.DataHelper.Translation
                         {
                             var script = (CustomScriptMapping)mod;
 
-                            if (ScriptedTranslations != null && ScriptedTranslations.Count > 0 && ScriptedTranslations.Count(k => ((CustomTranslation)k).Name == script.Name && ((CustomTranslation)k).UniqueID == script.UniqueID) > 0)
+                            if (ScriptedTranslations != null && ScriptedTranslations.Count > 0 && ScriptedTranslations.Count(k => k.Name == script.Name && k.UniqueID == script.UniqueID) > 0)
                             {
-                                var search = (CustomTranslation)ScriptedTranslations.First(k => ((CustomTranslation)k).Name == script.Name && ((CustomTranslation)k).UniqueID == script.UniqueID);
+                                var search = ScriptedTranslations.First(k => k.Name == script.Name && k.UniqueID == script.UniqueID);
                                 search.LoadCompileModificationScript(new Type[0]);
 
                                 if (search.ModificationScriptEnabled && search.ModificationScriptLoaded)
