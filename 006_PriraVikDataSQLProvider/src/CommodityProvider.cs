@@ -378,7 +378,7 @@ namespace PriraVik.Data.SQLProvider
                 List<Commodity> temp = res.ToList();
                 if (temp.Count == 1)
                 {
-                    item= FormatItem((Commodity)temp[0], temp[0].UserID, temp[0].GroupID);
+                    item= FormatItem(temp[0], temp[0].UserID, temp[0].GroupID);
                 }
                 else
                 {

@@ -1058,7 +1058,7 @@ namespace PriraVik.Data.SQLProvider
         /// Logging is skipped when there is no logger or when it reports logging disabled.
         /// </summary>
         private void LogItem(string message, Priority p = Priority.Low,
-            TraceEventType e = TraceEventType.Information, int id = (int)1)
+            TraceEventType e = TraceEventType.Information, int id = 1)
         {
             if (_logger == null) return;
             

@@ -513,7 +513,7 @@ namespace PriraVik.Data.SQLProvider
             // A null entity gives null, so callers can pass lookups that found nothing.
             if (a == null) return null;
 
-            ThirdPartyAccount _thirdPartyAccount = a as ThirdPartyAccount;
+            ThirdPartyAccount _thirdPartyAccount = a;
             PriraVik.BusinessObjects.ThirdPartyAccount i = new BusinessObjects.ThirdPartyAccount();
             
             i.DatabaseID = a.ID;

@@ -405,7 +405,7 @@ namespace PriraVik.Data.SQLProvider.UserProfile
                 return null;
 
             PriraVik.BusinessObjects.UserProfile.Profile item = new PriraVik.BusinessObjects.UserProfile.Profile();
-            item.DatabaseID = (int)a.ID;
+            item.DatabaseID = a.ID;
             item.GroupID = a.GroupID;
             item.Name = a.Name;
             item.UserID = a.UserID;
