@@ -42,7 +42,7 @@ namespace PriraVik.Client.Infrastructure.Services {
                     if (view is IView) {
                         if (view.GetType() == ViewType) {
                             var viewb = (IView)view;
-                            var vb = (IViewModel)viewb.ViewModel;
+                            var vb = viewb.ViewModel;
                             vb.IsSelected = true;
                         }
                     }
