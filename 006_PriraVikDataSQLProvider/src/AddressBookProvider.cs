@@ -801,29 +801,29 @@ namespace PriraVik.Data.SQLProvider
 		public AddressBookItem FormatItem(AddressBook a, int? user = null, int? group = null, string ownedBy = "", List<AddressBookAdditionalInformation> information = null)
 		{
 			if (a == null) return (AddressBookItem)null;
-			var r1 = new AddressBookItem();
-			r1.DatabaseID = a.ID;
-			if (a.Address == null) return r1;
+			var result = new AddressBookItem();
+			result.DatabaseID = a.ID;
+			if (a.Address == null) return result;
 			if (a.Address != null)
 			{
-				r1.Address.Address1 = a.Address.Address1;
-				r1.Address.Address2 = a.Address.Address2;
-				r1.Address.Address3 = a.Address.Address3;
-				r1.Address.Address4 = a.Address.Address4;
-				r1.Address.City = a.Address.City;
-				r1.Address.Company = a.Address.Company;
-				r1.Address.Contact = a.Address.Contact;
-				r1.Address.Country = a.Address.Country;
-				r1.Address.LocationNumber = a.LocationNumber;
-				r1.Address.PostalCode = a.Address.PostalCode;
-				r1.Address.Residential = a.Address.Residential;
-				r1.Address.State = a.Address.State;
-				r1.Email.Address = a.Address.EmailAddress;
-				r1.Email.Format = ParseFormat(a.Address.EmailAddressFormat);
-				r1.Email.Language = ParseLanguage(a.Address.EmailAddressLanguage);
+				result.Address.Address1 = a.Address.Address1;
+				result.Address.Address2 = a.Address.Address2;
+				result.Address.Address3 = a.Address.Address3;
+				result.Address.Address4 = a.Address.Address4;
+				result.Address.City = a.Address.City;
+				result.Address.Company = a.Address.Company;
+				result.Address.Contact = a.Address.Contact;
+				result.Address.Country = a.Address.Country;
+				result.Address.LocationNumber = a.LocationNumber;
+				result.Address.PostalCode = a.Address.PostalCode;
+				result.Address.Residential = a.Address.Residential;
+				result.Address.State = a.Address.State;
+				result.Email.Address = a.Address.EmailAddress;
+				result.Email.Format = ParseFormat(a.Address.EmailAddressFormat);
+				result.Email.Language = ParseLanguage(a.Address.EmailAddressLanguage);
 			}
-			r1.AddressVerified = a.VerificationCompleted;
-			r1.BrokerID = a.BrokerID;
+			result.AddressVerified = a.VerificationCompleted;
+			result.BrokerID = a.BrokerID;
 
 			
 
@@ -833,73 +833,73 @@ namespace PriraVik.Data.SQLProvider
 			{
 				var enc_index = (int)a.InjectionIndex;
 				string new_secret = DBEncryptionHelper.CreateNewSalt(enc_index, _EncryptLength);
-				r1.TaxID = DBEncryptionHelper.Decrypt(a.TaxID, new_secret);
-				r1.DutiesAndTaxesAccountNumber = DBEncryptionHelper.Decrypt(a.DutiesAndTaxesAccountNumber, new_secret);
-				r1.AccountNumber = DBEncryptionHelper.Decrypt(a.AccountNumber, new_secret);
-				r1.PELVAVIOAccountNumber = DBEncryptionHelper.Decrypt(a.PELVAVIOAccountNumber, new_secret);
+				result.TaxID = DBEncryptionHelper.Decrypt(a.TaxID, new_secret);
+				result.DutiesAndTaxesAccountNumber = DBEncryptionHelper.Decrypt(a.DutiesAndTaxesAccountNumber, new_secret);
+				result.AccountNumber = DBEncryptionHelper.Decrypt(a.AccountNumber, new_secret);
+				result.PELVAVIOAccountNumber = DBEncryptionHelper.Decrypt(a.PELVAVIOAccountNumber, new_secret);
 			}
 			else
 			{
-				r1.TaxID = a.TaxID.Trim();
-				r1.DutiesAndTaxesAccountNumber = a.DutiesAndTaxesAccountNumber.Trim();
-				r1.AccountNumber = a.AccountNumber.Trim();
+				result.TaxID = a.TaxID.Trim();
+				result.DutiesAndTaxesAccountNumber = a.DutiesAndTaxesAccountNumber.Trim();
+				result.AccountNumber = a.AccountNumber.Trim();
 			}
 
 			// An empty account type reads as Unknown, and an empty address type reads as ADD.
 			if (string.IsNullOrEmpty(a.PELVAVIOAccountType))
 			{
-				r1.PELVAVIOAccountType = PELVAVIOAccountType.Unknown;
+				result.PELVAVIOAccountType = PELVAVIOAccountType.Unknown;
 			}
 			else
 			{
 				var ac = PELVAVIOAccountType.Unknown;
 				Enum.TryParse<PELVAVIOAccountType>(a.PELVAVIOAccountType, out ac);
 
-				r1.PELVAVIOAccountType = ac;
+				result.PELVAVIOAccountType = ac;
 			}
 
 			if (string.IsNullOrEmpty(a.PELVAVIOAddressType))
 			{
-				r1.PELVAVIOAddressType = PELVAVIOAddressTypes.ADD;
+				result.PELVAVIOAddressType = PELVAVIOAddressTypes.ADD;
 			}
 			else
 			{
 				PELVAVIOAddressTypes ad = PELVAVIOAddressTypes.ADD;
 				Enum.TryParse<PELVAVIOAddressTypes>(a.PELVAVIOAddressType, out ad);
-				r1.PELVAVIOAddressType = ad;
+				result.PELVAVIOAddressType = ad;
 			}
 
 
 
-			r1.TaxIDType = TaxID.GetTaxIDType(a.TaxIDType);
+			result.TaxIDType = TaxID.GetTaxIDType(a.TaxIDType);
 
 			//Extended Preferences - mostly to provide the ability to store additional information. 
 			if (information != null)
 			{
-				r1.AddressBookExtendedInformation = new List<KeyValuePair<string, string>>();
+				result.AddressBookExtendedInformation = new List<KeyValuePair<string, string>>();
 				foreach (AddressBookAdditionalInformation item in information)
 				{
 					var kvp = new KeyValuePair<string, string>(item.PreferenceType, item.Value);
-					r1.AddressBookExtendedInformation.Add(kvp);
+					result.AddressBookExtendedInformation.Add(kvp);
 				}
 			}
 
-			r1.FaxNumber.PhoneNumber = a.Address.FaxNumber;
-			r1.ID = a.AddressID;
-			r1.OtherEmail1.Address = a.OtherEmailAddress1 ?? "";
-			r1.OtherEmail1.Format = ParseFormat(a.OtherEmailAddress1Format);
-			r1.OtherEmail1.Language = ParseLanguage(a.OtherEmailAddress1Language);
-			r1.OtherEmail2.Address = a.OtherEmailAddress2 ?? "";
-			r1.OtherEmail2.Format = ParseFormat(a.OtherEmailAddress2Format);
-			r1.OtherEmail2.Language = ParseLanguage(a.OtherEmailAddress2Language);
-			r1.PhoneNumber.PhoneNumber = a.Address.PhoneNumber ?? "";
-			r1.PhoneNumber.Extension = a.Address.PhoneExtension ?? "";
-			r1.CellPhoneNumber.PhoneNumber = a.Address.CellPhoneNumber ?? "";
-			r1.ShipperRecipientRelated = a.ShipperRecipientRelated;
-			r1.UserID = user;
-			r1.GroupID = group;
+			result.FaxNumber.PhoneNumber = a.Address.FaxNumber;
+			result.ID = a.AddressID;
+			result.OtherEmail1.Address = a.OtherEmailAddress1 ?? "";
+			result.OtherEmail1.Format = ParseFormat(a.OtherEmailAddress1Format);
+			result.OtherEmail1.Language = ParseLanguage(a.OtherEmailAddress1Language);
+			result.OtherEmail2.Address = a.OtherEmailAddress2 ?? "";
+			result.OtherEmail2.Format = ParseFormat(a.OtherEmailAddress2Format);
+			result.OtherEmail2.Language = ParseLanguage(a.OtherEmailAddress2Language);
+			result.PhoneNumber.PhoneNumber = a.Address.PhoneNumber ?? "";
+			result.PhoneNumber.Extension = a.Address.PhoneExtension ?? "";
+			result.CellPhoneNumber.PhoneNumber = a.Address.CellPhoneNumber ?? "";
+			result.ShipperRecipientRelated = a.ShipperRecipientRelated;
+			result.UserID = user;
+			result.GroupID = group;
 
-			return r1;
+			return result;
 		}
 
 		/// <summary>

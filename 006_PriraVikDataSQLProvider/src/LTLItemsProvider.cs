@@ -610,10 +610,10 @@ namespace PriraVik.Data.SQLProvider
                 // underscore becomes a decimal point, so a member named Class_92_5 would give
                 // "92.5". If the order of the Replace calls changes, every stored class text
                 // changes with it.
-                var test2 = ((Enum)nmfc).MemberName().ToUpper().Replace("CLASS_0", "").Replace("CLASS_", "").Replace("_", ".").Trim();
+                var classText = ((Enum)nmfc).MemberName().ToUpper().Replace("CLASS_0", "").Replace("CLASS_", "").Replace("_", ".").Trim();
                 // An input that matches no member falls through to Class_050, the same value
                 // returned for blank input.
-                if (test2 == t.ToUpper().Trim())
+                if (classText == t.ToUpper().Trim())
                     return (NMFCClassType)nmfc;
             }
             return NMFCClassType.Class_050;
