@@ -622,8 +622,7 @@ namespace PriraVik.Data.SQLProvider
         {
             // This must apply the same replacements as the parser above, so that the stored text
             // parses back to the same member.
-            var test2 = t.MemberName().ToUpper().Replace("CLASS_0", "").Replace("CLASS_", "").Replace("_", ".").Trim();
-            return test2;
+            return t.MemberName().ToUpper().Replace("CLASS_0", "").Replace("CLASS_", "").Replace("_", ".").Trim();
         }
         /// <summary>
         /// The stored text is compared case-insensitively with the enum names. No match gives NON.
