@@ -192,7 +192,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 // The wrapper carries only the first package. Other packages in a multi-package
                 // shipment are not sent to the engine in this event.
                 Events.BeforeProcessShipmentObjectItem _vs = new Events.BeforeProcessShipmentObjectItem();
-                _vs.Shipment = (BusinessObjects.Shipping.Shipment)shipment;
+                _vs.Shipment = shipment;
                 // A null or empty package list leaves Package unset, so the engine sees only the
                 // shipment.
                 if (shipment.Packages != null && shipment.Packages.Count > 0)
@@ -208,17 +208,15 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms2.Add("Object", _vs);
                 _dParms2.Add("EventID", "SHIPPING_BEFORE_SHIP_PKG_PROCESED_20150803");
                 _Wizard.ProcessEvent("SHIPPING_BEFORE_SHIP_PKG_PROCESED_20150803", _dParms2);
-                // The cast to bool throws if Proceed is not a bool. Resolve does not catch this,
-                // so the exception leaves the hook.
-                proceed = (bool)_wiz.Proceed;
+                proceed = _wiz.Proceed;
                 // The engine may swap the shipment on the wrapper. The caller's ref shipment
                 // becomes whatever the wrapper holds after the call.
-                shipment = (PriraVik.BusinessObjects.Shipping.Shipment)_vs.Shipment;
+                shipment = _vs.Shipment;
                 // The package is written back only into slot 0, and only when the list still has
                 // packages after the engine ran.
                 if (shipment.Packages != null &&  shipment.Packages.Count > 0)
                 {
-                    shipment.Packages[0] = (PriraVik.BusinessObjects.Shipping.Package)_vs.Package;
+                    shipment.Packages[0] = _vs.Package;
                 }
                 Log("Before Process Shipment And Packages");
 
@@ -287,7 +285,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _Wizard.ProcessEvent("Shipping_BEFORE_ADD_MPSPACKAGE_20150313", _dParms);
                 // Only the proceed flag comes back from the engine here. Changes to the package
                 // object reach the caller only if the engine changed that same instance.
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Add LANNEVEL Package");
             if (_FireCSharpIntegrations)
@@ -315,13 +313,13 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", package);
                 _dParms.Add("EventID", "Shipping_BEFORE_ADD_PACKAGETO_SHIPMENT_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_ADD_PACKAGETO_SHIPMENT_20150313", _dParms);
-                Proceed = (bool)svc.Proceed;
+                Proceed = svc.Proceed;
                 Log("Before Add Package To Shipment");
                 Events.BeforeProcessShipmentObjectItem _vs = new Events.BeforeProcessShipmentObjectItem();
-                _vs.Shipment = (BusinessObjects.Shipping.Shipment)shipment;
+                _vs.Shipment = shipment;
                 // Here the wrapper carries the package being added, not the shipment's first
                 // package as in BeforeCreateShipment.
-                _vs.Package = (BusinessObjects.Shipping.Package)package;
+                _vs.Package = package;
 
                 IIntegrationWizardBeforeObjectService _wiz = _Container.Resolve<IIntegrationWizardBeforeObjectService>();
                 _wiz.Proceed = Proceed;
@@ -331,15 +329,15 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms2.Add("Object", _vs);
                 _dParms2.Add("EventID", "SHIPPING_BEFORE_SHIP_PKG_PROCESED_20150803");
                 _Wizard.ProcessEvent("SHIPPING_BEFORE_SHIP_PKG_PROCESED_20150803", _dParms2);
-                Proceed = (bool)_wiz.Proceed;
+                Proceed = _wiz.Proceed;
                 // The ref shipment and package both take whatever the engine left on the wrapper.
-                shipment = (BusinessObjects.Shipping.Shipment)_vs.Shipment;
-                package = (BusinessObjects.Shipping.Package)_vs.Package;
+                shipment = _vs.Shipment;
+                package = _vs.Package;
                 // The package is copied into slot 0 only when the shipment holds exactly one
                 // package. With two or more, the package list is left as it was.
                 if (shipment.Packages != null && shipment.Packages.Count == 1)
                 {
-                    shipment.Packages[0] = (BusinessObjects.Shipping.Package)_vs.Package;
+                    shipment.Packages[0] = _vs.Package;
                 }
                 Log("Before Process Shipment And Packages");
             }
@@ -365,7 +363,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", item);
                 _dParms.Add("EventID", "Shipping_BEFORE_ADDRESSBOOK_INSERT_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_ADDRESSBOOK_INSERT_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Address Book Insert");
             if (_FireCSharpIntegrations)
@@ -394,7 +392,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", item);
                 _dParms.Add("EventID", "Shipping_BEFORE_ADDRESS_BOOK_SEND_TO_RETURN_SCREEN_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_ADDRESS_BOOK_SEND_TO_RETURN_SCREEN_20150313", _dParms);
-                sendToScreen = (bool)svc.Proceed;
+                sendToScreen = svc.Proceed;
             }
             Log("Before Address Book Send To Returns Screen");
             if (_FireCSharpIntegrations)
@@ -423,7 +421,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", item);
                 _dParms.Add("EventID", "Shipping_BEFORE_ADDRESS_BOOK_SEND_TO_SCREEN_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_ADDRESS_BOOK_SEND_TO_SCREEN_20150313", _dParms);
-                sendToScreen = (bool)svc.Proceed;
+                sendToScreen = svc.Proceed;
             }
             Log("Before Address Book Send To Screen");
             if (_FireCSharpIntegrations)
@@ -448,7 +446,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", item);
                 _dParms.Add("EventID", "Shipping_BEFORE_ADDRESSBOOK_UPDATE_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_ADDRESSBOOK_UPDATE_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Address Book Update");
             if (_FireCSharpIntegrations)
@@ -473,7 +471,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", address);
                 _dParms.Add("EventID", "Shipping_BEFORE_ADDRES_SVERIFICATION_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_ADDRES_SVERIFICATION_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Address Verification");
             if (_FireCSharpIntegrations)
@@ -503,7 +501,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "Shipping_BEFORE_BATCH_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_BATCH_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
 
             }
             Log("Before Batch");
@@ -529,7 +527,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", close);
                 _dParms.Add("EventID", "Shipping_BEFORE_CLOSE_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_CLOSE_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Close");
             if (_FireCSharpIntegrations)
@@ -554,7 +552,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "before_sent_to_hold_20150319");
                 _Wizard.ProcessEvent("before_sent_to_hold_20150319", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Send To Hold File");
             if (_FireCSharpIntegrations)
@@ -582,7 +580,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "before_delete_from_hold_event");
                 _Wizard.ProcessEvent("before_delete_from_hold_event", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Delete Hold File");
             if (_FireCSharpIntegrations)
@@ -633,7 +631,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "before_hold_file_edit_status_comment");
                 _Wizard.ProcessEvent("before_hold_file_edit_status_comment", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Edit Status Hold File");
             if (_FireCSharpIntegrations)
@@ -680,7 +678,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "before_process_from_hold_20150319");
                 _Wizard.ProcessEvent("before_process_from_hold_20150319", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Process Hold File");
             if (_FireCSharpIntegrations)
@@ -705,7 +703,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "before_duplicate_from_hold_event");
                 _Wizard.ProcessEvent("before_duplicate_from_hold_event", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Duplicate Hold File");
             if (_FireCSharpIntegrations)
@@ -801,7 +799,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "before_shipment_taken_from_screen_returns");
                 _Wizard.ProcessEvent("before_shipment_taken_from_screen_returns", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Return Shipment Taken From Screen");
             if (_FireCSharpIntegrations)
@@ -826,7 +824,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "before_shipment_taken_from_screen");
                 _Wizard.ProcessEvent("before_shipment_taken_from_screen", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Shipment Taken From Screen");
             if (_FireCSharpIntegrations)
@@ -851,7 +849,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "Shipping_BEFORE_CONFIRM_SHIPMENT_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_CONFIRM_SHIPMENT_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Confirm Shipment");
             if (_FireCSharpIntegrations)
@@ -888,7 +886,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _Wizard.ProcessEvent("Shipping_BEFORE_DELETE_PACKAGE_20150313", _dParms);
                 // The engine's decision comes only from svc.Proceed. A rule that edits the
                 // arguments has no effect, since they are not ref parameters.
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Delete Package");
             if (_FireCSharpIntegrations)
@@ -924,7 +922,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", masterTrackingNumber);
                 _dParms.Add("EventID", "Shipping_BEFORE_DELETE_SHIPMENT_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_DELETE_SHIPMENT_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Delete Shipment");
             if (_FireCSharpIntegrations)
@@ -949,7 +947,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", ipd);
                 _dParms.Add("EventID", "Shipping_BEFORE_IPD_CONFIRM_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_IPD_CONFIRM_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before IPD Confirm");
             if (_FireCSharpIntegrations)
@@ -983,7 +981,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 newShipmentID = (string)_dParms["Object"];
                 // The engine's Proceed result becomes setNewShipmentID. It tells the caller
                 // whether to use the possibly changed ID.
-                setNewShipmentID = (bool)svc.Proceed;
+                setNewShipmentID = svc.Proceed;
             }
             Log("Before Shipment Unique ID Generation");
             if (_FireCSharpIntegrations)
@@ -1011,7 +1009,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 // last, so svc.Proceed is what remains. The same order appears in the next four
                 // hooks.
                 proceed = (bool)_dParms["Proceed"];
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Print As You Go LANNEVEL Add Pacakge");
             if (_FireCSharpIntegrations)
@@ -1037,7 +1035,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("EventID", "Shipping_BEFORE_IPD_DELET_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_IPD_DELET_20150313", _dParms);
                 proceed = (bool)_dParms["Proceed"];
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before IPD Delete");
             if (_FireCSharpIntegrations)
@@ -1063,7 +1061,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("EventID", "Shipping_BEFORE_IPD_CREATE_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_IPD_CREATE_20150313", _dParms);
                 proceed = (bool)_dParms["Proceed"];
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before IPD Create");
             if (_FireCSharpIntegrations)
@@ -1094,7 +1092,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("EventID", "Shipping_BEFORE_EDIT_MPSPACKAGE_COMPLETE_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_EDIT_MPSPACKAGE_COMPLETE_20150313", _dParms);
                 proceed = (bool)_dParms["Proceed"];
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Edit LANNEVEL Package Complete");
             if (_FireCSharpIntegrations)
@@ -1120,7 +1118,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("EventID", "Shipping_BEFORE_EDITMPS_PACKAGE_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_EDITMPS_PACKAGE_20150313", _dParms);
                 proceed = (bool)_dParms["Proceed"];
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Edit LANNEVEL Package");
             if (_FireCSharpIntegrations)
@@ -1145,7 +1143,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "Shipping_BEFORE_CREATE_RETURN_SHIPMENT_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_CREATE_RETURN_SHIPMENT_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Create Return Shipment");
             if (_FireCSharpIntegrations)
@@ -1170,7 +1168,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", package);
                 _dParms.Add("EventID", "Shipping_BEFORE_DELETE_MPSPACKAGE_20150313");
                 _Wizard.ProcessEvent("Shipping_BEFORE_DELETE_MPSPACKAGE_20150313", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Before Delete LANNEVEL Package");
             if (_FireCSharpIntegrations)
@@ -1882,7 +1880,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _Wizard.ProcessEvent("Shipping_Batch_BEFORE_REPROCESS_ERROR_SHIPMENT_20161020", _dParms);
                 // item and reply are ref parameters but are never reassigned. Only the returned
                 // flag carries the engine's answer.
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
 
             }
             Log("Shipping batch reprocess shipment error");
@@ -1916,7 +1914,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Reply", reply);
                 _dParms.Add("EventID", "Shipping_Batch_BEFORE_REPROCESS_ERROR_RETURNS_20161020");
                 _Wizard.ProcessEvent("Shipping_Batch_BEFORE_REPROCESS_ERROR_RETURNS_20161020", _dParms);
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Shipping batch reprocess return error");
             return proceed;
@@ -1978,7 +1976,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
 
                 // The print decision is the service's Proceed, seeded with the caller's value
                 // before the engine ran.
-                proceed = (bool)svc.Proceed;
+                proceed = svc.Proceed;
             }
             Log("Shipping Before Label File Print");
         }

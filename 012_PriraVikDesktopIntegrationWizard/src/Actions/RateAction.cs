@@ -108,7 +108,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
                 {
                     if (engine.GetType().FullName == Settings.RatingEngineType)
                     {
-                        ratingService = (IRate)engine;
+                        ratingService = engine;
                         found = true;
                     }
                 }
