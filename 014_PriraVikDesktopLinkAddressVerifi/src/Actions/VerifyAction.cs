@@ -82,7 +82,7 @@ namespace PriraVik.Desktop.Link.AddressVerification.Actions
                 if (Values.Count(k => k.Key == "Object") < 1)
                     return;
                 System.Collections.Generic.KeyValuePair<string, object> q = Values.First(k => k.Key == "Object");
-                items = (Object)(q.Value);
+                items = q.Value;
                 if (items.GetType() == typeof(List<object>))
                 {
                     List<object> list = (List<object>)items;
@@ -103,7 +103,7 @@ namespace PriraVik.Desktop.Link.AddressVerification.Actions
                 
                 if (Values.Count(k => k.Key == "Object") < 1)
                     return;
-                items = (Object)(Values.First(k => k.Key == "Object").Value);
+                items = Values.First(k => k.Key == "Object").Value;
                 if (items is Shipment )
                 {
                     Shipment shipment = (Shipment)items;
@@ -576,7 +576,7 @@ namespace PriraVik.Desktop.Link.AddressVerification.Actions
         /// </summary>
         private string Process(PriraVik.BusinessObjects.Address address)
         {
-            ITransactionStore transactionStore = (ITransactionStore)_Container.Resolve<ITransactionStore>();
+            ITransactionStore transactionStore = _Container.Resolve<ITransactionStore>();
             if (transactionStore == null)
                 return "Error: The Transaction Store is missing, please verify the module is in the framework.";
             ICheckAddress transaction = (ICheckAddress)transactionStore.ResolveTransacationProvider(typeof(ICheckAddress));
