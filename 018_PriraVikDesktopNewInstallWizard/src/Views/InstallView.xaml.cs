@@ -64,7 +64,7 @@ namespace PriraVik.Desktop.NewInstallWizard.Views
             }
             set
             {
-                this.DataContext = (IViewModel)value;
+                this.DataContext = value;
             }
         }
     }
