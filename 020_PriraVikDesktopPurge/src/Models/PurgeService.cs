@@ -629,7 +629,7 @@ namespace PriraVik.Desktop.Purge.Models
                     XmlSerializer serializer = new XmlSerializer(typeof(PurgeSettings));
                     // XmlSerializer writes only public read/write properties, so those make up the
                     // file format.
-                    serializer.Serialize(sr, (PurgeSettings)this.PurgeSettings);
+                    serializer.Serialize(sr, this.PurgeSettings);
                 }
 
                 File.WriteAllText(this.PurgeSettingsFilePath, sb.ToString());
