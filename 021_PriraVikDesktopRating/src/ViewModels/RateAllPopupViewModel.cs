@@ -713,7 +713,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
 
         private void PrintReference(string obj)
         {
-            PrintRef((string)obj);
+            PrintRef(obj);
         }
 
         /// <summary>
@@ -1051,7 +1051,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
         /// </summary>
         public void PrintRef(string reference = "")
         {
-            var popup = _Container.Resolve<PrintRatePopupViewModel>() as PrintRatePopupViewModel;
+            var popup = _Container.Resolve<PrintRatePopupViewModel>();
 
             // If LoadItems has seen no replies, Charges is null and the charges print blank.
             if (IsNotTransitTime == false || Charges == null || String.IsNullOrWhiteSpace(Charges.NetRateBreakDown))
@@ -1208,7 +1208,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         {
                             if (param is DisplayedRateInformation)
                             {
-                                var popup = _Container.Resolve<ShipmentChargesPopupViewModel>() as ShipmentChargesPopupViewModel;
+                                var popup = _Container.Resolve<ShipmentChargesPopupViewModel>();
                                 popup.Charges = param as DisplayedRateInformation;
                                 popup.DisplayChargeType = DisplayChargeType;
                                 popup.RateFromShipping = RateFromShipping;
@@ -1508,7 +1508,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         // the reference text.
                         if (IsPromptForReferenceEnabled)
                         {
-                            var reference = _Container.Resolve<PromptForReferencePopupViewModel>() as PromptForReferencePopupViewModel;
+                            var reference = _Container.Resolve<PromptForReferencePopupViewModel>();
                             reference.InputFocused = true;
                             _EventAggregator.GetEvent<OpenPopupWindow>().Publish(reference);
                         }
@@ -1530,7 +1530,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                 {
                     _RateDisclaimerCommand = new RelayCommand(param =>
                     {
-                        var popup = _Container.Resolve<RateDisclaimerPopupViewModel>() as RateDisclaimerPopupViewModel;
+                        var popup = _Container.Resolve<RateDisclaimerPopupViewModel>();
                         _EventAggregator.GetEvent<OpenPopupWindow>().Publish(popup);
                     }, param => true);
 

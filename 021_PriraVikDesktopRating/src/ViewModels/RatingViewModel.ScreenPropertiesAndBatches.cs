@@ -222,7 +222,7 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     {
                         if (value.DatabaseID.HasValue)
                         {
-                            ProfileDBId = (int)value.DatabaseID.Value;
+                            ProfileDBId = value.DatabaseID.Value;
                         }
                     }
                     UpdateProfile(ProfileDBId);

@@ -51,17 +51,17 @@ namespace PriraVik.Desktop.Rating.Views
                 {
                     if(not == true)
                     {
-                        return (bool)false;
+                        return false;
                     }
-                    return (bool)true;
+                    return true;
                 }
                 else if(v == Visibility.Collapsed)
                 {
                     if(not == true)
                     {
-                        return (bool)true;
+                        return true;
                     }
-                    return (bool)false;
+                    return false;
                 }
             }
             // Null, unrecognised value types or mismatched target types all end here, so such
@@ -109,17 +109,17 @@ namespace PriraVik.Desktop.Rating.Views
                 {
                     if (not == true)
                     {
-                        return (bool)false;
+                        return false;
                     }
-                    return (bool)true;
+                    return true;
                 }
                 else if (v == Visibility.Collapsed)
                 {
                     if (not == true)
                     {
-                        return (bool)true;
+                        return true;
                     }
-                    return (bool)false;
+                    return false;
                 }
             }
             return Visibility.Visible;
