@@ -135,7 +135,7 @@ namespace PriraVik.Desktop.Shipping.Models
                 // A null Amount leaves the business object's Amount at whatever its constructor
                 // set, so a cleared amount and a zero amount can look alike after conversion.
                 if (this.Amount.HasValue)
-                    cod.Amount = (System.Decimal)this.Amount.Value;
+                    cod.Amount = this.Amount.Value;
                 cod.CollectionType = this.CollectionType;
                 cod.CODAddedFreightCharges = this.FreightChargeType ;
                 cod.ECOD = ECOD;

@@ -449,17 +449,17 @@ namespace PriraVik.Desktop.Shipping.Models
                 x.DatabaseInformation        = info;
                 x.DeleteStatus               = reply;
 
-                ((List<object>)reply_batch.OutputObjects).Add(x);
+                reply_batch.OutputObjects.Add(x);
             }
 
             // With no match, for example when the lookup threw, one entry still reports the
             // result. The identifier fills all three key fields because its type may be unknown.
-            if ((reply_batch.OutputObjects == null) || (((List<object>)reply_batch.OutputObjects).Count < 1))
+            if ((reply_batch.OutputObjects == null) || (reply_batch.OutputObjects.Count < 1))
             {
                 BatchDeleteReply x           = new BatchDeleteReply();
                 x.DatabaseInformation        = new ShipmentWriteBackInformation { TrackingNumber = deleteItem.Identifier, MasterTrackingNumber = deleteItem.Identifier, OpenShipmentID = deleteItem.Identifier };
                 x.DeleteStatus               = reply;
-                ((List<object>)reply_batch.OutputObjects).Add(x);
+                reply_batch.OutputObjects.Add(x);
             }
 
             // A failed carrier reply marks the row as failed. Its message lines, one per line,

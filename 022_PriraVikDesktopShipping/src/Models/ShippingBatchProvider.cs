@@ -226,7 +226,7 @@ namespace PriraVik.Desktop.Shipping.Models
             //Process the shipment or return as applicable
             var br = new IntegrationBatchReply();
             br.BatchJobID = information.UniqueJobID;
-            if (information.RowIndex.HasValue) br.RowIndex = (int)information.RowIndex.Value;
+            if (information.RowIndex.HasValue) br.RowIndex = information.RowIndex.Value;
 
             bool sendchg = false;
             Sender ci = null;
@@ -1319,7 +1319,7 @@ namespace PriraVik.Desktop.Shipping.Models
                 br.Error = false;
                 br.Message = rr.messages;
                 br.InputObject = ship;
-                if (information.RowIndex.HasValue) br.RowIndex = (int)information.RowIndex.Value;
+                if (information.RowIndex.HasValue) br.RowIndex = information.RowIndex.Value;
             }
             br.Message = rr.messages;
             br.InputObject = ship;
@@ -1353,7 +1353,7 @@ namespace PriraVik.Desktop.Shipping.Models
 
                 shipService.WebServiceSettings = information.WebServiceSettings;
 
-                ((Returns)shipment.Returns).IsEnabled = false;
+                shipment.Returns.IsEnabled = false;
                 shipment.ConfirmShipmentAfterProcess = false;
                 // The shipment's package list is emptied and refilled with one package per
                 // request. packsr gathers the packages that were actually sent, and these are put

@@ -382,7 +382,7 @@ namespace PriraVik.Desktop.Shipping.Models
             // CustomsValue holds the line total, not the unit value; the Money object is always
             // created even when no total is set.
             if (TotalValue.HasValue)
-                s.CustomsValue.Amount = (Decimal)TotalValue.Value;
+                s.CustomsValue.Amount = TotalValue.Value;
             s.Description = Description;
 
             if (ExportLicenseDate.HasValue)

@@ -373,7 +373,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                 if (status == DialogBoxStatus.Yes)
                                 {
                                     IPD ipd = (IPD)param;
-                                    IPDViewModel vm = (IPDViewModel)_container.Resolve<IPDViewModel>();
+                                    IPDViewModel vm = _container.Resolve<IPDViewModel>();
                                     vm.FocusStart = false;
                                     vm.Countries = IPDData.Countries;
                                     vm.ThirdPartyAccountList = IPDData.ThirdPartyAccounts;

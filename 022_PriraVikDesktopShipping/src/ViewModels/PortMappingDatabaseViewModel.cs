@@ -703,7 +703,7 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                     // The old row's Owner is carried over to the replacement row.
                                     // The stored DatabaseID is taken from the listed item rather
                                     // than from the entry fields.
-                                    DatabaseItem oldItem = (DatabaseItem)this._Items[index];
+                                    DatabaseItem oldItem = this._Items[index];
                                     oldOwner = oldItem.Owner;
                                     PortMapping pm = (PortMapping)oldItem.Item;
                                     Items.RemoveAt(index);
