@@ -742,7 +742,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                                             _EventAggregator.GetEvent<OpenConfigurationItemEvent>().Publish(item.EventGUID);
                                         else
                                         {
-                                            Object view = _Container.Resolve(((ConfigurationScreenItem)item).ViewModelType);
+                                            Object view = _Container.Resolve(item.ViewModelType);
                                             // Popup view models open as popups. Other view models
                                             // open as full views through the application commands.
                                             // Settings collections are wrapped in the generic

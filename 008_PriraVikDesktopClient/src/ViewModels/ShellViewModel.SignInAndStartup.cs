@@ -56,9 +56,7 @@ namespace PriraVik.Desktop.Client.ViewModels
                             ed.ItemToExportType = ExportData.ExportTypes.Object;
                             break;
                         case ExportEvent.ExportTypes.ObjectList:
-                            // An ObjectList payload is cast to List<object>. Any other list type
-                            // throws, and the catch below reports it as a missing export wizard.
-                            ed.ItemToExport = (List<object>)ie.ItemsToExport;
+                            ed.ItemToExport = ie.ItemsToExport;
                             ed.ItemToExportType = ExportData.ExportTypes.ObjectList;
                             break;
                     }
