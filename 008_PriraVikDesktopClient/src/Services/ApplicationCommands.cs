@@ -56,9 +56,9 @@ namespace PriraVik.Desktop.Client.Services
 		/// Returns where the assembly that defines the type was loaded from, not a path to a source
 		/// file.
 		/// </summary>
-		public string GetTypeFilePath(System.Type zz)
+		public string GetTypeFilePath(System.Type type)
 		{
-			return zz.Assembly.Location;
+			return type.Assembly.Location;
 		}
 
 		/// <summary>
@@ -67,15 +67,15 @@ namespace PriraVik.Desktop.Client.Services
 		/// </summary>
 		public string GetTypeFilePath(string typeName)
 		{
-			Type zz = GetTypes.ReturnType(typeName);
-			if (zz == null) throw new Exception("Type could not be found: " + typeName);
-			return GetTypeFilePath(zz);
+			Type type = GetTypes.ReturnType(typeName);
+			if (type == null) throw new Exception("Type could not be found: " + typeName);
+			return GetTypeFilePath(type);
 		}
 
-		public string GetTypeFolderPath(Type zz)
+		public string GetTypeFolderPath(Type type)
 		{
 			// The trailing backslash lets callers append a file name directly.
-			return Path.GetDirectoryName(this.GetTypeFilePath(zz)) + "\\";
+			return Path.GetDirectoryName(this.GetTypeFilePath(type)) + "\\";
 		}
 
 		public string GetTypeFolderPath(string typeName)
