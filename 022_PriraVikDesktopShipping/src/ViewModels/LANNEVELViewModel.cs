@@ -1616,9 +1616,9 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                                     // A quantity of N adds N separate rows, one clone each, and
                                     // the after-add hook runs once per row. A quantity of zero or
                                     // less adds nothing and skips the hook entirely.
-                                    int zz = CurrentLANNEVELPackage.NumberOfPackages;
+                                    int quantity = CurrentLANNEVELPackage.NumberOfPackages;
                                     CurrentLANNEVELPackage.NumberOfPackages = 1;
-                                    for (int add = 0; add < zz; add++)
+                                    for (int add = 0; add < quantity; add++)
                                     {                                  
                                         _Packages.Add(package.Clone());
                                         if (_Integration != null)
