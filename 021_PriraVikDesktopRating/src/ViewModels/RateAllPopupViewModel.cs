@@ -831,10 +831,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
                                 }
                                 removeMessages.Add(message);
                                 // Messages with codes 767 or 765 are kept on the item. They are
-                                // shown in the message area only for service value 145.
+                                // shown in the message area only for Home Delivery.
                                 if (message.Code == "767" || message.Code == "765")
                                 {
-                                    if ((int)item.Service == 145)
+                                    if (item.Service == ServiceType.HomeDelivery)
                                     {
                                         WebServiceMessages = WebServiceMessages + "* " + GetEnumDescription.EnumValue(item.Service) + ": " + message.Text + Environment.NewLine;
                                     }

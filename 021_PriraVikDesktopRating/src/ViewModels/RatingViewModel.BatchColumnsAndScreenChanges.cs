@@ -223,10 +223,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         AddCreateHyperlinkColumn("List Rate", "SingleCharge.Rates.ListCharge.TotalNetChargeWithHandling");
                         BatchInfo.ImportValuesToExportOrPrint.Add(new AdditionalExportField()
                             { Description = "List Rate", FieldPath = "SingleCharge.ListCharge.NetCharge" });
-                        // Quote numbers in the default layout depend on the numeric service type
-                        // value, 165 or 160, and not on a name.
-                        if ((int)batch.Shipment.ServiceType == 165
-                            || (int)batch.Shipment.ServiceType == 160)
+                        // Quote numbers in the default layout are shown for the two freight
+                        // services only.
+                        if (batch.Shipment.ServiceType == PriraVik.BusinessObjects.Shipping.ServiceType.PriraVikFreightPriority
+                            || batch.Shipment.ServiceType == PriraVik.BusinessObjects.Shipping.ServiceType.PriraVikFreightEconomy)
                         {
                             AddCreateColumn("List Quote Number", "SingleCharge.Rates.ListCharge.QuoteNumber");
                             BatchInfo.ImportValuesToExportOrPrint.Add(new AdditionalExportField()
@@ -259,8 +259,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
                         AddCreateHyperlinkColumn("Net Rate", "SingleCharge.Rates.NetCharge.TotalNetChargeWithHandling");
                         BatchInfo.ImportValuesToExportOrPrint.Add(new AdditionalExportField()
                             { Description = "Net Rate", FieldPath = "SingleCharge.NetCharge.NetCharge" });
-                        if ((int)batch.Shipment.ServiceType == 165
-                            || (int)batch.Shipment.ServiceType == 160)
+                        if (batch.Shipment.ServiceType == PriraVik.BusinessObjects.Shipping.ServiceType.PriraVikFreightPriority
+                            || batch.Shipment.ServiceType == PriraVik.BusinessObjects.Shipping.ServiceType.PriraVikFreightEconomy)
                         {
                             AddCreateColumn("Net Quote Number", "SingleCharge.Rates.NetCharge.QuoteNumber");
                             BatchInfo.ImportValuesToExportOrPrint.Add(new AdditionalExportField()
