@@ -1,9 +1,0 @@
-namespace PriraVik.Desktop.Integration.GUI.ViewModels
-{
-    using PriraVik.Client.Infrastructure;
-    using System;
-
-    public partial class EditMappingPopupViewModel : PopupViewModelBase, IEditMappingPopupViewModel, IDisposable
-    {
-    }
-}
