@@ -1,4 +1,4 @@
-// Missing from the first commit: an FSMS transaction as TransEdit sends it to the FSMS server and
+// An FSMS transaction as TransEdit sends it to the FSMS server and
 // reads its reply: 0,"<type>" then the fields N[-R],"value" and the ending 99,"".
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the log name this module logs under.
+// The log name this module logs under.
 namespace PriraVik.Desktop.TransEdit.Models
 {
     public static class LogNames

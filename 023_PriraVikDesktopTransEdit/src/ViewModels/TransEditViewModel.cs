@@ -1,4 +1,4 @@
-// Missing from the first commit: the view model of the "Trans Edit" screen (menu item and
+// The view model of the "Trans Edit" screen (menu item and
 // configuration screen), written from the module that registers it, the names in
 // TransEditView.xaml, SocketServer, ParseViewModel and ITransEditProvider.
 using System;

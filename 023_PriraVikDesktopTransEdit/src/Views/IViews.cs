@@ -1,4 +1,4 @@
-// Missing from the first commit: the view contracts of the Trans Edit screen and its parse
+// The view contracts of the Trans Edit screen and its parse
 // popup (ITransEditView stands in TransEditView.xaml.cs, which is left out of the build).
 using PriraVik.Client.Infrastructure;
 
