@@ -1,4 +1,4 @@
-// Missing from the first commit: the view model interfaces that this module's view models
+// The view model interfaces that this module's view models
 // implement and that ModuleBootstrapper registers them under. No caller uses a member through
 // them beyond IViewModel.
 using PriraVik.Client.Infrastructure;
