@@ -1,4 +1,4 @@
-// Missing from the first commit: the contract SaveObjectActionShower declares beside ISubItemControl.
+// The contract SaveObjectActionShower declares beside ISubItemControl.
 using PriraVik.Client.Infrastructure.IntegrationWizard;
 
 namespace PriraVik.Desktop.Integration.GUI.Actions

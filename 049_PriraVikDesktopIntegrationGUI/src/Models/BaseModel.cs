@@ -1,4 +1,4 @@
-// Missing from the first commit: the base of this module's models (LogicItem, BatchModels,
+// The base of this module's models (LogicItem, BatchModels,
 // DesiredTransitTimes, SortOption, ...), as the other modules hold their own (090, 020, 021, 074).
 using System.ComponentModel;
 

@@ -1,4 +1,4 @@
-// Missing from the first commit: the Link configuration entries the bootstrapper registers beside
+// The Link configuration entries the bootstrapper registers beside
 // TimerExtension and RestartConfigurationItem; the Link screen lists them (ConfigItems) and calls
 // Show when one is picked.
 using Microsoft.Practices.Prism.Events;

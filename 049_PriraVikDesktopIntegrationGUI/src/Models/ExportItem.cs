@@ -1,4 +1,4 @@
-// Missing from the first commit: one object's values queued for writing back through an export
+// One object's values queued for writing back through an export
 // mapping's data source (ExposedIntegrationWizardDatabase.SaveObject and ExportItem).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the engine's event and batch runs (IIntegrationWizardEngine's
+// The engine's event and batch runs (IIntegrationWizardEngine's
 // ProcessEvent and ProcessBatch(jobID, settings, fileName)), built on the helpers the other parts
 // of this class hold (ProcessLogic, ApplyAction, CancelEvent, LoadData, GetObjectFromDataTable,
 // processBatchSecondaryPull, AfterBatchSave, fireBatchReplyEvent, fireBatchUpdateStatus).

@@ -1,4 +1,4 @@
-// Missing from the first commit: a Link configuration entry as the main Link screen lists it
+// A Link configuration entry as the main Link screen lists it
 // (IntegrationMainPopupViewModel.ConfigItems) and opens it through ConfigCommand.
 using System;
 

@@ -1,4 +1,4 @@
-// Missing from the first commit: the screen field list that the call-integration action offers,
+// The screen field list that the call-integration action offers,
 // read as 091 (Link Screen Events) reads it, from IntgWizFlds.txt in the core library folder.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Missing from the first commit: what the engine and the mapping editor call to read a "simple"
+// What the engine and the mapping editor call to read a "simple"
 // (basic) data source: a delimited or Excel file described by a mapping's SimpleImportFile. The
 // provider it hands out is SimpleFileDataSource, which reads the file through the DataHelper
 // importers; the bootstrapper registers it with the data source providers so that the engine's

@@ -1,4 +1,4 @@
-// Missing from the first commit: a Link hot key as the hot key screens build, list and save it
+// A Link hot key as the hot key screens build, list and save it
 // and as LinkHotKeyService registers it with the shell (RegisterHotKeyEvent).
 using System;
 using System.Windows.Input;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the saved settings of the "Integration load values complete"
+// The saved settings of the "Integration load values complete"
 // Link event (IntegrationLoadCompleteEvent) as its popup builds them.
 using System;
 

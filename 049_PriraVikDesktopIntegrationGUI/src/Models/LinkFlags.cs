@@ -1,4 +1,4 @@
-// Missing from the first commit: the Link switches that outlive a session. Each is kept as a flag
+// The Link switches that outlive a session. Each is kept as a flag
 // file in the settings folder: present means on.
 using System.IO;
 using PriraVik.Client.Infrastructure;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the record of one object lookup that the engine fills while it
+// The record of one object lookup that the engine fills while it
 // maps a data source to objects (GetObjects) and publishes to the Link log screen
 // (PublishObjectLogging, LinkLoggingViewModel.ObjectLogs).
 using System;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the contracts this module's bootstrapper registers its services
+// The contracts this module's bootstrapper registers its services
 // under. It resolves each once at start so that the service subscribes to its events; no caller
 // uses a member through them.
 namespace PriraVik.Desktop.Integration.GUI.Services

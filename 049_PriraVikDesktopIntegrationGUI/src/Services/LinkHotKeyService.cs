@@ -1,4 +1,4 @@
-// Missing from the first commit: the service behind ILinkHotKeyService. It keeps the Link hot keys
+// The service behind ILinkHotKeyService. It keeps the Link hot keys
 // (HotKeyConfigurationPopupViewModel edits them) and registers them with the shell, which hands a
 // pressed key back through HotKeyEvent; HandleBatchEdit then raises the Link "Hot Key Pressed" event.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the service behind ILinkTimerService. It keeps the Link timers
+// The service behind ILinkTimerService. It keeps the Link timers
 // (TimerConfigurationPopupViewModel edits them) and, while the timer is switched on
 // (TimerChangeStatus), raises the Link "Timer Fired" event (TimerEvent) for each timer that is due.
 using System;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the view model interfaces that the view models of this module
+// The view model interfaces that the view models of this module
 // implement and that its bootstrapper (IntegrationWizardGUIModule) registers them under. No caller
 // uses a member through them beyond IViewModel; a setup popup's is also the ISubItemControl the Link editor opens.
 using PriraVik.Client.Infrastructure;
