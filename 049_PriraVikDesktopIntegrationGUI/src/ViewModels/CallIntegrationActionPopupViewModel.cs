@@ -66,19 +66,19 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 						if (SelectedRow != null)
 						{
 							IntegrationChildMapping toMove = SelectedRow;
-							int num = SelectedMappings.IndexOf(toMove);
-							if (num == 0)
+							int index = SelectedMappings.IndexOf(toMove);
+							if (index == 0)
 							{
 								return;
 							}
 							SelectedMappings.Remove(toMove);
-							num--;
-							// num is at least 1 here, because the zero case has returned.
-							if (num < 0)
+							index--;
+							// index is at least 1 here, because the zero case has returned.
+							if (index < 0)
 							{
-								num = 0;
+								index = 0;
 							}
-							SelectedMappings.Insert(num, toMove);
+							SelectedMappings.Insert(index, toMove);
 							SelectedRow = toMove;
 						}
 					},
@@ -171,15 +171,15 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 						if (SelectedRow != null)
 						{
 							IntegrationChildMapping toMove = SelectedRow;
-							int num = SelectedMappings.IndexOf(toMove);
+							int index = SelectedMappings.IndexOf(toMove);
 							// A row not in the list gives -1 and is inserted at index 0.
-							if (num == SelectedMappings.Count - 1)
+							if (index == SelectedMappings.Count - 1)
 							{
 								return;
 							}
 							SelectedMappings.Remove(toMove);
-							num++;
-							SelectedMappings.Insert(num, toMove);
+							index++;
+							SelectedMappings.Insert(index, toMove);
 							SelectedRow = toMove;
 						}
 					},
