@@ -443,9 +443,7 @@ namespace PriraVik.Shipping.Data.SQLProvider
                         }
                     }
 
-                    List<Batches> b2 = temp;
-
-                    return b2;
+                    return temp;
                }
 
                /// <summary>
