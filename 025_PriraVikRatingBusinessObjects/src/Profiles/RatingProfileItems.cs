@@ -179,209 +179,209 @@ namespace PriraVik.Rating.BusinessObjects.Profiles
         {
             // One array instance is shared by every item as AllowedBehaviours. Changing its
             // contents through any item would change all of them.
-            var b2 = new[] { Behaviours.Visible, Behaviours.Editable };
+            var behaviours = new[] { Behaviours.Visible, Behaviours.Editable };
 
             // Enum-backed items pass the enum type and null for the list argument. Their choices
             // come from the type itself rather than from one of the lists loaded here.
-            AddEnum("SpecSvc-SignatureType-20170718", "Select Signature Type", b2, typeof(SignatureTypes), null, "Special Services");
-            AddEnum("SpecSvc-HomeDeliveryType-20170719", "Select Home Delivery Type", b2, typeof(HomeDeliveryType), null, "Special Services");
-            AddEnum("SpecSvc-ReturnsType-20170719", "Select Returns Type", b2, typeof(ReturnType), null, "Special Services");
-            AddBool("SpecSvc-EnableAlcohol-20170720", "Enable Alcohol", b2, false, Behaviours.Editable, "Special Services");
-            AddBool("SpecSvc-EnableCOD-20170721", "Enable COD", b2, false, Behaviours.Editable, "Special Services");
-            AddEnum("SpecSvc-DropOffType-20170721", "Select Dropoff Type", b2, typeof(DropOffTypes), null, "Special Services");
-            AddEnum("SpecSvc-PriorityAlertType-20170803", "Select Priority Alert Type", b2, typeof(PriorityAlertType), null, "Special Services");
+            AddEnum("SpecSvc-SignatureType-20170718", "Select Signature Type", behaviours, typeof(SignatureTypes), null, "Special Services");
+            AddEnum("SpecSvc-HomeDeliveryType-20170719", "Select Home Delivery Type", behaviours, typeof(HomeDeliveryType), null, "Special Services");
+            AddEnum("SpecSvc-ReturnsType-20170719", "Select Returns Type", behaviours, typeof(ReturnType), null, "Special Services");
+            AddBool("SpecSvc-EnableAlcohol-20170720", "Enable Alcohol", behaviours, false, Behaviours.Editable, "Special Services");
+            AddBool("SpecSvc-EnableCOD-20170721", "Enable COD", behaviours, false, Behaviours.Editable, "Special Services");
+            AddEnum("SpecSvc-DropOffType-20170721", "Select Dropoff Type", behaviours, typeof(DropOffTypes), null, "Special Services");
+            AddEnum("SpecSvc-PriorityAlertType-20170803", "Select Priority Alert Type", behaviours, typeof(PriorityAlertType), null, "Special Services");
 
             // The string-collection items below take the loaded lists. Each call copies the list's
             // current entries into its own AllowedValues list, so later edits to RatingTypes and
             // the other lists do not reach items that were already added.
-            AddStringCollection("General-SelectedRatingType-20150911", "Select Rating Type", b2, typeof(List<string>), RatingTypes);
-            AddStringCollection("General-SelectedShipmentType-20150924", "Select Shipment Type", b2, typeof(List<string>), ShipmentTypes);
-            AddStringCollection("General-DefaultDisplayChargeType-20160330", "Select Display Charge Type", b2, typeof(List<string>), DisplayChargeTypes);
-            AddEnum("General-DefaultServiceType-20150910", "Service", b2, typeof(ServiceType));
-            AddEnum("General-DefaultCurrency-20150911", "Currency", b2, typeof(CurrencyOptions));
-            AddEnum("General-DefaultPackageType-20150914", "Package Type", b2, typeof(PackageTypes));
-            AddDouble("General-DefaultWeight-20201125", "Package Weight", b2);
-            AddEnum("General-DefaultWeightType-20150914", "Weight Type", b2, typeof(WeightType));
-            AddEnum("General-DefaultDimensionMeasurementType-20150914", "Dim Measurement Type", b2, typeof(DimensionMeasurementType));
+            AddStringCollection("General-SelectedRatingType-20150911", "Select Rating Type", behaviours, typeof(List<string>), RatingTypes);
+            AddStringCollection("General-SelectedShipmentType-20150924", "Select Shipment Type", behaviours, typeof(List<string>), ShipmentTypes);
+            AddStringCollection("General-DefaultDisplayChargeType-20160330", "Select Display Charge Type", behaviours, typeof(List<string>), DisplayChargeTypes);
+            AddEnum("General-DefaultServiceType-20150910", "Service", behaviours, typeof(ServiceType));
+            AddEnum("General-DefaultCurrency-20150911", "Currency", behaviours, typeof(CurrencyOptions));
+            AddEnum("General-DefaultPackageType-20150914", "Package Type", behaviours, typeof(PackageTypes));
+            AddDouble("General-DefaultWeight-20201125", "Package Weight", behaviours);
+            AddEnum("General-DefaultWeightType-20150914", "Weight Type", behaviours, typeof(WeightType));
+            AddEnum("General-DefaultDimensionMeasurementType-20150914", "Dim Measurement Type", behaviours, typeof(DimensionMeasurementType));
             // Senders is empty when the user is not authenticated and no sender comes back for a
             // null user and no groups. It is also empty when sender loading threw. In that case
             // this item gets AllowedValues of null instead of an empty choice list.
-            AddStringCollection("General-DefaultSenderID-20160204", "Sender ID", b2, typeof(List<string>), Senders);
-            AddStringCollection("General-DefaultRatingTypeVisibility-20160412", "Select Rating Type Visibility Option", b2, typeof(List<string>), RatingTypeVisibilityTypes);
-            AddStringCollection("General-DefaultShipmentTypeVisibility-20160412", "Select Shipment Type Visibility Option", b2, typeof(List<string>), ShipmentTypeVisibilityTypes);
+            AddStringCollection("General-DefaultSenderID-20160204", "Sender ID", behaviours, typeof(List<string>), Senders);
+            AddStringCollection("General-DefaultRatingTypeVisibility-20160412", "Select Rating Type Visibility Option", behaviours, typeof(List<string>), RatingTypeVisibilityTypes);
+            AddStringCollection("General-DefaultShipmentTypeVisibility-20160412", "Select Shipment Type Visibility Option", behaviours, typeof(List<string>), ShipmentTypeVisibilityTypes);
             // SearchFieldTypes holds enum member names from ToString rather than descriptions.
             // Stored values for this item therefore have a different form from the
             // description-based lists.
-            AddStringCollection("General-DefaultSearchFieldType-20160427", "Address/Integration Field", b2, typeof(List<string>), SearchFieldTypes);
-            AddBool("General-DisableRateBreakdown-20160428", "Disable Rate Breakdown", b2, false, Behaviours.Editable);
-            AddBool("General-PromptReferencePrintingQuote-20160429", "Prompt For Shipment Reference When Printing Quote", b2, false, Behaviours.Editable);
+            AddStringCollection("General-DefaultSearchFieldType-20160427", "Address/Integration Field", behaviours, typeof(List<string>), SearchFieldTypes);
+            AddBool("General-DisableRateBreakdown-20160428", "Disable Rate Breakdown", behaviours, false, Behaviours.Editable);
+            AddBool("General-PromptReferencePrintingQuote-20160429", "Prompt For Shipment Reference When Printing Quote", behaviours, false, Behaviours.Editable);
             // RecipientCountries holds each country's DisplayName. If the location provider
             // failed, the list is empty and AllowedValues stays null.
-            AddStringCollection("General-DefaultRecipientCountry-20180419", "Recipient Country", b2, typeof(List<string>), RecipientCountries);
-            AddBool("General-DisplayRateZone-20191211", "Display Rate Zone", b2, true, Behaviours.Editable);
+            AddStringCollection("General-DefaultRecipientCountry-20180419", "Recipient Country", behaviours, typeof(List<string>), RecipientCountries);
+            AddBool("General-DisplayRateZone-20191211", "Display Rate Zone", behaviours, true, Behaviours.Editable);
 
-            AddBool("Pkg-IsOneRateEnabled-20150910", "Is One Rate Enabled?", b2, false, Behaviours.Editable, "Package");
+            AddBool("Pkg-IsOneRateEnabled-20150910", "Is One Rate Enabled?", behaviours, false, Behaviours.Editable, "Package");
             // Hubs entries have the form "HubID-HubName". For example, a hub with ID 5 and name
             // "North" gives "5-North". They are added in the same order as SmartPostHubs, so index
             // i in both lists refers to the same hub.
-            AddStringCollection("Pkg-DefaultSmartPostHubID-20150914", "SmartPost HubID", b2, typeof(List<string>), Hubs, "Package");
-            AddEnum("Pkg-DefaultSmartPostEndorsementType-20150914", "SmartPost Endorsement Type", b2, typeof(SmartPostEndorsementTypes), null, "Package");
-            AddBool("Pkg-DefaultResidential-20160407", "Default to Residential", b2, false, Behaviours.Editable, "Package");
-            AddBool("Pkg-RequireDimensions-20160407", "Require Dimensions", b2, false, Behaviours.Editable, "Package");
+            AddStringCollection("Pkg-DefaultSmartPostHubID-20150914", "SmartPost HubID", behaviours, typeof(List<string>), Hubs, "Package");
+            AddEnum("Pkg-DefaultSmartPostEndorsementType-20150914", "SmartPost Endorsement Type", behaviours, typeof(SmartPostEndorsementTypes), null, "Package");
+            AddBool("Pkg-DefaultResidential-20160407", "Default to Residential", behaviours, false, Behaviours.Editable, "Package");
+            AddBool("Pkg-RequireDimensions-20160407", "Require Dimensions", behaviours, false, Behaviours.Editable, "Package");
             // BrokerTypes holds descriptions taken from BrokerType members, not the member names.
-            AddStringCollection("Pkg-SelectBrokerType-20160426", "Select Broker Type", b2, typeof(List<string>), BrokerTypes, "Package");
-            AddBool("Commodities-ShowTab-20230503", "Enable Commodities Tab", b2, false, Behaviours.Editable, "Package");
+            AddStringCollection("Pkg-SelectBrokerType-20160426", "Select Broker Type", behaviours, typeof(List<string>), BrokerTypes, "Package");
+            AddBool("Commodities-ShowTab-20230503", "Enable Commodities Tab", behaviours, false, Behaviours.Editable, "Package");
 
-            AddEnum("LTLFreight-PackageType-20150928", "LTL Freight Package Type", b2, typeof(LTLPackaging), null, "LTL Freight");
-            AddEnum("LTLFreight-FreightClass-20150928", "LTL Freight Class", b2, typeof(LTLNMFCClassType), null, "LTL Freight");
-            AddEnum("LTLFreight-PaymentType-20150929", "LTL Freight Payment Type", b2, typeof(FreightPayorRoleType), null, "LTL Freight");
-            AddEnum("LTLFreight-PaymentTerms-20150929", "LTL Freight Payment Terms", b2, typeof(PaymentTypesLTL), null, "LTL Freight");
+            AddEnum("LTLFreight-PackageType-20150928", "LTL Freight Package Type", behaviours, typeof(LTLPackaging), null, "LTL Freight");
+            AddEnum("LTLFreight-FreightClass-20150928", "LTL Freight Class", behaviours, typeof(LTLNMFCClassType), null, "LTL Freight");
+            AddEnum("LTLFreight-PaymentType-20150929", "LTL Freight Payment Type", behaviours, typeof(FreightPayorRoleType), null, "LTL Freight");
+            AddEnum("LTLFreight-PaymentTerms-20150929", "LTL Freight Payment Terms", behaviours, typeof(PaymentTypesLTL), null, "LTL Freight");
             // FreightDirectTypes holds descriptions from FreightDirectType.
-            AddStringCollection("LTLFreight-FreightDirectType-20210914", "Freight Direct Type", b2, typeof(List<string>), FreightDirectTypes, "LTL Freight");
-            AddBool("FSQFreight-ShowTab-20161201", "Enable Freight Spot Quote Tab", b2, true, Behaviours.Editable, "LTL Freight");
-            AddBool("FSQFreight-SenderOnTop-20161015", "Freight Spot Quote Sender On Top", b2, false, Behaviours.Editable, "LTL Freight");
-            AddBool("MainTab-SenderOnTop-20171006", "Main Tab Sender On Top", b2, false, Behaviours.Editable, "LTL Freight");
-            AddBool("IncludeSmallPackageRating-20180512", "Include Small Package Rating", b2, false, Behaviours.Editable, "LTL Freight");
+            AddStringCollection("LTLFreight-FreightDirectType-20210914", "Freight Direct Type", behaviours, typeof(List<string>), FreightDirectTypes, "LTL Freight");
+            AddBool("FSQFreight-ShowTab-20161201", "Enable Freight Spot Quote Tab", behaviours, true, Behaviours.Editable, "LTL Freight");
+            AddBool("FSQFreight-SenderOnTop-20161015", "Freight Spot Quote Sender On Top", behaviours, false, Behaviours.Editable, "LTL Freight");
+            AddBool("MainTab-SenderOnTop-20171006", "Main Tab Sender On Top", behaviours, false, Behaviours.Editable, "LTL Freight");
+            AddBool("IncludeSmallPackageRating-20180512", "Include Small Package Rating", behaviours, false, Behaviours.Editable, "LTL Freight");
 
             // ApplicationTypes holds the names of HandlingChargeApplicationType members from
             // ToString, not descriptions.
-            AddStringCollection("Hnd-HandlingChargeApplicationType-20151016", " Application Type", b2, typeof(List<string>), ApplicationTypes, "Handling Charges");
+            AddStringCollection("Hnd-HandlingChargeApplicationType-20151016", " Application Type", behaviours, typeof(List<string>), ApplicationTypes, "Handling Charges");
             // Each service below has two handling-charge slots. Slot 1 and slot 2 each pair a type
             // chosen from HandlingChargeTypes with a double amount. Every type item gets its own
             // copy of the same HandlingChargeTypes entries. The key, not the display name, tells
             // one slot from another, so keys must stay unique across all calls.
-            AddStringCollection("Hnd-Basic-GroundHandlingChargeType1-20150914", "Basic Ground Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-GroundHandlingChargeAmount1-20150914", "Basic Ground Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Basic-GroundHandlingChargeType2-20150914", "Basic Ground Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-GroundHandlingChargeAmount2-20150914", "Basic Ground Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Basic-ExpressHandlingChargeType1-20150914", "Basic Express Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-ExpressHandlingChargeAmount1-20150914", "Basic Express Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Basic-ExpressHandlingChargeType2-20150914", "Basic Express Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-ExpressHandlingChargeAmount2-20150914", "Basic Express Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Basic-SmartPostHandlingChargeType1-20150914", "Basic SmartPost Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-SmartPostHandlingChargeAmount1-20150914", "Basic SmartPost Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Basic-SmartPostHandlingChargeType2-20150914", "Basic SmartPost Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-SmartPostHandlingChargeAmount2-20150914", "Basic SmartPost Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Basic-ExpFrt-HandlingChargeType1-20151027", "Basic Express Freight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-ExpFrt-HandlingChargeAmount1-20151027", "Basic Express Freight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Basic-ExpFrt-HandlingChargeType2-20151027", "Basic Express Freight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-ExpFrt-HandlingChargeAmount2-20151027", "Basic Express Freight Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Basic-LTLFrgt-HandlingChargeType1-20151026", "Basic LTL Freight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-LTLFrgt-HandlingChargeAmount1-20151026", "Basic LTL Freight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Basic-LTLFrgt-HandlingChargeType2-20151026", "Basic LTL Freight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Basic-LTLFrgt-HandlingChargeAmount2-20151026", "Basic LTL Freight Additional Handling Amount2", b2, "Handling Charges");
+            AddStringCollection("Hnd-Basic-GroundHandlingChargeType1-20150914", "Basic Ground Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-GroundHandlingChargeAmount1-20150914", "Basic Ground Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Basic-GroundHandlingChargeType2-20150914", "Basic Ground Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-GroundHandlingChargeAmount2-20150914", "Basic Ground Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Basic-ExpressHandlingChargeType1-20150914", "Basic Express Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-ExpressHandlingChargeAmount1-20150914", "Basic Express Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Basic-ExpressHandlingChargeType2-20150914", "Basic Express Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-ExpressHandlingChargeAmount2-20150914", "Basic Express Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Basic-SmartPostHandlingChargeType1-20150914", "Basic SmartPost Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-SmartPostHandlingChargeAmount1-20150914", "Basic SmartPost Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Basic-SmartPostHandlingChargeType2-20150914", "Basic SmartPost Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-SmartPostHandlingChargeAmount2-20150914", "Basic SmartPost Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Basic-ExpFrt-HandlingChargeType1-20151027", "Basic Express Freight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-ExpFrt-HandlingChargeAmount1-20151027", "Basic Express Freight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Basic-ExpFrt-HandlingChargeType2-20151027", "Basic Express Freight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-ExpFrt-HandlingChargeAmount2-20151027", "Basic Express Freight Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Basic-LTLFrgt-HandlingChargeType1-20151026", "Basic LTL Freight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-LTLFrgt-HandlingChargeAmount1-20151026", "Basic LTL Freight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Basic-LTLFrgt-HandlingChargeType2-20151026", "Basic LTL Freight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Basic-LTLFrgt-HandlingChargeAmount2-20151026", "Basic LTL Freight Additional Handling Amount2", behaviours, "Handling Charges");
 
             // The advanced handling charges follow the same pattern per service: Type1 with
             // Amount1, then Type2 with Amount2. All of them go in the "Handling Charges"
             // sub-group.
-            AddStringCollection("Hnd-Adv-FOHandlingChargeType1-20151016", "Adv First Overnight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FOHandlingChargeAmount1-20151016", "Adv First Overnight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FOHandlingChargeType2-20151016", "Adv First Overnight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FOHandlingChargeAmount2-20151016", "Adv First Overnight Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-POHandlingChargeType1-20151016", "Adv Priority Overnight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-POHandlingChargeAmount1-20151016", "Adv Priority Overnight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-POHandlingChargeType2-20151016", "Adv Priority Overnight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-POHandlingChargeAmount2-20151016", "Adv Priority Overnight Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-SOHandlingChargeType1-20151016", "Adv Standard Overnight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-SOHandlingChargeAmount1-20151016", "Adv Standard Overnight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-SOHandlingChargeType2-20151016", "Adv Standard Overnight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-SOHandlingChargeAmount2-20151016", "Adv Standard Overnight Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-2DayHandlingChargeType1-20151016", "Adv 2Day Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-2DayHandlingChargeAmount1-20151016", "Adv 2Day Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-2DayHandlingChargeType2-20151016", "Adv 2Day Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-2DayHandlingChargeAmount2-20151016", "Adv 2Day Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-2DayAMHandlingChargeType1-20151016", "Adv 2Day AM Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-2DayAMHandlingChargeAmount1-20151016", "Adv 2Day AM Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-2DayAMHandlingChargeType2-20151016", "Adv 2Day AM Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-2DayAMHandlingChargeAmount2-20151016", "Adv 2Day AM Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-ExpSavHandlingChargeType1-20151016", "Adv Express Saver Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-ExpSavHandlingChargeAmount1-20151016", "Adv Express Saver Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-ExpSavHandlingChargeType2-20151016", "Adv Express Saver Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-ExpSavHandlingChargeAmount2-20151016", "Adv Express Saver Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-GroundHandlingChargeType1-20151016", "Adv Ground Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-GroundHandlingChargeAmount1-20151016", "Adv Ground Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-GroundHandlingChargeType2-20151016", "Adv Ground Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-GroundHandlingChargeAmount2-20151016", "Adv Ground Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-GroundMWTHandlingChargeType1-20151016", "Adv Ground MWT Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-GroundMWTHandlingChargeAmount1-20151016", "Adv Ground MWT Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-GroundMWTHandlingChargeType2-20151016", "Adv Ground MWT Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-GroundMWTHandlingChargeAmount2-20151016", "Adv Ground MWT Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-HomeDelHandlingChargeType1-20151016", "Adv Home Delivery Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-HomeDelHandlingChargeAmount1-20151016", "Adv Home Delivery Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-HomeDelHandlingChargeType2-20151016", "Adv Home Delivery Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-HomeDelHandlingChargeAmount2-20151016", "Adv Home Delivery Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-EuropeFirstHandlingChargeType1-20151016", "Adv Europe First Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-EuropeFirstHandlingChargeAmount1-20151016", "Adv Europe First Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-EuropeFirstHandlingChargeType2-20151016", "Adv Europe First Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-EuropeFirstHandlingChargeAmount2-20151016", "Adv Europe First Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlFirstHandlingChargeType1-20151016", "Adv International First Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlFirstHandlingChargeAmount1-20151016", "Adv International First Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlFirstHandlingChargeType2-20151016", "Adv International First Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlFirstHandlingChargeAmount2-20151016", "Adv International First Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlPriorityHandlingChargeType1-20151016", "Adv International Priority Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlPriorityHandlingChargeAmount1-20151016", "Adv International Priority Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlPriorityHandlingChargeType2-20151016", "Adv International Priority Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlPriorityHandlingChargeAmount2-20151016", "Adv International Priority Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlEconHandlingChargeType1-20151016", "Adv International Economy Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlEconHandlingChargeAmount1-20151016", "Adv International Economy Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlEconHandlingChargeType2-20151016", "Adv International Economy Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlEconHandlingChargeAmount2-20151016", "Adv International Economy Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-1DayFreightHandlingChargeType1-20151016", "Adv 1Day Freight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-1DayFreightHandlingChargeAmount1-20151016", "Adv 1Day Freight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-1DayFreightHandlingChargeType2-20151016", "Adv 1Day Freight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-1DayFreightHandlingChargeAmount2-20151016", "Adv 1Day Freight Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-2DayFreightHandlingChargeType1-20151016", "Adv 2Day Freight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-2DayFreightHandlingChargeAmount1-20151016", "Adv 2Day Freight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-2DayFreightHandlingChargeType2-20151016", "Adv 2Day Freight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-2DayFreightHandlingChargeAmount2-20151016", "Adv 2Day Freight Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-3DayFreightHandlingChargeType1-20151016", "Adv 3Day Freight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-3DayFreightHandlingChargeAmount1-20151016", "Adv 3Day Freight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-3DayFreightHandlingChargeType2-20151016", "Adv 3Day Freight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-3DayFreightHandlingChargeAmount2-20151016", "Adv 3Day Freight Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlPOFrtHandlingChargeType1-20151027", "Adv International Priority Freight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlPOFrtHandlingChargeAmount1-20151027", "Adv International Priority Freight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlPOFrtHandlingChargeType2-20151027", "Adv International Priority Freight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlPOFrtHandlingChargeAmount2-20151027", "Adv International Priority Freight Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlEconFrtHandlingChargeType1-20151027", "Adv International Economy Freight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlEconFrtHandlingChargeAmount1-20151027", "Adv International Economy Freight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-IntlEconFrtHandlingChargeType2-20151027", "Adv International Economy Freight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-IntlEconFrtHandlingChargeAmount2-20151027", "Adv International Economy Freight Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-LTLFrtPOHandlingChargeType1-20151028", "Adv LTL Freight Priority Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-LTLFrtPOHandlingChargeAmount1-20151028", "Adv LTL Freight Priority Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-LTLFrtPOHandlingChargeType2-20151028", "Adv LTL Freight Priority Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-LTLFrtPOHandlingChargeAmount2-20151028", "Adv LTL Freight Priority Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-LTLFrtEconHandlingChargeType1-20151027", "Adv LTL Freight Economy Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-LTLFrtEconHandlingChargeAmount1-20151027", "Adv LTL Freight Economy Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-LTLFrtEconHandlingChargeType2-20151027", "Adv LTL Freight Economy Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-LTLFrtEconHandlingChargeAmount2-20151027", "Adv LTL Freight Economy Additional Handling Amount2", b2, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FOHandlingChargeType1-20151016", "Adv First Overnight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FOHandlingChargeAmount1-20151016", "Adv First Overnight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FOHandlingChargeType2-20151016", "Adv First Overnight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FOHandlingChargeAmount2-20151016", "Adv First Overnight Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-POHandlingChargeType1-20151016", "Adv Priority Overnight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-POHandlingChargeAmount1-20151016", "Adv Priority Overnight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-POHandlingChargeType2-20151016", "Adv Priority Overnight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-POHandlingChargeAmount2-20151016", "Adv Priority Overnight Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-SOHandlingChargeType1-20151016", "Adv Standard Overnight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-SOHandlingChargeAmount1-20151016", "Adv Standard Overnight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-SOHandlingChargeType2-20151016", "Adv Standard Overnight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-SOHandlingChargeAmount2-20151016", "Adv Standard Overnight Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-2DayHandlingChargeType1-20151016", "Adv 2Day Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-2DayHandlingChargeAmount1-20151016", "Adv 2Day Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-2DayHandlingChargeType2-20151016", "Adv 2Day Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-2DayHandlingChargeAmount2-20151016", "Adv 2Day Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-2DayAMHandlingChargeType1-20151016", "Adv 2Day AM Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-2DayAMHandlingChargeAmount1-20151016", "Adv 2Day AM Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-2DayAMHandlingChargeType2-20151016", "Adv 2Day AM Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-2DayAMHandlingChargeAmount2-20151016", "Adv 2Day AM Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-ExpSavHandlingChargeType1-20151016", "Adv Express Saver Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-ExpSavHandlingChargeAmount1-20151016", "Adv Express Saver Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-ExpSavHandlingChargeType2-20151016", "Adv Express Saver Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-ExpSavHandlingChargeAmount2-20151016", "Adv Express Saver Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-GroundHandlingChargeType1-20151016", "Adv Ground Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-GroundHandlingChargeAmount1-20151016", "Adv Ground Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-GroundHandlingChargeType2-20151016", "Adv Ground Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-GroundHandlingChargeAmount2-20151016", "Adv Ground Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-GroundMWTHandlingChargeType1-20151016", "Adv Ground MWT Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-GroundMWTHandlingChargeAmount1-20151016", "Adv Ground MWT Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-GroundMWTHandlingChargeType2-20151016", "Adv Ground MWT Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-GroundMWTHandlingChargeAmount2-20151016", "Adv Ground MWT Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-HomeDelHandlingChargeType1-20151016", "Adv Home Delivery Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-HomeDelHandlingChargeAmount1-20151016", "Adv Home Delivery Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-HomeDelHandlingChargeType2-20151016", "Adv Home Delivery Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-HomeDelHandlingChargeAmount2-20151016", "Adv Home Delivery Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-EuropeFirstHandlingChargeType1-20151016", "Adv Europe First Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-EuropeFirstHandlingChargeAmount1-20151016", "Adv Europe First Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-EuropeFirstHandlingChargeType2-20151016", "Adv Europe First Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-EuropeFirstHandlingChargeAmount2-20151016", "Adv Europe First Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlFirstHandlingChargeType1-20151016", "Adv International First Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlFirstHandlingChargeAmount1-20151016", "Adv International First Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlFirstHandlingChargeType2-20151016", "Adv International First Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlFirstHandlingChargeAmount2-20151016", "Adv International First Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlPriorityHandlingChargeType1-20151016", "Adv International Priority Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlPriorityHandlingChargeAmount1-20151016", "Adv International Priority Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlPriorityHandlingChargeType2-20151016", "Adv International Priority Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlPriorityHandlingChargeAmount2-20151016", "Adv International Priority Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlEconHandlingChargeType1-20151016", "Adv International Economy Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlEconHandlingChargeAmount1-20151016", "Adv International Economy Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlEconHandlingChargeType2-20151016", "Adv International Economy Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlEconHandlingChargeAmount2-20151016", "Adv International Economy Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-1DayFreightHandlingChargeType1-20151016", "Adv 1Day Freight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-1DayFreightHandlingChargeAmount1-20151016", "Adv 1Day Freight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-1DayFreightHandlingChargeType2-20151016", "Adv 1Day Freight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-1DayFreightHandlingChargeAmount2-20151016", "Adv 1Day Freight Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-2DayFreightHandlingChargeType1-20151016", "Adv 2Day Freight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-2DayFreightHandlingChargeAmount1-20151016", "Adv 2Day Freight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-2DayFreightHandlingChargeType2-20151016", "Adv 2Day Freight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-2DayFreightHandlingChargeAmount2-20151016", "Adv 2Day Freight Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-3DayFreightHandlingChargeType1-20151016", "Adv 3Day Freight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-3DayFreightHandlingChargeAmount1-20151016", "Adv 3Day Freight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-3DayFreightHandlingChargeType2-20151016", "Adv 3Day Freight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-3DayFreightHandlingChargeAmount2-20151016", "Adv 3Day Freight Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlPOFrtHandlingChargeType1-20151027", "Adv International Priority Freight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlPOFrtHandlingChargeAmount1-20151027", "Adv International Priority Freight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlPOFrtHandlingChargeType2-20151027", "Adv International Priority Freight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlPOFrtHandlingChargeAmount2-20151027", "Adv International Priority Freight Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlEconFrtHandlingChargeType1-20151027", "Adv International Economy Freight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlEconFrtHandlingChargeAmount1-20151027", "Adv International Economy Freight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-IntlEconFrtHandlingChargeType2-20151027", "Adv International Economy Freight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-IntlEconFrtHandlingChargeAmount2-20151027", "Adv International Economy Freight Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-LTLFrtPOHandlingChargeType1-20151028", "Adv LTL Freight Priority Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-LTLFrtPOHandlingChargeAmount1-20151028", "Adv LTL Freight Priority Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-LTLFrtPOHandlingChargeType2-20151028", "Adv LTL Freight Priority Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-LTLFrtPOHandlingChargeAmount2-20151028", "Adv LTL Freight Priority Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-LTLFrtEconHandlingChargeType1-20151027", "Adv LTL Freight Economy Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-LTLFrtEconHandlingChargeAmount1-20151027", "Adv LTL Freight Economy Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-LTLFrtEconHandlingChargeType2-20151027", "Adv LTL Freight Economy Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-LTLFrtEconHandlingChargeAmount2-20151027", "Adv LTL Freight Economy Additional Handling Amount2", behaviours, "Handling Charges");
 
-            AddStringCollection("Hnd-Adv-SmartPostHandlingChargeType1-20151016", "Adv SmartPost Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-SmartPostHandlingChargeAmount1-20151016", "Adv SmartPost Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-SmartPostHandlingChargeType2-20151016", "Adv SmartPost Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-SmartPostHandlingChargeAmount2-20151016", "Adv SmartPost Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FOFreightHandlingChargeType1-20151026", "Adv First Overnight Freight Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FOFreightHandlingChargeAmount1-20151026", "Adv First Overnight Freight Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FOFreightHandlingChargeType2-20151026", "Adv First Overnight Freight Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FOFreightHandlingChargeAmount2-20151026", "Adv First Overnight Freight Additional Handling Amount2", b2, "Handling Charges");
+            AddStringCollection("Hnd-Adv-SmartPostHandlingChargeType1-20151016", "Adv SmartPost Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-SmartPostHandlingChargeAmount1-20151016", "Adv SmartPost Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-SmartPostHandlingChargeType2-20151016", "Adv SmartPost Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-SmartPostHandlingChargeAmount2-20151016", "Adv SmartPost Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FOFreightHandlingChargeType1-20151026", "Adv First Overnight Freight Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FOFreightHandlingChargeAmount1-20151026", "Adv First Overnight Freight Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FOFreightHandlingChargeType2-20151026", "Adv First Overnight Freight Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FOFreightHandlingChargeAmount2-20151026", "Adv First Overnight Freight Additional Handling Amount2", behaviours, "Handling Charges");
 
             // The Freight Direct services use the same two-slot type and amount layout as the
             // other advanced handling charges.
-            AddStringCollection("Hnd-Adv-FDBasicHandlingChargeType1-20210909", "Adv Freight Direct Basic Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FDBasicHandlingChargeAmount1-20210909", "Adv Freight Direct Basic Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FDBasicHandlingChargeType2-20210909", "Adv Freight Direct Basic Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FDBasicHandlingChargeAmount2-20210909", "Adv Freight Direct Basic Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FDByApptHandlingChargeType1-20210909", "Adv Freight Direct by Appt Add Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FDByApptHandlingChargeAmount1-20210909", "Adv Freight Direct by Appt Add Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FDByApptHandlingChargeType2-20210909", "Adv Freight Direct by Appt Add Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FDByApptHandlingChargeAmount2-20210909", "Adv Freight Direct by Appt Add Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FDStandardHandlingChargeType1-20210909", "Adv Freight Direct Standard Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FDStandardHandlingChargeAmount1-20210909", "Adv Freight Direct Standard Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FDStandardHandlingChargeType2-20210909", "Adv Freight Direct Standard Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FDStandardHandlingChargeAmount2-20210909", "Adv Freight Direct Standard Additional Handling Amount2", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FDPremiumHandlingChargeType1-20210909", "Adv Freight Direct Premium Additional Handling Type1", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FDPremiumHandlingChargeAmount1-20210909", "Adv Freight Direct Premium Additional Handling Amount1", b2, "Handling Charges");
-            AddStringCollection("Hnd-Adv-FDPremiumHandlingChargeType2-20210909", "Adv Freight Direct Premium Additional Handling Type2", b2, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
-            AddDouble("Hnd-Adv-FDPremiumHandlingChargeAmount2-20210909", "Adv Freight Direct Premium Additional Handling Amount2", b2, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FDBasicHandlingChargeType1-20210909", "Adv Freight Direct Basic Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FDBasicHandlingChargeAmount1-20210909", "Adv Freight Direct Basic Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FDBasicHandlingChargeType2-20210909", "Adv Freight Direct Basic Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FDBasicHandlingChargeAmount2-20210909", "Adv Freight Direct Basic Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FDByApptHandlingChargeType1-20210909", "Adv Freight Direct by Appt Add Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FDByApptHandlingChargeAmount1-20210909", "Adv Freight Direct by Appt Add Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FDByApptHandlingChargeType2-20210909", "Adv Freight Direct by Appt Add Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FDByApptHandlingChargeAmount2-20210909", "Adv Freight Direct by Appt Add Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FDStandardHandlingChargeType1-20210909", "Adv Freight Direct Standard Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FDStandardHandlingChargeAmount1-20210909", "Adv Freight Direct Standard Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FDStandardHandlingChargeType2-20210909", "Adv Freight Direct Standard Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FDStandardHandlingChargeAmount2-20210909", "Adv Freight Direct Standard Additional Handling Amount2", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FDPremiumHandlingChargeType1-20210909", "Adv Freight Direct Premium Additional Handling Type1", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FDPremiumHandlingChargeAmount1-20210909", "Adv Freight Direct Premium Additional Handling Amount1", behaviours, "Handling Charges");
+            AddStringCollection("Hnd-Adv-FDPremiumHandlingChargeType2-20210909", "Adv Freight Direct Premium Additional Handling Type2", behaviours, typeof(List<string>), HandlingChargeTypes, "Handling Charges");
+            AddDouble("Hnd-Adv-FDPremiumHandlingChargeAmount2-20210909", "Adv Freight Direct Premium Additional Handling Amount2", behaviours, "Handling Charges");
         }
         #endregion
 
