@@ -340,7 +340,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
         #region Process Shipment
 #if OTHER_VERSION_NOT_BUILT
-        // Another version of NewShipmentProcess (MainViewModel.5.cs), written against a shipping API that
+        // Another version of NewShipmentProcess (MainViewModel.Shipping.cs), written against a shipping API that
         // no folder of this program has (connote provider, DPD validation, SubmitShipment, e-labels); the
         // ship commands call NewShipmentProcess. Kept, not built.
         private async Task<bool> NewShipmentProcessAsync(bool printAll = true, GUI.Services.ProcessingInformation.ProcessingMethod processType = GUI.Services.ProcessingInformation.ProcessingMethod.Screen, BusinessObjects.Shipment existingShipment = null)
