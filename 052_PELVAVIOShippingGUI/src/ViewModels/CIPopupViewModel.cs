@@ -829,32 +829,27 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             {
                 if (_ProfileService.ProfileItemEnabled(SettingsKeys.Shipping_CIInvoiceText))
                 {
-                    var text = (string)_ProfileService.ProfileGetString(SettingsKeys.Shipping_CIInvoiceText);
-                    InvoiceText = text;
+                    InvoiceText = _ProfileService.ProfileGetString(SettingsKeys.Shipping_CIInvoiceText);
                 }
                 if (_ProfileService.ProfileItemEnabled(SettingsKeys.Shipping_CIHeading))
                 {
-                    var text = (string)_ProfileService.ProfileGetString(SettingsKeys.Shipping_CIHeading);
-                    Heading = text;
+                    Heading = _ProfileService.ProfileGetString(SettingsKeys.Shipping_CIHeading);
                 }
                 if (_ProfileService.ProfileItemEnabled(SettingsKeys.Shipping_CISigned))
                 {
-                    var text = (string)_ProfileService.ProfileGetString(SettingsKeys.Shipping_CISigned);
-                    Signed = text;
+                    Signed = _ProfileService.ProfileGetString(SettingsKeys.Shipping_CISigned);
                 }
                 if (_ProfileService.ProfileItemEnabled(SettingsKeys.Shipping_CITitle))
                 {
-                    var text = (string)_ProfileService.ProfileGetString(SettingsKeys.Shipping_CITitle);
-                    Title = text;
+                    Title = _ProfileService.ProfileGetString(SettingsKeys.Shipping_CITitle);
                 }
                 if (_ProfileService.ProfileItemEnabled(SettingsKeys.Shipping_CIINCOTerms))
                 {
-                    var text = (string)_ProfileService.ProfileGetString(SettingsKeys.Shipping_CIINCOTerms);
-                    INCOTerms = text;
+                    INCOTerms = _ProfileService.ProfileGetString(SettingsKeys.Shipping_CIINCOTerms);
                 }
                 if (_ProfileService.ProfileItemEnabled(SettingsKeys.Shipping_CIReasonForExport))
                 {
-                    var text = (string)_ProfileService.ProfileGetString(SettingsKeys.Shipping_CIReasonForExport);
+                    var text = _ProfileService.ProfileGetString(SettingsKeys.Shipping_CIReasonForExport);
                     foreach (string export in ReasonForExportList)
                     {
                         if (export.ToUpper() == text.ToUpper()) ReasonForExport = export;
@@ -872,13 +867,13 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 {
                     if (_ProfileService.ProfileItemEnabled("CCISenderID-73E6-4B14-816-6A3B7"))
                     {
-                        string id = (string)_ProfileService.ProfileGetString("CCISenderID-73E6-4B14-816-6A3B7");
+                        string id = _ProfileService.ProfileGetString("CCISenderID-73E6-4B14-816-6A3B7");
                         Address address = GetAddress(id, "Sender");
                         CCIShipment.Sender = address;
                     }
                     if (_ProfileService.ProfileItemEnabled("CCIShipID-73E6-4B14-816-6A3B7"))
                     {
-                        string id = (string)_ProfileService.ProfileGetString("CCIShipID-73E6-4B14-816-6A3B7");
+                        string id = _ProfileService.ProfileGetString("CCIShipID-73E6-4B14-816-6A3B7");
                         Address shipTo = GetAddress(id, "Ship To");
                         CCIShipment.Delivery = shipTo;
                         // Outside the EU, the ship-to country must equal CCIDestinationCountry; an
@@ -906,7 +901,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     }
                     if (_ProfileService.ProfileItemEnabled("CCISoldID-73E6-4B14-816-6A3B7"))
                     {
-                        string id = (string)_ProfileService.ProfileGetString("CCISoldID-73E6-4B14-816-6A3B7");
+                        string id = _ProfileService.ProfileGetString("CCISoldID-73E6-4B14-816-6A3B7");
                         CCIShipment.Receiver = GetAddress(id, "Sold");
                     }
                 }
