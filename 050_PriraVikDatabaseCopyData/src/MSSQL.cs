@@ -92,12 +92,12 @@ namespace PriraVik.DatabaseCopy.Data
             try
             {
                 Exception exception = null;
-                int num = smoHelper.GetDatabases(databaseCopyModel, serverDirection, out databases, out exception);
+                int databaseCount = smoHelper.GetDatabases(databaseCopyModel, serverDirection, out databases, out exception);
                 // Turns SMOHelper's out exception into a thrown one, so callers of this method
                 // handle exceptions instead of checking an out parameter.
                 if (exception != null)
                     throw exception;
-                return num;
+                return databaseCount;
             }
             catch (Exception ex)
             {
