@@ -332,7 +332,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels {
             this.ToSaveUniqueID = Guid.NewGuid().ToString();
             this.ToSaveType = (IDropProvider)this.Container.Resolve(t);
             this.ToSaveDescription = "";
-            List<EDISetting> list1 = new List<EDISetting>();
+            List<EDISetting> toSaveSettings = new List<EDISetting>();
             //properties
             if (ToSaveType != null)
             {
@@ -341,10 +341,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels {
                 foreach (var k in ToSaveType.SettingsItems.OrderBy(k => k.Name))
                 {
                     if (k != null)
-                        list1.Add(new EDISetting(k, null));
+                        toSaveSettings.Add(new EDISetting(k, null));
                 }
             }
-            this.ToSaveSettings = list1;
+            this.ToSaveSettings = toSaveSettings;
 
         }
 
@@ -363,7 +363,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels {
                     this.ToSaveDescription = p.Description;
 
 
-                    List<EDISetting> list1 = new List<EDISetting>();
+                    List<EDISetting> toSaveSettings = new List<EDISetting>();
                     //add Settings
                     if (ToSaveType != null)
                     {
@@ -437,12 +437,12 @@ namespace PELVAVIO.Shipping.GUI.ViewModels {
 
 
                                 }
-                                list1.Add(new EDISetting(k, o));
+                                toSaveSettings.Add(new EDISetting(k, o));
                             }
 
                         }
                     }
-                    this.ToSaveSettings = list1;
+                    this.ToSaveSettings = toSaveSettings;
                 }
             }
         }
