@@ -340,15 +340,15 @@ namespace PriraVik.Integration.DataProvider.BackupRestore
                             }
 
                             var currentName = back.IntegrationParent.Name;
-                            int num = 0;
+                            int restoreNumber = 0;
                             // The name gains " (Restored)", then " (Restored 1)", " (Restored 2)"
                             // and so on, until a name is found that is not taken.
                             while (integrationProvider.NameExists(currentName))
                             {
                                 currentName = back.IntegrationParent.Name + "(Restored ";
-                                if (num > 0)
-                                    currentName = currentName + num;
-                                num++;
+                                if (restoreNumber > 0)
+                                    currentName = currentName + restoreNumber;
+                                restoreNumber++;
                                 currentName = currentName.Trim() + ")";
                             }
 
