@@ -488,7 +488,7 @@ namespace PELVAVIO.Shipping.GUI.Services
 
 		  if (i.PrintAll)
 		  {
-			bool proceed = _LinkIntegration.FireBeforeEvent((object)shipment, "PELVAVIO_BEFORE_PRINT_ALL");
+			bool proceed = _LinkIntegration.FireBeforeEvent(shipment, "PELVAVIO_BEFORE_PRINT_ALL");
 			if (!proceed)
 			{
 			  Log("before print all canceled by integration");

@@ -1265,7 +1265,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     if (_ProfileService.ProfileItemEnabled("DefaultSenderID_22F3-4511-A779-07A51F4FB6E8"))
                     {
                         string newSender = _ProfileService.ProfileGetString("DefaultSenderID_22F3-4511-A779-07A51F4FB6E8");
-                        _EventAggregator.GetEvent<ChangeSenderRequested>().Publish((string)newSender);
+                        _EventAggregator.GetEvent<ChangeSenderRequested>().Publish(newSender);
                     }
                     Clear(false, true);
                 }));
