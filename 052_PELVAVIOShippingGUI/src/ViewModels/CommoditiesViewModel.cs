@@ -409,11 +409,11 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 a.InvoiceDescription3 = InvoiceDescription3 ?? "";
 
                 if (UnitValue.HasValue) a.ItemValue.Amount = UnitValue.Value;
-                if (Weight.HasValue) a.ItemWeight = (double)Weight.Value;
+                if (Weight.HasValue) a.ItemWeight = Weight.Value;
                 if (Country != null) a.OriginCountryCode = Country.Code ?? "";
                 a.PackingGroup = PackingGroup;
                 if (Quantity.HasValue) a.Quantity = Quantity.Value;
-                if (TotalWeight.HasValue) a.TotalWeight = (double)TotalWeight.Value;
+                if (TotalWeight.HasValue) a.TotalWeight = TotalWeight.Value;
                 a.UNNumber = UNNumber;
 
                 a.Enabled = true;
@@ -618,7 +618,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         {
             if (Quantity > 0 && Weight > 0)
             {
-                TotalWeight = Math.Round((double)Quantity.Value * (double)Weight.Value, 3);
+                TotalWeight = Math.Round((double)Quantity.Value * Weight.Value, 3);
             }
             else
             {
@@ -652,7 +652,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         {
             if( Quantity > 0 &&  UnitValue >0)
             {
-                TotalCustomsValue = Math.Round((decimal)Quantity.Value * (decimal)UnitValue.Value, 2);
+                TotalCustomsValue = Math.Round((decimal)Quantity.Value * UnitValue.Value, 2);
             }
             else
             {
@@ -1071,7 +1071,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             {
                 Code = article.Code;
                 Description = article.Description;
-                Weight = (double)article.ItemWeight;
+                Weight = article.ItemWeight;
                 UnitValue = article.ItemValue.Amount;
                 HarmonizedCode = article.HarmonizedCode;
                 SetCountry(article.OriginCountryCode);

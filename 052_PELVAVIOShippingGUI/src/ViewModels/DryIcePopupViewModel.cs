@@ -138,7 +138,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
         {
             
             // Same rounding as the DryIce getter, to three decimals, with no weight sent as 0.
-            double weight = Weight.HasValue ? Math.Round((double)Weight.Value, 3) : 0;
+            double weight = Weight.HasValue ? Math.Round(Weight.Value, 3) : 0;
             // ShippingViewUniqueID lets each open shipment screen pick out the update meant for
             // it; if ShipScreenUniqueID was never set, the payload carries null.
             _EventAggregator.GetEvent<UpdateDryIceEvent>().Publish(new UpdateDryIcePayload { Weight = weight, UNNumber = UNNumber, ShippingViewUniqueID = ShipScreenUniqueID });

@@ -87,7 +87,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                     // to whole centimetres. For example, 0.054 over 2 packages gives 0.027 each, a
                     // cube root of 0.3, and a side of 30.
                     double perItemVolume = Convert.ToDouble(firstShipment.TotalVolume.Value);
-                    perItemVolume = (double)perItemVolume / pcnt; // Make the volume the volume per package
+                    perItemVolume = perItemVolume / pcnt; // Make the volume the volume per package
                     double cubeRoot = Math.Pow(perItemVolume, (1.0 / 3.0));// Get the cube root of the volume
                     int side = Convert.ToInt32(Math.Ceiling(cubeRoot * 100));// make it centimeters
                     package.Height = side;// Set height
