@@ -251,7 +251,7 @@ namespace PriraVik.Desktop.ServiceJobs.Configuration.ViewModels
                 //execute
                 job.Execute(parameters);
             });
-            LogServiceMessage("Job completed. " + settings.JobDescription + ((object)job).GetType().FullName);
+            LogServiceMessage("Job completed. " + settings.JobDescription + job.GetType().FullName);
             return true;
         }
         /// <summary>
