@@ -257,7 +257,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                 ISettingFileProvider ISFP = _Container.Resolve<ISettingFileProvider>();
                 // The cast to int throws if no database id was set. The id chooses which saved
                 // mapping XML to load.
-                PriraVik.BusinessObjects.DatabaseSettingFile dsfItem = (PriraVik.BusinessObjects.DatabaseSettingFile) ISFP.GetItem((int)_databaseID);
+                PriraVik.BusinessObjects.DatabaseSettingFile dsfItem = ISFP.GetItem((int)_databaseID);
                 if (dsfItem == null || dsfItem.XML == null || dsfItem.XML.Trim() == "")
                     throw new Exception("Unable to find or retrieve the import mapping.");
 
@@ -724,7 +724,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI
                 //Get the XML from the services
                 IDataSourceSettingFileProvider sifListRetrieval = _Container.Resolve<IDataSourceSettingFileProvider>();
                 ISettingFileProvider sifp = _Container.Resolve<ISettingFileProvider>();
-                PriraVik.BusinessObjects.DatabaseDataSourceSettingFile dsfItem = (PriraVik.BusinessObjects.DatabaseDataSourceSettingFile)sifListRetrieval.GetItem((int)_databaseID);
+                PriraVik.BusinessObjects.DatabaseDataSourceSettingFile dsfItem = sifListRetrieval.GetItem((int)_databaseID);
                 if (dsfItem == null || dsfItem.XML == null || dsfItem.XML.Trim() == "")
                     throw new Exception("Unable to find or retrieve the import mapping.");
 

@@ -2769,7 +2769,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                 try
                 {
                     Clear();
-                    _DatabaseID = (int)id;
+                    _DatabaseID = id;
 
                     Advanced = true;
                     Simple = false;
@@ -3006,7 +3006,7 @@ namespace PriraVik.Desktop.ImportWizard.GUI.ViewModels
                 try
                 {
                     Clear();
-                    DatabaseID = (int)id;
+                    DatabaseID = id;
 
                     ImportMappingModel model = null;
                     ISettingFileProvider settingFileProvider = _Container.Resolve<ISettingFileProvider>();
