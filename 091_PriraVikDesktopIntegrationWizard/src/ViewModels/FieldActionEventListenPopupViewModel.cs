@@ -301,7 +301,7 @@ namespace PriraVik.Desktop.IntegrationWizard.FieldActionEvent.ViewModels
                 foreach (PriraVik.Client.Infrastructure.IntegrationWizard.EventItem evt in collection.Items)
                 {
                     // Clones the items so that edits here do not change the shared collection.
-                    _eventList.Add(evt.Clone() as PriraVik.Client.Infrastructure.IntegrationWizard.EventItem);
+                    _eventList.Add(evt.Clone());
                 }
                 Event = _SelectEvent;
             }
