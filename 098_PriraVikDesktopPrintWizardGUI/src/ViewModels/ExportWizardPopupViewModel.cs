@@ -252,15 +252,15 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
                         switch (this._PrintData.PrintObjectType)
                         {
                             case PrintData.PrintTypes.DataTable:
-                                export.Print((DataTable)(object)PrintData.ItemToPrint, template, SelectedPrinter, template.TitleFont, template.RowFont, template.HeaderFont,script);
+                                export.Print((DataTable)PrintData.ItemToPrint, template, SelectedPrinter, template.TitleFont, template.RowFont, template.HeaderFont,script);
                                 break;
                             case PrintData.PrintTypes.Object:
-                                export.Print((object)PrintData.ItemToPrint, template, SelectedPrinter, template.TitleFont, template.RowFont, template.HeaderFont, script);
+                                export.Print(PrintData.ItemToPrint, template, SelectedPrinter, template.TitleFont, template.RowFont, template.HeaderFont, script);
                                 break;
                             case PrintData.PrintTypes.ObjectList:
                                 // Only the List overload is given the item type, since List<object>
                                 // carries no element type of its own.
-                                export.Print((List<object>)(object)PrintData.ItemToPrint, template,SelectedPrinter, _PrintData.ItemType, template.TitleFont, template.RowFont, template.HeaderFont, script);
+                                export.Print((List<object>)PrintData.ItemToPrint, template,SelectedPrinter, _PrintData.ItemType, template.TitleFont, template.RowFont, template.HeaderFont, script);
                                 break;
                         }
                     }
