@@ -205,13 +205,13 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.Models
             //build where clause
             foreach (SelectionValue value in search.Values)
             {
-                if (_Columns.ContainsKey(((DataSourceColumn)value).DataSourceName) == false)
-                    throw new Exception(((DataSourceColumn)value).DataSourceName + " does not exist in our column/table collection.  Can not perform lookup.");
-                var DBTable = _Columns.Single(k => k.Key == ((DataSourceColumn)value).DataSourceName).Value;
-                if (DBTable.Where(k => k.ColumnName == ((DataSourceColumn)value).ColumName).Count() < 1) throw new Exception(((DataSourceColumn)value).ColumName + " column does not exist in our lookup collection or the database.");
-                var DBColumn = DBTable.Where(k => k.ColumnName == ((DataSourceColumn)value).ColumName).FirstOrDefault();
+                if (_Columns.ContainsKey(value.DataSourceName) == false)
+                    throw new Exception(value.DataSourceName + " does not exist in our column/table collection.  Can not perform lookup.");
+                var DBTable = _Columns.Single(k => k.Key == value.DataSourceName).Value;
+                if (DBTable.Where(k => k.ColumnName == value.ColumName).Count() < 1) throw new Exception(value.ColumName + " column does not exist in our lookup collection or the database.");
+                var DBColumn = DBTable.Where(k => k.ColumnName == value.ColumName).FirstOrDefault();
                 string innerexp = ""; //return set
-                var columnname = FormatTableColumn(((DataSourceColumn)value).DataSourceName, ((DataSourceColumn)value).ColumName);
+                var columnname = FormatTableColumn(value.DataSourceName, value.ColumName);
                 //Switch between various column data types
                 if (DBColumn.DataType == typeof(string) || DBColumn.DataType == typeof(char))
                 {
@@ -313,7 +313,7 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.Models
                 bool meta = false;
                 foreach (var dcol in _Columns) {
                     foreach (var dbcol in dcol.Value) {
-                        DatabaseColumn column = dbcol as DatabaseColumn;
+                        DatabaseColumn column = dbcol;
                         if (column.ColumnName == tcol.ColumnName) {
                             tcol.ColumnName = dcol.Key + "⇒" + column.ColumnName;
                             meta = true;
@@ -346,7 +346,7 @@ namespace PriraVik.Desktop.Import.ExcelOLEDB.Models
                 if (int.TryParse(s.Substring(s.Length - 1),out num)) {
                     foreach (var dcol in _Columns) {
                         foreach (var dbcol in dcol.Value) {
-                            DatabaseColumn columnname = dbcol as DatabaseColumn;
+                            DatabaseColumn columnname = dbcol;
                             if (columnname.ColumnName == column) {
                                 tables.Add(dcol.Key + "⇒" + columnname.ColumnName);
                             }
