@@ -98,8 +98,8 @@ namespace PriraVik.Desktop.Link.ActionsEvents.Time.Logic
         /// <returns></returns>
         public static DateTime Christmas(int year)
         {
-            DateTime new_year = AdjustForWeekendHoliday(new DateTime(year, 12, 25).Date);
-            return new_year;
+            DateTime christmas = AdjustForWeekendHoliday(new DateTime(year, 12, 25).Date);
+            return christmas;
         }
 
         /// <summary>
@@ -128,8 +128,8 @@ namespace PriraVik.Desktop.Link.ActionsEvents.Time.Logic
         /// <returns></returns>
         public static DateTime IndependenceDay(int year)
         {
-            DateTime new_year = AdjustForWeekendHoliday(new DateTime(year, 7, 4).Date);
-            return new_year;
+            DateTime independence_day = AdjustForWeekendHoliday(new DateTime(year, 7, 4).Date);
+            return independence_day;
         }
 
         /// <summary>
