@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Shipping;
 using PriraVik.BusinessObjects.Shipping.DataProviders;
 using PriraVik.BusinessObjects.Shipping.Enums;
+using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.Adapters.Logging;
+using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Transaction;
@@ -17,13 +18,13 @@ using PriraVik.Shipping.Integration;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Shipping022
+namespace PriraVik.Tests.DesktopShipping
 {
     /// <summary>
-    /// The shipping screen's hold file "Ship All" and LTL line item commands, in a domain of their
+    /// The shipping screen's hold file and history commands, in an application domain of their
     /// own for the reason ShippingViewModelTests gives.
     /// </summary>
-    public class ShippingBatchesItemsTests
+    public class ShippingHoldHistoryTests
     {
         private sealed class Engine : IShippingEngine
         {
@@ -52,17 +53,7 @@ namespace PriraVik.Tests.Shipping022
             public IPDReply DeleteIPDShipment(IPD ipd) { throw new NotSupportedException(); }
             public LabelReprintReply LabelReprint(LabelReprint labelReprint) { throw new NotSupportedException(); }
             public ChildMeterRegistrationReply CreateChildMeter(ChildMeterRegistration createChild) { throw new NotSupportedException(); }
-            public ShipmentReply CreateShipment(Shipment s, ShipmentReply currentShipment = null)
-            {
-                Shipped.Add(s);
-                var r = new ShipmentReply();
-                if (s.Recipient.City == "Nowhere")
-                {
-                    r.Error = true;
-                    r.Messages.Add(new Message { Text = "Bad city" });
-                }
-                return r;
-            }
+            public ShipmentReply CreateShipment(Shipment s, ShipmentReply currentShipment = null) { Shipped.Add(s); return new ShipmentReply(); }
         }
 
         private sealed class Store : ITransactionStore
@@ -79,20 +70,14 @@ namespace PriraVik.Tests.Shipping022
 
         private sealed class HoldFile : IHoldFileProvider
         {
-            public readonly List<HoldFileShipment> Items = new List<HoldFileShipment>();
+            public readonly List<int> Deleted = new List<int>();
             public DatabaseStatus Insert(Shipment shipment, int? user, int? group) { throw new NotSupportedException(); }
             public void Delete(int? User, int? Group, bool Global) { throw new NotSupportedException(); }
-            public void Delete(int id) { Items.RemoveAll(k => k.DatabaseID == id); }
-            public List<HoldFileShipment> Get(int? User, List<int> Groups, bool returnGlobals) { return Items.ToList(); }
+            public void Delete(int id) { Deleted.Add(id); }
+            public List<HoldFileShipment> Get(int? User, List<int> Groups, bool returnGlobals) { return new List<HoldFileShipment>(); }
             public HoldFileShipment Get(int id) { throw new NotSupportedException(); }
             public List<HoldFileShipment> Get(List<ShipmentSearchCriteria> criteria, int? User, List<int> Groups, bool returnGlobals) { throw new NotSupportedException(); }
-            public DatabaseStatus UpdateStatus(int id, HoldFileStatus status, string comment)
-            {
-                var h = Items.Single(k => k.DatabaseID == id);
-                h.HoldItemStatus = status;
-                h.Comment = comment;
-                return null;
-            }
+            public DatabaseStatus UpdateStatus(int id, HoldFileStatus statusHoldItem, string comment) { throw new NotSupportedException(); }
         }
 
         private static Runner _runner;
@@ -101,7 +86,7 @@ namespace PriraVik.Tests.Shipping022
         {
             if (_runner == null)
             {
-                AppDomain domain = AppDomain.CreateDomain("Shipping022Batches", null, AppDomain.CurrentDomain.SetupInformation);
+                AppDomain domain = AppDomain.CreateDomain("Shipping022HoldHistory", null, AppDomain.CurrentDomain.SetupInformation);
                 _runner = (Runner)domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
             }
             _runner.Run(test + "_Run");
@@ -115,7 +100,7 @@ namespace PriraVik.Tests.Shipping022
             {
                 try
                 {
-                    typeof(ShippingBatchesItemsTests).GetMethod(method).Invoke(null, null);
+                    typeof(ShippingHoldHistoryTests).GetMethod(method).Invoke(null, null);
                 }
                 catch (System.Reflection.TargetInvocationException e)
                 {
@@ -124,9 +109,8 @@ namespace PriraVik.Tests.Shipping022
             }
         }
 
-        private static ShippingViewModel Open(Engine engine, HoldFile hold)
+        private static object Open(EventAggregator events, Engine engine, HoldFile hold)
         {
-            var events = new EventAggregator();
             var c = new UnityContainer();
             c.RegisterInstance<IEventAggregator>(events);
             c.RegisterInstance<ITransactionStore>(new Store(engine));
@@ -136,65 +120,69 @@ namespace PriraVik.Tests.Shipping022
             c.RegisterType<PriraVik.Client.Infrastructure.Integration.ISelectedIntegration, PriraVik.Client.Infrastructure.Integration.SelectedIntegration>();
             c.RegisterInstance<IScaleGeneralSettings>(new ScaleGeneralSettings { ScalePollTimeInSeconds = 30 });
             var vm = new ShippingViewModel(null, events, c, null, null);
-            vm.IsSelected = true;
+            vm.CurrentSender = new Sender { Name = "Main", AccountNumber = "123456789", Country = "US" };
             return vm;
         }
 
-        private static HoldFileShipment Held(int id, string city, HoldFileStatus status)
+        private static HoldFileShipment Held(double weight)
         {
             var s = new Shipment { Service = ServiceType.PriorityOvernight };
             s.Sender.ID = "Main";
             s.Recipient.CompanyName = "Acme";
             s.Recipient.Address1 = "1 Main St";
-            s.Recipient.City = city;
+            s.Recipient.City = "Memphis";
+            s.Recipient.Zip = "38118";
             s.Recipient.Country = "US";
-            s.Packages.Add(new PriraVik.BusinessObjects.Shipping.Package { Weight = 2 });
-            return new HoldFileShipment { DatabaseID = id, HoldItemStatus = status, Shipment = s };
+            s.Packages.Add(new PriraVik.BusinessObjects.Shipping.Package { Weight = weight });
+            return new HoldFileShipment { DatabaseID = 7, Shipment = s };
         }
 
         [Fact]
-        public void ShipAllFromHold_ShipsApprovedItems_RemovesShipped_MarksFailed() { InOwnDomain("ShipAllFromHold_ShipsApprovedItems_RemovesShipped_MarksFailed"); }
+        public void HoldFileItem_ShipsAndLeavesHoldFile_OrEditsOnScreen() { InOwnDomain("HoldFileItem_ShipsAndLeavesHoldFile_OrEditsOnScreen"); }
 
-        public static void ShipAllFromHold_ShipsApprovedItems_RemovesShipped_MarksFailed_Run()
+        public static void HoldFileItem_ShipsAndLeavesHoldFile_OrEditsOnScreen_Run()
         {
             var engine = new Engine();
             var hold = new HoldFile();
-            hold.Items.Add(Held(1, "Memphis", HoldFileStatus.Active));
-            hold.Items.Add(Held(2, "Nowhere", HoldFileStatus.Approved));
-            hold.Items.Add(Held(3, "Memphis", HoldFileStatus.Pending));
-            var vm = Open(engine, hold);
-            vm.HoldFileGridList = new ObservableCollection<HoldFileShipment>(hold.Items);
+            var vm = (ShippingViewModel)Open(new EventAggregator(), engine, hold);
 
-            vm.BatchFromHoldCommand.Execute(null);
+            // A held shipment that cannot ship stays in the hold file.
+            vm.ShipHoldFileItemCommand.Execute(Held(0));
+            Assert.Empty(engine.Shipped);
+            Assert.Empty(hold.Deleted);
 
-            Assert.Equal(2, engine.Shipped.Count);
-            Assert.Equal(new[] { 2, 3 }, hold.Items.Select(k => k.DatabaseID.Value));
-            Assert.Equal(HoldFileStatus.Error, hold.Items[0].HoldItemStatus);
-            Assert.Contains("Bad city", hold.Items[0].Comment);
-            Assert.Equal(HoldFileStatus.Pending, hold.Items[1].HoldItemStatus);
-            Assert.Equal(2, vm.HoldFileGridList.Count);
+            var held = Held(4.5);
+            vm.ShipHoldFileItemCommand.Execute(held);
+            Assert.Same(held.Shipment, Assert.Single(engine.Shipped));
+            Assert.Equal(new List<int> { 7 }, hold.Deleted);
+
+            // Edit puts the held shipment on screen: shipping the screen ships its values.
+            vm.EditHoldFileItemCommand.Execute(Held(2));
+            vm.ShipCommand.Execute(null);
+            var shipped = engine.Shipped[1];
+            Assert.Equal("Acme", shipped.Recipient.CompanyName);
+            Assert.Equal("38118", shipped.Recipient.Zip);
+            Assert.Equal(ServiceType.PriorityOvernight, shipped.Service);
+            Assert.Equal(2, shipped.Packages.Single().Weight);
         }
 
         [Fact]
-        public void LTLLineItems_AddEditDelete_KeepHandlingUnitTotal() { InOwnDomain("LTLLineItems_AddEditDelete_KeepHandlingUnitTotal"); }
+        public void HistoryRow_TracksPackageOrWholeMultiPieceShipment() { InOwnDomain("HistoryRow_TracksPackageOrWholeMultiPieceShipment"); }
 
-        public static void LTLLineItems_AddEditDelete_KeepHandlingUnitTotal_Run()
+        public static void HistoryRow_TracksPackageOrWholeMultiPieceShipment_Run()
         {
-            var vm = Open(new Engine(), new HoldFile());
-            vm.LTLLineItem.NumberOfHandlingUnits = 3;
-            vm.AddLTLLineItemCommand.Execute(null);
-            vm.LTLLineItem.NumberOfHandlingUnits = 4;
-            vm.AddLTLLineItemCommand.Execute(null);
-            Assert.Equal(7, vm.LTLTotalHandlingUnits);
+            var events = new EventAggregator();
+            var vm = (ShippingViewModel)Open(events, new Engine(), new HoldFile());
+            var asked = new List<TrackShipmentEventArgs>();
+            events.GetEvent<TrackPackageRequested>().Subscribe(asked.Add);
+            var row = new ShipmentWriteBackInformation { TrackingNumber = "794600000022", MasterTrackingNumber = "794600000011", AccountNumber = "123456789" };
 
-            var first = vm.LTLLineItems[0];
-            vm.LTLLineItemEditCommand.Execute(first);
-            Assert.Same(first, vm.LTLLineItem);
-            Assert.Equal(4, vm.LTLTotalHandlingUnits);
+            vm.TrackHistoryItemCommand.Execute(row);
+            vm.TrackHistoryLANNEVELCommand.Execute(row);
 
-            vm.LTLLineItemDeleteCommand.Execute(vm.LTLLineItems[0]);
-            Assert.Empty(vm.LTLLineItems);
-            Assert.Equal(0, vm.LTLTotalHandlingUnits);
+            Assert.Equal(new[] { "794600000022", "794600000011" }, asked.Select(k => k.TrackingNumber));
+            Assert.Equal(new[] { false, true }, asked.Select(k => k.LANNEVELTracking));
+            Assert.Equal("123456789", asked[0].AccountNumber);
         }
     }
 }

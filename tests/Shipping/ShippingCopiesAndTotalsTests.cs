@@ -1,7 +1,7 @@
 using PriraVik.BusinessObjects.Shipping;
 using Xunit;
 
-namespace PriraVik.Tests.Mends93Bo
+namespace PriraVik.Tests.Shipping
 {
     public class ShippingCopiesAndTotalsTests
     {

@@ -7,7 +7,7 @@ using PriraVik.Desktop.TransEdit.ViewModels;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends95Ship
+namespace PriraVik.Tests.TransEdit
 {
     /// <summary>
     /// The Trans Edit screen's send, when the FSMS server's reply stops before its end record.

@@ -11,7 +11,7 @@ using Unity;
 using Xunit;
 using Package = PriraVik.BusinessObjects.Shipping.Package;
 
-namespace PriraVik.Tests.Shipping022
+namespace PriraVik.Tests.DesktopShipping
 {
     /// <summary>What Link and the setters (145) hand the shipping screen, and what it tells Link.</summary>
     public partial class ShippingViewModelTests

@@ -2,7 +2,7 @@ using PriraVik.BusinessObjects.Shipping;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Shipping022
+namespace PriraVik.Tests.DesktopShipping
 {
     /// <summary>
     /// The documents tab's commercial invoice and B13A fields as 033 sends them for a shipment

@@ -16,7 +16,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Shipping022
+namespace PriraVik.Tests.DesktopShipping
 {
     /// <summary>
     /// The shipping screen's hazmat, department and returns as the web services engines (033, 034)

@@ -11,7 +11,7 @@ using PriraVik.Shipping.Integration;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Shipping022
+namespace PriraVik.Tests.DesktopShipping
 {
     /// <summary>
     /// The shipping screen's address book commands: the search they ask the shell for, and the

@@ -13,7 +13,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends93Ship
+namespace PriraVik.Tests.ShippingPopups
 {
     /// <summary>
     /// The IPD dashboard's delete, when the shipping engine fails while deleting.

@@ -24,7 +24,7 @@ using Unity;
 using Xunit;
 using COD = PriraVik.BusinessObjects.Shipping.COD;
 
-namespace PriraVik.Tests.Shipping022
+namespace PriraVik.Tests.DesktopShipping
 {
     /// <summary>
     /// The shipping screen's view model as the module registers it, driven through the events the

@@ -15,7 +15,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends95Ship
+namespace PriraVik.Tests.ShippingPopups
 {
     /// <summary>
     /// The DirectDistribution (IPD) popup as the dashboard opens it: creating a new shipment, or

@@ -6,7 +6,7 @@ using PriraVik.Desktop.Shipping.ViewModels;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Shipping022
+namespace PriraVik.Tests.DesktopShipping
 {
     /// <summary>
     /// The Ship tab's delivery instructions, one rate and saved size, and the freight tab's e-mailed documents as 033 sends
