@@ -16,7 +16,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends101A
+namespace PriraVik.Tests.RateValidation
 {
     public class RateStatusTests
     {

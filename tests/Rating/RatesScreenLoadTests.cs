@@ -10,15 +10,15 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Rating.AsyncOperations;
 using PriraVik.Rating.BusinessObjects.Models;
-using PriraVik.Tests.Rating021;
+using PriraVik.Tests.Rating;
 using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
 
-namespace PriraVik.Tests.Mends93Rating
+namespace PriraVik.Tests.Rating
 {
-    public class RatingMendTests
+    public class RatesScreenLoadTests
     {
         /// <summary>
         /// A UI thread as WPF's dispatcher has it: work begun on it runs when the thread next

@@ -12,7 +12,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Rating021
+namespace PriraVik.Tests.Rating
 {
     /// <summary>
     /// The rates screen with no profile chosen reads the rating module's items as they start (as

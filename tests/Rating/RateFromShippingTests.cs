@@ -23,7 +23,7 @@ using Sender = PriraVik.BusinessObjects.Sender;
 using ShippingMessage = PriraVik.BusinessObjects.Shipping.Message;
 using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
 
-namespace PriraVik.Tests.Rating021
+namespace PriraVik.Tests.Rating
 {
     /// <summary>
     /// The shipping screen asks the rating module for rates (RateRequestFromShippingEvent); 021's

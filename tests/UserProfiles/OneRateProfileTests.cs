@@ -19,7 +19,7 @@ using Xunit;
 using ProfileItemProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileItemProvider;
 using ProfileProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileProvider;
 
-namespace PriraVik.Tests.Profiles134
+namespace PriraVik.Tests.UserProfiles
 {
     /// <summary>
     /// One Rate is the rating module's profile item, which the rates screen (021) and the shipping

@@ -26,7 +26,7 @@ using Commodity = PriraVik.BusinessObjects.Commodity;
 using IDispatcher = PriraVik.Desktop.Rating.Utilities.IDispatcher;
 using Message = PriraVik.Client.Infrastructure.Message;
 
-namespace PriraVik.Tests.Rating021
+namespace PriraVik.Tests.Rating
 {
     /// <summary>
     /// The Rates screen: what its fields set (ScreenInformation, the package rows) is what the

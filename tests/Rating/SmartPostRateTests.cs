@@ -11,7 +11,7 @@ using PriraVik.Rating.WebServices.WebRate;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Rating021
+namespace PriraVik.Tests.Rating
 {
     /// <summary>
     /// Rate All from a sender with a SmartPost hub quotes SmartPost as the lightweight parcel

@@ -13,7 +13,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends99G
+namespace PriraVik.Tests.RateValidation
 {
     public class WebServicesRater : IRate
     {
@@ -26,7 +26,7 @@ namespace PriraVik.Tests.Mends99G
         }
     }
 
-    public class RateValidationMendTests
+    public class RateValidationTests
     {
         public class Row { public string Name { get; set; } }
 

@@ -1,9 +1,9 @@
 using PriraVik.Desktop.ScriptService;
 using Xunit;
 
-namespace PriraVik.Tests.Mends99G
+namespace PriraVik.Tests.DesktopScriptService
 {
-    public class ScriptServiceMendTests
+    public class ScriptServiceTests
     {
         public class Node
         {
@@ -16,7 +16,7 @@ namespace PriraVik.Tests.Mends99G
         {
             string script = new ScriptService().GetScript(typeof(Node));
 
-            Assert.Contains("obj.Next = new PriraVik.Tests.Mends99G.ScriptServiceMendTests.Node();", script);
+            Assert.Contains("obj.Next = new PriraVik.Tests.DesktopScriptService.ScriptServiceTests.Node();", script);
             Assert.DoesNotContain("+", script);
         }
     }

@@ -14,7 +14,7 @@ using Xunit;
 using ProfileItemProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileItemProvider;
 using ProfileProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileProvider;
 
-namespace PriraVik.Tests.Profiles80
+namespace PriraVik.Tests.UserProfiles
 {
     /// <summary>
     /// A behaviour chosen for a profile item in the profile editor is stored as chosen, and the
