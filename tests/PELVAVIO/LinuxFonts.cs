@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using PdfSharp.Fonts;
 
-namespace PriraVik.Tests.PELVAVIO2
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>
     /// The print DLL draws its PDFs in Arial, which PDFsharp finds among the Windows fonts. This

@@ -1,7 +1,7 @@
 using PELVAVIO.NewInstall.GUI.Models;
 using Xunit;
 
-namespace PriraVik.Tests.PELVAVIO3
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>
     /// 085's first-run wizard shows the step its screen state selects, and hides Previous/Next/Exit

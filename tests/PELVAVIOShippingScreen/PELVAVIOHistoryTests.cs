@@ -31,7 +31,7 @@ using IUser = PriraVik.Client.Infrastructure.Authentication.IUser;
 using ShipmentStatus = PELVAVIO.Shipping.BusinessObjects.ShipmentStatus;
 using Shipment = PELVAVIO.Shipping.BusinessObjects.Shipment;
 
-namespace PriraVik.Tests.PELVAVIO052
+namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
     /// 052's shipping history: what a search lists (and Close closes) through 048's filters, and

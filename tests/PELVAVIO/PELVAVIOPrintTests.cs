@@ -21,7 +21,7 @@ using Invoice = PELVAVIO.Print.Models.Invoice;
 using Account = PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Request.Account;
 using ContactAddress = PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Request.ContactAddress;
 
-namespace PriraVik.Tests.PELVAVIO2
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>
     /// 153's documents as the shipping provider asks for them: print items whose data is the

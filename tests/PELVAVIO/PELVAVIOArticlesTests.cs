@@ -14,7 +14,7 @@ using Xunit;
 using DataProviderModule = PELVAVIO.Shipping.DataProvider.DataProviderModule;
 using PELVAVIOArticlesBackupProvider = PELVAVIO.Shipping.DataProvider.Providers.PELVAVIOArticlesBackupProvider;
 
-namespace PriraVik.Tests.Mends95PelData
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>
     /// 048's customs articles, as its module registers them, on a local database file: the

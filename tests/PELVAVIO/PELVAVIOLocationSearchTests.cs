@@ -5,17 +5,17 @@ using PriraVik.Tests.Infrastructure;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends97H
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>076's city search on the location database that ships beside its assembly.</summary>
     [Collection("Infrastructure settings folder")]
-    public class LocationMends97HTests
+    public class PELVAVIOLocationSearchTests
     {
-        public LocationMends97HTests(SettingsFolderFixture folder) { }
+        public PELVAVIOLocationSearchTests(SettingsFolderFixture folder) { }
 
         private static ILocationProvider Cities()
         {
-            return PELVAVIO3.PELVAVIOLocationTests.Container().Resolve<ILocationProvider>();
+            return PELVAVIOLocationTests.Container().Resolve<ILocationProvider>();
         }
 
         [Fact]

@@ -23,7 +23,7 @@ using Address = PELVAVIO.Shipping.BusinessObjects.Address;
 using EDIModule = PELVAVIO.Shipping.EDI.ModuleBootstrapper;
 using BOModule = PELVAVIO.Shipping.BusinessObjects.ModuleBootstrapper;
 
-namespace PriraVik.Tests.PELVAVIO2
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>
     /// 089's upload: the EDI records of a shipment (EDIShipment, the IEDIProvider that 089's module

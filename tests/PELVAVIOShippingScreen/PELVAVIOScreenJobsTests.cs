@@ -16,7 +16,7 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Tests.Infrastructure;
-using PriraVik.Tests.PELVAVIO2;
+using PriraVik.Tests.PELVAVIO;
 using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Unity.Lifetime;
@@ -24,7 +24,7 @@ using Xunit;
 using AddressBookProvider = PriraVik.Data.SQLProvider.AddressBookProvider;
 using AddressBookItem = PriraVik.BusinessObjects.AddressBookItem;
 
-namespace PriraVik.Tests.PELVAVIO052
+namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
     /// 052's screens fed by the module's own parts: the EDI viewer by 089's EDI generation, the

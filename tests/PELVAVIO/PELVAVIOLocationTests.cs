@@ -13,7 +13,7 @@ using Unity;
 using Unity.Lifetime;
 using Xunit;
 
-namespace PriraVik.Tests.PELVAVIO3
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>
     /// 076's city, postal code and currency lookups on the location database that ships beside its

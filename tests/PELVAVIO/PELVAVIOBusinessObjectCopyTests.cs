@@ -2,12 +2,12 @@ using PELVAVIO.Shipping.BusinessObjects;
 using Xunit;
 using Address = PELVAVIO.Shipping.BusinessObjects.Address;
 
-namespace PriraVik.Tests.Mends99B
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>
     /// 113's business objects: copies, conversions and resets that must keep or drop data.
     /// </summary>
-    public class PELVAVIOBusinessObjectsMendTests
+    public class PELVAVIOBusinessObjectCopyTests
     {
         [Fact]
         public void ARatingCopyKeepsItsCharges()

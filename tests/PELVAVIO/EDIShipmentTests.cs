@@ -2,20 +2,20 @@ using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Tests.Infrastructure;
-using PriraVik.Tests.PELVAVIO2;
+using PriraVik.Tests.PELVAVIO;
 using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends99C
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>
     /// 089's EDI job (EDIShipment through the module's IEDIProvider), on shipments the job meets.
     /// </summary>
     [Collection("Infrastructure settings folder")]
-    public class EDIShipmentMendTests
+    public class EDIShipmentTests
     {
-        public EDIShipmentMendTests(SettingsFolderFixture folder) { }
+        public EDIShipmentTests(SettingsFolderFixture folder) { }
 
         [Fact]
         public void ShipmentWithoutPickupOrDeliveryAddressGetsItsRecords()

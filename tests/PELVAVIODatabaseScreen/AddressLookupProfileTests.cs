@@ -5,7 +5,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.PELVAVIODatabase082
+namespace PriraVik.Tests.PELVAVIODatabaseScreen
 {
     /// <summary>
     /// 082's address lookup starts on the profile's default operator (052's item offers every

@@ -20,7 +20,7 @@ using Unity;
 using Xunit;
 using DataProviderModule = PELVAVIO.Shipping.DataProvider.DataProviderModule;
 
-namespace PriraVik.Tests.PELVAVIO052
+namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
     /// 044's migration popup importing an address book and an article file (pipe-separated, as the

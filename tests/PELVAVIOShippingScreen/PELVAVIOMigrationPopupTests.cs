@@ -11,7 +11,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.PELVAVIO052
+namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
     /// 044's migration popup enabling its Import button.

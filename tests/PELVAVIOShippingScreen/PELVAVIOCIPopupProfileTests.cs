@@ -25,7 +25,7 @@ using DefaultShippingProfileProvider = PriraVik.Data.SQLProvider.UserProfile.Def
 using ProfileItemProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileItemProvider;
 using ProfileProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileProvider;
 
-namespace PriraVik.Tests.PELVAVIO052
+namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
     /// The commercial invoice popup applies the profile it selects and asks the shell for that

@@ -18,7 +18,7 @@ using ProfileItemProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileItemPro
 using ProfileProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileProvider;
 using GUIShipment = PELVAVIO.Shipping.GUI.Models.Shipment;
 
-namespace PriraVik.Tests.PELVAVIO052
+namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
     /// A profile saved from the profile editor (134) holds every item of 052's list; 052's screen

@@ -24,7 +24,7 @@ using GUIShipment = PELVAVIO.Shipping.GUI.Models.Shipment;
 
 using PriraVik.Tests.ScreenJobs;
 
-namespace PriraVik.Tests.PELVAVIO052
+namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
     /// 052's shipping service ships a group shipment one receiver at a time, pausing between them

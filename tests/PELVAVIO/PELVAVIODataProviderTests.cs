@@ -10,7 +10,7 @@ using Unity.Lifetime;
 using Xunit;
 using DataProviderModule = PELVAVIO.Shipping.DataProvider.DataProviderModule;
 
-namespace PriraVik.Tests.PELVAVIO2
+namespace PriraVik.Tests.PELVAVIO
 {
     /// <summary>
     /// 048's consignment numbers on the local database file that the saved connection names, through

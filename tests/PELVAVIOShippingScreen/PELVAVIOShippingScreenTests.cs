@@ -5,7 +5,7 @@ using PELVAVIO.Shipping.GUI.TypeConverters;
 using Xunit;
 using GUIShipment = PELVAVIO.Shipping.GUI.Models.Shipment;
 
-namespace PriraVik.Tests.PELVAVIO052
+namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
     /// 052's shipping screen holds its shipment as a form model and converts it to the business

@@ -18,12 +18,12 @@ using GUIShipment = PELVAVIO.Shipping.GUI.Models.Shipment;
 using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
 using Shipment = PELVAVIO.Shipping.BusinessObjects.Shipment;
 
-namespace PriraVik.Tests.Mends97B
+namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
     /// 052's shipping screen: its form shipment, its converters and the settings it reads.
     /// </summary>
-    public class PELVAVIOShippingScreenMendTests
+    public class PELVAVIOShippingScreenDetailsTests
     {
         [Fact]
         public void AShipmentWithNoConsignmentNumberIsNotPreAssigned()
