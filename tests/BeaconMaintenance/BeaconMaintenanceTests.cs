@@ -11,7 +11,7 @@ using PriraVik.Tests.Infrastructure;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Beacon041
+namespace PriraVik.Tests.BeaconMaintenance
 {
     // 041's maintenance popups load with Get(), add with Insert, save an edited row with Update
     // (the row keeps the DatabaseID it was loaded with) and delete by that DatabaseID.

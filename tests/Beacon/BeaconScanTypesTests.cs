@@ -1,9 +1,9 @@
 using PriraVik.Beacon.BusinessObjects;
 using Xunit;
 
-namespace PriraVik.Tests.Mends101F
+namespace PriraVik.Tests.Beacon
 {
-    public class BeaconScanTypesMendTests
+    public class BeaconScanTypesTests
     {
         /// <summary>
         /// A record's applied scans are stored as AppliedScanTypes and read back through

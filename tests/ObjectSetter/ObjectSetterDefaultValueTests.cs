@@ -6,10 +6,10 @@ using PriraVik.Tests.ObjectSetter;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends99H
+namespace PriraVik.Tests.ObjectSetter
 {
     /// <summary>095's Edit Object Mapping popup before its target fields have loaded.</summary>
-    public class ObjectSetterMends99HTests
+    public class ObjectSetterDefaultValueTests
     {
         [Fact]
         public void EditingADefaultValueBeforeTheFieldsLoadOffersAString()

@@ -8,15 +8,15 @@ using PriraVik.Tests.Infrastructure;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends99H
+namespace PriraVik.Tests.Beacon
 {
     /// <summary>096's imported scan records, read and written back as the Beacon screens do.</summary>
     [Collection("Infrastructure settings folder")]
-    public class BeaconMends99HTests
+    public class BeaconRecordTests
     {
         private readonly SettingsFolderFixture _folder;
 
-        public BeaconMends99HTests(SettingsFolderFixture folder)
+        public BeaconRecordTests(SettingsFolderFixture folder)
         {
             _folder = folder;
         }

@@ -13,7 +13,7 @@ using PriraVik.Tests.Infrastructure;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends95Link
+namespace PriraVik.Tests.BeaconMaintenance
 {
     /// <summary>
     /// 041's chargeable code popup over 096's provider, on a local database file.
