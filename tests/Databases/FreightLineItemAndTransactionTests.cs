@@ -11,14 +11,14 @@ using Microsoft.Practices.Prism.Events;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends99A
+namespace PriraVik.Tests.Databases
 {
     /// <summary>
-    /// Issue 99, group A: the Databases module's freight line item screen over 006's providers on a
+    /// The Databases module's freight line item screen over 006's providers on a
     /// local database file, and the FSMS transaction model.
     /// </summary>
     [Collection("Infrastructure settings folder")]
-    public class DatabasesMendsTests
+    public class FreightLineItemAndTransactionTests
     {
         private class PlainView : ILTLLineItemsView, IPurgeDatabasePopupView
         {

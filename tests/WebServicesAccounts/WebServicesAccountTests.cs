@@ -4,7 +4,7 @@ using Unity;
 using Xunit;
 using WebServicesAccountProvider = PriraVik.Data.SQLProvider.WebServicesAccountProvider;
 
-namespace PriraVik.Tests.Mends93Data
+namespace PriraVik.Tests.WebServicesAccounts
 {
     /// <summary>
     /// 006's web services account provider on a database file the test makes.

@@ -13,7 +13,7 @@ using PriraVik.Tests.Data;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends93Misc
+namespace PriraVik.Tests.PickupsPurge
 {
     /// <summary>
     /// 020's pickups purge, on a local database file the test makes.

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using PriraVik.Scale.BusinessObjects.Driver.TCP;
 using Xunit;
 
-namespace PriraVik.Tests.BusinessObjects2
+namespace PriraVik.Tests.BusinessObjects
 {
     /// <summary>
     /// The network scale driver that 063 reads through: one command out, one reply back, and

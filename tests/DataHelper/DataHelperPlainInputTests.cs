@@ -13,7 +13,7 @@ using PriraVik.DataHelper.Translation;
 using Xunit;
 using static PriraVik.Tests.DataHelper.ExportTests;
 
-namespace PriraVik.Tests.Mends95Data
+namespace PriraVik.Tests.DataHelper
 {
     public class Parcel
     {
@@ -24,11 +24,11 @@ namespace PriraVik.Tests.Mends95Data
     /// <summary>
     /// 043's exports, imports, templates and logic on plain input.
     /// </summary>
-    public class DataHelperMendTests : IDisposable
+    public class DataHelperPlainInputTests : IDisposable
     {
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "Mends95Data_" + Guid.NewGuid().ToString("N"));
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "DataHelperPlainInput_" + Guid.NewGuid().ToString("N"));
 
-        public DataHelperMendTests() { Directory.CreateDirectory(_dir); }
+        public DataHelperPlainInputTests() { Directory.CreateDirectory(_dir); }
         public void Dispose() { Directory.Delete(_dir, true); }
 
         [Fact]

@@ -7,7 +7,7 @@ using PriraVik.Integration.Business.Models;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.BusinessObjects2
+namespace PriraVik.Tests.BusinessObjects
 {
     public class IntegrationBusinessTests
     {

@@ -3,7 +3,7 @@ using PriraVik.Beacon.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
 using Xunit;
 
-namespace PriraVik.Tests.BusinessObjects2
+namespace PriraVik.Tests.BusinessObjects
 {
     public class BeaconScanTests
     {

@@ -11,7 +11,7 @@ using Unity;
 using Unity.Resolution;
 using Xunit;
 
-namespace PriraVik.Tests.DataSources2
+namespace PriraVik.Tests.DataSources
 {
     /// <summary>The SQL Compact source's setup popup (069), saving into the local database.</summary>
     [Collection("Infrastructure settings folder")]

@@ -2,7 +2,7 @@ using System.Linq;
 using PriraVik.DatabaseCopy.Business.Models;
 using Xunit;
 
-namespace PriraVik.Tests.BusinessObjects2
+namespace PriraVik.Tests.BusinessObjects
 {
     public class DatabaseCopyTests
     {

@@ -16,11 +16,11 @@ using PriraVik.Tests.Data;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.DataSources2
+namespace PriraVik.Tests.DataSources
 {
     /// <summary>The SQL Compact data source (069) and an ODBC driver seed (143 into 141's tables), over the local database stand-in.</summary>
     [Collection("Infrastructure settings folder")]
-    public class DataSources2Tests
+    public class DatabaseSourceTests
     {
         private const string OdbcTables = @"CREATE TABLE [DataProviderTypes] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, [InsertDate] datetime NOT NULL,
   [Name] nvarchar(40) NOT NULL, [ProviderUniqueID] nvarchar(50) NOT NULL, [DriverKeyWords] ntext NOT NULL, [Driver] nvarchar(50) NOT NULL,

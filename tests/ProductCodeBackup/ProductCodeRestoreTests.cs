@@ -9,7 +9,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends93Client
+namespace PriraVik.Tests.ProductCodeBackup
 {
     /// <summary>
     /// The shell's product-code backup item restored with Overwrite.
@@ -27,7 +27,7 @@ namespace PriraVik.Tests.Mends93Client
                 return m.MethodName == "Get" ? new List<ProductCodes> { new ProductCodes { ModuleName = "Shipping" } } : null;
             }));
             var provider = new ProductCodeBackupRestoreProvider(new EventAggregator(), c, null, null);
-            string folder = Path.Combine(Path.GetTempPath(), "Mends93Client_" + System.Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "ProductCodeBackup_" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             try
             {

@@ -5,9 +5,9 @@ using PriraVik.Client.Infrastructure.Transaction;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends93Infra
+namespace PriraVik.Tests.TransactionProviders
 {
-    public class Mends93InfraTests
+    public class TransactionProviderTests
     {
         public interface ISampleTransaction { }
         public class SampleProvider : ISampleTransaction { }

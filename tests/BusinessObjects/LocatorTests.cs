@@ -3,7 +3,7 @@ using PriraVik.BusinessObjects.Locator;
 using PriraVik.Client.Infrastructure.Integration;
 using Xunit;
 
-namespace PriraVik.Tests.BusinessObjects3
+namespace PriraVik.Tests.BusinessObjects
 {
     public class LocatorTests
     {

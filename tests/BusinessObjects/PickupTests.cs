@@ -5,7 +5,7 @@ using PriraVik.BusinessObjects.Pickup;
 using Xunit;
 using PickupModel = PriraVik.BusinessObjects.Pickup.Models.Pickup;
 
-namespace PriraVik.Tests.BusinessObjects3
+namespace PriraVik.Tests.BusinessObjects
 {
     public class PickupTests
     {

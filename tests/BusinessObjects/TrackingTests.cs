@@ -2,7 +2,7 @@ using System;
 using PriraVik.BusinessObjects.Tracking;
 using Xunit;
 
-namespace PriraVik.Tests.BusinessObjects3
+namespace PriraVik.Tests.BusinessObjects
 {
     public class TrackingTests
     {
