@@ -11,7 +11,7 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.Shipping;
 using PriraVik.Desktop.Shipping.Events;
 using PriraVik.Desktop.Shipping.ViewModels;
-using PriraVik.Tests.Engines2;
+using PriraVik.Tests.Engines;
 using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;

@@ -536,7 +536,7 @@ namespace PriraVik.Tests.DesktopShipping
                 "<CompletedShipmentDetail xmlns=\"http://priravik.com/ws/ship/v18\"><CompletedPackageDetails><CompletedPackageDetail><OperationalDetail />" +
                 "<TrackingIds><TrackingId><TrackingNumber>794600000077</TrackingNumber></TrackingId></TrackingIds></CompletedPackageDetail></CompletedPackageDetails>" +
                 "<OperationalDetail /></CompletedShipmentDetail></ProcessShipmentReply></s:Body></s:Envelope>";
-            using (var service = new PriraVik.Tests.Engines2.LoopbackHttps(r => new[] { "200 OK", "text/xml; charset=utf-8", soap }))
+            using (var service = new PriraVik.Tests.Engines.LoopbackHttps(r => new[] { "200 OK", "text/xml; charset=utf-8", soap }))
             {
                 var sender = new Sender { Name = "Main", AccountNumber = "123456789", Country = "US" };
                 sender.WebServicesMeter = new WebServicesUserCredentials { Account = "123456789", Meter = "998877", Server = ServerType.Custom, Gateway = "https://127.0.0.1:" + service.Port + "/ship" };

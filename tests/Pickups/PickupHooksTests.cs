@@ -37,7 +37,7 @@ namespace Tests.Pickups
             c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
             c.RegisterType<IUserSecurityPermissions, UserSecurityPermissions>();
             // A booked pickup is stored under the user and the sender's web services account.
-            var sender = new PriraVik.Tests.Engines2.EngineHost().Container;
+            var sender = new PriraVik.Tests.Engines.EngineHost().Container;
             c.RegisterInstance(sender.Resolve<ICurrentSender>());
             c.RegisterInstance(sender.Resolve<IWebServiceAccounts>());
             c.RegisterInstance(Stand<PriraVik.Client.Infrastructure.Authentication.IUser>.Of());

@@ -16,7 +16,7 @@ using PriraVik.Desktop.Pickups.Services;
 using PriraVik.Desktop.Pickups.ViewModels;
 using PriraVik.Pickups.Data.SQLProvider;
 using PriraVik.Tests.DataProviders;
-using PriraVik.Tests.Engines2;
+using PriraVik.Tests.Engines;
 using PriraVik.Tests.Infrastructure;
 using PriraVik.Tests.ScreenJobs;
 using Unity;

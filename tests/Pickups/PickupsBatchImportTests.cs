@@ -49,7 +49,7 @@ namespace Tests.Pickups
         static (IntegrationBatchReply reply, SaveBatchPickupPayload saved) Run(object engine, PickupModel pickup)
         {
             // A booked row is stored under the user and the sender's web services account.
-            var container = new PriraVik.Tests.Engines2.EngineHost().Container;
+            var container = new PriraVik.Tests.Engines.EngineHost().Container;
             container.RegisterInstance(Stand<IUser>.Of());
             container.RegisterInstance(Stand<IPickupProvider>.Of());
             container.RegisterInstance<ITransactionStore>(new Store { Provider = engine });

@@ -17,7 +17,7 @@ using PriraVik.Client.Infrastructure.Transaction;
 using PriraVik.Desktop.Tracking.Events;
 using PriraVik.Desktop.Tracking.ViewModels;
 using PriraVik.Desktop.Tracking.Views;
-using PriraVik.Tests.Engines2;
+using PriraVik.Tests.Engines;
 using PriraVik.Tests.ScreenJobs;
 using PriraVik.Transaction.WebServices.Tracking;
 using Unity;

@@ -3,10 +3,10 @@ using System.Linq;
 using PriraVik.BusinessObjects.Pickup;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Tests.Engines2;
+using PriraVik.Tests.Engines;
 using Xunit;
 
-namespace PriraVik.Tests.Mends95Web
+namespace PriraVik.Tests.Engines
 {
     /// <summary>
     /// 038's create pickup for a freight pickup: the request it builds and the booked reply it maps.

@@ -5,7 +5,7 @@ using PriraVik.Becaon.WebServices;
 using PriraVik.Client.Infrastructure.Events;
 using Xunit;
 
-namespace PriraVik.Tests.Engines2
+namespace PriraVik.Tests.Engines
 {
     public class BeaconUploadTests
     {

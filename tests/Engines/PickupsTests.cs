@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Transaction.WebServices.Pickups;
 using Xunit;
 
-namespace PriraVik.Tests.Engines2
+namespace PriraVik.Tests.Engines
 {
     public class PickupsTests
     {

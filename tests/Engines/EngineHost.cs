@@ -10,7 +10,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using Unity;
 
-namespace PriraVik.Tests.Engines2
+namespace PriraVik.Tests.Engines
 {
     /// <summary>
     /// The services a carrier engine resolves, as the shell registers them, for a sender whose web

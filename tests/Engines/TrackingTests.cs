@@ -5,7 +5,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Transaction.WebServices.Tracking;
 using Xunit;
 
-namespace PriraVik.Tests.Engines2
+namespace PriraVik.Tests.Engines
 {
     public class TrackingTests
     {

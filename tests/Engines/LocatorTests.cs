@@ -3,7 +3,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Transaction.WebServices.Locator;
 using Xunit;
 
-namespace PriraVik.Tests.Engines2
+namespace PriraVik.Tests.Engines
 {
     public class LocatorTests
     {

@@ -8,13 +8,13 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Shipping.ServiceAvailability;
 using PriraVik.Shipping.ServiceAvailability.Services;
-using PriraVik.Tests.Engines2;
+using PriraVik.Tests.Engines;
 using PriraVik.Transaction.WebServices.AddressVerification;
 using Unity;
 using Xunit;
 using Address = PriraVik.BusinessObjects.Address;
 
-namespace PriraVik.Tests.Mends95Web
+namespace PriraVik.Tests.Engines
 {
     /// <summary>
     /// 030's payment types from a rule file, and 036's address check for a sender with no meter.
@@ -24,7 +24,7 @@ namespace PriraVik.Tests.Mends95Web
         [Fact]
         public void CollectFromAPaymentRuleFileIsOfferedOnlyWithinOneCountry()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "mends95-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            string folder = Path.Combine(Path.GetTempPath(), "availability-address-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
             var rules = new GenericServiceOptionTypes<PaymentTypes>();
             rules.Options.Add(new OptionType<PaymentTypes> { Type = PaymentTypes.Sender });

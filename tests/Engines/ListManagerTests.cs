@@ -4,7 +4,7 @@ using PriraVik.LargeBatch.BusinessObjects.SALM;
 using PriraVik.ListManager.WebService;
 using Xunit;
 
-namespace PriraVik.Tests.Engines2
+namespace PriraVik.Tests.Engines
 {
     public class ListManagerTests
     {

@@ -7,7 +7,7 @@ using PriraVik.Tests.Infrastructure;
 using Unity;
 using Xunit;
 
-namespace Tests.Mends95Sql
+namespace Tests.PortMappings
 {
     /// <summary>
     /// 027's port mapping provider on a database file the test makes, as the import and the

@@ -9,7 +9,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 
-namespace PriraVik.Tests.Engines2
+namespace PriraVik.Tests.Engines
 {
     /// <summary>
     /// A host on the loopback address that answers HTTPS requests with the test's replies, with the

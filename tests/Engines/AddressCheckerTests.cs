@@ -7,7 +7,7 @@ using Unity;
 using Xunit;
 using Address = PriraVik.BusinessObjects.Address;
 
-namespace PriraVik.Tests.Engines2
+namespace PriraVik.Tests.Engines
 {
     public class AddressCheckerTests
     {

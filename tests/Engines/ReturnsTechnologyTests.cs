@@ -7,7 +7,7 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Transaction.ReturnsTechnology.Services;
 using Xunit;
 
-namespace PriraVik.Tests.Engines2
+namespace PriraVik.Tests.Engines
 {
     public class ReturnsTechnologyTests
     {

@@ -10,7 +10,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Shipping.LormeVik;
 using Xunit;
 
-namespace Tests.Mends95Sql
+namespace Tests.FsmsEngine
 {
     /// <summary>
     /// 028's transaction engine: IPD shipment charges added up from the package replies, fields
