@@ -10,9 +10,9 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends101G
+namespace PriraVik.Tests.ImportJobs
 {
-    public class ImportAndJobMendTests
+    public class ImportJobTests
     {
         [Fact]
         public void LineByLineLoadSplitsAPipeDelimitedFileOnThePipe()

@@ -16,7 +16,7 @@ using Unity;
 using Unity.Lifetime;
 using Xunit;
 
-namespace PriraVik.Tests.Mends97C
+namespace PriraVik.Tests.XmlFileLookup
 {
     /// <summary>Lookups through the XML file data source: repeated calls, several values on one table, and a filter on the joined table.</summary>
     public class XmlFileLookupTests : IDisposable

@@ -16,10 +16,10 @@ using Unity;
 using Xunit;
 using Settings = PriraVik.Desktop.Import.MySQL.Models.MySQLConnection;
 
-namespace PriraVik.Tests.Mends97H
+namespace PriraVik.Tests.MySqlImport
 {
     /// <summary>074's MySQL source: its connection settings, its reads and writes, and numbers typed with the culture's decimal comma.</summary>
-    public class MySqlMends97HTests
+    public class MySqlSourceTests
     {
         [Fact]
         public void TheConnectionStringCarriesTheChosenTimeoutsProtocolAndSslMode()

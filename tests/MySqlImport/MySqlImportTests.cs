@@ -14,10 +14,10 @@ using Unity;
 using Xunit;
 using Settings = PriraVik.Desktop.Import.MySQL.Models.MySQLConnection;
 
-namespace PriraVik.Tests.MySql074
+namespace PriraVik.Tests.MySqlImport
 {
     /// <summary>The MySQL data source (074) over the MariaDB server that .ci/run starts.</summary>
-    public class MySql074Tests
+    public class MySqlImportTests
     {
         private static void Run(string connectionString, string sql, params object[] values)
         {

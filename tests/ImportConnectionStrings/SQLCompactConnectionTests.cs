@@ -2,7 +2,7 @@ using System.Data.Common;
 using PriraVik.Desktop.Import.SQLCompact.Models;
 using Xunit;
 
-namespace PriraVik.Tests.Mends97E
+namespace PriraVik.Tests.ImportConnectionStrings
 {
     /// <summary>The SQL Compact import's (069) connection string.</summary>
     public class SQLCompactConnectionTests

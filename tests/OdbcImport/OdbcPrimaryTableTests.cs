@@ -6,7 +6,7 @@ using PriraVik.Desktop.Import.ODBCDatabase;
 using PriraVik.Desktop.Import.ODBCDatabase.Models;
 using Xunit;
 
-namespace PriraVik.Tests.Mends97F2
+namespace PriraVik.Tests.OdbcImport
 {
     public class OdbcPrimaryTableTests
     {

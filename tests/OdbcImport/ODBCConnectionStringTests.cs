@@ -15,7 +15,7 @@ using Unity;
 using Xunit;
 using DataProviderType = PriraVik.Desktop.Import.ODBCDatabase.Models.DataProviderType;
 
-namespace PriraVik.Tests.ODBC141
+namespace PriraVik.Tests.OdbcImport
 {
     public class ODBCConnectionStringTests
     {

@@ -2,7 +2,7 @@ using System.Data.Common;
 using PriraVik.Desktop.Import.SQL.Models;
 using Xunit;
 
-namespace PriraVik.Tests.Mends97X1
+namespace PriraVik.Tests.ImportConnectionStrings
 {
     /// <summary>The SQL Server import's (140) connection string.</summary>
     public class SQLServerConnectionTests

@@ -13,14 +13,14 @@ using PriraVik.Desktop.Import.FixedLengthFile.Models;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends101B
+namespace PriraVik.Tests.FixedLengthFiles
 {
     /// <summary>129 fixed length files: the sample load and a file written through the data source.</summary>
-    public class FixedLengthMendTests : IDisposable
+    public class FixedLengthImportTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "m101b_" + Guid.NewGuid().ToString("N"));
 
-        public FixedLengthMendTests() { Directory.CreateDirectory(_dir); }
+        public FixedLengthImportTests() { Directory.CreateDirectory(_dir); }
         public void Dispose() { Directory.Delete(_dir, true); }
 
         private static List<FixedLengthField> Fields()
