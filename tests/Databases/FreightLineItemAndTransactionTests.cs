@@ -46,14 +46,14 @@ namespace PriraVik.Tests.Databases
             boxes.Insert(new DimensionItem { ID = "Small box", Length = 10, Width = 10, Height = 10 }, null, null);
             lines.Insert(new PriraVikFreightLineItem { Name = "Pallet" }, null, null);
             var screen = container.Resolve<LTLLineItemsViewModel>();
-            ServiceJobs083.ServiceJobsConfigurationTests.WaitFor(() => !screen.LoadingDatabase);
+            ServiceJobsConfiguration.ServiceJobsConfigurationTests.WaitFor(() => !screen.LoadingDatabase);
 
             PurgeDatabasePopupViewModel popup = null;
             container.Resolve<IEventAggregator>().GetEvent<OpenPopupWindow>().Subscribe(p => popup = (PurgeDatabasePopupViewModel)p, true);
             screen.PurgeCommand.Execute(null);
             popup.ConfirmText = "CONFIRM";
             popup.OkayCommand.Execute(null);
-            ServiceJobs083.ServiceJobsConfigurationTests.WaitFor(() => lines.Get(null, new List<int>(), true).Count == 0);
+            ServiceJobsConfiguration.ServiceJobsConfigurationTests.WaitFor(() => lines.Get(null, new List<int>(), true).Count == 0);
 
             Assert.Empty(lines.Get(null, new List<int>(), true));
             Assert.Single(boxes.Get(null, new List<int>(), true));

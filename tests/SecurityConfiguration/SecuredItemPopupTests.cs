@@ -8,7 +8,7 @@ using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Security139
+namespace PriraVik.Tests.SecurityConfiguration
 {
     /// <summary>139's Edit Secured Item popup, saving through the security provider.</summary>
     public class SecuredItemPopupTests

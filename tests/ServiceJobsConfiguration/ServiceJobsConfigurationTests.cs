@@ -16,7 +16,7 @@ using PriraVik.Tests.Data;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.ServiceJobs083
+namespace PriraVik.Tests.ServiceJobsConfiguration
 {
     /// <summary>
     /// The "Service Configuration" screens (083) over the local database: what 083's bootstrapper

@@ -8,7 +8,7 @@ using PriraVik.Desktop.AddressVerification.Views;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.AddressVerification007
+namespace PriraVik.Tests.AddressVerification
 {
     /// <summary>007's check results popup, with a view that only holds its view model.</summary>
     public class CheckAddressPopupTests

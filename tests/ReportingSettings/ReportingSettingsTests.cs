@@ -5,7 +5,7 @@ using PriraVik.Reporting.Service;
 using PriraVik.Reporting.Service.BusinessObjects;
 using Xunit;
 
-namespace PriraVik.Tests.Mends101C
+namespace PriraVik.Tests.ReportingSettings
 {
     /// <summary>130's reporting settings file, read at the service's start.</summary>
     [Collection("Infrastructure settings folder")]

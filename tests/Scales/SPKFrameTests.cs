@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Scale.SPK.Models;
 using Xunit;
 
-namespace PriraVik.Tests.Mends101E
+namespace PriraVik.Tests.Scales
 {
     public class SPKFrameTests
     {

@@ -8,7 +8,7 @@ using PriraVik.Tests.Data;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.ServiceAvailability031
+namespace PriraVik.Tests.ServiceAvailabilityConfiguration
 {
     /// <summary>031's "Availability Config" popups over 006's location provider on a local database.</summary>
     [Collection("Infrastructure settings folder")]

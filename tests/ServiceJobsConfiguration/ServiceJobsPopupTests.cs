@@ -16,10 +16,10 @@ using Xunit;
 using FieldActionSetting = PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models.FieldActionSetting;
 using WizardField = PriraVik.Desktop.IntegrationWizard.FieldActionEvent.Models.Field;
 
-namespace PriraVik.Tests.Mends99E
+namespace PriraVik.Tests.ServiceJobsConfiguration
 {
     /// <summary>The service job screens (083), the import wizard's extra fields (090, 079) and the Link screen events' field steps (091).</summary>
-    public class Mends99ETests
+    public class ServiceJobsPopupTests
     {
         class View : IExecutePopupView, IEditJobItemPopupView
         {
@@ -60,12 +60,12 @@ namespace PriraVik.Tests.Mends99E
             var popup = Container().Resolve<EditJobItemPopupViewModel>();
             popup.SetJob(new JobSettings { UniqueID = "TaaS-9", SenderName = "Main", JobDescription = "Old" });
             popup.WindowState = PopupWindowState.Show;
-            ServiceJobs083.ServiceJobsConfigurationTests.WaitFor(() => popup.JobUniqueID == "TaaS-9" && popup.SelectedSender != null && popup.SelectedSender.Name == "Main");
+            ServiceJobsConfiguration.ServiceJobsConfigurationTests.WaitFor(() => popup.JobUniqueID == "TaaS-9" && popup.SelectedSender != null && popup.SelectedSender.Name == "Main");
 
             popup.WindowState = PopupWindowState.Hide;
             popup.SetJob(new JobSettings());
             popup.WindowState = PopupWindowState.Show;
-            ServiceJobs083.ServiceJobsConfigurationTests.WaitFor(() => popup.JobDescription == "" && popup.SelectedSender != null && popup.SelectedSender.DatabaseID == -1);
+            ServiceJobsConfiguration.ServiceJobsConfigurationTests.WaitFor(() => popup.JobDescription == "" && popup.SelectedSender != null && popup.SelectedSender.DatabaseID == -1);
 
             Assert.NotEqual("TaaS-9", popup.JobUniqueID);
             Assert.StartsWith("TaaS-", popup.JobUniqueID);

@@ -13,7 +13,7 @@ using Xunit;
 using ITNTShippingProvider = PELVAVIO.Shipping.BusinessObjects.DataProviders.ITNTShippingProvider;
 using ILocationProvider = PriraVik.Client.Infrastructure.Services.PELVAVIO.ILocationProvider;
 
-namespace PriraVik.Tests.Mends101D
+namespace PriraVik.Tests.PELVAVIOShipmentValidation
 {
     /// <summary>138's shipment validation against the account's allowed services.</summary>
     public class ShipmentValidationTests
