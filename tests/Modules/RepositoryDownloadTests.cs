@@ -10,15 +10,15 @@ using Unity.Lifetime;
 using PriraVik.Tests.Modules;
 using Xunit;
 
-namespace PriraVik.Tests.Mends97X1
+namespace PriraVik.Tests.Modules
 {
     /// <summary>The repository downloader's (073) download run over a local repository folder.</summary>
     [Collection("Infrastructure settings folder")]
-    public class RepositoryDownloadMendTests
+    public class RepositoryDownloadTests
     {
         private readonly SettingsFolderFixture _folder;
 
-        public RepositoryDownloadMendTests(SettingsFolderFixture folder)
+        public RepositoryDownloadTests(SettingsFolderFixture folder)
         {
             _folder = folder;
         }

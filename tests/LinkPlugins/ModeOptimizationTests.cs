@@ -4,7 +4,7 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Desktop.Link.ShippingModeOptimization.Actions;
 using Xunit;
 
-namespace PriraVik.Tests.LinkPlugins2
+namespace PriraVik.Tests.LinkPlugins
 {
     public class ModeOptimizationTests
     {

@@ -11,15 +11,15 @@ using PriraVik.Tests.Link;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends97D
+namespace PriraVik.Tests.Link
 {
     /// <summary>The Link profile list (062) filtered by owner: a user's profiles and a group's profiles.</summary>
     [Collection("Infrastructure settings folder")]
-    public class IntegrationProviderMendTests
+    public class LinkProfileOwnerTests
     {
         private readonly SettingsFolderFixture _folder;
 
-        public IntegrationProviderMendTests(SettingsFolderFixture folder)
+        public LinkProfileOwnerTests(SettingsFolderFixture folder)
         {
             _folder = folder;
         }

@@ -11,7 +11,7 @@ using PriraVik.Desktop.LargeBatch.Services;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.EventGaps2
+namespace Tests.LargeBatch
 {
     /// <summary>
     /// The Large Batch screen rebinds its running-job counts on JobListChangeEvent: the running
@@ -39,7 +39,7 @@ namespace PriraVik.Tests.EventGaps2
 
             var changes = new List<JobListChangePayload>();
             events.GetEvent<JobListChangeEvent>().Subscribe(p => changes.Add(p), true);
-            string folder = Path.Combine(Path.GetTempPath(), "PriraVikEventGaps2", Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "PriraVikJobListChange", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             string database = Path.Combine(folder, "job.sdf");
 

@@ -16,11 +16,11 @@ using PriraVik.Tests.Link;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends95Integ
+namespace PriraVik.Tests.Link
 {
     /// <summary>Link editor popups (049) saving through the Link data providers (062) and settings.</summary>
     [Collection("Infrastructure settings folder")]
-    public class LinkEditorMendTests
+    public class LinkEditorPopupTests
     {
         private class View : IEditEventPopupView, ILinkSettingsPopupView
         {
@@ -36,7 +36,7 @@ namespace PriraVik.Tests.Mends95Integ
 
         private readonly SettingsFolderFixture _folder;
 
-        public LinkEditorMendTests(SettingsFolderFixture folder)
+        public LinkEditorPopupTests(SettingsFolderFixture folder)
         {
             _folder = folder;
         }

@@ -11,15 +11,15 @@ using PriraVik.Tests.Modules;
 using Xunit;
 using DownloadStatus = PriraVik.Client.Infrastructure.ModuleRepository.DownloadStatus;
 
-namespace PriraVik.Tests.Mends97D
+namespace PriraVik.Tests.Modules
 {
     /// <summary>The module manager's download run (064) over a local repository folder.</summary>
     [Collection("Infrastructure settings folder")]
-    public class ModuleDownloadMendTests
+    public class ModuleDownloadTests
     {
         private readonly SettingsFolderFixture _folder;
 
-        public ModuleDownloadMendTests(SettingsFolderFixture folder)
+        public ModuleDownloadTests(SettingsFolderFixture folder)
         {
             _folder = folder;
         }

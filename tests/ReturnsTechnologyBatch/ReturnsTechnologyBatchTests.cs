@@ -12,7 +12,7 @@ using PriraVik.Tests.Data;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.ReturnsTechnology110
+namespace PriraVik.Tests.ReturnsTechnologyBatch
 {
     public class ReturnsTechnologyBatchTests
     {

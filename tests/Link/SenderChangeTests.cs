@@ -13,7 +13,7 @@ using Unity.Lifetime;
 using Xunit;
 using SenderProvider = PriraVik.Data.SQLProvider.SenderProvider;
 
-namespace PriraVik.Tests.EventGaps
+namespace PriraVik.Tests.Link
 {
     /// <summary>
     /// A sender change is announced under both names the program listens to: the Link engine,

@@ -7,7 +7,7 @@ using PriraVik.Desktop.LargeBatch.Services;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends99F
+namespace Tests.LargeBatch
 {
     public class LargeBatchRunTests
     {

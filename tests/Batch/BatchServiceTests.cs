@@ -6,7 +6,7 @@ using Unity;
 using Unity.Lifetime;
 using Xunit;
 
-namespace PriraVik.Tests.SmallGaps
+namespace Tests.Batch
 {
     public class BatchServiceTests
     {
