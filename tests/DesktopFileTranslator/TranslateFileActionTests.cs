@@ -35,7 +35,7 @@ using Unity;
 using Xunit;
 using ExportTemplate = PriraVik.Desktop.Export.GUI.Models.ExportTemplate;
 
-namespace PriraVik.Tests.Translator078
+namespace PriraVik.Tests.DesktopFileTranslator
 {
     /// <summary>
     /// 078's Link action "Translate File": a saved translation (078's provider) reads the file the

@@ -26,7 +26,7 @@ using Xunit;
 using TrackRequest = PriraVik.BusinessObjects.Tracking.TrackRequest;
 using Pelv = PriraVik.BusinessObjects.Tracking.PELVAVIO;
 
-namespace PriraVik.Tests.Tracking080
+namespace PriraVik.Tests.DesktopTracking
 {
     /// <summary>
     /// 080 Tracking with 080's track handler as its module registers it: notifications from the

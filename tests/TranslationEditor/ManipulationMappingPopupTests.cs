@@ -13,7 +13,7 @@ using Unity;
 using Xunit;
 using Dt = PriraVik.DataHelper.Translation;
 
-namespace PriraVik.Tests.TranslationEditor067
+namespace PriraVik.Tests.TranslationEditor
 {
     /// <summary>The manipulation editor (067) that Edit translation and Manage Text Translations open.</summary>
     public class ManipulationMappingPopupTests

@@ -14,24 +14,24 @@ using PriraVik.Desktop.ImportWizard.GUI.Models;
 using PriraVik.Tests.DataProviders;
 using PriraVik.Tests.Infrastructure;
 using Unity;
-using PriraVik.Tests.Translator078;
+using PriraVik.Tests.DesktopFileTranslator;
 using Xunit;
 using ExportTemplate = PriraVik.Desktop.Export.GUI.Models.ExportTemplate;
 
 using IntegrationWizardField = PriraVik.Integration.Business.IntegrationWizardField;
 using IntegrationWizardFields = PriraVik.Integration.Business.IntegrationWizardFields;
 
-namespace PriraVik.Tests.Mends97A
+namespace PriraVik.Tests.DesktopFileTranslator
 {
     /// <summary>
     /// The file translator's service run (078) and the Link field list (079).
     /// </summary>
     [Collection("Infrastructure settings folder")]
-    public class Mends97ATests
+    public class TranslatorRunAndFieldListTests
     {
         private readonly SettingsFolderFixture _folder;
 
-        public Mends97ATests(SettingsFolderFixture folder)
+        public TranslatorRunAndFieldListTests(SettingsFolderFixture folder)
         {
             _folder = folder;
         }

@@ -4,7 +4,7 @@ using System.Linq;
 using PriraVik.Logging;
 using Xunit;
 
-namespace PriraVik.Tests.F1
+namespace PriraVik.Tests.SharedLibraries
 {
     public class LogSettingsTests
     {

@@ -10,7 +10,7 @@ using PriraVik.Desktop.TranslationEditor.GUI.Views;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.TranslationEditor067
+namespace PriraVik.Tests.TranslationEditor
 {
     /// <summary>The conditional statement popup (067) whose conditions are edited in their rows.</summary>
     public class LogicStatementPopupTests

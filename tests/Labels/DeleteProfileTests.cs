@@ -10,7 +10,7 @@ using PriraVik.Label.PaperLabelDesigner.ViewModels;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends97F
+namespace PriraVik.Tests.Labels
 {
     public class DeleteProfileTests
     {

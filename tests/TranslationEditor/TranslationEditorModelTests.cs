@@ -15,10 +15,10 @@ using Unity;
 using Xunit;
 using Dt = PriraVik.DataHelper.Translation;
 
-namespace PriraVik.Tests.Mends97E
+namespace PriraVik.Tests.TranslationEditor
 {
     /// <summary>The translation editor's (067) saved translations, their restore and its logic items.</summary>
-    public class TranslationEditorMendsTests
+    public class TranslationEditorModelTests
     {
         private static IUnityContainer Container(List<Dt.SavedTranslation> saved, List<int> deleted, List<DatabaseSettingFile> rows)
         {
@@ -44,7 +44,7 @@ namespace PriraVik.Tests.Mends97E
             var saved = new List<Dt.SavedTranslation> { new Dt.SavedTranslation { TranslationName = "Orders", DatabaseID = 3 } };
             var c = Container(saved, deleted, null);
             var provider = c.Resolve<TranslationBackupRestoreProvider>();
-            string empty = Path.Combine(Path.GetTempPath(), "mends97e-" + Guid.NewGuid().ToString("N"));
+            string empty = Path.Combine(Path.GetTempPath(), "translation-editor-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(empty);
             try
             {

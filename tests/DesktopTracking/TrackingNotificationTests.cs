@@ -12,14 +12,14 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Tracking.ViewModels;
 using PriraVik.Tests.ScreenJobs;
-using PriraVik.Tests.Tracking080;
+using PriraVik.Tests.DesktopTracking;
 using Unity;
 using Xunit;
 
-namespace PriraVik.Tests.Mends99D
+namespace PriraVik.Tests.DesktopTracking
 {
     /// <summary>080 Tracking: a notification that fails to go out, and single-file SPODs.</summary>
-    public class TrackingMendTests
+    public class TrackingNotificationTests
     {
         /// <summary>The carrier cannot be reached.</summary>
         private sealed class Offline : ISendEmailAlert

@@ -2,7 +2,7 @@ using System;
 using PriraVik.Compression;
 using Xunit;
 
-namespace PriraVik.Tests.F1
+namespace PriraVik.Tests.SharedLibraries
 {
     /// <summary>
     /// The compress/decompress round trip needs Windows paths (drive or UNC folders joined with

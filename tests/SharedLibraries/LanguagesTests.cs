@@ -1,7 +1,7 @@
 using PriraVik.Languages.Resources;
 using Xunit;
 
-namespace PriraVik.Tests.F1
+namespace PriraVik.Tests.SharedLibraries
 {
     public class LanguagesTests
     {

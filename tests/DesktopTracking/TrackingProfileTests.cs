@@ -21,7 +21,7 @@ using Xunit;
 using ProfileItemProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileItemProvider;
 using ProfileProvider = PriraVik.Data.SQLProvider.UserProfile.ProfileProvider;
 
-namespace PriraVik.Tests.Tracking080
+namespace PriraVik.Tests.DesktopTracking
 {
     /// <summary>
     /// A profile saved from the profile editor (134) with a tracking item at the behaviour its box

@@ -8,14 +8,14 @@ using PriraVik.Label.PaperLabel;
 using Xunit;
 using LabelPoint = PriraVik.Label.PaperLabel.Point;
 
-namespace PriraVik.Tests.Mends97G
+namespace PriraVik.Tests.Labels
 {
     /// <summary>
     /// Label parts saved on a machine whose culture writes a decimal comma must load back with the
     /// same values, and a cloned page keeps the size it was loaded with. Only parts that need no
     /// WPF types are used, since the tests run on Mono.
     /// </summary>
-    public class PaperLabelMendTests
+    public class PaperLabelTests
     {
         private static string Write(Action<XmlWriter> write)
         {
