@@ -17,10 +17,10 @@ using ILocationProvider = PriraVik.Client.Infrastructure.Services.PELVAVIO.ILoca
 namespace PriraVik.Tests.Enums
 {
     /// <summary>
-    /// Names of another version judged by their callers (R20): the shipping screen opens its
+    /// Names of another version judged by their callers: the shipping screen opens its
     /// alternate delivery address as Delivery, which 052's address popup knows as AlternateDelivery.
     /// </summary>
-    public class EnumNamesR20Tests
+    public class EnumNamesFromCallersTests
     {
         [Fact]
         public void TheDeliveryAddressPopupLocksItsCountryAndShowsItsTypesFields()
