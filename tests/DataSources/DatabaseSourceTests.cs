@@ -39,7 +39,7 @@ CREATE TABLE [DataProviderTypeVerbs] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT NOT
 
         private static string NewDatabase(string sql)
         {
-            string file = Path.Combine(Path.GetTempPath(), "ds2_" + Guid.NewGuid().ToString("N") + ".sdf");
+            string file = Path.Combine(Path.GetTempPath(), "database-sources_" + Guid.NewGuid().ToString("N") + ".sdf");
             new SqlCeEngine("Data Source=" + file).CreateDatabase();
             Run(file, sql);
             return file;

@@ -86,7 +86,7 @@ namespace PriraVik.Tests.DesktopShipping
         {
             if (_runner == null)
             {
-                AppDomain domain = AppDomain.CreateDomain("Shipping022HoldHistory", null, AppDomain.CurrentDomain.SetupInformation);
+                AppDomain domain = AppDomain.CreateDomain("DesktopShippingHoldHistory", null, AppDomain.CurrentDomain.SetupInformation);
                 _runner = (Runner)domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
             }
             _runner.Run(test + "_Run");

@@ -93,7 +93,7 @@ namespace PriraVik.Tests.DesktopShipping
             if (_runner == null)
             {
                 // The domain stays until the run ends: unloading it under Mono stops the test host.
-                AppDomain domain = AppDomain.CreateDomain("Shipping022", null, AppDomain.CurrentDomain.SetupInformation);
+                AppDomain domain = AppDomain.CreateDomain("DesktopShipping", null, AppDomain.CurrentDomain.SetupInformation);
                 _runner = (Runner)domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
             }
             _runner.Run(test + "_Run");

@@ -49,7 +49,7 @@ namespace PriraVik.Tests.DesktopTracking
         [Fact]
         public void SingleFileSPODsAreMergedIntoOneFileInTheFolder()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "m99d-spods");
+            string folder = Path.Combine(Path.GetTempPath(), "tracking-spods");
             if (Directory.Exists(folder)) Directory.Delete(folder, true);
             Directory.CreateDirectory(folder);
             foreach (string name in new[] { "794600000001.pdf", "794600000002.pdf" })
@@ -61,7 +61,7 @@ namespace PriraVik.Tests.DesktopTracking
 
             spods.StartProcessing(new SPODData[0], folder + Path.DirectorySeparatorChar, null, true);
 
-            using (var merged = PdfReader.Open(Path.Combine(folder, "m99d-spods.pdf"), PdfDocumentOpenMode.Import))
+            using (var merged = PdfReader.Open(Path.Combine(folder, "tracking-spods.pdf"), PdfDocumentOpenMode.Import))
                 Assert.Equal(2, merged.PageCount);
         }
     }

@@ -18,7 +18,7 @@ namespace PriraVik.Tests.FixedLengthFiles
     /// <summary>129 fixed length files: the sample load and a file written through the data source.</summary>
     public class FixedLengthImportTests : IDisposable
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "m101b_" + Guid.NewGuid().ToString("N"));
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fixed-length_" + Guid.NewGuid().ToString("N"));
 
         public FixedLengthImportTests() { Directory.CreateDirectory(_dir); }
         public void Dispose() { Directory.Delete(_dir, true); }

@@ -27,8 +27,8 @@ namespace PriraVik.Tests.Modules
         [Fact]
         public void ARunAfterACanceledRunDownloadsAgain()
         {
-            string root = Path.Combine(_folder.Root, "m97d-cancel");
-            ModuleRepositoryTests.WriteRepository(root, "module-97d", "Sample.Module97D");
+            string root = Path.Combine(_folder.Root, "module-download-cancel");
+            ModuleRepositoryTests.WriteRepository(root, "module-download", "Sample.ModuleDownload");
             IUnityContainer c = ModuleRepositoryTests.Container();
             c.RegisterType<IModulesAndShellsToUpdate, UpdateList>();
             FolderRepository repository = ModuleRepositoryTests.Folder(c, Path.Combine(root, "repo"));

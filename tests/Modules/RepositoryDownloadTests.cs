@@ -26,8 +26,8 @@ namespace PriraVik.Tests.Modules
         [Fact]
         public void ARunAfterACanceledRunDownloadsAgain()
         {
-            string root = Path.Combine(_folder.Root, "m97x1-cancel");
-            ModuleRepositoryTests.WriteRepository(root, "module-97x1", "Sample.Module97X1");
+            string root = Path.Combine(_folder.Root, "repository-download-cancel");
+            ModuleRepositoryTests.WriteRepository(root, "repository-download", "Sample.RepositoryDownload");
 
             IUnityContainer c = ModuleRepositoryTests.Container();
             c.RegisterType<ICustomOnlineRepo, CustomOnlineRepo>(new ContainerControlledLifetimeManager());

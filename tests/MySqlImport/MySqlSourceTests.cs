@@ -69,22 +69,22 @@ namespace PriraVik.Tests.MySqlImport
             string cs = Environment.GetEnvironmentVariable("PRIRAVIK_TEST_MYSQL");
             if (string.IsNullOrEmpty(cs)) return;
 
-            Run(cs, "DROP TABLE IF EXISTS People97H; CREATE TABLE People97H (ID int NOT NULL, Name varchar(40))");
+            Run(cs, "DROP TABLE IF EXISTS SourcePeople; CREATE TABLE SourcePeople (ID int NOT NULL, Name varchar(40))");
 
             MySQLConnection source = Source(cs);
-            Assert.Contains("People97H", source.TableNames);
+            Assert.Contains("SourcePeople", source.TableNames);
 
-            source.Insert(new Dictionary<string, object> { { "People97H⇒ID", 1 }, { "People97H⇒Name", "O'Neil" } });
-            source.Insert(new Dictionary<string, object> { { "People97H⇒ID", 2 }, { "People97H⇒Name", "Bob" } });
-            Assert.Equal("O'Neil", (string)source.GetRecords("SELECT Name FROM People97H WHERE ID = 1").Rows[0]["Name"]);
+            source.Insert(new Dictionary<string, object> { { "SourcePeople⇒ID", 1 }, { "SourcePeople⇒Name", "O'Neil" } });
+            source.Insert(new Dictionary<string, object> { { "SourcePeople⇒ID", 2 }, { "SourcePeople⇒Name", "Bob" } });
+            Assert.Equal("O'Neil", (string)source.GetRecords("SELECT Name FROM SourcePeople WHERE ID = 1").Rows[0]["Name"]);
 
             // Name is O'Neil or Bob, and ID is 2: only Bob.
-            var search = new SelectionCriteria { PrimaryTable = "People97H" };
-            search.RequestedTables.Add(new Table { Name = "People97H" });
-            search.Values.Add(new SelectionValue { DataSourceName = "People97H", ColumName = "Name", Values = new List<string> { "O'Neil", "Bob" } });
-            search.Values.Add(new SelectionValue { DataSourceName = "People97H", ColumName = "ID", Values = new List<string> { "2" } });
+            var search = new SelectionCriteria { PrimaryTable = "SourcePeople" };
+            search.RequestedTables.Add(new Table { Name = "SourcePeople" });
+            search.Values.Add(new SelectionValue { DataSourceName = "SourcePeople", ColumName = "Name", Values = new List<string> { "O'Neil", "Bob" } });
+            search.Values.Add(new SelectionValue { DataSourceName = "SourcePeople", ColumName = "ID", Values = new List<string> { "2" } });
             DataRow row = source.GetRecords(search).Rows.Cast<DataRow>().Single();
-            Assert.Equal("Bob", (string)row["People97H⇒Name"]);
+            Assert.Equal("Bob", (string)row["SourcePeople⇒Name"]);
         }
 
         [Fact]
@@ -95,7 +95,7 @@ namespace PriraVik.Tests.MySqlImport
             if (string.IsNullOrEmpty(cs)) return;
 
             using (var connection = new MySqlConnection(cs))
-            using (var command = new MySqlCommand("DROP TABLE IF EXISTS Prices97H; CREATE TABLE Prices97H (ID int NOT NULL, Price decimal(10,2))", connection))
+            using (var command = new MySqlCommand("DROP TABLE IF EXISTS SourcePrices; CREATE TABLE SourcePrices (ID int NOT NULL, Price decimal(10,2))", connection))
             {
                 connection.Open();
                 command.ExecuteNonQuery();
@@ -107,15 +107,15 @@ namespace PriraVik.Tests.MySqlImport
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
             {
-                source.Insert(new Dictionary<string, object> { { "Prices97H⇒ID", 1 }, { "Prices97H⇒Price", "1,5" } });
-                source.Insert(new Dictionary<string, object> { { "Prices97H⇒ID", 2 }, { "Prices97H⇒Price", "1" } });
-                Assert.Equal(1.5m, (decimal)source.GetRecords("SELECT Price FROM Prices97H WHERE ID = 1").Rows[0]["Price"]);
+                source.Insert(new Dictionary<string, object> { { "SourcePrices⇒ID", 1 }, { "SourcePrices⇒Price", "1,5" } });
+                source.Insert(new Dictionary<string, object> { { "SourcePrices⇒ID", 2 }, { "SourcePrices⇒Price", "1" } });
+                Assert.Equal(1.5m, (decimal)source.GetRecords("SELECT Price FROM SourcePrices WHERE ID = 1").Rows[0]["Price"]);
 
-                var search = new SelectionCriteria { PrimaryTable = "Prices97H" };
-                search.RequestedTables.Add(new Table { Name = "Prices97H" });
-                search.Values.Add(new SelectionValue { DataSourceName = "Prices97H", ColumName = "Price", Values = new List<string> { "1,5" } });
+                var search = new SelectionCriteria { PrimaryTable = "SourcePrices" };
+                search.RequestedTables.Add(new Table { Name = "SourcePrices" });
+                search.Values.Add(new SelectionValue { DataSourceName = "SourcePrices", ColumName = "Price", Values = new List<string> { "1,5" } });
                 DataRow row = source.GetRecords(search).Rows.Cast<DataRow>().Single();
-                Assert.Equal(1, Convert.ToInt32(row["Prices97H⇒ID"]));
+                Assert.Equal(1, Convert.ToInt32(row["SourcePrices⇒ID"]));
             }
             finally
             {

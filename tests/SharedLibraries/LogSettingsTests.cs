@@ -11,7 +11,7 @@ namespace PriraVik.Tests.SharedLibraries
         [Fact]
         public void ModulesAddedAreSavedAndLoadedBack()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "f1log" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "log-settings" + Guid.NewGuid().ToString("N"));
             try
             {
                 // As 156's ToolboxService2 does at start: add the loaded modules and save.

@@ -21,7 +21,7 @@ namespace PriraVik.Tests.XmlFileLookup
     /// <summary>Lookups through the XML file data source: repeated calls, several values on one table, and a filter on the joined table.</summary>
     public class XmlFileLookupTests : IDisposable
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "m97c_" + Guid.NewGuid().ToString("N"));
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "xml-lookup_" + Guid.NewGuid().ToString("N"));
         private readonly UnityContainer _c = new UnityContainer();
         private readonly XMLFileProvider _source;
 
