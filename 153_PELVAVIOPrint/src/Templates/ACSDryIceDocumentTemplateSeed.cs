@@ -1159,7 +1159,7 @@ namespace PELVAVIO.Print.Templates
                     // at 873. Its matching strike-through line goes from 22 to 857 at both ends.
                     if (startingPositionY > 0)
                     {
-                        ((TemplateRectangle) e).StartingPositionY = ((TemplateRectangle) e).StartingPositionY + startingPositionY;
+                        e.StartingPositionY = e.StartingPositionY + startingPositionY;
                         // The ending Y is moved only when it was specified, so text elements keep
                         // having no end point. Lines move both ends by the same amount, which
                         // keeps them the same length and angle.

@@ -154,7 +154,7 @@ namespace PELVAVIO.Print.Templates
                 StartingPositionY = startingPoint.Y + margins.Top,
                 EndingPositionX = startingPoint.X + innerWidth,
                 EndingPositionY = startingPoint.Y + margins.Top,
-                Width = (int)(margins.BorderWidth)
+                Width = margins.BorderWidth
             });
 
             return elements;

@@ -27,7 +27,7 @@ namespace PELVAVIO.Print.Utilities
 
             // The request's Data must be a List<object> whose first item is a Base64 string of the
             // XML. Any other shape fails this cast or the index.
-            string xmldata = _Utilities.GetBase64Decode((string)((List<object>)myPrintRequest.Data)[0]);
+            string xmldata = _Utilities.GetBase64Decode((string)myPrintRequest.Data[0]);
 
             // XmlSerializer rejects a bare '&', so every '&' in the barcode URL element is escaped
             // before parsing. For example, "a?x=1&y=2" becomes "a?x=1&amp;y=2". Only the first

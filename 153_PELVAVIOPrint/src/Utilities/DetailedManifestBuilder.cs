@@ -47,7 +47,7 @@ namespace PELVAVIO.Print.Utilities
             PrintResponse printResponse = new PrintResponse();
 
             //deserialize the xml and create the results data object
-            string receivedString = _Utilities.GetBase64Decode((String)((List<object>)myPrintRequest.Data)[0]);
+            string receivedString = _Utilities.GetBase64Decode((String)myPrintRequest.Data[0]);
             
             //manually fix any occurrences of unencoded URLs if they are found in BARCODEURL (observed when testing)
             if (receivedString.IndexOf("<BARCODEURL>") >= 0)

@@ -90,7 +90,7 @@ namespace PELVAVIO.Print.Utilities
             ConsignmentBatch doc;
             // The cast assumes request.Data is a List of object whose first item is a string; any
             // other shape throws here.
-            using (StringReader r = new StringReader(_Utilities.GetBase64Decode((string)((List<object>)request.Data)[0])))
+            using (StringReader r = new StringReader(_Utilities.GetBase64Decode((string)request.Data[0])))
             using (XmlReader xmlReader = XmlReader.Create(r, new XmlReaderSettings() { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }))
             {
                 doc = (ConsignmentBatch)s.Deserialize(xmlReader);

@@ -50,7 +50,7 @@ namespace PELVAVIO.Print.Utilities
             // The first element of the request data must be a Base64 string holding a
             // CONSIGNMENTBATCH XML document. A request with no data or a non-string first element
             // fails on this cast.
-            using (StringReader reader = new StringReader(_Utilities.GetBase64Decode((string)((List<object>)myPrintRequest.Data)[0])))
+            using (StringReader reader = new StringReader(_Utilities.GetBase64Decode((string)myPrintRequest.Data[0])))
             {
                 // The typed object drives all drawing. The same XML is parsed again below only to
                 // count ARTICLE elements.
@@ -61,7 +61,7 @@ namespace PELVAVIO.Print.Utilities
             // The count comes from every ARTICLE element in the XML at any depth. The row loop
             // walks PACKAGE[].ARTICLE[] instead, so both must describe the same articles for the
             // totals to land on the right page.
-            XElement el = XElement.Parse(_Utilities.GetBase64Decode((string)((List<object>)myPrintRequest.Data)[0]));
+            XElement el = XElement.Parse(_Utilities.GetBase64Decode((string)myPrintRequest.Data[0]));
 
             // Cálculo de cantidad de páginas
             var countArticles = el.Descendants("ARTICLE").Count();

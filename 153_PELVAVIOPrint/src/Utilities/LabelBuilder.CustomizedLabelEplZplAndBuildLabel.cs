@@ -617,7 +617,7 @@ namespace PELVAVIO.Print.Utilities
             // The request payload is expected as a List<object> whose first item is a base64
             // string of the serialized ExpressLabelResponse XML; any other shape throws
             // InvalidCastException.
-            string s64 = _Utilities.GetBase64Decode((string)((List<object>)request.Data)[0]);
+            string s64 = _Utilities.GetBase64Decode((string)request.Data[0]);
             PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Response.ExpressLabelResponse response;
             using (StringReader reader = new StringReader(s64))
                 response = (PELVAVIO.Shipping.BusinessObjects.WebServices.ExpressLabel.Response.ExpressLabelResponse)xmlSerializer.Deserialize(reader);

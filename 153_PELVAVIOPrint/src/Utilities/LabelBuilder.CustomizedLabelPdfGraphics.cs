@@ -30,7 +30,7 @@ namespace PELVAVIO.Print.Utilities
                 // its Data list. It is decoded to XML text and deserialized into labelResponse. An
                 // empty Data list or a non-string first entry throws here, before any template is
                 // loaded.
-                using (StringReader reader = new StringReader(_Utilities.GetBase64Decode((string)((List<object>)myPrintRequest.Data)[0])))
+                using (StringReader reader = new StringReader(_Utilities.GetBase64Decode((string)myPrintRequest.Data[0])))
                 {
                     result = (PELVAVIO.Print.Models.Belrono.labelResponse)serializer.Deserialize(reader);
                 }

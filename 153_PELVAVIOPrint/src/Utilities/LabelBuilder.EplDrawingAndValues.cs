@@ -194,7 +194,7 @@ namespace PELVAVIO.Print.Utilities
 
         private void DrawEPLBarcode39Image(ref StringBuilder sb, ConsignmentLabel con, PieceLabel p, TemplateElement e, List<PrintItemExtendedField> extendedFields)
         {
-            if (e != null && e.Values != null && e.Values.Count > 0 && !string.IsNullOrWhiteSpace(e.Values[0].Value) && ((TemplateRectangle)e).HeightSpecified)
+            if (e != null && e.Values != null && e.Values.Count > 0 && !string.IsNullOrWhiteSpace(e.Values[0].Value) && e.HeightSpecified)
             {
                 string value = string.Empty;
                 GetValue(con, p, extendedFields, ref value, e.Values[0]);
@@ -204,12 +204,12 @@ namespace PELVAVIO.Print.Utilities
                     // The barcode is anchored at its top edge, so its height is subtracted from
                     // the template Y, which marks the bottom edge. For example, Y 500 with height
                     // 80 starts the barcode at 420.
-                    int startY = ((TemplateRectangle)e).StartingPositionY - ((TemplateRectangle)e).Height;
-                    string str = "B" + ((TemplateRectangle)e).StartingPositionX.ToString() + "," + (startY).ToString();
+                    int startY = e.StartingPositionY - e.Height;
+                    string str = "B" + e.StartingPositionX.ToString() + "," + (startY).ToString();
                     // The fixed fields select the barcode symbology, narrow and wide bar widths,
                     // and no human-readable line. Only the position, height and data come from the
                     // template.
-                    str += ",0,3,003,009," + ((e as TemplateRectangle).Height).ToString() + ",N,\"" + value + "\"";
+                    str += ",0,3,003,009," + (e.Height).ToString() + ",N,\"" + value + "\"";
                     sb.AppendLine(str);
                 }
             }
@@ -230,7 +230,7 @@ namespace PELVAVIO.Print.Utilities
         private static void EPLDrawString(ref StringBuilder sb, TemplateElement e, string value, bool isHighlighted)
         {
             int startY = DetermineStartingYEPL(e);
-            string str = "A" + ((TemplateRectangle)e).StartingPositionX.ToString() + "," + startY.ToString() + ",0,";
+            string str = "A" + e.StartingPositionX.ToString() + "," + startY.ToString() + ",0,";
             str += PrintTemplateFontTypeHelper.GetEPLFontConversion(e.Font) + ",";
             // Either the template's reverse flag or a highlighted render setting switches the text
             // to reverse print.
@@ -296,28 +296,28 @@ namespace PELVAVIO.Print.Utilities
             startY = (fontMetricConversion * Convert.ToInt16(fontConvArray[2])) + (Convert.ToInt16(fontConvArray[1]) * 10);
             // Template Y values mark the bottom edge of an element, while EPL places text by its
             // top edge. The offset is therefore subtracted to move the text up by its own height.
-            startY = ((TemplateRectangle)e).StartingPositionY - startY;
+            startY = e.StartingPositionY - startY;
             return startY;
         }
 
         private void DrawEPLLine(ref StringBuilder sb, TemplateElement e)
         {
-            if (((TemplateRectangle)e).WidthSpecified && e.EndingPositionXSpecified && e.EndingPositionYSpecified)
+            if (e.WidthSpecified && e.EndingPositionXSpecified && e.EndingPositionYSpecified)
             {
-                string str = "LO" + ((TemplateRectangle)e).StartingPositionX.ToString() + "," + ((TemplateRectangle)e).StartingPositionY.ToString();
+                string str = "LO" + e.StartingPositionX.ToString() + "," + e.StartingPositionY.ToString();
                 int endpos = 0;
                 // A horizontal run takes priority. The run length goes in the width slot, and the
                 // template Width becomes the thickness. When both ends match the start, only the
                 // start position is written.
-                if ((e.EndingPositionX - ((TemplateRectangle)e).StartingPositionX) != 0)
+                if ((e.EndingPositionX - e.StartingPositionX) != 0)
                 {
-                    endpos = (e.EndingPositionX - ((TemplateRectangle)e).StartingPositionX);
-                    str = str + "," + endpos.ToString() + "," + ((TemplateRectangle)e).Width.ToString();
+                    endpos = (e.EndingPositionX - e.StartingPositionX);
+                    str = str + "," + endpos.ToString() + "," + e.Width.ToString();
                 }
-                else if ((e.EndingPositionY - ((TemplateRectangle)e).StartingPositionY) != 0)
+                else if ((e.EndingPositionY - e.StartingPositionY) != 0)
                 {
-                    endpos = (e.EndingPositionY - ((TemplateRectangle)e).StartingPositionY);
-                    str = str + "," + ((TemplateRectangle)e).Width.ToString() + "," + endpos.ToString();
+                    endpos = (e.EndingPositionY - e.StartingPositionY);
+                    str = str + "," + e.Width.ToString() + "," + endpos.ToString();
                 }
                 sb.AppendLine(str);
             }
@@ -325,9 +325,9 @@ namespace PELVAVIO.Print.Utilities
 
         private void DrawEPLRectangle(ref StringBuilder sb, TemplateElement e)
         {
-            if (((TemplateRectangle)e).WidthSpecified && ((TemplateRectangle)e).HeightSpecified)
+            if (e.WidthSpecified && e.HeightSpecified)
             {
-                EPLDrawRectangle(ref sb, ((TemplateRectangle)e).StartingPositionX, ((TemplateRectangle)e).StartingPositionY, ((TemplateRectangle)e).Width, ((TemplateRectangle)e).Height);
+                EPLDrawRectangle(ref sb, e.StartingPositionX, e.StartingPositionY, e.Width, e.Height);
             }
         }
 
@@ -377,18 +377,18 @@ namespace PELVAVIO.Print.Utilities
 
         private void DrawEPLBarcode128CImage(ref StringBuilder sb, ConsignmentLabel con, PieceLabel p, TemplateElement e, List<PrintItemExtendedField> extendedFields)
         {
-            if (e != null && e.Values != null && e.Values.Count > 0 && !string.IsNullOrWhiteSpace(e.Values[0].Value) && ((TemplateRectangle)e).HeightSpecified)
+            if (e != null && e.Values != null && e.Values.Count > 0 && !string.IsNullOrWhiteSpace(e.Values[0].Value) && e.HeightSpecified)
             {
                 string value = string.Empty;
                 GetValue(con, p, extendedFields, ref value, e.Values[0]);
 
                 if (!string.IsNullOrWhiteSpace(value))
                 {
-                    int startY = ((TemplateRectangle)e).StartingPositionY - ((TemplateRectangle)e).Height;
-                    string str = "B" + ((TemplateRectangle)e).StartingPositionX.ToString() + "," + (startY).ToString();
+                    int startY = e.StartingPositionY - e.Height;
+                    string str = "B" + e.StartingPositionX.ToString() + "," + (startY).ToString();
                     // These fixed fields differ from the Code 39 call in symbology and bar ratio.
                     // The rest of the command is built the same way.
-                    str += ",0,1,003,003," + ((e as TemplateRectangle).Height).ToString() + ",N,\"" + value + "\"";
+                    str += ",0,1,003,003," + (e.Height).ToString() + ",N,\"" + value + "\"";
                     sb.AppendLine(str);
                 }
             }
@@ -691,9 +691,9 @@ namespace PELVAVIO.Print.Utilities
             {
                 int x = int.Parse(numberOnly);
 
-                if (con.Depots != null && (object[])con.Depots.Routing != null && ((object[])con.Depots.Routing).Count() > x)
+                if (con.Depots != null && con.Depots.Routing != null && con.Depots.Routing.Count() > x)
                 {
-                    object objDepot = ((object[])con.Depots.Routing)[x];
+                    object objDepot = con.Depots.Routing[x];
 
                     obj = _Reflection.GetPropertyFromObjectByPropertyName(objDepot, "DepotCode");
 

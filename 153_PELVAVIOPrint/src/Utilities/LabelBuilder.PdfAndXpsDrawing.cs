@@ -49,8 +49,8 @@ namespace PELVAVIO.Print.Utilities {
                 
                 // The measured string height is subtracted in template units before dividing by
                 // the Y ratio, which mixes PDF and template units.
-                double startingPositionY = (((TemplateRectangle)e).StartingPositionY - strHeight);
-                double startingPositionX = (((TemplateRectangle)e).StartingPositionX / XConversionRatio);
+                double startingPositionY = (e.StartingPositionY - strHeight);
+                double startingPositionX = (e.StartingPositionX / XConversionRatio);
                 double startingPositionYpdf = (startingPositionY / YConversionRatio);                
 
                 // PDF rotation turns the whole graphics state around the text's top-left point. It
@@ -72,7 +72,7 @@ namespace PELVAVIO.Print.Utilities {
                 // Unrotated text is anchored bottom-left, because the template Y position marks
                 // the baseline.
                 gfx.DrawString(value, _Utilities.GetFont(fontFace, fontSize, fontStyle), fontColor,
-                    ((TemplateRectangle)e).StartingPositionX / XConversionRatio, ((TemplateRectangle)e).StartingPositionY / YConversionRatio
+                    e.StartingPositionX / XConversionRatio, e.StartingPositionY / YConversionRatio
                     , XStringFormats.BottomLeft);
             }
         }
@@ -82,10 +82,10 @@ namespace PELVAVIO.Print.Utilities {
         /// </summary>
         private void DrawPDFLine(ref XGraphics gfx, TemplateElement e) {
 
-            if (((TemplateRectangle)e).WidthSpecified && e.EndingPositionXSpecified && e.EndingPositionYSpecified) {
+            if (e.WidthSpecified && e.EndingPositionXSpecified && e.EndingPositionYSpecified) {
                 // The template width is divided by 3 to give the pen thickness.
-                gfx.DrawLine(_Utilities.GetPen(((TemplateRectangle)e).Width / 3, "Solid"),
-                            ((TemplateRectangle)e).StartingPositionX / XConversionRatio, ((TemplateRectangle)e).StartingPositionY / YConversionRatio,
+                gfx.DrawLine(_Utilities.GetPen(e.Width / 3, "Solid"),
+                            e.StartingPositionX / XConversionRatio, e.StartingPositionY / YConversionRatio,
                             e.EndingPositionX / XConversionRatio, e.EndingPositionY / YConversionRatio);
             }
         }
@@ -95,8 +95,8 @@ namespace PELVAVIO.Print.Utilities {
         /// </summary>
         private void DrawPDFRectangle(ref XGraphics gfx, TemplateElement e) {
 
-                if (((TemplateRectangle)e).WidthSpecified && ((TemplateRectangle)e).HeightSpecified) {
-                    PDFDrawRectangle(ref gfx, ((TemplateRectangle)e).StartingPositionX, ((TemplateRectangle)e).StartingPositionY, ((TemplateRectangle)e).Width, ((TemplateRectangle)e).Height);
+                if (e.WidthSpecified && e.HeightSpecified) {
+                    PDFDrawRectangle(ref gfx, e.StartingPositionX, e.StartingPositionY, e.Width, e.Height);
                 }
         }
 
@@ -304,14 +304,14 @@ namespace PELVAVIO.Print.Utilities {
                         List<TemplateElement> EnumEles = region.Elements;
 
                         //needs to modify all it's element Startingpositions
-                        ModifyRegionElementsStartingPoint(ref EnumEles, ((TemplateRectangle)e).StartingPositionX, ((TemplateRectangle)e).StartingPositionY);
+                        ModifyRegionElementsStartingPoint(ref EnumEles, e.StartingPositionX, e.StartingPositionY);
 
                         // The template is not passed down here, so a Region element nested inside
                         // a region is skipped rather than expanded recursively.
                         DrawElementsXPS(EnumEles, request, ref canvas, con, p);
 
                         //modify again the values once done
-                        ModifyRegionElementsStartingPoint(ref EnumEles, ((TemplateRectangle)e).StartingPositionX, ((TemplateRectangle)e).StartingPositionY, false);
+                        ModifyRegionElementsStartingPoint(ref EnumEles, e.StartingPositionX, e.StartingPositionY, false);
 
                     }
 
@@ -322,7 +322,7 @@ namespace PELVAVIO.Print.Utilities {
         /// Function draw a Bar code Image
         /// </summary>
         private void DrawXPSBarcodeImage(ref Canvas canvas, ConsignmentLabel con, PieceLabel p, TemplateElement e, PrintItem request) {
-            if (e != null && e.Values != null && e.Values.Count > 0 && !string.IsNullOrWhiteSpace(e.Values[0].Value) && ((TemplateRectangle)e).HeightSpecified) {
+            if (e != null && e.Values != null && e.Values.Count > 0 && !string.IsNullOrWhiteSpace(e.Values[0].Value) && e.HeightSpecified) {
 
                 // Get the barcode data
                 string barCodeData=string.Empty;
@@ -363,9 +363,9 @@ namespace PELVAVIO.Print.Utilities {
 
                             int height = 0;
                             int width = 0;
-                            if (((TemplateRectangle)e).WidthSpecified && ((TemplateRectangle)e).HeightSpecified) {
-                                height = Convert.ToInt32(((TemplateRectangle)e).Height / XPSConversionRatio);
-                                width = Convert.ToInt32(((TemplateRectangle)e).Width / XPSConversionRatio);
+                            if (e.WidthSpecified && e.HeightSpecified) {
+                                height = Convert.ToInt32(e.Height / XPSConversionRatio);
+                                width = Convert.ToInt32(e.Width / XPSConversionRatio);
                             }
 
                             isPDF417 = true;
@@ -376,11 +376,11 @@ namespace PELVAVIO.Print.Utilities {
                     // Template Y positions mark the bottom edge of an element, so the top is found
                     // by subtracting the height before conversion. For example, StartingPositionY
                     // 400 and Height 100 give a top of 300 template units.
-                    double RealStartY = ((TemplateRectangle)e).StartingPositionY - ((TemplateRectangle)e).Height;
-                    double width1 = ((TemplateRectangle)e).Width / XPSConversionRatio;
-                    double height1 = ((TemplateRectangle)e).Height / XPSConversionRatio;
+                    double RealStartY = e.StartingPositionY - e.Height;
+                    double width1 = e.Width / XPSConversionRatio;
+                    double height1 = e.Height / XPSConversionRatio;
                     double top = RealStartY / XPSConversionRatio;
-                    double left = ((TemplateRectangle)e).StartingPositionX / XPSConversionRatio;
+                    double left = e.StartingPositionX / XPSConversionRatio;
 
                     RotationType rotate = RotationType.ZeroDegrees;
                     if (e.RotationTypeSpecified) {
@@ -464,8 +464,8 @@ namespace PELVAVIO.Print.Utilities {
 
             // The string's Y value marks its baseline or bottom, so the text block is raised by
             // one font size to get its top edge.
-            double top = ((TemplateRectangle)e).StartingPositionY / XPSConversionRatio - fontSize;
-            double left = ((TemplateRectangle)e).StartingPositionX / XPSConversionRatio;
+            double top = e.StartingPositionY / XPSConversionRatio - fontSize;
+            double left = e.StartingPositionX / XPSConversionRatio;
 
             FontStyle fontType = FontStyles.Normal;
             FontWeight fontWidth = FontWeights.Normal;
@@ -521,16 +521,16 @@ namespace PELVAVIO.Print.Utilities {
         /// Draw a Line inside a XPS document
         /// </summary>
         private void DrawXPSLine(ref Canvas canvas, TemplateElement e) {
-            if (((TemplateRectangle)e).WidthSpecified && e.EndingPositionXSpecified && e.EndingPositionYSpecified) {
+            if (e.WidthSpecified && e.EndingPositionXSpecified && e.EndingPositionYSpecified) {
 
-                double width = ((TemplateRectangle)e).Width / XPSConversionRatio;
+                double width = e.Width / XPSConversionRatio;
                 // The line is drawn inside a panel placed at the start point, so its end is stored
                 // relative to it. For example, a start of (100,50) and an end of (300,50) give X2
                 // of 200 divided by the ratio, and Y2 of 0.
-                double newHeight = (e.EndingPositionY - ((TemplateRectangle)e).StartingPositionY) / XPSConversionRatio;
-                double newWidth = (e.EndingPositionX - ((TemplateRectangle)e).StartingPositionX) / XPSConversionRatio;
-                double startingPositionY = ((TemplateRectangle)e).StartingPositionY / XPSConversionRatio;
-                double startingPositionX = ((TemplateRectangle)e).StartingPositionX / XPSConversionRatio;
+                double newHeight = (e.EndingPositionY - e.StartingPositionY) / XPSConversionRatio;
+                double newWidth = (e.EndingPositionX - e.StartingPositionX) / XPSConversionRatio;
+                double startingPositionY = e.StartingPositionY / XPSConversionRatio;
+                double startingPositionX = e.StartingPositionX / XPSConversionRatio;
 
                 Line line = new Line();
                 line.X1 = 0;
@@ -553,8 +553,8 @@ namespace PELVAVIO.Print.Utilities {
         /// Function that draws a rectangle in the XPS document
         /// </summary>
         private void DrawXPSRectangle(ref Canvas canvas, TemplateElement e) {
-            if (((TemplateRectangle)e).WidthSpecified && ((TemplateRectangle)e).HeightSpecified) {
-                XPSDrawRectangle(ref canvas, ((TemplateRectangle)e).StartingPositionX, ((TemplateRectangle)e).StartingPositionY, ((TemplateRectangle)e).Width, ((TemplateRectangle)e).Height);
+            if (e.WidthSpecified && e.HeightSpecified) {
+                XPSDrawRectangle(ref canvas, e.StartingPositionX, e.StartingPositionY, e.Width, e.Height);
             }
         }
 

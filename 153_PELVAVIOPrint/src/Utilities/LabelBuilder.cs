@@ -204,7 +204,7 @@ namespace PELVAVIO.Print.Utilities
 
             // The request data is expected to be a list whose first item is a Base64 string of
             // ErrorLabel XML; another shape throws here before any response is returned.
-            using (StringReader reader = new StringReader(_Utilities.GetBase64Decode((string)((List<object>)request.Data)[0])))
+            using (StringReader reader = new StringReader(_Utilities.GetBase64Decode((string)request.Data[0])))
             {
                 label = (ErrorLabel)xmlSerializer.Deserialize(reader);
             }

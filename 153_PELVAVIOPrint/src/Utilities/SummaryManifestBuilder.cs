@@ -42,7 +42,7 @@ namespace PELVAVIO.Print.Utilities
             PrintResponse myResponse = new PrintResponse();
 
             //Formatare sir - prefix
-            String data_xml = _Utilities.GetBase64Decode((String)((List<Object>)(myPrintRequest.Data))[0]);
+            String data_xml = _Utilities.GetBase64Decode((String)myPrintRequest.Data[0]);
             if (data_xml.IndexOf("<BARCODEURL>") >= 0)
             {
                 Int32 sPos = data_xml.IndexOf("<BARCODEURL>");
