@@ -358,9 +358,9 @@ namespace PriraVik.Desktop.Link.CSharpActions
                     // and the logic items of each event, using an exact type match. Subclasses are
                     // skipped.
                     List<object> configsAdded = new List<object>();
-                    if ((List<object>)wItem.ActionSettings != null)
+                    if (wItem.ActionSettings != null)
                     {
-                        foreach (object cSharp in (List<object>)wItem.ActionSettings)
+                        foreach (object cSharp in wItem.ActionSettings)
                         {
                             if (cSharp == null) continue;
                             if (cSharp.GetType() == dllType || cSharp.GetType() == scriptType)

@@ -135,7 +135,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Actions
                 if (_Logger != null && _Logger.LoggingEnabled()) _Logger.Log("C# Custom Action error: " + ex.Message + Environment.NewLine + item.ClassName, "Link Script Actions", Priority.High, 123, PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType.Critical);
                 // The message is posted to the UI thread through the dispatcher because this
                 // method may run off it, and it is only shown when DisplayExceptions is set.
-                if ((item as DLLActionSettings).DisplayExceptions == true) Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                if (item.DisplayExceptions == true) Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     var message = new PriraVik.Client.Infrastructure.Message { Title = "C# Integration Error", MessageContents = ex.Message };
                     _EventAggregator.GetEvent<PriraVik.Client.Infrastructure.Events.DisplayMessageEvent>().Publish(message);

@@ -143,7 +143,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.Logic
                     catch (Exception ex)
                     {
                         if (_Logger != null && _Logger.LoggingEnabled()) _Logger.Log("C# Custom Action error: " + ex.Message + Environment.NewLine + actionSettings.ClassName, "Link Script Actions", Priority.High, 123, PriraVik.Client.Infrastructure.Adapters.Logging.TraceEventType.Critical);
-                        if ((actionSettings as ScriptActionSettings).DisplayExceptions == true) Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                        if (actionSettings.DisplayExceptions == true) Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
                             var message = new PriraVik.Client.Infrastructure.Message
                             {

@@ -38,7 +38,7 @@ namespace PriraVik.Desktop.Link.CSharpActions.ViewModels
 			IUserSecurityPermissions securityRegistry,
 			IApplicationCommands commands
 			)
-			: base((IView)view, container, "Script Constants", "Link Script Actions", "CSharpScriptContants", PopupWindowState.closed)
+			: base(view, container, "Script Constants", "Link Script Actions", "CSharpScriptContants", PopupWindowState.closed)
 		{
 			_Commands = commands;
 			_EventAggregator = eventaggregator;
