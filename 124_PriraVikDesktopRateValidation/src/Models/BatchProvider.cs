@@ -140,7 +140,7 @@ namespace PriraVik.Desktop.RateValidation.Models
 
 				try
 				{
-					_ServiceLogger = (IServiceLogger)_Container.Resolve<IServiceLogger>();
+					_ServiceLogger = _Container.Resolve<IServiceLogger>();
 				}
 				catch (Exception e)
 				{

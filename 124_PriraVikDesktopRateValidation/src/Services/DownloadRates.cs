@@ -249,7 +249,7 @@ namespace PriraVik.Desktop.RateValidation.Services
                     // branches, though the notice is still sent.
                     if (di.DownloadTypes.Count == 1)
                     {
-                        message = "Error downloading " + ((DownloadType)di.DownloadTypes[0]).GetDescription() + " Meter: " + di.Meter + "  Error Message: " + requestError;
+                        message = "Error downloading " + di.DownloadTypes[0].GetDescription() + " Meter: " + di.Meter + "  Error Message: " + requestError;
                     }
                     else if (di.DownloadTypes.Count > 1)
                     {
@@ -262,7 +262,7 @@ namespace PriraVik.Desktop.RateValidation.Services
                 {
                     if (di.DownloadTypes.Count == 1)
                     {
-                        message = "Soft error downloading " + ((DownloadType)di.DownloadTypes[0]).GetDescription() + " Meter: " + di.Meter + "  Message: " + requestMessage;
+                        message = "Soft error downloading " + di.DownloadTypes[0].GetDescription() + " Meter: " + di.Meter + "  Message: " + requestMessage;
                     }
                     else if (di.DownloadTypes.Count > 1)
                     {
@@ -275,7 +275,7 @@ namespace PriraVik.Desktop.RateValidation.Services
                 {
                     if (di.DownloadTypes.Count == 1)
                     {
-                        message = "No error returned downloading " + ((DownloadType)di.DownloadTypes[0]).GetDescription() + " Meter: " + di.Meter;
+                        message = "No error returned downloading " + di.DownloadTypes[0].GetDescription() + " Meter: " + di.Meter;
                     }
                     else if (di.DownloadTypes.Count > 1)
                     {
@@ -365,7 +365,7 @@ namespace PriraVik.Desktop.RateValidation.Services
             {
                 foreach (DownloadType nextItem in types)
                 {
-                    output += ((DownloadType)nextItem).GetDescription();
+                    output += nextItem.GetDescription();
                     if (types.Count > 1)
                     {
                         output += " | ";

@@ -304,7 +304,7 @@ namespace PriraVik.Desktop.RateValidation.ViewModels
         // A null configuration leaves the checkboxes as they are.
         if (value != null)
         {
-          FSMSRateDownloadConfiguration settings = (FSMSRateDownloadConfiguration)value;
+          FSMSRateDownloadConfiguration settings = value;
           if (value!=null)
             SelectedTypes = settings.DownloadItems;
         }
