@@ -3267,7 +3267,7 @@ namespace PriraVik.Desktop.Export.GUI.ViewModels
                 {
                     if (provider != null)
                     {
-                        IDataSource selectableProvider = (IDataSource)provider;
+                        IDataSource selectableProvider = provider;
                         // For dynamic sources, the cached column files for each table ("*_" +
                         // table name + ".cfg" under the settings path) are deleted before asking
                         // for column names, so the columns are read again from the source. Delete
