@@ -18,7 +18,7 @@ namespace ExtensionMethods
             var ansiBytes = ansi.GetBytes(strData);
             var utf8Bytes = Encoding.Convert(ansi, Encoding.UTF8, ansiBytes);
 
-            strData = Encoding.UTF8.GetString((byte[])utf8Bytes);
+            strData = Encoding.UTF8.GetString(utf8Bytes);
 
             StreamReader converted = new StreamReader(new MemoryStream(utf8Bytes));
             return converted;
