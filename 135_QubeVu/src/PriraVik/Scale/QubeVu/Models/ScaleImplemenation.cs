@@ -202,7 +202,7 @@ namespace PriraVik.Scale.QubeVu.Models
                 {
                     // Mode value 0 means dimensions only, so a missing weight is reported as
                     // success with an empty message.
-                    if ((int)this._privateSettings.SelectedMode == 0)
+                    if (this._privateSettings.SelectedMode == Mode.DIMS)
                     { //if IMAGING or REMOVE, should only set the dimensions
                         ret.Weight = 0M;
                         ret.WeightRead = false;
