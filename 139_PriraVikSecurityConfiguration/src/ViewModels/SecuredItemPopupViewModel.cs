@@ -345,7 +345,7 @@ namespace PriraVik.Security.Configuration.ViewModels
                             {
                                 // Only a positive DatabaseID counts as an existing row. Null, zero
                                 // or a negative ID takes the create branch instead.
-                                _securityProvider.SecuredItem_Update((int)_DatabaseID.Value,
+                                _securityProvider.SecuredItem_Update(_DatabaseID.Value,
                                   si.KeyName,
                                   si.DefaultValue,
                                   si.IsSet,
