@@ -55,9 +55,9 @@ namespace PriraVik.Scale.SPK.Services
 
             // Baud rate and data bits are stored as strings but parsed with Int32.Parse in
             // ReadSPKScale, so they must stay integer text.
-            this.AddItem(Key_Port, "COM Port", this.ModuleName, false, "COM1", "", (SettingsImplementationLevel)(SettingsImplementationLevel.Computer), typeof(string));
-            this.AddItem(Key_Baud, "Baud Rate", this.ModuleName, false, "19200", "", (SettingsImplementationLevel)(SettingsImplementationLevel.Computer), typeof(string));
-            this.AddItem(Key_DataBits, "Data Bits", this.ModuleName, false, "8", null, (SettingsImplementationLevel)(SettingsImplementationLevel.Computer), typeof(string));
+            this.AddItem(Key_Port, "COM Port", this.ModuleName, false, "COM1", "", SettingsImplementationLevel.Computer, typeof(string));
+            this.AddItem(Key_Baud, "Baud Rate", this.ModuleName, false, "19200", "", SettingsImplementationLevel.Computer, typeof(string));
+            this.AddItem(Key_DataBits, "Data Bits", this.ModuleName, false, "8", null, SettingsImplementationLevel.Computer, typeof(string));
 
             // Stored with their System.IO.Ports enum types; GetParity and GetStopBits cast
             // ValueEnum back to those enums.
