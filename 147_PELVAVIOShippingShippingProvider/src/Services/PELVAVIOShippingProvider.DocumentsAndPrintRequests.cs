@@ -371,7 +371,7 @@ namespace PELVAVIO.Shipping.ShippingProvider.Services
                             // Only the first string in the routing label's Data list is read. It
                             // is decoded from Base64 and deserialized back into the label response
                             // that BuildPrintRequest encoded.
-                            using (StringReader sr = new StringReader(_PrintManager.GetBase64Decode((string)((List<object>)pi.Data)[0])))
+                            using (StringReader sr = new StringReader(_PrintManager.GetBase64Decode((string)pi.Data[0])))
                             {
                                 routeLabel = (ExpressLabelResponse)(serializer.Deserialize(sr));
                             }
