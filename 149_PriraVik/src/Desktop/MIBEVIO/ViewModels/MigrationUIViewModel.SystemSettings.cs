@@ -150,7 +150,7 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
             string settingKey = "DftModule-6b5244396030";
             var enumLevel = SettingsImplementationLevel.Global;
             ISettingsCollection objStartCollection = _Container.Resolve<ISettingsCollection>("Start Modules");
-            IApplicationCommands objAppCmds = (IApplicationCommands)_Container.Resolve<IApplicationCommands>();
+            IApplicationCommands objAppCmds = _Container.Resolve<IApplicationCommands>();
             if (objStartCollection != null)
             {
                 objStartCollection.Load(enumLevel, machineName);
