@@ -76,7 +76,7 @@ namespace PriraVik.DatabaseCopy.Business.Profiles
                 profileItem.AllowedValues = new List<object>();
                 foreach (var value in list)
                 {
-                    ((List<object>)profileItem.AllowedValues).Add(value);
+                    profileItem.AllowedValues.Add(value);
                 }
             }
             ProfileItems.Add(profileItem);
