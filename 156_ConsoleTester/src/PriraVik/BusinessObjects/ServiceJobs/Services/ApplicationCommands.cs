@@ -312,12 +312,12 @@ namespace PriraVik.BusinessObjects.ServiceJobs.Services
         {
             // Resolves from the container so a registered IApplicationCommands other than this one
             // can supply active view models.
-            var AppCommands = _container.Resolve<IApplicationCommands>() as IApplicationCommands;
+            var AppCommands = _container.Resolve<IApplicationCommands>();
 
             Type viewModelType = GetTypes.ReturnType(viewModelTypeName);
             // Both the type and an open instance must exist; the console GetActiveViewModel always
             // returns null, so here this call always throws.
-            IViewModel viewModelContext = AppCommands.GetActiveViewModel(viewModelTypeName) as IViewModel;
+            IViewModel viewModelContext = AppCommands.GetActiveViewModel(viewModelTypeName);
 
             if (viewModelType == null)
             {
