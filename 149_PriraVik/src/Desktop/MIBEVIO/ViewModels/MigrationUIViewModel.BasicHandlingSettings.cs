@@ -10,7 +10,7 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
 {
     public partial class MigrationUIViewModel : PopupViewModelBase, IMigrationUIViewModel
     {
-        #region P3 MIBEVIO-PHASE3: BASIC Mode Values set, based on Basic or SME App Type
+        #region BASIC Mode Values set, based on Basic or SME App Type
 
         /// <summary>
         /// Every lookup on _config is bound at run time, so a missing setting or an empty value
@@ -99,6 +99,6 @@ namespace PriraVik.Desktop.MIBEVIO.ViewModels
             objBasicHand.Add(_tempHandlingSettings);
         }
 
-        #endregion P3 MIBEVIO-PHASE3: BASIC Mode Values set
+        #endregion BASIC Mode Values set
 	}
 }
