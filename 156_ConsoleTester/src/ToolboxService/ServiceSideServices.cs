@@ -167,7 +167,7 @@ namespace ToolboxService
     /// <summary>
     /// Asks on the console instead of a dialog: Y proceeds.
     /// </summary>
-    public class ProceedDialog1 : IProceedPopupService
+    public class ConsoleProceedDialog : IProceedPopupService
     {
         public bool GetProceedStatus(string message, string caption)
         {

@@ -319,7 +319,7 @@ namespace ToolboxService
             Container.RegisterType<IScaleGeneralSettings, ScaleGeneralSettings>();
 
             Container.RegisterType<IGlobalDataStore, GlobalDataStore>(new ContainerControlledLifetimeManager());
-            Container.RegisterType<IProceedPopupService, ProceedDialog1>();
+            Container.RegisterType<IProceedPopupService, ConsoleProceedDialog>();
             Container.RegisterType<IAdditionalAccount, AdditionalAccount>(new ContainerControlledLifetimeManager());
 
             Container.RegisterType<IModuleCleanUp, ModuleCleanUp>(new ContainerControlledLifetimeManager());
