@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its caller (064's OfflinePackagePopupViewModel),
+// Written from its caller (064's OfflinePackagePopupViewModel),
 // which asks for a string of a named resource set in a culture.
 using System;
 using System.Globalization;

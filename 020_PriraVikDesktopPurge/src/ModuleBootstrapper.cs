@@ -1,4 +1,4 @@
-// Missing from the first commit: the module that registers the purge (085 opens
+// The module that registers the purge (085 opens
 // PurgeViewModel by name, and PurgeService purges at startup once it is made).
 using System.Collections.Generic;
 using Microsoft.Practices.Prism.Modularity;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the ISQLConnection that the purge resolves, written from its
+// The ISQLConnection that the purge resolves, written from its
 // callers (PurgeService's deletes and row counts). 057, 126 and 130 each hold one for their own
 // ISQLConnection.
 using System.Data;

@@ -1,4 +1,4 @@
-// Missing from the first commit; written like the other screens' lookup providers
+// Written like the other screens' lookup providers
 // (ShippingIntegrationService in 022, PickupIntegrationService in 019).
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Integration;

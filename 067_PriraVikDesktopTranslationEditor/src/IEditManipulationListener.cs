@@ -1,4 +1,4 @@
-// Missing from the first commit: the contract of the listener the module registers as a singleton
+// The contract of the listener the module registers as a singleton
 // and resolves at once, so that it subscribes to the wizards' edit events.
 namespace PriraVik.Desktop.TranslationEditor.GUI
 {

@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its callers: BaseLabelItem.setBase reads these
+// Written from its callers: BaseLabelItem.setBase reads these
 // members from another item.
 namespace PriraVik.Label.PaperLabel
 {

@@ -1,4 +1,4 @@
-// Enumerations of the label model, missing from the first commit; written from their callers in
+// Enumerations of the label model; written from their callers in
 // 071, 072 and 077 (EnumDictionary holds the names the designer shows). The profile XML stores the
 // member names, and PaperLabel.Save hands these types to XmlSerializer, so each value has one name.
 namespace PriraVik.Label.PaperLabel

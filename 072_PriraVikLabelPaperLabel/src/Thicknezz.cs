@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its caller Borders: a border's four widths, saved
+// Written from its caller Borders: a border's four widths, saved
 // with FormatString and read back with ParseString, in the manner of Padding.
 using System;
 using System.ComponentModel;

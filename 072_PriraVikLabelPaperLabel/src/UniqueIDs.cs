@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its callers: every label item, column and stacked
+// Written from its callers: every label item, column and stacked
 // entry takes a new id from CreateID with its kind as the prefix.
 using System;
 

@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its callers (PaperLabel, Stacked, StackedItem and
+// Written from its callers (PaperLabel, Stacked, StackedItem and
 // ColumnItem ReadXml): reads the item element the reader stands on into a new object of the type
 // whose CleanName is the element's name.
 using System;

@@ -1,4 +1,4 @@
-// Missing from the first commit: what the bootstrapper resolves at start (IHandleBatchEdit). It
+// What the bootstrapper resolves at start (IHandleBatchEdit). It
 // answers an import request (ImportRequested, published by the database screens and 078) by
 // opening the saved import templates for the data type to import.
 using Microsoft.Practices.Prism.Events;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the contract of ImportFromTemplate, which ImportService (for 078
+// The contract of ImportFromTemplate, which ImportService (for 078
 // and the other callers of IImportService) and the import list screen resolve.
 using System;
 using System.Data;

@@ -8,7 +8,7 @@ using Unity;
 namespace PriraVik.Desktop.PrintWizard.GUI
 {
     /// <summary>
-    /// Missing from the first commit: the shell resolves IPrintService when a screen asks to print
+    /// The shell resolves IPrintService when a screen asks to print
     /// (PrintRequested), and PrintService opens this module's wizard, whose views are registered
     /// here for the view models the container builds.
     /// </summary>

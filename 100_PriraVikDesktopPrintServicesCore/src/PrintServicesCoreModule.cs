@@ -8,8 +8,7 @@ using Unity;
 namespace PriraVik.Desktop.PrintServicesCore
 {
     /// <summary>
-    /// Missing from the first commit (the folder held the print services and their module name,
-    /// but no module): registers each print service under its own name, so 005's
+    /// The print services' module: registers each print service under its own name, so 005's
     /// PrintDocumentService finds them with ResolveAll and hands each document to the one whose
     /// format matches.
     /// </summary>

@@ -1,4 +1,4 @@
-// Missing from the first commit: nothing registered these screens. 060's "Basic User Profile"
+// Nothing registered these screens. 060's "Basic User Profile"
 // opens ProfilesPopupViewModel by type name, and 008's configuration screen looks for the item
 // whose view model is ProfilesPopupViewModel ("Advanced User Profile"); this module registers the
 // three popups and that item.

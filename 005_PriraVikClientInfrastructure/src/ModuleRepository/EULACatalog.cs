@@ -1,4 +1,4 @@
-// Missing from the first commit: the catalog of the agreements installed on this machine, which the
+// The catalog of the agreements installed on this machine, which the
 // module installer (064) adds to and saves, and the EULA screens (009, 018, 085) load.
 using System.Collections.Generic;
 using System.IO;

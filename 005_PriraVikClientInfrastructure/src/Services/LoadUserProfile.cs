@@ -1,4 +1,4 @@
-// Missing from the first commit: ILoadUserProfile had no implementation, though 021, 042, 060,
+// ILoadUserProfile had no implementation, though 021, 042, 060,
 // 080, 113 and 149 resolve it to read a user profile.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its callers in 064 (ManagedProjectsPopupViewModel,
+// Written from its callers in 064 (ManagedProjectsPopupViewModel,
 // AddIntegrationPopupViewModel): the Visual Studio projects the module manager keeps track of.
 using System;
 using System.Collections.Generic;

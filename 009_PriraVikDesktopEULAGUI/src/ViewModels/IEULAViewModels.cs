@@ -1,4 +1,4 @@
-// Missing from the first commit; the view-model contracts of the two EULA popups.
+// The view-model contracts of the two EULA popups.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Desktop.EULA.GUI.ViewModels

@@ -1,4 +1,4 @@
-// Missing from the first commit: the copy job that the SQLite migration runs, the version of 151's
+// The copy job that the SQLite migration runs, the version of 151's
 // DatabaseCopyModel that this module's own TableInfo and copy classes use (151's connection
 // settings, DatabaseSetting, serve both).
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the enum display attribute that this module's
+// The enum display attribute that this module's
 // EnumToFriendlyNameConverter reads (each module keeps its own, as 020 does).
 using System;
 

@@ -1,4 +1,4 @@
-// Missing from the first commit: the SQL Server Compact side of the SQLite migration, written from
+// The SQL Server Compact side of the SQLite migration, written from
 // its callers (SQLiteMigrationViewModel.DoUpdate, SqlLite.CopyRows_SQLITE). 050 has another
 // version for its own copy model.
 using System;

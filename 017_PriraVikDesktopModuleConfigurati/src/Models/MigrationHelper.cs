@@ -1,4 +1,4 @@
-// Missing from the first commit: the steps of the SQL Server Compact to SQLite migration that its
+// The steps of the SQL Server Compact to SQLite migration that its
 // callers (SQLiteMigrationViewModel, SqlLite, AfterAuthenticationService) name.
 using System;
 using System.Collections.Generic;

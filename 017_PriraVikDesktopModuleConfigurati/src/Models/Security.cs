@@ -1,4 +1,4 @@
-// Missing from the first commit: the module's secured item, whose key the admin menu entry and
+// The module's secured item, whose key the admin menu entry and
 // the configuration screen share (as 009's and 020's Security classes).
 using PriraVik.Client.Infrastructure.Security;
 

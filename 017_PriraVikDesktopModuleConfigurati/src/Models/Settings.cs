@@ -1,4 +1,4 @@
-// Missing from the first commit: this module's own saved state (the SQLite migration's progress
+// This module's own saved state (the SQLite migration's progress
 // and postponements, and whether the reporting service is enabled), read and written through
 // SettingsHelper.
 using System;

@@ -1,4 +1,4 @@
-// Missing from the first commit; the view-model contract of the SQLite migration popup.
+// The view-model contract of the SQLite migration popup.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Desktop.ModuleConfigurationRepair.ViewModels

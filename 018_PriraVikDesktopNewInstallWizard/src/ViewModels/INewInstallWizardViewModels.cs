@@ -1,4 +1,4 @@
-// Missing from the first commit; the view-model contracts of the install wizard and its popups.
+// The view-model contracts of the install wizard and its popups.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Desktop.NewInstallWizard.ViewModels

@@ -1,4 +1,4 @@
-// Missing from the first commit: the change-notifying base of this module's settings model.
+// The change-notifying base of this module's settings model.
 using System.ComponentModel;
 
 namespace PriraVik.Desktop.Purge.Models

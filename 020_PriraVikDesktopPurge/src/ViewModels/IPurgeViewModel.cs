@@ -1,4 +1,4 @@
-// Missing from the first commit; the view-model contract of the purge popup.
+// The view-model contract of the purge popup.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Desktop.Purge.ViewModels

@@ -1,4 +1,4 @@
-// Missing from the first commit; this module's copy of the secured database keys that the rates
+// This module's copy of the secured database keys that the rates
 // screen checks (the other screen modules hold their own DatabaseSecurity).
 using PriraVik.Client.Infrastructure.Security;
 

@@ -1,4 +1,4 @@
-// Missing from the first commit; the batch grid's link columns (RatingViewModel.AddCreateHyperlinkColumn)
+// The batch grid's link columns (RatingViewModel.AddCreateHyperlinkColumn)
 // show their amounts through it.
 using System;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// PriraVik.Imaging barcode types, missing from the first commit and written from their callers (043, 072):
+// PriraVik.Imaging barcode types, written from their callers (043, 072):
 // a barcode is encoded to a row of modules (true = bar) and drawn with System.Drawing (or as WPF elements for 071), caption below the bars.
 using System;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// PriraVik.Imaging barcode types, missing from the first commit and written from their callers (043, 072):
+// PriraVik.Imaging barcode types, written from their callers (043, 072):
 // colour, font and caption settings, with the members that the project's barcode classes set.
 using System.Drawing;
 

@@ -1,4 +1,4 @@
-// Missing from the first commit: the module's menu security key, which the module registers and
+// The module's menu security key, which the module registers and
 // its menu item and configuration screen check.
 namespace PriraVik.DatabaseCopy.Desktop.Models.Security
 {

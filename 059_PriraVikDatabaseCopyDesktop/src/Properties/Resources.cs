@@ -1,4 +1,4 @@
-// Missing from the first commit: the strongly-typed access to the module's resources. Its .resx,
+// The strongly-typed access to the module's resources. Its .resx,
 // which held the encrypted test and target sign-in values, is not in the repository; nothing is
 // put in its place, so reading them fails as a missing resource does.
 namespace PriraVik.DatabaseCopy.Desktop.Properties

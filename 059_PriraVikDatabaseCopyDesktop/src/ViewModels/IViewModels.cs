@@ -1,4 +1,4 @@
-// Missing from the first commit: the view-model contracts the module registers.
+// The view-model contracts the module registers.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.DatabaseCopy.Desktop.ViewModels

@@ -1,4 +1,4 @@
-// Missing from the first commit: the view contracts the module registers.
+// The view contracts the module registers.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.DatabaseCopy.Desktop.Views

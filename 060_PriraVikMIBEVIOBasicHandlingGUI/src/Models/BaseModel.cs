@@ -1,4 +1,4 @@
-// Missing from the first commit: the change-notifying base of this module's settings models.
+// The change-notifying base of this module's settings models.
 using System.ComponentModel;
 
 namespace PriraVik.MIBEVIO.BasicHandling.GUI.Models

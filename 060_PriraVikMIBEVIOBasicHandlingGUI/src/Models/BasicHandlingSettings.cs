@@ -1,4 +1,4 @@
-// Missing from the first commit: the basic handling charges the "Basic User Profile" screen edits
+// The basic handling charges the "Basic User Profile" screen edits
 // (two charge slots per service group), as ProfileSettingsHandler reads and writes them.
 using System.ComponentModel;
 using PriraVik.MIBEVIO.BasicHandling.GUI.Enums;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the lists that fill the rating pickers of the "Basic User
+// The lists that fill the rating pickers of the "Basic User
 // Profile" screen, built like TrackCollections.
 using System;
 using System.Collections.ObjectModel;

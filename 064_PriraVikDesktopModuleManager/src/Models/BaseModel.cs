@@ -1,4 +1,4 @@
-// Missing from the first commit; the change-notifying base of this module's list models.
+// The change-notifying base of this module's list models.
 using System.ComponentModel;
 
 namespace PriraVik.Desktop.ModuleManager.Models

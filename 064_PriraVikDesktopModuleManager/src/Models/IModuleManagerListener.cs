@@ -1,4 +1,4 @@
-// Missing from the first commit; ModuleManagerModule registers ModuleManagerListener under it.
+// ModuleManagerModule registers ModuleManagerListener under it.
 namespace PriraVik.Desktop.ModuleManager.Models
 {
     public interface IModuleManagerListener

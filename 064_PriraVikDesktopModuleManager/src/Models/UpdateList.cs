@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its callers (DownloadUpdateFiles, ForcedOnlineDownload)
+// Written from its callers (DownloadUpdateFiles, ForcedOnlineDownload)
 // and the installers that read the download manifest it fills (InstallDownloadManifest,
 // ToolboxPackageInstaller).
 using System;

@@ -1,4 +1,4 @@
-// Missing from the first commit; ModuleManagerModule registers DownloadListener under it.
+// ModuleManagerModule registers DownloadListener under it.
 namespace PriraVik.Desktop.ModuleManager.Services
 {
     public interface IDownloadListener

@@ -1,4 +1,4 @@
-// Missing from the first commit; the view-model contracts that ModuleManagerModule registers.
+// The view-model contracts that ModuleManagerModule registers.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Desktop.ModuleManager.ViewModels

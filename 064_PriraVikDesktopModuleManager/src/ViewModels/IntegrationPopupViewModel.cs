@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its callers: the "C# Link Modules" screen, the
+// Written from its callers: the "C# Link Modules" screen, the
 // Integration and Development commands of ModuleManagerPopupViewModel, DevelopmentPopupViewModel
 // (VisiblePackages, Restart) and AddIntegrationPopupViewModel, which registers the modules this
 // screen lists and asks it to reload through ReloadCustomModuleListEvent.

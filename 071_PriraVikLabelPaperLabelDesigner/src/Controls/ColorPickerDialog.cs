@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its caller, RichTextDesigner: a dialog that returns
+// Written from its caller, RichTextDesigner: a dialog that returns
 // the colour picked in SelectedColor and reports OK through DialogResult.
 using System;
 using System.Linq;

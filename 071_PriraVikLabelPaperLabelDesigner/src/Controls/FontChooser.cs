@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its caller, FontComboBox: a dialog seeded with a
+// Written from its caller, FontComboBox: a dialog seeded with a
 // font's family, size, weight, style, stretch, decorations and colour, which hands the choices back
 // through the same properties when DialogResult is true.
 using System.Linq;

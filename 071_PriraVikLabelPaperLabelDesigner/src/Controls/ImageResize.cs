@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its caller, ImageSizeControl: a dialog that offers to
+// Written from its caller, ImageSizeControl: a dialog that offers to
 // shrink a large picture, returns the width chosen in NewWidth and reports OK through DialogResult.
 using System.Windows;
 using System.Windows.Controls;

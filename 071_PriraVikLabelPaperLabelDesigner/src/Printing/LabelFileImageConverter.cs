@@ -1,4 +1,4 @@
-// Missing from the first commit; written for the printing template of PriraVikLabel: LabelPaginator
+// Written for the printing template of PriraVikLabel: LabelPaginator
 // hands each carrier label its label files and PageElement sets the page's CurrentImageNumber, so
 // the page shows file LabelsToRender[CurrentImageNumber].
 using System;

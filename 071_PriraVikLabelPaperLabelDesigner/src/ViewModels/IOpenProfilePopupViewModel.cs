@@ -1,4 +1,4 @@
-// Missing from the first commit; the view-model contract that PrintedLabelModule registers.
+// The view-model contract that PrintedLabelModule registers.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Label.PaperLabelDesigner.ViewModels

@@ -1,5 +1,5 @@
-// Missing from the first commit (the label model's Colour notes that XAML reaches its colours
-// through a converter); written for the item templates: a label Colour, or the item itself via
+// The label model's Colour notes that XAML reaches its colours through a converter; this one is
+// for the item templates: a label Colour, or the item itself via
 // its Self property, becomes a WPF brush.
 using System;
 using System.Windows.Data;

@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure;
 using System.Windows.Controls;
 namespace PriraVik.Label.PaperLabelDesigner.Views {
     /// <summary>
-    /// Interaction logic for DesignerView.xaml (missing from the first commit; written as its siblings are).
+    /// Interaction logic for DesignerView.xaml.
     /// </summary>
     public partial class DesignerView : UserControl, IDesignerView {
         public DesignerView() {

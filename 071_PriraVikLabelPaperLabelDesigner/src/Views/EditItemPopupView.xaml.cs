@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure;
 using System.Windows.Controls;
 namespace PriraVik.Label.PaperLabelDesigner.Views {
     /// <summary>
-    /// Interaction logic for EditItemPopupView.xaml (missing from the first commit; written as its siblings are).
+    /// Interaction logic for EditItemPopupView.xaml.
     /// </summary>
     public partial class EditItemPopupView : UserControl, IEditItemPopupView {
         public EditItemPopupView() {

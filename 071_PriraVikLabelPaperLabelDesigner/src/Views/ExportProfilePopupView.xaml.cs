@@ -2,7 +2,7 @@ using PriraVik.Client.Infrastructure;
 using System.Windows.Controls;
 namespace PriraVik.Label.PaperLabelDesigner.Views {
     /// <summary>
-    /// Interaction logic for ExportProfilePopupView.xaml (missing from the first commit; written as its siblings are).
+    /// Interaction logic for ExportProfilePopupView.xaml.
     /// </summary>
     public partial class ExportProfilePopupView : UserControl, IExportProfilePopupView {
         public ExportProfilePopupView() {

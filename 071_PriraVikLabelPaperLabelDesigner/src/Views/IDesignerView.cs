@@ -1,4 +1,4 @@
-// Missing from the first commit; the view contract that PrintedLabelModule registers.
+// The view contract that PrintedLabelModule registers.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Label.PaperLabelDesigner.Views

@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its caller, EditItemPopupViewModel, which turns the
+// Written from its caller, EditItemPopupViewModel, which turns the
 // edited object into the popup caption.
 using System;
 using System.Windows.Data;

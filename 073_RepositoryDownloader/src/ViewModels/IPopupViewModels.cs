@@ -1,4 +1,4 @@
-// Missing from the first commit; the view-model contracts that ModuleBootstrapper registers.
+// The view-model contracts that ModuleBootstrapper registers.
 using PriraVik.Client.Infrastructure;
 
 namespace RepositoryDownloader.ViewModels

@@ -1,4 +1,4 @@
-// Missing from the first commit; the view-model contracts of the repository builder's screens.
+// The view-model contracts of the repository builder's screens.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Desktop.RepositoryBuilder.ViewModels

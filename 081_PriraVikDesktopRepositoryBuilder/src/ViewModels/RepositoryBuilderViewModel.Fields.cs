@@ -1,4 +1,4 @@
-// Missing from the first commit: the view model's backing fields, which none of its partial files
+// The view model's backing fields, which none of its partial files
 // declares (each type taken from the property that wraps the field), and the two folder imports
 // that its EULA and help import commands call.
 using System;

@@ -1,4 +1,4 @@
-// Missing from the first commit; this module's save-level entry, as the other screen modules hold
+// This module's save-level entry, as the other screen modules hold
 // their own (041, 052, 092): the scope (global, user, group) and its id and name.
 using System.ComponentModel;
 

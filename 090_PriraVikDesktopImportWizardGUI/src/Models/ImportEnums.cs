@@ -1,4 +1,4 @@
-// Missing from the first commit: the kinds this module's import models name (SimpleImportFile,
+// The kinds this module's import models name (SimpleImportFile,
 // AdditionalField); 078 (File Translator) reads ImportFileType from here too. They hold the same
 // members as Link's (PriraVik.Integration.Business) enums of the same names.
 using System.ComponentModel;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the view model interfaces that this module's view models
+// The view model interfaces that this module's view models
 // implement and that its bootstrapper registers them under.
 using PriraVik.Client.Infrastructure;
 

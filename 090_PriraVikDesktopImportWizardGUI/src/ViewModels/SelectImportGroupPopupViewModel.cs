@@ -1,4 +1,4 @@
-// Missing from the first commit: the popup that asks which level (global, the user or one of the
+// The popup that asks which level (global, the user or one of the
 // user's groups) an import goes into. ImportListSelectionService opens it and waits for its answer
 // on ImportListSelectedEvent.
 using System.Collections.ObjectModel;

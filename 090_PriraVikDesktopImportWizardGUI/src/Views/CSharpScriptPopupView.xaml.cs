@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace PriraVik.Desktop.ImportWizard.GUI.Views
 {
     /// <summary>
-    /// Interaction logic for CSharpScriptPopupView.xaml (missing from the first commit).
+    /// Interaction logic for CSharpScriptPopupView.xaml.
     /// </summary>
     public partial class CSharpScriptPopupView : UserControl, ICSharpScriptPopupView
     {

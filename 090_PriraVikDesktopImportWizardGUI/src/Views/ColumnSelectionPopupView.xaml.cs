@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace PriraVik.Desktop.ImportWizard.GUI.Views
 {
     /// <summary>
-    /// Interaction logic for ColumnSelectionPopupView.xaml (missing from the first commit).
+    /// Interaction logic for ColumnSelectionPopupView.xaml.
     /// </summary>
     public partial class ColumnSelectionPopupView : UserControl, IColumnSelectionPopupView
     {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace PriraVik.Desktop.ImportWizard.GUI.Views
 {
     /// <summary>
-    /// Interaction logic for EditMappingPopupView.xaml (missing from the first commit).
+    /// Interaction logic for EditMappingPopupView.xaml.
     /// </summary>
     public partial class EditMappingPopupView : UserControl, IEditMappingPopupView
     {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace PriraVik.Desktop.ImportWizard.GUI.Views
 {
     /// <summary>
-    /// Interaction logic for IntegrationMainPopupView.xaml (missing from the first commit).
+    /// Interaction logic for IntegrationMainPopupView.xaml.
     /// </summary>
     public partial class IntegrationMainPopupView : UserControl, IIntegrationMainPopupView
     {

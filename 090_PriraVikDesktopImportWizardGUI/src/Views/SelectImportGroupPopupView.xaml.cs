@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace PriraVik.Desktop.ImportWizard.GUI.Views
 {
     /// <summary>
-    /// Interaction logic for SelectImportGroupPopupView.xaml (missing from the first commit).
+    /// Interaction logic for SelectImportGroupPopupView.xaml.
     /// </summary>
     public partial class SelectImportGroupPopupView : UserControl, ISelectImportGroupPopupView
     {

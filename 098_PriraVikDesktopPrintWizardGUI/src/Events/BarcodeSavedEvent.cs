@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its publisher (BarcodePopupViewModel) and its
+// Written from its publisher (BarcodePopupViewModel) and its
 // subscriber (EditMappingPopupViewModel): the barcode set up for one printed column.
 using Microsoft.Practices.Prism.Events;
 

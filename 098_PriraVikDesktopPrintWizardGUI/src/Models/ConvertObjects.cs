@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its callers (EditMappingPopupViewModel,
+// Written from its callers (EditMappingPopupViewModel,
 // BarcodePopupViewModel): the screens edit fonts as the shared font picker's
 // PriraVik.BusinessObjects.Fontz, and the print template stores PriraVik.DataHelper.Printing.Fontz.
 using System.Windows;

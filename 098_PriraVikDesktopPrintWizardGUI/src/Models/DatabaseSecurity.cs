@@ -1,4 +1,4 @@
-// Missing from the first commit; this module's copy of the save-level list the other screen
+// This module's copy of the save-level list the other screen
 // modules hold (008, 052, 082, 092).
 using System.Collections.ObjectModel;
 using PriraVik.Client.Infrastructure.Authentication;

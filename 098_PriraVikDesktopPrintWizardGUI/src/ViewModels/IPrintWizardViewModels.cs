@@ -1,4 +1,4 @@
-// Missing from the first commit; the view-model contracts of the print wizard's three popups.
+// The view-model contracts of the print wizard's three popups.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace PriraVik.Desktop.PrintWizard.GUI.Views
 {
     /// <summary>
-    /// Interaction logic for BarcodePopupView.xaml (missing from the first commit).
+    /// Interaction logic for BarcodePopupView.xaml.
     /// </summary>
     public partial class BarcodePopupView : UserControl, IBarcodePopupView
     {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace PriraVik.Desktop.PrintWizard.GUI.Views
 {
     /// <summary>
-    /// Interaction logic for ExportWizardPopupView.xaml (missing from the first commit).
+    /// Interaction logic for ExportWizardPopupView.xaml.
     /// </summary>
     public partial class ExportWizardPopupView : UserControl, IExportWizardPopupView
     {

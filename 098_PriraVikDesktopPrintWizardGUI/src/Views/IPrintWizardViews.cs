@@ -1,4 +1,4 @@
-// Missing from the first commit; the view contracts the print wizard's view models take (the
+// The view contracts the print wizard's view models take (the
 // mapping view's name is the one its view model uses).
 using PriraVik.Client.Infrastructure;
 

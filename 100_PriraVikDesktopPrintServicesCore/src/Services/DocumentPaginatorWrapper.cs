@@ -5,7 +5,7 @@ using System.Windows.Media;
 namespace PriraVik.Desktop.PrintServicesCore.Services
 {
     /// <summary>
-    /// Missing from the first commit; written from its caller PrintRTF: lays a flow document's
+    /// Written from its caller PrintRTF: lays a flow document's
     /// pages out on the printer's page size and shifts each page by the margin.
     /// </summary>
     public class DocumentPaginatorWrapper : DocumentPaginator

@@ -1,7 +1,7 @@
 namespace PriraVik.Desktop.Export.GUI.Models
 {
     /// <summary>
-    /// Missing from the first commit; this module's copy of the save-level scopes the other screen
+    /// This module's copy of the save-level scopes the other screen
     /// modules hold (008, 041, 049, 134).
     /// </summary>
     public enum DatabasesType

@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure;
 namespace PriraVik.Desktop.Export.GUI.Views
 {
     /// <summary>
-    /// Interaction logic for EditMappingPopupViewPopupView.xaml (missing from the first commit).
+    /// Interaction logic for EditMappingPopupViewPopupView.xaml.
     /// </summary>
     public partial class EditMappingPopupViewPopupView : UserControl, IEditMappingPopupViewPopupView
     {

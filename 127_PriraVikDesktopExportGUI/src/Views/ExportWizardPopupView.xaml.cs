@@ -4,7 +4,7 @@ using PriraVik.Client.Infrastructure;
 namespace PriraVik.Desktop.Export.GUI.Views
 {
     /// <summary>
-    /// Interaction logic for ExportWizardPopupView.xaml (missing from the first commit).
+    /// Interaction logic for ExportWizardPopupView.xaml.
     /// </summary>
     public partial class ExportWizardPopupView : UserControl, IExportWizardPopupView
     {

@@ -1,4 +1,4 @@
-// Missing from the first commit: the profile screens' own events, as they publish and subscribe them.
+// The profile screens' own events, as they publish and subscribe them.
 using Microsoft.Practices.Prism.Events;
 
 namespace PriraVik.Desktop.UserProfiles.GUI.Events

@@ -1,4 +1,4 @@
-// Missing from the first commit; this module's copy of the save-level entry the other screen
+// This module's copy of the save-level entry the other screen
 // modules hold (008, 052, 082, 092): the scope (global, user, group) and its id and name.
 using System.ComponentModel;
 

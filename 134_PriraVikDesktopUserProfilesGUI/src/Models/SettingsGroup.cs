@@ -1,4 +1,4 @@
-// Missing from the first commit: the settings tab of one module in the profile settings popup,
+// The settings tab of one module in the profile settings popup,
 // written from ProfileSettingsPopupViewModel's use of it.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,4 +1,4 @@
-// Missing from the first commit: the view-model contracts of the three profile popups.
+// The view-model contracts of the three profile popups.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Desktop.UserProfiles.GUI.ViewModels

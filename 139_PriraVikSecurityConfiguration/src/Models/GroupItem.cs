@@ -1,4 +1,4 @@
-// Missing from the first commit: an entry of the group drop-downs (name and id; -42 is "Select Group").
+// An entry of the group drop-downs (name and id; -42 is "Select Group").
 namespace PriraVik.Security.Configuration.Models
 {
     public class GroupItem : baseObject

@@ -1,4 +1,4 @@
-// Missing from the first commit: the password reset popup that the Security screen's
+// The password reset popup that the Security screen's
 // ChangePasswordCommand opens for the user being edited, written like the other popups here.
 using System;
 using System.Security;

@@ -1,4 +1,4 @@
-// Missing from the first commit: a role in the role lists of the Security screen, selectable for
+// A role in the role lists of the Security screen, selectable for
 // moving between a user's or group's roles and the roles not given.
 using PriraVik.Security.Configuration.Models;
 

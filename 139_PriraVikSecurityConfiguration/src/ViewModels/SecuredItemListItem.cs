@@ -1,4 +1,4 @@
-// Missing from the first commit: a secured item given to the role being edited, as the role's
+// A secured item given to the role being edited, as the role's
 // list shows it (key, database id, description).
 using PriraVik.Security.Configuration.Models;
 

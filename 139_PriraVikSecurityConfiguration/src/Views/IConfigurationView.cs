@@ -1,4 +1,4 @@
-// Missing from the first commit: the Security screen's view contract.
+// The Security screen's view contract.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Security.Configuration.Views

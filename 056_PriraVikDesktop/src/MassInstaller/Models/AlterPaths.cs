@@ -1,4 +1,4 @@
-// Missing from the first commit: rewrites the settings folder named in the catalogs that the
+// Rewrites the settings folder named in the catalogs that the
 // installer builder packs (MassInstallerPopupViewModel.BackupSettings), so they name the folder the
 // target machines install to.
 using System.IO;

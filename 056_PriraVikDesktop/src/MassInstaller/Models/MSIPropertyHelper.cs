@@ -1,4 +1,4 @@
-// Missing from the first commit: the Windows Installer database work the installer builder names
+// The Windows Installer database work the installer builder names
 // (MassInstallerPopupViewModel.BuildMSI). It goes through Windows Installer's own library
 // (msi.dll), a host of Windows that is not on this machine.
 using System;

@@ -1,4 +1,4 @@
-// Missing from the first commit: embeds files into a copy of the installer package, one cabinet
+// Embeds files into a copy of the installer package, one cabinet
 // each, as MassInstallerPopupViewModel.BuildMSI calls it. Cabinets are made by Windows' makecab,
 // and the package is changed through msi.dll (hosts of Windows, not on this machine).
 using System;

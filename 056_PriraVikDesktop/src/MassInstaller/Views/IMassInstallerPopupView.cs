@@ -1,4 +1,4 @@
-// Missing from the first commit; the view contract of the installer popup.
+// The view contract of the installer popup.
 using PriraVik.Client.Infrastructure;
 
 namespace PriraVik.Desktop.MassInstaller.Views

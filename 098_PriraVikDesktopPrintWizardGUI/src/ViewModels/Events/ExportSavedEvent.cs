@@ -1,4 +1,4 @@
-// Missing from the first commit; written from its publisher (EditMappingPopupViewModel) and its
+// Written from its publisher (EditMappingPopupViewModel) and its
 // subscriber (ExportWizardPopupViewModel, which reloads the saved layouts).
 using Microsoft.Practices.Prism.Events;
 
