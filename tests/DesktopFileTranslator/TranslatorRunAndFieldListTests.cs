@@ -14,7 +14,6 @@ using PriraVik.Desktop.ImportWizard.GUI.Models;
 using PriraVik.Tests.DataProviders;
 using PriraVik.Tests.Infrastructure;
 using Unity;
-using PriraVik.Tests.DesktopFileTranslator;
 using Xunit;
 using ExportTemplate = PriraVik.Desktop.Export.GUI.Models.ExportTemplate;
 

@@ -12,7 +12,6 @@ using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Tracking.ViewModels;
 using PriraVik.Tests.ScreenJobs;
-using PriraVik.Tests.DesktopTracking;
 using Unity;
 using Xunit;
 

@@ -8,7 +8,6 @@ using PriraVik.BusinessObjects.Shipping;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Shipping.ServiceAvailability;
 using PriraVik.Shipping.ServiceAvailability.Services;
-using PriraVik.Tests.Engines;
 using PriraVik.Transaction.WebServices.AddressVerification;
 using Unity;
 using Xunit;

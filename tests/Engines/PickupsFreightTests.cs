@@ -3,7 +3,6 @@ using System.Linq;
 using PriraVik.BusinessObjects.Pickup;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Settings;
-using PriraVik.Tests.Engines;
 using Xunit;
 
 namespace PriraVik.Tests.Engines

@@ -12,7 +12,6 @@ using PriraVik.Desktop.Integration.GUI;
 using PriraVik.Desktop.Integration.GUI.ViewModels;
 using PriraVik.Desktop.Integration.GUI.Views;
 using PriraVik.Tests.Infrastructure;
-using PriraVik.Tests.Link;
 using Unity;
 using Xunit;
 

@@ -7,7 +7,6 @@ using PriraVik.Integration.Business.DataProviders;
 using PriraVik.Integration.DataProvider;
 using PriraVik.Tests.DataProviders;
 using PriraVik.Tests.Infrastructure;
-using PriraVik.Tests.Link;
 using Unity;
 using Xunit;
 

@@ -7,7 +7,6 @@ using PriraVik.Client.Infrastructure.ModuleRepository;
 using PriraVik.Desktop.ModuleManager.Models;
 using PriraVik.Tests.Infrastructure;
 using Unity;
-using PriraVik.Tests.Modules;
 using Xunit;
 using DownloadStatus = PriraVik.Client.Infrastructure.ModuleRepository.DownloadStatus;
 

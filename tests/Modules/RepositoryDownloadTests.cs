@@ -7,7 +7,6 @@ using RepositoryDownloader.Models;
 using RepositoryDownloader.Services;
 using Unity;
 using Unity.Lifetime;
-using PriraVik.Tests.Modules;
 using Xunit;
 
 namespace PriraVik.Tests.Modules

@@ -2,7 +2,6 @@ using Microsoft.Practices.Prism.Events;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.Desktop.ObjectSetter.GUI.ViewModels;
-using PriraVik.Tests.ObjectSetter;
 using Unity;
 using Xunit;
 

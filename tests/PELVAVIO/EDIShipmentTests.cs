@@ -2,7 +2,6 @@ using PELVAVIO.Shipping.BusinessObjects;
 using PELVAVIO.Shipping.BusinessObjects.Providers;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Tests.Infrastructure;
-using PriraVik.Tests.PELVAVIO;
 using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;

@@ -10,7 +10,6 @@ using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Desktop.Rating.AsyncOperations;
 using PriraVik.Rating.BusinessObjects.Models;
-using PriraVik.Tests.Rating;
 using PriraVik.Tests.ScreenJobs;
 using Unity;
 using Xunit;
