@@ -23,9 +23,9 @@ namespace PriraVik.Client.Infrastructure
         string ViewModelName_NewInstallWizardPELVAVIO { get; }
         string ViewModelName_ApplicationUpdates { get; }
         string ViewModelName_AcceptEULA { get; }
-        string GetTypeFilePath(System.Type zz);
+        string GetTypeFilePath(System.Type type);
         string GetTypeFilePath(string typeName);
-        string GetTypeFolderPath(Type zz);
+        string GetTypeFolderPath(Type type);
         string GetTypeFolderPath(string typeName);
         void OpenFolder(string folder);
         void OpenFolderSelectFile(string fileName);

@@ -66,14 +66,14 @@ namespace PELVAVIO.Location.DataProvider
             }
         }
 
-        public static string GetTypeFilePath(Type zz)
+        public static string GetTypeFilePath(Type type)
         {
-            return zz.Assembly.Location;
+            return type.Assembly.Location;
         }
-        public static string GetTypeFolderPath(Type zz)
+        public static string GetTypeFolderPath(Type type)
         {
             // Always ends with a backslash: C:\App\Mod.dll gives C:\App\.
-            return Path.GetDirectoryName(GetTypeFilePath(zz)) + "\\";
+            return Path.GetDirectoryName(GetTypeFilePath(type)) + "\\";
         }
 
         public static string CityGetFileLookupPath = PriraVik.Client.Infrastructure.Paths.DatabaseSEEDPath;

@@ -86,15 +86,15 @@ namespace PELVAVIO.Location.DataProvider.Models
 
 
 
-        public static string GetTypeFilePath(Type zz)
+        public static string GetTypeFilePath(Type type)
         {
-            return zz.Assembly.Location;
+            return type.Assembly.Location;
 
         }
-        public static string GetTypeFolderPath(Type zz)
+        public static string GetTypeFolderPath(Type type)
         {
             // Ends with a backslash so a file name can be appended directly.
-            return Path.GetDirectoryName(Paths.GetTypeFilePath(zz)) + @"\";
+            return Path.GetDirectoryName(Paths.GetTypeFilePath(type)) + @"\";
         }
 
 

@@ -530,21 +530,21 @@ namespace PriraVik.BusinessObjects.ServiceJobs.Services
         public void OpenPopupView(string type) {
             Console.WriteLine("Cannot open popup view");
         }
-        public String GetTypeFilePath(Type zz) {
-            string path = zz.Assembly.Location;
+        public String GetTypeFilePath(Type type) {
+            string path = type.Assembly.Location;
 
             return path;
         }
         public String GetTypeFilePath(string typeName) {
             
-            var X1 = GetTypes.ReturnType(typeName);
-            if (X1 == null) {
+            var type = GetTypes.ReturnType(typeName);
+            if (type == null) {
                 throw new Exception("Type could not be found: " + typeName);
             }
-            return GetTypeFilePath(X1);
+            return GetTypeFilePath(type);
         }
-        public String GetTypeFolderPath(Type zz) {
-            var location = GetTypeFilePath(zz);
+        public String GetTypeFolderPath(Type type) {
+            var location = GetTypeFilePath(type);
             // Adds a trailing backslash so callers can append a file name directly.
             return Path.GetDirectoryName(location) + @"\";
         }
