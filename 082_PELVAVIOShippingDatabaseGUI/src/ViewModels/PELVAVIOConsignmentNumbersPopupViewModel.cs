@@ -281,11 +281,11 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
         public string ValidateRanges(string currentStart, string currentEnd, string futureStart, string futureEnd)
         {
             string result = "";
-            int yy;
-            int zz;
-            int ff = 0;
-            int gg = 0;
-            if (int.TryParse(currentStart, out yy))
+            int currentStartNumber;
+            int currentEndNumber;
+            int futureStartNumber = 0;
+            int futureEndNumber = 0;
+            if (int.TryParse(currentStart, out currentStartNumber))
             {
                 if (currentStart.Length < 8)
                     result += PELVAVIODatabaseProvider.CurrentStartMustBe8Digits + Environment.NewLine;
@@ -294,7 +294,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             {
                 result += PELVAVIODatabaseProvider.CurrentStartMustBeNumeric + Environment.NewLine;
             }
-            if (int.TryParse(currentEnd, out zz))
+            if (int.TryParse(currentEnd, out currentEndNumber))
             {
                 if (currentEnd.Length < 8)
                     result += PELVAVIODatabaseProvider.CurrentEndMustBe8Digits + Environment.NewLine;
@@ -305,9 +305,9 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             }
             // When a current value does not parse, its out value is 0, so the ordering check still
             // runs against 0.
-            if (yy >= zz)
+            if (currentStartNumber >= currentEndNumber)
                 result += PELVAVIODatabaseProvider.CurrentEndGreaterThanCurrentStart + Environment.NewLine;
-            if (int.TryParse(futureStart, out ff))
+            if (int.TryParse(futureStart, out futureStartNumber))
             {
                 if (futureStart.Length < 8)
                     result += PELVAVIODatabaseProvider.FutureStartMustBe8Digits + Environment.NewLine;
@@ -316,7 +316,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             {
                 result += PELVAVIODatabaseProvider.FutureStartMustBeNumeric + Environment.NewLine;
             }
-            if (int.TryParse(futureEnd, out gg))
+            if (int.TryParse(futureEnd, out futureEndNumber))
             {
                 if (futureEnd.Length < 8)
                     result += PELVAVIODatabaseProvider.FutureEndMustBe8Digits + Environment.NewLine;
@@ -327,7 +327,7 @@ namespace PELVAVIO.Shipping.Database.GUI.ViewModels
             }
             // The future range may be left as zeros, so the ordering check is skipped when either
             // bound is 0; for example 00000000 to 00000000 passes.
-            if ((ff >= gg) && (gg != 0) && (ff != 0))
+            if ((futureStartNumber >= futureEndNumber) && (futureEndNumber != 0) && (futureStartNumber != 0))
                 result += PELVAVIODatabaseProvider.FutureEndGreaterThanFutureStart + Environment.NewLine;
             return result;
         }
