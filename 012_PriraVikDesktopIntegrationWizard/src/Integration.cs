@@ -1935,7 +1935,6 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction
                 _dParms.Add("Object", shipment);
                 _dParms.Add("EventID", "Shipping_BEFORE_BATCH_SEND_TO_HOLD_20170616");
                 _Wizard.ProcessEvent("Shipping_BEFORE_BATCH_SEND_TO_HOLD_20170616", _dParms);
-                // Read without a cast because Proceed is assigned straight to the bool.
                 proceed = svcproceed.Proceed;
             }
             Log("Shipping Before Batch Send to Hold");
