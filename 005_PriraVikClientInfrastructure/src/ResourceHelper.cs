@@ -1,5 +1,5 @@
-// Written from its caller (064's OfflinePackagePopupViewModel),
-// which asks for a string of a named resource set in a culture.
+// Gives a string of a named resource set in a culture; used by 064's
+// OfflinePackagePopupViewModel.
 using System;
 using System.Globalization;
 using System.IO;

@@ -1,6 +1,5 @@
-// The ISQLConnection that the purge resolves, written from its
-// callers (PurgeService's deletes and row counts). 057, 126 and 130 each hold one for their own
-// ISQLConnection.
+// The ISQLConnection that the purge resolves, used by PurgeService's
+// deletes and row counts. 057, 126 and 130 each hold one for their own ISQLConnection.
 using System.Data;
 using System.Data.Common;
 using PriraVik.Client.Infrastructure.Settings;

@@ -1,4 +1,4 @@
-// Written like the other screens' lookup providers
+// The rates screen's lookup provider, one of a kind with the other screens'
 // (ShippingIntegrationService in 022, PickupIntegrationService in 019).
 using PriraVik.Client.Infrastructure.Adapters.Logging;
 using PriraVik.Client.Infrastructure.Integration;

@@ -1,5 +1,5 @@
-// ILoadUserProfile had no implementation, though 021, 042, 060,
-// 080, 113 and 149 resolve it to read a user profile.
+// The ILoadUserProfile implementation, which 021, 042, 060, 080, 113
+// and 149 resolve to read a user profile.
 using System.Collections.Generic;
 using System.Linq;
 using PriraVik.BusinessObjects.UserProfile;

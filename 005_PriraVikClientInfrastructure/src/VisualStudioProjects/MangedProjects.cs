@@ -1,5 +1,5 @@
-// Written from its callers in 064 (ManagedProjectsPopupViewModel,
-// AddIntegrationPopupViewModel): the Visual Studio projects the module manager keeps track of.
+// The Visual Studio projects the module manager keeps track of; used by
+// 064's ManagedProjectsPopupViewModel and AddIntegrationPopupViewModel.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,6 @@
-// The SQL Server Compact side of the SQLite migration, written from
-// its callers (SQLiteMigrationViewModel.DoUpdate, SqlLite.CopyRows_SQLITE). 050 has another
-// version for its own copy model.
+// The SQL Server Compact side of the SQLite migration, used by
+// SQLiteMigrationViewModel.DoUpdate and SqlLite.CopyRows_SQLITE. 050 has another version for its
+// own copy model.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,5 +1,5 @@
-// The batch grid's link columns (RatingViewModel.AddCreateHyperlinkColumn)
-// show their amounts through it.
+// The converter through which the batch grid's link columns
+// (RatingViewModel.AddCreateHyperlinkColumn) show their amounts.
 using System;
 using System.Globalization;
 using System.Windows.Data;

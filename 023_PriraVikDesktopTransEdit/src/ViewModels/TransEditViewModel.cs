@@ -1,6 +1,6 @@
 // The view model of the "Trans Edit" screen (menu item and
-// configuration screen), written from the module that registers it, the names in
-// TransEditView.xaml, SocketServer, ParseViewModel and ITransEditProvider.
+// configuration screen), which PriraVikTransEditModule registers and TransEditView.xaml binds
+// to. It sends through SocketServer and shows parses in ParseViewModel with ITransEditProvider.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

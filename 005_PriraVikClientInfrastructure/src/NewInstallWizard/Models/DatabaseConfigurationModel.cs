@@ -1,4 +1,4 @@
-// The install wizards (018, 085) make it from the event aggregator,
+// The install wizards (018, 085) make this model from the event aggregator,
 // the container and the logger, read its four flags and call Save.
 using System.IO;
 using Microsoft.Practices.Prism.Events;
