@@ -1,5 +1,5 @@
-// The rate service's contract and client, written from their callers (no WSDL is in the
-// repository): one document/literal operation that takes a RateRequest and returns a RateReply.
+// The rate service's contract and client, as WebServicesRating calls them: one document/literal
+// operation that takes a RateRequest and returns a RateReply.
 namespace PriraVik.Rating.WebServices.WebRate
 {
     [System.ServiceModel.ServiceContractAttribute(Namespace = "http://priravik.com/ws/rate/v19", ConfigurationName = "WebRate.RatePortType")]

@@ -1,5 +1,5 @@
-// The rate service's data classes (namespace http://priravik.com/ws/rate/v19), written from what
-// the request builder and the reply parser use; no WSDL is in the repository.
+// The rate service's data classes (namespace http://priravik.com/ws/rate/v19). Their members are
+// those the request builder and the reply parser use.
 namespace PriraVik.Rating.WebServices.WebRate
 {
     [System.SerializableAttribute()]

@@ -1,6 +1,5 @@
-// The close service's contract and its message wrappers, written from ClosePortTypeClient (no WSDL
-// is in the repository): document/literal operations, each taking one request element and
-// returning one reply element.
+// The close service's contract and its message wrappers, as ClosePortTypeClient calls them:
+// document/literal operations, each taking one request element and returning one reply element.
 namespace PriraVik.Shipping.WebServices.Labels.WebClose
 {
     [System.ServiceModel.ServiceContractAttribute(Namespace = "http://priravik.com/ws/close/v5", ConfigurationName = "WebClose.ClosePortType")]

@@ -1,5 +1,5 @@
-// The close service's data classes and messages, written from the ClosePortTypeClient and
-// ShipmentConversion; no WSDL is in the repository.
+// The close service's data classes and messages, which ClosePortTypeClient and
+// ShipmentConversion use.
 namespace PriraVik.Shipping.WebServices.Labels.WebClose
 {
     [System.SerializableAttribute()]

@@ -1,5 +1,5 @@
-// The ship service's contract and client, written from the Ship engine's calls (no WSDL is in the
-// repository): document/literal operations, each taking one request element and returning one reply.
+// The ship service's contract and client, which the Ship engine calls: document/literal
+// operations, each taking one request element and returning one reply.
 namespace PriraVik.Shipping.WebServices.Labels.WebShip
 {
     [System.ServiceModel.ServiceContractAttribute(Namespace = "http://priravik.com/ws/ship/v18", ConfigurationName = "WebShip.ShipPortType")]

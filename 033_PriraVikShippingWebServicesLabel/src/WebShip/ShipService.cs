@@ -1,5 +1,5 @@
-// The ship service's data classes (namespace http://priravik.com/ws/ship/v18), written from what
-// ShipmentConversion builds and reads; no WSDL is in the repository.
+// The ship service's data classes (namespace http://priravik.com/ws/ship/v18), which
+// ShipmentConversion builds and reads.
 namespace PriraVik.Shipping.WebServices.Labels.WebShip
 {
     [System.SerializableAttribute()]

@@ -1,5 +1,4 @@
-// The upload document service's contract and client, written from the Ship engine's calls (no WSDL
-// is in the repository).
+// The upload document service's contract and client, which the Ship engine calls.
 namespace PriraVik.Shipping.WebServices.Labels.WebUpload
 {
     [System.ServiceModel.ServiceContractAttribute(Namespace = "http://priravik.com/ws/uploaddocument/v8", ConfigurationName = "WebUpload.UploadDocumentPortType")]

@@ -1,5 +1,4 @@
-// The upload document service's data classes, written from what ShipmentConversion builds and
-// reads; no WSDL is in the repository.
+// The upload document service's data classes, which ShipmentConversion builds and reads.
 namespace PriraVik.Shipping.WebServices.Labels.WebUpload
 {
     [System.SerializableAttribute()]

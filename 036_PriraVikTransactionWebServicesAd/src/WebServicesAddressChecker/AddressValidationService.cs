@@ -1,6 +1,6 @@
 // Data classes, message contracts and client of the carrier's address validation SOAP service (v3),
-// beside AddressValidationRequest.cs. No WSDL is in the repository: written from what CheckAddresses
-// builds and reads, its members only.
+// beside AddressValidationRequest.cs. Their members are only those that CheckAddresses builds and
+// reads.
 namespace PriraVik.Transaction.WebServices.AddressVerification.WebServicesAddressChecker
 {
     [System.SerializableAttribute()]

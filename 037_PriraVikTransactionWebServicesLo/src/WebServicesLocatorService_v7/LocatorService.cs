@@ -1,5 +1,5 @@
 // Data classes, message contracts and client of the carrier's locations SOAP service (v7).
-// No WSDL is in the repository: written from what FindLocation builds and reads, its members only.
+// Their members are only those that FindLocation builds and reads.
 namespace PriraVik.Transaction.WebServices.Locator.WebServicesLocatorService_v7
 {
     [System.SerializableAttribute()]

@@ -1,6 +1,6 @@
-// Data classes, message contracts and client of the carrier's pickup SOAP service (v11). No WSDL is
-// in the repository: written from what Pickups builds and reads (its request builders and reply
-// conversions), their members only.
+// Data classes, message contracts and client of the carrier's pickup SOAP service (v11). Their
+// members are only those that Pickups builds and reads (its request builders and reply
+// conversions).
 namespace PriraVik.Transaction.WebServices.Pickups.WebServicePickups
 {
     [System.SerializableAttribute()]
