@@ -1,5 +1,6 @@
-// PriraVik.Imaging barcode types, written from their callers (043, 072):
-// a barcode is encoded to a row of modules (true = bar) and drawn with System.Drawing (or as WPF elements for 071), caption below the bars.
+// PriraVik.Imaging barcode types, used by 043 and 072: a barcode is encoded to a row of
+// modules (true = bar) and drawn with System.Drawing (or as WPF elements for 071), caption
+// below the bars.
 using System;
 using System.Drawing;
 

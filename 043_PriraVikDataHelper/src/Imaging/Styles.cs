@@ -1,5 +1,5 @@
-// PriraVik.Imaging barcode types, written from their callers (043, 072):
-// colour, font and caption settings, with the members that the project's barcode classes set.
+// PriraVik.Imaging barcode types, used by 043 and 072: colour, font and caption settings,
+// with the members that the project's barcode classes set.
 using System.Drawing;
 
 namespace PriraVik.Imaging.Barcodes

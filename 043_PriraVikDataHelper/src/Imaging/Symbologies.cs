@@ -1,6 +1,6 @@
-// PriraVik.Imaging barcode types, written from their callers (043, 072):
-// the symbologies that the project creates. Codabar, Code 39, Code 128, Interleaved 2 of 5, MSI and GS1-128 are
-// encoded by ZXing.Net; Code 11 and Standard 2 of 5 here, from their published tables.
+// PriraVik.Imaging barcode types, used by 043 and 072: the symbologies that the project
+// creates. Codabar, Code 39, Code 128, Interleaved 2 of 5, MSI and GS1-128 are encoded by
+// ZXing.Net; Code 11 and Standard 2 of 5 here, from their standard pattern tables.
 using System;
 using System.Collections.Generic;
 using ZXing;

@@ -1,5 +1,5 @@
-// Written for the build: ImportSourceEquality compares import sources through this interface,
-// which the first commit names but does not hold. Members are those the comparer reads.
+// The contract through which ImportSourceEquality compares import sources; its members are the
+// ones the comparer reads.
 namespace PriraVik.DataHelper.ImportSource
 {
     /// <summary>
