@@ -1,5 +1,5 @@
-// Written from its publisher (BarcodePopupViewModel) and its
-// subscriber (EditMappingPopupViewModel): the barcode set up for one printed column.
+// The barcode set up for one printed column: BarcodePopupViewModel publishes it and
+// EditMappingPopupViewModel subscribes to it.
 using Microsoft.Practices.Prism.Events;
 
 namespace PriraVik.Desktop.PrintWizard.GUI.Events

@@ -1,6 +1,6 @@
-// Written from its callers (EditMappingPopupViewModel,
-// BarcodePopupViewModel): the screens edit fonts as the shared font picker's
-// PriraVik.BusinessObjects.Fontz, and the print template stores PriraVik.DataHelper.Printing.Fontz.
+// Converts fonts both ways for EditMappingPopupViewModel and BarcodePopupViewModel: the screens
+// edit fonts as the shared font picker's PriraVik.BusinessObjects.Fontz, and the print template
+// stores PriraVik.DataHelper.Printing.Fontz.
 using System.Windows;
 
 namespace PriraVik.Desktop.PrintWizard.GUI.Models

@@ -5,8 +5,8 @@ using System.Windows.Media;
 namespace PriraVik.Desktop.PrintServicesCore.Services
 {
     /// <summary>
-    /// Written from its caller PrintRTF: lays a flow document's
-    /// pages out on the printer's page size and shifts each page by the margin.
+    /// Used by PrintRTF: lays a flow document's pages out on the printer's page size and shifts
+    /// each page by the margin.
     /// </summary>
     public class DocumentPaginatorWrapper : DocumentPaginator
     {

@@ -9,10 +9,9 @@ using PriraVik.Client.Infrastructure.Adapters.Logging;
 namespace PriraVik.Desktop.PrintServicesCore.Services
 {
     /// <summary>
-    /// Written from its caller PrintZPL: sends the document's file
-    /// to the printer byte for byte (RAW data type, no driver rendering), as thermal label data
-    /// such as ZPL must be sent. One job per copy. A failed send throws with the spooler's
-    /// message, which the calling service logs and shows.
+    /// Used by PrintZPL: sends the document's file to the printer byte for byte (RAW data type,
+    /// no driver rendering), as thermal label data such as ZPL must be sent. One job per copy. A
+    /// failed send throws with the spooler's message, which the calling service logs and shows.
     /// </summary>
     public class PrintRAW
     {

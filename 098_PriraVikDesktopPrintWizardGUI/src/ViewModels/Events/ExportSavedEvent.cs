@@ -1,5 +1,5 @@
-// Written from its publisher (EditMappingPopupViewModel) and its
-// subscriber (ExportWizardPopupViewModel, which reloads the saved layouts).
+// Published by EditMappingPopupViewModel when a layout is saved; its subscriber
+// ExportWizardPopupViewModel reloads the saved layouts.
 using Microsoft.Practices.Prism.Events;
 
 namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels.Events
