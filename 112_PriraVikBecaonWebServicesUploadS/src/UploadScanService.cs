@@ -1,6 +1,6 @@
 // Request, reply, message contracts and client of the carrier's scan upload SOAP service, whose
-// scans are the MasterList records beside this file. No WSDL is in the repository: written from
-// what ProcessScanItems and DecodeBarcode build and read, their members only.
+// scans are the MasterList records beside this file. They hold only the members that
+// ProcessScanItems and DecodeBarcode build and read.
 namespace PriraVik.Becaon.WebServices.UploadScan
 {
     [System.SerializableAttribute()]

@@ -1,8 +1,8 @@
 // Data classes and message contracts of the carrier's track SOAP service (v18), beside TrackDetail.cs,
-// the port type, its client and the enums in this folder. No WSDL is in the repository: written
-// from what TrackShipment, DownloadSPOD, DownloadFreight and EmailNotification build and read,
-// their members only; the enums hold the values those callers name, or the values the project's
-// other carrier proxies give the enum of the same name.
+// the port type, its client and the enums in this folder. They hold only the members that
+// TrackShipment, DownloadSPOD, DownloadFreight and EmailNotification build and read; the enums hold
+// the values those callers name, or the values the project's other carrier proxies give the enum
+// of the same name.
 namespace PriraVik.Transaction.WebServices.Tracking.WebServicesTracking
 {
     [System.SerializableAttribute()]

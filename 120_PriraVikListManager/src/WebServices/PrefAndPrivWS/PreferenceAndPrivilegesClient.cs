@@ -1,6 +1,5 @@
 // The reference maintenance request, its choice members, and the client of the preferences and
-// privileges SOAP service, written from what ListManagerService builds and calls (no WSDL is in
-// the repository).
+// privileges SOAP service, as ListManagerService builds and calls them.
 namespace PriraVik.ListManager.WebServices.PrefAndPrivWS
 {
     [System.SerializableAttribute()]

@@ -1,7 +1,7 @@
 // Data classes and message contracts of the carrier's preferences and privileges SOAP service,
-// beside ReferenceMaintenanceService_v1.cs (its enums and port type). No WSDL is in the repository:
-// written from what ListManagerService builds and reads, its members only; the contact operations
-// of the port type carry no members that anything calls.
+// beside ReferenceMaintenanceService_v1.cs (its enums and port type). They hold only the members
+// that ListManagerService builds and reads; the contact operations of the port type carry no
+// members that anything calls.
 namespace PriraVik.ListManager.WebServices.PrefAndPrivWS
 {
     [System.SerializableAttribute()]
