@@ -1,7 +1,6 @@
-// Nothing registered these screens. 060's "Basic User Profile"
-// opens ProfilesPopupViewModel by type name, and 008's configuration screen looks for the item
-// whose view model is ProfilesPopupViewModel ("Advanced User Profile"); this module registers the
-// three popups and that item.
+// Registers the three profile popups and the configuration screen item whose view model is
+// ProfilesPopupViewModel. 060's "Basic User Profile" opens ProfilesPopupViewModel by type name,
+// and 008's configuration screen looks for that item ("Advanced User Profile").
 using System.Windows.Media.Imaging;
 using Microsoft.Practices.Prism.Modularity;
 using PriraVik.Client.Infrastructure;

@@ -1,5 +1,5 @@
-// The settings tab of one module in the profile settings popup,
-// written from ProfileSettingsPopupViewModel's use of it.
+// The settings tab of one module in the profile settings popup; ProfileSettingsPopupViewModel
+// builds one for each module that has profile items.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 
 // The subscription engine's own requests and replies, between Subscribe (005's meter, user and
-// version contracts) and Subscription (the registration and package movement calls). Written from
-// those two callers: the members they set and read.
+// version contracts) and Subscription (the registration and package movement calls). They hold
+// the members those two callers set and read.
 namespace PriraVik.Transaction.WebServices.Subscription.Models
 {
     /// <summary>

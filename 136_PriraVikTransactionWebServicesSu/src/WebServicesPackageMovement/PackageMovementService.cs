@@ -1,7 +1,7 @@
 // Data classes, port type and message contracts of the carrier's package movement information
-// SOAP service, beside its client. No WSDL is in the repository: written from what Subscription
-// builds and reads (postal code inquiry), its members only; the service availability operation of
-// the client carries no members that anything calls.
+// SOAP service, beside its client. They hold only the members that Subscription builds and reads
+// (postal code inquiry); the service availability operation of the client carries no members that
+// anything calls.
 namespace PriraVik.Transaction.WebServices.Subscription.WebServicesPackageMovement
 {
     [System.SerializableAttribute()]

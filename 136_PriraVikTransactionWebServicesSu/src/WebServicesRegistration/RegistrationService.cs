@@ -1,7 +1,6 @@
 // Data classes, port type and message contracts of the carrier's registration SOAP service (v7),
-// beside the data classes and client in this folder. No WSDL is in the repository: written from
-// what Subscription builds and reads, its members only, and the member types the other files here
-// name.
+// beside the data classes and client in this folder. They hold only the members that Subscription
+// builds and reads, and the member types the other files here name.
 namespace PriraVik.Transaction.WebServices.Subscription.WebServicesRegistration
 {
     [System.SerializableAttribute()]

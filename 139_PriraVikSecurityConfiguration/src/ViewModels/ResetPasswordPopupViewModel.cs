@@ -1,5 +1,5 @@
-// The password reset popup that the Security screen's
-// ChangePasswordCommand opens for the user being edited, written like the other popups here.
+// The password reset popup that the Security screen's ChangePasswordCommand opens for the user
+// being edited.
 using System;
 using System.Security;
 using System.Windows.Controls;
