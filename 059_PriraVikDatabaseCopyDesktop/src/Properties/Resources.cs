@@ -1,6 +1,6 @@
-// The strongly-typed access to the module's resources. Its .resx,
-// which held the encrypted test and target sign-in values, is not in the repository; nothing is
-// put in its place, so reading them fails as a missing resource does.
+// The strongly-typed access to the module's resources: the encrypted test and target sign-in
+// values that WizardPopupViewModel decrypts. The project has no .resx for them, so reading one
+// fails as a missing resource does.
 namespace PriraVik.DatabaseCopy.Desktop.Properties
 {
     internal class Resources

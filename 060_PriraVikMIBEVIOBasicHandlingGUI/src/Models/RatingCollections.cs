@@ -1,5 +1,5 @@
-// The lists that fill the rating pickers of the "Basic User
-// Profile" screen, built like TrackCollections.
+// The lists that fill the rating pickers of the "Basic User Profile" screen
+// (BasicConfigPopupViewModel.RateCollections), filled once when the object is built.
 using System;
 using System.Collections.ObjectModel;
 using PriraVik.BusinessObjects.Shipping;

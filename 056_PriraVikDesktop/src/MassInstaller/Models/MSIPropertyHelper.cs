@@ -1,6 +1,6 @@
-// The Windows Installer database work the installer builder names
-// (MassInstallerPopupViewModel.BuildMSI). It goes through Windows Installer's own library
-// (msi.dll), a host of Windows that is not on this machine.
+// The Windows Installer database work that the installer builder
+// (MassInstallerPopupViewModel.BuildMSI) does. It goes through Windows Installer's own library
+// (msi.dll), which is part of Windows.
 using System;
 using System.Runtime.InteropServices;
 

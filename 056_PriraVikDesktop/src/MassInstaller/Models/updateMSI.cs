@@ -1,6 +1,6 @@
 // Embeds files into a copy of the installer package, one cabinet
 // each, as MassInstallerPopupViewModel.BuildMSI calls it. Cabinets are made by Windows' makecab,
-// and the package is changed through msi.dll (hosts of Windows, not on this machine).
+// and the package is changed through msi.dll (both part of Windows).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
