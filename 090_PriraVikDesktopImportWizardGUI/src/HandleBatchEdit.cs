@@ -1,4 +1,4 @@
-// What the bootstrapper resolves at start (IHandleBatchEdit). It
+// The listener that the bootstrapper registers under IHandleBatchEdit and resolves at start. It
 // answers an import request (ImportRequested, published by the database screens and 078) by
 // opening the saved import templates for the data type to import.
 using Microsoft.Practices.Prism.Events;

@@ -1,4 +1,5 @@
-// ModuleManagerModule registers ModuleManagerListener under it.
+// The contract that ModuleManagerModule registers ModuleManagerListener under, as a
+// singleton it resolves at once so that the listener subscribes to its event.
 namespace PriraVik.Desktop.ModuleManager.Models
 {
     public interface IModuleManagerListener

@@ -1,6 +1,6 @@
-// Written from its callers (DownloadUpdateFiles, ForcedOnlineDownload)
-// and the installers that read the download manifest it fills (InstallDownloadManifest,
-// ToolboxPackageInstaller).
+// The IModulesAndShellsToUpdate that DownloadUpdateFiles and ForcedOnlineDownload resolve for
+// the files to download; the installers read the download manifest it fills
+// (InstallDownloadManifest, ToolboxPackageInstaller).
 using System;
 using System.Collections.Generic;
 using System.Linq;

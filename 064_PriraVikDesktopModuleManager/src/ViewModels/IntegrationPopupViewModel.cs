@@ -1,6 +1,6 @@
-// Written from its callers: the "C# Link Modules" screen, the
-// Integration and Development commands of ModuleManagerPopupViewModel, DevelopmentPopupViewModel
-// (VisiblePackages, Restart) and AddIntegrationPopupViewModel, which registers the modules this
+// The view model of the "C# Link Modules" screen. The Integration and Development commands of
+// ModuleManagerPopupViewModel open it, DevelopmentPopupViewModel derives from it (setting
+// VisiblePackages and Restart), and AddIntegrationPopupViewModel registers the modules this
 // screen lists and asks it to reload through ReloadCustomModuleListEvent.
 using System.Collections.ObjectModel;
 using System.Linq;

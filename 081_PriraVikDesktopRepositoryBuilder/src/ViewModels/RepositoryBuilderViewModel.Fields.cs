@@ -1,5 +1,5 @@
-// The view model's backing fields, which none of its partial files
-// declares (each type taken from the property that wraps the field), and the two folder imports
+// The backing fields of the view model's properties, kept in this one partial file (each of
+// the type of the property that wraps it), and the two folder imports (ImportHelp, ImportEULAs)
 // that its EULA and help import commands call.
 using System;
 using System.Collections.ObjectModel;
