@@ -1,5 +1,5 @@
-// Written from its callers: BaseLabelItem.setBase reads these
-// members from another item.
+// The members of a label item that BaseLabelItem.setBase reads from
+// another item.
 namespace PriraVik.Label.PaperLabel
 {
     /// <summary>

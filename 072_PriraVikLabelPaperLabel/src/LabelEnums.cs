@@ -1,5 +1,5 @@
-// Enumerations of the label model; written from their callers in
-// 071, 072 and 077 (EnumDictionary holds the names the designer shows). The profile XML stores the
+// Enumerations of the label model, used in 071, 072 and 077
+// (EnumDictionary holds the names the designer shows). The profile XML stores the
 // member names, and PaperLabel.Save hands these types to XmlSerializer, so each value has one name.
 namespace PriraVik.Label.PaperLabel
 {

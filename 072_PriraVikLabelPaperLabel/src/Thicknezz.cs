@@ -1,5 +1,5 @@
-// Written from its caller Borders: a border's four widths, saved
-// with FormatString and read back with ParseString, in the manner of Padding.
+// A border's four widths, as Borders holds them: saved with FormatString and read back with
+// ParseString, in the manner of Padding.
 using System;
 using System.ComponentModel;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Written from its callers: every label item, column and stacked
+// The ids of the label model: every label item, column and stacked
 // entry takes a new id from CreateID with its kind as the prefix.
 using System;
 

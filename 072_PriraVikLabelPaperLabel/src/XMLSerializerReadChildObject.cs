@@ -1,5 +1,5 @@
-// Written from its callers (PaperLabel, Stacked, StackedItem and
-// ColumnItem ReadXml): reads the item element the reader stands on into a new object of the type
+// Used by the ReadXml of PaperLabel, Stacked, StackedItem and ColumnItem:
+// reads the item element the reader stands on into a new object of the type
 // whose CleanName is the element's name.
 using System;
 using System.Xml;

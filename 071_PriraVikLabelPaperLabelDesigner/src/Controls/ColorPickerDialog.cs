@@ -1,5 +1,5 @@
-// Written from its caller, RichTextDesigner: a dialog that returns
-// the colour picked in SelectedColor and reports OK through DialogResult.
+// A dialog that returns the colour picked in SelectedColor and reports OK through
+// DialogResult; RichTextDesigner and FontChooser open it.
 using System;
 using System.Linq;
 using System.Reflection;

@@ -1,6 +1,6 @@
-// Written from its caller, FontComboBox: a dialog seeded with a
-// font's family, size, weight, style, stretch, decorations and colour, which hands the choices back
-// through the same properties when DialogResult is true.
+// A dialog seeded with a font's family, size, weight, style, stretch, decorations and colour,
+// which hands the choices back through the same properties when DialogResult is true;
+// FontComboBox opens it.
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;

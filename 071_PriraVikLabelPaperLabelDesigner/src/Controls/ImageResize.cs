@@ -1,5 +1,5 @@
-// Written from its caller, ImageSizeControl: a dialog that offers to
-// shrink a large picture, returns the width chosen in NewWidth and reports OK through DialogResult.
+// A dialog that offers to shrink a large picture, returns the width chosen in NewWidth and
+// reports OK through DialogResult; ImageSizeControl opens it.
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,4 @@
-// Written for the printing template of PriraVikLabel: LabelPaginator
+// The converter of the PriraVikLabel printing template (LabelItemTemplates): LabelPaginator
 // hands each carrier label its label files and PageElement sets the page's CurrentImageNumber, so
 // the page shows file LabelsToRender[CurrentImageNumber].
 using System;

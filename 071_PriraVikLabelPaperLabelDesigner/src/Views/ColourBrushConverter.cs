@@ -1,6 +1,6 @@
-// The label model's Colour notes that XAML reaches its colours through a converter; this one is
-// for the item templates: a label Colour, or the item itself via
-// its Self property, becomes a WPF brush.
+// The converter through which the item templates (LabelItemTemplates) reach the label model's
+// colours from XAML: a label Colour, or the Colour itself via its Self property, becomes a WPF
+// brush.
 using System;
 using System.Windows.Data;
 using System.Windows.Media;

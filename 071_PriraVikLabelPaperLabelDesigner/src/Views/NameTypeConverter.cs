@@ -1,5 +1,5 @@
-// Written from its caller, EditItemPopupViewModel, which turns the
-// edited object into the popup caption.
+// Used by EditItemPopupViewModel, which turns the edited object into the popup caption with
+// it.
 using System;
 using System.Windows.Data;
 using PriraVik.Label.PaperLabel;
