@@ -1091,7 +1091,7 @@ namespace PriraVik.Desktop.Client.ViewModels
 
                 var fullList = new List<ProviderSource>();
 
-                fullList = prov.GetItemNames(createdBy, groups, isAdmin);
+                fullList = prov.GetItemNames(user, groups, isAdmin);
 
                 foreach (var item in Providers)
                 {
