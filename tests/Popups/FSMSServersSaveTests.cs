@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -8,6 +9,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Client.Infrastructure.Authentication;
 using FSMSServerProvider = PriraVik.Data.SQLProvider.FSMSServerProvider;
+using SettingsProvider = PriraVik.Data.SQLProvider.SettingsProvider;
 using SettingsFileProvider = PriraVik.Data.SQLProvider.SettingsFileProvider;
 using PriraVik.Desktop.Client.ViewModels;
 using PriraVik.Tests.Data;
@@ -102,6 +104,28 @@ namespace PriraVik.Tests.Popups
             Assert.Equal(new[] { "C", "A", "B" }, own);
             Assert.Equal(own, ReadBack(7));
             Assert.Equal(global, ReadBack(8));
+        }
+
+        /// <summary>
+        /// Opened without a settings context, a stored level the user may not save to falls back
+        /// to Client, which is read back for this machine.
+        /// </summary>
+        [Fact]
+        public void AStoredLevelNotAllowedFallsBackToClientForThisMachine()
+        {
+            _c.RegisterType<ISettingsProvider, SettingsProvider>();
+            _c.RegisterType<ISettingsCollection, FSMSDefaultServerSettings>("FSMS Default Servers");
+            ISettingsCollection stored = _c.Resolve<ISettingsCollection>("FSMS Default Servers");
+            stored.Values.Single().Value = SettingFileType.User.ToString();
+            stored.Save(SettingsImplementationLevel.Multiple, Environment.MachineName);
+
+            _c.Resolve<FSMSDefaultServersPopupViewModel>().WindowState = PopupWindowState.Maximized;
+
+            Assert.True(SpinWait.SpinUntil(() =>
+            {
+                stored.Load(SettingsImplementationLevel.Multiple, Environment.MachineName);
+                return stored.Values.Single().Value == SettingFileType.Client.ToString();
+            }, 10000));
         }
     }
 }

@@ -262,15 +262,15 @@ namespace PriraVik.Desktop.Client.ViewModels
             ISettingsCollection settings = _Container.Resolve<ISettingsCollection>("FSMS Default Servers");
             SettingFileType stype = SettingFileType.Client;
             // There are two results here. _level and _id are kept for UpdateCommand to save under.
-            // level and id are local and used only for this load. They differ only when there is
-            // no context: the fields get "JUNK" as the id, and the load uses the machine name.
+            // level and id are local and used only for this load. Without a context both use the
+            // machine name.
             bg.DoWork += (s, args) =>
             {
                 Thread.Sleep(50);
                 if (context == null)
                 {
                     _level = SettingsImplementationLevel.Multiple;
-                    _id = "JUNK";
+                    _id = Environment.MachineName;
                 }
                 else
                 {
