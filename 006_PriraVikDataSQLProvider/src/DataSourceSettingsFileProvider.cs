@@ -519,12 +519,6 @@ namespace PriraVik.Data.SQLProvider
                     set.InsertDate = DateTime.Now;
                     if (toSave.DataSourceID != null)
                         set.DataSourceID = toSave.DataSourceID.Value;
-                    ctx.DataSourceSettingsFiles.Add(set);
-                    ctx.SaveChanges();
-                    // The ID is only known after SaveChanges. Any failure rethrows, so -42 is
-                    // never returned.
-                    type = set.ID;
-
                     if (toSave.XML.StartsWith("<?xml"))
                     {
                         byte[] datBytes = Encoding.UTF8.GetBytes(toSave.XML);
@@ -532,6 +526,11 @@ namespace PriraVik.Data.SQLProvider
                     }
                     if (set.SubType == null || set.SubType.Trim() == "")
                         set.SubType = _NoType;
+                    ctx.DataSourceSettingsFiles.Add(set);
+                    ctx.SaveChanges();
+                    // The ID is only known after SaveChanges. Any failure rethrows, so -42 is
+                    // never returned.
+                    type = set.ID;
                 }
                 catch (Exception exc)
                 {

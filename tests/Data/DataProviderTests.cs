@@ -8,6 +8,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Settings;
 using AddressBookProvider = PriraVik.Data.SQLProvider.AddressBookProvider;
+using DataSourceSettingsFileProvider = PriraVik.Data.SQLProvider.DataSourceSettingsFileProvider;
 using RoleProvider = PriraVik.Data.SQLProvider.RoleProvider;
 using SenderProvider = PriraVik.Data.SQLProvider.SenderProvider;
 using SettingsProvider = PriraVik.Data.SQLProvider.SettingsProvider;
@@ -102,6 +103,20 @@ namespace PriraVik.Tests.Data
             Assert.Equal("P2", settings.GetItem("labels", SettingsImplementationLevel.Global).Single().Value);
             item.SettingImplementationLevel = SettingsImplementationLevel.User;
             Assert.Throws<Exception>(() => settings.AddUpdate(item));
+        }
+
+        [Fact]
+        public void DataSourceSettingWithoutSubtypeIsFoundByGetItems()
+        {
+            LocalDatabase.Create();
+            var files = LocalDatabase.Container().Resolve<DataSourceSettingsFileProvider>();
+
+            int id = files.Insert(new DatabaseDataSourceSettingFile { Name = "Orders", SettingType = "Import", SettingSubType = "", XML = "<?xml version=\"1.0\"?><a/>" });
+
+            DatabaseDataSourceSettingFile found = files.GetItems("Import", "", null, null, true).Single();
+            Assert.Equal(id, found.DatabaseID);
+            Assert.Equal("PD94bWwgdmVyc2lvbj0iMS4wIj8+PGEvPg==", found.XML);
+            Assert.Equal("<?xml version=\"1.0\"?><a/>", files.GetItem(id).XML);
         }
 
         [Fact]
