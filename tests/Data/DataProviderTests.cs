@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Model;
+using System.Data.Entity.SqlServer;
 using System.Linq;
+using System.Reflection;
 using System.Security;
 using PriraVik.BusinessObjects;
 using PriraVik.BusinessObjects.Enums;
@@ -8,6 +12,7 @@ using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Security;
 using PriraVik.Client.Infrastructure.Settings;
 using AddressBookProvider = PriraVik.Data.SQLProvider.AddressBookProvider;
+using AlternateSenderAddress = PriraVik.Data.SQLProvider.Migrations.AlternateSenderAddress;
 using DataSourceSettingsFileProvider = PriraVik.Data.SQLProvider.DataSourceSettingsFileProvider;
 using RoleProvider = PriraVik.Data.SQLProvider.RoleProvider;
 using SenderProvider = PriraVik.Data.SQLProvider.SenderProvider;
@@ -117,6 +122,18 @@ namespace PriraVik.Tests.Data
             Assert.Equal(id, found.DatabaseID);
             Assert.Equal("PD94bWwgdmVyc2lvbj0iMS4wIj8+PGEvPg==", found.XML);
             Assert.Equal("<?xml version=\"1.0\"?><a/>", files.GetItem(id).XML);
+        }
+
+        [Fact]
+        public void AlternateContactColumnIsAddedWithoutAValueForExistingSenders()
+        {
+            var migration = new AlternateSenderAddress();
+            migration.Up();
+            var operations = (IEnumerable<MigrationOperation>)typeof(DbMigration).GetProperty("Operations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(migration);
+
+            string add = new SqlServerMigrationSqlGenerator().Generate(operations, "2008").Select(k => k.Sql).Single(k => k.Contains("ADD [AlternateContactID]"));
+
+            Assert.DoesNotContain("NOT NULL", add);
         }
 
         [Fact]

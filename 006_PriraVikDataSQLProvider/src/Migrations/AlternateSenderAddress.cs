@@ -11,7 +11,7 @@ namespace PriraVik.Data.SQLProvider.Migrations
         /// </summary>
         public override void Up()
         {
-            AddColumn("dbo.Senders", "AlternateContactID", c => c.Int(nullable: false));
+            AddColumn("dbo.Senders", "AlternateContactID", c => c.Int());
             // Existing senders get false, so the alternate address stays off until someone turns
             // it on.
             AddColumn("dbo.Senders", "AlternateAddressEnabled", c => c.Boolean(nullable: false, defaultValue: false));
