@@ -763,7 +763,7 @@ namespace PriraVik.BusinessObjects.Shipping
         /// PriraVik Regional Economy service
         /// </summary>
         [Description("PriraVik Regional Economy")]
-        [WebServicesTranslation("PRIRAVIK_REGIONAL_ECONOMY  ")]
+        [WebServicesTranslation("PRIRAVIK_REGIONAL_ECONOMY")]
         PriraVikRegionalEconomy = 60520,
 
         /// <summary>
@@ -853,7 +853,7 @@ namespace PriraVik.BusinessObjects.Shipping
         [WebServicesTranslation("PRIRAVIK_EXPRESS_SAVER")]
         PRIRAVIK_PRIRAVIK_EXPRESS_SAVER = ExpressSaver,
         [Description("PriraVik Regional Economy")]
-        [WebServicesTranslation("PRIRAVIK_REGIONAL_ECONOMY  ")]
+        [WebServicesTranslation("PRIRAVIK_REGIONAL_ECONOMY")]
         PRIRAVIK_REGIONAL_ECONOMY = PriraVikRegionalEconomy,
         [Description("PriraVik Regional Economy Freight")]
         [WebServicesTranslation("PRIRAVIK_REGIONAL_ECONOMY_FREIGHT")]

@@ -45,6 +45,17 @@ namespace PriraVik.Tests.Engines
             Assert.Equal(5M, request.RequestedShipment.RequestedPackageLineItems[0].Weight.Value);
         }
 
+        [Fact]
+        public void RegionalEconomyIsRequestedByItsExactCode()
+        {
+            Shipment s = GroundShipment();
+            s.Service = ServiceType.PriraVikRegionalEconomy;
+
+            RateRequest request = new WebServicesRateRequestBuilder().CreateRateRequest(new WebServicesAccount { AccountNumber = "123456789", Meter = "998877", UserKey = "key", UserPassword = "pw" }, s);
+
+            Assert.Equal("PRIRAVIK_REGIONAL_ECONOMY", request.RequestedShipment.ServiceType);
+        }
+
         /// <summary>A successful reply rating ground with one payor-account rate.</summary>
         private static RateReply GroundReply(string currency, string netFreight, string netCharge, params Tax[] taxes)
         {
