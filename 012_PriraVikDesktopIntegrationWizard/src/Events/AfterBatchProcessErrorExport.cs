@@ -73,7 +73,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events
         {
             // Stored integrations bind to this identifier, so changing it detaches any setup
             // already saved against it.
-            get { return "Shipping_AFTER_ADD_PACKAGETO_SHIPMENT_20150313"; }
+            get { return "Shipping_Batch_AfterError_SHIPMENT_Export_20161020"; }
         }
 
         public Type SettingType
@@ -84,7 +84,7 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Events
         public Type ActingObjectType
         {
             // Actions configured on this hook receive this model type as their acting object.
-            get { return typeof(PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterAddPackageToShipmentModel); }
+            get { return typeof(PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Models.AfterShipment); }
         }
     }
 
