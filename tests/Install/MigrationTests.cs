@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Data.SqlServerCe;
 using System.Data.SQLite;
 using Microsoft.Practices.Prism.Events;
@@ -53,6 +57,26 @@ namespace PriraVik.Tests.Install
                     while (reader.Read()) names.Add(reader.GetString(0));
                 Assert.Equal(new[] { "alice", "bob" }, names);
             }
+        }
+
+        [Fact]
+        public void ForeignKeysOfATableFollowTheTablesTheyReference()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sqlite");
+            ForeignKeyViolation[] all;
+            using (var sqlite = new SQLiteConnection("Data Source=" + file))
+            {
+                sqlite.Open();
+                using (var command = new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Toolbox-SQLite.sql")), sqlite))
+                    command.ExecuteNonQuery();
+                all = sqlite.GetSchema("ForeignKeys").Rows.Cast<DataRow>().Select(r => new ForeignKeyViolation(r)).ToArray();
+            }
+            var walk = typeof(SqlLite).GetMethod("GetForeignKeys", BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly);
+
+            // UserGroups → Groups (which also names itself) and Users → AddressBooks, which names both again.
+            var keys = (ForeignKeyViolation[])walk.Invoke(null, new object[] { all, "UserGroups" });
+
+            Assert.Equal(new[] { "AddressBooks", "Groups", "UserGroups", "Users" }, keys.Select(k => k.TABLE_NAME).Distinct().OrderBy(n => n));
         }
     }
 }

@@ -573,8 +573,9 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
 
 
         /// <summary>
-        /// Hides the base version: it recurses on TABLE_NAME, keeps no walked list, and removes
-        /// duplicates by constraint name.
+        /// Hides the base version: it recurses on FKEY_TO_TABLE, the table SQLite names as
+        /// referenced, keeps only the tables of the current walk in the walked list, so cyclic
+        /// keys end, and removes duplicates by constraint name.
         /// </summary>
         private static ForeignKeyViolation[] GetForeignKeys(ForeignKeyViolation[] allForeignKeys, String tableName)
         {
@@ -582,15 +583,16 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
 
             var violationsForTable = allForeignKeys.Where(k => k.TABLE_NAME.ToLower() == tableName.ToLower()).ToArray();
 
-            if (violationsForTable.Length > 0)
+            if (violationsForTable.Length > 0 && !TablesAlreadyWalked.Contains(tableName))
             {
+                TablesAlreadyWalked.Add(tableName);
                 foreach (var foreignKey in violationsForTable)
                 {
                     if (!foreignKeys.Select(t => t.CONSTRAINT_NAME).Contains(foreignKey.CONSTRAINT_NAME))
                     {
                         foreignKeys.Add(foreignKey);
 
-                        var childForeignKeys = GetForeignKeys(allForeignKeys, foreignKey.TABLE_NAME);
+                        var childForeignKeys = GetForeignKeys(allForeignKeys, foreignKey.FKEY_TO_TABLE);
 
                         foreach (var childFk in childForeignKeys)
                         {
@@ -602,6 +604,7 @@ namespace PriraVik.Desktop.ModuleConfigurationRepair.Models
                     }
                 }
 
+                TablesAlreadyWalked.Remove(tableName);
                 return foreignKeys.ToArray();
             }
             else
