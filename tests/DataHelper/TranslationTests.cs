@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Runtime.Serialization;
 using PriraVik.DataHelper.ImportTemplate;
 using PriraVik.DataHelper.Translation;
 using Xunit;
@@ -66,6 +67,18 @@ namespace PriraVik.Tests.DataHelper
                 Item(Manipulations.AddText, new AddText { InsertType = InsertTextType.AppendToAchiveLengthFront, Text = "0", Length = 5 }));
 
             Assert.Equal("00ANN", mapping.GetValue(Row("  annabel ", "Oslo"), null, null));
+        }
+
+        [Fact]
+        public void StoredSettingsLoadAndSettingsOfAnotherTypeAreRefused()
+        {
+            var mapping = Direct("City",
+                Item(Manipulations.CleanText, new CleanString { CleaningType = CleanType.RemoveText, TextToRemove = new List<string> { "(01) " } }),
+                Item(Manipulations.TextConversion, new List<ConversionItem> { new ConversionItem("23", "Oslo") }));
+            var altered = Item(Manipulations.TextConversion, new System.Collections.ArrayList { "23" });
+
+            Assert.Equal("Oslo", mapping.GetValue(Row("x", "(01) 23"), null, null));
+            Assert.Throws<SerializationException>(() => altered.GetObject());
         }
 
         [Fact]

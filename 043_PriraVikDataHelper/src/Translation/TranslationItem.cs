@@ -1,10 +1,12 @@
 using System;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using System.ComponentModel;
+using System.Text.RegularExpressions;
 
 namespace PriraVik.DataHelper.Translation
 {
@@ -151,6 +153,7 @@ namespace PriraVik.DataHelper.Translation
                     using (MemoryStream ms = new MemoryStream(this.TranslationData))
                     {
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new StoredTypesBinder();
                         loadedObject = bf.Deserialize(ms);
                         objectLoaded = true;
                     }
@@ -158,6 +161,40 @@ namespace PriraVik.DataHelper.Translation
             }
 
             return loadedObject;
+        }
+
+        /// <summary>
+        /// Reads only the settings types that SetObject is given, whichever version of their
+        /// assembly wrote them.
+        /// </summary>
+        private sealed class StoredTypesBinder : SerializationBinder
+        {
+            private static readonly Type[] storedTypes = new Type[]
+            {
+                typeof(AddText), typeof(KeepText), typeof(ImpliedDecimalSettings), typeof(CaseAdjustment), typeof(CleanString),
+                typeof(TextCompare), typeof(SplitSettings), typeof(DateTranslationMapping), typeof(CustomScriptMapping),
+                typeof(DefaultEmptyString), typeof(NumericGreaterLessThan), typeof(SavedTranslationSetting), typeof(Trim),
+                typeof(List<ConversionItem>), typeof(ConversionItem), typeof(ConversionItem[]), typeof(List<string>),
+                typeof(InsertTextType), typeof(KeepTextType), typeof(CaseTypes), typeof(CleanType), typeof(TextContainmentType), typeof(TrimType)
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                string name = WithoutVersions(typeName);
+                foreach (Type type in storedTypes)
+                {
+                    if (WithoutVersions(type.FullName) == name)
+                    {
+                        return type;
+                    }
+                }
+                throw new SerializationException("Translation settings hold a type that is no translation setting: " + typeName);
+            }
+
+            private static string WithoutVersions(string typeName)
+            {
+                return Regex.Replace(typeName, @", Version=[^,\]]*, Culture=[^,\]]*, PublicKeyToken=[^,\]]*", "");
+            }
         }
 
 
