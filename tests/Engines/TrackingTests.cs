@@ -4,6 +4,7 @@ using PriraVik.BusinessObjects.Tracking;
 using PriraVik.Client.Infrastructure.Events;
 using PriraVik.Transaction.WebServices.Tracking;
 using Xunit;
+using Pelv = PriraVik.BusinessObjects.Tracking.PELVAVIO;
 
 namespace PriraVik.Tests.Engines
 {
@@ -26,6 +27,21 @@ namespace PriraVik.Tests.Engines
             Assert.Contains("INCLUDE_DETAILED_SCANS", host.Sent(TransacationType.Request, "ProcessingOptions"));
             Assert.Contains("794837196281", host.Sent(TransacationType.Request, "Value"));
             Assert.Contains("TRACKING_NUMBER_OR_DOORTAG", host.Sent(TransacationType.Request, "Type"));
+        }
+
+        [Fact]
+        public void APelvavioReferenceWithAngleBracketsIsSentAsText()
+        {
+            var host = new EngineHost();
+            host.StopAt(TransacationType.Out);
+            var track = new global::PELVAVIO.Tracking.WebServices.PelvavioTrackShipment(host.Container, host.Logger, host.Events);
+            track.SetUserName("user");
+            track.SetPassword("secret");
+            var request = new Pelv.TrackRequest { SearchCriteria = new Pelv.Search { CustomerReferences = new List<string> { "PO <12>" } } };
+
+            track.PelvavioTrack(request, host.Container, host.Logger, host.Events, null);
+
+            Assert.Equal("PO <12>", host.Sent(TransacationType.Out, "CustomerReference").Single());
         }
 
         [Fact]

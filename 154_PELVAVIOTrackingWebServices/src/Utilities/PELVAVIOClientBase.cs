@@ -55,10 +55,6 @@ namespace PELVAVIO.Tracking.WebServices.Utilities
                     // A StringWriter always declares utf-16, so the declaration is changed to
                     // utf-8 to match what is posted.
                     serializeString = textWriter.ToString().Replace(Constants.SERIALIZE_UTF_REPLACE, Constants.SERIALIZE_UTF_REPLACE_WITH);
-                    // Escaped angle brackets are turned back into literal markup, so text already
-                    // holding XML is sent as elements rather than as escaped text.
-                    serializeString = serializeString.Replace(Constants.SERIALIZE_LESS_THAN_REPLACE, Constants.SERIALIZE_LESS_THAN_REPLACE_WITH);
-                    serializeString = serializeString.Replace(Constants.SERIALIZE_GREATER_THAN_REPLACE, Constants.SERIALIZE_GREATER_THAN_REPLACE_WITH);
                 }
             }
 
