@@ -42,7 +42,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             {
                 webShipment.VariableHandlingChargeDetail.PercentValue = handlingCharge.Amount;
                 webShipment.VariableHandlingChargeDetail.PercentValueSpecified = true;
-                webShipment.VariableHandlingChargeDetail.RateElementBasis = WebShip.RateElementBasisType.NET_CHARGE;
+                webShipment.VariableHandlingChargeDetail.RateElementBasis = WebShip.RateElementBasisType.NET_CHARGE_EXCLUDING_TAXES;
                 webShipment.VariableHandlingChargeDetail.RateElementBasisSpecified = true;
             }
 
@@ -50,7 +50,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             {
                 webShipment.VariableHandlingChargeDetail.PercentValue = handlingCharge.Amount;
                 webShipment.VariableHandlingChargeDetail.PercentValueSpecified = true;
-                webShipment.VariableHandlingChargeDetail.RateElementBasis = WebShip.RateElementBasisType.NET_CHARGE_EXCLUDING_TAXES;
+                webShipment.VariableHandlingChargeDetail.RateElementBasis = WebShip.RateElementBasisType.NET_CHARGE;
                 webShipment.VariableHandlingChargeDetail.RateElementBasisSpecified = true;
             }
         }

@@ -1,0 +1,34 @@
+using PriraVik.BusinessObjects;
+using PriraVik.BusinessObjects.Shipping;
+using PriraVik.Shipping.WebServices.Labels.WebServicesConversion;
+using Xunit;
+using WebShip = PriraVik.Shipping.WebServices.Labels.WebShip;
+
+namespace PriraVik.Tests.Engines
+{
+    public class ShipmentConversionRequestTests
+    {
+        private static Shipment GroundShipment()
+        {
+            Shipment s = new Shipment { ID = "T1", Service = ServiceType.Ground, PackageType = PackageTypes.CustomerPackaging, DropOffType = DropOffTypes.RegularPickup };
+            s.Sender.AccountNumber = "123456789";
+            s.Sender.Country = "US";
+            s.Recipient.Country = "US";
+            s.Packages.Add(new Package { Weight = 5, WeightType = WeightType.LBS });
+            return s;
+        }
+
+        [Fact]
+        public void PercentOfShippingChargesAndSurchargesIsSentOnTheNetCharge()
+        {
+            Shipment s = GroundShipment();
+            s.Packages[0].SpecialServices.HandlingCharges.IsEnabled = true;
+            s.Packages[0].SpecialServices.HandlingCharges.ChargeType = HandlingChargeTypes.VariableHandlingChargeBasedOnPercentageOfNetCharge;
+            s.Packages[0].SpecialServices.HandlingCharges.Amount = 5;
+
+            WebShip.RequestedShipment request = ShipmentConversion.MapToWebShipment(s, 1, new Sender());
+
+            Assert.Equal(WebShip.RateElementBasisType.NET_CHARGE, request.VariableHandlingChargeDetail.RateElementBasis);
+        }
+    }
+}
