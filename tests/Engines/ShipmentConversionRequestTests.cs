@@ -30,5 +30,31 @@ namespace PriraVik.Tests.Engines
 
             Assert.Equal(WebShip.RateElementBasisType.NET_CHARGE, request.VariableHandlingChargeDetail.RateElementBasis);
         }
+
+        [Fact]
+        public void LtlMasterTrackingIdLeavesTheLastPackageNumber()
+        {
+            Shipment s = GroundShipment();
+            s.LTL.IsEnabled = true;
+            s.Packages.Add(new Package { Weight = 5, WeightType = WeightType.LBS });
+            WebShip.ProcessShipmentReply reply = new WebShip.ProcessShipmentReply
+            {
+                CompletedShipmentDetail = new WebShip.CompletedShipmentDetail
+                {
+                    OperationalDetail = new WebShip.ShipmentOperationalDetail(),
+                    MasterTrackingId = new WebShip.TrackingId { TrackingNumber = "100" },
+                    CompletedPackageDetails = new[]
+                    {
+                        new WebShip.CompletedPackageDetail { TrackingIds = new[] { new WebShip.TrackingId { TrackingNumber = "101" } }, OperationalDetail = new WebShip.PackageOperationalDetail() },
+                        new WebShip.CompletedPackageDetail { TrackingIds = new[] { new WebShip.TrackingId { TrackingNumber = "102" } }, OperationalDetail = new WebShip.PackageOperationalDetail() }
+                    }
+                }
+            };
+
+            ShipmentReply result = ShipmentConversion.MapToShippingReply(ShipmentConversionTests.Engine(), s, false, new WebShip.ProcessShipmentRequest { ClientDetail = new WebShip.ClientDetail() }, reply);
+
+            Assert.Equal("100", result.MasterTrackingNumber.Number);
+            Assert.Equal("102", result.Packages[1].TrackingNumber.Number);
+        }
     }
 }

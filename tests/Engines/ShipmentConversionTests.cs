@@ -76,7 +76,7 @@ namespace PriraVik.Tests.Engines
             Assert.Equal(12.34M, result.Charges.NetCharge.NetCharge);
         }
 
-        private static Ship Engine()
+        internal static Ship Engine()
         {
             UnityContainer container = new UnityContainer();
             container.RegisterInstance<IProfileSettingsService>(new NoProfile());

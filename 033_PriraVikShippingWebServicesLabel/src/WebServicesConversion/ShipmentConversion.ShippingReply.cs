@@ -230,7 +230,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
             cr.TrackingNumber.FormID = packageDetail.TrackingIds[0].FormId;           
            
             if (!isChild)
-                shippingReply.MasterTrackingNumber = cr.TrackingNumber;
+                shippingReply.MasterTrackingNumber = cr.TrackingNumber.CloneObject();
                         
             shippingReply.TrackingNumber.Add(cr.TrackingNumber);            
 
