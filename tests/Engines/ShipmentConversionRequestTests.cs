@@ -19,6 +19,12 @@ namespace PriraVik.Tests.Engines
         }
 
         [Fact]
+        public void FirstOvernightIsTrackedAsExpress()
+        {
+            Assert.Equal(WebShip.TrackingIdType.EXPRESS, ServiceType.FirstOvernight.ToWebTrackingIdType());
+        }
+
+        [Fact]
         public void PercentOfShippingChargesAndSurchargesIsSentOnTheNetCharge()
         {
             Shipment s = GroundShipment();

@@ -838,7 +838,7 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 case ServiceType.FirstOvernightFreight:
                 case ServiceType.PriorityOvernightExtraHours:
                 case ServiceType.StandardOvernightExtraHours:
-                    return TrackingIdType.USPS;
+                    return TrackingIdType.EXPRESS;
                 case ServiceType.Ground:
                 case ServiceType.HomeDelivery:
                     return TrackingIdType.GROUND;
