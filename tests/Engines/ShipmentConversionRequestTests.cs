@@ -38,6 +38,17 @@ namespace PriraVik.Tests.Engines
         }
 
         [Fact]
+        public void ShipmentWithoutExpressFreightSettingsStillConverts()
+        {
+            Shipment s = GroundShipment();
+            s.SpecialService.ExpressFreight = null;
+
+            WebShip.RequestedShipment request = ShipmentConversion.MapToWebShipment(s, 1, new Sender());
+
+            Assert.Null(request.ExpressFreightDetail);
+        }
+
+        [Fact]
         public void LtlMasterTrackingIdLeavesTheLastPackageNumber()
         {
             Shipment s = GroundShipment();

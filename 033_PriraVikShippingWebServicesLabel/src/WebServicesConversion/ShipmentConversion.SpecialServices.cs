@@ -620,12 +620,12 @@ namespace PriraVik.Shipping.WebServices.Labels.WebServicesConversion
                 {
                     if (shipment.LTL.SpecialServices != null)
                     {
-                        if (shipment.SpecialService.ExpressFreight.InsideDelivery)
+                        if (shipment.SpecialService.ExpressFreight != null && shipment.SpecialService.ExpressFreight.InsideDelivery)
                         {
                             AddShipmentSpecialServiceRequest("INSIDE_DELIVERY", ref webShipment);
                         }
 
-                        if (shipment.SpecialService.ExpressFreight.InsidePickup)
+                        if (shipment.SpecialService.ExpressFreight != null && shipment.SpecialService.ExpressFreight.InsidePickup)
                         {
                             AddShipmentSpecialServiceRequest("INSIDE_PICKUP", ref webShipment);
                         }
