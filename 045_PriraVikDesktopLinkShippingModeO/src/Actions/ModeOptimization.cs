@@ -200,13 +200,14 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
                 {
                     switch (r.Service)
                     {
-                        // No carrier transit count is loaded here, so iTransitDays enters as 0.
-                        // The helper counts holidays from ship date to the requested date, then
-                        // adds one day if the weekend test fires. The commit date becomes shipDate
-                        // plus that count. For example, a Monday ship date with a Friday request
-                        // and no holidays gives 0 days and a Monday commit.
+                        // iTransitDays enters as the carrier's ground transit count. The helper
+                        // adds the holidays from ship date to the requested date, then one day if
+                        // the weekend test fires. The commit date becomes shipDate plus that count.
+                        // For example, a Monday ship date with 3 ground days, a Friday request and
+                        // no holidays gives 3 days and a Thursday commit.
                         case ServiceType.OneDayFreight:
                         case ServiceType.TwoDayFreight:
+                            iTransitDays = r.TransitTime.GroundTimeInTransit;
                             GetSPTransitDays(shipDate, ref dDelivery, ref iTransitDays);
                             break;
                         // GetGroundTransitDays overwrites deliveryDate before reading it, so the
