@@ -192,6 +192,13 @@ namespace PriraVik.Beacon.GUI.ViewModels
                     {
                     }
                 }
+                // A non-empty result holds the validation errors. Throwing them shows them in the
+                // same message as insert failures, and the entry is not cleared.
+                string stren = p.Validate(Configuration.Scan_Default_Rex83, Configuration.Scan_Default_Rex82, false);
+                if (stren.Length > 0)
+                    throw new Exception(stren);
+
+                int? ID = _ShipmentRecordProvider.Insert(p);
                 // Image filing errors are ignored so that they never block saving the shipment.
                 try
                 {
@@ -213,13 +220,6 @@ namespace PriraVik.Beacon.GUI.ViewModels
                 catch (Exception)
                 {
                 }
-                // A non-empty result holds the validation errors. Throwing them shows them in the
-                // same message as insert failures, and the entry is not cleared.
-                string stren = p.Validate(Configuration.Scan_Default_Rex83, Configuration.Scan_Default_Rex82, false);
-                if (stren.Length > 0)
-                    throw new Exception(stren);
-
-                int? ID = _ShipmentRecordProvider.Insert(p);
                 // A null ID keeps the shipment out of the pending list, but the form is still
                 // cleared below.
                 if (ID.HasValue)
