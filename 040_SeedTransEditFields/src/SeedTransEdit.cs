@@ -55,7 +55,7 @@ namespace SeedTransEditFields
         }
         public SeedTransEdit()
         {
-            this._Container.RegisterType<ISeedDatabase , SeedTransEdit>( "SEED_" + ID );
+            this._Container?.RegisterType<ISeedDatabase , SeedTransEdit>( "SEED_" + ID );
         }
         /// <summary>
         /// The seed record is inserted before the table is cleared and reloaded. A failure after
