@@ -526,26 +526,34 @@ namespace PELVAVIO.Shipping.DataProvider
                         string compVal = c.value.Trim().ToUpper();
                         switch (c.searchField)
                         {
-                            // Account numbers are stored encrypted at insert, so these comparisons
-                            // run against the stored encrypted text and not the plain number.
+                            // Account numbers are stored encrypted with each row's own salt, so the
+                            // test runs on the decrypted numbers and the rows that pass are matched by id.
                             case AddressSearchType.AccountNumber:
+                                Func<string, bool> accountTest = null;
                                 switch (c.searchType)
                                 {
                                     case SearchQualifier.EndsWith:
-                                        expr = expr.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper().EndsWith(compVal));
+                                        accountTest = s => s.Trim().ToUpper().EndsWith(compVal);
                                         break;
                                     case SearchQualifier.Equal:
-                                        expr = expr.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper() == compVal);
+                                        accountTest = s => s.Trim().ToUpper() == compVal;
                                         break;
                                     case SearchQualifier.Contains:
-                                        expr = expr.And(e => e.tntaddresses.AccountNumber.ToUpper().Contains(compVal));
+                                        accountTest = s => s.ToUpper().Contains(compVal);
                                         break;
                                     case SearchQualifier.NotEqual:
-                                        expr = expr.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper() != compVal);
+                                        accountTest = s => s.Trim().ToUpper() != compVal;
                                         break;
                                     case SearchQualifier.StartsWith:
-                                        expr = expr.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper().StartsWith(compVal));
+                                        accountTest = s => s.Trim().ToUpper().StartsWith(compVal);
                                         break;
+                                }
+                                if (accountTest != null)
+                                {
+                                    var accountIDs = db.PELVAVIOAddresses.ToList()
+                                      .Where(k => k.AccountNumber != null && accountTest(k.Encrypt ? DBEncryptionHelper.Decrypt(k.AccountNumber, DBEncryptionHelper.CreateNewSalt(k.InjectionIndex.Value, _EncryptLength)) : k.AccountNumber))
+                                      .Select(k => k.ID).ToList();
+                                    expr = expr.And(e => accountIDs.Contains(e.tntaddresses.ID));
                                 }
                                 break;
                             case AddressSearchType.Address:

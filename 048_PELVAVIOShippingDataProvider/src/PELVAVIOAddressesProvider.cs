@@ -410,24 +410,34 @@ namespace PELVAVIO.Shipping.DataProvider
             switch (crit.searchField)
             {
               case AddressSearchType.AccountNumber:
+                // Account numbers are stored encrypted with each row's own salt, so the test runs
+                // on the decrypted numbers and the rows that pass are matched by id.
+                Func<string, bool> accountTest = null;
                 switch (crit.searchType)
                 {
                   case SearchQualifier.EndsWith:
-                    predicate = predicate.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper().EndsWith(value));
+                    accountTest = s => s.Trim().ToUpper().EndsWith(value);
                     break;
                   case SearchQualifier.Equal:
-                    predicate = predicate.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper() == value);
+                    accountTest = s => s.Trim().ToUpper() == value;
                     break;
                   case SearchQualifier.Contains:
-                    predicate = predicate.And(e => e.tntaddresses.AccountNumber.ToUpper().Contains(value));
+                    accountTest = s => s.ToUpper().Contains(value);
                     break;
                   case SearchQualifier.NotEqual:
-                    predicate = predicate.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper() != value);
+                    accountTest = s => s.Trim().ToUpper() != value;
                     break;
                   case SearchQualifier.StartsWith:
-                    predicate = predicate.And(e => e.tntaddresses.AccountNumber.Trim().ToUpper().StartsWith(value));
+                    accountTest = s => s.Trim().ToUpper().StartsWith(value);
                     break;
 
+                }
+                if (accountTest != null)
+                {
+                  var accountIDs = context.PELVAVIOAddresses.ToList()
+                    .Where(k => k.AccountNumber != null && accountTest(k.Encrypt ? DBEncryptionHelper.Decrypt(k.AccountNumber, DBEncryptionHelper.CreateNewSalt(k.InjectionIndex.Value, _EncryptLength)) : k.AccountNumber))
+                    .Select(k => k.ID).ToList();
+                  predicate = predicate.And(e => accountIDs.Contains(e.tntaddresses.ID));
                 }
                 break;
               case AddressSearchType.Address1:
