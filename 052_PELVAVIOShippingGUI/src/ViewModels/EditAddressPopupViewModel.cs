@@ -926,7 +926,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         }
 
 
-                    }).ContinueWith((antecedent) =>
+                    }).ContinueWith((antecedent) => _dispatcher.BeginInvoke((Action)(() =>
                     {
                         if (ex1 != null)
                         {
@@ -958,10 +958,9 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                                 Address.Routing.DomOriginDepotNumeric = CityNames[0].DomOriginDepotNumeric;
                             }
 
-                            // If originalCity is not in the returned list, FirstOrDefault returns
-                            // null and this throws inside the continuation. The outer try does not
-                            // cover that.
-                            if (originalCity != null && originalCity.Trim() != "")
+                            // A city that is not in the returned list leaves the first row's
+                            // city and routing in place.
+                            if (originalCity != null && originalCity.Trim() != "" && CityNames.Any(k => k.CityName.ToUpper() == originalCity.ToUpper()))
                             {
                                 Address.City = CityNames.FirstOrDefault(k => k.CityName.ToUpper() == originalCity.ToUpper()).CityName;
                                 Address.Routing.DomDestinationDepotAlpha = CityNames.First(k => k.CityName.ToUpper() == originalCity.ToUpper()).DomDestinationDepotAlpha;
@@ -972,7 +971,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
 
                             OnPropertyChanged("CityNames");
                         }
-                    }, TaskContinuationOptions.OnlyOnRanToCompletion);
+                    })), TaskContinuationOptions.OnlyOnRanToCompletion);
             }
             catch (Exception)
             { }
