@@ -255,9 +255,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                             work.RunWorkerCompleted += (s, args) =>
                             {
                                 AdditionalDataSelectionMadePayload change = new AdditionalDataSelectionMadePayload();
-                                // Fields already holds both halves, so appending Fields1 again
-                                // puts the second half in the payload twice.
-                                change.Fields = this.Fields;
+                                // The payload is a copy of the first half with the second
+                                // half appended, so each field is in it once.
+                                change.Fields = new List<AdditionalField>(this._Fields);
                                 if (this.Fields1 != null)
                                     change.Fields.AddRange(this.Fields1);
                                 change.GUID = UniqueID;
