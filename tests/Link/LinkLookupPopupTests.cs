@@ -21,6 +21,12 @@ namespace PriraVik.Tests.Link
             public int DisplayIndex { get; set; }
         }
 
+        private class MultipleView : ICallMultipleIntegrationsPopupView
+        {
+            public IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+        }
+
         private static List<AdditionalField> Thirteen()
         {
             return Enumerable.Range(1, 13).Select(i => new AdditionalField { Description = "F" + i, FieldType = AdditionalType.Text, Value = "v" + i }).ToList();
@@ -42,6 +48,22 @@ namespace PriraVik.Tests.Link
             Assert.True(answered.Wait(5000));
             Assert.Equal(Status.Save, answer.Status);
             Assert.Equal(Enumerable.Range(1, 13).Select(i => "F" + i), answer.Fields.Select(f => f.Description));
+        }
+
+        [Fact]
+        public void MultipleLookupReformatsARightColumnListOnce()
+        {
+            var popup = new CallMultipleIntegrationsPopupViewModel(new MultipleView(), new EventAggregator(), new UnityContainer(), null, null);
+            var fields = Thirteen();
+            fields[12].FieldType = AdditionalType.MultiLineTextDelimited;
+            fields[12].Value = "a\nb";
+            popup.Fields = fields;
+            popup.SelectedMapping = new IntegrationChildMapping { MappingUniqueID = "m1", Mapping = new IntegrationMappingTemplate() };
+
+            popup.LookupCommand.Execute(null);
+
+            Assert.Equal("'a','b'", popup.Fields1.Last().Value);
+            Assert.False(popup.Cancel);
         }
     }
 }

@@ -361,9 +361,9 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
 
 
                             AdditionalDataSelectionMadePayload message = new AdditionalDataSelectionMadePayload();
-                            // The getter returns a new list that already contains Fields1, so
-                            // adding Fields1 again puts the right-column fields in the list twice.
-                            message.Fields = Fields;
+                            // A copy of the left column with the right column appended, so each
+                            // field is listed and reformatted once.
+                            message.Fields = new List<AdditionalField>(_Fields);
                             if (Fields1 != null)
                             {
                                 message.Fields.AddRange(Fields1);
