@@ -268,9 +268,10 @@ namespace PriraVik.Desktop.Rating.ViewModels
                     this.Hubs.Add(h.HubID.ToString() + "-" + h.HubName);
                     this.SmartPostHubs.Add(h);
                 }
-                // Matches by prefix, so a HubID of "55" would match an entry "5531-..." if that
-                // entry comes first. First throws when no entry matches.
-                this.SelectedHub = Hubs.First(z => z.StartsWith(this.SmartPost.HubID.ToString()));
+                // Matches the saved ID, bare or as a whole "HubID-HubName" entry, up to a '-', so
+                // "55" does not pick "5531-..."; an empty ID takes the first entry, and with no
+                // match no hub is selected.
+                this.SelectedHub = Hubs.FirstOrDefault(z => this.SmartPost.HubID == "" || (z + "-").StartsWith(this.SmartPost.HubID + "-")) ?? string.Empty;
             }
         }
 
