@@ -175,7 +175,10 @@ namespace PriraVik.Desktop.Shipping.ViewModels
                     return;
 
                 if (value.ApplicationPoint == HandlingChargeApplicationPoint.Package)
+                {
+                    ShipmentEnabled = false;
                     PackageEnabled = true;
+                }
                 else
                     ShipmentEnabled = true;
 
