@@ -37,9 +37,8 @@ namespace PriraVik.Desktop.Integration.GUI.CSharp
         {
             get
             {
-                // DataSetEmpty listens on this same ID, so both hooks are bound to one event.
-                // Renaming either ID changes which scripts fire together.
-                return "BatchDataSetIsEmpty_20161018";
+                // The ID the batch raises when the data table it read holds rows.
+                return "AfterBtchDataSetFnd_20160805_nz";
             }
         }
 

@@ -37,8 +37,7 @@ namespace PriraVik.Desktop.Integration.GUI.CSharp
         {
             get
             {
-                // Same ID as AfterDataSetLookup, so one event reaches both scripts. They are told
-                // apart only by MethodName.
+                // The ID the batch raises when the data table it read holds no rows.
                 return "BatchDataSetIsEmpty_20161018";
             }
         }
