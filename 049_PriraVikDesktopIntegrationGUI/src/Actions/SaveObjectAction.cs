@@ -634,7 +634,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
                                     throw ex;
                                 }
                             }
-                            if (provider is IFileImportDataSource && !string.IsNullOrEmpty(defaultImportFile))
+                            if (provider is IFileImportDataSource && !string.IsNullOrEmpty(defaultImportFile) && mapping.WaitForWriteback)
                             {
                                 ((IFileImportDataSource)provider).SetFile(defaultImportFile);
                             }
