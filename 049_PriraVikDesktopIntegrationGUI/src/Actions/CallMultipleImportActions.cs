@@ -143,11 +143,11 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
 
 						var mappingGUID = customerView.SelectedMapping.Mapping;
 						AdditionalDataSelectionMadePayload payload = new AdditionalDataSelectionMadePayload();
-						payload.Fields = customerView.Fields;
+						payload.Fields = customerView.Fields.Except(customerView.Fields1 ?? new List<AdditionalField>()).ToList();
 						if (customerView.Fields1 != null)
 						{
-							// payload.Fields is the popup's own Fields list, so AddRange also
-							// extends customerView.Fields.
+							// customerView.Fields joins both columns, so only its left column is
+							// taken above and the right column is added here once.
 							payload.Fields.AddRange(customerView.Fields1);
 						}
 						payload.GUID = customerView.SelectedMapping.MappingUniqueID;
@@ -246,7 +246,7 @@ namespace PriraVik.Desktop.Integration.GUI.Actions
 
 						if (customerView.Fields != null)
 						{
-							foreach (AdditionalField f in customerView.Fields)
+							foreach (AdditionalField f in customerView.Fields.Except(customerView.Fields1 ?? new List<AdditionalField>()))
 							{
 								PriraVik.Client.Infrastructure.IntegrationWizard.WizardLookupField j = new PriraVik.Client.Infrastructure.IntegrationWizard.WizardLookupField();
 								j.FieldID = f.IntegrationKey;
