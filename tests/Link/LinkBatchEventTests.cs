@@ -40,10 +40,16 @@ namespace PriraVik.Tests.Link
             var subItems = c.Resolve<IIntegrationWizardEventSubItemProvider>();
             subItems.Insert(new WizardEventSubItem { EventID = eventId, ItemType = SubItemType.Event, UniqueID = "FileProcessedFromLink_20160816_NZ", Item = new ProcessedFileEventSettings() });
             subItems.Insert(new WizardEventSubItem { EventID = eventId, ItemType = SubItemType.Action, Item = new MaximizeWindowStateSettings() });
+            Assert.Equal(WindowStates.Maximized, Assert.Single(WindowStatesOfABatch(c, profile, _folder.Root)));
+        }
+
+        /// <summary>Runs the profile's batch over a file with one row; gives the window states its actions set.</summary>
+        internal static List<WindowStates> WindowStatesOfABatch(IUnityContainer c, int profile, string root)
+        {
             var events = c.Resolve<IEventAggregator>();
             var states = new List<WindowStates>();
             events.GetEvent<WindowStateEvent>().Subscribe(w => states.Add(w.WindowState), true);
-            string file = Path.Combine(_folder.Root, "customers.txt");
+            string file = Path.Combine(root, "customers.txt");
             File.WriteAllText(file, "Name;Orders\r\nAnn;3\r\n");
 
             var engine = c.Resolve<IIntegrationWizardEngine>().GetNewIntegrationInstance(profile);
@@ -55,8 +61,7 @@ namespace PriraVik.Tests.Link
             {
                 events.GetEvent<ExitApplicationNotification>().Publish("closing");
             }
-
-            Assert.Equal(WindowStates.Maximized, Assert.Single(states));
+            return states;
         }
 
         [Fact]

@@ -52,23 +52,7 @@ namespace PriraVik.Tests.Link
             IEvent type = c.ResolveAll<IEvent>().Single(e => e.ListeningID == new AfterDataSetLookup().EventListeningID);
             subItems.Insert(new WizardEventSubItem { EventID = eventId, ItemType = SubItemType.Event, UniqueID = type.ListeningID, Item = Activator.CreateInstance(type.SettingType) });
             subItems.Insert(new WizardEventSubItem { EventID = eventId, ItemType = SubItemType.Action, Item = new MaximizeWindowStateSettings() });
-            var events = c.Resolve<IEventAggregator>();
-            var states = new List<WindowStates>();
-            events.GetEvent<WindowStateEvent>().Subscribe(w => states.Add(w.WindowState), true);
-            string file = Path.Combine(_folder.Root, "customers.txt");
-            File.WriteAllText(file, "Name;Orders\r\nAnn;3\r\n");
-
-            var engine = c.Resolve<IIntegrationWizardEngine>().GetNewIntegrationInstance(profile);
-            try
-            {
-                engine.ProcessBatch("job-1", null, file);
-            }
-            finally
-            {
-                events.GetEvent<ExitApplicationNotification>().Publish("closing");
-            }
-
-            Assert.Equal(WindowStates.Maximized, Assert.Single(states));
+            Assert.Equal(WindowStates.Maximized, Assert.Single(LinkBatchEventTests.WindowStatesOfABatch(c, profile, _folder.Root)));
         }
 
         private class View : ISaveObjectActionPopupView, IEditMappingPopupView
