@@ -679,7 +679,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             set
             {
                 _DGPrintUNC = value;
-                OnPropertyChanged("FreightBOLPrintUNC");
+                OnPropertyChanged("DGPrintUNC");
             }
         }
 
@@ -693,7 +693,7 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
             set
             {
                 _FreightBOLPrintUNC = value;
-                OnPropertyChanged("DGPrintUNC");
+                OnPropertyChanged("FreightBOLPrintUNC");
             }
         }
 
