@@ -5,6 +5,7 @@ using PELVAVIO.Shipping.GUI.ViewModels;
 using PriraVik.Client.Infrastructure;
 using PriraVik.Client.Infrastructure.DataProviders;
 using PriraVik.Client.Infrastructure.Services;
+using PriraVik.Client.Infrastructure.Services.PELVAVIO;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Tests.ScreenJobs;
 using Unity;
@@ -14,12 +15,13 @@ using PrinterSettings = PriraVik.Client.Infrastructure.Settings.PrinterSettings;
 namespace PriraVik.Tests.PELVAVIOShippingScreen
 {
     /// <summary>
-    /// 052's printer setup popup showing the print paths it loads and clears.
+    /// 052's printer setup popup showing the print paths it loads and clears, and its testing
+    /// screen's location provider test putting its status dialog away.
     /// </summary>
     [Collection("Infrastructure settings folder")]
     public class PELVAVIOPrintersAndTestingTests
     {
-        class View : global::PELVAVIO.Shipping.GUI.Views.ITNTPrintersPopupView
+        class View : global::PELVAVIO.Shipping.GUI.Views.ITNTPrintersPopupView, global::PELVAVIO.Shipping.GUI.Views.ITestingView
         {
             public IViewModel ViewModel { get; set; }
             public int DisplayIndex { get; set; }
@@ -54,6 +56,24 @@ namespace PriraVik.Tests.PELVAVIOShippingScreen
             vm.Clear();
             Assert.Equal("", shown["DGPrintUNC"]);
             Assert.Equal("", shown["FreightBOLPrintUNC"]);
+        }
+
+        [Fact]
+        public void TheLocationProviderTestClosesItsStatusDialog()
+        {
+            var c = new UnityContainer();
+            var closed = new ManualResetEvent(false);
+            c.RegisterInstance(Stand<IApplicationCommands>.Of(m => { if (m.MethodName == "StatusDialogClose") closed.Set(); return null; }));
+            var vm = new TestingViewModel(new View(), new EventAggregator(), c, null, null);
+
+            // No location provider module is loaded, so the test fails at its first step.
+            vm.TestLocationProviderCommand.Execute(null);
+            Assert.True(closed.WaitOne(20000));
+
+            closed.Reset();
+            c.RegisterInstance(Stand<IEUCountries>.Of(m => new List<EUCountry>()));
+            vm.TestLocationProviderCommand.Execute(null);
+            Assert.True(closed.WaitOne(20000));
         }
     }
 }

@@ -311,6 +311,10 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                 }
             }).ContinueWith(antecedent =>
             {
+                // The dialog is put away whether the run finished or failed; a failure is logged
+                // below.
+                cmds.StatusDialogClose();
+                exOutput = antecedent.Exception?.GetBaseException();
                 // The table is filled on a worker thread, but the event is published through the
                 // dispatcher so that subscribers can bind it to UI controls.
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
@@ -321,15 +325,13 @@ namespace PELVAVIO.Shipping.GUI.ViewModels
                         TableName = "Results"
                     });           
                 }));
-                // exOutput is never assigned in this method, so this block only logs if that
-                // changes.
                 if (exOutput != null)
                 {
                     string msg = MethodBase.GetCurrentMethod().Name;
                     _Logger.Log(msg + Environment.NewLine + exOutput.Message,
                         "PELVAVIO Shipping", Priority.Medium, 0, TraceEventType.Error);
                 }
-            },TaskContinuationOptions.OnlyOnRanToCompletion);
+            });
             
         }
         private double MemoryUsage
