@@ -351,7 +351,7 @@ namespace PriraVik.Integration.DataProvider
                                 break;
                         }
 
-                        Extensions.Paging(query, p.PageIndex, p.PageSize);
+                        query = Extensions.Paging(query.OrderBy(a => a.ID), p.PageIndex, p.PageSize);
 
                         foreach (var item in query)
                         {
