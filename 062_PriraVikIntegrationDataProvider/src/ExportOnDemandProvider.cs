@@ -296,8 +296,7 @@ namespace PriraVik.Integration.DataProvider
         }
 
         /// <summary>
-        /// This matches the stored value exactly. The argument is not trimmed or upper-cased,
-        /// unlike in Get(string).
+        /// The argument is trimmed and upper-cased, as in Get(string), to match the stored value.
         /// </summary>
         public void Delete(string uniqueID)
         {
@@ -307,7 +306,7 @@ namespace PriraVik.Integration.DataProvider
             List<int> ids = new List<int>();
             using (var context = new ExportOnDemandEntities(this.Connection))
             {
-                ids = context.ExportOnDemands.Where(a => a.UniqueIDOrTrackingNumber == uniqueID).Select(a => a.ID).ToList();
+                ids = context.ExportOnDemands.Where(a => a.UniqueIDOrTrackingNumber == uniqueID.Trim().ToUpper()).Select(a => a.ID).ToList();
             }
             foreach (var a in ids)
             {

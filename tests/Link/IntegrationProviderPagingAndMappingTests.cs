@@ -54,5 +54,15 @@ namespace PriraVik.Tests.Link
 
             Assert.Equal("T3", Assert.Single(page).TrackingNumberOrUniqueID);
         }
+
+        [Fact]
+        public void ExportQueueDeletesAnItemByTheUniqueIDItWasQueuedWith()
+        {
+            IExportOnDemand queue = Queue("a1b2-c3", "d4");
+
+            queue.Delete("a1b2-c3");
+
+            Assert.Equal("D4", Assert.Single(queue.Get()).TrackingNumberOrUniqueID);
+        }
     }
 }
