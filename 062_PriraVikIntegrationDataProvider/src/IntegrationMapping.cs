@@ -64,9 +64,8 @@ namespace PriraVik.Integration.DataProvider
             TypeGUID = "";
             TypeName = "";
             ModifyDate = DateTime.Now;
-            // This default is longer than the MaxLength(1) on ImportExport, so validation fails
-            // unless a one-character value replaces it before saving.
-            ImportExport = "Unknwon";
+            // A mapping saved without a direction is stored with the one-character None code.
+            ImportExport = "N";
             XML = null;
             // The optional DataSourceID foreign key starts as null; set a real ProviderID to link a
             // data source.

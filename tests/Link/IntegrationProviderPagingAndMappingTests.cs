@@ -64,5 +64,16 @@ namespace PriraVik.Tests.Link
 
             Assert.Equal("D4", Assert.Single(queue.Get()).TrackingNumberOrUniqueID);
         }
+
+        [Fact]
+        public void MappingSavedWithoutADirectionIsStoredAndListed()
+        {
+            LocalDatabase.Create(_folder.Root, LinkBatchTests.Mappings);
+            var mappings = Module().Resolve<IIntegrationMappingProvider>();
+
+            mappings.Insert(new IntegrationChildMapping { IntegrationParentID = 3, MappingType = ImportExport.Both, Description = "Both ways", MappingTypeGUID = "G1", MappingName = "Orders", Mapping = new IntegrationMappingTemplate() });
+
+            Assert.Equal("Both ways", Assert.Single(mappings.GetMappings(3)).Description);
+        }
     }
 }
