@@ -436,10 +436,14 @@ namespace PriraVik.Desktop.ImportWizard.GUI.BackupRestore
                                             break;
                                         case RestoreAppendOverwriteType.OVERWRITE:
                                             // On overwrite, every existing mapping with the same
-                                            // UniqueID is deleted before the insert.
+                                            // UniqueID is deleted before the insert, from the
+                                            // store its SimpleImport flag names.
                                             foreach (var e in exJobs.Where(k => k.UniqueID == template.UniqueID))
                                             {
-                                                sProvider.Delete(e.DatabaseID.Value);
+                                                if (e.SimpleImport)
+                                                    sProvider.Delete(e.DatabaseID.Value);
+                                                else
+                                                    dsProvider.Delete(e.DatabaseID.Value);
                                             }
                                             break;
                                     }
@@ -504,7 +508,10 @@ namespace PriraVik.Desktop.ImportWizard.GUI.BackupRestore
                                             {
                                                 try
                                                 {
-                                                    dsProvider.Delete(e.DatabaseID.Value);
+                                                    if (e.SimpleImport)
+                                                        sProvider.Delete(e.DatabaseID.Value);
+                                                    else
+                                                        dsProvider.Delete(e.DatabaseID.Value);
                                                 }
                                                 catch (Exception)
                                                 {
