@@ -596,8 +596,6 @@ namespace PriraVik.Desktop.ModuleManager.ModuleInstaller
                     }
                 }
             }
-
-            catalog.Save();
         }
 
         /// <summary>
