@@ -83,12 +83,11 @@ namespace PriraVik.Desktop.Locator.Models
         {
             if (r != null)
             {
-                // With no row index, the index is written back onto the request and SearchID stays
-                // null; otherwise SearchID copies the request's index.
+                // With no row index, the index is written back onto the request; SearchID then
+                // copies the request's index.
                 if (r.SearchRowIndex == null)
                     r.SearchRowIndex = index.ToString();
-                else
-                    SearchID = r.SearchRowIndex;
+                SearchID = r.SearchRowIndex;
             }
             Index = index;
             //properties from Locator Location result thatneeds to be mapped
