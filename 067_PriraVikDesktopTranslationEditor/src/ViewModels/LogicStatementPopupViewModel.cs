@@ -199,9 +199,9 @@ namespace PriraVik.Desktop.TranslationEditor.GUI.ViewModels
                         break;
                     case TranslationMappingType.MappedColumn:
                         k.Source.MappedColumn.Manipulations = this._Translation;
-                        // SelectedReturnField must be set before this getter runs for a mapped
-                        // column, because its FieldPath is read directly.
-                        k.Source.MappedColumn.SourceColumnName = this._SelectedReturnField.FieldPath;
+                        // The source column is left unset when no return field has been selected.
+                        if (this._SelectedReturnField != null)
+                            k.Source.MappedColumn.SourceColumnName = this._SelectedReturnField.FieldPath;
                         break;
                 }
                 return k;
