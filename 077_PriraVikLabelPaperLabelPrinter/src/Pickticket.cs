@@ -81,23 +81,30 @@ namespace PriraVik.Label.PaperLabelPrinter
             {
                 try
                 {
-                    // The print queue objects are built on a new STA thread. The method returns
-                    // once that thread starts, before the job is added or logged.
+                    // The print queue objects are built on a new STA thread. The method waits for
+                    // that thread, and an error there is thrown again here for the catch below.
+                    Exception error = null;
                     System.Threading.Thread t = new System.Threading.Thread(() =>
                     {
-                        //Create a local queue
-                        LocalPrintServer printServer = new LocalPrintServer();
-                        PrintQueue localprintQueue = new PrintQueue(printServer, printerName);
-                        String FName = System.IO.Path.GetFileNameWithoutExtension(fileName);
-                        bool printAsXPS = false;
-                        // The job is named after the file without its extension, so
-                        // "C:\out\T1.xps" gives "PriraVik Reprint: T1".
-                        localprintQueue.AddJob("PriraVik Reprint: " + FName,fileName, printAsXPS); //Add my file to the queue
-                        PrintMsg = "Print of file (" + fileName + ") on printer (" + printerName + ").";
-                        Log(PrintMsg, LogType.Information, 2, LoggingType.Both);
+                        try
+                        {
+                            //Create a local queue
+                            LocalPrintServer printServer = new LocalPrintServer();
+                            PrintQueue localprintQueue = new PrintQueue(printServer, printerName);
+                            String FName = System.IO.Path.GetFileNameWithoutExtension(fileName);
+                            bool printAsXPS = false;
+                            // The job is named after the file without its extension, so
+                            // "C:\out\T1.xps" gives "PriraVik Reprint: T1".
+                            localprintQueue.AddJob("PriraVik Reprint: " + FName,fileName, printAsXPS); //Add my file to the queue
+                            PrintMsg = "Print of file (" + fileName + ") on printer (" + printerName + ").";
+                            Log(PrintMsg, LogType.Information, 2, LoggingType.Both);
+                        }
+                        catch (Exception ex) { error = ex; }
                     });
                     t.SetApartmentState(System.Threading.ApartmentState.STA);
                     t.Start();
+                    t.Join();
+                    if (error != null) throw error;
                 }
                 catch (Exception e)
                 {
@@ -175,25 +182,32 @@ namespace PriraVik.Label.PaperLabelPrinter
                 try
                 {
                     // All jobs share one queue on one background thread, so files are submitted
-                    // one after another while the caller has already returned.
+                    // one after another; the caller waits, and an error there is thrown again here.
+                    Exception error = null;
                     System.Threading.Thread t = new System.Threading.Thread(() =>
                     {
-                        //Create a local queue
-                        LocalPrintServer printServer = new LocalPrintServer();
-                        PrintQueue localprintQueue = new PrintQueue(printServer, printerName);
-                        foreach (String file in files)
+                        try
                         {
-                            String FName = System.IO.Path.GetFileNameWithoutExtension(file);
-                            bool printAsXPS = false;
-                            localprintQueue.AddJob("PriraVik Reprint: " + FName, file, printAsXPS); //Add my file to the queue
-                            PrintMsg = "Print of file (" + file + ") on printer (" + printerName + ").";
-                            Log(PrintMsg, LogType.Information, 2, LoggingType.Both);
+                            //Create a local queue
+                            LocalPrintServer printServer = new LocalPrintServer();
+                            PrintQueue localprintQueue = new PrintQueue(printServer, printerName);
+                            foreach (String file in files)
+                            {
+                                String FName = System.IO.Path.GetFileNameWithoutExtension(file);
+                                bool printAsXPS = false;
+                                localprintQueue.AddJob("PriraVik Reprint: " + FName, file, printAsXPS); //Add my file to the queue
+                                PrintMsg = "Print of file (" + file + ") on printer (" + printerName + ").";
+                                Log(PrintMsg, LogType.Information, 2, LoggingType.Both);
 
 
+                            }
                         }
+                        catch (Exception ex) { error = ex; }
                     });
                     t.SetApartmentState(System.Threading.ApartmentState.STA);
                     t.Start();
+                    t.Join();
+                    if (error != null) throw error;
                 }
                 catch (Exception e)
                 {
