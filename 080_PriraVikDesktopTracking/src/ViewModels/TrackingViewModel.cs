@@ -3464,6 +3464,7 @@ namespace PriraVik.Desktop.Tracking.ViewModels
 
                 request.Timeout = 65000; //65 seconds in miliseconds
                 WebClient wc = new WebClient();
+                wc.Proxy = request.Proxy;
                 Thread thr = new Thread(() => 
                 {
                     Uri url = new Uri(podUrl); 
