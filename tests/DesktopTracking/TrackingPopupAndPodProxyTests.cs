@@ -11,6 +11,7 @@ using PriraVik.Client.Infrastructure.Services;
 using PriraVik.Client.Infrastructure.Settings;
 using PriraVik.Desktop.Tracking.Models;
 using PriraVik.Desktop.Tracking.ViewModels;
+using PriraVik.Desktop.Tracking.Views;
 using PriraVik.Tests.Engines;
 using PriraVik.Tests.ScreenJobs;
 using Unity;
@@ -18,9 +19,34 @@ using Xunit;
 
 namespace PriraVik.Tests.DesktopTracking
 {
-    /// <summary>080 Tracking: a PELVAVIO row's POD is downloaded through the machine's proxy.</summary>
+    /// <summary>
+    /// 080 Tracking: the PELVAVIO scans popup closes with its Close button, and a PELVAVIO row's
+    /// POD is downloaded through the machine's proxy.
+    /// </summary>
     public class TrackingPopupAndPodProxyTests
     {
+        private sealed class View : ITNTTrackingSinglePopupView
+        {
+            public IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+        }
+
+        [Fact]
+        public void CloseOnThePelvavioScansPopupHandsItToTheShellToClose()
+        {
+            var host = new EngineHost();
+            var closed = new List<object>();
+            host.Container.RegisterInstance(Stand<IApplicationCommands>.Of(m => { if (m.MethodName == "ClosePopupView") closed.Add(m.Args[0]); return null; }));
+            host.Container.RegisterType<ITNTTrackingSinglePopupView, View>();
+            // As 080's track handler builds it; the shell opens it.
+            var popup = host.Container.Resolve<PELVAVIOTrackingSinglePopupViewModel>();
+            popup.WindowState = PopupWindowState.Open;
+
+            popup.CloseCommand.Execute(null);
+
+            Assert.Equal(new object[] { popup }, closed);
+        }
+
         [Fact]
         public void APelvavioPodIsDownloadedThroughTheMachinesProxy()
         {
