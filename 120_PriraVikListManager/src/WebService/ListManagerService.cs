@@ -309,12 +309,10 @@ namespace PriraVik.ListManager.WebService
             // This assumes a new ListManagerData already holds a Reference. Otherwise this line
             // throws before the try.
             returnlistData.Reference.ReferenceID = referenceID;
-            // Read outside the try, so a failed account lookup reaches the caller instead of the
-            // result.
-            var account = Account;
 
             try
             {
+                var account = Account;
 
                 // Build a request object
                 request_referenceMaintenance.WebAuthenticationDetail = new WebAuthenticationDetail();
