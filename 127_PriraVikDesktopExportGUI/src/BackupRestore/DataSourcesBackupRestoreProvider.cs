@@ -377,9 +377,9 @@ namespace PriraVik.Desktop.Export.GUI.BackupRestore
                 }
             }
 
-            // Append first deletes every existing export at this level, so the restored files
+            // Overwrite first deletes every existing export at this level, so the restored files
             // replace the whole set.
-            if (info.RestoreType == RestoreAppendOverwriteType.Append)
+            if (info.RestoreType == RestoreAppendOverwriteType.Overwrite)
             {
                 foreach (ExportTemplate ete in existingExports)
                 {
