@@ -99,7 +99,7 @@ namespace PriraVik.Desktop.RateValidation.TaaSJob
             this.Log("Starting RVA Factor Upload", TraceEventType.Information, Priority.Medium, LoggingEvents.Generic_ExecutingJob_Information);
             JobSettings settings = this.GetSettings(parameters);
 
-            RVASettings customSettings = this.GetCustomSettings<RVASettings>(settings);
+            FactorUploadConfigurationSettings customSettings = this.GetCustomSettings<FactorUploadConfigurationSettings>(settings);
 
 
             this.Log("RVA Job Settings Loaded", TraceEventType.Information, Priority.Medium, LoggingEvents.Generic_ExecutingJob_Information);
