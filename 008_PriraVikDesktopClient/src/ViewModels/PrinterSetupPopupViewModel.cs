@@ -907,7 +907,7 @@ namespace PriraVik.Desktop.Client.ViewModels
         {
             get { return _DGPrintUNC; }
             set { _DGPrintUNC = value; 
-                OnPropertyChanged("FreightBOLPrintUNC");
+                OnPropertyChanged("DGPrintUNC");
             }
         }
 
@@ -915,7 +915,7 @@ namespace PriraVik.Desktop.Client.ViewModels
         {
             get { return _FreightBOLPrintUNC; }
             set { _FreightBOLPrintUNC = value; 
-                OnPropertyChanged("DGPrintUNC");
+                OnPropertyChanged("FreightBOLPrintUNC");
             }
         }
 
