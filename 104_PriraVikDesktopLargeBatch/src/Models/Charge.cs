@@ -7,7 +7,7 @@ using PriraVik.BusinessObjects.Shipping;
 namespace PriraVik.Desktop.LargeBatch.Models
 {
     /// <summary>
-    /// Price breakdown for one shipment. It travels as a single pipe-delimited line of 96 fields,
+    /// Price breakdown for one shipment. It travels as a single pipe-delimited line of 95 fields,
     /// written by Parse() and read back by Parse(string). It can also be filled from a carrier rate
     /// reply by Parse(Charge).
     /// </summary>
@@ -417,8 +417,8 @@ namespace PriraVik.Desktop.LargeBatch.Models
 
             temp = temp + SURCHARGE_SundayDelivery.ToString("0.00") + "|";
 
-            // Index 95 is the last field. Its trailing "|" leaves an empty element after the
-            // split. GetStringIndex needs that element before it will return index 95.
+            // Index 94 is the last field. Its trailing "|" leaves an empty element after the
+            // split. GetStringIndex needs that element before it will return index 94.
             temp = temp + SURCHARGE_ThirdPartyConsignee.ToString("0.00") + "|";
 
             return temp;
@@ -535,130 +535,130 @@ namespace PriraVik.Desktop.LargeBatch.Models
 
             SURCHARGE_EXHIBITION = GetIndex(p,30);
 
-            SURCHARGE_EXPORT = GetIndex(p,32);
+            SURCHARGE_EXPORT = GetIndex(p,31);
 
-            SURCHARGE_PRIRAVIK_TAG = GetIndex(p,33);
+            SURCHARGE_PRIRAVIK_TAG = GetIndex(p,32);
 
-            SURCHARGE_FICE = GetIndex(p,34);
+            SURCHARGE_FICE = GetIndex(p,33);
 
-            SURCHARGE_FLATBED = GetIndex(p,35);
+            SURCHARGE_FLATBED = GetIndex(p,34);
 
-            SURCHARGE_FREIGHT_GUARANTEE = GetIndex(p,36);
+            SURCHARGE_FREIGHT_GUARANTEE = GetIndex(p,35);
 
-            SURCHARGE_FREIGHT_ON_VALUE = GetIndex(p,37);
-            SURCHARGE_HOLD_AT_LOCATION = GetIndex(p,38);
-            SURCHARGE_ExcessValue = GetIndex(p,39);
-            SURCHARGE_INSURED_VALUE = GetIndex(p,40);
+            SURCHARGE_FREIGHT_ON_VALUE = GetIndex(p,36);
+            SURCHARGE_HOLD_AT_LOCATION = GetIndex(p,37);
+            SURCHARGE_ExcessValue = GetIndex(p,38);
+            SURCHARGE_INSURED_VALUE = GetIndex(p,39);
 
-            SURCHARGE_LIFTGATE_DELIVERY = GetIndex(p,41);
+            SURCHARGE_LIFTGATE_DELIVERY = GetIndex(p,40);
 
-            SURCHARGE_LIFTGATE_PICKUP = GetIndex(p,42);
+            SURCHARGE_LIFTGATE_PICKUP = GetIndex(p,41);
 
-            SURCHARGE_LIMITED_ACCESS_DELIVERY = GetIndex(p,43);
+            SURCHARGE_LIMITED_ACCESS_DELIVERY = GetIndex(p,42);
 
-            SURCHARGE_LIMITED_ACCESS_PICKUP = GetIndex(p,44);
+            SURCHARGE_LIMITED_ACCESS_PICKUP = GetIndex(p,43);
 
-            SURCHARGE_METRO_DELIVERY = GetIndex(p,45);
+            SURCHARGE_METRO_DELIVERY = GetIndex(p,44);
 
-            SURCHARGE_METRO_PICKUP = GetIndex(p,46);
+            SURCHARGE_METRO_PICKUP = GetIndex(p,45);
 
-            SURCHARGE_NON_MACHINABLE = GetIndex(p,47);
+            SURCHARGE_NON_MACHINABLE = GetIndex(p,46);
 
-            SURCHARGE_ON_CALL_PICKUP = GetIndex(p,48);
+            SURCHARGE_ON_CALL_PICKUP = GetIndex(p,47);
 
-            SURCHARGE_PIECE_COUNT_VERIFICATION = GetIndex(p,49);
+            SURCHARGE_PIECE_COUNT_VERIFICATION = GetIndex(p,48);
 
-            SURCHARGE_PRE_DELIVERY_NOTIFICATION = GetIndex(p,50);
+            SURCHARGE_PRE_DELIVERY_NOTIFICATION = GetIndex(p,49);
 
-            SURCHARGE_PROTECTION_FROM_FREEZING = GetIndex(p,51);
+            SURCHARGE_PROTECTION_FROM_FREEZING = GetIndex(p,50);
 
-            SURCHARGE_REGIONAL_MALL_DELIVERY = GetIndex(p,52);
+            SURCHARGE_REGIONAL_MALL_DELIVERY = GetIndex(p,51);
 
-            SURCHARGE_REGIONAL_MALL_PICKUP = GetIndex(p,53);
+            SURCHARGE_REGIONAL_MALL_PICKUP = GetIndex(p,52);
 
-            SURCHARGE_RESIDENTIAL_PICKUP = GetIndex(p,54);
+            SURCHARGE_RESIDENTIAL_PICKUP = GetIndex(p,53);
 
-            SURCHARGE_RETURN_LABEL = GetIndex(p,55);
+            SURCHARGE_RETURN_LABEL = GetIndex(p,54);
 
-            SURCHARGE_TARP = GetIndex(p,56);
+            SURCHARGE_TARP = GetIndex(p,55);
 
-            SURCHARGE_TRANSMART_SERVICE_FEE = GetIndex(p,57);
+            SURCHARGE_TRANSMART_SERVICE_FEE = GetIndex(p,56);
 
-            SURCHARGE_CUT_FLOWERS = GetIndex(p,58);
+            SURCHARGE_CUT_FLOWERS = GetIndex(p,57);
 
-            SURCHARGE_CANADIAN_DESTINATION = GetIndex(p,59);
+            SURCHARGE_CANADIAN_DESTINATION = GetIndex(p,58);
 
-            SURCHARGE_CLEARANCE_ENTRY_FEE = GetIndex(p,60);
+            SURCHARGE_CLEARANCE_ENTRY_FEE = GetIndex(p,59);
 
-            SURCHARGE_BROKER_SELECT_OPTION = GetIndex(p,61);
+            SURCHARGE_BROKER_SELECT_OPTION = GetIndex(p,60);
 
-            SURCHARGE_ANCILLARY_FEE = GetIndex(p,62);
+            SURCHARGE_ANCILLARY_FEE = GetIndex(p,61);
 
-            SURCHARGE_AHSDimension = GetIndex(p,63);
+            SURCHARGE_AHSDimension = GetIndex(p,62);
 
-            SURCHARGE_AHSPackage = GetIndex(p,64);
+            SURCHARGE_AHSPackage = GetIndex(p,63);
 
-            SURCHARGE_AHSWeight = GetIndex(p,65);
+            SURCHARGE_AHSWeight = GetIndex(p,64);
 
-            SURCHARGE_AlaskaObsoletevalue = GetIndex(p,66);
+            SURCHARGE_AlaskaObsoletevalue = GetIndex(p,65);
 
-            SURCHARGE_AppointmentDelivery = GetIndex(p,67);
+            SURCHARGE_AppointmentDelivery = GetIndex(p,66);
 
-            SURCHARGE_COD = GetIndex(p,68);
+            SURCHARGE_COD = GetIndex(p,67);
 
-            SURCHARGE_DangerousGoods = GetIndex(p,69);
+            SURCHARGE_DangerousGoods = GetIndex(p,68);
 
-            SURCHARGE_DateCertainDelivery = GetIndex(p,70);
+            SURCHARGE_DateCertainDelivery = GetIndex(p,69);
 
-            SURCHARGE_DeliveryAreaSurchargeAlaskaCommercial = GetIndex(p,71);
+            SURCHARGE_DeliveryAreaSurchargeAlaskaCommercial = GetIndex(p,70);
 
-            SURCHARGE_DeliveryAreaSurchargeAlaskaResidential = GetIndex(p,72);
+            SURCHARGE_DeliveryAreaSurchargeAlaskaResidential = GetIndex(p,71);
 
-            SURCHARGE_DeliveryAreaSurchargeCommercial = GetIndex(p,73);
+            SURCHARGE_DeliveryAreaSurchargeCommercial = GetIndex(p,72);
 
-            SURCHARGE_DeliveryAreaSurchargeExtendedCommercial = GetIndex(p,74);
+            SURCHARGE_DeliveryAreaSurchargeExtendedCommercial = GetIndex(p,73);
 
-            SURCHARGE_DeliveryAreaSurchargeExtendedResidential = GetIndex(p,75);
+            SURCHARGE_DeliveryAreaSurchargeExtendedResidential = GetIndex(p,74);
 
-            SURCHARGE_DeliveryAreaSurchargeHawaiiCommercial = GetIndex(p,76);
+            SURCHARGE_DeliveryAreaSurchargeHawaiiCommercial = GetIndex(p,75);
 
-            SURCHARGE_DeliveryAreaSurchargeHawaiiResidential = GetIndex(p,77);
+            SURCHARGE_DeliveryAreaSurchargeHawaiiResidential = GetIndex(p,76);
 
-            SURCHARGE_DeliveryAreaSurchargeIntraHawaiiCommercial = GetIndex(p,78);
+            SURCHARGE_DeliveryAreaSurchargeIntraHawaiiCommercial = GetIndex(p,77);
 
-            SURCHARGE_DeliveryAreaSurchargeIntraHawaiiResidential = GetIndex(p,79);
+            SURCHARGE_DeliveryAreaSurchargeIntraHawaiiResidential = GetIndex(p,78);
 
-            SURCHARGE_DeliveryAreaSurchargeResidential = GetIndex(p,80);
+            SURCHARGE_DeliveryAreaSurchargeResidential = GetIndex(p,79);
 
-            SURCHARGE_EveningDelivery = GetIndex(p,81);
+            SURCHARGE_EveningDelivery = GetIndex(p,80);
 
-            SURCHARGE_ExtraHours = GetIndex(p,82);
+            SURCHARGE_ExtraHours = GetIndex(p,81);
 
-            SURCHARGE_PriraVikPriorityAlert = GetIndex(p,83);
+            SURCHARGE_PriraVikPriorityAlert = GetIndex(p,82);
 
-            SURCHARGE_HST = GetIndex(p,84);
+            SURCHARGE_HST = GetIndex(p,83);
 
-            SURCHARGE_InsideDelivery = GetIndex(p,85);
+            SURCHARGE_InsideDelivery = GetIndex(p,84);
 
-            SURCHARGE_InsidePickup = GetIndex(p,86);
+            SURCHARGE_InsidePickup = GetIndex(p,85);
 
-            SURCHARGE_Offshore = GetIndex(p,87);
+            SURCHARGE_Offshore = GetIndex(p,86);
 
-            SURCHARGE_OutsideDeliveryArea = GetIndex(p,88);
+            SURCHARGE_OutsideDeliveryArea = GetIndex(p,87);
 
-            SURCHARGE_OutsidePickupArea = GetIndex(p,89);
+            SURCHARGE_OutsidePickupArea = GetIndex(p,88);
 
-            SURCHARGE_NonStandardPackage = GetIndex(p,90);
+            SURCHARGE_NonStandardPackage = GetIndex(p,89);
 
-            SURCHARGE_PST = GetIndex(p,91);
+            SURCHARGE_PST = GetIndex(p,90);
 
-            SURCHARGE_SaturdayPickup = GetIndex(p,92);
+            SURCHARGE_SaturdayPickup = GetIndex(p,91);
 
-            SURCHARGE_ShipAlert = GetIndex(p,93);
+            SURCHARGE_ShipAlert = GetIndex(p,92);
 
-            SURCHARGE_SundayDelivery = GetIndex(p,94);
+            SURCHARGE_SundayDelivery = GetIndex(p,93);
 
-            SURCHARGE_ThirdPartyConsignee = GetIndex(p,95);
+            SURCHARGE_ThirdPartyConsignee = GetIndex(p,94);
         }
 
         #endregion from here
