@@ -5,14 +5,14 @@ namespace PELVAVIO.Shipping.BusinessObjects
 {
 
     /// <summary>
-    /// Uses the enhanced-security-program option type and starts disabled; unlike the other options
+    /// Uses the enhanced-liability option type and starts disabled; unlike the other options
     /// here it is not marked Serializable.
     /// </summary>
     public class EnhancedLiability : BaseSpecialService, ICloneable
     {
         public EnhancedLiability()
         {
-            OptionType = SpecialServiceTypes.PELVAVIO_ENHANCED_SECURITY_PROGRAM;
+            OptionType = SpecialServiceTypes.PELVAVIO_ENHANCED_LIABILITY;
             Enabled = false;
         }
 
