@@ -1038,8 +1038,14 @@ namespace PriraVik.Desktop.PrintWizard.GUI.ViewModels
 
                 backgroundWorker.RunWorkerCompleted += delegate(object s, RunWorkerCompletedEventArgs args)
                 {
-                    // Only XML is checked here, so a null file from GetItem would throw in this
-                    // handler.
+                    // A failed read (a deleted profile among them) leaves file null; it is
+                    // reported and the popup keeps its current values.
+                    if (args.Error != null)
+                    {
+                        PriraVik.Client.Infrastructure.Message m = new PriraVik.Client.Infrastructure.Message { Title = "Load Error", MessageContents = "General Error: " + args.Error.Message };
+                        _EventAggregator.GetEvent<DisplayMessageEvent>().Publish(m);
+                        return;
+                    }
                     if (file.XML != null)
                     {
                         using (TextReader reader = new StringReader(file.XML))
