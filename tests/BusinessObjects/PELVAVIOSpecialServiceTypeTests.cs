@@ -16,11 +16,13 @@ namespace PriraVik.Tests.BusinessObjects
         {
             var services = new SpecialServices();
             services.EnhancedLiability.Enabled = true;
+            services.FormalClearance.Enabled = true;
 
-            services.DisableNotAllowedOptions(new List<SpecialServiceTypes> { SpecialServiceTypes.PELVAVIO_ENHANCED_LIABILITY });
+            services.DisableNotAllowedOptions(new List<SpecialServiceTypes> { SpecialServiceTypes.PELVAVIO_ENHANCED_LIABILITY, SpecialServiceTypes.PELVAVIO_FORMAL_CLEARANCE });
 
             Assert.True(services.EnhancedLiability.Enabled);
-            Assert.Equal(new[] { "EL" }, services.AppliedSpecialServiceCodes);
+            Assert.True(services.FormalClearance.Enabled);
+            Assert.Equal(new[] { "EL", "FC" }, services.AppliedSpecialServiceCodes);
         }
     }
 }

@@ -13,9 +13,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Models
             : base()
         {
             Enabled = false;
-            // This class is named FiscalRepLGG, but the option type it sets is
-            // PELVAVIO_FORMAL_CLEARANCE; the new service also starts disabled.
-            OptionType = SpecialServiceTypes.PELVAVIO_FORMAL_CLEARANCE;
+            OptionType = SpecialServiceTypes.PELVAVIO_FISCAL_REP_LGG;
         }
 
         // ICloneable Implementation

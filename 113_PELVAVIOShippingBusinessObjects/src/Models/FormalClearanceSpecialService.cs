@@ -13,9 +13,7 @@ namespace PELVAVIO.Shipping.BusinessObjects.Models
             : base()
         {
             Enabled = false;
-            // This class is named FormalClearance, but the option type it sets is
-            // PELVAVIO_FISCAL_REP_LGG; the new service also starts disabled.
-            OptionType = SpecialServiceTypes.PELVAVIO_FISCAL_REP_LGG;
+            OptionType = SpecialServiceTypes.PELVAVIO_FORMAL_CLEARANCE;
         }
 
         // ICloneable Implementation
