@@ -54,6 +54,32 @@ namespace PriraVik.Tests.DataProviders
         }
 
         [Fact]
+        public void ExportQueueReturnsOnlyTheAskedPageAndDeletesByTheQueuedUniqueID()
+        {
+            LocalDatabase.Create(_folder.Root, ExportQueue);
+            var queue = Module().Resolve<IExportOnDemand>();
+            foreach (string id in new[] { "t1", "t2", "a1b2-c3" })
+                queue.Insert(new EODExport { IntegrationProfileID = 4, TrackingNumberOrUniqueID = id, ObjectType = "Shipment" });
+
+            List<EODExport> page = queue.Get(new ExportParameters { ExportType = EODExportTypes.Everything, MappingID = 4, PageIndex = 1, PageSize = 2 });
+            Assert.Equal("A1B2-C3", Assert.Single(page).TrackingNumberOrUniqueID);
+
+            queue.Delete("a1b2-c3");
+            Assert.Equal(new[] { "T1", "T2" }, queue.Get().Select(e => e.TrackingNumberOrUniqueID).OrderBy(t => t));
+        }
+
+        [Fact]
+        public void MappingSavedWithoutADirectionIsStoredAndListed()
+        {
+            LocalDatabase.Create(_folder.Root, PriraVik.Tests.Link.LinkBatchTests.Mappings);
+            var mappings = Module().Resolve<IIntegrationMappingProvider>();
+
+            mappings.Insert(new IntegrationChildMapping { IntegrationParentID = 3, MappingType = ImportExport.Both, Description = "Both ways", MappingTypeGUID = "G1", MappingName = "Orders", Mapping = new IntegrationMappingTemplate() });
+
+            Assert.Equal("Both ways", Assert.Single(mappings.GetMappings(3)).Description);
+        }
+
+        [Fact]
         public void EventSubItemKeepsItsSettingsObjectAndJoinType()
         {
             LocalDatabase.Create(_folder.Root, SubItems);
