@@ -37,5 +37,20 @@ namespace PriraVik.Tests.Beacon
 
             Assert.Equal(3, files.GetFileData(id).RecordBarcodeCount);
         }
+
+        [Fact]
+        public void AStoredShipmentReadsBackWithTheGroupingIDItWasSavedUnder()
+        {
+            LocalDatabase.Create(_folder.Root, "CREATE TABLE \"BeaconPendingShipments\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"ImportDate\" DATETIME, \"CustomScanDate\" DATETIME, \"Barcode\" TEXT, \"DimUnits\" TEXT, \"WeightUnits\" TEXT, \"ImportedBy\" TEXT, \"Weight\" FLOAT, \"Length\" FLOAT, \"Width\" FLOAT, \"Height\" FLOAT, \"ProductIndex\" TEXT, \"TrackingNumber\" TEXT, \"ApplicationData\" TEXT, \"FormID\" TEXT, \"AirBillTypeCode\" TEXT, \"Processed\" BIT, \"RecordID\" TEXT)",
+                "INSERT INTO \"BeaconPendingShipments\" (\"ImportDate\", \"ImportedBy\", \"Weight\", \"Length\", \"Width\", \"Height\", \"Processed\", \"RecordID\") VALUES ('2020-01-02 00:00:00', '1234', 1, 1, 1, 1, 0, '1234_2020_01_02')");
+            var c = new UnityContainer();
+            c.RegisterInstance<IEventAggregator>(new EventAggregator());
+            c.RegisterInstance<ILogger>(new EnterpriseLibraryLoggerAdapter());
+            new DataProviderModule(c).Initialize();
+
+            ImportedShipment shipment = c.Resolve<IShipmentRecordProvider>().Get(1);
+
+            Assert.Equal("1234_2020_01_02", shipment.RecordGroupingID);
+        }
     }
 }

@@ -453,7 +453,6 @@ namespace PriraVik.Beacon.DataProvider.Providers
             s.ImportDate = p.ImportDate;
             s.ID = p.ID;
             s.Processed = p.Processed;
-            s.RecordGroupingID = p.RecordID;
             s.TrackingNumber = p.TrackingNumber;
 
             s.Weight = new Weight();
@@ -461,6 +460,7 @@ namespace PriraVik.Beacon.DataProvider.Providers
             s.Weight.Amount = p.Weight;
             s.Weight.UnitOfMeasure = ConvertWGT( p.WeightUnits);
             s.EmployeeID = p.ImportedBy;
+            s.RecordGroupingID = p.RecordID;
 
             // A scan date at or before the cutoff reads back as disabled. This matches the check
             // Update applies before saving one.
