@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml.Serialization;
 using Microsoft.Practices.Prism.Events;
 using PriraVik.BusinessObjects;
@@ -45,6 +46,36 @@ namespace PriraVik.Tests.OdbcImport
             // As the "ODBC Connection String" source reads the saved connection.
             var connection = (ODBCConnection)new XmlSerializer(typeof(ODBCConnection)).Deserialize(new StringReader(new string(saved.XML)));
             Assert.Equal("Driver={PostgreSQL Unicode};Server=db1;", connection.ConnectionString);
+        }
+
+        class DriverView : IAddODBCDriverPopupView
+        {
+            public IViewModel ViewModel { get; set; }
+            public int DisplayIndex { get; set; }
+        }
+
+        [Fact]
+        public void AStoredProfileKeepsItsDateEncloserWhenLoadedAndSavedAgain()
+        {
+            var c = new UnityContainer();
+            var stored = new DataProviderType { DatabaseID = 4, Name = "Access", Driver = "Microsoft Access Driver (*.mdb)", DriverKeyWords = new[] { "DBQ" }, DateEncloser = "#" };
+            DataProviderType saved = null;
+            var done = new ManualResetEventSlim();
+            c.RegisterInstance(Stand<IDataProviderProvider>.Of(m =>
+            {
+                if (m.MethodName == "Get") return stored;
+                if (m.MethodName == "Update") { saved = (DataProviderType)m.Args[0]; done.Set(); }
+                return null;
+            }));
+            c.RegisterInstance(Stand<IDataProviderVerbProvider>.Of());
+            var popup = new AddODBCDriverPopupViewModel(new DriverView(), new EventAggregator(), c, null, null);
+
+            popup.Load(4);
+            Assert.Equal("#", popup.DateEncloser);
+            popup.SaveCommand.Execute(null);
+
+            Assert.True(done.Wait(5000));
+            Assert.Equal("#", saved.DateEncloser);
         }
     }
 }

@@ -306,6 +306,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
                 DataProviderType returnValue = new DataProviderType();
                 returnValue.Driver = this._DriverName;
                 returnValue.BoolEncloser = this._BooleanEncloser;
+                returnValue.DateEncloser = this._DateEncloser;
                 returnValue.InsertAllowed = this._InsertAllowed;
                 returnValue.InsertDate = DateTime.Now;
                 returnValue.Name = this._Name;
@@ -341,6 +342,7 @@ namespace PriraVik.Desktop.Import.ODBCDatabase.ViewModels
                 {
                     this.DriverName = value.Driver;
                     this.BooleanEncloser = value.BoolEncloser;
+                    this.DateEncloser = value.DateEncloser;
                     this.InsertAllowed = value.InsertAllowed;
                     this.Name = value.Name;
                     this.NumericEncloser = value.NumericEncloser;
