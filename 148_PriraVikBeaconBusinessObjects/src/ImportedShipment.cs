@@ -50,8 +50,9 @@ namespace PriraVik.Beacon.BusinessObjects
             clone.ApplicationData = ApplicationData;
             clone.FormID = FormID;
             clone.Processed = Processed;
-            clone.RecordGroupingID = RecordGroupingID;
+            // EmployeeID comes before RecordGroupingID because its setter rebuilds the grouping ID.
             clone.EmployeeID = EmployeeID;
+            clone.RecordGroupingID = RecordGroupingID;
             clone.Selected = Selected;
             clone.MultiCode = MultiCode;
             clone.ImagePath = ImagePath;
