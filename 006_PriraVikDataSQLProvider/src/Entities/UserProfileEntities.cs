@@ -24,8 +24,7 @@ namespace PriraVik.Data.SQLProvider.Entities
         }
 
         /// <summary>
-        /// Uses the connection built from the saved DatabaseConnection settings; that connection is
-        /// null when loading them fails.
+        /// Uses the connection built from the saved DatabaseConnection settings.
         /// </summary>
         public UserProfileEntities()
             : base(Connection, true)
@@ -34,7 +33,7 @@ namespace PriraVik.Data.SQLProvider.Entities
 
         /// <summary>
         /// Any failure while loading settings, finding the provider factory or setting the
-        /// connection string yields null instead of an exception.
+        /// connection string is thrown with its cause.
         /// </summary>
         private static DbConnection Connection
         {
@@ -50,9 +49,9 @@ namespace PriraVik.Data.SQLProvider.Entities
                     conx.ConnectionString = settings.ConnectionString;
                     return conx;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the user profile database connection.", ex);
                 }
             }
         }
