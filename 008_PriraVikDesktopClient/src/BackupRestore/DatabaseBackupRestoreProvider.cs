@@ -314,8 +314,12 @@ namespace PriraVik.Desktop.Client.BackupRestore
           bar = (DatabaseBackup)serializer.Deserialize(textWriter);
         }
       }
-      catch (Exception)
-      { }
+      catch (Exception ex)
+      {
+        stat.Error = true;
+        stat.Message = "Restore Failure: Database Settings - " + ex.Message + "\n";
+        return stat;
+      }
 
       StringBuilder msg = new StringBuilder();
       string dbPath = "";
