@@ -36,8 +36,7 @@ namespace PriraVik.Data.SQLProvider
 
         /// <summary>
         /// Builds an unopened connection from the operator-level database settings. Any failure
-        /// while loading settings or creating the provider yields null, and that null is handed to
-        /// the base context.
+        /// while loading settings or creating the provider is thrown with its cause.
         /// </summary>
         private static System.Data.Common.DbConnection Connection
         {
@@ -52,9 +51,9 @@ namespace PriraVik.Data.SQLProvider
                     conn.ConnectionString = c.ConnectionString;
                     return conn;
                 }
-                catch (Exception) 
+                catch (Exception ex) 
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the additional account database connection.", ex);
                 }
             }
         }

@@ -24,8 +24,8 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// Opens from the saved client settings; if loading those settings fails, the connection
-        /// passed to the base is null.
+        /// Opens from the saved client settings; if loading those settings fails, the error is
+        /// thrown with its cause.
         /// </summary>
         public AddressBookEntities() : base(Connection, true)
         {
@@ -52,9 +52,9 @@ namespace PriraVik.Data.SQLProvider
                     retVal.ConnectionString = dbc.ConnectionString;
                     return retVal;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the address book database connection.", ex);
                 }
             }
         }

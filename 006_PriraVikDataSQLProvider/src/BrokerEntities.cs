@@ -42,7 +42,7 @@ namespace PriraVik.Data.SQLProvider
 
         /// <summary>
         /// Same connection logic as the full context: a new connection from saved default settings,
-        /// or null if they cannot be read.
+        /// or an error if they cannot be read.
         /// </summary>
         private static DbConnection Connection
         {
@@ -60,9 +60,9 @@ namespace PriraVik.Data.SQLProvider
 
                     return conCon;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the broker database connection.", ex);
                 }
             }
         }

@@ -33,7 +33,7 @@ namespace PriraVik.Data.SQLProvider
 
         /// <summary>
         /// Builds a new connection from the saved shared settings on every read. Any failure while
-        /// loading the settings or creating the connection returns null instead of throwing.
+        /// loading the settings or creating the connection is thrown with its cause.
         /// </summary>
         static DbConnection Connection
         {
@@ -48,9 +48,9 @@ namespace PriraVik.Data.SQLProvider
                     conn.ConnectionString = sharedConnectionInfo.ConnectionString;
                     return conn;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the commodity database connection.", ex);
                 }
             }
         }

@@ -44,11 +44,9 @@ namespace PriraVik.Data.SQLProvider
                     con.ConnectionString = dc.ConnectionString;
                     return con;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // Any failure yields a null connection that is handed to the base context, so
-                    // the error only surfaces when the context is first used.
-                    return null;
+                    throw new InvalidOperationException("Unable to create the dimension database connection.", ex);
                 }
             }
         }

@@ -54,15 +54,13 @@ namespace PriraVik.Data.SQLProvider
         /// <summary>
         /// Connections this instance.
         /// </summary>
-        /// <returns>A new database connection, or null if it could not be created</returns>
+        /// <returns>A new database connection; a failure to create it is thrown with its cause</returns>
         private static DbConnection Connection
         {
             // Settings are loaded on every access, so a change to the stored connection takes
             // effect for the next context created.
             get
             {
-                // Any failure here yields null, which is passed to the base constructor; the error
-                // surfaces later, when the context is used, not here.
                 try
                 {
                     var con = new Client.Infrastructure.Settings.DatabaseConnection();
@@ -72,7 +70,7 @@ namespace PriraVik.Data.SQLProvider
                     myConnection.ConnectionString = con.ConnectionString;
                     return myConnection;
                 }
-                catch (Exception) { return null; }
+                catch (Exception ex) { throw new InvalidOperationException("Unable to create the FSM cafe database connection.", ex); }
             }
         }
     }

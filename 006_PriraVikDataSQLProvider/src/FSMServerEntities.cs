@@ -49,13 +49,11 @@ namespace PriraVik.Data.SQLProvider
         /// <summary>
         /// Connections this instance.
         /// </summary>
-        /// <returns>A new database connection, or null if it could not be created</returns>
+        /// <returns>A new database connection; a failure to create it is thrown with its cause</returns>
         private static DbConnection Connection
         {
             get
             {
-                // Returns null on any failure of loading settings or creating the connection; the
-                // error appears when the context is first used.
                 try
                 {
                     var con = new Client.Infrastructure.Settings.DatabaseConnection();
@@ -66,8 +64,8 @@ namespace PriraVik.Data.SQLProvider
                     myConnection.ConnectionString = con.ConnectionString;
                     return myConnection;
                 }
-                catch (Exception)
-                { return null; }
+                catch (Exception ex)
+                { throw new InvalidOperationException("Unable to create the FSM server database connection.", ex); }
             }
         }
     }

@@ -34,8 +34,8 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// Builds a fresh connection from the user-level settings. Any failure returns null, so the
-        /// parameterless constructor passes a null connection to the base class.
+        /// Builds a fresh connection from the user-level settings. Any failure is thrown with its
+        /// cause.
         /// </summary>
         static DbConnection Connection
         {
@@ -51,9 +51,9 @@ namespace PriraVik.Data.SQLProvider
                     con.ConnectionString = c.ConnectionString;
                     return con;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the IOR database connection.", ex);
                 }
             }
         }

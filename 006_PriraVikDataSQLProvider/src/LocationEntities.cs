@@ -22,8 +22,8 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// Reads the connection from saved settings; a settings or provider failure gives the base
-        /// a null connection.
+        /// Reads the connection from saved settings; a settings or provider failure is thrown with
+        /// its cause.
         /// </summary>
         public LocationEntities() : base(Connection, true)
         {
@@ -31,8 +31,8 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// Same lookup as the address book context: a new, unopened connection each time, and null
-        /// on any failure.
+        /// Same lookup as the address book context: a new, unopened connection each time, and an
+        /// error on any failure.
         /// </summary>
         static DbConnection Connection
         {
@@ -51,9 +51,9 @@ namespace PriraVik.Data.SQLProvider
                     retVal.ConnectionString = dbc.ConnectionString;
                     return retVal;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the location database connection.", ex);
                 }
             }
         }

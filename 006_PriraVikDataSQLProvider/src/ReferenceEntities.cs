@@ -26,8 +26,7 @@ namespace PriraVik.Data.SQLProvider
 
         /// <summary>
         /// Builds a fresh connection from the saved connection settings on every call; any failure
-        /// while loading settings or resolving the provider is swallowed and null is passed to the
-        /// base context.
+        /// while loading settings or resolving the provider is thrown with its cause.
         /// </summary>
         private static DbConnection Connection
         {
@@ -44,12 +43,10 @@ namespace PriraVik.Data.SQLProvider
 
                     return connection;
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
-
-
+                    throw new System.InvalidOperationException("Unable to create the reference database connection.", ex);
                 }
-                return null;
             }
 
         }

@@ -34,7 +34,7 @@ namespace PriraVik.Data.SQLProvider
 
         /// <summary>
         /// Reads the saved provider name and connection string and returns an unopened connection,
-        /// or null if loading or the factory lookup throws.
+        /// or throws with the cause if loading or the factory lookup fails.
         /// </summary>
         private static System.Data.Common.DbConnection Connection
         {
@@ -49,10 +49,10 @@ namespace PriraVik.Data.SQLProvider
                     con.ConnectionString = dbc.ConnectionString;
                     return con;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    throw new InvalidOperationException("Unable to create the secured items database connection.", ex);
                 }
-                return null;
             }
 
 

@@ -37,8 +37,8 @@ namespace PriraVik.Data.SQLProvider
 
         #region "Database Support"
         /// <summary>
-        /// Builds a connection from the saved DatabaseConnection settings. Any failure returns
-        /// null, which the parameterless constructor passes straight to the base class.
+        /// Builds a connection from the saved DatabaseConnection settings. Any failure is thrown
+        /// with its cause.
         /// </summary>
         private static DbConnection Connection
         {
@@ -53,9 +53,9 @@ namespace PriraVik.Data.SQLProvider
                     c.ConnectionString = s.ConnectionString;                
                     return c;                
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
-                    return null;
+                    throw new System.InvalidOperationException("Unable to create the seed database connection.", ex);
                 }
             }
         }

@@ -28,8 +28,8 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// The settings-based connection returns null on any load failure, and that null is passed
-        /// on to the base class.
+        /// The settings-based connection throws on any load failure, before the base class is
+        /// reached.
         /// </summary>
         public SenderEntities() : base(Connection,true)
         {            
@@ -67,9 +67,9 @@ namespace PriraVik.Data.SQLProvider
                     c.ConnectionString = s.ConnectionString;                
                     return c;
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
-                   return null;
+                   throw new InvalidOperationException("Unable to create the sender database connection.", ex);
                 }
             }
         }

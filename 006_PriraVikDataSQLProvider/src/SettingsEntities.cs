@@ -34,7 +34,7 @@ namespace PriraVik.Data.SQLProvider
 
         /// <summary>
         /// Each read loads the connection settings again and returns a new, unopened connection.
-        /// Any failure gives null, which is then handed to the base constructor.
+        /// Any failure is thrown with its cause.
         /// </summary>
         private static DbConnection Connection 
         { 
@@ -55,8 +55,8 @@ namespace PriraVik.Data.SQLProvider
                     return connection;
 
                 }
-                catch (Exception){
-                    return null;
+                catch (Exception ex){
+                    throw new InvalidOperationException("Unable to create the settings database connection.", ex);
                 }
             } 
         }

@@ -33,7 +33,7 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// Same loading as the settings context: a new connection on each call, or null on any
+        /// Same loading as the settings context: a new connection on each call, or an error on any
         /// failure.
         /// </summary>
         private static DbConnection Connection
@@ -53,9 +53,9 @@ namespace PriraVik.Data.SQLProvider
                     return connection;
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the SmartPost hub database connection.", ex);
                 }
             }
         }

@@ -30,8 +30,7 @@ namespace PriraVik.Data.SQLProvider
         }
 
         /// <summary>
-        /// Any failure while loading settings or creating the connection gives null instead of an
-        /// exception.
+        /// Any failure while loading settings or creating the connection is thrown with its cause.
         /// </summary>
         private static DbConnection Connection
         {
@@ -46,9 +45,9 @@ namespace PriraVik.Data.SQLProvider
                     conn.ConnectionString = dc.ConnectionString;
                     return conn;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the third party account database connection.", ex);
                 }
             }
         }

@@ -60,9 +60,9 @@ namespace PriraVik.Data.SQLProvider
 
                     return actual;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    return null;
+                    throw new InvalidOperationException("Unable to create the web services database connection.", ex);
                 }
             }
         }
