@@ -63,5 +63,21 @@ namespace PriraVik.Tests.DesktopTracking
             using (var merged = PdfReader.Open(Path.Combine(folder, "tracking-spods.pdf"), PdfDocumentOpenMode.Import))
                 Assert.Equal(2, merged.PageCount);
         }
+
+        [Fact]
+        public void AShipAlertThatCouldNotBeSentComesBackAsAFailedReplyForItsTrackingNumber()
+        {
+            ISendEmailAlert carrier = new Offline();
+            var c = new UnityContainer();
+            c.RegisterInstance(Stand<ITransactionStore>.Of(m => m.MethodName == "ResolveTransacationProvider" ? carrier : null));
+            var alerts = new ThreadedShipAlert(new EventAggregator(), c, new EnterpriseLibraryLoggerAdapter(), 4);
+
+            alerts.StartProcessing(new[] { new TrackingNotification { TrackingNumber = "794837196282" } }, null);
+
+            TrackingNotificationReply failed = Assert.Single(alerts.results);
+            Assert.Equal("794837196282", failed.TrackingNumber);
+            Assert.True(failed.Error);
+            Assert.Contains("could not be resolved", failed.Message);
+        }
     }
 }

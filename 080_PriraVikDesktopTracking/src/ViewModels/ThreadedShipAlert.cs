@@ -98,7 +98,10 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                         TrackCompletedEventArgs args = new TrackCompletedEventArgs(items[i].TrackingNumber);
                         TrackingStarted(new object(), args);
                     }
-                    rep = this._track.Notify(items[i], this._container, this._logger, this._eventaggregator, webServieSettings, "");
+                    // A notification call that throws comes back as a failed reply for its tracking
+                    // number, so the caller lists it with the other errors.
+                    try { rep = this._track.Notify(items[i], this._container, this._logger, this._eventaggregator, webServieSettings, ""); }
+                    catch (Exception e) { rep = new TrackingNotificationReply { TrackingNumber = items[i].TrackingNumber, Error = true, Message = e.Message }; }
                     // Null replies are dropped, so results can hold fewer entries than items.
                     // Tasks add concurrently, hence the lock.
                     if (rep != null)
@@ -111,8 +114,8 @@ namespace PriraVik.Desktop.Tracking.ViewModels
                         TrackingCompleted(new object(), args);
                     }
                 }), _cancelSource.Token)).ToArray();
-                // Failures and cancellations surface here as an AggregateException and are caught
-                // below. Results then holds only the replies that arrived.
+                // Cancellations surface here as an AggregateException and are caught below.
+                // Results then holds only the replies that arrived.
                 Task.WaitAll(tasks);
             }
             catch (Exception ex)
