@@ -64,7 +64,7 @@ namespace PriraVik.Reporting.Service
 
 		public void Initialize()
         {
-            // A failure anywhere stops the remaining registrations silently. If the service
+            // A failure anywhere stops the remaining registrations and is logged. If the service
             // constructor throws, the settings screen is never added.
             try
             {
@@ -99,8 +99,9 @@ namespace PriraVik.Reporting.Service
                 };
                 configurationScreenService.Add(configurationScreenModel);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _logger.Log("ModuleBootstrapper.Initialize error:\n" + ex.Message, "PriraVik Reporting Service", Priority.None, 0, TraceEventType.Error);
             }
         }
 
