@@ -132,9 +132,9 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
 
          /// <summary>
          /// Rates the allowed services with a temporarily altered copy of the shipment's settings,
-         /// restores those settings, and then lets ModeOptimization pick a service. The outcome or
-         /// the error text is always written to OptimizationStatusField, unless an exception ends
-         /// the method early.
+         /// restores those settings, even when rating throws, and then lets ModeOptimization pick a
+         /// service. The outcome or the error text is written to OptimizationStatusField; an
+         /// exception is written there by performModeOptimization.
          /// </summary>
          private void Optimize(Shipment shipment, ModeOptimizationSettings settings)
         {
@@ -180,103 +180,109 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
             // SAVE SENDER
             var originalsender = shipment.Sender;
 
-            // LETS CHECK TO SEE IF WE NEED TO CHANGE THE SENDER
-            var senders = _Container.Resolve<ICurrentSender>();
-            if (shipment.Sender != null)
-            {
-                // The selected sender is switched only when the shipment names a different sender
-                // ID or account number. An empty ID or account number skips that part of the
-                // check.
-                if ((shipment.Sender.ID != "" && senders.CurrentSender.Name.Trim() != shipment.Sender.ID.Trim()) ||
-                    (shipment.Sender.AccountNumber != "" && senders.CurrentSender.AccountNumber != shipment.Sender.AccountNumber))
-                {
-                    // SET THE SHIPMENT
-                    SetSenderAccount(shipment.Sender);
-                    // GetSender reads the current sender right after this point, so the pause sits
-                    // between selecting the shipment's sender and reading it back.
-                    Thread.Sleep(400);
-                }
-            }
-
-            // Rates are requested for the currently selected sender. The shipment's own sender
-            // object is restored after rating.
-            shipment.Sender = GetSender();
-
-            // WHO WILL WE USE TO GET RATE
-            var rateEngine = GetRateEngine(settings.RatingEngine) ;
-
             var replies = new List<ShipmentReply>();
 
-            // Service is cleared before rating. oldService is restored before the chosen service
-            // is applied.
-            shipment.Service = ServiceType.NONE;
-
-            // CALL RATE AND ADD TO LIST
-            if (settings.Services[0].Service == ServiceType.NONE)
+            // LETS CHECK TO SEE IF WE NEED TO CHANGE THE SENDER
+            try
             {
-                replies = rateEngine.RateAll(shipment);
-            }
-            else
-            {
-                var addFirstSmartPostReply = false;
-                foreach (var si in settings.Services)
+                var senders = _Container.Resolve<ICurrentSender>();
+                if (shipment.Sender != null)
                 {
-                    if (si.Selected)
+                    // The selected sender is switched only when the shipment names a different sender
+                    // ID or account number. An empty ID or account number skips that part of the
+                    // check.
+                    if ((shipment.Sender.ID != "" && senders.CurrentSender.Name.Trim() != shipment.Sender.ID.Trim()) ||
+                        (shipment.Sender.AccountNumber != "" && senders.CurrentSender.AccountNumber != shipment.Sender.AccountNumber))
                     {
-                        // Either SmartPost entry is rated as the national variant when the
-                        // recipient is residential and the first package weighs under 70.
-                        // Otherwise it is rated as the international variant. For example, 12 lb
-                        // residential becomes GROUNDNATIONALSMART, and 80 lb residential becomes
-                        // GROUNDINTERNATIONALSMART.
-                        if (si.Service == ServiceType.SmartPostParcelSelect || si.Service == ServiceType.SmartPostParcelPost)
+                        // SET THE SHIPMENT
+                        SetSenderAccount(shipment.Sender);
+                        // GetSender reads the current sender right after this point, so the pause sits
+                        // between selecting the shipment's sender and reading it back.
+                        Thread.Sleep(400);
+                    }
+                }
+
+                // Rates are requested for the currently selected sender. The shipment's own sender
+                // object is restored after rating.
+                shipment.Sender = GetSender();
+
+                // WHO WILL WE USE TO GET RATE
+                var rateEngine = GetRateEngine(settings.RatingEngine) ;
+
+                // Service is cleared before rating. oldService is restored before the chosen service
+                // is applied.
+                shipment.Service = ServiceType.NONE;
+
+                // CALL RATE AND ADD TO LIST
+                if (settings.Services[0].Service == ServiceType.NONE)
+                {
+                    replies = rateEngine.RateAll(shipment);
+                }
+                else
+                {
+                    var addFirstSmartPostReply = false;
+                    foreach (var si in settings.Services)
+                    {
+                        if (si.Selected)
                         {
-                            if (shipment.Recipient.Residential && shipment.Packages[0].Weight < 70)
+                            // Either SmartPost entry is rated as the national variant when the
+                            // recipient is residential and the first package weighs under 70.
+                            // Otherwise it is rated as the international variant. For example, 12 lb
+                            // residential becomes GROUNDNATIONALSMART, and 80 lb residential becomes
+                            // GROUNDINTERNATIONALSMART.
+                            if (si.Service == ServiceType.SmartPostParcelSelect || si.Service == ServiceType.SmartPostParcelPost)
                             {
-                                shipment.Service = ServiceType.SmartPostParcelSelect;
+                                if (shipment.Recipient.Residential && shipment.Packages[0].Weight < 70)
+                                {
+                                    shipment.Service = ServiceType.SmartPostParcelSelect;
+                                }
+                                else
+                                {
+                                    shipment.Service = ServiceType.SmartPostParcelPost;
+                                }
                             }
                             else
                             {
-                                shipment.Service = ServiceType.SmartPostParcelPost;
+                                shipment.Service = si.Service;
                             }
-                        }
-                        else
-                        {
-                            shipment.Service = si.Service;
-                        }
 
-                        // Once a SmartPost reply has been added, this flag stays true for the rest
-                        // of the loop, and no further rate calls are made.
-                        if (!addFirstSmartPostReply)
-                        {
-                            //Since SmartPost has to be special conditions, then we can just disable it to get rating
-                            if (shipment.Service == ServiceType.SMART_POST)
-                                shipment.SpecialService.SaturdayDelivery.IsEnabled = false;
-
-                            replies.Add(rateEngine.Rate(shipment));
-
-                            //Only add 1 SmartPost reply
-                            if (shipment.Service == ServiceType.SmartPostParcelPost || shipment.Service == ServiceType.SmartPostParcelSelect)
+                            // Once a SmartPost reply has been added, this flag stays true for the rest
+                            // of the loop, and no further rate calls are made.
+                            if (!addFirstSmartPostReply)
                             {
-                               addFirstSmartPostReply = true;
+                                //Since SmartPost has to be special conditions, then we can just disable it to get rating
+                                if (shipment.Service == ServiceType.SMART_POST)
+                                    shipment.SpecialService.SaturdayDelivery.IsEnabled = false;
+
+                                replies.Add(rateEngine.Rate(shipment));
+
+                                //Only add 1 SmartPost reply
+                                if (shipment.Service == ServiceType.SmartPostParcelPost || shipment.Service == ServiceType.SmartPostParcelSelect)
+                                {
+                                   addFirstSmartPostReply = true;
+                                }
                             }
                         }
                     }
-                }
                 
+                }
             }
-            // RESTORE SHIPMENT SETTINGS
-            shipment.Service = oldService;
-            shipment.Payment.PaymentType = payment;
-            shipment.Payment.AccountNumber = account;
-            shipment.Sender = originalsender;
+            finally
+            {
+                // RESTORE SHIPMENT SETTINGS
+                shipment.Service = oldService;
+                shipment.Payment.PaymentType = payment;
+                shipment.Payment.AccountNumber = account;
+                shipment.Sender = originalsender;
 
-            // PackageType is only ever put back to VirtualPackage. Any other original package type
-            // is left as rating left it.
-            if (packageType == PackageTypes.VirtualPackage)
-                shipment.PackageType = PackageTypes.VirtualPackage;
+                // PackageType is only ever put back to VirtualPackage. Any other original package type
+                // is left as rating left it.
+                if (packageType == PackageTypes.VirtualPackage)
+                    shipment.PackageType = PackageTypes.VirtualPackage;
 
-            if (clearPackage)
-                shipment.Packages.Clear();
+                if (clearPackage)
+                    shipment.Packages.Clear();
+            }
 
             var request = new ModeOptimizationRequest();
             var reply = new ModeOptimizationReply();
@@ -389,17 +395,18 @@ namespace PriraVik.Desktop.Link.ShippingModeOptimization.Actions
                     Publish(openEvent);
             }
 
-            // Any exception from Optimize is swallowed here. In that case the status field may
-            // never be written, and the shipment keeps whatever state it reached when the
-            // exception was thrown.
+            // An exception from Optimize is logged and its text written to the status field;
+            // Optimize has already put back the shipment settings it changed for rating.
             backworker.DoWork += (s, args) =>
             {
                 try
                 {
                     Optimize(shipment, settings);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    LogError(ex.Message);
+                    updateField(ref shipment, settings.OptimizationStatusField, "Error: Mode optimization not completed: " + ex.Message);
                 }
           
             };
