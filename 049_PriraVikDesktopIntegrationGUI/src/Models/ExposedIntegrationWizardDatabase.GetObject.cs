@@ -39,10 +39,9 @@ namespace PriraVik.Desktop.Integration.GUI.Models
         List<object> GetObject(string ID, string IntegrationGUID, string uniqueID,
             bool single = false, List<WizardLookupField> customFields = null, LoggingDataSet log = null, object originalObject = null)
         {
-            // Loads the rows for one mapping and turns each into an object. Any exception is
-            // caught at the end of the method, so callers get an empty list, or the objects built
-            // before the failure, rather than an exception. This constant is the IntegrationKey of
-            // the field looked up by the record's own ID. It is matched both against
+            // Loads the rows for one mapping and turns each into an object. Any exception goes on
+            // to the caller, which logs and reports the failed lookup. This constant is the
+            // IntegrationKey of the field looked up by the record's own ID. It is matched both against
             // AdditionalField.IntegrationKey and against ImportMapping.DestinationPath.
             const string singleLookupValue = "IntegrationKey1_018779C2-D8679ADC64";
             // Source column names for lookups take the form "table⇒column". For example,
@@ -72,8 +71,8 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                 }
 
 
-                // This check only logs a warning. If no mapping matches, First below throws, and
-                // the outer catch turns that into an empty result.
+                // This check only logs a warning. If no mapping matches, First below throws to the
+                // caller.
                 if (_Mappings == null || _Mappings.Count(k => k.MappingTypeGUID == IntegrationGUID) < 1)
                 {
 
@@ -704,10 +703,9 @@ namespace PriraVik.Desktop.Integration.GUI.Models
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string error = e.StackTrace;
-                string error2 = e.Message;
+                throw;
             }
 
             return returnValues;
