@@ -126,8 +126,15 @@ namespace PriraVik.Desktop.Integration.GUI.ViewModels
                         // close the status window
                         this._EventAggregator.GetEvent<StatusDialogCanceled>().Publish(new StatusCancel() { JobGUID = processID });
                         // The completed handler runs on the thread that started the worker, so the
-                        // bound collection is changed on the UI thread; an exception from Load
-                        // leaves hotkeys empty and clears the list.
+                        // bound collection is changed on the UI thread. A failed Load is shown and
+                        // the popup closed, so no empty list can be saved over the stored keys.
+                        if (args.Error != null)
+                        {
+                            this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message { Title = "Error", MessageContents = args.Error.Message });
+                            this.WindowState = PopupWindowState.Closed;
+                            return;
+                        }
+
                         this._HotKeys.Clear();
 
                         foreach (HotKey key in hotkeys)
