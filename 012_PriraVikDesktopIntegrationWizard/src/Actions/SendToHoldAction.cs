@@ -15,8 +15,8 @@ using PriraVik.DataHelper.ImportTemplate;
 namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
 {
     /// <summary>
-    /// Wizard action that cancels a shipment on the screen by stopping the pending event and
-    /// pressing the clear button.
+    /// Wizard action that saves a shipment on the screen to the hold file, then cancels it by
+    /// stopping the pending event and pressing the clear button.
     /// </summary>
     public class SendToHoldAction : IAction
     {
@@ -43,6 +43,9 @@ namespace PriraVik.Desktop.Integration.Wizard.ShippingInteraction.Actions
             // ahead unchanged.
             if (wizObj.ReceivedObject is Shipment)
             {
+                // The shipment goes to the hold file before the screen is cleared, so a failed
+                // save leaves it on the screen.
+                hldf.Save((Shipment)wizObj.ReceivedObject);
                 wizObj.Proceed = false;
 
                 // The button press is queued on the UI dispatcher rather than run inline, so the
