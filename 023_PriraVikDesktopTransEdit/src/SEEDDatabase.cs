@@ -72,9 +72,6 @@ namespace PriraVik.Desktop.TransEdit
             {
                 DatabaseUpdateItem item = new DatabaseUpdateItem() { AppliedDate = DateTime.Now, SeedName = SeedName, TableName = TableName };
 
-                // The seed is recorded before loading, so a failed load is not retried
-                // automatically.
-                seedProvider.Insert(item);
                 // Existing rows are cleared before the file is loaded, so the file fully replaces
                 // the table.
                 provider.Delete();
@@ -99,6 +96,8 @@ namespace PriraVik.Desktop.TransEdit
                     }
                     provider.Insert(toAdd);
                 }
+                // The seed is recorded once the list is loaded, so a failed load is tried again.
+                seedProvider.Insert(item);
 
             }
             catch (Exception exc)
