@@ -709,6 +709,11 @@ namespace PriraVik.Desktop.Rating.ViewModels
 					}
 
 					string message = "";
+					if (args.Error != null)
+					{
+						message = args.Error.Message + System.Environment.NewLine;
+						this._Logger.Log(args.Error.ToString(), "Rates", PriraVik.Client.Infrastructure.Adapters.Logging.Priority.High, 0, TraceEventType.Error);
+					}
 					foreach (ShipmentReply reply in tempReplies)
 					{
 						if (reply.Error)
@@ -722,6 +727,8 @@ namespace PriraVik.Desktop.Rating.ViewModels
 							}
 						}
 					}
+					if (message.Length > 0)
+						this._EventAggregator.GetEvent<DisplayMessageEvent>().Publish(new Message { Title = "Time in Transit Error", MessageContents = message });
 
 					if (tempReplies != null && tempReplies.Count > 0)
 					{
