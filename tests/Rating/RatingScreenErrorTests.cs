@@ -37,6 +37,21 @@ namespace PriraVik.Tests.Rating
             return shown;
         }
 
+        [Fact]
+        public void ACountryChangeTheScreenCannotHandleIsReported()
+        {
+            var c = new UnityContainer();
+            var screen = RatingScreenTests.Screen(c, new RateFromShippingTests.Engine());
+            List<Message> shown = Shown(c);
+
+            // The country list can leave no country picked.
+            c.Resolve<IDispatcher>().Invoke(() => screen.ScreenInformation.SelectedRecipientCountry = null);
+
+            // The service reset that the change starts reports its own failure; the change's
+            // failure is reported as well.
+            Assert.Equal(2, shown.Count);
+        }
+
         /// <summary>
         /// A transit-time quote whose rate comes back as an error, or whose rate call throws,
         /// shows why; the popup still opens at the end of the transit-time steps.

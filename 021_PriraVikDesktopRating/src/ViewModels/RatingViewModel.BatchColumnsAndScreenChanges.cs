@@ -518,11 +518,11 @@ namespace PriraVik.Desktop.Rating.ViewModels
         /// The property name is upper-cased so the switch can match it regardless of case. A null
         /// property name throws here and is reported through the catch.
         /// </summary>
-        private void _ScreenInformation_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private async void _ScreenInformation_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             try
             {
-                this.OnscreeninformationPropertychanged(e.PropertyName.ToUpper());
+                await this.OnscreeninformationPropertychanged(e.PropertyName.ToUpper());
             }
             catch (Exception ex)
             {
